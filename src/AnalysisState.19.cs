@@ -1,0 +1,1563 @@
+using System;
+using System.Collections.Generic;
+
+internal partial class AnalysisState
+{
+	/// <summary>
+	/// If the group is enabled, Ratio0 is 1. If it has no entries, Ratio0 is 0. Otherwise the score
+	/// is built by conditioning on each unassigned basic event in turn and adding the sub-results,
+	/// weighted by that event's SecondParameter.
+	/// </summary>
+	public static ItemBuffer ComputeFullScore(FaultTreeModel model, ElementGroup group, bool perGroup, bool extended)
+	{
+		ItemBuffer result = new ItemBuffer();
+		result.Items = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.const_0, perGroup);
+		if (group.IsEnabled)
+		{
+			result.Ratio0 = 1.0;
+			return result;
+		}
+		if (group.Entries.Count == 0)
+		{
+			result.Ratio0 = 0.0;
+			return result;
+		}
+		GroupItem events = AnalysisState.CollectUnassignedBasicEvents(model, group);
+		double total = 0.0;
+		double partial = 0.0;
+		for (int i = 0; i < events.Indices.Count; i++)
+		{
+			ElementGroup conditioned = AnalysisState.ConditionOnEvent(events.Indices[i], group);
+			ItemBuffer sub = AnalysisState.ComputeFullImportance(model, conditioned, false, perGroup, extended);
+			FaultTreeNode node = model.GetSwitch(events.Indices[i]);
+			if (perGroup)
+			{
+				int j = 0;
+				for (;;)
+				{
+					bool finished = j >= result.Items.Count;
+					if (finished)
+					{
+						break;
+					}
+					bool notLinked = !AnalysisState.IsLinkedTo(model, j, events.Indices[i]);
+					if (notLinked)
+					{
+						result.Items[j].Metric1 += sub.Items[j].Metric1 * node.SecondParameter;
+						result.Items[j].Metric5 += sub.Items[j].Metric5 * node.SecondParameter;
+						result.Items[j].Metric6 += sub.Items[j].Metric6 * node.SecondParameter;
+						result.Items[j].Metric2 += sub.Items[j].Metric2 * node.SecondParameter;
+					}
+					else
+					{
+						result.Items[j].Metric1 += node.SecondParameter * sub.Ratio0;
+						result.Items[j].Metric5 += node.SecondParameter * sub.Ratio0;
+					}
+					j++;
+				}
+			}
+			else
+			{
+				int k = 0;
+				for (;;)
+				{
+					bool finished = k >= result.Items.Count;
+					if (finished)
+					{
+						break;
+					}
+					result.Items[k].Metric1 += sub.Items[k].Metric1 * node.SecondParameter;
+					result.Items[k].Metric5 += sub.Items[k].Metric5 * node.SecondParameter;
+					result.Items[k].Metric6 += sub.Items[k].Metric6 * node.SecondParameter;
+					result.Items[k].Metric2 += sub.Items[k].Metric2 * node.SecondParameter;
+					k++;
+				}
+				// This runs after the loop and overwrites the event's own slot, so the conditioned
+				// event gets SecondParameter*Ratio0 and its Metric2 is cleared.
+				result.Items[events.Indices[i]].Metric1 = node.SecondParameter * sub.Ratio0;
+				result.Items[events.Indices[i]].Metric5 = node.SecondParameter * sub.Ratio0;
+				result.Items[events.Indices[i]].Metric2 = 0.0;
+			}
+			total += node.SecondParameter * sub.Ratio0;
+			partial += node.SecondParameter * sub.Offset1;
+		}
+		result.Ratio1 = total;
+		result.Offset2 = partial;
+		result.enum156_0 = AnalysisState.DependenceMethod.const_0;
+		return result;
+	}
+
+	/// <summary>
+	/// Visits every ordered choice of `order` distinct entries in increasing index order, as a
+	/// lexicographic odometer. Each choice is merged into one set of unique indices. A choice is
+	/// skipped if its nodes are mutually exclusive or its events share a checked primary group. If
+	/// `order` exceeds the entry count, it returns with Toggle0 still true.
+	/// </summary>
+	public static ItemState ScoreCombinationsWeighted(FaultTreeModel model, int order, bool option, bool extended, ElementGroup group, bool useValue, bool perGroup)
+	{
+		ItemState result = new ItemState();
+		result.Items = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.const_0, perGroup);
+		result.Toggle0 = true;
+		if (order > group.Entries.Count)
+		{
+			return result;
+		}
+		int[] selected = new int[model.SwitchCount()];
+		int size = order;
+		// The position arrays hold 100 slots, so at most 100 entries are combined. Larger orders
+		// are silently limited to 100.
+		bool capped = order > 100;
+		if (capped)
+		{
+			size = 100;
+		}
+		int[] positions = new int[100];
+		int[] entryIndices = new int[100];
+		int[] advance = new int[100];
+		int init = 0;
+		for (;;)
+		{
+			bool filled = init >= size;
+			if (filled)
+			{
+				break;
+			}
+			positions[init] = init;
+			entryIndices[init] = init;
+			init++;
+		}
+		for (;;)
+		{
+			double product = 1.0;
+			int count = 0;
+			bool conflict = false;
+			int entry = 0;
+			while (entry < size && !conflict)
+			{
+				GroupItem item = group.Entries[entryIndices[entry]];
+				int position = 0;
+				while (position < item.Indices.Count && !conflict)
+				{
+					int index = item.Indices[position];
+					FaultTreeNode node = model.GetSwitch(index);
+					bool duplicate = false;
+					for (int k = 0; k < count; k++)
+					{
+						int otherIndex = selected[k];
+						bool same = otherIndex == index;
+						if (same)
+						{
+							duplicate = true;
+							break;
+						}
+						FaultTreeNode other = model.GetSwitch(otherIndex);
+						// Two nodes with the same owner and the same kind but different outcomes
+						// cannot both hold. Two common-cause failures on the same owner are also
+						// treated as exclusive.
+						bool excluded = (other.OwnerIndex == node.OwnerIndex && other.enum281_0 == node.enum281_0 && other.enum282_0 != node.enum282_0) || (other.OwnerIndex == node.OwnerIndex && other.enum281_0 == FaultTreeNode.NodeKind.CommonCauseFailure && node.enum281_0 == FaultTreeNode.NodeKind.CommonCauseFailure && other.enum282_0 == FaultTreeNode.OutcomeKind.Failure && node.enum282_0 == FaultTreeNode.OutcomeKind.Failure);
+						if (excluded)
+						{
+							conflict = true;
+							break;
+						}
+						// Failures of two different events conflict when they link to the same
+						// checked primary event group.
+						bool bothFailed = other.enum281_0 == FaultTreeNode.NodeKind.Event && node.enum281_0 == FaultTreeNode.NodeKind.Event && other.OwnerIndex != node.OwnerIndex && other.enum282_0 == FaultTreeNode.OutcomeKind.Failure && node.enum282_0 == FaultTreeNode.OutcomeKind.Failure;
+						if (bothFailed)
+						{
+							EventData otherData = model.GetMemory(other.OwnerIndex);
+							EventData nodeData = model.GetMemory(node.OwnerIndex);
+							for (int t = 0; t < otherData.ChildCount() && !conflict; t++)
+							{
+								EventLink link = otherData.GetChild(t);
+								TreeItem2 eventGroup = model.GetPrimaryEventGroup(link.Index);
+								if (eventGroup.IsChecked)
+								{
+									for (int w = 0; w < nodeData.ChildCount(); w++)
+									{
+										EventLink nodeLink = nodeData.GetChild(w);
+										if (link.Index == nodeLink.Index)
+										{
+											conflict = true;
+											break;
+										}
+									}
+								}
+							}
+							if (conflict)
+							{
+								break;
+							}
+						}
+					}
+					// Duplicates are skipped without stopping the search, so a choice whose
+					// entries overlap still counts once per unique node.
+					if (!duplicate && !conflict)
+					{
+						selected[count] = index;
+						product *= node.FirstParameter;
+						count++;
+					}
+					position++;
+				}
+				entry++;
+			}
+			if (!conflict)
+			{
+				result.Ratio0 += product;
+				result.Toggle0 = false;
+				if (perGroup)
+				{
+					GroupItem combination = new GroupItem();
+					int n = 0;
+					for (;;)
+					{
+						bool copied = n >= count;
+						if (copied)
+						{
+							break;
+						}
+						combination.Indices.Add(selected[n]);
+						n++;
+					}
+					MarkovRate rate = AnalysisState.ComputeGroupedTotals(model, combination);
+					List<KindedValue> affected = AnalysisState.CollectAffectedEntries(model, combination);
+					int a = 0;
+					for (;;)
+					{
+						bool doneAffected = a >= affected.Count;
+						if (doneAffected)
+						{
+							break;
+						}
+						int target = affected[a].Value;
+						if (useValue)
+						{
+							result.Items[target].Metric1 += rate.Value;
+						}
+						else
+						{
+							result.Items[target].Metric1 += rate.Numerator;
+						}
+						bool isFirst = affected[a].enum237_0 == KindedValue.RecordKind.First;
+						if (isFirst)
+						{
+							if (useValue)
+							{
+								result.Items[target].Metric5 += rate.Value;
+							}
+							else
+							{
+								result.Items[target].Metric5 += rate.Numerator;
+							}
+						}
+						else
+						{
+							bool isSecond = affected[a].enum237_0 == KindedValue.RecordKind.Second;
+							if (isSecond)
+							{
+								if (useValue)
+								{
+									result.Items[target].Metric6 += rate.Value;
+								}
+								else
+								{
+									result.Items[target].Metric6 += rate.Numerator;
+								}
+							}
+						}
+						a++;
+					}
+					int m = 0;
+					for (;;)
+					{
+						bool doneRemaining = m >= affected.Count;
+						if (doneRemaining)
+						{
+							break;
+						}
+						int target = affected[m].Value;
+						GroupItem remaining = new GroupItem();
+						int r = 0;
+						for (;;)
+						{
+							bool doneMembers = r >= count;
+							if (doneMembers)
+							{
+								break;
+							}
+							int member = combination.Indices[r];
+							// Members linked to the target group are left out, so Metric2 and
+							// Metric9 hold the combination total without those members.
+							bool notLinked = !AnalysisState.IsLinkedTo(model, target, member);
+							if (notLinked)
+							{
+								remaining.Indices.Add(combination.Indices[r]);
+							}
+							r++;
+						}
+						rate = AnalysisState.ComputeGroupedTotals(model, remaining);
+						bool isFirst = affected[m].enum237_0 == KindedValue.RecordKind.First;
+						if (isFirst)
+						{
+							if (useValue)
+							{
+								result.Items[target].Metric2 += rate.Value;
+							}
+							else
+							{
+								result.Items[target].Metric2 += rate.Numerator;
+							}
+						}
+						else
+						{
+							bool isSecond = affected[m].enum237_0 == KindedValue.RecordKind.Second;
+							if (isSecond)
+							{
+								if (useValue)
+								{
+									result.Items[target].Metric9 += rate.Value;
+								}
+								else
+								{
+									result.Items[target].Metric9 += rate.Numerator;
+								}
+							}
+						}
+						m++;
+					}
+				}
+				else
+				{
+					GroupItem combination = new GroupItem();
+					int n = 0;
+					for (;;)
+					{
+						bool copied = n >= count;
+						if (copied)
+						{
+							break;
+						}
+						combination.Indices.Add(selected[n]);
+						n++;
+					}
+					MarkovRate rate = AnalysisState.ComputeGroupedTotals(model, combination);
+					int a = 0;
+					for (;;)
+					{
+						bool doneMembers = a >= count;
+						if (doneMembers)
+						{
+							break;
+						}
+						int member = combination.Indices[a];
+						int target = AnalysisState.GetSingleTargetIndex(AnalysisState.SearchMode.const_0, model, member);
+						bool noTarget = target == -1;
+						if (noTarget)
+						{
+							if (useValue)
+							{
+								result.Items[member].Metric5 += rate.Value;
+							}
+							else
+							{
+								result.Items[member].Metric5 += rate.Numerator;
+							}
+							if (useValue)
+							{
+								result.Items[member].Metric1 += rate.Value;
+							}
+							else
+							{
+								result.Items[member].Metric1 += rate.Numerator;
+							}
+						}
+						else
+						{
+							if (useValue)
+							{
+								result.Items[target].Metric6 += rate.Value;
+							}
+							else
+							{
+								result.Items[target].Metric6 += rate.Numerator;
+							}
+							if (useValue)
+							{
+								result.Items[target].Metric1 += rate.Value;
+							}
+							else
+							{
+								result.Items[target].Metric1 += rate.Numerator;
+							}
+						}
+						a++;
+					}
+					int m = 0;
+					for (;;)
+					{
+						bool doneMembers = m >= count;
+						if (doneMembers)
+						{
+							break;
+						}
+						int member = combination.Indices[m];
+						GroupItem others = new GroupItem();
+						int r = 0;
+						for (;;)
+						{
+							bool doneOthers = r >= count;
+							if (doneOthers)
+							{
+								break;
+							}
+							bool differs = r != m;
+							if (differs)
+							{
+								others.Indices.Add(combination.Indices[r]);
+							}
+							r++;
+						}
+						rate = AnalysisState.ComputeGroupedTotals(model, others);
+						int target = AnalysisState.GetSingleTargetIndex(AnalysisState.SearchMode.const_0, model, member);
+						bool noTarget = target == -1;
+						if (noTarget)
+						{
+							if (useValue)
+							{
+								result.Items[member].Metric2 += rate.Value;
+							}
+							else
+							{
+								result.Items[member].Metric2 += rate.Numerator;
+							}
+						}
+						else
+						{
+							if (useValue)
+							{
+								result.Items[target].Metric9 += rate.Value;
+							}
+							else
+							{
+								result.Items[target].Metric9 += rate.Numerator;
+							}
+						}
+						m++;
+					}
+				}
+				int s = 0;
+				for (;;)
+				{
+					bool doneTerms = s >= count;
+					if (doneTerms)
+					{
+						break;
+					}
+					FaultTreeNode node = model.GetSwitch(selected[s]);
+					double term = node.SecondParameter;
+					int o = 0;
+					for (;;)
+					{
+						bool doneFactors = o >= count;
+						if (doneFactors)
+						{
+							break;
+						}
+						FaultTreeNode other = model.GetSwitch(selected[o]);
+						bool differs = o != s;
+						if (differs)
+						{
+							term *= other.FirstParameter;
+						}
+						o++;
+					}
+					// Sum over members of SecondParameter times the FirstParameter of all the
+					// others. For {a,b}, that is a.Second*b.First + b.Second*a.First.
+					result.Ratio1 += term;
+					s++;
+				}
+			}
+			// Odometer step. The last slot always moves. A slot before it also moves when every
+			// slot after it is moving and already at its maximum, which is Count-size+slot.
+			advance[size - 1] = 1;
+			int reset = size - 2;
+			for (;;)
+			{
+				bool doneReset = reset < 0;
+				if (doneReset)
+				{
+					break;
+				}
+				advance[reset] = 0;
+				reset--;
+			}
+			int carry = size - 2;
+			for (;;)
+			{
+				bool doneCarry = carry < 0;
+				if (doneCarry)
+				{
+					break;
+				}
+				bool stop = advance[carry + 1] == 0 || positions[carry + 1] < group.Entries.Count - size + carry + 1;
+				if (stop)
+				{
+					break;
+				}
+				advance[carry] = 1;
+				carry--;
+			}
+			int slot = 0;
+			while (slot < size)
+			{
+				bool moves = advance[slot] == 1;
+				if (moves)
+				{
+					entryIndices[slot]++;
+					positions[slot]++;
+					// A slot past its maximum is reset to one above the previous slot. When slot 0
+					// passes its maximum, every combination has been visited.
+					bool overflow = positions[slot] > group.Entries.Count - size + slot;
+					if (overflow)
+					{
+						bool hasPrevious = slot > 0;
+						if (hasPrevious)
+						{
+							positions[slot] = positions[slot - 1] + 1;
+							entryIndices[slot] = entryIndices[slot - 1] + 1;
+						}
+						else
+						{
+							return result;
+						}
+					}
+				}
+				slot++;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Same odometer as ScoreCombinationsWeighted, but over blocks. Only two same-index CCF blocks
+	/// exclude each other.
+	/// </summary>
+	public static ItemState ScoreCombinationsSimple(FaultTreeModel model, int order, bool option, ElementGroup group)
+	{
+		ItemState result = new ItemState();
+		result.Items = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.const_1, false);
+		result.Toggle0 = true;
+		if (order > group.Entries.Count)
+		{
+			return result;
+		}
+		int[] selected = new int[model.ButtonCount()];
+		int size = order;
+		bool capped = order > 100;
+		if (capped)
+		{
+			size = 100;
+		}
+		int[] positions = new int[100];
+		int[] entryIndices = new int[100];
+		int[] advance = new int[100];
+		int init = 0;
+		for (;;)
+		{
+			bool filled = init >= size;
+			if (filled)
+			{
+				break;
+			}
+			positions[init] = init;
+			entryIndices[init] = init;
+			init++;
+		}
+		for (;;)
+		{
+			double product = 1.0;
+			int count = 0;
+			bool conflict = false;
+			int entry = 0;
+			while (entry < size && !conflict)
+			{
+				GroupItem item = group.Entries[entryIndices[entry]];
+				int position = 0;
+				while (position < item.Indices.Count && !conflict)
+				{
+					int index = item.Indices[position];
+					BlockGroup block = model.GetButton(index);
+					bool duplicate = false;
+					for (int k = 0; k < count; k++)
+					{
+						int otherIndex = selected[k];
+						bool same = otherIndex == index;
+						if (same)
+						{
+							duplicate = true;
+							break;
+						}
+						BlockGroup other = model.GetButton(otherIndex);
+						bool excluded = other.Index == block.Index && other.enum304_0 == BlockGroup.BlockKind.Ccf && block.enum304_0 == BlockGroup.BlockKind.Ccf;
+						if (excluded)
+						{
+							conflict = true;
+							break;
+						}
+					}
+					if (!duplicate && !conflict)
+					{
+						selected[count] = index;
+						product *= block.Probability;
+						count++;
+					}
+					position++;
+				}
+				entry++;
+			}
+			if (!conflict)
+			{
+				result.Ratio0 += product;
+				result.Toggle0 = false;
+				GroupItem combination = new GroupItem();
+				int n = 0;
+				for (;;)
+				{
+					bool copied = n >= count;
+					if (copied)
+					{
+						break;
+					}
+					combination.Indices.Add(selected[n]);
+					n++;
+				}
+				MarkovRate rate = AnalysisState.ComputeGroupedTotalsAlt(model, combination);
+				int a = 0;
+				for (;;)
+				{
+					bool doneMembers = a >= count;
+					if (doneMembers)
+					{
+						break;
+					}
+					int member = combination.Indices[a];
+					result.Items[member].Metric5 += rate.Numerator;
+					result.Items[member].Metric1 += rate.Numerator;
+					a++;
+				}
+				int m = 0;
+				for (;;)
+				{
+					bool doneMembers = m >= count;
+					if (doneMembers)
+					{
+						break;
+					}
+					int member = combination.Indices[m];
+					GroupItem others = new GroupItem();
+					int r = 0;
+					for (;;)
+					{
+						bool doneOthers = r >= count;
+						if (doneOthers)
+						{
+							break;
+						}
+						bool differs = r != m;
+						if (differs)
+						{
+							others.Indices.Add(combination.Indices[r]);
+						}
+						r++;
+					}
+					rate = AnalysisState.ComputeGroupedTotalsAlt(model, others);
+					result.Items[member].Metric2 += rate.Numerator;
+					m++;
+				}
+				int s = 0;
+				for (;;)
+				{
+					bool doneTerms = s >= count;
+					if (doneTerms)
+					{
+						break;
+					}
+					BlockGroup block = model.GetButton(selected[s]);
+					double term = block.Value;
+					int o = 0;
+					for (;;)
+					{
+						bool doneFactors = o >= count;
+						if (doneFactors)
+						{
+							break;
+						}
+						BlockGroup other = model.GetButton(selected[o]);
+						bool differs = o != s;
+						if (differs)
+						{
+							term *= other.Probability;
+						}
+						o++;
+					}
+					result.Ratio1 += term;
+					s++;
+				}
+			}
+			advance[size - 1] = 1;
+			int reset = size - 2;
+			for (;;)
+			{
+				bool doneReset = reset < 0;
+				if (doneReset)
+				{
+					break;
+				}
+				advance[reset] = 0;
+				reset--;
+			}
+			int carry = size - 2;
+			for (;;)
+			{
+				bool doneCarry = carry < 0;
+				if (doneCarry)
+				{
+					break;
+				}
+				bool stop = advance[carry + 1] == 0 || positions[carry + 1] < group.Entries.Count - size + carry + 1;
+				if (stop)
+				{
+					break;
+				}
+				advance[carry] = 1;
+				carry--;
+			}
+			int slot = 0;
+			while (slot < size)
+			{
+				bool moves = advance[slot] == 1;
+				if (moves)
+				{
+					entryIndices[slot]++;
+					positions[slot]++;
+					bool overflow = positions[slot] > group.Entries.Count - size + slot;
+					if (overflow)
+					{
+						bool hasPrevious = slot > 0;
+						if (hasPrevious)
+						{
+							positions[slot] = positions[slot - 1] + 1;
+							entryIndices[slot] = entryIndices[slot - 1] + 1;
+						}
+						else
+						{
+							return result;
+						}
+					}
+				}
+				slot++;
+			}
+		}
+	}
+
+	public static bool HasNonZeroValue(ExtendedItem item)
+	{
+		bool anyMain = item.Metric1 != 0.0 || item.Metric2 != 0.0 || item.Metric3 != 0.0 || item.Metric4 != 0.0 || item.Metric5 != 0.0;
+		bool result;
+		if (anyMain)
+		{
+			result = true;
+		}
+		else
+		{
+			bool lastSet = item.Metric6 != 0.0;
+			if (lastSet)
+			{
+				result = true;
+			}
+			else
+			{
+				result = false;
+			}
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Only a Success node in tree mode maps to another slot, through LeftIndex. Every other case
+	/// returns -1, and the caller then uses the node's own index.
+	/// </summary>
+	public static int GetSingleTargetIndex(AnalysisState.SearchMode mode, FaultTreeModel model, int index)
+	{
+		bool blockMode = mode == AnalysisState.SearchMode.const_1;
+		int result;
+		if (blockMode)
+		{
+			result = -1;
+		}
+		else
+		{
+			FaultTreeNode node = model.GetSwitch(index);
+			bool success = node.enum282_0 == FaultTreeNode.OutcomeKind.Success;
+			if (success)
+			{
+				result = node.LeftIndex;
+			}
+			else
+			{
+				result = -1;
+			}
+		}
+		return result;
+	}
+
+	public static bool IsLinkedTo(FaultTreeModel model, int groupIndex, int nodeIndex)
+	{
+		FaultTreeNode node = model.GetSwitch(nodeIndex);
+		bool isEvent = node.enum281_0 == FaultTreeNode.NodeKind.Event;
+		if (isEvent)
+		{
+			EventData data = model.GetMemory(node.OwnerIndex);
+			int i = 0;
+			for (;;)
+			{
+				bool finished = i >= data.ChildCount();
+				if (finished)
+				{
+					break;
+				}
+				EventLink link = data.GetChild(i);
+				bool matches = link.Index == groupIndex;
+				if (matches)
+				{
+					return true;
+				}
+				i++;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Lists each in-range group linked by an event in the combination. First means it was reached
+	/// only by failures and Second only by successes. If both kinds of outcome link to the same
+	/// group, the entry becomes Third.
+	/// </summary>
+	public static List<KindedValue> CollectAffectedEntries(FaultTreeModel model, GroupItem combination)
+	{
+		List<KindedValue> list = new List<KindedValue>();
+		int i = 0;
+		while (i < combination.Indices.Count)
+		{
+			FaultTreeNode node = model.GetSwitch(combination.Indices[i]);
+			bool isEvent = node.enum281_0 == FaultTreeNode.NodeKind.Event;
+			if (isEvent)
+			{
+				EventData data = model.GetMemory(node.OwnerIndex);
+				int j = 0;
+				while (j < data.ChildCount())
+				{
+					EventLink link = data.GetChild(j);
+					bool inRange = link.Index > -1 && link.Index < model.PrimaryEventGroupCount();
+					if (inRange)
+					{
+						int k = 0;
+						for (;;)
+						{
+							bool finished = k >= list.Count;
+							if (finished)
+							{
+								break;
+							}
+							bool matches = list[k].Value == link.Index;
+							if (matches)
+							{
+								bool mixed = (list[k].enum237_0 == KindedValue.RecordKind.First && node.enum282_0 == FaultTreeNode.OutcomeKind.Success) || (list[k].enum237_0 == KindedValue.RecordKind.Second && node.enum282_0 == FaultTreeNode.OutcomeKind.Failure);
+								if (mixed)
+								{
+									list[k].enum237_0 = KindedValue.RecordKind.Third;
+								}
+								break;
+							}
+							k++;
+						}
+						bool notFound = k >= list.Count;
+						if (notFound)
+						{
+							bool failure = node.enum282_0 == FaultTreeNode.OutcomeKind.Failure;
+							if (failure)
+							{
+								list.Add(new KindedValue(link.Index, KindedValue.RecordKind.First));
+							}
+							else
+							{
+								list.Add(new KindedValue(link.Index, KindedValue.RecordKind.Second));
+							}
+						}
+					}
+					j++;
+				}
+			}
+			i++;
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// Metrics 1, 5 and 6 are cleared when their absolute value is below 1e-14. Metric2 is instead
+	/// compared relative to Ratio1 or Ratio0, and it is kept when that reference is zero.
+	/// </summary>
+	public static void ClampTinyValues(ItemBuffer buffer, bool useRatio1)
+	{
+		double reference;
+		if (useRatio1)
+		{
+			reference = buffer.Ratio1;
+		}
+		else
+		{
+			reference = buffer.Ratio0;
+		}
+		double threshold = 1E-14;
+		int i = 0;
+		for (;;)
+		{
+			bool finished = i >= buffer.Items.Count;
+			if (finished)
+			{
+				break;
+			}
+			bool tinyFirst = Math.Abs(buffer.Items[i].Metric1) < threshold;
+			if (tinyFirst)
+			{
+				buffer.Items[i].Metric1 = 0.0;
+			}
+			bool tinyFifth = Math.Abs(buffer.Items[i].Metric5) < threshold;
+			if (tinyFifth)
+			{
+				buffer.Items[i].Metric5 = 0.0;
+			}
+			bool tinySixth = Math.Abs(buffer.Items[i].Metric6) < threshold;
+			if (tinySixth)
+			{
+				buffer.Items[i].Metric6 = 0.0;
+			}
+			bool hasRelative = reference != 0.0 && buffer.Items[i].Metric2 != 0.0;
+			if (hasRelative)
+			{
+				double relative = Math.Abs(buffer.Items[i].Metric2) / reference;
+				bool tinyRelative = relative < threshold;
+				if (tinyRelative)
+				{
+					buffer.Items[i].Metric2 = 0.0;
+				}
+			}
+			i++;
+		}
+	}
+
+	/// <summary>
+	/// scratchIndices[i] = 1&lt;&lt;i, so index 31 is int.MinValue. That is the sign bit, which
+	/// still works as a mask.
+	/// </summary>
+	public static void InitializeBitMasks()
+	{
+		AnalysisState.scratchIndices = new int[32];
+		AnalysisState.scratchIndices[0] = 1;
+		for (int i = 1; i < 32; i++)
+		{
+			AnalysisState.scratchIndices[i] = AnalysisState.scratchIndices[i - 1] << 1;
+		}
+		AnalysisState.BlockCount = 40000;
+	}
+
+	public static void SnapshotGraph(FaultTreeModel model, AnalysisState.SearchMode mode, bool includeBranches, bool includeRows)
+	{
+		bool treeMode = mode == AnalysisState.SearchMode.const_0;
+		if (treeMode)
+		{
+			if (includeBranches)
+			{
+				AnalysisState.struct3_0 = new AnalysisState.GroupSnapshot[model.TerminalCount()];
+				for (int i = 0; i < model.TerminalCount(); i++)
+				{
+					EventTreeBranch branch = model.GetTerminal(i);
+					AnalysisState.struct3_0[i] = default(AnalysisState.GroupSnapshot);
+					AnalysisState.struct3_0[i].enum305_0 = branch.enum305_0;
+					AnalysisState.struct3_0[i].enum301_0 = branch.enum301_0;
+					AnalysisState.struct3_0[i].int_0 = new int[branch.Sources.Count];
+					for (int j = 0; j < branch.Sources.Count; j++)
+					{
+						AnalysisState.struct3_0[i].int_0[j] = branch.Sources[j];
+					}
+					AnalysisState.struct3_0[i].int_1 = new int[branch.Targets.Count];
+					for (int k = 0; k < branch.Targets.Count; k++)
+					{
+						AnalysisState.struct3_0[i].int_1[k] = branch.Targets[k];
+					}
+				}
+			}
+			if (includeRows)
+			{
+				AnalysisState.struct2_0 = new AnalysisState.CutSetRow[model.SwitchCount()];
+				for (int l = 0; l < model.SwitchCount(); l++)
+				{
+					FaultTreeNode node = model.GetSwitch(l);
+					AnalysisState.struct2_0[l] = default(AnalysisState.CutSetRow);
+					bool failure = node.enum282_0 == FaultTreeNode.OutcomeKind.Failure;
+					if (failure)
+					{
+						// -1 marks a failure row. RunBoundedSearch counts failures by this value.
+						AnalysisState.struct2_0[l].int_0 = -1;
+					}
+					else
+					{
+						AnalysisState.struct2_0[l].int_0 = 0;
+					}
+					AnalysisState.struct2_0[l].double_0 = node.FirstParameter;
+					AnalysisState.struct2_0[l].double_1 = node.SecondParameter;
+					// The score is a fixed-point log10 of the probability times 100000. For 1e-3,
+					// that gives -300000. A probability of zero gets -3000000, which equals log10
+					// of 1e-30, so it still ranks lowest without calling Log10(0).
+					int logScore = -3000000;
+					bool nonZero = node.FirstParameter != 0.0;
+					if (nonZero)
+					{
+						logScore = (int)(100000.0 * Math.Log10(node.FirstParameter));
+					}
+					AnalysisState.struct2_0[l].int_1 = logScore;
+					AnalysisState.struct2_0[l].enum281_0 = node.enum281_0;
+					AnalysisState.struct2_0[l].int_2 = node.OwnerIndex;
+					AnalysisState.struct2_0[l].int_3 = node.LeftIndex;
+				}
+			}
+		}
+		else
+		{
+			if (includeRows)
+			{
+				AnalysisState.struct2_0 = new AnalysisState.CutSetRow[model.ButtonCount()];
+				for (int m = 0; m < model.ButtonCount(); m++)
+				{
+					BlockGroup block = model.GetButton(m);
+					AnalysisState.struct2_0[m] = default(AnalysisState.CutSetRow);
+					AnalysisState.struct2_0[m].int_0 = -1;
+					AnalysisState.struct2_0[m].double_0 = block.Probability;
+					AnalysisState.struct2_0[m].double_1 = block.Value;
+					int logScore = -3000000;
+					bool nonZero = block.Probability != 0.0;
+					if (nonZero)
+					{
+						logScore = (int)(100000.0 * Math.Log10(block.Probability));
+					}
+					AnalysisState.struct2_0[m].int_1 = logScore;
+					AnalysisState.struct2_0[m].int_3 = -1;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Packs each entry as its count followed by its indices. For example, {[3,5],[7]} becomes
+	/// [2,3,5,1,7]. Any exception is reported as const_2.
+	/// </summary>
+	public static AnalysisState.SolveStatus FlattenGroups(ElementGroup group, ref int[] flattened)
+	{
+		AnalysisState.SolveStatus result;
+		try
+		{
+			int total = 0;
+			for (int i = 0; i < group.Entries.Count; i++)
+			{
+				GroupItem item = group.Entries[i];
+				int count = item.Indices.Count;
+				total = total + count + 1;
+			}
+			flattened = new int[total];
+			int offset = 0;
+			for (int j = 0; j < group.Entries.Count; j++)
+			{
+				GroupItem item2 = group.Entries[j];
+				int count2 = item2.Indices.Count;
+				flattened[offset] = count2;
+				for (int k = 0; k < count2; k++)
+				{
+					flattened[offset + k + 1] = item2.Indices[k];
+				}
+				offset = offset + count2 + 1;
+			}
+		}
+		catch (Exception)
+		{
+			result = AnalysisState.SolveStatus.const_2;
+			return result;
+		}
+		return AnalysisState.SolveStatus.const_0;
+	}
+
+	/// <summary>
+	/// Combines two row lists (left and right) into product rows under score and size limits. Rows
+	/// are packed as [width, e1..ewidth]. A total of -1 on one side means that side is unbounded,
+	/// so the other side is copied through unchanged. A total of 0 on either side yields no rows.
+	/// </summary>
+	public static AnalysisState.SolveStatus RunBoundedSearch(AnalysisState.FilterSettings settings, int[] leftRows, int[] rightRows, ref int[] output, AnalysisState.CutSetRow[] rows, int[] marks, ref int rowCount)
+	{
+		int[] widths = new int[32];
+		int[] failureCounts = new int[32];
+		int[] scores = new int[32];
+		int[] offsets = new int[32];
+		int[] leftCount = new int[1];
+		int[] rightCount = new int[1];
+		int[] mergedCount = new int[1];
+		int eventCount = settings.int_0;
+		int minimumScore = settings.int_3;
+		int leftTotal = settings.int_1;
+		int rightTotal = settings.int_2;
+		int capacity = AnalysisState.BlockCount;
+		int margin = 20;
+		bool hasBoth = leftTotal != 0 && rightTotal != 0;
+		AnalysisState.SolveStatus result;
+		if (hasBoth)
+		{
+			bool leftUnbounded = leftTotal == -1;
+			if (leftUnbounded)
+			{
+				AnalysisState.smethod_253(rightTotal, rightRows, output);
+				rowCount = rightTotal;
+				result = AnalysisState.SolveStatus.const_0;
+			}
+			else
+			{
+				bool rightUnbounded = rightTotal == -1;
+				if (rightUnbounded)
+				{
+					rowCount = leftTotal;
+					AnalysisState.smethod_253(leftTotal, leftRows, output);
+					result = AnalysisState.SolveStatus.const_0;
+				}
+				else
+				{
+					int written = 0;
+					for (;;)
+					{
+						int[] leftCopy;
+						int[] rightCopy;
+						try
+						{
+							leftCopy = new int[leftRows.Length];
+							rightCopy = new int[rightRows.Length];
+							leftCount[0] = leftTotal;
+							rightCount[0] = rightTotal;
+							AnalysisState.smethod_253(leftTotal, leftRows, leftCopy);
+							AnalysisState.smethod_253(rightTotal, rightRows, rightCopy);
+							int needed = leftRows.Length + rightRows.Length;
+							bool larger = needed > capacity;
+							if (larger)
+							{
+								capacity = needed;
+							}
+							output = new int[capacity];
+						}
+						catch (Exception)
+						{
+							result = AnalysisState.SolveStatus.const_2;
+							return result;
+						}
+						// smethod_254 runs first and consumes rows from the copies. Its output
+						// count is added to the total only after the block merge has succeeded.
+						AnalysisState.smethod_254(settings.int_3, leftCount, leftCopy, rightCount, rightCopy, mergedCount, output, settings, marks, rows);
+						bool nothingLeft = leftCount[0] == 0 || rightCount[0] == 0;
+						if (nothingLeft)
+						{
+							rowCount = mergedCount[0];
+							return AnalysisState.SolveStatus.const_0;
+						}
+						// The block merge appends after the rows smethod_254 already wrote.
+						// smethod_256 returns that start position.
+						int position = AnalysisState.smethod_256(mergedCount[0], output);
+						int lowestScore = -3000000;
+						int leftRowsCount = leftCount[0];
+						int[] leftData = leftCopy;
+						int rightRowsCount = rightCount[0];
+						int[] rightData = rightCopy;
+						int rightStart = 0;
+						// Left rows are handled 32 at a time so that each row owns one bit of an
+						// int in marks[]. For example, 70 left rows give (70-1)/32+1 = 3 blocks of
+						// 32, 32 and 6.
+						int blocks = (leftRowsCount - 1) / 32 + 1;
+						int leftOffset = 0;
+						written = 0;
+						bool overflow = false;
+						for (int block = 0; block < blocks && !overflow; block++)
+						{
+							int minimumSize = 5000;
+							int maximumScore = lowestScore;
+							int blockSize;
+							if (block != blocks - 1)
+							{
+								blockSize = 32;
+							}
+							else
+							{
+								blockSize = leftRowsCount - block * 32;
+							}
+							// Marks are cleared for every event before each block, because bit
+							// positions are reused between blocks.
+							for (int e = 0; e < eventCount; e++)
+							{
+								marks[e] = 0;
+							}
+							for (int row = 0; row < blockSize; row++)
+							{
+								int width = leftData[leftOffset];
+								int score = 0;
+								int failures = 0;
+								for (int k = 0; k < width; k++)
+								{
+									int ev = leftData[leftOffset + k + 1];
+									marks[ev] = AnalysisState.scratchIndices[row] | marks[ev];
+									score += rows[ev].int_1;
+									bool failed = rows[ev].int_0 == -1;
+									if (failed)
+									{
+										failures++;
+									}
+								}
+								// minimumSize starts at 5000 and keeps the smallest width (int_5
+								// == 0) or the smallest failure count (int_5 == 1) in the block.
+								// That gives a lower bound on any merged row, so a whole right row
+								// can be rejected before the per-row loop.
+								bool smallerWidth = settings.int_5 == 0 && width < minimumSize;
+								if (smallerWidth)
+								{
+									minimumSize = width;
+								}
+								else
+								{
+									bool fewerFailures = settings.int_5 == 1 && failures < minimumSize;
+									if (fewerFailures)
+									{
+										minimumSize = failures;
+									}
+								}
+								bool higherScore = score > maximumScore;
+								if (higherScore)
+								{
+									maximumScore = score;
+								}
+								widths[row] = width;
+								failureCounts[row] = failures;
+								scores[row] = score;
+								offsets[row] = leftOffset;
+								leftOffset = leftOffset + width + 1;
+							}
+							int rightOffset = rightStart;
+							for (int right = 0; right < rightRowsCount && !overflow; right++)
+							{
+								int rightWidth = rightData[rightOffset];
+								int rightScore = 0;
+								int rightFailures = 0;
+								int overlap = 0;
+								for (int k = 0; k < rightWidth; k++)
+								{
+									int ev = rightData[rightOffset + k + 1];
+									overlap |= marks[ev];
+									rightScore += rows[ev].int_1;
+									bool failed = rows[ev].int_0 == -1;
+									if (failed)
+									{
+										rightFailures++;
+									}
+								}
+								// With no shared bit, the right row shares no event with any left
+								// row in the block, so the two can simply be joined.
+								bool disjoint = overlap == 0;
+								if (disjoint)
+								{
+									// maximumScore + rightScore is the best score any pair in this
+									// block can reach. If that is below the limit, every pair in
+									// the block is below it too.
+									int bestScore = maximumScore + rightScore;
+									bool scoreAllowed = settings.bool_0 || settings.int_4 != 1 || bestScore >= minimumScore;
+									if (scoreAllowed)
+									{
+										int smallest;
+										if (settings.int_5 == 0)
+										{
+											smallest = minimumSize + rightWidth;
+										}
+										else
+										{
+											smallest = minimumSize + rightFailures;
+										}
+										bool sizeAllowed = settings.int_6 != 1 || smallest <= settings.int_7;
+										if (sizeAllowed)
+										{
+											for (int row = 0; row < blockSize; row++)
+											{
+												int combinedScore = rightScore + scores[row];
+												bool rowScoreAllowed = settings.bool_0 || settings.int_4 != 1 || combinedScore >= minimumScore;
+												if (rowScoreAllowed)
+												{
+													int combinedWidth = rightWidth + widths[row];
+													int combinedFailures = rightFailures + failureCounts[row];
+													bool rowSizeAllowed = (settings.int_6 != 1 || settings.int_5 != 0 || combinedWidth <= settings.int_7) && (settings.int_6 != 1 || settings.int_5 != 1 || combinedFailures <= settings.int_7);
+													if (rowSizeAllowed)
+													{
+														// margin keeps 20 spare slots past the estimated
+														// end. When space runs out, the whole merge restarts
+														// from fresh copies with double the capacity, and
+														// all rows written so far are discarded.
+														bool full = position + widths[row] + rightWidth + margin >= capacity;
+														if (full)
+														{
+															overflow = true;
+															break;
+														}
+														output[position] = combinedWidth;
+														int source = offsets[row];
+														for (int k = 0; k < widths[row]; k++)
+														{
+															output[position + k + 1] = leftData[source + k + 1];
+														}
+														position = position + widths[row] + 1;
+														for (int k = 0; k < rightWidth; k++)
+														{
+															output[position + k] = rightData[rightOffset + k + 1];
+														}
+														position += rightWidth;
+														written++;
+													}
+												}
+											}
+										}
+									}
+								}
+								else
+								{
+									for (int row = 0; row < blockSize; row++)
+									{
+										// Only the bits of this left row matter. A right row may
+										// overlap other rows in the block and still be disjoint
+										// from this one.
+										int shared = overlap & AnalysisState.scratchIndices[row];
+										bool noShared = shared == 0;
+										if (noShared)
+										{
+											int combinedScore = rightScore + scores[row];
+											bool rowScoreAllowed = settings.bool_0 || settings.int_4 != 1 || combinedScore >= minimumScore;
+											if (rowScoreAllowed)
+											{
+												int combinedWidth = rightWidth + widths[row];
+												int combinedFailures = rightFailures + failureCounts[row];
+												bool rowSizeAllowed = (settings.int_6 != 1 || settings.int_5 != 0 || combinedWidth <= settings.int_7) && (settings.int_6 != 1 || settings.int_5 != 1 || combinedFailures <= settings.int_7);
+												if (rowSizeAllowed)
+												{
+													bool full = position + widths[row] + rightWidth + margin >= capacity;
+													if (full)
+													{
+														overflow = true;
+														break;
+													}
+													output[position] = combinedWidth;
+													int source = offsets[row];
+													for (int k = 0; k < widths[row]; k++)
+													{
+														output[position + k + 1] = leftData[source + k + 1];
+													}
+													position = position + widths[row] + 1;
+													for (int k = 0; k < rightWidth; k++)
+													{
+														output[position + k] = rightData[rightOffset + k + 1];
+													}
+													position += rightWidth;
+													written++;
+												}
+											}
+										}
+										else
+										{
+											// For overlapping rows, only the right events not
+											// already in the left row are added. Score and size
+											// are checked after each added event, so a pair is
+											// dropped as soon as it breaks a limit.
+											int mergedScore = scores[row];
+											int mergedWidth = widths[row];
+											int mergedFailures = failureCounts[row];
+											bool full = position + widths[row] + rightWidth + margin >= capacity;
+											if (full)
+											{
+												overflow = true;
+												break;
+											}
+											bool rejected = false;
+											for (int k = 0; k < rightWidth; k++)
+											{
+												int ev = rightData[rightOffset + k + 1];
+												bool unmarked = (marks[ev] & AnalysisState.scratchIndices[row]) == 0;
+												if (unmarked)
+												{
+													mergedScore += rows[ev].int_1;
+													bool tooUnlikely = !settings.bool_0 && settings.int_4 == 1 && mergedScore < minimumScore;
+													if (tooUnlikely)
+													{
+														rejected = true;
+														break;
+													}
+													mergedWidth++;
+													bool failed = rows[ev].int_0 == -1;
+													if (failed)
+													{
+														mergedFailures++;
+													}
+													bool tooLarge = (settings.int_6 == 1 && settings.int_5 == 0 && mergedWidth > settings.int_7) || (settings.int_6 == 1 && settings.int_5 == 1 && mergedFailures > settings.int_7);
+													if (tooLarge)
+													{
+														rejected = true;
+														break;
+													}
+													// Right events are written after the slot the left
+													// copy will fill. The left events are copied in
+													// afterwards at position+1, so the two writes never
+													// collide.
+													output[position + mergedWidth] = rightData[rightOffset + k + 1];
+												}
+											}
+											if (!rejected)
+											{
+												int source = offsets[row];
+												for (int k = 0; k < widths[row]; k++)
+												{
+													output[position + k + 1] = leftData[source + k + 1];
+												}
+												output[position] = mergedWidth;
+												written++;
+												position = position + mergedWidth + 1;
+											}
+										}
+									}
+								}
+								rightOffset = rightOffset + rightWidth + 1;
+							}
+						}
+						if (!overflow)
+						{
+							break;
+						}
+						capacity *= 2;
+					}
+					written += mergedCount[0];
+					// The post-filter keeps a row unless it fails both tests. With bool_0 and
+					// int_4 == 1, a row is dropped only when its score is below int_3 and its
+					// probability is below double_0.
+					bool filterBoth = settings.bool_0 && settings.int_4 == 1;
+					if (filterBoth)
+					{
+						int kept = 0;
+						int offset = 0;
+						int target = 0;
+						// The array is compacted in place. target never passes offset, so a row is
+						// never overwritten before it has been read.
+						for (int r = 0; r < written; r++)
+						{
+							int width = output[offset];
+							int score = AnalysisState.smethod_252(output, offset);
+							double probability = AnalysisState.SumLeaveOneOutProducts(output, offset);
+							bool dropped = score < settings.int_3 && probability < settings.double_0;
+							if (!dropped)
+							{
+								for (int k = 0; k < width + 1; k++)
+								{
+									output[target + k] = output[offset + k];
+								}
+								target = target + width + 1;
+								kept++;
+							}
+							offset = offset + width + 1;
+						}
+						written = kept;
+					}
+					else
+					{
+						bool filterProbability = settings.bool_0;
+						if (filterProbability)
+						{
+							int kept = 0;
+							int offset = 0;
+							int target = 0;
+							for (int r = 0; r < written; r++)
+							{
+								int width = output[offset];
+								double probability = AnalysisState.SumLeaveOneOutProducts(output, offset);
+								bool dropped = probability < settings.double_0;
+								if (!dropped)
+								{
+									for (int k = 0; k < width + 1; k++)
+									{
+										output[target + k] = output[offset + k];
+									}
+									target = target + width + 1;
+									kept++;
+								}
+								offset = offset + width + 1;
+							}
+							written = kept;
+						}
+					}
+					AnalysisState.SearchState searchState = default(AnalysisState.SearchState);
+					searchState.int_2 = 0;
+					searchState.int_3 = 0;
+					searchState.int_1 = written;
+					searchState.int_0 = settings.int_0;
+					// smethod_249 may shrink written further, and the final row count is taken
+					// from it.
+					AnalysisState.SolveStatus status = AnalysisState.smethod_249(searchState, output, marks, ref written);
+					bool failedStatus = status != AnalysisState.SolveStatus.const_0;
+					if (failedStatus)
+					{
+						result = status;
+						return result;
+					}
+					rowCount = written;
+					return AnalysisState.SolveStatus.const_0;
+				}
+			}
+		}
+		else
+		{
+			rowCount = 0;
+			result = AnalysisState.SolveStatus.const_0;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// For each member of a row, this multiplies that member's double_1 by the double_0 of the
+	/// other members, then adds up the results. For a row {a,b}, that gives a.double_1*b.double_0 +
+	/// b.double_1*a.double_0. It reads struct2_0, so SnapshotGraph must have filled the rows first.
+	/// </summary>
+	public static double SumLeaveOneOutProducts(int[] rows, int offset)
+	{
+		int width = rows[offset];
+		double sum = 0.0;
+		for (int i = 0; i < width; i++)
+		{
+			double product = 1.0;
+			for (int j = 0; j < width; j++)
+			{
+				int index = rows[offset + j + 1];
+				bool isLeftOut = j == i;
+				if (isLeftOut)
+				{
+					product *= AnalysisState.struct2_0[index].double_1;
+				}
+				else
+				{
+					product *= AnalysisState.struct2_0[index].double_0;
+				}
+			}
+			sum += product;
+		}
+		return sum;
+	}
+}

@@ -1,0 +1,608 @@
+using System.Windows.Forms;
+
+internal partial class FaultTreeModel
+{
+    /// <summary>
+    /// Creates a new item of the given kind under the given name and returns whatever identifier
+    /// the matching Add method returns. Each kind maps to exactly one Add method, so the order of
+    /// the tests does not affect the result. A kind that is not listed here, PROJECT included,
+    /// creates nothing.
+    /// </summary>
+    public int ResolveId(FaultTreeModel.ObjectType objectType, string name)
+    {
+        if (objectType == FaultTreeModel.ObjectType.RBDBLOCK)
+            return AddRbdBlock(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+            return AddRbdRepeatBlock(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDNODE)
+            return AddRbdNode(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDCONNECTION)
+            return AddRbdConnection(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDLABEL)
+            return AddRbdLabel(name);
+
+        else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENTGROUP)
+            return AddPrimaryEventGroup(name);
+        else if (objectType == FaultTreeModel.ObjectType.CCFMODELGROUP)
+            return AddCcfModelGroup(name);
+        else if (objectType == FaultTreeModel.ObjectType.CCFMODEL)
+            return AddCcfModel(name);
+        else if (objectType == FaultTreeModel.ObjectType.ETCOLUMNHEADER)
+            return AddEtColumnHeader(name);
+        else if (objectType == FaultTreeModel.ObjectType.ETBRANCH)
+            return AddEtBranch(name);
+        else if (objectType == FaultTreeModel.ObjectType.CONSEQUENCE)
+            return AddConsequence(name);
+        else if (objectType == FaultTreeModel.ObjectType.MARKOVMODELGROUP)
+            return AddMarkovModelGroup(name);
+        else if (objectType == FaultTreeModel.ObjectType.MARKOVMODEL)
+            return AddMarkovModel(name);
+        else if (objectType == FaultTreeModel.ObjectType.FAILUREMODEL)
+            return AddFailureModel(name);
+        else if (objectType == FaultTreeModel.ObjectType.GENERICPARAMETER)
+            return AddGenericParameter(name);
+        else if (objectType == FaultTreeModel.ObjectType.GENERICDATAGROUP)
+            return AddGenericDataGroup(name);
+        else if (objectType == FaultTreeModel.ObjectType.LIBRARYBITMAP)
+            return AddLibraryBitmap(name);
+        else if (objectType == FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE)
+            return AddLibraryBitmapType(name);
+        else if (objectType == FaultTreeModel.ObjectType.PDBLOCK)
+            return AddPdBlock(name);
+        else if (objectType == FaultTreeModel.ObjectType.PDDERATING)
+            return AddPdDerating(name);
+        else if (objectType == FaultTreeModel.ObjectType.PDTASK)
+            return AddPdTask(name);
+        else if (objectType == FaultTreeModel.ObjectType.PDUSERDEFAULT)
+            return AddPdUserDefault(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
+            return AddLayer(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
+            return AddNode(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMMODE)
+            return AddWire(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
+            return AddPort(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
+            return AddConnection(name);
+        else if (objectType == FaultTreeModel.ObjectType.GATE)
+            return AddGate(name);
+        else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
+            return AddMemory(name);
+        else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
+            return AddRegister(name);
+        else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
+            return AddClock(name);
+        else if (objectType == FaultTreeModel.ObjectType.WEIBULLSET)
+            return AddWeibullSet(name);
+        else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
+            return AddWeibullSetType(name);
+        else if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
+            return AddTerminal(name);
+        else if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
+            return AddSwitch(name);
+        else if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
+            return AddDisplay(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
+            return AddLamp(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
+            return AddButton(name);
+        else if (objectType == FaultTreeModel.ObjectType.GROWTHSET)
+            return AddGrowthSet(name);
+        else if (objectType == FaultTreeModel.ObjectType.GROWTHSETTYPE)
+            return AddGrowthSetType(name);
+        else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
+            return AddAllocationBlock(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
+            return AddSheet(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
+            return AddPin(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
+            return AddBus(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
+            return AddCaption(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
+            return AddMarker(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
+            return AddProbe(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
+            return AddSignal(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
+            return AddSource(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
+            return AddModule(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
+            return AddInput(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
+            return AddOutput(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
+            return AddTimer(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
+            return AddCounter(name);
+
+        // Reached only for kinds with no Add branch. Callers must treat -1 as "nothing was
+        // created" and not use it as an index.
+        return -1;
+    }
+    /// <summary>
+    /// Looks up an existing item of the given kind by name, without creating one. Each kind is sent
+    /// to its own Find method, and the value returned comes from that method.
+    /// </summary>
+    public int ResolveSecondaryId(FaultTreeModel.ObjectType objectType, string name)
+    {
+        // There is only ever one project, so it is always found at index 0, whatever name is
+        // passed.
+        if (objectType == FaultTreeModel.ObjectType.PROJECT)
+            return 0;
+        else if (objectType == FaultTreeModel.ObjectType.RBDBLOCK)
+            return FindRbdBlock(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+            return FindRbdRepeatBlock(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDNODE)
+            return FindRbdNode(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDCONNECTION)
+            return FindRbdConnection(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDLABEL)
+            return FindRbdLabel(name);
+
+        else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENTGROUP)
+            return FindPrimaryEventGroup(name);
+        else if (objectType == FaultTreeModel.ObjectType.CCFMODELGROUP)
+            return FindCcfModelGroup(name);
+        else if (objectType == FaultTreeModel.ObjectType.CCFMODEL)
+            return FindCcfModel(name);
+        else if (objectType == FaultTreeModel.ObjectType.ETCOLUMNHEADER)
+            return FindEtColumnHeader(name);
+        else if (objectType == FaultTreeModel.ObjectType.ETBRANCH)
+            return FindEtBranch(name);
+        else if (objectType == FaultTreeModel.ObjectType.CONSEQUENCE)
+            return FindConsequence(name);
+        else if (objectType == FaultTreeModel.ObjectType.MARKOVMODELGROUP)
+            return FindMarkovModelGroup(name);
+        else if (objectType == FaultTreeModel.ObjectType.MARKOVMODEL)
+            return FindMarkovModel(name);
+        else if (objectType == FaultTreeModel.ObjectType.FAILUREMODEL)
+            return FindFailureModel(name);
+        else if (objectType == FaultTreeModel.ObjectType.GENERICPARAMETER)
+            return FindGenericParameter(name);
+        else if (objectType == FaultTreeModel.ObjectType.GENERICDATAGROUP)
+            return FindGenericDataGroup(name);
+        else if (objectType == FaultTreeModel.ObjectType.LIBRARYBITMAP)
+            return FindLibraryBitmap(name);
+        else if (objectType == FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE)
+            return FindLibraryBitmapType(name);
+        else if (objectType == FaultTreeModel.ObjectType.PDBLOCK)
+            return FindPdBlock(name);
+        else if (objectType == FaultTreeModel.ObjectType.PDDERATING)
+            return FindPdDerating(name);
+        else if (objectType == FaultTreeModel.ObjectType.PDTASK)
+            return FindPdTask(name);
+        else if (objectType == FaultTreeModel.ObjectType.PDUSERDEFAULT)
+            return FindTagIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
+            return FindLayerIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMMODE)
+            return FindWireIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
+            return FindNodeIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
+            return FindPortIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
+            return FindConnectionIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.GATE)
+            return FindGateIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
+            return FindMemoryIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
+            return FindRegisterIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
+            return FindClockIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.WEIBULLSET)
+            return FindWeibullSet(name);
+        else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
+            return FindWeibullSetType(name);
+        else if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
+            return FindTerminalIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
+            return FindSwitchIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
+            return FindDisplayIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
+            return FindLampIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
+            return FindButtonIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.GROWTHSET)
+            return FindGrowthSet(name);
+        else if (objectType == FaultTreeModel.ObjectType.GROWTHSETTYPE)
+            return FindGrowthSetType(name);
+        else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
+            return FindAllocationBlock(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
+            return FindSheetIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
+            return FindPinIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
+            return FindBusIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
+            return FindCaptionIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
+            return FindMarkerIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
+            return FindProbeIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
+            return FindSignalIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
+            return FindSourceIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
+            return FindModuleIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
+            return FindInputIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
+            return FindOutputIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
+            return FindTimerIndex(name);
+        else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
+            return FindCounterIndex(name);
+
+        // Reached only for kinds with no Find branch, so -1 here means the kind is unsupported,
+        // not just that the name is missing.
+        return -1;
+    }
+    /// <summary>
+    /// A generic name search that works for any kind CountItems and GetName can handle. It returns
+    /// the first matching index, so with duplicate names the lowest index wins. It returns -1 when
+    /// nothing matches or the kind has no items.
+    /// </summary>
+    public int IndexOfName(FaultTreeModel.ObjectType objectType, string name)
+    {
+        // CountItems is evaluated again on every pass. This is a linear scan: each step dispatches
+        // on the kind and reads one name through SyncProperty.
+        for (int i = 0; i < CountItems(objectType); i++)
+        {
+            string itemName = GetName(objectType, i);
+            // The comparison ignores case and uses the current culture, so "Pump" and "PUMP" count
+            // as the same name. The result can change with the user's regional settings.
+            if (string.Compare(itemName, name, true,
+                System.Globalization.CultureInfo.CurrentCulture) == 0)
+                return i;
+        }
+        return -1;
+    }
+    /// <summary>
+    /// Returns how many items of a kind exist, giving the valid index range 0 to count minus 1 for
+    /// the Get and Set methods below.
+    /// </summary>
+    public int CountItems(FaultTreeModel.ObjectType objectType)
+    {
+        // The project is a single item, so its count is fixed at 1, which matches the 0 that
+        // ResolveSecondaryId returns for it.
+        if (objectType == FaultTreeModel.ObjectType.PROJECT)
+            return 1;
+        else if (objectType == FaultTreeModel.ObjectType.RBDBLOCK)
+            return RbdBlockCount();
+        else if (objectType == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+            return RbdRepeatBlockCount();
+        else if (objectType == FaultTreeModel.ObjectType.RBDNODE)
+            return RbdNodeCount();
+        else if (objectType == FaultTreeModel.ObjectType.RBDCONNECTION)
+            return RbdConnectionCount();
+        else if (objectType == FaultTreeModel.ObjectType.RBDLABEL)
+            return RbdLabelCount();
+
+        else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENTGROUP)
+            return PrimaryEventGroupCount();
+        else if (objectType == FaultTreeModel.ObjectType.CCFMODELGROUP)
+            return CcfModelGroupCount();
+        else if (objectType == FaultTreeModel.ObjectType.CCFMODEL)
+            return CcfModelCount();
+        else if (objectType == FaultTreeModel.ObjectType.ETCOLUMNHEADER)
+            return EtColumnHeaderCount();
+        else if (objectType == FaultTreeModel.ObjectType.ETBRANCH)
+            return EtBranchCount();
+        else if (objectType == FaultTreeModel.ObjectType.CONSEQUENCE)
+            return ConsequenceCount();
+        else if (objectType == FaultTreeModel.ObjectType.MARKOVMODELGROUP)
+            return MarkovModelGroupCount();
+        else if (objectType == FaultTreeModel.ObjectType.MARKOVMODEL)
+            return MarkovModelCount();
+        else if (objectType == FaultTreeModel.ObjectType.FAILUREMODEL)
+            return FailureModelCount();
+        else if (objectType == FaultTreeModel.ObjectType.GENERICPARAMETER)
+            return GenericParameterCount();
+        else if (objectType == FaultTreeModel.ObjectType.GENERICDATAGROUP)
+            return GenericDataGroupCount();
+        else if (objectType == FaultTreeModel.ObjectType.LIBRARYBITMAP)
+            return LibraryBitmapCount();
+        else if (objectType == FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE)
+            return LibraryBitmapTypeCount();
+        else if (objectType == FaultTreeModel.ObjectType.PDBLOCK)
+            return PdBlockCount();
+        else if (objectType == FaultTreeModel.ObjectType.PDDERATING)
+            return PdDeratingCount();
+        else if (objectType == FaultTreeModel.ObjectType.PDTASK)
+            return PdTaskCount();
+        else if (objectType == FaultTreeModel.ObjectType.PDUSERDEFAULT)
+            return PdUserDefaultCount();
+        else if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
+            return LayerCount();
+        else if (objectType == FaultTreeModel.ObjectType.FMMODE)
+            return WireCount();
+        else if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
+            return NodeCount2();
+        else if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
+            return PortCount();
+        else if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
+            return ConnectionCount();
+        else if (objectType == FaultTreeModel.ObjectType.GATE)
+            return GateCount();
+        else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
+            return MemoryCount();
+        else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
+            return RegisterCount();
+        else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
+            return ClockCount();
+        else if (objectType == FaultTreeModel.ObjectType.WEIBULLSET)
+            return WeibullSetCount();
+        else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
+            return WeibullSetTypeCount();
+        else if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
+            return TerminalCount();
+        else if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
+            return SwitchCount();
+        else if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
+            return DisplayCount();
+        else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
+            return LampCount();
+        else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
+            return ButtonCount();
+        else if (objectType == FaultTreeModel.ObjectType.GROWTHSET)
+            return GrowthSetCount();
+        else if (objectType == FaultTreeModel.ObjectType.GROWTHSETTYPE)
+            return GrowthSetTypeCount();
+        else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
+            return AllocationBlockCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
+            return SheetCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
+            return PinCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
+            return BusCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
+            return CaptionCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
+            return MarkerCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
+            return ProbeCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
+            return SignalCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
+            return SourceCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
+            return ModuleCount2();
+        else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
+            return InputCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
+            return OutputCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
+            return TimerCount();
+        else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
+            return CounterCount();
+
+        // An unsupported kind reports zero items, so loops such as IndexOfName run no iterations
+        // instead of failing.
+        return 0;
+    }
+    /// <summary>
+    /// Every getter follows the same pattern: a fresh entry goes to SyncProperty with the read flag
+    /// set to true, and the one field the access mode fills is read back. GetLabel and GetName both
+    /// read entry.Name and differ only in the mode they pass.
+    /// </summary>
+    public string GetLabel(FaultTreeModel.ObjectType objectType, int index)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        // The label is read with Step0, the same mode SetLabel writes with.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step0, true, ref entry);
+        return entry.Name;
+    }
+    public string GetName(FaultTreeModel.ObjectType objectType, int index)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        // The name is read with Step1.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step1, true, ref entry);
+        return entry.Name;
+    }
+    public string GetText(FaultTreeModel.ObjectType objectType, int index)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        // The text is read with Step2, and it also comes back through entry.Name.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step2, true, ref entry);
+        return entry.Name;
+    }
+    /// <summary>
+    /// The integer value is carried in entry.Order, under mode Step3.
+    /// </summary>
+    public int GetIntValue(FaultTreeModel.ObjectType objectType, int index)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step3, true, ref entry);
+        return entry.Order;
+    }
+    /// <summary>
+    /// The value set is read through entry.Details under mode Step6.
+    /// </summary>
+    public SearchState GetValueSet(FaultTreeModel.ObjectType objectType, int index)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step6, true, ref entry);
+        return entry.Details;
+    }
+    /// <summary>
+    /// GetNumber and GetSecondaryNumber both return entry.Amount. Only the mode, Step7 or Step8,
+    /// picks which stored number is read.
+    /// </summary>
+    public double GetNumber(FaultTreeModel.ObjectType objectType, int index)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step7, true, ref entry);
+        return entry.Amount;
+    }
+    public double GetSecondaryNumber(FaultTreeModel.ObjectType objectType, int index)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step8, true, ref entry);
+        return entry.Amount;
+    }
+
+    /// <summary>
+    /// Maps an item kind to its rate unit. Each kind appears in at most one group, so the order of
+    /// the groups does not matter. Kinds not listed get ENARY.
+    /// </summary>
+    public AnalysisState.RateUnit GetItemKind(FaultTreeModel.ObjectType objectType)
+    {
+        if (objectType == FaultTreeModel.ObjectType.FAILUREMODEL ||
+            objectType == FaultTreeModel.ObjectType.GENERICPARAMETER ||
+            objectType == FaultTreeModel.ObjectType.GATE ||
+            objectType == FaultTreeModel.ObjectType.RBDBLOCK ||
+            objectType == FaultTreeModel.ObjectType.MARKOVMODEL)
+        {
+            return enum149_0;
+        }
+        else if (objectType == FaultTreeModel.ObjectType.PDBLOCK ||
+            objectType == FaultTreeModel.ObjectType.PDTASK)
+        {
+            return enum149_1;
+        }
+        else if (objectType == FaultTreeModel.ObjectType.FMBLOCK ||
+            objectType == FaultTreeModel.ObjectType.FMMODE)
+        {
+            return enum149_2;
+        }
+        else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION ||
+            objectType == FaultTreeModel.ObjectType.SSAFAILURE)
+        {
+            return enum149_4;
+        }
+        else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
+        {
+            return enum149_3;
+        }
+        // This is the default for every kind not named above, PROJECT included.
+        return AnalysisState.RateUnit.ENARY;
+    }
+    /// <summary>
+    /// Maps an item kind to its grouping mode. Only four kinds get a specific mode; every other
+    /// kind is Ungrouped.
+    /// </summary>
+    public AnalysisState.RateMode GetItemScope(FaultTreeModel.ObjectType objectType)
+    {
+        if (objectType == FaultTreeModel.ObjectType.FAILUREMODEL ||
+            objectType == FaultTreeModel.ObjectType.GENERICPARAMETER)
+        {
+            return enum150_0;
+        }
+        else if (objectType == FaultTreeModel.ObjectType.PDBLOCK ||
+            objectType == FaultTreeModel.ObjectType.PDTASK)
+        {
+            return enum150_1;
+        }
+        return AnalysisState.RateMode.Ungrouped;
+    }
+
+    /// <summary>
+    /// An index of -1 asks for the group's own tree node rather than an item's node. Only FMBLOCK
+    /// and FMMODE have such a node here.
+    /// </summary>
+    public TreeNode GetTreeNode(FaultTreeModel.ObjectType objectType, int index)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        // This check comes before SyncProperty, so -1 is never passed on as an item index.
+        if (index == -1)
+        {
+            if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
+                return ConfigNode;
+            else if (objectType == FaultTreeModel.ObjectType.FMMODE)
+                return FmModeNode;
+
+            // For any other kind, -1 gives null, so callers must check for null before they use
+            // the result.
+            return null;
+        }
+        // For an ordinary index, the node comes from the entry filled under mode Step4.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step4, true, ref entry);
+        return entry.Node;
+    }
+    /// <summary>
+    /// The item state travels in entry.Kind under mode Step5.
+    /// </summary>
+    public FaultTreeModel.ItemKind GetItemState(FaultTreeModel.ObjectType objectType, int index)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step5, true, ref entry);
+        return entry.Kind;
+    }
+    /// <summary>
+    /// Every setter follows the same pattern: it fills in one field of a fresh entry and calls
+    /// SyncProperty with the read flag set to false. The other fields keep their default values, so
+    /// the access mode alone decides which stored value is written.
+    /// </summary>
+    public void SetLabel(FaultTreeModel.ObjectType objectType, int index, string text)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        entry.Name = text;
+        // Step0 matches GetLabel, so a label that is set can be read back with GetLabel.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step0, false, ref entry);
+    }
+    public void SetName(FaultTreeModel.ObjectType objectType, int index, string text)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        entry.Name = text;
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step2, false, ref entry);
+    }
+    public void SetIntValue(FaultTreeModel.ObjectType objectType, int index, int value)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        entry.Order = value;
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step3, false, ref entry);
+    }
+    public void SetValueSet(FaultTreeModel.ObjectType objectType, int index, SearchState valueSet)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        // The incoming set is copied into the entry's own Details with CopyFrom instead of
+        // assigning the caller's instance.
+        entry.Details.CopyFrom(valueSet);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step6, false, ref entry);
+    }
+    public void SetNumber(FaultTreeModel.ObjectType objectType, int index, double value)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        entry.Amount = value;
+        // Step7 matches GetNumber.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step7, false, ref entry);
+    }
+    public void SetSecondaryNumber(FaultTreeModel.ObjectType objectType, int index, double value)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        entry.Amount = value;
+        // Step8 matches GetSecondaryNumber. Both setters use entry.Amount, so the mode is the only
+        // thing that separates the two numbers.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step8, false, ref entry);
+    }
+
+    /// <summary>
+    /// This setter has no -1 case. The group nodes that GetTreeNode returns for -1 cannot be
+    /// replaced through this method.
+    /// </summary>
+    public void SetTreeNode(FaultTreeModel.ObjectType objectType, int index, TreeNode node)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        entry.Node = node;
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step4, false, ref entry);
+    }
+    public void SetItemState(FaultTreeModel.ObjectType objectType, int index, FaultTreeModel.ItemKind kind)
+    {
+        TreeEntry3 entry = new TreeEntry3();
+        entry.Kind = kind;
+        // Step5 matches GetItemState.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step5, false, ref entry);
+    }
+}
