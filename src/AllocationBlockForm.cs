@@ -332,12 +332,12 @@ class AllocationBlockForm : Form
 			// while the other fields are half loaded.
 			this.fixMttfRate.Checked = this.block.IsFixed;
 			this.mttf.Text = ValueConverter.FormatNumber(this.block.Maximum);
-			this.mttfUnit.Text = AnalysisState.TimeBaseLabel(this.project.enum149_3);
+			this.mttfUnit.Text = AnalysisState.TimeBaseLabel(this.project.RateUnit4);
 			this.failureRate.Text = ValueConverter.FormatNumber(this.block.Minimum);
-			this.failureRateUnit.Text = AnalysisState.RateUnitLabel(this.project.enum149_3);
+			this.failureRateUnit.Text = AnalysisState.RateUnitLabel(this.project.RateUnit4);
 			// mttf and failureRate sit at the same location, as do their unit labels. Exactly one
 			// pair is shown. Both boxes are still loaded here and parsed on OK.
-			if (this.project.enum248_0 == AnalysisHelpers2.MttfOrFailureRate.Mttf)
+			if (this.project.MttfOrFailureRate == AnalysisHelpers2.MttfOrFailureRate.Mttf)
 			{
 				this.mttf.Visible = true;
 				this.mttfUnit.Visible = true;
@@ -358,7 +358,7 @@ class AllocationBlockForm : Form
 			// Both grading factor sets share positions. Weights are integers and show only for
 			// NonRestrictedGraded. Scales are doubles and show for every other method, even where
 			// the group is disabled below.
-			if (this.project.enum246_0 == AnalysisHelpers2.AllocationMethod.NonRestrictedGraded)
+			if (this.project.AllocationMethod == AnalysisHelpers2.AllocationMethod.NonRestrictedGraded)
 			{
 				this.gradingFactorsGroupBox.Text = Translator.Translate("Grading Factor Values");
 				this.gradingFactor1.Visible = true;
@@ -413,7 +413,7 @@ class AllocationBlockForm : Form
 			// Grading factors are editable only under the NonRestrictedGraded and ExtendedGraded
 			// methods. This code only ever disables them. The enabled state comes from the
 			// designer, where every control starts enabled.
-			if (this.project.enum246_0 != AnalysisHelpers2.AllocationMethod.NonRestrictedGraded && this.project.enum246_0 != AnalysisHelpers2.AllocationMethod.ExtendedGraded)
+			if (this.project.AllocationMethod != AnalysisHelpers2.AllocationMethod.NonRestrictedGraded && this.project.AllocationMethod != AnalysisHelpers2.AllocationMethod.ExtendedGraded)
 			{
 				this.gradingFactorsGroupBox.Enabled = false;
 				this.gradingFactor1.Enabled = false;
@@ -491,7 +491,7 @@ class AllocationBlockForm : Form
 			this.restrictionParameterLabel6.Text = this.project.SyncNames[5];
 			// Restriction parameters apply only to RestrictedDirectResearch. In that case
 			// SyncSlots caps the active rows the same way SyncMaxSlots does for grading factors.
-			if (this.project.enum246_0 != AnalysisHelpers2.AllocationMethod.RestrictedDirectResearch)
+			if (this.project.AllocationMethod != AnalysisHelpers2.AllocationMethod.RestrictedDirectResearch)
 			{
 				this.restrictionParameterGroupBox.Enabled = false;
 				this.restrictionParameter1.Enabled = false;
@@ -546,7 +546,7 @@ class AllocationBlockForm : Form
 			// The MTTF/rate box is editable when the value is fixed, or when the method is one of
 			// the four listed, whatever IsFixed says. Otherwise the method supplies the value and
 			// the box is locked. This part is rerun whenever the Fix check box changes.
-			if (!this.block.IsFixed && this.project.enum246_0 != AnalysisHelpers2.AllocationMethod.NonRestrictedProportional && this.project.enum246_0 != AnalysisHelpers2.AllocationMethod.NonRestrictedRedundancyProportional && this.project.enum246_0 != AnalysisHelpers2.AllocationMethod.NonRestrictedReliabilityReallocation && this.project.enum246_0 != AnalysisHelpers2.AllocationMethod.RestrictedDirectResearch)
+			if (!this.block.IsFixed && this.project.AllocationMethod != AnalysisHelpers2.AllocationMethod.NonRestrictedProportional && this.project.AllocationMethod != AnalysisHelpers2.AllocationMethod.NonRestrictedRedundancyProportional && this.project.AllocationMethod != AnalysisHelpers2.AllocationMethod.NonRestrictedReliabilityReallocation && this.project.AllocationMethod != AnalysisHelpers2.AllocationMethod.RestrictedDirectResearch)
 			{
 				this.mttf.Enabled = false;
 				this.failureRate.Enabled = false;
@@ -562,7 +562,7 @@ class AllocationBlockForm : Form
 			// A vote number only means something for NonRestrictedRedundancyProportional and
 			// RestrictedDirectResearch. ok_Click checks vote against quantity for these same two
 			// methods.
-			if (this.project.enum246_0 != AnalysisHelpers2.AllocationMethod.NonRestrictedRedundancyProportional && this.project.enum246_0 != AnalysisHelpers2.AllocationMethod.RestrictedDirectResearch)
+			if (this.project.AllocationMethod != AnalysisHelpers2.AllocationMethod.NonRestrictedRedundancyProportional && this.project.AllocationMethod != AnalysisHelpers2.AllocationMethod.RestrictedDirectResearch)
 			{
 				this.vote.Enabled = false;
 				this.voteLabel.Enabled = false;
@@ -624,7 +624,7 @@ class AllocationBlockForm : Form
 			// Each measure reads a different pair of block fields: Shift/Mean for reliability,
 			// Bias/Deviation for failure rate, Multiplier/Variance for MTTF. Rate and MTTF values
 			// get the project's time-base unit appended. Reliability values get no unit.
-			if (this.project.enum247_0 == AnalysisHelpers2.ReliabilityMeasure.Reliability)
+			if (this.project.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.Reliability)
 			{
 				this.reliabilityAllocation.Text = ValueConverter.FormatNumberWithSettings(this.block.Shift, true);
 				if (this.block.Distribution.bool_0)
@@ -640,12 +640,12 @@ class AllocationBlockForm : Form
 				this.reliabilityAllocationLabel.Text = Translator.Translate("Reliability allocation") + ":";
 				this.reliabilityVerificationLabel.Text = Translator.Translate("Reliability verification") + ":";
 			}
-			else if (this.project.enum247_0 == AnalysisHelpers2.ReliabilityMeasure.FailureRate)
+			else if (this.project.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.FailureRate)
 			{
-				this.reliabilityAllocation.Text = ValueConverter.FormatNumberWithSettings(this.block.Bias, true) + " " + AnalysisState.RateUnitLabel(this.project.enum149_3);
+				this.reliabilityAllocation.Text = ValueConverter.FormatNumberWithSettings(this.block.Bias, true) + " " + AnalysisState.RateUnitLabel(this.project.RateUnit4);
 				if (this.block.Distribution.bool_0)
 				{
-					this.reliabilityVerification.Text = ValueConverter.FormatNumberWithSettings(this.block.Deviation, true) + " " + AnalysisState.RateUnitLabel(this.project.enum149_3);
+					this.reliabilityVerification.Text = ValueConverter.FormatNumberWithSettings(this.block.Deviation, true) + " " + AnalysisState.RateUnitLabel(this.project.RateUnit4);
 				}
 				else
 				{
@@ -654,12 +654,12 @@ class AllocationBlockForm : Form
 				this.reliabilityAllocationLabel.Text = Translator.Translate("Failure rate allocation") + ":";
 				this.reliabilityVerificationLabel.Text = Translator.Translate("Failure rate verification") + ":";
 			}
-			else if (this.project.enum247_0 == AnalysisHelpers2.ReliabilityMeasure.Mttf)
+			else if (this.project.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.Mttf)
 			{
-				this.reliabilityAllocation.Text = ValueConverter.FormatNumberWithSettings(this.block.Multiplier, true) + " " + AnalysisState.TimeBaseLabel(this.project.enum149_3);
+				this.reliabilityAllocation.Text = ValueConverter.FormatNumberWithSettings(this.block.Multiplier, true) + " " + AnalysisState.TimeBaseLabel(this.project.RateUnit4);
 				if (this.block.Distribution.bool_0)
 				{
-					this.reliabilityVerification.Text = ValueConverter.FormatNumberWithSettings(this.block.Variance, true) + " " + AnalysisState.TimeBaseLabel(this.project.enum149_3);
+					this.reliabilityVerification.Text = ValueConverter.FormatNumberWithSettings(this.block.Variance, true) + " " + AnalysisState.TimeBaseLabel(this.project.RateUnit4);
 				}
 				else
 				{
@@ -726,7 +726,7 @@ class AllocationBlockForm : Form
 		this.block.Offsets[5] = ValueConverter.ParseDouble(this.restrictionParameter6.Text);
 		// Vote may not exceed quantity, but only for the two methods that enable the vote box. For
 		// example, quantity 2 with vote 3 is rejected, while vote 2 passes.
-		if (this.project.enum246_0 == AnalysisHelpers2.AllocationMethod.NonRestrictedRedundancyProportional || this.project.enum246_0 == AnalysisHelpers2.AllocationMethod.RestrictedDirectResearch)
+		if (this.project.AllocationMethod == AnalysisHelpers2.AllocationMethod.NonRestrictedRedundancyProportional || this.project.AllocationMethod == AnalysisHelpers2.AllocationMethod.RestrictedDirectResearch)
 		{
 			if (this.block.Subtype > this.block.Type)
 			{
@@ -829,10 +829,10 @@ class AllocationBlockForm : Form
 			else if (this.block.Distribution.enum311_0 == ProjectSourceHelper.ProjectScope.PartsLibrary)
 			{
 				bool flag = false;
-				// The enterprise login path is taken when the license level is above const_0 and
+				// The enterprise login path is taken when the license level is above NotActivated and
 				// the local parts library is not selected. Otherwise the local library connection
 				// is opened.
-				if (ModuleLicense.GetLicenseLevel1() != ModuleLicense.Enum193.const_0 && !StartupSettings.Settings.enterpriseUseLocalPartsLibrary)
+				if (ModuleLicense.GetLicenseLevel1() != ModuleLicense.LicenseLevel.NotActivated && !StartupSettings.Settings.enterpriseUseLocalPartsLibrary)
 				{
 					flag = EnterpriseProjectService.LoginUser(DiagramRenderer.ParentForm);
 				}

@@ -389,7 +389,7 @@ partial class AnalysisState
 			{
 				continue;
 			}
-			ExpansionLevel enu152 = model.CutSetExpansion;
+			ExpansionLevel enu152 = model.ExpansionLevel;
 			// EtBranch and Consequence nodes are capped at Reduced expansion.
 			if ((oGraph.Kind == EventTreeBranch.EventKind.EtBranch) || (oGraph.Kind == EventTreeBranch.EventKind.Consequence))
 			{
@@ -420,12 +420,12 @@ partial class AnalysisState
 			{
 				continue;
 			}
-			SortByImportance(model, oGraph.Start, SearchMode.Blocks, model.CutSetExpansion);
+			SortByImportance(model, oGraph.Start, SearchMode.Blocks, model.ExpansionLevel);
 
 			// calc other cutsets if any
 			if (model.OptionNu)
 			{
-				SortByImportance(model, oGraph.End, SearchMode.Blocks, model.CutSetExpansion);
+				SortByImportance(model, oGraph.End, SearchMode.Blocks, model.ExpansionLevel);
 			}
 		}
 		return SolveStatus.Success;

@@ -269,7 +269,7 @@ internal partial class AnalysisState
 				spec.SortOrder = 0;
 				// The geometric mean starts from 1 as a product. The other methods start from 0.
 				// Min and max use SortOrder 0 to mark that no member has been seen yet.
-				if (model.CcfAggregation == AnalysisState.AggregationMethod.GeometricMean)
+				if (model.AggregationMethod == AnalysisState.AggregationMethod.GeometricMean)
 				{
 					spec.AdjustmentOne = 1.0;
 					spec.AdjustmentTwo = 1.0;
@@ -289,19 +289,19 @@ internal partial class AnalysisState
 				{
 					int specIndex = member.RightIndex;
 					ComponentSpec spec = model.GetCcfModel(specIndex);
-					if (model.CcfAggregation == AnalysisState.AggregationMethod.ArithmeticMean)
+					if (model.AggregationMethod == AnalysisState.AggregationMethod.ArithmeticMean)
 					{
 						spec.AdjustmentOne += member.FirstParameter;
 						spec.AdjustmentTwo += member.SecondParameter;
 						spec.SortOrder++;
 					}
-					else if (model.CcfAggregation == AnalysisState.AggregationMethod.GeometricMean)
+					else if (model.AggregationMethod == AnalysisState.AggregationMethod.GeometricMean)
 					{
 						spec.AdjustmentOne *= member.FirstParameter;
 						spec.AdjustmentTwo *= member.SecondParameter;
 						spec.SortOrder++;
 					}
-					else if (model.CcfAggregation == AnalysisState.AggregationMethod.Minimum)
+					else if (model.AggregationMethod == AnalysisState.AggregationMethod.Minimum)
 					{
 						if (spec.SortOrder == 0 || member.FirstParameter < spec.AdjustmentOne)
 						{
@@ -310,7 +310,7 @@ internal partial class AnalysisState
 							spec.SortOrder = 1;
 						}
 					}
-					else if (model.CcfAggregation == AnalysisState.AggregationMethod.Maximum && (spec.SortOrder == 0 || member.FirstParameter > spec.AdjustmentOne))
+					else if (model.AggregationMethod == AnalysisState.AggregationMethod.Maximum && (spec.SortOrder == 0 || member.FirstParameter > spec.AdjustmentOne))
 					{
 						spec.AdjustmentOne = member.FirstParameter;
 						spec.AdjustmentTwo = member.SecondParameter;
@@ -321,12 +321,12 @@ internal partial class AnalysisState
 			for (int m = 0; m < model.CcfModelCount(); m++)
 			{
 				ComponentSpec spec = model.GetCcfModel(m);
-				if (spec.SortOrder > 0 && model.CcfAggregation == AnalysisState.AggregationMethod.ArithmeticMean)
+				if (spec.SortOrder > 0 && model.AggregationMethod == AnalysisState.AggregationMethod.ArithmeticMean)
 				{
 					spec.AdjustmentOne /= (double)spec.SortOrder;
 					spec.AdjustmentTwo /= (double)spec.SortOrder;
 				}
-				else if (spec.SortOrder > 0 && model.CcfAggregation == AnalysisState.AggregationMethod.GeometricMean)
+				else if (spec.SortOrder > 0 && model.AggregationMethod == AnalysisState.AggregationMethod.GeometricMean)
 				{
 					// The n-th root is taken through logs and is skipped for a product of 0. A
 					// zero product stays 0.
@@ -462,7 +462,7 @@ internal partial class AnalysisState
 			{
 				ComponentSpec spec = model.GetCcfModel(j);
 				spec.SortOrder = 0;
-				if (model.CcfAggregation == AnalysisState.AggregationMethod.GeometricMean)
+				if (model.AggregationMethod == AnalysisState.AggregationMethod.GeometricMean)
 				{
 					spec.AdjustmentOne = 1.0;
 					spec.AdjustmentTwo = 1.0;
@@ -482,19 +482,19 @@ internal partial class AnalysisState
 				{
 					int specIndex = member.Rank;
 					ComponentSpec spec = model.GetCcfModel(specIndex);
-					if (model.CcfAggregation == AnalysisState.AggregationMethod.ArithmeticMean)
+					if (model.AggregationMethod == AnalysisState.AggregationMethod.ArithmeticMean)
 					{
 						spec.AdjustmentOne += member.Probability;
 						spec.AdjustmentTwo += member.Value;
 						spec.SortOrder++;
 					}
-					else if (model.CcfAggregation == AnalysisState.AggregationMethod.GeometricMean)
+					else if (model.AggregationMethod == AnalysisState.AggregationMethod.GeometricMean)
 					{
 						spec.AdjustmentOne *= member.Probability;
 						spec.AdjustmentTwo *= member.Value;
 						spec.SortOrder++;
 					}
-					else if (model.CcfAggregation == AnalysisState.AggregationMethod.Minimum)
+					else if (model.AggregationMethod == AnalysisState.AggregationMethod.Minimum)
 					{
 						if (spec.SortOrder == 0 || member.Probability < spec.AdjustmentOne)
 						{
@@ -503,7 +503,7 @@ internal partial class AnalysisState
 							spec.SortOrder = 1;
 						}
 					}
-					else if (model.CcfAggregation == AnalysisState.AggregationMethod.Maximum && (spec.SortOrder == 0 || member.Probability > spec.AdjustmentOne))
+					else if (model.AggregationMethod == AnalysisState.AggregationMethod.Maximum && (spec.SortOrder == 0 || member.Probability > spec.AdjustmentOne))
 					{
 						spec.AdjustmentOne = member.Probability;
 						spec.AdjustmentTwo = member.Value;
@@ -514,12 +514,12 @@ internal partial class AnalysisState
 			for (int l = 0; l < model.CcfModelCount(); l++)
 			{
 				ComponentSpec spec = model.GetCcfModel(l);
-				if (spec.SortOrder > 0 && model.CcfAggregation == AnalysisState.AggregationMethod.ArithmeticMean)
+				if (spec.SortOrder > 0 && model.AggregationMethod == AnalysisState.AggregationMethod.ArithmeticMean)
 				{
 					spec.AdjustmentOne /= (double)spec.SortOrder;
 					spec.AdjustmentTwo /= (double)spec.SortOrder;
 				}
-				else if (spec.SortOrder > 0 && model.CcfAggregation == AnalysisState.AggregationMethod.GeometricMean)
+				else if (spec.SortOrder > 0 && model.AggregationMethod == AnalysisState.AggregationMethod.GeometricMean)
 				{
 					if (spec.AdjustmentOne > 0.0)
 					{

@@ -564,7 +564,7 @@ internal partial class AnalysisState
 									// below then ends the step loop.
 									break;
 								}
-								switch (model.Measure)
+								switch (model.AnalysisMeasureKind)
 								{
 								case MeasureKind.Primary:
 									value = result.Mean;
@@ -755,7 +755,7 @@ internal partial class AnalysisState
 									failed = true;
 									break;
 								}
-								switch (model.Measure)
+								switch (model.AnalysisMeasureKind)
 								{
 								case MeasureKind.Primary:
 									value = result.Mean;
@@ -966,7 +966,7 @@ internal partial class AnalysisState
 									failed = true;
 									break;
 								}
-								switch (model.Measure)
+								switch (model.AnalysisMeasureKind)
 								{
 								case MeasureKind.Primary:
 									value = result.Mean;

@@ -730,8 +730,8 @@ internal partial class AnalysisState
 			// Here deviation is an error factor. Its log is divided by the z-value of the chosen
 			// confidence level to give σ. For example, factor 3 at a z of 1.645 gives σ ≈ 0.668.
 			double sigma = Math.Log(deviation);
-			double zValue = GetOneSidedZValue(project.DeviationConfidence);
-			if (project.DeviationConfidence != ConfidenceLevel.StandardDeviation)
+			double zValue = GetOneSidedZValue(project.ConfidenceLevel);
+			if (project.ConfidenceLevel != ConfidenceLevel.StandardDeviation)
 			{
 				sigma /= zValue;
 			}

@@ -161,33 +161,33 @@ internal partial class BinaryDiagramReader
 				binaryReader.ReadInt32();
 				string title = ReadFixedString(binaryReader, 121);
 				project.Title = title;
-				project.NumberFormat = (ValueConverter.NumberFormatMode)binaryReader.ReadInt32();
+				project.NumberFormatMode = (ValueConverter.NumberFormatMode)binaryReader.ReadInt32();
 				int digits = binaryReader.ReadInt32();
 				// Digit counts other than 2, 3, 4, 6 and 9 leave Precision at the reset model's
 				// value.
 				if (digits == 2)
 				{
-					project.Precision = ValueConverter.DigitPrecision.Digits2;
+					project.DigitPrecision = ValueConverter.DigitPrecision.Digits2;
 				}
 				else if (digits == 3)
 				{
-					project.Precision = ValueConverter.DigitPrecision.Digits3;
+					project.DigitPrecision = ValueConverter.DigitPrecision.Digits3;
 				}
 				else
 				{
 					if (digits == 4)
 					{
-						project.Precision = ValueConverter.DigitPrecision.Digits4;
+						project.DigitPrecision = ValueConverter.DigitPrecision.Digits4;
 					}
 					else
 					{
 						if (digits == 6)
 						{
-							project.Precision = ValueConverter.DigitPrecision.Digits6;
+							project.DigitPrecision = ValueConverter.DigitPrecision.Digits6;
 						}
 						else if (digits == 9)
 						{
-							project.Precision = ValueConverter.DigitPrecision.Digits9;
+							project.DigitPrecision = ValueConverter.DigitPrecision.Digits9;
 						}
 					}
 				}
@@ -292,7 +292,7 @@ internal partial class BinaryDiagramReader
 				}
 				for (int i = 0; i < 5; i++)
 				{
-					project.DurationKinds1[i] = (CodeRegistry.DurationKind)binaryReader.ReadInt32();
+					project.DurationKinds[i] = (CodeRegistry.DurationKind)binaryReader.ReadInt32();
 				}
 				for (int i = 0; i < 5; i++)
 				{
@@ -409,7 +409,7 @@ internal partial class BinaryDiagramReader
 				{
 					project.ReportSpacing[i] = ReadSingleValue(binaryReader);
 				}
-				project.RecordType = (CodeRegistry.RecordTypeKind)binaryReader.ReadInt32();
+				project.RecordTypeKind = (CodeRegistry.RecordTypeKind)binaryReader.ReadInt32();
 				project.ReportShowPageNumbers = IntToBool(binaryReader.ReadInt32());
 				BinaryDiagramReader.ControlCodeOne = binaryReader.ReadInt32();
 				BinaryDiagramReader.ControlCodeTwo = binaryReader.ReadInt32();

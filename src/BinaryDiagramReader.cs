@@ -169,25 +169,25 @@ internal partial class BinaryDiagramReader
         // Fixed-length strings use one width each, such as 0x79 or 0x21, and every field has a set
         // byte size. Any change in width or in the order of fields moves every value after it.
         WriteFixedString(writer, 0x79, model.Title);
-        WriteInt32(writer, (int) model.NumberFormat);
+        WriteInt32(writer, (int) model.NumberFormatMode);
         // Precision is stored as its digit count. Any precision not listed here is written as 3.
-        if (model.Precision == ValueConverter.DigitPrecision.Digits2)
+        if (model.DigitPrecision == ValueConverter.DigitPrecision.Digits2)
         {
             WriteInt32(writer, 2);
         }
-        else if (model.Precision == ValueConverter.DigitPrecision.Digits3)
+        else if (model.DigitPrecision == ValueConverter.DigitPrecision.Digits3)
         {
             WriteInt32(writer, 3);
         }
-        else if (model.Precision == ValueConverter.DigitPrecision.Digits4)
+        else if (model.DigitPrecision == ValueConverter.DigitPrecision.Digits4)
         {
             WriteInt32(writer, 4);
         }
-        else if (model.Precision == ValueConverter.DigitPrecision.Digits6)
+        else if (model.DigitPrecision == ValueConverter.DigitPrecision.Digits6)
         {
             WriteInt32(writer, 6);
         }
-        else if (model.Precision == ValueConverter.DigitPrecision.Digits9)
+        else if (model.DigitPrecision == ValueConverter.DigitPrecision.Digits9)
         {
             WriteInt32(writer, 9);
         }
@@ -281,11 +281,11 @@ internal partial class BinaryDiagramReader
         }
         for (int i = 0; i < 5; i++)
         {
-            WriteInt32(writer, (int) model.ReportColumnAlignments[i]);
+            WriteInt32(writer, (int) model.Indices[i]);
         }
         for (int i = 0; i < 5; i++)
         {
-            WriteInt32(writer, (int) model.ReportColumnFormats[i]);
+            WriteInt32(writer, (int) model.Indices[i]);
         }
         for (int i = 0; i < 5; i++)
         {
@@ -293,7 +293,7 @@ internal partial class BinaryDiagramReader
         }
         for (int i = 0; i < 5; i++)
         {
-            WriteInt32(writer, (int) model.ReportColumnUnits[i]);
+            WriteInt32(writer, (int) model.Indices[i]);
         }
         WriteInt32(writer, 0);
         WriteInt32(writer, 11);

@@ -23,7 +23,7 @@ internal class ChartBuilder
 			// keys.
 			this.Blocks[i].UniqueKey = block.UniqueKey;
 		}
-		this.Duration = project.enum264_0;
+		this.Duration = project.DurationKind;
 		this.Value = project.ReportZoom;
 	}
 
@@ -40,7 +40,7 @@ internal class ChartBuilder
 			block.CopyFrom(this.Blocks[i], true);
 			block.UniqueKey = this.Blocks[i].UniqueKey;
 		}
-		project.enum264_0 = this.Duration;
+		project.DurationKind = this.Duration;
 		project.ReportZoom = this.Value;
 	}
 }

@@ -349,7 +349,7 @@ internal partial class ChartPlotter
 		}
 		ChartPlotter.PlotKind plotKind = project.PdfPlotKind;
 		ChartPlotter.InitializeGraph(plotKind, false, false, false, false);
-		ChartPlotter.PlotGraph.Design.XaxisBottom.Title.Text = ChartPlotter.GetZendelorMeasureName(project.SelectedZendelorMeasure);
+		ChartPlotter.PlotGraph.Design.XaxisBottom.Title.Text = ChartPlotter.GetZendelorMeasureName(project.ZendelorMeasureType);
 		ChartPlotter.PlotGraph.Design.YaxisLeft.Title.Text = Translator.Translate("Pdf");
 		if (project.OptionEleven)
 		{
@@ -391,7 +391,7 @@ internal partial class ChartPlotter
 		double maximum = 1.0;
 		if (terminal != null)
 		{
-			if (project.SelectedZendelorMeasure == ChartPlotter.ZendelorMeasureType.Option0)
+			if (project.ZendelorMeasureType == ChartPlotter.ZendelorMeasureType.Option0)
 			{
 				// The X range is the mean plus or minus three standard deviations. For mean 0.2
 				// and standard deviation 0.05 this gives 0.05 to 0.35. Only this measure is capped
@@ -403,12 +403,12 @@ internal partial class ChartPlotter
 					maximum = 1.0;
 				}
 			}
-			else if (project.SelectedZendelorMeasure == ChartPlotter.ZendelorMeasureType.Option1)
+			else if (project.ZendelorMeasureType == ChartPlotter.ZendelorMeasureType.Option1)
 			{
 				minimum = terminal.Calculation.SecondMean - 3.0 * terminal.Calculation.SecondStandardDeviation;
 				maximum = terminal.Calculation.SecondMean + 3.0 * terminal.Calculation.SecondStandardDeviation;
 			}
-			else if (project.SelectedZendelorMeasure == ChartPlotter.ZendelorMeasureType.Option2)
+			else if (project.ZendelorMeasureType == ChartPlotter.ZendelorMeasureType.Option2)
 			{
 				minimum = terminal.Calculation.ThirdMean - 3.0 * terminal.Calculation.ThirdStandardDeviation;
 				maximum = terminal.Calculation.ThirdMean + 3.0 * terminal.Calculation.ThirdStandardDeviation;
@@ -465,15 +465,15 @@ internal partial class ChartPlotter
 				{
 					Point3D sample = terminal.Calculation.Samples[j];
 					double sampleValue = 0.0;
-					if (project.SelectedZendelorMeasure == ChartPlotter.ZendelorMeasureType.Option2)
+					if (project.ZendelorMeasureType == ChartPlotter.ZendelorMeasureType.Option2)
 					{
 						sampleValue = sample.Z;
 					}
-					else if (project.SelectedZendelorMeasure == ChartPlotter.ZendelorMeasureType.Option0)
+					else if (project.ZendelorMeasureType == ChartPlotter.ZendelorMeasureType.Option0)
 					{
 						sampleValue = sample.X;
 					}
-					else if (project.SelectedZendelorMeasure == ChartPlotter.ZendelorMeasureType.Option1)
+					else if (project.ZendelorMeasureType == ChartPlotter.ZendelorMeasureType.Option1)
 					{
 						sampleValue = sample.Y;
 					}
@@ -499,7 +499,7 @@ internal partial class ChartPlotter
 			ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[0].Add(item);
 			item.X = minimum + (double)l * (maximum - minimum) / (double)(binCount - 1);
 			item.Y = density[l];
-			string popup = Translator.Translate("Pdf") + "=" + ValueConverter.FormatNumberWithSettings(item.Y, true) + " " + ChartPlotter.GetZendelorMeasureName(project.SelectedZendelorMeasure) + "=" + ValueConverter.FormatNumberWithSettings(item.X, true);
+			string popup = Translator.Translate("Pdf") + "=" + ValueConverter.FormatNumberWithSettings(item.Y, true) + " " + ChartPlotter.GetZendelorMeasureName(project.ZendelorMeasureType) + "=" + ValueConverter.FormatNumberWithSettings(item.X, true);
 			item.ValuePopupLabel = popup;
 		}
 		ChartPlotter.PlotGraph.LoadLocations();
@@ -523,7 +523,7 @@ internal partial class ChartPlotter
 		}
 		ChartPlotter.InitializeGraph(plotKind, false, false, false, false);
 		ChartPlotter.PlotGraph.Design.XaxisBottom.Title.Text = project.Descriptions[project.OptionFourteen];
-		ChartPlotter.PlotGraph.Design.YaxisLeft.Title.Text = ChartPlotter.GetFrequencyMeasureName(project.SelectedFrequencyMeasure);
+		ChartPlotter.PlotGraph.Design.YaxisLeft.Title.Text = ChartPlotter.GetFrequencyMeasureName(project.ChoiceSet190);
 		if (project.OptionThirteen)
 		{
 			ChartPlotter.PlotGraph.Design.YaxisLeft.MajorGrid.GridOn = true;
@@ -586,11 +586,11 @@ internal partial class ChartPlotter
 				{
 					EventTreeBranch terminal = project.GetTerminal(terminalIndex);
 					double frequency = 0.0;
-					if (project.SelectedFrequencyMeasure == ChartPlotter.ChoiceSet190.Option0)
+					if (project.ChoiceSet190 == ChartPlotter.ChoiceSet190.Option0)
 					{
 						frequency = terminal.Calculation.CumulativeFrequency;
 					}
-					else if (project.SelectedFrequencyMeasure == ChartPlotter.ChoiceSet190.Option1)
+					else if (project.ChoiceSet190 == ChartPlotter.ChoiceSet190.Option1)
 					{
 						frequency = terminal.Calculation.Frequency;
 					}
@@ -609,7 +609,7 @@ internal partial class ChartPlotter
 						{
 							popup = consequence.Name;
 						}
-						if (project.SelectedFrequencyMeasure == ChartPlotter.ChoiceSet190.Option0)
+						if (project.ChoiceSet190 == ChartPlotter.ChoiceSet190.Option0)
 						{
 							popup = popup + " " + Translator.Translate("Cumulative Frequency") + "=" + frequencyText;
 						}

@@ -692,15 +692,15 @@ internal partial class ChartPlotter
 	public static void RefreshPlot2() 
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
-		if (project.ProbabilityPlotType == ChartPlotter.ChoiceSet192.CumulativeProbability)
+		if (project.ChoiceSet192 == ChartPlotter.ChoiceSet192.CumulativeProbability)
 		{
 			ChartPlotter.ShowWeibullPlot();
 		}
 		else
 		{
-			if (project.ProbabilityPlotType == ChartPlotter.ChoiceSet192.FailureRate || project.ProbabilityPlotType == ChartPlotter.ChoiceSet192.ProbabilityDensity)
+			if (project.ChoiceSet192 == ChartPlotter.ChoiceSet192.FailureRate || project.ChoiceSet192 == ChartPlotter.ChoiceSet192.ProbabilityDensity)
 			{
-				ChartPlotter.ShowReliabilityPlot(project.ProbabilityPlotType);
+				ChartPlotter.ShowReliabilityPlot(project.ChoiceSet192);
 			}
 			else
 			{

@@ -784,7 +784,7 @@ internal partial class ChartPlotter
 		FaultTreeModel compCollection = StartupManager.GetCurrentProject();
 		// Derating definitions use their own plot; every other profile kind uses the prediction
 		// plot.
-		if (compCollection.ProfileKind == ChartPlotter.ChoiceSet194.Option3)
+		if (compCollection.ChoiceSet194 == ChartPlotter.ChoiceSet194.Option3)
 		{
 			PlotDerating();
 		}

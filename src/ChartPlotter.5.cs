@@ -35,9 +35,9 @@ internal partial class ChartPlotter
         // The unit depends on the current project, so a project must be open when addUnit is true.
         FaultTreeModel project = StartupManager.GetCurrentProject();
         if (resultType == ChoiceSet195.Option0)
-            str += " (" + AnalysisState.RateUnitLabel(project.enum149_1) + ")";
+            str += " (" + AnalysisState.RateUnitLabel(project.RateUnit2) + ")";
         if (resultType == ChoiceSet195.Option1)
-            str += " (" + AnalysisState.TimeBaseLabel(project.enum149_1) + ")";
+            str += " (" + AnalysisState.TimeBaseLabel(project.RateUnit2) + ")";
 
         return str;
     }
@@ -92,7 +92,7 @@ internal partial class ChartPlotter
             StatusMessage = Translator.Translate("No prediction blocks defined");
         }
 
-        PlotKind graphType = project.enum200_7;
+        PlotKind graphType = project.PlotKind8;
         bool isPieChart = false;
         bool isPlotWithLegend = false;
         bool isLegendVisible = false;
@@ -110,40 +110,40 @@ internal partial class ChartPlotter
         bool axisXlog = false;
         bool axisYlog = false;
 
-        if (project.enum194_0 == ChoiceSet194.Option0)
+        if (project.ChoiceSet194 == ChoiceSet194.Option0)
         {
-            axisXlabel = GetAxisKindTitle(project.enum196_0);
-            axisYlabel = GetMeasureTitle(project.enum195_0, true);
+            axisXlabel = GetAxisKindTitle(project.AxisKind);
+            axisYlabel = GetMeasureTitle(project.ChoiceSet195, true);
             isYaxisWithGrid = project.SyncEnabled;
             if (project.SyncOnStartup)
                 axisYlog = true;
         }
 
-        if (project.enum194_0 == ChoiceSet194.Option1)
+        if (project.ChoiceSet194 == ChoiceSet194.Option1)
         {
             // The environment/phase and ranking modes always draw PlotKind.Option2 and put the
             // measure on the X axis. The log-scale and grid flags come from their own settings.
             graphType = PlotKind.Option2;
             isPieChart = project.SyncMerge;
             isPlotWithLegend = project.SyncMerge ? false : true;
-            textPositioPie = project.enum201_3;
+            textPositioPie = project.LabelPosition4;
             isLegendVisible = project.SyncOverwrite;
-            axisYlabel = GetPlotModeTitle(project.enum197_0);
-            axisXlabel = GetMeasureTitle(project.enum195_0, true);
+            axisYlabel = GetPlotModeTitle(project.ChoiceSet197);
+            axisXlabel = GetMeasureTitle(project.ChoiceSet195, true);
             isYaxisWithGrid = project.SyncPush;
             if (project.SyncPull)
                 axisXlog = true;
         }
 
-        if (project.enum194_0 == ChoiceSet194.Option2)
+        if (project.ChoiceSet194 == ChoiceSet194.Option2)
         {
             graphType = PlotKind.Option2;
             isPieChart = project.SyncRestore;
             isPlotWithLegend = project.SyncRestore ? false : true;
-            textPositioPie = project.enum201_4;
+            textPositioPie = project.LabelPosition5;
             isLegendVisible = project.SyncSnapshot;
             axisYlabel = Translator.Translate("Block");
-            axisXlabel = GetMeasureTitle(project.enum195_0, true);
+            axisXlabel = GetMeasureTitle(project.ChoiceSet195, true);
             isYaxisWithGrid = project.SyncBackup;
             if (project.SyncArchive)
                 axisXlog = true;
@@ -192,10 +192,10 @@ internal partial class ChartPlotter
         PlotGraph.Design.TitleTop.Text = topTitle;
         // Only the sweep mode fixes the X range, and it uses the same bounds that are used to
         // generate the sweep points.
-        if (project.enum194_0 == ChoiceSet194.Option0)
+        if (project.ChoiceSet194 == ChoiceSet194.Option0)
         {
             PlotGraph.Design.XaxisBottom.AutoScale = false;
-            if (project.enum196_0 == AxisKind.Option0)
+            if (project.AxisKind == AxisKind.Option0)
             {
                 PlotGraph.Design.XaxisBottom.Minimum = project.RateLower;
                 PlotGraph.Design.XaxisBottom.Maximum = project.RateUpper;
@@ -212,7 +212,7 @@ internal partial class ChartPlotter
         PlotGraph.Design.YaxisLeft.AutoScale = true;
         // A variable Y axis is set in the bar modes so that the text labels take the place of
         // numeric positions.
-        if ((project.enum194_0 == ChoiceSet194.Option1) || (project.enum194_0 == ChoiceSet194.Option2))
+        if ((project.ChoiceSet194 == ChoiceSet194.Option1) || (project.ChoiceSet194 == ChoiceSet194.Option2))
             PlotGraph.Design.YaxisLeft.Type = Calbezo.Reporting.Graphs.Axis.AxisType.Variable;
         if (axisXlog == true)
             PlotGraph.Design.XaxisBottom.Type = Calbezo.Reporting.Graphs.Axis.AxisType.Logarithmic;
@@ -244,11 +244,11 @@ internal partial class ChartPlotter
 
         // Every block's temperature or stress inputs are overwritten for each point. Nothing here
         // restores them, apart from whatever the calls after the loop do.
-        if (project.enum194_0 == ChoiceSet194.Option0)
+        if (project.ChoiceSet194 == ChoiceSet194.Option0)
         {
             ChartBuilder builder = new ChartBuilder();
             int n = 0;
-            if (project.enum196_0 == AxisKind.Option0)
+            if (project.AxisKind == AxisKind.Option0)
                 n = project.SyncRetryCount;
             else
                 n = project.SyncBatchSize;
@@ -256,7 +256,7 @@ internal partial class ChartPlotter
             for (int j = 0; j < n; j++)
             {
                 double scopeValue = 0;
-                if (project.enum196_0 == AxisKind.Option0)
+                if (project.AxisKind == AxisKind.Option0)
                 {
                     // The sweep points are evenly spaced and include both ends. For example, 20 to
                     // 80 with n = 4 gives 20, 40, 60 and 80. With n = 1 only the lower bound is
@@ -266,7 +266,7 @@ internal partial class ChartPlotter
                     else
                         scopeValue = project.RateLower;
                 }
-                else if (project.enum196_0 == AxisKind.Option1)
+                else if (project.AxisKind == AxisKind.Option1)
                 {
                     if (n > 1)
                         scopeValue = project.SyncThresholdX + j * (project.Stress - project.SyncThresholdX) / (double)(n - 1);
@@ -274,7 +274,7 @@ internal partial class ChartPlotter
                         scopeValue = project.SyncThresholdX;
                 }
 
-                if (project.enum196_0 == AxisKind.Option0)
+                if (project.AxisKind == AxisKind.Option0)
                 {
                     // set environment temperature:
                     for (int k = 0; k < project.ComponentRecords.Count; k++)
@@ -287,7 +287,7 @@ internal partial class ChartPlotter
                     RbdBlock element = project.GetPdBlock(i);
 
                     // Calc
-                    if (project.enum196_0 == AxisKind.Option0)
+                    if (project.AxisKind == AxisKind.Option0)
                     {
                         CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_5, scopeValue);
 
@@ -364,14 +364,14 @@ internal partial class ChartPlotter
                 // Fill
                 mainValues.Add(mainValue);
                 scopedValues.Add(scopeValue);
-                popups.Add(GetMeasureTitle(project.enum195_0, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
+                popups.Add(GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
             }
 
             // Finished
             builder.method_0();
             CodeRegistry.smethod_15();
         }
-        else if ((project.enum194_0 == ChoiceSet194.Option1) && (project.enum197_0 == ChoiceSet197.Option0))
+        else if ((project.ChoiceSet194 == ChoiceSet194.Option1) && (project.ChoiceSet197 == ChoiceSet197.Option0))
         {
             // An empty environment list leaves the chart empty and shows the message.
             allEnvironments = GetEnabledColumnIds();
@@ -412,14 +412,14 @@ internal partial class ChartPlotter
                     LabelPair _project = CodeRegistry.list_2[allEnvironments[j]];
                     mainValues.Add(mainValue);
                     xlabels.Add(_project.Title);
-                    popups.Add(_project.Description + " " + GetMeasureTitle(project.enum195_0, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
+                    popups.Add(_project.Description + " " + GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
                 }
                 // Finished
                 builder.method_0();
                 CodeRegistry.smethod_15();
             }
         }
-        else if ((project.enum194_0 == ChoiceSet194.Option1) && (project.enum197_0 == ChoiceSet197.Option1))
+        else if ((project.ChoiceSet194 == ChoiceSet194.Option1) && (project.ChoiceSet197 == ChoiceSet197.Option1))
         {
             // durationTotal sums the durations of the ten phase slots whose ReportColumnVisible
             // flag is false. Those same slots, when their duration is above zero, are the ones
@@ -441,7 +441,7 @@ internal partial class ChartPlotter
                 ChartBuilder builder = new ChartBuilder();
                 // The catalog kind used for the labels defaults to the project's kind and is
                 // replaced by the selected block's kind.
-                CodeRegistry.CatalogKind expression_high_type = project.enum261_0;
+                CodeRegistry.CatalogKind expression_high_type = project.RegistryCatalogKind;
                 if (selected != null)
                 {
                     ScenarioData info = CodeRegistry.list_0[(int)selected.enum262_0];
@@ -460,28 +460,28 @@ internal partial class ChartPlotter
                             RbdBlock element = project.GetPdBlock(p);
 
                             // maintenance environment rate
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_11, (int)project.enum264_1[i]);
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_45, (int)project.enum264_2[i]);
+                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_11, (int)project.DurationKinds[i]);
+                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_45, (int)project.DurationKinds2[i]);
                             // temperature environment
                             if (CodeRegistry.list_0[(int)element.enum262_0].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
-                                CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.smethod_62(project.enum264_3[i]));
+                                CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.smethod_62(project.DurationKinds3[i]));
                             else
-                                CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_763, (int)project.enum264_3[i]);
+                                CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_763, (int)project.DurationKinds3[i]);
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_5, project.ReportRowHeights[i]);	// internal temperature
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_256, project.ReportRowHeights[i]);	// ambient temperature
                             if (element.enum262_0 == CodeRegistry.ComponentKind.const_29)
                                 CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_49, project.ReportRowHeights[i]);	// Temperature Highly Accelerated Testing
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_537, project.ReportRowHeights[i]);		// Temperature Non Operating
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_720, project.ReportRowHeights[i]);		// Temperature operation
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_364, (int)project.enum264_4[i]); // phase
+                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_364, (int)project.DurationKinds4[i]); // phase
                             // Phases other than const_758 get const_363 set to zero on every
                             // block. The same phases are marked with "*" in their bar label below.
-                            if (project.enum264_4[i] != CodeRegistry.DurationKind.const_758)					// phase operating
+                            if (project.DurationKinds4[i] != CodeRegistry.DurationKind.const_758)					// phase operating
                                 CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_363, 0);
                         }
                         // Update phase
-                        project.enum264_0 = project.enum264_4[i];
-                        if (project.enum264_4[i] != CodeRegistry.DurationKind.const_758)
+                        project.DurationKind = project.DurationKinds4[i];
+                        if (project.DurationKinds4[i] != CodeRegistry.DurationKind.const_758)
                             project.ReportZoom = 0;
 
                         // Recalc complete system
@@ -498,39 +498,39 @@ internal partial class ChartPlotter
                         // the project's when the system level is plotted. Other kinds get the
                         // temperature alone.
                         if (expression_high_type == CodeRegistry.CatalogKind.const_0)
-                            txt = CodeRegistry.list_2[(int)project.enum264_1[i]].Title;
+                            txt = CodeRegistry.list_2[(int)project.DurationKinds[i]].Title;
                         else if (expression_high_type == CodeRegistry.CatalogKind.const_1)
-                            txt = CodeRegistry.list_2[(int)project.enum264_2[i]].Title;
+                            txt = CodeRegistry.list_2[(int)project.DurationKinds2[i]].Title;
                         else if ((expression_high_type == CodeRegistry.CatalogKind.const_4) || (expression_high_type == CodeRegistry.CatalogKind.const_6) || (expression_high_type == CodeRegistry.CatalogKind.const_7))
-                            txt = CodeRegistry.list_2[(int)project.enum264_3[i]].Title;
+                            txt = CodeRegistry.list_2[(int)project.DurationKinds3[i]].Title;
 
                         if (txt.Length > 0)
                             txt += " ";
                         txt += ValueConverter.FormatNumber(project.ReportRowHeights[i]);
-                        if (project.enum264_4[i] != CodeRegistry.DurationKind.const_758)
+                        if (project.DurationKinds4[i] != CodeRegistry.DurationKind.const_758)
                             txt += "*";
                         xlabels.Add(txt);
-                        popups.Add(GetMeasureTitle(project.enum195_0, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
+                        popups.Add(GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
 
                         // 1/MTTF
-                        if ((project.enum195_0 == ChoiceSet195.Option1) && (mainValue != 0))
+                        if ((project.ChoiceSet195 == ChoiceSet195.Option1) && (mainValue != 0))
                             result += project.ReportColumnWidths[i] / (mainValue * durationTotal);
-                        else if (project.enum195_0 != ChoiceSet195.Option1)
+                        else if (project.ChoiceSet195 != ChoiceSet195.Option1)
                             result += mainValue * project.ReportColumnWidths[i] / durationTotal;
                     }
                 }
-                if ((project.enum195_0 == ChoiceSet195.Option1) && (result != 0))
+                if ((project.ChoiceSet195 == ChoiceSet195.Option1) && (result != 0))
                     result = 1 / result;
                 mainValues.Add(result);
                 xlabels.Add(Translator.Translate("Mission"));
-                popups.Add(GetMeasureTitle(project.enum195_0, false) + "=" + ValueConverter.FormatNumberWithSettings(result, true));
+                popups.Add(GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(result, true));
 
                 // Finished
                 CodeRegistry.smethod_15();
                 builder.method_0();
             }
         }
-        else if (project.enum194_0 == ChoiceSet194.Option2)
+        else if (project.ChoiceSet194 == ChoiceSet194.Option2)
         {
             // The matching blocks are counted first because the sorter is created with a fixed
             // size. The fill loop below uses the same SourceIndex test, so ctr never exceeds that
@@ -572,7 +572,7 @@ internal partial class ChartPlotter
                 RbdBlock element = project.GetPdBlock(_obj.Index);
                 mainValues.Add(val);
                 xlabels.Add(element.Name);
-                popups.Add(GetMeasureTitle(project.enum195_0, false) + "=" + ValueConverter.FormatNumberWithSettings(val, true));
+                popups.Add(GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(val, true));
             }
         }
 
@@ -630,7 +630,7 @@ internal partial class ChartPlotter
             topTitle += " " + Translator.Translate("derating curve");
         }
 
-        axisXlabe = GetAxisKindTitle(project.enum196_0);
+        axisXlabe = GetAxisKindTitle(project.AxisKind);
         bool isYaxisWithGrid = project.SyncSecure;
 
         // Setup specifics
@@ -796,24 +796,24 @@ internal partial class ChartPlotter
         FaultTreeModel project = StartupManager.GetCurrentProject();
         if (element == null)
         {
-            if (project.enum195_0 == ChoiceSet195.Option0)
+            if (project.ChoiceSet195 == ChoiceSet195.Option0)
                 ret = project.Frequency;
-            if (project.enum195_0 == ChoiceSet195.Option1)
+            if (project.ChoiceSet195 == ChoiceSet195.Option1)
                 ret = project.ReportLineHeight;
-            if (project.enum195_0 == ChoiceSet195.Option2)
+            if (project.ChoiceSet195 == ChoiceSet195.Option2)
                 ret = project.ReportPageWidth;
-            if (project.enum195_0 == ChoiceSet195.Option3)
+            if (project.ChoiceSet195 == ChoiceSet195.Option3)
                 ret = 100;
         }
         else
         {
-            if (project.enum195_0 == ChoiceSet195.Option0)
+            if (project.ChoiceSet195 == ChoiceSet195.Option0)
                 ret = element.Minimum;
-            if (project.enum195_0 == ChoiceSet195.Option1)
+            if (project.ChoiceSet195 == ChoiceSet195.Option1)
                 ret = element.Offset;
-            if (project.enum195_0 == ChoiceSet195.Option2)
+            if (project.ChoiceSet195 == ChoiceSet195.Option2)
                 ret = element.Maximum;
-            if (project.enum195_0 == ChoiceSet195.Option3)
+            if (project.ChoiceSet195 == ChoiceSet195.Option3)
                 ret = element.Weight;
         }
 

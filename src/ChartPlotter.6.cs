@@ -121,11 +121,11 @@ partial class ChartPlotter
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
 
-        if (project.enum198_0 == ChartType.Option0)
+        if (project.ChartType == ChartType.Option0)
         {
             ChartPlotter.PlotCriticalityMatrix();
         }
-        else if (project.enum198_0 == ChartType.Option2)
+        else if (project.ChartType == ChartType.Option2)
         {
             ChartPlotter.BuildRpnChart();
         }
@@ -624,7 +624,7 @@ partial class ChartPlotter
         // test below would otherwise catch it and return a pie chart.
         if (project.DisplayFilled && project.DisplayFocusRing)
         {
-            if (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option2)
+            if (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option2)
             {
                 ChartPlotter.BuildBarChart();
                 return;
@@ -639,7 +639,7 @@ partial class ChartPlotter
 
         if (project.DisplayFocusRing)
         {
-            if (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option2)
+            if (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option2)
             {
                 ChartPlotter.PopulateParetoChart();
                 return;
@@ -673,7 +673,7 @@ partial class ChartPlotter
             PlotGraph.Design.XaxisBottom.Title.Text = Translator.Translate("Block");
         }
         
-        string yAxisTitle = ChartPlotter.GetSeriesTitle(project.enum199_0, project.SearchPhonetic);
+        string yAxisTitle = ChartPlotter.GetSeriesTitle(project.BlockGrouping, project.SearchPhonetic);
 
         PlotGraph.Design.YaxisLeft.Title.Text = yAxisTitle;
         PlotGraph.Design.YaxisRight.Title.Text = Translator.Translate("Cumulative %");
@@ -759,7 +759,7 @@ partial class ChartPlotter
 
         // Runs ValidateItem on the selected block before the loops read values, so the counting
         // pass sees current data.
-        if (project.DisplayCompact && (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option1))
+        if (project.DisplayCompact && (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option1))
         {
             project.ValidateItem(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK,
                                                  project,
@@ -826,7 +826,7 @@ partial class ChartPlotter
                 
                 // Failure modes under a per-block grouping are skipped when they have no parent
                 // block or when that block is disabled.
-                if (effect != null && (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option1))
+                if (effect != null && (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option1))
                 {
                     if (parentBlock == null || !parentBlock.IsEnabled)
                     {
@@ -834,7 +834,7 @@ partial class ChartPlotter
                     }
                 }
 
-                if (effect != null && (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option1))
+                if (effect != null && (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option1))
                 {
                     if (project.DisplayCompact)
                     {
@@ -847,7 +847,7 @@ partial class ChartPlotter
 
                 // Under the selection groupings, only failure modes whose block equals the
                 // selected DisplayRows are kept when DisplayCompact is set.
-                if (effect != null && (project.enum199_0 == BlockGrouping.Option4 || project.enum199_0 == BlockGrouping.Option3 || project.enum199_0 == BlockGrouping.Option2))
+                if (effect != null && (project.BlockGrouping == BlockGrouping.Option4 || project.BlockGrouping == BlockGrouping.Option3 || project.BlockGrouping == BlockGrouping.Option2))
                 {
                     if (project.DisplayCompact)
                     {
@@ -858,7 +858,7 @@ partial class ChartPlotter
                     }
                 }
 
-                if (block != null && (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option1))
+                if (block != null && (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option1))
                 {
                     if (!block.IsEnabled)
                     {
@@ -866,7 +866,7 @@ partial class ChartPlotter
                     }
                 }
 
-                if (block != null && (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option1))
+                if (block != null && (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option1))
                 {
                     if (project.DisplayCompact)
                     {
@@ -877,7 +877,7 @@ partial class ChartPlotter
                     }
                 }
 
-                if (block != null && (project.enum199_0 == BlockGrouping.Option4 || project.enum199_0 == BlockGrouping.Option3 || project.enum199_0 == BlockGrouping.Option2))
+                if (block != null && (project.BlockGrouping == BlockGrouping.Option4 || project.BlockGrouping == BlockGrouping.Option3 || project.BlockGrouping == BlockGrouping.Option2))
                 {
                     if (project.DisplayCompact)
                     {
@@ -896,15 +896,15 @@ partial class ChartPlotter
                     // share another.
                     if (project.SearchPhonetic && effect != null)
                     {
-                        if (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option2)
+                        if (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option2)
                         {
                             value = effect.int_5;
                         }
-                        else if (project.enum199_0 == BlockGrouping.Option1 || project.enum199_0 == BlockGrouping.Option4)
+                        else if (project.BlockGrouping == BlockGrouping.Option1 || project.BlockGrouping == BlockGrouping.Option4)
                         {
                             value = effect.int_7;
                         }
-                        else if (project.enum199_0 == BlockGrouping.Option3)
+                        else if (project.BlockGrouping == BlockGrouping.Option3)
                         {
                             value = effect.int_5;
                         }
@@ -913,15 +913,15 @@ partial class ChartPlotter
                     {
                         if (effect != null)
                         {
-                            if (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option2)
+                            if (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option2)
                             {
                                 value = effect.double_3;
                             }
-                            else if (project.enum199_0 == BlockGrouping.Option1 || project.enum199_0 == BlockGrouping.Option4)
+                            else if (project.BlockGrouping == BlockGrouping.Option1 || project.BlockGrouping == BlockGrouping.Option4)
                             {
                                 value = effect.double_2;
                             }
-                            else if (project.enum199_0 == BlockGrouping.Option3)
+                            else if (project.BlockGrouping == BlockGrouping.Option3)
                             {
                                 value = effect.double_0;
                             }
@@ -931,15 +931,15 @@ partial class ChartPlotter
                         // most one branch assigns value, and any other grouping leaves it at 0.
                         if (block != null)
                         {
-                            if (project.enum199_0 == BlockGrouping.Option0 || project.enum199_0 == BlockGrouping.Option2)
+                            if (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option2)
                             {
                                 value = block.Baseline;
                             }
-                            else if (project.enum199_0 == BlockGrouping.Option1 || project.enum199_0 == BlockGrouping.Option4)
+                            else if (project.BlockGrouping == BlockGrouping.Option1 || project.BlockGrouping == BlockGrouping.Option4)
                             {
                                 value = block.MaxValue;
                             }
-                            else if (project.enum199_0 == BlockGrouping.Option3)
+                            else if (project.BlockGrouping == BlockGrouping.Option3)
                             {
                                 value = block.Baseline;
                             }

@@ -75,7 +75,7 @@ internal partial class ChartPlotter
 				blockTitle = blockTitle + " - " + selectedBlock.Title;
 			}
 		}
-		string seriesTitle = ChartPlotter.GetSeriesTitle(model.PlotGrouping, model.SearchPhonetic);
+		string seriesTitle = ChartPlotter.GetSeriesTitle(model.BlockGrouping, model.SearchPhonetic);
 		ChartPlotter.PlotGraph.Design.TitleTop.Text = blockTitle + " " + seriesTitle;
 		if (StartupSettings.Settings.screenPlotPopUpText)
 		{
@@ -87,7 +87,7 @@ internal partial class ChartPlotter
 		{
 			ChartPlotter.PlotGraph.Design.YaxisLeft.Type = Axis.AxisType.Log;
 		}
-		if (model.DisplayCompact && (model.PlotGrouping == ChartPlotter.BlockGrouping.Option0 || model.PlotGrouping == ChartPlotter.BlockGrouping.Option1))
+		if (model.DisplayCompact && (model.BlockGrouping == ChartPlotter.BlockGrouping.Option0 || model.BlockGrouping == ChartPlotter.BlockGrouping.Option1))
 		{
 			model.ValidateItem(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, model.DisplayRows, -1, -1));
 		}
@@ -134,7 +134,7 @@ internal partial class ChartPlotter
 				// must also have a nonzero Level or Group. For Option2/3/4 in compact mode, only
 				// items belonging to the selected block (DisplayRows) are kept. When mode is null
 				// the mode clauses are skipped, and likewise for block.
-				if ((mode == null || ((model.PlotGrouping != ChartPlotter.BlockGrouping.Option0 && model.PlotGrouping != ChartPlotter.BlockGrouping.Option1) || (parentBlock != null && parentBlock.IsEnabled)) && ((model.PlotGrouping != ChartPlotter.BlockGrouping.Option0 && model.PlotGrouping != ChartPlotter.BlockGrouping.Option1) || !model.DisplayCompact || mode.Level != 0) && (model.PlotGrouping != ChartPlotter.BlockGrouping.Option4 && model.PlotGrouping != ChartPlotter.BlockGrouping.Option3 && model.PlotGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || mode.BlockIndex == model.DisplayRows)) && (block == null || ((model.PlotGrouping != ChartPlotter.BlockGrouping.Option0 && model.PlotGrouping != ChartPlotter.BlockGrouping.Option1) || block.IsEnabled) && ((model.PlotGrouping != ChartPlotter.BlockGrouping.Option0 && model.PlotGrouping != ChartPlotter.BlockGrouping.Option1) || !model.DisplayCompact || block.Group != 0) && (model.PlotGrouping != ChartPlotter.BlockGrouping.Option4 && model.PlotGrouping != ChartPlotter.BlockGrouping.Option3 && model.PlotGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || block.Index == model.DisplayRows)))
+				if ((mode == null || ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || (parentBlock != null && parentBlock.IsEnabled)) && ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || !model.DisplayCompact || mode.Level != 0) && (model.BlockGrouping != ChartPlotter.BlockGrouping.Option4 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option3 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || mode.BlockIndex == model.DisplayRows)) && (block == null || ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || block.IsEnabled) && ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || !model.DisplayCompact || block.Group != 0) && (model.BlockGrouping != ChartPlotter.BlockGrouping.Option4 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option3 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || block.Index == model.DisplayRows)))
 				{
 					if (i == 1)
 					{
@@ -146,15 +146,15 @@ internal partial class ChartPlotter
 						{
 							if (mode != null)
 							{
-								if (model.PlotGrouping == ChartPlotter.BlockGrouping.Option0 || model.PlotGrouping == ChartPlotter.BlockGrouping.Option2)
+								if (model.BlockGrouping == ChartPlotter.BlockGrouping.Option0 || model.BlockGrouping == ChartPlotter.BlockGrouping.Option2)
 								{
 									value = (double)mode.FailureCount;
 								}
-								else if (model.PlotGrouping == ChartPlotter.BlockGrouping.Option1 || model.PlotGrouping == ChartPlotter.BlockGrouping.Option4)
+								else if (model.BlockGrouping == ChartPlotter.BlockGrouping.Option1 || model.BlockGrouping == ChartPlotter.BlockGrouping.Option4)
 								{
 									value = (double)mode.CriticalCount;
 								}
-								else if (model.PlotGrouping == ChartPlotter.BlockGrouping.Option3)
+								else if (model.BlockGrouping == ChartPlotter.BlockGrouping.Option3)
 								{
 									value = (double)mode.FailureCount;
 								}
@@ -164,30 +164,30 @@ internal partial class ChartPlotter
 						{
 							if (mode != null)
 							{
-								if (model.PlotGrouping == ChartPlotter.BlockGrouping.Option0 || model.PlotGrouping == ChartPlotter.BlockGrouping.Option2)
+								if (model.BlockGrouping == ChartPlotter.BlockGrouping.Option0 || model.BlockGrouping == ChartPlotter.BlockGrouping.Option2)
 								{
 									value = mode.Baseline;
 								}
-								else if (model.PlotGrouping == ChartPlotter.BlockGrouping.Option1 || model.PlotGrouping == ChartPlotter.BlockGrouping.Option4)
+								else if (model.BlockGrouping == ChartPlotter.BlockGrouping.Option1 || model.BlockGrouping == ChartPlotter.BlockGrouping.Option4)
 								{
 									value = mode.MaxValue;
 								}
-								else if (model.PlotGrouping == ChartPlotter.BlockGrouping.Option3)
+								else if (model.BlockGrouping == ChartPlotter.BlockGrouping.Option3)
 								{
 									value = mode.Multiplier;
 								}
 							}
 							if (block != null)
 							{
-								if (model.PlotGrouping == ChartPlotter.BlockGrouping.Option0 || model.PlotGrouping == ChartPlotter.BlockGrouping.Option2)
+								if (model.BlockGrouping == ChartPlotter.BlockGrouping.Option0 || model.BlockGrouping == ChartPlotter.BlockGrouping.Option2)
 								{
 									value = block.Baseline;
 								}
-								else if (model.PlotGrouping == ChartPlotter.BlockGrouping.Option1 || model.PlotGrouping == ChartPlotter.BlockGrouping.Option4)
+								else if (model.BlockGrouping == ChartPlotter.BlockGrouping.Option1 || model.BlockGrouping == ChartPlotter.BlockGrouping.Option4)
 								{
 									value = block.MaxValue;
 								}
-								else if (model.PlotGrouping == ChartPlotter.BlockGrouping.Option3)
+								else if (model.BlockGrouping == ChartPlotter.BlockGrouping.Option3)
 								{
 									value = block.Baseline;
 								}
@@ -332,7 +332,7 @@ internal partial class ChartPlotter
 		{
 			ChartPlotter.PlotGraph.Design.XaxisBottom.Title.Text = Translator.Translate("Block");
 		}
-		string seriesTitle = ChartPlotter.GetSeriesTitle(model.PlotGrouping, model.SearchPhonetic);
+		string seriesTitle = ChartPlotter.GetSeriesTitle(model.BlockGrouping, model.SearchPhonetic);
 		ChartPlotter.PlotGraph.Design.YaxisLeft.Title.Text = seriesTitle;
 		ChartPlotter.PlotGraph.Design.YaxisRight.Title.Text = Translator.Translate("Cumulative %");
 		if (model.DisplayDashed)
@@ -441,7 +441,7 @@ internal partial class ChartPlotter
 				}
 				// Same role as the pie filter, but only Option0 and Option2 groupings restrict
 				// items. Here parentBlock is taken from the block only when there is no mode.
-				if ((mode == null || model.PlotGrouping != ChartPlotter.BlockGrouping.Option0 || (parentBlock != null && parentBlock.IsEnabled)) && (block == null || model.PlotGrouping != ChartPlotter.BlockGrouping.Option0 || block.IsEnabled) && (mode == null || model.PlotGrouping != ChartPlotter.BlockGrouping.Option0 || !model.DisplayCompact || mode.Level != 0) && (block == null || model.PlotGrouping != ChartPlotter.BlockGrouping.Option0 || !model.DisplayCompact || block.Group != 0) && (mode == null || model.PlotGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || mode.BlockIndex == model.DisplayRows) && (block == null || model.PlotGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || block.Index == model.DisplayRows))
+				if ((mode == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || (parentBlock != null && parentBlock.IsEnabled)) && (block == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || block.IsEnabled) && (mode == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || !model.DisplayCompact || mode.Level != 0) && (block == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || !model.DisplayCompact || block.Group != 0) && (mode == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || mode.BlockIndex == model.DisplayRows) && (block == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || block.Index == model.DisplayRows))
 				{
 					// An item's value is the sum of the coefficients for every category switched
 					// on. The same flags choose which bar series are drawn, so the stacked bar

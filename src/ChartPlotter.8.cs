@@ -73,7 +73,7 @@ internal partial class ChartPlotter
 				title = title + " - " + selectedBlock.Title;
 			}
 		}
-		string seriesTitle = ChartPlotter.GetSeriesTitle(project.Grouping, project.SearchPhonetic);
+		string seriesTitle = ChartPlotter.GetSeriesTitle(project.BlockGrouping, project.SearchPhonetic);
 		string categories = "";
 		// Each of the seven flags adds one abbreviation to the title, joined by "+". With flags 0
 		// and 2 on, categories is "NSR+SPF"; with none on it stays empty and the title ends in
@@ -138,7 +138,7 @@ internal partial class ChartPlotter
 		}
 		// Validation runs before the counting passes, so any change it makes to Group values is
 		// seen by the compact filters below.
-		if (project.DisplayCompact && project.Grouping == ChartPlotter.BlockGrouping.Default)
+		if (project.DisplayCompact && project.BlockGrouping == ChartPlotter.BlockGrouping.Default)
 		{
 			project.ValidateItem(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, project, project.DisplayRows, -1, -1));
 		}
@@ -183,20 +183,20 @@ internal partial class ChartPlotter
 				}
 				// Under Default grouping a failure mode is shown only when its parent block exists
 				// and is enabled; other groupings skip the parent check.
-				if (mode == null || project.Grouping != ChartPlotter.BlockGrouping.Default || (parent != null && parent.IsEnabled))
+				if (mode == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Default || (parent != null && parent.IsEnabled))
 				{
-					if (block == null || project.Grouping != ChartPlotter.BlockGrouping.Default || block.IsEnabled)
+					if (block == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Default || block.IsEnabled)
 					{
 						// Compact display under Default grouping hides items whose Group is 0.
-						if (mode == null || project.Grouping != ChartPlotter.BlockGrouping.Default || !project.DisplayCompact || mode.Group != 0)
+						if (mode == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Default || !project.DisplayCompact || mode.Group != 0)
 						{
-							if (block == null || project.Grouping != ChartPlotter.BlockGrouping.Default || !project.DisplayCompact || block.Group != 0)
+							if (block == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Default || !project.DisplayCompact || block.Group != 0)
 							{
 								// Compact display under Option2 grouping keeps only items whose
 								// Index equals the selected DisplayRows.
-								if (mode == null || project.Grouping != ChartPlotter.BlockGrouping.Option2 || !project.DisplayCompact || mode.Index == project.DisplayRows)
+								if (mode == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !project.DisplayCompact || mode.Index == project.DisplayRows)
 								{
-									if (block == null || project.Grouping != ChartPlotter.BlockGrouping.Option2 || !project.DisplayCompact || block.Index == project.DisplayRows)
+									if (block == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !project.DisplayCompact || block.Index == project.DisplayRows)
 									{
 										// sorter is still null during pass 0, so values are only
 										// written on pass 1.
@@ -562,7 +562,7 @@ internal partial class ChartPlotter
 				ChartPlotter.RefreshBlockPlot();
 				return;
 			}
-			if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.FaultGraph)
+			if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Prediction)
 			{
 				ChartPlotter.RefreshGraph2();
 				return;

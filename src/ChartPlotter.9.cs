@@ -243,13 +243,13 @@ internal partial class ChartPlotter
 		// because those settings are written onto the object it prepares.
 		InitializeGraph(plotKind, false, false, false, false);
 		PlotGraph.Design.XaxisBottom.Title.Text = Translator.Translate("Time");
-		PlotGraph.Design.YaxisLeft.Title.Text = GetMeasureTitle(project.MarkovMeasure);
+		PlotGraph.Design.YaxisLeft.Title.Text = GetMeasureTitle(project.ChartMeasureKind);
 		if (project.FeatureEnabled)
 		{
 			PlotGraph.Design.YaxisLeft.MajorGrid.GridOn = true;
 			PlotGraph.Design.XaxisBottom.MajorGrid.GridOn = true;
 		}
-		PlotGraph.Design.TitleTop.Text = GetMeasureTitle(project.MarkovMeasure);
+		PlotGraph.Design.TitleTop.Text = GetMeasureTitle(project.ChartMeasureKind);
 		PlotGraph.Design.Legend.Visible = true;
 		if (StartupSettings.Settings.screenPlotEnableAutoTimeScaling)
 		{
@@ -297,27 +297,27 @@ internal partial class ChartPlotter
 			PlotGraph.Design.DataGroups[0].Data.Lines[0].Add(point);
 			Dimensions result = markovModel.GetResult(i);
 			point.X = result.Depth;
-			if (project.MarkovMeasure == MeasureKind.Unavailability)
+			if (project.ChartMeasureKind == MeasureKind.Unavailability)
 			{
 				point.Y = result.Width;
 			}
-			else if (project.MarkovMeasure == MeasureKind.Availability)
+			else if (project.ChartMeasureKind == MeasureKind.Availability)
 			{
 				point.Y = result.Height;
 			}
-			else if (project.MarkovMeasure == MeasureKind.FailureFrequency)
+			else if (project.ChartMeasureKind == MeasureKind.FailureFrequency)
 			{
 				point.Y = result.Right;
 			}
-			else if (project.MarkovMeasure == MeasureKind.ConditionalFailureIntensity)
+			else if (project.ChartMeasureKind == MeasureKind.ConditionalFailureIntensity)
 			{
 				point.Y = result.Radius;
 			}
-			else if (project.MarkovMeasure == MeasureKind.Unreliability)
+			else if (project.ChartMeasureKind == MeasureKind.Unreliability)
 			{
 				point.Y = result.Left;
 			}
-			else if (project.MarkovMeasure == MeasureKind.Reliability)
+			else if (project.ChartMeasureKind == MeasureKind.Reliability)
 			{
 				point.Y = result.Top;
 			}

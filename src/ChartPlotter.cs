@@ -52,11 +52,11 @@ internal partial class ChartPlotter
 		FaultTreeModel project = StartupManager.GetCurrentProject();
 		// Draws the importance plot chosen for the project and then invalidates the picture box so
 		// it repaints. A selection that matches neither option leaves the previous graph in place.
-		if (project.ImportancePlotSelection == ChartPlotter.ChoiceSet182.Option0)
+		if (project.ChoiceSet182 == ChartPlotter.ChoiceSet182.Option0)
 		{
 			ChartPlotter.DrawCriticalityMatrix();
 		}
-		else if (project.ImportancePlotSelection == ChartPlotter.ChoiceSet182.Option1)
+		else if (project.ChoiceSet182 == ChartPlotter.ChoiceSet182.Option1)
 		{
 			ChartPlotter.DrawContributionPlot();
 		}
@@ -345,7 +345,7 @@ internal partial class ChartPlotter
 		ChartPlotter.PlotGraph.Design.DataGroups[0].Style.Type = GraphType.Flipped;
 		((Location)ChartPlotter.PlotGraph.Design.Legend).Visible = false;
 		((TextFrameless)((Axis)ChartPlotter.PlotGraph.Design.XaxisBottom).Title).Text = Translator.Translate("Failure");
-		string riskLabel = ChartPlotter.GetRiskLabel(project.RiskMeasureSelection);
+		string riskLabel = ChartPlotter.GetRiskLabel(project.ChoiceSet183);
 		((TextFrameless)((Axis)ChartPlotter.PlotGraph.Design.YaxisLeft).Title).Text = riskLabel;
 		if (project.SyncApproved)
 		{
@@ -402,7 +402,7 @@ internal partial class ChartPlotter
 		}
 		// For the first risk measure with a stalled sync, the selected function is validated
 		// before the failures are read.
-		if (project.SyncStalled && project.RiskMeasureSelection == ChartPlotter.ChoiceSet183.Option0)
+		if (project.SyncStalled && project.ChoiceSet183 == ChartPlotter.ChoiceSet183.Option0)
 		{
 			project.ValidateItem(new ObjectSlot(FaultTreeModel.ObjectType.SSAFUNCTION, project, project.SyncFailures, -1, -1));
 		}
@@ -424,7 +424,7 @@ internal partial class ChartPlotter
 				// With the first risk measure and a stalled sync, failures at level 0 are skipped.
 				// Under any other measure or sync state every failure with a nonzero requirement
 				// is included.
-				if (project.RiskMeasureSelection != ChartPlotter.ChoiceSet183.Option0 || !project.SyncStalled || failure.Level != 0)
+				if (project.ChoiceSet183 != ChartPlotter.ChoiceSet183.Option0 || !project.SyncStalled || failure.Level != 0)
 				{
 					double requiredValue = AnalysisHelpers.GetMinimumRequiredValue(failure, project);
 					// A failure with a zero minimum required value is left out entirely, which
@@ -434,7 +434,7 @@ internal partial class ChartPlotter
 						if (pass == 1)
 						{
 							double contribution = 0.0;
-							if (project.RiskMeasureSelection == ChartPlotter.ChoiceSet183.Option0)
+							if (project.ChoiceSet183 == ChartPlotter.ChoiceSet183.Option0)
 							{
 								// The contribution is the failure's value over its required value,
 								// so 1.0 means the failure exactly meets its requirement. For
@@ -534,15 +534,15 @@ internal partial class ChartPlotter
 	public static void RefreshTimeProfilePlot()
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
-		if (project.TimePlotSelection == ChartPlotter.ChoiceSet184.Option0)
+		if (project.ChoiceSet184 == ChartPlotter.ChoiceSet184.Option0)
 		{
 			ChartPlotter.DrawTimeProfile();
 		}
-		else if (project.TimePlotSelection == ChartPlotter.ChoiceSet184.Option1)
+		else if (project.ChoiceSet184 == ChartPlotter.ChoiceSet184.Option1)
 		{
 			ChartPlotter.BuildImportancePlot();
 		}
-		else if (project.TimePlotSelection == ChartPlotter.ChoiceSet184.Option2)
+		else if (project.ChoiceSet184 == ChartPlotter.ChoiceSet184.Option2)
 		{
 			ChartPlotter.BuildPdfPlot();
 		}
@@ -557,19 +557,19 @@ internal partial class ChartPlotter
 	public static void RefreshConsequencePlot()
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
-		if (project.ConsequencePlotSelection == ChartPlotter.ChoiceSet185.Option0)
+		if (project.ChoiceSet185 == ChartPlotter.ChoiceSet185.Option0)
 		{
 			ChartPlotter.BuildConsequenceCurvePlot();
 		}
-		else if (project.ConsequencePlotSelection == ChartPlotter.ChoiceSet185.Option1)
+		else if (project.ChoiceSet185 == ChartPlotter.ChoiceSet185.Option1)
 		{
 			ChartPlotter.BuildTimeSeriesPlot();
 		}
-		else if (project.ConsequencePlotSelection == ChartPlotter.ChoiceSet185.Option2)
+		else if (project.ChoiceSet185 == ChartPlotter.ChoiceSet185.Option2)
 		{
 			ChartPlotter.UpdateImportancePlot();
 		}
-		else if (project.ConsequencePlotSelection == ChartPlotter.ChoiceSet185.Option3)
+		else if (project.ChoiceSet185 == ChartPlotter.ChoiceSet185.Option3)
 		{
 			ChartPlotter.UpdatePdfPlot();
 		}
@@ -584,11 +584,11 @@ internal partial class ChartPlotter
 	public static void RefreshBlockPlot()
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
-		if (project.BlockPlotSelection == ChartPlotter.BlockPlotType.Option0)
+		if (project.BlockPlotType == ChartPlotter.BlockPlotType.Option0)
 		{
 			ChartPlotter.UpdateBlockTimePlot();
 		}
-		else if (project.BlockPlotSelection == ChartPlotter.BlockPlotType.Option1)
+		else if (project.BlockPlotType == ChartPlotter.BlockPlotType.Option1)
 		{
 			ChartPlotter.UpdateBlockImportancePlot();
 		}

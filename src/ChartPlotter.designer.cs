@@ -850,11 +850,11 @@ partial class ChartPlotter {
         #region plot_custom
         FaultTreeModel project = StartupManager.GetCurrentProject();
 
-        if (project.CustomPlotType == ChoiceSet191.Option0 || project.CustomPlotType == ChoiceSet191.Option3) {
-            ShowFailurePlot(project.CustomPlotType);
+        if (project.ChoiceSet191 == ChoiceSet191.Option0 || project.ChoiceSet191 == ChoiceSet191.Option3) {
+            ShowFailurePlot(project.ChoiceSet191);
         }
-        else if (project.CustomPlotType == ChoiceSet191.Option1 || project.CustomPlotType == ChoiceSet191.Option2) {
-            ShowIntensityPlot(project.CustomPlotType);
+        else if (project.ChoiceSet191 == ChoiceSet191.Option1 || project.ChoiceSet191 == ChoiceSet191.Option2) {
+            ShowIntensityPlot(project.ChoiceSet191);
         }
         else {
             ChartPlotter.ShowMessage = true;

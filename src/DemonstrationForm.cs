@@ -264,17 +264,17 @@ internal class DemonstrationForm : Form
         {
             // Restores the active module and each module's saved view and option from the loaded
             // project, so the main window shows it as it was saved.
-            ModuleLicense.SetActiveModule(project.ActiveModule, false);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, project.PredictionView);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, project.FmecaView);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, project.RbdView);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, project.FaultTreeView);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, project.EventTreeView);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, project.MarkovView);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, project.WeibullView);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, project.GrowthView);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, project.AllocationView);
-            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, project.SafetyView);
+            ModuleLicense.SetActiveModule(project.ModuleKind, false);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, project.ViewKind);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, project.ViewKind2);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, project.ViewKind3);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, project.ViewKind4);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, project.ViewKind5);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, project.ViewKind6);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, project.ViewKind8);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, project.ViewKind9);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, project.ViewKind7);
+            ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, project.ViewKind10);
             ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Prediction, project.PredictionOption);
             ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.FMECA, project.FmecaOption);
             ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.RBD, project.RbdOption);

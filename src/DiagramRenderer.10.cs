@@ -195,6 +195,8 @@ internal partial class DiagramRenderer
 
 	public static BoundsD GetViewBounds()
 	{
+		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Markov)
+			return GetMarkovViewBounds();
 		BoundsD bounds = new BoundsD();
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		bounds.Left = model.Layout.X;
@@ -310,6 +312,11 @@ internal partial class DiagramRenderer
 
 	public static void ClearSelection()
 	{
+		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Markov)
+		{
+			ClearMarkovSelection();
+			return;
+		}
 		StartupManager.GetCurrentProject();
 		DiagramRenderer.selectedObjectType = FaultTreeModel.ObjectType.NULLOBJECT;
 		DiagramRenderer.SelectedIndex = -1;
@@ -486,6 +493,11 @@ internal partial class DiagramRenderer
 	/// </summary>
 	public static void NudgeSelection(DiagramRenderer.NudgeDirection direction)
 	{
+		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)
+		{
+			NudgeRbdSelection(direction);
+			return;
+		}
 		bool moved = false;
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		model.RecordUndoStep(UndoAction.UndoKind.ShiftOperation, "");

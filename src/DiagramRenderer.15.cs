@@ -15,18 +15,18 @@ internal partial class DiagramRenderer
 	{
 		Point2D snapped = new Point2D(point.X, point.Y);
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		if (model.enum223_1 == DiagramRenderer.ArrowHead.None)
+		if (model.ArrowHead2 == DiagramRenderer.ArrowHead.None)
 		{
 			return snapped;
 		}
 		double stepX = DiagramRenderer.CellWidth * 0.5;
 		double stepY = DiagramRenderer.CellHeight;
-		if (model.enum223_1 == DiagramRenderer.ArrowHead.End)
+		if (model.ArrowHead2 == DiagramRenderer.ArrowHead.End)
 		{
 			stepX = DiagramRenderer.CellWidth * 0.2;
 			stepY = DiagramRenderer.CellHeight * 0.5;
 		}
-		else if (model.enum223_1 == DiagramRenderer.ArrowHead.Start)
+		else if (model.ArrowHead2 == DiagramRenderer.ArrowHead.Start)
 		{
 			stepX = DiagramRenderer.CellWidth * 0.1;
 			stepY = DiagramRenderer.CellHeight * 0.25;
@@ -69,18 +69,18 @@ internal partial class DiagramRenderer
 	{
 		Point2D snapped = new Point2D(point.X, point.Y);
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		if (model.enum223_1 == DiagramRenderer.ArrowHead.None)
+		if (model.ArrowHead2 == DiagramRenderer.ArrowHead.None)
 		{
 			return snapped;
 		}
 		double stepX = 0.5;
 		double stepY = 1.0;
-		if (model.enum223_1 == DiagramRenderer.ArrowHead.End)
+		if (model.ArrowHead2 == DiagramRenderer.ArrowHead.End)
 		{
 			stepX = 0.2;
 			stepY = 0.5;
 		}
-		else if (model.enum223_1 == DiagramRenderer.ArrowHead.Start)
+		else if (model.ArrowHead2 == DiagramRenderer.ArrowHead.Start)
 		{
 			stepX = 0.1;
 			stepY = 0.25;
@@ -161,14 +161,14 @@ internal partial class DiagramRenderer
 			// The icon strip marks the slot IsEnabled. Column = 2 is set only when the linked
 			// event or gate actually has a link string. GetHandleAt shows the hand cursor for that
 			// value.
-			if (modelPoint.X > left && modelPoint.X < left + 16.0 && modelPoint.Y > 0.75 * bottom && modelPoint.Y < bottom && groupIndex != -1 && model.enum228_0 != DiagramRenderer.DashStyle2.Value0)
+			if (modelPoint.X > left && modelPoint.X < left + 16.0 && modelPoint.Y > 0.75 * bottom && modelPoint.Y < bottom && groupIndex != -1 && model.DashStyle != DiagramRenderer.DashStyle2.Value0)
 			{
 				EventSequence sequence = model.GetEtColumnHeader(groupIndex);
 				SequenceItem item = sequence.GetItem(i);
 				if (item.enum291_0 == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 				{
 					EventData eventData = model.GetMemory(item.EventIndex);
-					if (model.enum228_0 == DiagramRenderer.DashStyle2.Value1 && eventData.Code.Length > 0)
+					if (model.DashStyle == DiagramRenderer.DashStyle2.Value1 && eventData.Code.Length > 0)
 					{
 						slot.Column = 2;
 					}
@@ -176,7 +176,7 @@ internal partial class DiagramRenderer
 				else if (item.enum291_0 == SequenceItem.NodeKind.Gate && item.GateIndex != -1)
 				{
 					LogicGate gate = model.GetGate(item.GateIndex);
-					if (model.enum228_0 == DiagramRenderer.DashStyle2.Value1 && gate.Caption.Length > 0)
+					if (model.DashStyle == DiagramRenderer.DashStyle2.Value1 && gate.Caption.Length > 0)
 					{
 						slot.Column = 2;
 					}
@@ -340,7 +340,7 @@ internal partial class DiagramRenderer
 					DiagramRenderer.OpenHyperlink(annotation.comment);
 				}
 			}
-			else if (model.enum228_0 == DiagramRenderer.DashStyle2.Value1 && DiagramRenderer.ActiveSelection.Kind == FaultTreeModel.ObjectType.ETCOLUMNHEADER && DiagramRenderer.ActiveSelection.IsEnabled)
+			else if (model.DashStyle == DiagramRenderer.DashStyle2.Value1 && DiagramRenderer.ActiveSelection.Kind == FaultTreeModel.ObjectType.ETCOLUMNHEADER && DiagramRenderer.ActiveSelection.IsEnabled)
 			{
 				EventSequence sequence = model.GetEtColumnHeader(DiagramRenderer.ActiveSelection.Index);
 				int itemCount = sequence.GetItemCount();
@@ -745,7 +745,7 @@ internal partial class DiagramRenderer
 				label.format = DiagramRenderer.ScreenToModel(topLeft);
 				label.lineWidth = DiagramRenderer.ToModelX(bottomRight.X - topLeft.X);
 				label.lineSpacing = DiagramRenderer.ToModelY(bottomRight.Y - topLeft.Y);
-				if (model.enum223_1 != DiagramRenderer.ArrowHead.None)
+				if (model.ArrowHead2 != DiagramRenderer.ArrowHead.None)
 				{
 					// Both corners are snapped separately, and the size is rebuilt from them. The
 					// minimum width of 0.1 and minimum height of 0.25 equal the finest grid steps,

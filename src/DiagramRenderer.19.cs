@@ -383,7 +383,7 @@ partial class DiagramRenderer
         return bounds;
     }
 
-    public static BoundsD GetViewBounds()
+    public static BoundsD GetMarkovViewBounds()
     {
         BoundsD bounds = new BoundsD();
         FaultTreeModel project = StartupManager.GetCurrentProject();
@@ -450,7 +450,7 @@ partial class DiagramRenderer
         return slots;
     }
 
-    public static void ClearSelection()
+    public static void ClearMarkovSelection()
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
         if (project.BlockCount == -1)

@@ -716,7 +716,7 @@ internal partial class DiagramRenderer
         RefreshDiagram();
     }
 
-    public static void NudgeSelection(NudgeDirection direction)
+    public static void NudgeRbdSelection(NudgeDirection direction)
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
         // The undo step is recorded before the move. It is recorded even when nothing is selected.

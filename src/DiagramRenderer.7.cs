@@ -392,45 +392,45 @@ internal partial class DiagramRenderer
 
         // Together the two tests mean the following. On screen the symbol always shows. In print,
         // mode Value1 needs the hyperlink setting and every other mode needs the note setting.
-        if (!isPrinting || StartupSettings.Settings.diagramReportShowNoteSymbols || model.enum228_0 == DiagramRenderer.DashStyle2.Value1)
+        if (!isPrinting || StartupSettings.Settings.diagramReportShowNoteSymbols || model.DashStyle == DiagramRenderer.DashStyle2.Value1)
         {
-            if (!isPrinting || StartupSettings.Settings.diagramReportShowHyperlinkSymbols || model.enum228_0 != DiagramRenderer.DashStyle2.Value1)
+            if (!isPrinting || StartupSettings.Settings.diagramReportShowHyperlinkSymbols || model.DashStyle != DiagramRenderer.DashStyle2.Value1)
             {
                 // Only one symbol is drawn, chosen by the model mode. It appears only when the
                 // gate field for that mode is non-empty.
-                if (model.enum228_0 == DiagramRenderer.DashStyle2.Value1 && gate.Caption.Length > 0)
+                if (model.DashStyle == DiagramRenderer.DashStyle2.Value1 && gate.Caption.Length > 0)
                 {
                     DrawHyperlink(graphics, corners[0].X, corners[0].Y, symbolSize, isMarked);
                 }
-                else if (model.enum228_0 == DiagramRenderer.DashStyle2.Value2 && gate.ShortName.Length > 0)
+                else if (model.DashStyle == DiagramRenderer.DashStyle2.Value2 && gate.ShortName.Length > 0)
                 {
                     DrawNote(graphics, corners[0].X, corners[0].Y, symbolSize, isMarked);
                 }
-                else if (model.enum228_0 == DiagramRenderer.DashStyle2.Value3 && gate.Location.Length > 0)
+                else if (model.DashStyle == DiagramRenderer.DashStyle2.Value3 && gate.Location.Length > 0)
                 {
                     DrawNote(graphics, corners[0].X, corners[0].Y, symbolSize, isMarked);
                 }
-                else if (model.enum228_0 == DiagramRenderer.DashStyle2.Value4 && gate.Reference.Length > 0)
+                else if (model.DashStyle == DiagramRenderer.DashStyle2.Value4 && gate.Reference.Length > 0)
                 {
                     DrawNote(graphics, corners[0].X, corners[0].Y, symbolSize, isMarked);
                 }
-                else if (model.enum228_0 == DiagramRenderer.DashStyle2.Value5 && gate.Source.Length > 0)
+                else if (model.DashStyle == DiagramRenderer.DashStyle2.Value5 && gate.Source.Length > 0)
                 {
                     DrawNote(graphics, corners[0].X, corners[0].Y, symbolSize, isMarked);
                 }
-                else if (model.enum228_0 == DiagramRenderer.DashStyle2.Value6 && gate.Unit.Length > 0)
+                else if (model.DashStyle == DiagramRenderer.DashStyle2.Value6 && gate.Unit.Length > 0)
                 {
                     DrawNote(graphics, corners[0].X, corners[0].Y, symbolSize, isMarked);
                 }
-                else if (model.enum228_0 == DiagramRenderer.DashStyle2.Value7 && gate.Category.Length > 0)
+                else if (model.DashStyle == DiagramRenderer.DashStyle2.Value7 && gate.Category.Length > 0)
                 {
                     DrawNote(graphics, corners[0].X, corners[0].Y, symbolSize, isMarked);
                 }
-                else if (model.enum228_0 == DiagramRenderer.DashStyle2.Value8 && gate.Code.Length > 0)
+                else if (model.DashStyle == DiagramRenderer.DashStyle2.Value8 && gate.Code.Length > 0)
                 {
                     DrawNote(graphics, corners[0].X, corners[0].Y, symbolSize, isMarked);
                 }
-                else if (model.enum228_0 == DiagramRenderer.DashStyle2.Value9 && gate.Formula.Length > 0)
+                else if (model.DashStyle == DiagramRenderer.DashStyle2.Value9 && gate.Formula.Length > 0)
                 {
                     DrawNote(graphics, corners[0].X, corners[0].Y, symbolSize, isMarked);
                 }

@@ -6806,7 +6806,7 @@ internal class EmissionCalculator
 		double num = 0.0;
 		for (int i = 0; i < 16; i++)
 		{
-			num += array[i] * (double)((int)model.enum213_0[i]);
+			num += array[i] * (double)((int)model.ImplementationStatuses[i]);
 		}
 		num /= 225.0;
 		double result = Math.Exp(0.7 * (1.0 - num));

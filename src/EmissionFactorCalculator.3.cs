@@ -23,7 +23,7 @@ internal partial class EmissionFactorCalculator
 		int resultCode;
 		if (mode == 0)
 		{
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				// LookupFailureRate returns 0.0 when technology and gate count fall in no band, so
 				// the failure rate becomes zero and no error is raised.
@@ -123,7 +123,7 @@ internal partial class EmissionFactorCalculator
 		List<int> list = new List<int>();
 		if (EmissionFactorCalculator.GetPartsCountFlag() != 1)
 		{
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				list.Add(EmissionFactorCalculator.IndexOfKey(count, ids, 5));
 				list.Add(EmissionFactorCalculator.IndexOfKey(count, ids, 997));
@@ -161,22 +161,22 @@ internal partial class EmissionFactorCalculator
 			// The gate-count limits depend on bool_232: 50 to 60000 for 2486 and 50 to 10000000
 			// for 2487 when it is off, with the lower bound dropping to 1 when it is on. Other
 			// technology codes skip the gate check entirely.
-			if (!StartupManager.GetCurrentProject().bool_232 && technology == 2486 && (gateCount < 50 || gateCount > 60000))
+			if (!StartupManager.GetCurrentProject().ReportShowFooter && technology == 2486 && (gateCount < 50 || gateCount > 60000))
 			{
 				message = Translator.Translate("Number of gates is outside the valid bipolar range of 50 to 60000");
 				return EmissionFactorCalculator.InvalidResult;
 			}
-			if (!StartupManager.GetCurrentProject().bool_232 && technology == 2487 && (gateCount < 50 || gateCount > 10000000))
+			if (!StartupManager.GetCurrentProject().ReportShowFooter && technology == 2487 && (gateCount < 50 || gateCount > 10000000))
 			{
 				message = Translator.Translate("Number of gates is outside the valid MOS range of 50 to 10000000");
 				return EmissionFactorCalculator.InvalidResult;
 			}
-			if (StartupManager.GetCurrentProject().bool_232 && technology == 2486 && (gateCount < 1 || gateCount > 60000))
+			if (StartupManager.GetCurrentProject().ReportShowFooter && technology == 2486 && (gateCount < 1 || gateCount > 60000))
 			{
 				message = "Number of gates must be between 1 and 60000 for parts count";
 				return EmissionFactorCalculator.InvalidResult;
 			}
-			if (StartupManager.GetCurrentProject().bool_232 && technology == 2487 && (gateCount < 1 || gateCount > 10000000))
+			if (StartupManager.GetCurrentProject().ReportShowFooter && technology == 2487 && (gateCount < 1 || gateCount > 10000000))
 			{
 				message = "Number of gates must be between 1 and 10000000 for parts count";
 				return EmissionFactorCalculator.InvalidResult;
@@ -1377,7 +1377,7 @@ internal partial class EmissionFactorCalculator
 		double usageRatio = usedSize / memorySize;
 		if (mode == 0)
 		{
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				baseRate = (double)EmissionFactorCalculator.LookupCoefficient(categoryCode, deviceType, featureSize, memorySize) * EmissionFactorCalculator.ScaleFactor;
 				double applicationFactor = EmissionFactorCalculator.GetApplicationFactor(applicationCode);

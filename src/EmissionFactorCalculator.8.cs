@@ -517,7 +517,7 @@ internal partial class EmissionFactorCalculator
 		int qualityCode = FindIntParameter(count, keys, readings, baseCount, baseKeys, baseReadings, 983);
 		// With bool_232 set, the looked-up base rate already depends on environment, so the
 		// environment factor is recorded as 1.0 and left out of the product.
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			baseRate = LookupSulfurRate(environment, typeCode) * EmissionFactorCalculator.ScaleFactor;
 			double qualityFactor = GetPowerFactor(qualityCode);
@@ -652,7 +652,7 @@ internal partial class EmissionFactorCalculator
 		int environment = FindIntParameter(count, keys, readings, baseCount, baseKeys, baseReadings, 763);
 		int typeCode = FindIntParameter(count, keys, readings, baseCount, baseKeys, baseReadings, 980);
 		int qualityCode = FindIntParameter(count, keys, readings, baseCount, baseKeys, baseReadings, 981);
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			baseRate = LookupSecondaryRate(environment, typeCode) * EmissionFactorCalculator.ScaleFactor;
 			double qualityFactor = GetSecondaryPowerFactor(qualityCode);
@@ -1004,7 +1004,7 @@ internal partial class EmissionFactorCalculator
 		// The ratio is formed before any range check; a rated power of zero gives Infinity or NaN
 		// here, which then reaches the stress factor lookup.
 		double powerRatio = operatingPower / ratedPower;
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			baseRate = LookupTertiaryRate(environment, typeCode) * EmissionFactorCalculator.ScaleFactor;
 			double qualityFactor = GetLoadTypeFactor(qualityCode);
@@ -1091,7 +1091,7 @@ internal partial class EmissionFactorCalculator
 		List<int> list = new List<int>();
 		// Temperature, operating power, rated power and pin count indices are collected only when
 		// bool_232 is set; otherwise the list is empty.
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			list.Add(IndexOfKey(count, keys, 5));
 			list.Add(IndexOfKey(count, keys, 54));
@@ -1226,7 +1226,7 @@ internal partial class EmissionFactorCalculator
 		double temperature = FindDoubleParameter(count, keys, readings, baseCount, baseKeys, baseReadings, 5);
 		if (mode == 0)
 		{
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				baseRate = LookupParticulateRate(environment, typeCode) * EmissionFactorCalculator.ScaleFactor;
 				double qualityFactor = GetAshLoadFactor(qualityCode);
@@ -1315,7 +1315,7 @@ internal partial class EmissionFactorCalculator
 			// temperature index below is never added.
 			return GetChildIndices(266, count, keys, 969);
 		}
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			list.Add(IndexOfKey(count, keys, 5));
 		}
@@ -1493,7 +1493,7 @@ internal partial class EmissionFactorCalculator
 		double voltageRatio = appliedVoltage / ratedVoltage;
 		if (mode == 0)
 		{
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				baseRate = LookupCoefficient(environment, typeCode, ratedPower, styleCode, gradeCode, nominalValue) * EmissionFactorCalculator.ScaleFactor;
 				double qualityFactor = GetSulfurContentFactor(qualityCode);

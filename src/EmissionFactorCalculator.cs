@@ -803,7 +803,7 @@ internal partial class EmissionFactorCalculator
             // model. The slots not used by that model are forced to 1.0 so that old values do not
             // linger. For example, a factor of 0.0126, quality 2.0 and quantity 3 give 0.0126 x
             // ScaleFactor x 2.0 x 3.
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 double partsCountRate = EmissionFactorCalculator.GetTransistorFactor(partCode, transistorCount) * EmissionFactorCalculator.ScaleFactor;
                 double qualityFactor = EmissionFactorCalculator.LookupQualityConstant(qualityLevel);
@@ -879,7 +879,7 @@ internal partial class EmissionFactorCalculator
         List<int> list = new List<int>();
         if (EmissionFactorCalculator.GetPartsCountFlag() != 1)
         {
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 list.Add(EmissionFactorCalculator.IndexOfKey(keyCount, keys, 5));
                 list.Add(EmissionFactorCalculator.IndexOfKey(keyCount, keys, 997));
@@ -915,7 +915,7 @@ internal partial class EmissionFactorCalculator
                 return EmissionFactorCalculator.InvalidResult;
             }
         }
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             // A missing transistor count reads as -1 and fails either range check.
             if (transistorCount < 50 || transistorCount > 5000)
@@ -924,7 +924,7 @@ internal partial class EmissionFactorCalculator
                 return EmissionFactorCalculator.InvalidResult;
             }
         }
-        if (StartupManager.GetCurrentProject().bool_232)
+        if (StartupManager.GetCurrentProject().ReportShowFooter)
         {
             if (transistorCount < 1 || transistorCount > 5000)
             {

@@ -412,17 +412,17 @@ internal class EnterpriseProjectService
 
     private static void ApplyProjectModules(FaultTreeModel model)
     {
-        ModuleLicense.SetActiveModule(model.ActiveModule, false);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, model.PredictionView);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, model.FmecaView);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, model.RbdView);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, model.FaultTreeView);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, model.EventTreeView);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, model.MarkovView);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, model.WeibullView);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, model.GrowthView);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, model.AllocationView);
-        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, model.SafetyView);
+        ModuleLicense.SetActiveModule(model.ModuleKind, false);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, model.ViewKind);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, model.ViewKind2);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, model.ViewKind3);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, model.ViewKind4);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, model.ViewKind5);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, model.ViewKind6);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, model.ViewKind8);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, model.ViewKind9);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, model.ViewKind7);
+        ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, model.ViewKind10);
         ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Prediction, model.PredictionMode);
         ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.FMECA, model.FmecaMode);
         ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.RBD, model.RbdMode);
@@ -1035,7 +1035,7 @@ internal class EnterpriseProjectService
         }
         // A server project is editable unless it was opened read-only. With allowReadOnly, any
         // server project passes.
-        if (model.OpenKind == ProjectFile.CatalogKind.ReadOnly)
+        if (model.ProjectCatalogKind == ProjectFile.CatalogKind.ReadOnly)
         {
             return false;
         }
@@ -1052,7 +1052,7 @@ internal class EnterpriseProjectService
         {
             return true;
         }
-        if (model.OpenKind == ProjectFile.CatalogKind.ReadOnly)
+        if (model.ProjectCatalogKind == ProjectFile.CatalogKind.ReadOnly)
         {
             return false;
         }

@@ -319,7 +319,7 @@ internal class FMBlockForm : Form
 			// Both safety-standard tabs are removed together under either condition. The help
 			// handlers still compare against these tab objects, which is harmless once the tabs
 			// have been detached.
-			if (this.project.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft || this.project.SearchPhonetic)
+			if (this.project.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft || this.project.SearchPhonetic)
 			{
 				this.tabControl.TabPages.Remove(this.iec61508Tab);
 				this.tabControl.TabPages.Remove(this.iso26262Tab);
@@ -557,7 +557,7 @@ internal class FMBlockForm : Form
 				this.functionOpTimeFactor.Visible = false;
 				this.functionOpTimeFactorLabel.Visible = false;
 			}
-			if (this.project.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+			if (this.project.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 			{
 				this.function.ReadOnly = true;
 				this.functionPhraseButton.Enabled = false;

@@ -57,7 +57,7 @@ class FMModeForm : Form
             //
             // HIDE PAGES
             //
-            if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+            if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
             {
                 // Commercial
                 // Hide pages intended for Mil/Proc
@@ -151,7 +151,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             if (page == 0 || page == 1)
             {
@@ -219,7 +219,7 @@ class FMModeForm : Form
             hyperlink.Text = mode.Hyperlink;
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             if (page == 0 || page == 3)
             {
@@ -243,7 +243,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)  // incommercial
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)  // incommercial
         {
             if (page == 0 || page == 4)
             {
@@ -381,7 +381,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)  // in commercial, severities are hidden
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)  // in commercial, severities are hidden
         {
             if (page == 0 || page == 5)
             {
@@ -419,7 +419,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             if (page == 0 || page == 6)
             {
@@ -483,7 +483,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             if (page == 0 || page == 7)
             {                
@@ -557,7 +557,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             if (page == 0 || page == 8)
             {
@@ -584,7 +584,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             if (page == 0 || page == 9)
             {
@@ -595,7 +595,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // incommercial
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // incommercial
         {
             if (page == 0 || page == 10)
             {
@@ -609,7 +609,7 @@ class FMModeForm : Form
                 }
             }
         }
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // incommercial
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // incommercial
         {
             if (page == 0 || page == 11)
             {
@@ -644,7 +644,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // incommercial
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // incommercial
         {
             if (page == 0 || page == 12)
             {
@@ -671,7 +671,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // incommercial
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // incommercial
         {
             if (page == 0 || page == 14)
             {
@@ -702,7 +702,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             if (page == 0 || page == 20)
             {
@@ -825,7 +825,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             if (page == 0 || page == 21)
             {
@@ -1221,7 +1221,7 @@ class FMModeForm : Form
             blockEnabled = block.IsEnabled;
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             // The process page has its own Id, description and causes boxes, and only they are
             // read under SearchPhonetic. Figures are read only from the other page.
@@ -1260,7 +1260,7 @@ class FMModeForm : Form
                 }
             }
         }
-        else if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             mode.Id = this.caId.Text.Trim();
             if (blockEnabled && level == 4)   // ie. function failure effect
@@ -1276,7 +1276,7 @@ class FMModeForm : Form
             }
         }
 
-        if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // ie. not commercial
+        if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // ie. not commercial
         {
             // Row position i is written to TextFields[i]. Rows beyond 60 are ignored.
             for (int i = 0; i < parameterRows.Count; i++)
@@ -1287,7 +1287,7 @@ class FMModeForm : Form
                 }
             }
         }
-        else if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+        else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             for (int i = 0; i < parameterRows.Count; i++)
             {
@@ -1329,7 +1329,7 @@ class FMModeForm : Form
             // dialog and the caller reads savedPage afterwards.
             this.savedPage = nextPage;
 
-            if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+            if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
             {
                 AssignCommercialEffect();
             }

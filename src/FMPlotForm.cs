@@ -689,7 +689,7 @@ internal class FMPlotForm : Form
 			}
 			// Items follow BlockGrouping order, so the stored grouping must stay below
 			// GetSeriesTypeCount.
-			this.contributionPlotType.SelectedIndex = (int)this.settings.ContributionGrouping;
+			this.contributionPlotType.SelectedIndex = (int)this.settings.BlockGrouping;
 			this.contributionPlotType.EndUpdate();
 		}
 		if (part == 0 || part == 15)
@@ -715,7 +715,7 @@ internal class FMPlotForm : Form
 		{
 			// The rate boxes are enabled only when ISO data is shown and the grouping is Option0
 			// or Option2. For example, with Option2 and ISO unchecked the whole group is disabled.
-			if (this.settings.DisplayFocusRing && (this.settings.ContributionGrouping == ChartPlotter.BlockGrouping.Option0 || this.settings.ContributionGrouping == ChartPlotter.BlockGrouping.Option2))
+			if (this.settings.DisplayFocusRing && (this.settings.BlockGrouping == ChartPlotter.BlockGrouping.Option0 || this.settings.BlockGrouping == ChartPlotter.BlockGrouping.Option2))
 			{
 				this.isoMPFD.Enabled = true;
 				this.isoMPFL.Enabled = true;
@@ -742,7 +742,7 @@ internal class FMPlotForm : Form
 		{
 			// The ISO check box itself depends only on the grouping, so it is refreshed as group
 			// 19 apart from the rate boxes.
-			if (this.settings.ContributionGrouping == ChartPlotter.BlockGrouping.Option0 || this.settings.ContributionGrouping == ChartPlotter.BlockGrouping.Option2)
+			if (this.settings.BlockGrouping == ChartPlotter.BlockGrouping.Option0 || this.settings.BlockGrouping == ChartPlotter.BlockGrouping.Option2)
 			{
 				this.contributionShowISO.Enabled = true;
 			}
@@ -828,7 +828,7 @@ internal class FMPlotForm : Form
 		}
 		// The grouping is stored first, because groups 18 and 19 read it from settings rather than
 		// from the combo.
-		this.settings.ContributionGrouping = (ChartPlotter.BlockGrouping)this.contributionPlotType.SelectedIndex;
+		this.settings.BlockGrouping = (ChartPlotter.BlockGrouping)this.contributionPlotType.SelectedIndex;
 		this.UpdateControls(18);
 		this.UpdateControls(19);
 	}	// contributionPlotType_SelectedIndexChanged

@@ -100,7 +100,7 @@ class FTETResultsForm : Form
 			this.selectionList.BeginUpdate();
 			this.selectionList.Items.Clear();
 			List<ListViewItem> list = new List<ListViewItem>();
-			if (this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+			if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 			{
 				this.selectionList.Columns.Clear();
 				this.selectionList.Columns.Add(Translator.Translate("Gate ID"), 140);
@@ -123,7 +123,7 @@ class FTETResultsForm : Form
 					}
 				}
 			}
-			else if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence)
+			else if (this.model.NodeKind == AnalysisState.NodeKind.Consequence)
 			{
 				this.selectionList.Columns.Clear();
 				this.selectionList.Columns.Add(Translator.Translate("Consequence ID"), 140);
@@ -143,7 +143,7 @@ class FTETResultsForm : Form
 					}
 				}
 			}
-			else if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory)
+			else if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory)
 			{
 				this.selectionList.Columns.Clear();
 				this.selectionList.Columns.Add(Translator.Translate("Risk Category Index"), 140);
@@ -172,15 +172,15 @@ class FTETResultsForm : Form
 			// selection does not fire the handler's refresh.
 			for (int m = 0; m < this.selectionList.Items.Count; m++)
 			{
-				if (this.model.ResultSelection == AnalysisState.NodeKind.Gate && this.model.ActiveIndex == (int)this.selectionList.Items[m].Tag)
+				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex == (int)this.selectionList.Items[m].Tag)
 				{
 					this.selectionList.Items[m].Selected = true;
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 == (int)this.selectionList.Items[m].Tag)
+				else if (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 == (int)this.selectionList.Items[m].Tag)
 				{
 					this.selectionList.Items[m].Selected = true;
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 == (int)this.selectionList.Items[m].Tag)
+				else if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 == (int)this.selectionList.Items[m].Tag)
 				{
 					this.selectionList.Items[m].Selected = true;
 				}
@@ -211,7 +211,7 @@ class FTETResultsForm : Form
 				this.resultsList.Columns.Clear();
 				// ActiveIndex is range-checked before GetTerminal. With no valid gate the list
 				// keeps no columns and no rows.
-				if (this.model.ResultSelection == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
+				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
 				{
 					EventTreeBranch branch = this.model.GetTerminal(this.model.ActiveIndex);
 					this.resultsList.Columns.Add(Translator.Translate("Parameter"), 120);
@@ -231,7 +231,7 @@ class FTETResultsForm : Form
 					{
 						this.resultsList.Columns.Add(Translator.Translate("Confidence Mean"), 120);
 						string header = "";
-						if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+						if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 						{
 							if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 							{
@@ -282,7 +282,7 @@ class FTETResultsForm : Form
 							{
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.UnavailabilityMean, true));
 								double value = 0.0;
-								if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
 									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
@@ -301,7 +301,7 @@ class FTETResultsForm : Form
 								// The second confidence cell takes the upper limit in two-sided
 								// mode and the one-sided bound otherwise. It reuses the variable
 								// already written for the lower cell.
-								if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
 									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
@@ -344,7 +344,7 @@ class FTETResultsForm : Form
 							{
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencyMean, true) + rateUnit);
 								double value = 0.0;
-								if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
 									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
@@ -360,7 +360,7 @@ class FTETResultsForm : Form
 									}
 									row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true) + rateUnit);
 								}
-								if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
 									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
@@ -400,7 +400,7 @@ class FTETResultsForm : Form
 							{
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.IntensityMean, true) + rateUnit);
 								double value = 0.0;
-								if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
 									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
@@ -416,7 +416,7 @@ class FTETResultsForm : Form
 									}
 									row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true) + rateUnit);
 								}
-								if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
 									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
@@ -524,7 +524,7 @@ class FTETResultsForm : Form
 						}
 					}
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
+				else if (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
 				{
 					// CachedCount2 holds a consequence index, which is mapped to its terminal
 					// here.
@@ -541,7 +541,7 @@ class FTETResultsForm : Form
 					{
 						this.resultsList.Columns.Add(Translator.Translate("Confidence Mean"), 120);
 						string header = "";
-						if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+						if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 						{
 							if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 							{
@@ -586,7 +586,7 @@ class FTETResultsForm : Form
 						{
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencyMean, true) + rateUnit);
 							double value = 0.0;
-							if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+							if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 							{
 								if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 								{
@@ -602,7 +602,7 @@ class FTETResultsForm : Form
 								}
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true) + rateUnit);
 							}
-							if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+							if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 							{
 								if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 								{
@@ -663,7 +663,7 @@ class FTETResultsForm : Form
 						}
 					}
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 != -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
+				else if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 != -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
 				{
 					this.resultsList.Columns.Add(Translator.Translate("Consequence"), 120);
 					// rateUnit already begins with a space, so the header reads as, for example,
@@ -687,7 +687,7 @@ class FTETResultsForm : Form
 					{
 						this.resultsList.Columns.Add(Translator.Translate("Confidence Mean"), 120);
 						string header = "";
-						if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+						if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 						{
 							if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
 							{
@@ -797,7 +797,7 @@ class FTETResultsForm : Form
 								}
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value4, true));
 								double value5 = 0.0;
-								if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
 									if (branch != null)
 									{
@@ -828,7 +828,7 @@ class FTETResultsForm : Form
 									}
 									row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value5, true));
 								}
-								if (this.model.ConfidenceSides == AnalysisState.SidedMode.TwoSided)
+								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
 									if (branch != null)
 									{
@@ -910,7 +910,7 @@ class FTETResultsForm : Form
 					limit = 100000;
 				}
 				this.resultsList.Columns.Clear();
-				if (this.model.ResultSelection == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
+				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
 				{
 					EventTreeBranch branch = this.model.GetTerminal(this.model.ActiveIndex);
 					this.resultsList.Columns.Add(Translator.Translate("No."), 60);
@@ -999,7 +999,7 @@ class FTETResultsForm : Form
 						}
 					}
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
+				else if (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
 				{
 					int terminalIndex = this.model.ResolveGateIndex(this.model.CachedCount2);
 					EventTreeBranch branch = this.model.GetTerminal(terminalIndex);
@@ -1053,7 +1053,7 @@ class FTETResultsForm : Form
 						}
 					}
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 != -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
+				else if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 != -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
 				{
 					this.resultsList.Columns.Add(Translator.Translate("Consequence"), 120);
 					this.resultsList.Columns.Add(Translator.Translate("No."), 60);
@@ -1122,10 +1122,10 @@ class FTETResultsForm : Form
 			else if (this.model.ResultsView == AnalysisState.ReportSection.Appearance)
 			{
 				this.resultsList.Columns.Clear();
-				if ((this.model.ResultSelection == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.ResultSelection == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
+				if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
 				{
 					EventTreeBranch branch;
-					if (this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+					if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 					{
 						branch = this.model.GetTerminal(this.model.ActiveIndex);
 					}
@@ -1185,13 +1185,13 @@ class FTETResultsForm : Form
 				if (!this.model.EnableTracing)
 				{
 					this.resultsList.Columns.Clear();
-					if ((this.model.ResultSelection == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.ResultSelection == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
+					if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
 					{
 						bool cached = false;
 						bool isConsequence = false;
 						EventTreeBranch branch;
 						ChannelGroup importances;
-						if (this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+						if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 						{
 							branch = this.model.GetTerminal(this.model.ActiveIndex);
 							importances = this.model.NodeCatalogValue.GateImportance;
@@ -1240,7 +1240,7 @@ class FTETResultsForm : Form
 							this.ShowStatus(Translator.Translate("Determining importance values"));
 							importances.Children = AnalysisState.GetImportanceMeasures(sets, isConsequence);
 							this.ShowStatus("");
-							if (this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+							if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 							{
 								importances.Index = this.model.ActiveIndex;
 							}
@@ -1255,7 +1255,7 @@ class FTETResultsForm : Form
 						// toggled.
 						ChannelGroup shown = new ChannelGroup();
 						shown.CopyFrom(importances);
-						if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence)
+						if (this.model.NodeKind == AnalysisState.NodeKind.Consequence)
 						{
 							shown.RemoveByFlag(this.model.EnableCompression);
 						}
@@ -1278,7 +1278,7 @@ class FTETResultsForm : Form
 							}
 						}
 					}
-					else if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 > -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
+					else if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 > -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
 					{
 						this.resultsList.Columns.Clear();
 						this.resultsList.Columns.Add(Translator.Translate("Event ID"), 120);
@@ -1324,13 +1324,13 @@ class FTETResultsForm : Form
 				else
 				{
 					this.resultsList.Columns.Clear();
-					if ((this.model.ResultSelection == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.ResultSelection == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
+					if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
 					{
 						bool cached = false;
 						bool isConsequence = false;
 						EventTreeBranch branch;
 						ChannelGroup importances;
-						if (this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+						if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 						{
 							branch = this.model.GetTerminal(this.model.ActiveIndex);
 							importances = this.model.NodeCatalogValue.GateGroupImportance;
@@ -1372,7 +1372,7 @@ class FTETResultsForm : Form
 							this.ShowStatus(Translator.Translate("Determining importance values"));
 							importances.Children = AnalysisState.GetCriticalityMeasures(sets, isConsequence);
 							this.ShowStatus("");
-							if (this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+							if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 							{
 								importances.Index = this.model.ActiveIndex;
 							}
@@ -1397,7 +1397,7 @@ class FTETResultsForm : Form
 							row.Tag = importances.Children[i].Index;
 						}
 					}
-					else if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 > -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
+					else if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 > -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
 					{
 						this.resultsList.Columns.Clear();
 						this.resultsList.Columns.Add(Translator.Translate("Group ID"), 120);
@@ -1433,7 +1433,7 @@ class FTETResultsForm : Form
 			else if (this.model.ResultsView == AnalysisState.ReportSection.Correlation)
 			{
 				this.resultsList.Columns.Clear();
-				if (this.model.ResultSelection == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
+				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
 				{
 					bool cached = false;
 					EventTreeBranch branch = this.model.GetTerminal(this.model.ActiveIndex);
@@ -1485,7 +1485,7 @@ class FTETResultsForm : Form
 						}
 					}
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
+				else if (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
 				{
 					bool cached = false;
 					int terminalIndex = this.model.ResolveGateIndex(this.model.CachedCount2);
@@ -1518,7 +1518,7 @@ class FTETResultsForm : Form
 						}
 					}
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 > -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
+				else if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.model.CachedCount3 > -1 && this.model.CachedCount3 < StartupManager.DefaultPrecision)
 				{
 					bool cached = false;
 					// The risk category correlation is cached through CachedCount6, which holds
@@ -1585,7 +1585,7 @@ class FTETResultsForm : Form
 			{
 				this.detailsButton.Enabled = true;
 			}
-			if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory)
+			if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory)
 			{
 				this.appearanceResults.Visible = false;
 			}
@@ -1603,7 +1603,7 @@ class FTETResultsForm : Form
 				this.filter.Enabled = true;
 				this.filterLabel.Enabled = true;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.Importance && !this.model.EnableTracing && (this.model.ResultSelection == AnalysisState.NodeKind.Consequence || this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory))
+			if (this.model.ResultsView == AnalysisState.ReportSection.Importance && !this.model.EnableTracing && (this.model.NodeKind == AnalysisState.NodeKind.Consequence || this.model.NodeKind == AnalysisState.NodeKind.RiskCategory))
 			{
 				this.showInitiators.Visible = true;
 			}
@@ -1629,7 +1629,7 @@ class FTETResultsForm : Form
 				this.showCutSetImportance.Visible = false;
 				this.displayedSetsCombo.Visible = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.CutSets && this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+			if (this.model.ResultsView == AnalysisState.ReportSection.CutSets && this.model.NodeKind == AnalysisState.NodeKind.Gate)
 			{
 				// For a frequency-only gate the cut set column already shows frequency, so the
 				// toggle is hidden.
@@ -1666,7 +1666,7 @@ class FTETResultsForm : Form
 		}
 		if (section == 0 || section == 4)
 		{
-			if (this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+			if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 			{
 				this.gateSelection.Checked = true;
 			}
@@ -1674,7 +1674,7 @@ class FTETResultsForm : Form
 			{
 				this.gateSelection.Checked = false;
 			}
-			if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence)
+			if (this.model.NodeKind == AnalysisState.NodeKind.Consequence)
 			{
 				this.consequenceSelection.Checked = true;
 			}
@@ -1682,7 +1682,7 @@ class FTETResultsForm : Form
 			{
 				this.consequenceSelection.Checked = false;
 			}
-			if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory)
+			if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory)
 			{
 				this.riskSelection.Checked = true;
 			}
@@ -1756,7 +1756,7 @@ class FTETResultsForm : Form
 		{
 			return;
 		}
-		if (this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+		if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 		{
 			// MultiSelect is off, so the count is 0 or 1. Clearing the selection sets ActiveIndex
 			// to -1, and the refresh then shows an empty results list.
@@ -1772,7 +1772,7 @@ class FTETResultsForm : Form
 			this.RefreshPanels(3);
 			return;
 		}
-		else if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence)
+		else if (this.model.NodeKind == AnalysisState.NodeKind.Consequence)
 		{
 			if (this.selectionList.SelectedItems.Count == 1 && (int)this.selectionList.SelectedItems[0].Tag > -1 && (int)this.selectionList.SelectedItems[0].Tag < this.model.ConsequenceCount())
 			{
@@ -1786,7 +1786,7 @@ class FTETResultsForm : Form
 			this.RefreshPanels(3);
 			return;
 		}
-		else if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory && this.selectionList.SelectedItems.Count == 1 && (int)this.selectionList.SelectedItems[0].Tag > -1 && (int)this.selectionList.SelectedItems[0].Tag < StartupManager.DefaultPrecision)
+		else if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.selectionList.SelectedItems.Count == 1 && (int)this.selectionList.SelectedItems[0].Tag > -1 && (int)this.selectionList.SelectedItems[0].Tag < StartupManager.DefaultPrecision)
 		{
 			this.model.CachedCount3 = (int)this.selectionList.SelectedItems[0].Tag;
 			this.RefreshPanels(2);
@@ -1822,13 +1822,13 @@ class FTETResultsForm : Form
 			}
 			selection = AnalysisState.NodeKind.RiskCategory;
 		}
-		if (selection != this.model.ResultSelection)
+		if (selection != this.model.NodeKind)
 		{
-			this.model.ResultSelection = selection;
+			this.model.NodeKind = selection;
 			// The Appearance radio button is hidden for risk categories (section 3). So when Risk
 			// is chosen while Appearance is the current view, the view falls back to Summary, and
 			// the view radios are synced before the lists are rebuilt.
-			if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory && this.model.ResultsView == AnalysisState.ReportSection.Appearance)
+			if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.model.ResultsView == AnalysisState.ReportSection.Appearance)
 			{
 				this.model.ResultsView = AnalysisState.ReportSection.Summary;
 				this.RefreshPanels(5);
@@ -2007,7 +2007,7 @@ class FTETResultsForm : Form
 		if (this.resultsList.SelectedItems.Count == 1 && this.resultsList.SelectedItems[0].Tag != null)
 		{
 			GroupItem cutSet = (GroupItem)this.resultsList.SelectedItems[0].Tag;
-			if (this.model.ResultSelection == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
+			if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
 			{
 				// Tracing takes a terminal index. Consequences are first mapped from their
 				// consequence index.
@@ -2015,7 +2015,7 @@ class FTETResultsForm : Form
 				DiagramRenderer.RefreshDiagram();
 				return;
 			}
-			if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
+			if (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
 			{
 				int terminalIndex = this.model.ResolveGateIndex(this.model.CachedCount2);
 				AnalysisState.PropagateStates(this.model, cutSet, terminalIndex);
@@ -2103,7 +2103,7 @@ class FTETResultsForm : Form
 				{
 					text = Translator.Translate("Appearance results for") + " ";
 				}
-				if (this.model.ResultSelection == AnalysisState.NodeKind.Gate)
+				if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 				{
 					text = text + Translator.Translate("gate") + " ";
 					// In the title, ActiveIndex is treated as a gate index and checked against
@@ -2113,7 +2113,7 @@ class FTETResultsForm : Form
 						text += this.model.GetGate(this.model.ActiveIndex).Name;
 					}
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.Consequence)
+				else if (this.model.NodeKind == AnalysisState.NodeKind.Consequence)
 				{
 					text = text + Translator.Translate("consequence") + " ";
 					if (this.model.CachedCount2 > -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
@@ -2121,7 +2121,7 @@ class FTETResultsForm : Form
 						text += this.model.GetConsequence(this.model.CachedCount2).Name;
 					}
 				}
-				else if (this.model.ResultSelection == AnalysisState.NodeKind.RiskCategory)
+				else if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory)
 				{
 					text = text + Translator.Translate("risk category") + " ";
 					if (this.model.CachedCount3 > -1 && this.model.CachedCount3 < this.model.Names.Length)

@@ -778,7 +778,7 @@ internal class FTETSensitivityForm : Form
       selectionList.BeginUpdate();
       selectionList.Items.Clear();
 
-      if (model.SensitivityTarget == AnalysisState.NodeCategory.Gates)
+      if (model.NodeCategory == AnalysisState.NodeCategory.Gates)
       {
         selectionList.MultiSelect = true;
         selectionList.Columns.Clear();
@@ -806,7 +806,7 @@ internal class FTETSensitivityForm : Form
           }
         }
       }
-      else if (model.SensitivityTarget == AnalysisState.NodeCategory.Consequences)
+      else if (model.NodeCategory == AnalysisState.NodeCategory.Consequences)
       {
         selectionList.MultiSelect = true;
         selectionList.Columns.Clear();
@@ -829,7 +829,7 @@ internal class FTETSensitivityForm : Form
           }
         }
       }
-      else if (model.SensitivityTarget == AnalysisState.NodeCategory.RiskCategory)
+      else if (model.NodeCategory == AnalysisState.NodeCategory.RiskCategory)
       {
         selectionList.MultiSelect = false;
         selectionList.Columns.Clear();
@@ -863,7 +863,7 @@ internal class FTETSensitivityForm : Form
       for (int i = 0; i < AnalysisState.GetEventKindCount(); i++)
         modeCombo.Items.Add(AnalysisState.GetCategoryLabel((AnalysisState.NodeCategory) i));
       // Combo items are added in enum order, so the enum value doubles as the item index.
-      modeCombo.SelectedIndex = (int) model.SensitivityTarget;
+      modeCombo.SelectedIndex = (int) model.NodeCategory;
       modeCombo.EndUpdate();
     }
 
@@ -1183,9 +1183,9 @@ internal class FTETSensitivityForm : Form
       return;
 
     // Writes back only on a real change so the target list is not rebuilt needlessly.
-    if (modeCombo.SelectedIndex >= 0 && model.SensitivityTarget != (AnalysisState.NodeCategory) modeCombo.SelectedIndex)
+    if (modeCombo.SelectedIndex >= 0 && model.NodeCategory != (AnalysisState.NodeCategory) modeCombo.SelectedIndex)
     {
-      model.SensitivityTarget = (AnalysisState.NodeCategory) modeCombo.SelectedIndex;
+      model.NodeCategory = (AnalysisState.NodeCategory) modeCombo.SelectedIndex;
       // Only the target list depends on the mode, so just section 1 is refreshed.
       UpdateControls(1);
     }
@@ -1196,7 +1196,7 @@ internal class FTETSensitivityForm : Form
     if (updating)
       return;
 
-    if (model.SensitivityTarget == AnalysisState.NodeCategory.Gates)
+    if (model.NodeCategory == AnalysisState.NodeCategory.Gates)
     {
       // All flags are cleared first so deselected items lose their flag; the selected set then
       // replaces rather than adds to the previous one.
@@ -1211,7 +1211,7 @@ internal class FTETSensitivityForm : Form
           model.GetGate(tagIndex).IsHidden = true;
       }
     }
-    else if (model.SensitivityTarget == AnalysisState.NodeCategory.Consequences)
+    else if (model.NodeCategory == AnalysisState.NodeCategory.Consequences)
     {
       for (int i = 0; i < model.ConsequenceCount(); i++)
         model.GetConsequence(i).IsLocked = false;
@@ -1223,7 +1223,7 @@ internal class FTETSensitivityForm : Form
           model.GetConsequence(tagIndex).IsLocked = true;
       }
     }
-    else if (model.SensitivityTarget == AnalysisState.NodeCategory.RiskCategory)
+    else if (model.NodeCategory == AnalysisState.NodeCategory.RiskCategory)
     {
       // Risk category mode allows a single selection; anything else stores -1, which the
       // calculation treats as nothing chosen.
@@ -1509,7 +1509,7 @@ internal class FTETSensitivityForm : Form
   /// </summary>
   private void button2_Click(object sender, EventArgs e)
   {
-    if (model.SensitivityTarget == AnalysisState.NodeCategory.Gates)
+    if (model.NodeCategory == AnalysisState.NodeCategory.Gates)
     {
       bool anySelected = false;
       for (int i = 0; i < model.GateCount(); i++)
@@ -1523,7 +1523,7 @@ internal class FTETSensitivityForm : Form
         return;
       }
     }
-    else if (model.SensitivityTarget == AnalysisState.NodeCategory.Consequences)
+    else if (model.NodeCategory == AnalysisState.NodeCategory.Consequences)
     {
       bool anySelected = false;
       for (int i = 0; i < model.ConsequenceCount(); i++)
@@ -1537,7 +1537,7 @@ internal class FTETSensitivityForm : Form
         return;
       }
     }
-    else if (model.SensitivityTarget == AnalysisState.NodeCategory.RiskCategory)
+    else if (model.NodeCategory == AnalysisState.NodeCategory.RiskCategory)
     {
       // A category counts as chosen only if it is within the list range and at least one
       // consequence belongs to it.
@@ -1606,11 +1606,11 @@ internal class FTETSensitivityForm : Form
       string str1 = AnalysisState.GetMeasureLabel(model.SensitivityMeasure);
       string str2 = ReliabilityParameter.GetMeasureLabel(model.SensitivityParameter);
 
-      if (model.SensitivityTarget == AnalysisState.NodeCategory.Gates)
+      if (model.NodeCategory == AnalysisState.NodeCategory.Gates)
         line = Translator.Translate("Gate sensitivity results for parameter") + " " + str1 + " " + Translator.Translate("and sensitivity parameter") + " " + str2;
-      else if (model.SensitivityTarget == AnalysisState.NodeCategory.Consequences)
+      else if (model.NodeCategory == AnalysisState.NodeCategory.Consequences)
         line = Translator.Translate("Consequence sensitivity results for sensitivity parameter") + " " + str2;
-      else if (model.SensitivityTarget == AnalysisState.NodeCategory.RiskCategory && model.IconSpacing != -1)
+      else if (model.NodeCategory == AnalysisState.NodeCategory.RiskCategory && model.IconSpacing != -1)
       {
         string str3 = model.Names[model.IconSpacing];
         line = Translator.Translate("Sensitivity results for risk category") + " " + str3 + " " + Translator.Translate("and sensitivity parameter") + " " + str2;

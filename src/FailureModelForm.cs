@@ -281,7 +281,7 @@ class FailureModelForm : Form
         {
             // external application button
 
-            if (ModuleLicense.GetLicenseLevel16() == LicenseLevel.None)
+            if (ModuleLicense.GetLicenseLevel16() == ModuleLicense.LicenseLevel.None)
             {
                 externalAppButton.Visible = false;
             }
@@ -2289,7 +2289,7 @@ class FailureModelForm : Form
 
             // Both the tooltip and the icon come from the external launcher. An empty tooltip
             // falls back to a fixed translated text, and a null bitmap keeps the designer image.
-            if (ModuleLicense.GetLicenseLevel16() != LicenseLevel.None)
+            if (ModuleLicense.GetLicenseLevel16() != ModuleLicense.LicenseLevel.None)
             {
                 string text = ExternalAppLauncher.GetFailureModelTooltip();
 
@@ -3442,7 +3442,7 @@ class FailureModelForm : Form
                 // when it opens, and the connection is closed only in that case.
                 bool flag = false;
 
-                if (ModuleLicense.GetLicenseLevel1() != LicenseLevel.None && StartupSettings.Settings.enterpriseUseLocalPartsLibrary == false)
+                if (ModuleLicense.GetLicenseLevel1() != ModuleLicense.LicenseLevel.None && StartupSettings.Settings.enterpriseUseLocalPartsLibrary == false)
                 {
                     flag = EnterpriseProjectService.LoginUser(DiagramRenderer.ParentForm);
                 }

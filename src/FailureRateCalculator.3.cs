@@ -32,7 +32,7 @@ internal partial class FailureRateCalculator
         // In normal mode the temperature pair is listed unless the rating method is 1386, and 677
         // is listed unless the factor option is 1391. The alternate mode always lists the fixed
         // set.
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             ratingMethod = FailureRateCalculator.LookupInt(parameterCount, parameterIds, readings, 0, null, null, 674);
             factorOption = FailureRateCalculator.LookupInt(parameterCount, parameterIds, readings, 0, null, null, 675);
@@ -63,7 +63,7 @@ internal partial class FailureRateCalculator
     }
     private static int ValidateRatings(int calculationMode, int partType, int parameterCount, int[] parameterIds, Reading[] readings, int defaultCount, int[] defaultIds, Reading[] defaultReadings, ref string message)
     {
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             double operatingVoltage = FailureRateCalculator.LookupDouble(parameterCount, parameterIds, readings, defaultCount, defaultIds, defaultReadings, 366);
             double ratedVoltage = FailureRateCalculator.LookupDouble(parameterCount, parameterIds, readings, defaultCount, defaultIds, defaultReadings, 367);
@@ -133,7 +133,7 @@ internal partial class FailureRateCalculator
             failureRate = baseRate * environmentFactor * qualityFactor * connectionFactor * temperatureFactor * packageFactor;
             // The alternate project mode overrides the model result with an environment table rate
             // and the quality factor only, after the model factors have already been recorded.
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 baseRate = FailureRateCalculator.GetTableRate(environmentCode) * FailureRateCalculator.ScaleFactor * quantity;
                 qualityFactor = FailureRateCalculator.GetStressRatio(qualityCode);
@@ -166,7 +166,7 @@ internal partial class FailureRateCalculator
     }
     private static double GetStressRatio(int qualityCode)
     {
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             switch (qualityCode)
             {
@@ -236,7 +236,7 @@ internal partial class FailureRateCalculator
     private static System.Collections.Generic.List<int> GetSpecialParameterIds(int parameterCount, int[] parameterIds, Reading[] readings)
     {
         System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
-        if (StartupManager.GetCurrentProject().bool_232)
+        if (StartupManager.GetCurrentProject().ReportShowFooter)
         {
             list.Add(FailureRateCalculator.IndexOfCode(parameterCount, parameterIds, 661));
             list.Add(FailureRateCalculator.IndexOfCode(parameterCount, parameterIds, 654));
@@ -483,7 +483,7 @@ internal partial class FailureRateCalculator
             // In the alternate project mode the table rate replaces the model rate computed just
             // above. The per-factor results that were already written are then reset to 1.0, so
             // the recorded factors match the simpler product tableRate * quality * learning.
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 if (partType == 179)
                 {

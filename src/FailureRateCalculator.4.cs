@@ -20,7 +20,7 @@ internal partial class FailureRateCalculator
         // The flag selects between two handbook variants. When it is clear, the list depends on
         // the stress selections read below. When it is set, a fixed set of inputs is returned for
         // each part type.
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             // 217F Notice 1
             stress1 = LookupInt(count, codes, readings, 0, null, null, 625);  //PS1
@@ -123,7 +123,7 @@ internal partial class FailureRateCalculator
         int ret = SuccessCode;
         int num;
         // if using the hybrid 217 add checks
-        if (StartupManager.GetCurrentProject().bool_232)
+        if (StartupManager.GetCurrentProject().ReportShowFooter)
         {
             // gates
             if (partType == 179)
@@ -827,7 +827,7 @@ internal partial class FailureRateCalculator
 
             //Adequate check
 
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 failureRate = GetBaseFailureRate(environment, derating) * FailureRateCalculator.ScaleFactor * quantity;
 
@@ -883,7 +883,7 @@ internal partial class FailureRateCalculator
         switch (v)
         {
             case 1128: // A
-                if (!(StartupManager.GetCurrentProject().bool_232)) 
+                if (!(StartupManager.GetCurrentProject().ReportShowFooter)) 
                 {
                     return 0.05;
                 }
@@ -942,7 +942,7 @@ internal partial class FailureRateCalculator
         int derating;
         List<int> list = new List<int>();
 
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             derating = LookupInt(count, codes, readings, 0, null, null, 683);
             // The rated and maximum junction temperatures are returned only while de-rating is
@@ -973,7 +973,7 @@ internal partial class FailureRateCalculator
         double ratedTemp, maxTemp;
 
         // In hybrid mode this check is skipped entirely.
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             // rated junction temp
             ratedTemp = LookupDouble(count, codes, readings, parentCount, parentCodes, parentReadings, 669);
@@ -1114,7 +1114,7 @@ internal partial class FailureRateCalculator
             failureRate = failureRate * piT * piQ * piTechnology * pi_TD;
 
             // Adequate check
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 failureRate = LookupCategoryFactor(environment, deviceType, technology, addedElements, dieAttach) * FailureRateCalculator.ScaleFactor * quantity;
 
@@ -1254,7 +1254,7 @@ internal partial class FailureRateCalculator
         List<int> list = new List<int>();
 
         // If HRDH version 1
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             deviceType = LookupInt(count, codes, readings, 0, null, null, 576);
 

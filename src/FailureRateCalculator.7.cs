@@ -104,7 +104,7 @@ internal partial class FailureRateCalculator
 		// In parts-count mode the detailed product computed just above is discarded: only the
 		// application factor, the scale and the quantity, times the current factor, survive, and
 		// the other factors are recorded as 1.0.
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			double_104 = LookupApplicationFactor(num16, num15, num19) * FailureRateCalculator.ScaleFactor * (double)num;
 			num37 = LookupCurrentFactor(num15, num17);
@@ -417,7 +417,7 @@ internal partial class FailureRateCalculator
 	private static List<int> GetRelayFactorIds(int int_5, int[] int_6, Reading[] class27_0)
 	{
 		List<int> list = new List<int>();
-		if (!StartupManager.GetCurrentProject().bool_232)
+		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			int num = LookupInt(int_5, int_6, class27_0, 0, null, null, 583);
 			if (num != 1198)
@@ -507,7 +507,7 @@ internal partial class FailureRateCalculator
 		// ValidateChildCode.
 		if (GetSteadyStateFlag() == 0)
 		{
-			if (!StartupManager.GetCurrentProject().bool_232)
+			if (!StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				int num = LookupInt(int_7, int_8, class27_0, int_9, int_10, class27_1, 583);
 				int num2 = LookupInt(int_7, int_8, class27_0, int_9, int_10, class27_1, 590);
@@ -676,7 +676,7 @@ internal partial class FailureRateCalculator
 		// This is overwritten in parts-count mode, where the quality-based rate replaces base ×
 		// factor, and 180 is recorded as 1.0.
 		double_104 = num4 * num5 * num6;
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			num4 = LookupSwitchQualityFactor(num2) * FailureRateCalculator.ScaleFactor * (double)num;
 			num6 = LookupSwitchLoadFactor(num3);
@@ -772,7 +772,7 @@ internal partial class FailureRateCalculator
 			SetResult(int_11, int_12, double_105, 183, num23);
 			SetResult(int_11, int_12, double_105, 182, num24);
 			double_104 = num18 * num19 * num20 * num21 * num24 * num22 * num23;
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				num18 = LookupStressFactor(num3) * FailureRateCalculator.ScaleFactor * (double)num;
 				num20 = LookupLoadFactor(num2);
@@ -808,7 +808,7 @@ internal partial class FailureRateCalculator
 
 	private static double LookupLoadFactor(int int_5)
 	{
-		if (!StartupManager.GetCurrentProject().bool_232)
+		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			switch (int_5)
 			{
@@ -942,7 +942,7 @@ internal partial class FailureRateCalculator
 	private static List<int> GetDeratingInputIds(int int_5, int[] int_6, Reading[] class27_0)
 	{
 		List<int> list = new List<int>();
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			list.Add(IndexOfCode(int_5, int_6, 657));
 			list.Add(IndexOfCode(int_5, int_6, 659));
@@ -958,7 +958,7 @@ internal partial class FailureRateCalculator
 
 	private static int ValidateDeratingTemperature(int int_5, int int_6, int int_7, int[] int_8, Reading[] class27_0, int int_9, int[] int_10, Reading[] class27_1, ref string string_0)
 	{
-		if (!StartupManager.GetCurrentProject().bool_232)
+		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			double num = LookupDouble(int_7, int_8, class27_0, int_9, int_10, class27_1, 669);
 			double num2 = LookupDouble(int_7, int_8, class27_0, int_9, int_10, class27_1, 670);
@@ -1019,7 +1019,7 @@ internal partial class FailureRateCalculator
 		SetResult(int_11, int_12, double_105, 194, num15);
 		SetResult(int_11, int_12, double_105, 189, num16);
 		double_104 = num4 * num13 * num14 * num15 * num16;
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			num4 = LookupCapacitorStressFactor(num5, num6) * FailureRateCalculator.ScaleFactor * (double)num;
 			num14 = LookupSwitchingFactor(num7);
@@ -1093,7 +1093,7 @@ internal partial class FailureRateCalculator
 	private static List<int> GetCapacitorFactorIds(int int_5, int[] int_6, Reading[] class27_0)
 	{
 		List<int> list = new List<int>();
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			list.Add(IndexOfCode(int_5, int_6, 586));
 			list.Add(IndexOfCode(int_5, int_6, 598));

@@ -112,7 +112,7 @@ internal partial class FailureRateCalculator
             // When bool_232 is set, the model result computed above is discarded and replaced by a
             // table rate, so the environment factor is reported as 1.0 because the table already
             // depends on environment.
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 baseRate = FailureRateCalculator.GetTableFactor(environment, partType) * FailureRateCalculator.ScaleFactor * quantity;
                 qualityFactor = FailureRateCalculator.GetStressFactor(qualityCode);
@@ -172,7 +172,7 @@ internal partial class FailureRateCalculator
             case 1128:
                 // Code 1128 gives 0.05 normally but 0.1 when bool_232 is set, matching code 1129
                 // in that case.
-                if (!StartupManager.GetCurrentProject().bool_232)
+                if (!StartupManager.GetCurrentProject().ReportShowFooter)
                 {
                     result = 0.05;
                 }
@@ -210,7 +210,7 @@ internal partial class FailureRateCalculator
     private static List<int> GetRequiredParameterIds2(int parameterCount, int[] parameterCodes, Reading[] parameterReadings)
     {
         List<int> list = new List<int>();
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             // Passing no default set means only the supplied parameters decide the part type here.
             int partType = FailureRateCalculator.LookupInt(parameterCount, parameterCodes, parameterReadings, 0, null, null, 680);
@@ -254,7 +254,7 @@ internal partial class FailureRateCalculator
     /// </summary>
     private static int ValidateTemperatureInputs(int calculationMode, int componentType, int parameterCount, int[] parameterCodes, Reading[] parameterReadings, int defaultCount, int[] defaultCodes, Reading[] defaultReadings, ref string message)
     {
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             double deratingTemperature = FailureRateCalculator.LookupDouble(parameterCount, parameterCodes, parameterReadings, defaultCount, defaultCodes, defaultReadings, 669);
             double maximumTemperature = FailureRateCalculator.LookupDouble(parameterCount, parameterCodes, parameterReadings, defaultCount, defaultCodes, defaultReadings, 670);

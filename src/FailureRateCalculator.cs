@@ -713,7 +713,7 @@ internal partial class FailureRateCalculator
 		// With this project flag set, the base rate comes from a two-row matrix indexed by both
 		// codes, and factor A is reported as 1. This overwrites the result slots written just
 		// above.
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			baseRate = FailureRateCalculator.LookupTableValue(factorACode, typeCode) * FailureRateCalculator.ScaleFactor * (double)quantity;
 			factorB = FailureRateCalculator.GetFactorB(factorBCode);
@@ -894,7 +894,7 @@ internal partial class FailureRateCalculator
 			failureRate = baseRate * weightFactor * rateFactor * typeFactorA * ratioFactor * sizeFactor * typeFactorB;
 			// With this flag set, a shape-factor table replaces the model. Only the rate factor is
 			// kept, and every other reported factor becomes 1.
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				baseRate = FailureRateCalculator.GetShapeFactor(weightCode, styleCode, size) * FailureRateCalculator.ScaleFactor * (double)quantity;
 				rateFactor = FailureRateCalculator.GetRateByCode(rateCode);
@@ -960,7 +960,7 @@ internal partial class FailureRateCalculator
 	/// </summary>
 	private static double GetRateByCode(int code)
 	{
-		if (!StartupManager.GetCurrentProject().bool_232)
+		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			switch (code)
 			{
@@ -1122,7 +1122,7 @@ internal partial class FailureRateCalculator
 	private static List<int> CollectRelevantCodes(int count, int[] codes, Reading[] readings)
 	{
 		List<int> list = new List<int>();
-		if (!StartupManager.GetCurrentProject().bool_232)
+		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			int styleCode = FailureRateCalculator.LookupInt(count, codes, readings, 0, null, null, 644);
 			if (styleCode != 1342 && styleCode != 1343)
@@ -1152,7 +1152,7 @@ internal partial class FailureRateCalculator
 	/// </summary>
 	private static int ValidateTemperatureRange(int mode, int partType, int count, int[] codes, Reading[] readings, int otherCount, int[] otherCodes, Reading[] otherReadings, ref string message)
 	{
-		if (!StartupManager.GetCurrentProject().bool_232 && FailureRateCalculator.LookupDouble(count, codes, readings, otherCount, otherCodes, otherReadings, 669) > FailureRateCalculator.LookupDouble(count, codes, readings, otherCount, otherCodes, otherReadings, 670))
+		if (!StartupManager.GetCurrentProject().ReportShowFooter && FailureRateCalculator.LookupDouble(count, codes, readings, otherCount, otherCodes, otherReadings, 669) > FailureRateCalculator.LookupDouble(count, codes, readings, otherCount, otherCodes, otherReadings, 670))
 		{
 			message = "The de-rating temperature (Ts) must be less than the maximum temperature (Tm).";
 			return FailureRateCalculator.errorCode;

@@ -499,7 +499,7 @@ internal class FaultTreeConverter
 		LogicGate selectedGate = null;
 		EventData selectedEvent = null;
 		SlotList selection = DiagramRenderer.GetHitTargets();
-		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree && (ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.None || ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Diagram_and_Grid))
+		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree && (ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Diagram || ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Diagram_and_Grid))
 		{
 			if (selection.GetCount() == 1 && selection.GetAt(0).Kind == FaultTreeModel.ObjectType.GATE)
 			{

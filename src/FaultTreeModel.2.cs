@@ -152,9 +152,9 @@ internal partial class FaultTreeModel
 		DoubleValues = new List<double>();
 		EventRecords = new List<GridCell>();
 		ActionRecords = new List<WeightedItem>();
-		Allocation = AnalysisHelpers2.AllocationMethod.NonRestrictedEqual;
-		AllocationMeasure = AnalysisHelpers2.ReliabilityMeasure.Reliability;
-		AllocationTarget = AnalysisHelpers2.MttfOrFailureRate.FailureRate;
+		AllocationMethod = AnalysisHelpers2.AllocationMethod.NonRestrictedEqual;
+		ReliabilityMeasure = AnalysisHelpers2.ReliabilityMeasure.Reliability;
+		MttfOrFailureRate = AnalysisHelpers2.MttfOrFailureRate.FailureRate;
 		SyncScaleX = 0.9999;
 		SyncScaleY = 1.0;
 		SyncScaleZ = 1.0;
@@ -203,7 +203,7 @@ internal partial class FaultTreeModel
 		SyncFailures = -1;
 		SyncStalled = true;
 		SyncGeneration = -1;
-		FailurePlotChoice = ChartPlotter.ChoiceSet191.Option0;
+		ChoiceSet191 = ChartPlotter.ChoiceSet191.Option0;
 		SearchScoreMin = 1.0;
 		SearchPaged = true;
 		SearchCached = true;
@@ -312,7 +312,7 @@ internal partial class FaultTreeModel
 		{
 			TagNames[i] = "";
 		}
-		Standard = FmeaFileTransfer.FmeaStandard.MilStd1629;
+		FmeaStandard = FmeaFileTransfer.FmeaStandard.MilStd1629;
 		// This runs after Standard is assigned. Anything the call reads from Standard therefore
 		// sees MilStd1629, so keep the call below that assignment.
 		FmeaFileTransfer.SetDefaultLabels(this);
@@ -324,7 +324,7 @@ internal partial class FaultTreeModel
 		DisplayColumns = 10;
 		DisplayRows = -1;
 		DisplayCompact = true;
-		SixthLabelPosition = ChartPlotter.LabelPosition.Option3;
+		LabelPosition6 = ChartPlotter.LabelPosition.Option3;
 		DisplayKeyboardNav = true;
 		DisplayScreenReader = true;
 		DisplayTouchTargets = true;
@@ -334,7 +334,7 @@ internal partial class FaultTreeModel
 		DisplayLargeText = true;
 		DisplayHover = true;
 		DisplayFocusHighlight = true;
-		Catalog = CodeRegistry.CatalogKind.Value1;
+		RegistryCatalogKind = CodeRegistry.CatalogKind.Value1;
 		// The array has one slot per CatalogKind value, and indexes 0 through 9 are set explicitly
 		// below. That needs at least ten enum members, or an IndexOutOfRangeException is thrown
 		// here. Any members past the tenth keep the enum's default value. The assignments are not
@@ -351,12 +351,12 @@ internal partial class FaultTreeModel
 		ComponentKinds[5] = CodeRegistry.ComponentKind.Value204;
 		ComponentKinds[9] = CodeRegistry.ComponentKind.Value315;
 		Dispersion = 40.0;
-		DefaultDuration = CodeRegistry.DurationKind.Value758;
+		DurationKind = CodeRegistry.DurationKind.Value758;
 		ReportZoom = 1.0;
 		ModelName = "0";
 		ModelDescription = "";
-		RecordType = CodeRegistry.RecordTypeKind.Value4;
-		Mil217PlusRevision = CodeRegistry.Mil217PlusVersion.Value1;
+		RecordTypeKind = CodeRegistry.RecordTypeKind.Value4;
+		Mil217PlusVersion = CodeRegistry.Mil217PlusVersion.Value1;
 		Quantiles = new double[10];
 		ReportLabels = new string[10];
 		ReportSpacing = new double[8];
@@ -369,17 +369,17 @@ internal partial class FaultTreeModel
 		}
 		ReportColumnWidths = new double[10];
 		ReportRowHeights = new double[10];
-		FirstDurations = new CodeRegistry.DurationKind[10];
-		SecondDurations = new CodeRegistry.DurationKind[10];
-		ThirdDurations = new CodeRegistry.DurationKind[10];
-		FourthDurations = new CodeRegistry.DurationKind[10];
+		DurationKinds = new CodeRegistry.DurationKind[10];
+		DurationKinds2 = new CodeRegistry.DurationKind[10];
+		DurationKinds3 = new CodeRegistry.DurationKind[10];
+		DurationKinds4 = new CodeRegistry.DurationKind[10];
 		ReportColumnVisible = new bool[10];
 		for (int i = 0; i < 10; i++)
 		{
-			FirstDurations[i] = CodeRegistry.DurationKind.Value11;
-			SecondDurations[i] = CodeRegistry.DurationKind.Value236;
-			ThirdDurations[i] = CodeRegistry.DurationKind.Value1746;
-			FourthDurations[i] = CodeRegistry.DurationKind.Value758;
+			DurationKinds[i] = CodeRegistry.DurationKind.Value11;
+			DurationKinds2[i] = CodeRegistry.DurationKind.Value236;
+			DurationKinds3[i] = CodeRegistry.DurationKind.Value1746;
+			DurationKinds4[i] = CodeRegistry.DurationKind.Value758;
 		}
 		SearchInValues = true;
 		SearchInScripts = true;
@@ -408,14 +408,14 @@ internal partial class FaultTreeModel
 		SyncPrioritize = true;
 		SyncThrottle = true;
 		SyncMirror = true;
-		FourthLabelPosition = ChartPlotter.LabelPosition.Option3;
+		LabelPosition4 = ChartPlotter.LabelPosition.Option3;
 		SyncBackup = true;
 		SyncQueueLimit = 10;
 		SyncIncremental = true;
 		SyncChunkSize = -1;
 		SyncParallel = true;
-		FifthLabelPosition = ChartPlotter.LabelPosition.Option3;
-		EighthPlotKind = ChartPlotter.PlotKind.Reliability;
+		LabelPosition5 = ChartPlotter.LabelPosition.Option3;
+		PlotKind8 = ChartPlotter.PlotKind.Reliability;
 		SyncSecure = true;
 		SyncVerbose = true;
 		MinCost = 0.0;
@@ -462,36 +462,36 @@ internal partial class FaultTreeModel
 		SelectedPath = "";
 		OutputPath = "";
 		Category = "";
-		Precision = ValueConverter.DigitPrecision.Digits4;
+		DigitPrecision = ValueConverter.DigitPrecision.Digits4;
 		Indices = new int[16];
 		// A new project starts flagged as modified.
 		IsModified = true;
 		IsLoaded = true;
 		UseCustomPalette = true;
-		ActiveModule = ModuleLicense.ModuleKind.Fault_Tree;
-		FirstViewKind = ModuleLicense.ViewKind.Grid;
-		SecondViewKind = ModuleLicense.ViewKind.Grid;
-		ThirdViewKind = ModuleLicense.ViewKind.Diagram;
-		FourthViewKind = ModuleLicense.ViewKind.Diagram;
-		FifthViewKind = ModuleLicense.ViewKind.Diagram;
-		SixthViewKind = ModuleLicense.ViewKind.Diagram;
-		SeventhViewKind = ModuleLicense.ViewKind.Grid;
-		EighthViewKind = ModuleLicense.ViewKind.Plot_and_Grid;
-		NinthViewKind = ModuleLicense.ViewKind.Plot_and_Grid;
-		TenthViewKind = ModuleLicense.ViewKind.Grid;
-		FirstTableKind = TableDefinition.TableKind.Value51;
-		SecondTableKind = TableDefinition.TableKind.Value51;
-		ThirdTableKind = TableDefinition.TableKind.Value51;
-		FourthTableKind = TableDefinition.TableKind.Value51;
-		FifthTableKind = TableDefinition.TableKind.Value51;
-		SixthTableKind = TableDefinition.TableKind.Value51;
-		SeventhTableKind = TableDefinition.TableKind.Value51;
-		NinthTableKind = TableDefinition.TableKind.Value103;
-		EighthTableKind = TableDefinition.TableKind.ItemColumns;
-		TenthTableKind = TableDefinition.TableKind.Value113;
+		ModuleKind = ModuleLicense.ModuleKind.Fault_Tree;
+		ViewKind = ModuleLicense.ViewKind.Grid;
+		ViewKind2 = ModuleLicense.ViewKind.Grid;
+		ViewKind3 = ModuleLicense.ViewKind.Diagram;
+		ViewKind4 = ModuleLicense.ViewKind.Diagram;
+		ViewKind5 = ModuleLicense.ViewKind.Diagram;
+		ViewKind6 = ModuleLicense.ViewKind.Diagram;
+		ViewKind7 = ModuleLicense.ViewKind.Grid;
+		ViewKind8 = ModuleLicense.ViewKind.Plot_and_Grid;
+		ViewKind9 = ModuleLicense.ViewKind.Plot_and_Grid;
+		ViewKind10 = ModuleLicense.ViewKind.Grid;
+		TableKind = TableDefinition.TableKind.Value51;
+		TableKind2 = TableDefinition.TableKind.Value51;
+		TableKind3 = TableDefinition.TableKind.Value51;
+		TableKind4 = TableDefinition.TableKind.Value51;
+		TableKind5 = TableDefinition.TableKind.Value51;
+		TableKind6 = TableDefinition.TableKind.Value51;
+		TableKind7 = TableDefinition.TableKind.Value51;
+		TableKind9 = TableDefinition.TableKind.Value103;
+		TableKind8 = TableDefinition.TableKind.ItemColumns;
+		TableKind10 = TableDefinition.TableKind.Value113;
 		TemplateRevision = -1;
-		ProbabilityPlotChoice = ChartPlotter.ChoiceSet192.Option0;
-		DefaultModelType = ReliabilityModel.ModelType.Rate;
+		ChoiceSet192 = ChartPlotter.ChoiceSet192.Option0;
+		ModelType = ReliabilityModel.ModelType.Rate;
 		DefaultMeasureType = ReliabilityParameter.MeasureType.FailureRate;
 		LinkPreview = true;
 		LinkHover = true;
@@ -605,8 +605,8 @@ internal partial class FaultTreeModel
 		DockLocked = true;
 		AutoIndent = true;
 		DockMovable = true;
-		FirstGridMode = DiagramRenderer.GridMode.Value1;
-		SecondGridMode = DiagramRenderer.GridMode.Value1;
+		DiagramGridMode = DiagramRenderer.GridMode.Value1;
+		DiagramGridMode2 = DiagramRenderer.GridMode.Value1;
 		ImportSelectedOnly = true;
 		ImportCompressed = true;
 		ConfirmExport = true;
@@ -874,12 +874,12 @@ internal partial class FaultTreeModel
 		OptionOne = true;
 		OptionEight = 20;
 		OptionNine = -1;
-		FirstLabelPosition = ChartPlotter.LabelPosition.Option3;
+		LabelPosition = ChartPlotter.LabelPosition.Option3;
 		OptionThree = true;
-		ThirdPlotKind = ChartPlotter.PlotKind.Option3;
+		PlotKind3 = ChartPlotter.PlotKind.Option3;
 		OptionTwelve = -1;
 		OptionEleven = true;
-		FourthPlotKind = ChartPlotter.PlotKind.Option4;
+		PlotKind4 = ChartPlotter.PlotKind.Option4;
 		OptionFourteen = 0;
 		OptionThirteen = true;
 		OptionFifteen = true;
@@ -888,16 +888,16 @@ internal partial class FaultTreeModel
 		OptionTwentyFour = 20;
 		OptionTwentyFive = 0;
 		OptionTwentySix = -1;
-		SecondLabelPosition = ChartPlotter.LabelPosition.Option3;
+		LabelPosition2 = ChartPlotter.LabelPosition.Option3;
 		OptionEighteen = true;
 		OptionTwentyNine = 0;
 		OptionThirty = -1;
-		SixthPlotKind = ChartPlotter.PlotKind.Option3;
+		PlotKind6 = ChartPlotter.PlotKind.Option3;
 		OptionTwentyEight = true;
 		OptionThirtyOne = true;
 		OptionThirtySeven = 20;
 		OptionThirtyEight = -1;
-		ThirdLabelPosition = ChartPlotter.LabelPosition.Option3;
+		LabelPosition3 = ChartPlotter.LabelPosition.Option3;
 		OptionThirtyThree = true;
 		IncludeNonPdEntries = true;
 		IncludePdEntries = true;

@@ -17,24 +17,24 @@ internal partial class FaultTreeModel
 		bool hasTimeUnit = false;
 		if (sourceType == FaultTreeModel.ObjectType.PDBLOCK)
 		{
-			rateUnit = source.PdRateUnit;
+			rateUnit = source.RateUnit2;
 			timeUnit = source.PdTimeUnit;
 			hasRateUnit = true;
 			hasTimeUnit = true;
 		}
 		else if (sourceType == FaultTreeModel.ObjectType.FMBLOCK || sourceType == FaultTreeModel.ObjectType.FMMODE)
 		{
-			rateUnit = source.FmRateUnit;
+			rateUnit = source.RateUnit3;
 			hasRateUnit = true;
 		}
 		else if (sourceType == FaultTreeModel.ObjectType.SSAFAILURE)
 		{
-			rateUnit = source.SsaRateUnit;
+			rateUnit = source.RateUnit5;
 			hasRateUnit = true;
 		}
 		else if (sourceType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
 		{
-			rateUnit = source.SsaRateUnit;
+			rateUnit = source.RateUnit5;
 			hasRateUnit = true;
 		}
 		else if (sourceType == FaultTreeModel.ObjectType.FAILUREMODEL)
@@ -58,7 +58,7 @@ internal partial class FaultTreeModel
 		}
 		else if (sourceType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
 		{
-			rateUnit = source.AllocationRateUnit;
+			rateUnit = source.RateUnit4;
 			hasRateUnit = true;
 		}
 		// A factor is a multiplier from source units to target units. For example, a rate going
@@ -69,7 +69,7 @@ internal partial class FaultTreeModel
 		{
 			if (hasRateUnit)
 			{
-				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.PdRateUnit);
+				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.RateUnit2);
 			}
 			if (hasTimeUnit)
 			{
@@ -145,7 +145,7 @@ internal partial class FaultTreeModel
 		{
 			if (hasRateUnit)
 			{
-				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.FmRateUnit);
+				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.RateUnit3);
 			}
 			ModelData fmBlock = target.GetLayer(index);
 			if (rateFactor != 1.0)
@@ -157,7 +157,7 @@ internal partial class FaultTreeModel
 		{
 			if (hasRateUnit)
 			{
-				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.SsaRateUnit);
+				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.RateUnit5);
 			}
 			EventNode2 failure = target.GetModule(index);
 			if (rateFactor != 1.0)
@@ -169,7 +169,7 @@ internal partial class FaultTreeModel
 		{
 			if (hasRateUnit)
 			{
-				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.SsaRateUnit);
+				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.RateUnit5);
 			}
 			CacheEntry classification = target.GetSheet(index);
 			if (rateFactor != 1.0)
@@ -279,7 +279,7 @@ internal partial class FaultTreeModel
 		{
 			if (hasRateUnit)
 			{
-				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.AllocationRateUnit);
+				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.RateUnit4);
 			}
 			EventParameters allocationBlock = target.GetAllocationBlock(index);
 			if (rateFactor != 1.0)

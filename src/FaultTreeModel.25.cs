@@ -222,7 +222,7 @@ using System;
                     block.Index = modelIndex;
                     failureModel.IsUnconditional = false;
                     failureModel.Comment = block.Title;
-                    failureModel.Settings.ModelKind = ModelKind;
+                    failureModel.Settings.ModelType = ModelType;
                     if (source == this)
                     {
                         failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
@@ -537,7 +537,7 @@ using System;
                     block.Index = modelIndex;
                     failureModel.IsUnconditional = false;
                     failureModel.Comment = block.Title;
-                    failureModel.Settings.ModelKind = ModelKind;
+                    failureModel.Settings.ModelType = ModelType;
                     // An empty Source means the block came from no wire. Such blocks get a failure
                     // model but no same-project link.
                     if (source == this && block.Source.Length > 0) // Same file connection due to available data so not the reversed from root decomposition
@@ -862,7 +862,7 @@ using System;
 
                             failureModel.IsUnconditional = false;
                             failureModel.Comment = childGate.Description;
-                            failureModel.Settings.ModelKind = ModelKind;
+                            failureModel.Settings.ModelType = ModelType;
                             if (source == this)
                             {
                                 failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
@@ -1112,7 +1112,7 @@ using System;
 
                             failureModel.IsUnconditional = false;
                             failureModel.Comment = childGate.Description;
-                            failureModel.Settings.ModelKind = ModelKind;
+                            failureModel.Settings.ModelType = ModelType;
                             if (source == this)
                             {
                                 failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;

@@ -465,26 +465,26 @@ internal partial class FaultTreeModel
             objectType == FaultTreeModel.ObjectType.RBDBLOCK ||
             objectType == FaultTreeModel.ObjectType.MARKOVMODEL)
         {
-            return enum149_0;
+            return RateUnit;
         }
         else if (objectType == FaultTreeModel.ObjectType.PDBLOCK ||
             objectType == FaultTreeModel.ObjectType.PDTASK)
         {
-            return enum149_1;
+            return RateUnit2;
         }
         else if (objectType == FaultTreeModel.ObjectType.FMBLOCK ||
             objectType == FaultTreeModel.ObjectType.FMMODE)
         {
-            return enum149_2;
+            return RateUnit3;
         }
         else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION ||
             objectType == FaultTreeModel.ObjectType.SSAFAILURE)
         {
-            return enum149_4;
+            return RateUnit5;
         }
         else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
         {
-            return enum149_3;
+            return RateUnit4;
         }
         // This is the default for every kind not named above, PROJECT included.
         return AnalysisState.RateUnit.ENARY;
@@ -498,12 +498,12 @@ internal partial class FaultTreeModel
         if (objectType == FaultTreeModel.ObjectType.FAILUREMODEL ||
             objectType == FaultTreeModel.ObjectType.GENERICPARAMETER)
         {
-            return enum150_0;
+            return RateMode;
         }
         else if (objectType == FaultTreeModel.ObjectType.PDBLOCK ||
             objectType == FaultTreeModel.ObjectType.PDTASK)
         {
-            return enum150_1;
+            return RateMode2;
         }
         return AnalysisState.RateMode.Ungrouped;
     }

@@ -4962,7 +4962,7 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		if (!model.SearchPhonetic && model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+		if (!model.SearchPhonetic && model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 		{
 			for (int m = 0; m < model.WireCount(); m++)
 			{
@@ -5024,7 +5024,7 @@ internal class FmeaFileTransfer
 			}
 			else if (blockIndex != -1 && !model.GetLayer(blockIndex).IsEnabled && mode.Contributors.Count == 0)
 			{
-				if (model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft || model.GetLayer(blockIndex).Width != 3)
+				if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft || model.GetLayer(blockIndex).Width != 3)
 				{
 					if (model.GetLayer(blockIndex).IsVisible)
 					{
@@ -5453,7 +5453,7 @@ internal class FmeaFileTransfer
 	public static int GetModeLevel(FaultTreeModel model, FmMode mode)
 	{
 		int result;
-		if (model.SearchRanked && model.Standard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+		if (model.SearchRanked && model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 		{
 			if (mode.BlockIndex == -1)
 			{
@@ -5519,7 +5519,7 @@ internal class FmeaFileTransfer
 	public static FieldDescriptor GetFieldDefinition(FaultTreeModel model, FaultTreeModel.ObjectType objectType, int level, int fieldIndex)
 	{
 		FieldDescriptor descriptor = new FieldDescriptor();
-		if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+		if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 		{
 			descriptor.IsFreeText = false;
 		}
@@ -5542,7 +5542,7 @@ internal class FmeaFileTransfer
 			text = model.PackageNames[fieldIndex];
 		}
 		// Level -1 returns the raw string with no parsing.
-		if (level == -1 || (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft && level == 0 && objectType == FaultTreeModel.ObjectType.FMBLOCK))
+		if (level == -1 || (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft && level == 0 && objectType == FaultTreeModel.ObjectType.FMBLOCK))
 		{
 			descriptor.Name = text;
 			return descriptor;
@@ -5576,7 +5576,7 @@ internal class FmeaFileTransfer
 			}
 			position++;
 		}
-		if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+		if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 		{
 			if (descriptor.Name.Length > 0 && descriptor.Name.Substring(0, 1) == "*")
 			{
@@ -6173,7 +6173,7 @@ internal class FmeaFileTransfer
 		model.TagNames[52] = "<Test Plan>Notes (Results)";
 		model.TagNames[53] = "<Hazard Log>Hazard Description";
 		model.TagNames[54] = "<Hazard Log>Mitigation";
-		if (model.Standard == FmeaFileTransfer.FmeaStandard.MilStd1629)
+		if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.MilStd1629)
 		{
 			model.TagNames[0] = "<General>Operational Mode";
 			model.TagNames[1] = "<General>Detection Method";
@@ -6184,7 +6184,7 @@ internal class FmeaFileTransfer
 			model.TagNames[6] = "<General>Damage Effects";
 			model.TagNames[7] = "<General>Notes";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.ProcessFmea)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.ProcessFmea)
 		{
 			model.TagNames[0] = "<General>Classification";
 			model.TagNames[1] = "<General>Current Process Controls";
@@ -6195,7 +6195,7 @@ internal class FmeaFileTransfer
 			model.TagNames[6] = "<General>Remarks";
 			model.TagNames[7] = "<General>Notes";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.DesignFmea)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.DesignFmea)
 		{
 			model.TagNames[0] = "<General>Classification";
 			model.TagNames[1] = "<General>Current Design Controls";
@@ -6206,7 +6206,7 @@ internal class FmeaFileTransfer
 			model.TagNames[6] = "<General>Remarks";
 			model.TagNames[7] = "<General>Notes";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 		{
 			// Commercial-aircraft mode labels use "\"-separated segments, one per level. "*" marks
 			// free-text fields.
@@ -6223,7 +6223,7 @@ internal class FmeaFileTransfer
 			model.TagNames[10] = "N/A\\\\\\Dispatch Status\\N/A";
 			model.TagNames[11] = "N/A\\\\\\*Further Comments\\N/A";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.Gjb1391)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.Gjb1391)
 		{
 			model.TagNames[0] = "<General>Local Effect";
 			model.TagNames[1] = "<General>Mission Phases and Operational Modes";
@@ -6235,7 +6235,7 @@ internal class FmeaFileTransfer
 			model.TagNames[7] = "<General>Notes";
 			model.TagNames[8] = "<General>Failure Rate Data Source";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.Iec61508)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.Iec61508)
 		{
 			model.TagNames[0] = "<General>Safety Mechanism";
 			model.TagNames[1] = "<General>Detection Method";
@@ -6246,7 +6246,7 @@ internal class FmeaFileTransfer
 			model.TagNames[6] = "<General>Damage Effects";
 			model.TagNames[7] = "<General>Notes";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.Iso26262)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.Iso26262)
 		{
 			model.TagNames[0] = "<General>Safety Mechanism Covering Safety Goal Violation";
 			model.TagNames[1] = "<General>Safety Mechanism Covering Latent Faults";
@@ -6258,14 +6258,14 @@ internal class FmeaFileTransfer
 			model.TagNames[7] = "<General>Damage Effects";
 			model.TagNames[8] = "<General>Notes";
 		}
-		if (model.Standard == FmeaFileTransfer.FmeaStandard.MilStd1629)
+		if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.MilStd1629)
 		{
 			model.PackageNames[0] = "<General>Mission";
 			model.PackageNames[1] = "<General>Mission Phase";
 			model.PackageNames[2] = "<General>Reference Drawing";
 			model.PackageNames[3] = "<General>Issue";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.ProcessFmea)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.ProcessFmea)
 		{
 			model.PackageNames[0] = "<General>FMEA Number";
 			model.PackageNames[1] = "<General>Process Responsibility";
@@ -6276,7 +6276,7 @@ internal class FmeaFileTransfer
 			model.PackageNames[6] = "<General>Date (Rev)";
 			model.PackageNames[7] = "<General>Core Team";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.DesignFmea)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.DesignFmea)
 		{
 			model.PackageNames[0] = "<General>FMEA Number";
 			model.PackageNames[1] = "<General>Design Responsibility";
@@ -6287,7 +6287,7 @@ internal class FmeaFileTransfer
 			model.PackageNames[6] = "<General>Date (Rev)";
 			model.PackageNames[7] = "<General>Core Team";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 		{
 			model.PackageNames[0] = "Company Name";
 			model.PackageNames[1] = "Supplier Report Title";
@@ -6302,7 +6302,7 @@ internal class FmeaFileTransfer
 			model.PackageNames[10] = "Customer Comments4";
 			model.PackageNames[11] = "Customer Comments5";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.Gjb1391)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.Gjb1391)
 		{
 			model.PackageNames[0] = "<General>Mission";
 			model.PackageNames[1] = "<General>Assessor";
@@ -6310,7 +6310,7 @@ internal class FmeaFileTransfer
 			model.PackageNames[3] = "<General>Ratifier";
 			model.PackageNames[4] = "<General>Initial Indenture Level";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.Iec61508)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.Iec61508)
 		{
 			model.PackageNames[0] = "<General>FMEDA Number";
 			model.PackageNames[1] = "<General>Process Responsibility";
@@ -6321,7 +6321,7 @@ internal class FmeaFileTransfer
 			model.PackageNames[6] = "<General>Date (Rev)";
 			model.PackageNames[7] = "<General>Core Team";
 		}
-		else if (model.Standard == FmeaFileTransfer.FmeaStandard.Iso26262)
+		else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.Iso26262)
 		{
 			model.PackageNames[0] = "<General>FMEDA Number";
 			model.PackageNames[1] = "<General>Process Responsibility";
@@ -6332,7 +6332,7 @@ internal class FmeaFileTransfer
 			model.PackageNames[6] = "<General>Date (Rev)";
 			model.PackageNames[7] = "<General>Core Team";
 		}
-		if (model.Standard == FmeaFileTransfer.FmeaStandard.Gjb1391)
+		if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.Gjb1391)
 		{
 			model.PackagePaths[0] = "<General>Products or Functions Symbol";
 			model.PackagePaths[1] = "<General>Remarks";
@@ -6344,7 +6344,7 @@ internal class FmeaFileTransfer
 			model.PackagePaths[1] = "<General>Notes";
 		}
 		// Process and design FMEA set SearchPhonetic, which turns off most verification checks.
-		if (model.Standard == FmeaFileTransfer.FmeaStandard.ProcessFmea || model.Standard == FmeaFileTransfer.FmeaStandard.DesignFmea)
+		if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.ProcessFmea || model.FmeaStandard == FmeaFileTransfer.FmeaStandard.DesignFmea)
 		{
 			model.SearchPhonetic = true;
 			return;

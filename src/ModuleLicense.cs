@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Static store for the active module, the view shown for each module, and license levels.
 /// </summary>
-internal class ModuleLicense
+internal partial class ModuleLicense
 {
 	/// <summary>
 	/// Must run before any other member, because views stays null until this call.
@@ -449,6 +449,9 @@ internal class ModuleLicense
 		NotActivated,
 		Basic,
 		Lite,
-		Licensed
+		Licensed,
+		None = NotActivated,
+		NotLicensed = NotActivated,
+		Restricted = NotActivated
 	}
 }

@@ -73,7 +73,7 @@ internal class PDDeratingResultsForm : Form
 				ScenarioData category = CodeRegistry.list_0[(int)block.enum262_0];
 				// Only categories whose MinIndex equals the project's enum261_0 are listed, the
 				// same test used for the combo entries.
-				if ((int)this.project.enum261_0 == category.MinIndex)
+				if ((int)this.project.RegistryCatalogKind == category.MinIndex)
 				{
 					if (this.categoryFilter == -1 || this.categoryFilter == (int)block.enum262_0)
 					{
@@ -130,7 +130,7 @@ internal class PDDeratingResultsForm : Form
 			for (int k = 0; k < CodeRegistry.list_0.Count; k++)
 			{
 				ScenarioData category = CodeRegistry.list_0[k];
-				bool flag5 = category.MinIndex == (int)this.project.enum261_0 && category.MaxIndex == 1;
+				bool flag5 = category.MinIndex == (int)this.project.RegistryCatalogKind && category.MaxIndex == 1;
 				if (flag5)
 				{
 					FlagSet flags = CodeRegistry.smethod_59((CodeRegistry.ComponentKind)k);

@@ -1263,7 +1263,7 @@ class PDPlotForm : System.Windows.Forms.Form
 		{
 			// Each radio button is set on its own check, so a value other than Option0 or Option1
 			// leaves both buttons clear.
-			if (settings.ParameterAxis == ChartPlotter.AxisKind.Option0) 
+			if (settings.AxisKind == ChartPlotter.AxisKind.Option0) 
 			{
 				parameterTemp.Checked = true;
 			} 
@@ -1271,7 +1271,7 @@ class PDPlotForm : System.Windows.Forms.Form
 			{
 				parameterTemp.Checked = false;
 			}
-			if (settings.ParameterAxis == ChartPlotter.AxisKind.Option1) 
+			if (settings.AxisKind == ChartPlotter.AxisKind.Option1) 
 			{
 				parameterStress.Checked = true;
 			} 
@@ -1326,7 +1326,7 @@ class PDPlotForm : System.Windows.Forms.Form
 		}
 		if (section == 0 || section == 8) 
 		{
-			if (settings.MissionAxis == ChartPlotter.ChoiceSet197.Option0) 
+			if (settings.ChoiceSet197 == ChartPlotter.ChoiceSet197.Option0) 
 			{
 				missionEnvironment.Checked = true;
 			} 
@@ -1334,7 +1334,7 @@ class PDPlotForm : System.Windows.Forms.Form
 			{
 				missionEnvironment.Checked = false;
 			}
-			if (settings.MissionAxis == ChartPlotter.ChoiceSet197.Option1) 
+			if (settings.ChoiceSet197 == ChartPlotter.ChoiceSet197.Option1) 
 			{
 				missionPhase.Checked = true;
 			} 
@@ -1397,7 +1397,7 @@ class PDPlotForm : System.Windows.Forms.Form
 		if (section == 0 || section == 12)
 		{
 			//  Parameter tab
-			if (settings.ParameterAxis == ChartPlotter.AxisKind.Option0) 
+			if (settings.AxisKind == ChartPlotter.AxisKind.Option0) 
 			{
 				parameterTempMin.Enabled = true;
 				parameterTempMax.Enabled = true;
@@ -1429,7 +1429,7 @@ class PDPlotForm : System.Windows.Forms.Form
 			}
 
 			// Mission Profile tab
-			if (settings.MissionAxis == ChartPlotter.ChoiceSet197.Option0) 
+			if (settings.ChoiceSet197 == ChartPlotter.ChoiceSet197.Option0) 
 			{
 				missionTelAirborne.Enabled = true;
 				missionTelGround.Enabled = true;
@@ -1492,7 +1492,7 @@ class PDPlotForm : System.Windows.Forms.Form
 		}
 		if (section == 0 || section == 14)
 		{
-			if (settings.YAxisParameter == ChartPlotter.ChoiceSet195.Option0) 
+			if (settings.ChoiceSet195 == ChartPlotter.ChoiceSet195.Option0) 
 			{
 				failureRate.Checked = true;
 			} 
@@ -1500,7 +1500,7 @@ class PDPlotForm : System.Windows.Forms.Form
 			{
 				failureRate.Checked = false;
 			}
-			if (settings.YAxisParameter == ChartPlotter.ChoiceSet195.Option1) 
+			if (settings.ChoiceSet195 == ChartPlotter.ChoiceSet195.Option1) 
 			{
 				mtbf.Checked = true;
 			} 
@@ -1508,7 +1508,7 @@ class PDPlotForm : System.Windows.Forms.Form
 			{
 				mtbf.Checked = false;
 			}
-			if (settings.YAxisParameter == ChartPlotter.ChoiceSet195.Option2) 
+			if (settings.ChoiceSet195 == ChartPlotter.ChoiceSet195.Option2) 
 			{
 				unavailability.Checked = true;
 			} 
@@ -1516,7 +1516,7 @@ class PDPlotForm : System.Windows.Forms.Form
 			{
 				unavailability.Checked = false;
 			}
-			if (settings.YAxisParameter == ChartPlotter.ChoiceSet195.Option3) 
+			if (settings.ChoiceSet195 == ChartPlotter.ChoiceSet195.Option3) 
 			{
 				contribution.Checked = true;
 			} 
@@ -1710,11 +1710,11 @@ class PDPlotForm : System.Windows.Forms.Form
 		if (updating) return; 
 		if (parameterTemp.Checked) 
 		{
-			settings.ParameterAxis = ChartPlotter.AxisKind.Option0;
+			settings.AxisKind = ChartPlotter.AxisKind.Option0;
 		}
 		if (parameterStress.Checked) 
 		{
-			settings.ParameterAxis = ChartPlotter.AxisKind.Option1;
+			settings.AxisKind = ChartPlotter.AxisKind.Option1;
 		}
 		UpdateControls(12);
 	}
@@ -1724,11 +1724,11 @@ class PDPlotForm : System.Windows.Forms.Form
 		if (updating) return;
 		if (missionEnvironment.Checked) 
 		{
-			settings.MissionAxis = ChartPlotter.ChoiceSet197.Option0;
+			settings.ChoiceSet197 = ChartPlotter.ChoiceSet197.Option0;
 		}
 		if (missionPhase.Checked) 
 		{
-			settings.MissionAxis = ChartPlotter.ChoiceSet197.Option1;
+			settings.ChoiceSet197 = ChartPlotter.ChoiceSet197.Option1;
 		}
 		UpdateControls(12);
 	}
@@ -1756,19 +1756,19 @@ class PDPlotForm : System.Windows.Forms.Form
 		if (updating) return;
 		if (failureRate.Checked) 
 		{
-			settings.YAxisParameter = ChartPlotter.ChoiceSet195.Option0;
+			settings.ChoiceSet195 = ChartPlotter.ChoiceSet195.Option0;
 		}
 		if (mtbf.Checked) 
 		{
-			settings.YAxisParameter = ChartPlotter.ChoiceSet195.Option1;
+			settings.ChoiceSet195 = ChartPlotter.ChoiceSet195.Option1;
 		}
 		if (unavailability.Checked) 
 		{
-			settings.YAxisParameter = ChartPlotter.ChoiceSet195.Option2;
+			settings.ChoiceSet195 = ChartPlotter.ChoiceSet195.Option2;
 		}
 		if (contribution.Checked) 
 		{
-			settings.YAxisParameter = ChartPlotter.ChoiceSet195.Option3;
+			settings.ChoiceSet195 = ChartPlotter.ChoiceSet195.Option3;
 		}
 	}
 

@@ -911,7 +911,7 @@ internal class PartsLibrary
     public static void ApplyPartAttributes(Part2 part, RbdBlock block)
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
-        CodeRegistry.CatalogKind catalog = project.Catalog;
+        CodeRegistry.CatalogKind catalog = project.RegistryCatalogKind;
         string text = "";
         if (catalog == CodeRegistry.CatalogKind.Telcordia)
         {

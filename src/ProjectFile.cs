@@ -49,27 +49,27 @@ internal class ProjectFile
 		// they are part of the saved data.
 		TreeViewBuilder.CaptureNodeStates(project, null);
 		TreeViewBuilder.SaveExpansionState(project, null);
-		project.enum275_0 = ModuleLicense.GetActiveModule();
-		project.enum276_0 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Prediction);
-		project.enum276_1 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.FMECA);
-		project.enum276_2 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.RBD);
-		project.enum276_3 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Fault_Tree);
-		project.enum276_4 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Event_Tree);
-		project.enum276_5 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Markov);
-		project.enum276_7 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Weibull);
-		project.enum276_8 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Reliability_Growth);
-		project.enum276_6 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation);
-		project.enum276_9 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Safety_Assessment);
-		project.enum58_0 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Prediction);
-		project.enum58_1 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.FMECA);
-		project.enum58_2 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.RBD);
-		project.enum58_3 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Fault_Tree);
-		project.enum58_4 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Event_Tree);
-		project.enum58_5 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Markov);
-		project.enum58_6 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Reliability_Allocation);
-		project.enum58_9 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Safety_Assessment);
-		project.enum58_7 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Weibull);
-		project.enum58_8 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Reliability_Growth);
+		project.ModuleKind = ModuleLicense.GetActiveModule();
+		project.ViewKind = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Prediction);
+		project.ViewKind2 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.FMECA);
+		project.ViewKind3 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.RBD);
+		project.ViewKind4 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Fault_Tree);
+		project.ViewKind5 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Event_Tree);
+		project.ViewKind6 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Markov);
+		project.ViewKind8 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Weibull);
+		project.ViewKind9 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Reliability_Growth);
+		project.ViewKind7 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation);
+		project.ViewKind10 = ModuleLicense.GetViewFor(ModuleLicense.ModuleKind.Safety_Assessment);
+		project.TableKind = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Prediction);
+		project.TableKind2 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.FMECA);
+		project.TableKind3 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.RBD);
+		project.TableKind4 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Fault_Tree);
+		project.TableKind5 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Event_Tree);
+		project.TableKind6 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Markov);
+		project.TableKind7 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Reliability_Allocation);
+		project.TableKind10 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Safety_Assessment);
+		project.TableKind8 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Weibull);
+		project.TableKind9 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Reliability_Growth);
 		CodeRegistry.smethod_98(project);
 		project.RepairOrphanedFailureModes();
 		project.LastError = StartupSettings.GetProductVersion();
@@ -219,7 +219,7 @@ internal class ProjectFile
 		// steps.
 		project.FileName = fileName;
 		project.Author2 = StartupSettings.GetDataVersion();
-		project.enum271_0 = accessMode;
+		project.ProjectCatalogKind = accessMode;
 		return true;
 	}
 

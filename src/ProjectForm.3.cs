@@ -24,7 +24,7 @@ internal partial class ProjectForm : Form
         {
             // Every PD tab goes when PD is not the active module. Under PD, the catalog decides
             // which single phases tab stays.
-            if (ModuleLicense.GetActiveModule() != ModuleLicense.ModuleKind.PD)
+            if (ModuleLicense.GetActiveModule() != ModuleLicense.ModuleKind.Prediction)
             {
                 this.tabControl.TabPages.Remove(this.pdGeneralTab);
                 this.tabControl.TabPages.Remove(this.pdPhasesTab);
@@ -33,11 +33,11 @@ internal partial class ProjectForm : Form
                 this.tabControl.TabPages.Remove(this.pdViewTab);
                 this.tabControl.TabPages.Remove(this.pdConnectionsTab);
             }
-            else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.PD)
+            else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Prediction)
             {
                 // A Fides catalog keeps the Fides phases tab and drops the plain phases tab, and
                 // every other catalog does the reverse. Exactly one of the two is kept under PD.
-                if (this.data.Catalog == CodeRegistry.CatalogKind.Fides)
+                if (this.data.RegistryCatalogKind == CodeRegistry.CatalogKind.Fides)
                 {
                     this.tabControl.TabPages.Remove(this.pdPhasesTab);
                 }
@@ -47,7 +47,7 @@ internal partial class ProjectForm : Form
                 }
                 // Only a Fides catalog keeps the ruggedising tab, to match the Fides phases tab
                 // kept above.
-                if (this.data.Catalog != CodeRegistry.CatalogKind.Fides)
+                if (this.data.RegistryCatalogKind != CodeRegistry.CatalogKind.Fides)
                 {
                     this.tabControl.TabPages.Remove(this.pdFidesRuggedisingTab);
                 }
@@ -140,13 +140,13 @@ internal partial class ProjectForm : Form
         // read again by sections 33, 44 and 50 to decide the casing of the system ID boxes.
         if (section == 0 || section == 1)
         {
-            this.projectName.Text = this.data.ProjectName;
-            this.description.Text = this.data.Description;
-            this.compiledBy.Text = this.data.CompiledBy;
-            this.approvedBy.Text = this.data.ApprovedBy;
-            this.defaultAnalyst.Text = this.data.DefaultAnalyst;
-            this.notes.Text = this.data.Notes;
-            this.setNamesToUpper.Checked = this.data.SetNamesToUpper;
+            this.projectName.Text = this.data.Title;
+            this.description.Text = this.data.Comment;
+            this.compiledBy.Text = this.data.SelectedPath;
+            this.approvedBy.Text = this.data.OutputPath;
+            this.defaultAnalyst.Text = this.data.Category;
+            this.notes.Text = this.data.FilterText;
+            this.setNamesToUpper.Checked = this.data.UseCustomPalette;
         }
         if (section == 0 || section == 3)
         {
@@ -155,139 +155,139 @@ internal partial class ProjectForm : Form
             // then throws. Every label array must hold at least 8 entries, read as indices 0 to 7.
             TreeNode node = this.rcmLabelsList.Nodes["rbdBlockNote"];
 
-            node.Nodes["rbdBlockNoteLabel1"].Text = this.data.RbdBlockNoteLabels[0];
-            node.Nodes["rbdBlockNoteLabel2"].Text = this.data.RbdBlockNoteLabels[1];
-            node.Nodes["rbdBlockNoteLabel3"].Text = this.data.RbdBlockNoteLabels[2];
-            node.Nodes["rbdBlockNoteLabel4"].Text = this.data.RbdBlockNoteLabels[3];
-            node.Nodes["rbdBlockNoteLabel5"].Text = this.data.RbdBlockNoteLabels[4];
-            node.Nodes["rbdBlockNoteLabel6"].Text = this.data.RbdBlockNoteLabels[5];
-            node.Nodes["rbdBlockNoteLabel7"].Text = this.data.RbdBlockNoteLabels[6];
-            node.Nodes["rbdBlockNoteLabel8"].Text = this.data.RbdBlockNoteLabels[7];
+            node.Nodes["rbdBlockNoteLabel1"].Text = this.data.ReferenceNames[0];
+            node.Nodes["rbdBlockNoteLabel2"].Text = this.data.ReferenceNames[1];
+            node.Nodes["rbdBlockNoteLabel3"].Text = this.data.ReferenceNames[2];
+            node.Nodes["rbdBlockNoteLabel4"].Text = this.data.ReferenceNames[3];
+            node.Nodes["rbdBlockNoteLabel5"].Text = this.data.ReferenceNames[4];
+            node.Nodes["rbdBlockNoteLabel6"].Text = this.data.ReferenceNames[5];
+            node.Nodes["rbdBlockNoteLabel7"].Text = this.data.ReferenceNames[6];
+            node.Nodes["rbdBlockNoteLabel8"].Text = this.data.ReferenceNames[7];
             // The same eight-label pattern repeats for each note kind: the parent node key, then
             // children named with the suffixes 1 to 8.
             node = this.rcmLabelsList.Nodes["gateNote"];
-            node.Nodes["gateNoteLabel1"].Text = this.data.GateNoteLabels[0];
-            node.Nodes["gateNoteLabel2"].Text = this.data.GateNoteLabels[1];
-            node.Nodes["gateNoteLabel3"].Text = this.data.GateNoteLabels[2];
-            node.Nodes["gateNoteLabel4"].Text = this.data.GateNoteLabels[3];
-            node.Nodes["gateNoteLabel5"].Text = this.data.GateNoteLabels[4];
-            node.Nodes["gateNoteLabel6"].Text = this.data.GateNoteLabels[5];
-            node.Nodes["gateNoteLabel7"].Text = this.data.GateNoteLabels[6];
-            node.Nodes["gateNoteLabel8"].Text = this.data.GateNoteLabels[7];
+            node.Nodes["gateNoteLabel1"].Text = this.data.ReferencePaths[0];
+            node.Nodes["gateNoteLabel2"].Text = this.data.ReferencePaths[1];
+            node.Nodes["gateNoteLabel3"].Text = this.data.ReferencePaths[2];
+            node.Nodes["gateNoteLabel4"].Text = this.data.ReferencePaths[3];
+            node.Nodes["gateNoteLabel5"].Text = this.data.ReferencePaths[4];
+            node.Nodes["gateNoteLabel6"].Text = this.data.ReferencePaths[5];
+            node.Nodes["gateNoteLabel7"].Text = this.data.ReferencePaths[6];
+            node.Nodes["gateNoteLabel8"].Text = this.data.ReferencePaths[7];
             node = this.rcmLabelsList.Nodes["primaryEventNote"];
-            node.Nodes["primaryEventNoteLabel1"].Text = this.data.PrimaryEventNoteLabels[0];
-            node.Nodes["primaryEventNoteLabel2"].Text = this.data.PrimaryEventNoteLabels[1];
-            node.Nodes["primaryEventNoteLabel3"].Text = this.data.PrimaryEventNoteLabels[2];
-            node.Nodes["primaryEventNoteLabel4"].Text = this.data.PrimaryEventNoteLabels[3];
-            node.Nodes["primaryEventNoteLabel5"].Text = this.data.PrimaryEventNoteLabels[4];
-            node.Nodes["primaryEventNoteLabel6"].Text = this.data.PrimaryEventNoteLabels[5];
-            node.Nodes["primaryEventNoteLabel7"].Text = this.data.PrimaryEventNoteLabels[6];
-            node.Nodes["primaryEventNoteLabel8"].Text = this.data.PrimaryEventNoteLabels[7];
+            node.Nodes["primaryEventNoteLabel1"].Text = this.data.ImportNames[0];
+            node.Nodes["primaryEventNoteLabel2"].Text = this.data.ImportNames[1];
+            node.Nodes["primaryEventNoteLabel3"].Text = this.data.ImportNames[2];
+            node.Nodes["primaryEventNoteLabel4"].Text = this.data.ImportNames[3];
+            node.Nodes["primaryEventNoteLabel5"].Text = this.data.ImportNames[4];
+            node.Nodes["primaryEventNoteLabel6"].Text = this.data.ImportNames[5];
+            node.Nodes["primaryEventNoteLabel7"].Text = this.data.ImportNames[6];
+            node.Nodes["primaryEventNoteLabel8"].Text = this.data.ImportNames[7];
             node = this.rcmLabelsList.Nodes["failureModelNote"];
-            node.Nodes["failureModelNoteLabel1"].Text = this.data.FailureModelNoteLabels[0];
-            node.Nodes["failureModelNoteLabel2"].Text = this.data.FailureModelNoteLabels[1];
-            node.Nodes["failureModelNoteLabel3"].Text = this.data.FailureModelNoteLabels[2];
-            node.Nodes["failureModelNoteLabel4"].Text = this.data.FailureModelNoteLabels[3];
-            node.Nodes["failureModelNoteLabel5"].Text = this.data.FailureModelNoteLabels[4];
-            node.Nodes["failureModelNoteLabel6"].Text = this.data.FailureModelNoteLabels[5];
-            node.Nodes["failureModelNoteLabel7"].Text = this.data.FailureModelNoteLabels[6];
-            node.Nodes["failureModelNoteLabel8"].Text = this.data.FailureModelNoteLabels[7];
+            node.Nodes["failureModelNoteLabel1"].Text = this.data.Aliases[0];
+            node.Nodes["failureModelNoteLabel2"].Text = this.data.Aliases[1];
+            node.Nodes["failureModelNoteLabel3"].Text = this.data.Aliases[2];
+            node.Nodes["failureModelNoteLabel4"].Text = this.data.Aliases[3];
+            node.Nodes["failureModelNoteLabel5"].Text = this.data.Aliases[4];
+            node.Nodes["failureModelNoteLabel6"].Text = this.data.Aliases[5];
+            node.Nodes["failureModelNoteLabel7"].Text = this.data.Aliases[6];
+            node.Nodes["failureModelNoteLabel8"].Text = this.data.Aliases[7];
             node = this.rcmLabelsList.Nodes["genericParameterNote"];
-            node.Nodes["genericParameterNoteLabel1"].Text = this.data.GenericParameterNoteLabels[0];
-            node.Nodes["genericParameterNoteLabel2"].Text = this.data.GenericParameterNoteLabels[1];
-            node.Nodes["genericParameterNoteLabel3"].Text = this.data.GenericParameterNoteLabels[2];
-            node.Nodes["genericParameterNoteLabel4"].Text = this.data.GenericParameterNoteLabels[3];
-            node.Nodes["genericParameterNoteLabel5"].Text = this.data.GenericParameterNoteLabels[4];
-            node.Nodes["genericParameterNoteLabel6"].Text = this.data.GenericParameterNoteLabels[5];
-            node.Nodes["genericParameterNoteLabel7"].Text = this.data.GenericParameterNoteLabels[6];
-            node.Nodes["genericParameterNoteLabel8"].Text = this.data.GenericParameterNoteLabels[7];
+            node.Nodes["genericParameterNoteLabel1"].Text = this.data.ExportNames[0];
+            node.Nodes["genericParameterNoteLabel2"].Text = this.data.ExportNames[1];
+            node.Nodes["genericParameterNoteLabel3"].Text = this.data.ExportNames[2];
+            node.Nodes["genericParameterNoteLabel4"].Text = this.data.ExportNames[3];
+            node.Nodes["genericParameterNoteLabel5"].Text = this.data.ExportNames[4];
+            node.Nodes["genericParameterNoteLabel6"].Text = this.data.ExportNames[5];
+            node.Nodes["genericParameterNoteLabel7"].Text = this.data.ExportNames[6];
+            node.Nodes["genericParameterNoteLabel8"].Text = this.data.ExportNames[7];
             node = this.rcmLabelsList.Nodes["weibullSetNote"];
-            node.Nodes["weibullSetNoteLabel1"].Text = this.data.WeibullSetNoteLabels[0];
-            node.Nodes["weibullSetNoteLabel2"].Text = this.data.WeibullSetNoteLabels[1];
-            node.Nodes["weibullSetNoteLabel3"].Text = this.data.WeibullSetNoteLabels[2];
-            node.Nodes["weibullSetNoteLabel4"].Text = this.data.WeibullSetNoteLabels[3];
-            node.Nodes["weibullSetNoteLabel5"].Text = this.data.WeibullSetNoteLabels[4];
-            node.Nodes["weibullSetNoteLabel6"].Text = this.data.WeibullSetNoteLabels[5];
-            node.Nodes["weibullSetNoteLabel7"].Text = this.data.WeibullSetNoteLabels[6];
-            node.Nodes["weibullSetNoteLabel8"].Text = this.data.WeibullSetNoteLabels[7];
+            node.Nodes["weibullSetNoteLabel1"].Text = this.data.ExportPaths[0];
+            node.Nodes["weibullSetNoteLabel2"].Text = this.data.ExportPaths[1];
+            node.Nodes["weibullSetNoteLabel3"].Text = this.data.ExportPaths[2];
+            node.Nodes["weibullSetNoteLabel4"].Text = this.data.ExportPaths[3];
+            node.Nodes["weibullSetNoteLabel5"].Text = this.data.ExportPaths[4];
+            node.Nodes["weibullSetNoteLabel6"].Text = this.data.ExportPaths[5];
+            node.Nodes["weibullSetNoteLabel7"].Text = this.data.ExportPaths[6];
+            node.Nodes["weibullSetNoteLabel8"].Text = this.data.ExportPaths[7];
             node = this.rcmLabelsList.Nodes["growthSetNote"];
-            node.Nodes["growthSetNoteLabel1"].Text = this.data.GrowthSetNoteLabels[0];
-            node.Nodes["growthSetNoteLabel2"].Text = this.data.GrowthSetNoteLabels[1];
-            node.Nodes["growthSetNoteLabel3"].Text = this.data.GrowthSetNoteLabels[2];
-            node.Nodes["growthSetNoteLabel4"].Text = this.data.GrowthSetNoteLabels[3];
-            node.Nodes["growthSetNoteLabel5"].Text = this.data.GrowthSetNoteLabels[4];
-            node.Nodes["growthSetNoteLabel6"].Text = this.data.GrowthSetNoteLabels[5];
-            node.Nodes["growthSetNoteLabel7"].Text = this.data.GrowthSetNoteLabels[6];
-            node.Nodes["growthSetNoteLabel8"].Text = this.data.GrowthSetNoteLabels[7];
+            node.Nodes["growthSetNoteLabel1"].Text = this.data.ResourceNames[0];
+            node.Nodes["growthSetNoteLabel2"].Text = this.data.ResourceNames[1];
+            node.Nodes["growthSetNoteLabel3"].Text = this.data.ResourceNames[2];
+            node.Nodes["growthSetNoteLabel4"].Text = this.data.ResourceNames[3];
+            node.Nodes["growthSetNoteLabel5"].Text = this.data.ResourceNames[4];
+            node.Nodes["growthSetNoteLabel6"].Text = this.data.ResourceNames[5];
+            node.Nodes["growthSetNoteLabel7"].Text = this.data.ResourceNames[6];
+            node.Nodes["growthSetNoteLabel8"].Text = this.data.ResourceNames[7];
             node = this.rcmLabelsList.Nodes["ccfModelNote"];
-            node.Nodes["ccfModelNoteLabel1"].Text = this.data.CcfModelNoteLabels[0];
-            node.Nodes["ccfModelNoteLabel2"].Text = this.data.CcfModelNoteLabels[1];
-            node.Nodes["ccfModelNoteLabel3"].Text = this.data.CcfModelNoteLabels[2];
-            node.Nodes["ccfModelNoteLabel4"].Text = this.data.CcfModelNoteLabels[3];
-            node.Nodes["ccfModelNoteLabel5"].Text = this.data.CcfModelNoteLabels[4];
-            node.Nodes["ccfModelNoteLabel6"].Text = this.data.CcfModelNoteLabels[5];
-            node.Nodes["ccfModelNoteLabel7"].Text = this.data.CcfModelNoteLabels[6];
-            node.Nodes["ccfModelNoteLabel8"].Text = this.data.CcfModelNoteLabels[7];
+            node.Nodes["ccfModelNoteLabel1"].Text = this.data.ResourcePaths[0];
+            node.Nodes["ccfModelNoteLabel2"].Text = this.data.ResourcePaths[1];
+            node.Nodes["ccfModelNoteLabel3"].Text = this.data.ResourcePaths[2];
+            node.Nodes["ccfModelNoteLabel4"].Text = this.data.ResourcePaths[3];
+            node.Nodes["ccfModelNoteLabel5"].Text = this.data.ResourcePaths[4];
+            node.Nodes["ccfModelNoteLabel6"].Text = this.data.ResourcePaths[5];
+            node.Nodes["ccfModelNoteLabel7"].Text = this.data.ResourcePaths[6];
+            node.Nodes["ccfModelNoteLabel8"].Text = this.data.ResourcePaths[7];
             node = this.rcmLabelsList.Nodes["consequenceNote"];
-            node.Nodes["consequenceNoteLabel1"].Text = this.data.ConsequenceNoteLabels[0];
-            node.Nodes["consequenceNoteLabel2"].Text = this.data.ConsequenceNoteLabels[1];
-            node.Nodes["consequenceNoteLabel3"].Text = this.data.ConsequenceNoteLabels[2];
-            node.Nodes["consequenceNoteLabel4"].Text = this.data.ConsequenceNoteLabels[3];
-            node.Nodes["consequenceNoteLabel5"].Text = this.data.ConsequenceNoteLabels[4];
-            node.Nodes["consequenceNoteLabel6"].Text = this.data.ConsequenceNoteLabels[5];
-            node.Nodes["consequenceNoteLabel7"].Text = this.data.ConsequenceNoteLabels[6];
-            node.Nodes["consequenceNoteLabel8"].Text = this.data.ConsequenceNoteLabels[7];
+            node.Nodes["consequenceNoteLabel1"].Text = this.data.AssetNames[0];
+            node.Nodes["consequenceNoteLabel2"].Text = this.data.AssetNames[1];
+            node.Nodes["consequenceNoteLabel3"].Text = this.data.AssetNames[2];
+            node.Nodes["consequenceNoteLabel4"].Text = this.data.AssetNames[3];
+            node.Nodes["consequenceNoteLabel5"].Text = this.data.AssetNames[4];
+            node.Nodes["consequenceNoteLabel6"].Text = this.data.AssetNames[5];
+            node.Nodes["consequenceNoteLabel7"].Text = this.data.AssetNames[6];
+            node.Nodes["consequenceNoteLabel8"].Text = this.data.AssetNames[7];
             node = this.rcmLabelsList.Nodes["markovModelNote"];
-            node.Nodes["markovModelNoteLabel1"].Text = this.data.MarkovModelNoteLabels[0];
-            node.Nodes["markovModelNoteLabel2"].Text = this.data.MarkovModelNoteLabels[1];
-            node.Nodes["markovModelNoteLabel3"].Text = this.data.MarkovModelNoteLabels[2];
-            node.Nodes["markovModelNoteLabel4"].Text = this.data.MarkovModelNoteLabels[3];
-            node.Nodes["markovModelNoteLabel5"].Text = this.data.MarkovModelNoteLabels[4];
-            node.Nodes["markovModelNoteLabel6"].Text = this.data.MarkovModelNoteLabels[5];
-            node.Nodes["markovModelNoteLabel7"].Text = this.data.MarkovModelNoteLabels[6];
-            node.Nodes["markovModelNoteLabel8"].Text = this.data.MarkovModelNoteLabels[7];
+            node.Nodes["markovModelNoteLabel1"].Text = this.data.AssetPaths[0];
+            node.Nodes["markovModelNoteLabel2"].Text = this.data.AssetPaths[1];
+            node.Nodes["markovModelNoteLabel3"].Text = this.data.AssetPaths[2];
+            node.Nodes["markovModelNoteLabel4"].Text = this.data.AssetPaths[3];
+            node.Nodes["markovModelNoteLabel5"].Text = this.data.AssetPaths[4];
+            node.Nodes["markovModelNoteLabel6"].Text = this.data.AssetPaths[5];
+            node.Nodes["markovModelNoteLabel7"].Text = this.data.AssetPaths[6];
+            node.Nodes["markovModelNoteLabel8"].Text = this.data.AssetPaths[7];
             node = this.rcmLabelsList.Nodes["pdBlockNote"];
-            node.Nodes["pdBlockNoteLabel1"].Text = this.data.PdBlockNoteLabels[0];
-            node.Nodes["pdBlockNoteLabel2"].Text = this.data.PdBlockNoteLabels[1];
-            node.Nodes["pdBlockNoteLabel3"].Text = this.data.PdBlockNoteLabels[2];
-            node.Nodes["pdBlockNoteLabel4"].Text = this.data.PdBlockNoteLabels[3];
-            node.Nodes["pdBlockNoteLabel5"].Text = this.data.PdBlockNoteLabels[4];
-            node.Nodes["pdBlockNoteLabel6"].Text = this.data.PdBlockNoteLabels[5];
-            node.Nodes["pdBlockNoteLabel7"].Text = this.data.PdBlockNoteLabels[6];
-            node.Nodes["pdBlockNoteLabel8"].Text = this.data.PdBlockNoteLabels[7];
+            node.Nodes["pdBlockNoteLabel1"].Text = this.data.ScriptNames[0];
+            node.Nodes["pdBlockNoteLabel2"].Text = this.data.ScriptNames[1];
+            node.Nodes["pdBlockNoteLabel3"].Text = this.data.ScriptNames[2];
+            node.Nodes["pdBlockNoteLabel4"].Text = this.data.ScriptNames[3];
+            node.Nodes["pdBlockNoteLabel5"].Text = this.data.ScriptNames[4];
+            node.Nodes["pdBlockNoteLabel6"].Text = this.data.ScriptNames[5];
+            node.Nodes["pdBlockNoteLabel7"].Text = this.data.ScriptNames[6];
+            node.Nodes["pdBlockNoteLabel8"].Text = this.data.ScriptNames[7];
             node = this.rcmLabelsList.Nodes["pdTaskNote"];
-            node.Nodes["pdTaskNoteLabel1"].Text = this.data.PdTaskNoteLabels[0];
-            node.Nodes["pdTaskNoteLabel2"].Text = this.data.PdTaskNoteLabels[1];
-            node.Nodes["pdTaskNoteLabel3"].Text = this.data.PdTaskNoteLabels[2];
-            node.Nodes["pdTaskNoteLabel4"].Text = this.data.PdTaskNoteLabels[3];
-            node.Nodes["pdTaskNoteLabel5"].Text = this.data.PdTaskNoteLabels[4];
-            node.Nodes["pdTaskNoteLabel6"].Text = this.data.PdTaskNoteLabels[5];
-            node.Nodes["pdTaskNoteLabel7"].Text = this.data.PdTaskNoteLabels[6];
-            node.Nodes["pdTaskNoteLabel8"].Text = this.data.PdTaskNoteLabels[7];
+            node.Nodes["pdTaskNoteLabel1"].Text = this.data.ScriptPaths[0];
+            node.Nodes["pdTaskNoteLabel2"].Text = this.data.ScriptPaths[1];
+            node.Nodes["pdTaskNoteLabel3"].Text = this.data.ScriptPaths[2];
+            node.Nodes["pdTaskNoteLabel4"].Text = this.data.ScriptPaths[3];
+            node.Nodes["pdTaskNoteLabel5"].Text = this.data.ScriptPaths[4];
+            node.Nodes["pdTaskNoteLabel6"].Text = this.data.ScriptPaths[5];
+            node.Nodes["pdTaskNoteLabel7"].Text = this.data.ScriptPaths[6];
+            node.Nodes["pdTaskNoteLabel8"].Text = this.data.ScriptPaths[7];
             node = this.rcmLabelsList.Nodes["pdDeratingNote"];
-            node.Nodes["pdDeratingNoteLabel1"].Text = this.data.PdDeratingNoteLabels[0];
-            node.Nodes["pdDeratingNoteLabel2"].Text = this.data.PdDeratingNoteLabels[1];
-            node.Nodes["pdDeratingNoteLabel3"].Text = this.data.PdDeratingNoteLabels[2];
-            node.Nodes["pdDeratingNoteLabel4"].Text = this.data.PdDeratingNoteLabels[3];
-            node.Nodes["pdDeratingNoteLabel5"].Text = this.data.PdDeratingNoteLabels[4];
-            node.Nodes["pdDeratingNoteLabel6"].Text = this.data.PdDeratingNoteLabels[5];
-            node.Nodes["pdDeratingNoteLabel7"].Text = this.data.PdDeratingNoteLabels[6];
-            node.Nodes["pdDeratingNoteLabel8"].Text = this.data.PdDeratingNoteLabels[7];
+            node.Nodes["pdDeratingNoteLabel1"].Text = this.data.ModuleNames[0];
+            node.Nodes["pdDeratingNoteLabel2"].Text = this.data.ModuleNames[1];
+            node.Nodes["pdDeratingNoteLabel3"].Text = this.data.ModuleNames[2];
+            node.Nodes["pdDeratingNoteLabel4"].Text = this.data.ModuleNames[3];
+            node.Nodes["pdDeratingNoteLabel5"].Text = this.data.ModuleNames[4];
+            node.Nodes["pdDeratingNoteLabel6"].Text = this.data.ModuleNames[5];
+            node.Nodes["pdDeratingNoteLabel7"].Text = this.data.ModuleNames[6];
+            node.Nodes["pdDeratingNoteLabel8"].Text = this.data.ModuleNames[7];
             node = this.rcmLabelsList.Nodes["allocationBlockNote"];
-            node.Nodes["allocationBlockNoteLabel1"].Text = this.data.AllocationBlockNoteLabels[0];
-            node.Nodes["allocationBlockNoteLabel2"].Text = this.data.AllocationBlockNoteLabels[1];
-            node.Nodes["allocationBlockNoteLabel3"].Text = this.data.AllocationBlockNoteLabels[2];
-            node.Nodes["allocationBlockNoteLabel4"].Text = this.data.AllocationBlockNoteLabels[3];
-            node.Nodes["allocationBlockNoteLabel5"].Text = this.data.AllocationBlockNoteLabels[4];
-            node.Nodes["allocationBlockNoteLabel6"].Text = this.data.AllocationBlockNoteLabels[5];
-            node.Nodes["allocationBlockNoteLabel7"].Text = this.data.AllocationBlockNoteLabels[6];
-            node.Nodes["allocationBlockNoteLabel8"].Text = this.data.AllocationBlockNoteLabels[7];
+            node.Nodes["allocationBlockNoteLabel1"].Text = this.data.ModulePaths[0];
+            node.Nodes["allocationBlockNoteLabel2"].Text = this.data.ModulePaths[1];
+            node.Nodes["allocationBlockNoteLabel3"].Text = this.data.ModulePaths[2];
+            node.Nodes["allocationBlockNoteLabel4"].Text = this.data.ModulePaths[3];
+            node.Nodes["allocationBlockNoteLabel5"].Text = this.data.ModulePaths[4];
+            node.Nodes["allocationBlockNoteLabel6"].Text = this.data.ModulePaths[5];
+            node.Nodes["allocationBlockNoteLabel7"].Text = this.data.ModulePaths[6];
+            node.Nodes["allocationBlockNoteLabel8"].Text = this.data.ModulePaths[7];
         }
         // The precision boxes act as one radio set. At most one of the five is checked, and none
         // is checked when the stored precision is not one of these five values.
         if (section == 0 || section == 6)
         {
-            if (this.data.Precision == ValueConverter.DigitPrecision.Digits2)
+            if (this.data.DigitPrecision == ValueConverter.DigitPrecision.Digits2)
             {
                 this.precision2.Checked = true;
             }
@@ -295,7 +295,7 @@ internal partial class ProjectForm : Form
             {
                 this.precision2.Checked = false;
             }
-            if (this.data.Precision == ValueConverter.DigitPrecision.Digits3)
+            if (this.data.DigitPrecision == ValueConverter.DigitPrecision.Digits3)
             {
                 this.precision3.Checked = true;
             }
@@ -303,7 +303,7 @@ internal partial class ProjectForm : Form
             {
                 this.precision3.Checked = false;
             }
-            if (this.data.Precision == ValueConverter.DigitPrecision.Digits4)
+            if (this.data.DigitPrecision == ValueConverter.DigitPrecision.Digits4)
             {
                 this.precision4.Checked = true;
             }
@@ -311,7 +311,7 @@ internal partial class ProjectForm : Form
             {
                 this.precision4.Checked = false;
             }
-            if (this.data.Precision == ValueConverter.DigitPrecision.Digits6)
+            if (this.data.DigitPrecision == ValueConverter.DigitPrecision.Digits6)
             {
                 this.precision6.Checked = true;
             }
@@ -319,7 +319,7 @@ internal partial class ProjectForm : Form
             {
                 this.precision6.Checked = false;
             }
-            if (this.data.Precision == ValueConverter.DigitPrecision.Digits9)
+            if (this.data.DigitPrecision == ValueConverter.DigitPrecision.Digits9)
             {
                 this.precision9.Checked = true;
             }
@@ -329,7 +329,7 @@ internal partial class ProjectForm : Form
             }
             // Automatic and exponent each get their own test. If the stored format is neither,
             // both end up unchecked.
-            if (this.data.NumberFormat == ValueConverter.NumberFormatMode.Automatic)
+            if (this.data.NumberFormatMode == ValueConverter.NumberFormatMode.Automatic)
             {
                 this.precisionAutomatic.Checked = true;
             }
@@ -337,7 +337,7 @@ internal partial class ProjectForm : Form
             {
                 this.precisionAutomatic.Checked = false;
             }
-            if (this.data.NumberFormat == ValueConverter.NumberFormatMode.Exponent)
+            if (this.data.NumberFormatMode == ValueConverter.NumberFormatMode.Exponent)
             {
                 this.precisionExponent.Checked = true;
             }
@@ -356,77 +356,77 @@ internal partial class ProjectForm : Form
             TreeNode node = this.fontsList.Nodes["fontRBD"];
             // The node text shows the stored font name and point size. The preview font below
             // keeps the name and style but uses a fixed size.
-            node.Nodes["fontRBDIDs"].Text = Translator.Translate("IDs") + ": " + this.data.RbdIdFontName + ", " + this.data.RbdIdFontSize + "pt";
+            node.Nodes["fontRBDIDs"].Text = Translator.Translate("IDs") + ": " + this.data.EighthLabel + ", " + this.data.EighthWeight + "pt";
             // The preview size is fixed at 8.25 pt so every row in the tree keeps the same height
             // whatever size is stored. The stored style integer is cast straight to FontStyle
             // flags.
-            System.Drawing.Font font = new System.Drawing.Font(this.data.RbdIdFontName, 8.25f, (System.Drawing.FontStyle)this.data.RbdIdFontStyle);
+            System.Drawing.Font font = new System.Drawing.Font(this.data.EighthLabel, 8.25f, (System.Drawing.FontStyle)this.data.EighthMin);
             node.Nodes["fontRBDIDs"].NodeFont = font;
             // The node's fore colour previews the stored ARGB value for that font.
-            node.Nodes["fontRBDIDs"].ForeColor = ValueConverter.ColorFromArgb(this.data.RbdIdFontColor);
+            node.Nodes["fontRBDIDs"].ForeColor = ValueConverter.ColorFromArgb(this.data.EighthMax);
 
-            node.Nodes["fontRBDDescriptions"].Text = Translator.Translate("Descriptions") + ": " + this.data.RbdDescriptionFontName + ", " + this.data.RbdDescriptionFontSize + "pt";
-            font = new System.Drawing.Font(this.data.RbdDescriptionFontName, 8.25f, (System.Drawing.FontStyle)this.data.RbdDescriptionFontStyle);
+            node.Nodes["fontRBDDescriptions"].Text = Translator.Translate("Descriptions") + ": " + this.data.NinthLabel + ", " + this.data.NinthWeight + "pt";
+            font = new System.Drawing.Font(this.data.NinthLabel, 8.25f, (System.Drawing.FontStyle)this.data.NinthMin);
             node.Nodes["fontRBDDescriptions"].NodeFont = font;
-            node.Nodes["fontRBDDescriptions"].ForeColor = ValueConverter.ColorFromArgb(this.data.RbdDescriptionFontColor);
+            node.Nodes["fontRBDDescriptions"].ForeColor = ValueConverter.ColorFromArgb(this.data.NinthMax);
 
-            node.Nodes["fontRBDLabels"].Text = Translator.Translate("Labels") + ": " + this.data.RbdLabelFontName + ", " + this.data.RbdLabelFontSize + "pt";
-            font = new System.Drawing.Font(this.data.RbdLabelFontName, 8.25f, (System.Drawing.FontStyle)this.data.RbdLabelFontStyle);
+            node.Nodes["fontRBDLabels"].Text = Translator.Translate("Labels") + ": " + this.data.TenthLabel + ", " + this.data.TenthWeight + "pt";
+            font = new System.Drawing.Font(this.data.TenthLabel, 8.25f, (System.Drawing.FontStyle)this.data.TenthMin);
             node.Nodes["fontRBDLabels"].NodeFont = font;
-            node.Nodes["fontRBDLabels"].ForeColor = ValueConverter.ColorFromArgb(this.data.RbdLabelFontColor);
+            node.Nodes["fontRBDLabels"].ForeColor = ValueConverter.ColorFromArgb(this.data.TenthMax);
 
             node = this.fontsList.Nodes["fontFT"];
-            node.Nodes["fontFTIds"].Text = Translator.Translate("IDs") + ": " + this.data.FtIdFontName + ", " + this.data.FtIdFontSize + "pt";
-            font = new System.Drawing.Font(this.data.FtIdFontName, 8.25f, (System.Drawing.FontStyle)this.data.FtIdFontStyle);
+            node.Nodes["fontFTIds"].Text = Translator.Translate("IDs") + ": " + this.data.FirstLabel + ", " + this.data.FirstWeight + "pt";
+            font = new System.Drawing.Font(this.data.FirstLabel, 8.25f, (System.Drawing.FontStyle)this.data.FirstMin);
             node.Nodes["fontFTIds"].NodeFont = font;
-            node.Nodes["fontFTIds"].ForeColor = ValueConverter.ColorFromArgb(this.data.FtIdFontColor);
+            node.Nodes["fontFTIds"].ForeColor = ValueConverter.ColorFromArgb(this.data.FirstMax);
 
-            node.Nodes["fontFTDescriptions"].Text = Translator.Translate("Descriptions") + ": " + this.data.FtDescriptionFontName + ", " + this.data.FtDescriptionFontSize + "pt";
-            font = new System.Drawing.Font(this.data.FtDescriptionFontName, 8.25f, (System.Drawing.FontStyle)this.data.FtDescriptionFontStyle);
+            node.Nodes["fontFTDescriptions"].Text = Translator.Translate("Descriptions") + ": " + this.data.SecondLabel + ", " + this.data.SecondWeight + "pt";
+            font = new System.Drawing.Font(this.data.SecondLabel, 8.25f, (System.Drawing.FontStyle)this.data.SecondMin);
             node.Nodes["fontFTDescriptions"].NodeFont = font;
-            node.Nodes["fontFTDescriptions"].ForeColor = ValueConverter.ColorFromArgb(this.data.FtDescriptionFontColor);
+            node.Nodes["fontFTDescriptions"].ForeColor = ValueConverter.ColorFromArgb(this.data.SecondMax);
 
-            node.Nodes["fontFTLabels"].Text = Translator.Translate("Labels") + ": " + this.data.FtLabelFontName + ", " + this.data.FtLabelFontSize + "pt";
-            font = new System.Drawing.Font(this.data.FtLabelFontName, 8.25f, (System.Drawing.FontStyle)this.data.FtLabelFontStyle);
+            node.Nodes["fontFTLabels"].Text = Translator.Translate("Labels") + ": " + this.data.ThirdLabel + ", " + this.data.ThirdWeight + "pt";
+            font = new System.Drawing.Font(this.data.ThirdLabel, 8.25f, (System.Drawing.FontStyle)this.data.ThirdMin);
             node.Nodes["fontFTLabels"].NodeFont = font;
-            node.Nodes["fontFTLabels"].ForeColor = ValueConverter.ColorFromArgb(this.data.FtLabelFontColor);
+            node.Nodes["fontFTLabels"].ForeColor = ValueConverter.ColorFromArgb(this.data.ThirdMax);
 
             node = this.fontsList.Nodes["fontET"];
-            node.Nodes["fontETConsequenceDescriptions"].Text = Translator.Translate("Consequence Descriptions") + ": " + this.data.EtConsequenceFontName + ", " + this.data.EtConsequenceFontSize + "pt";
-            font = new System.Drawing.Font(this.data.EtConsequenceFontName, 8.25f, (System.Drawing.FontStyle)this.data.EtConsequenceFontStyle);
+            node.Nodes["fontETConsequenceDescriptions"].Text = Translator.Translate("Consequence Descriptions") + ": " + this.data.EleventhLabel + ", " + this.data.EleventhWeight + "pt";
+            font = new System.Drawing.Font(this.data.EleventhLabel, 8.25f, (System.Drawing.FontStyle)this.data.EleventhMin);
             node.Nodes["fontETConsequenceDescriptions"].NodeFont = font;
-            node.Nodes["fontETConsequenceDescriptions"].ForeColor = ValueConverter.ColorFromArgb(this.data.EtConsequenceFontColor);
+            node.Nodes["fontETConsequenceDescriptions"].ForeColor = ValueConverter.ColorFromArgb(this.data.EleventhMax);
 
-            node.Nodes["fontETLabels"].Text = Translator.Translate("Labels") + ": " + this.data.EtLabelFontName + ", " + this.data.EtLabelFontSize + "pt";
-            font = new System.Drawing.Font(this.data.EtLabelFontName, 8.25f, (System.Drawing.FontStyle)this.data.EtLabelFontStyle);
+            node.Nodes["fontETLabels"].Text = Translator.Translate("Labels") + ": " + this.data.FourthLabel + ", " + this.data.FourthWeight + "pt";
+            font = new System.Drawing.Font(this.data.FourthLabel, 8.25f, (System.Drawing.FontStyle)this.data.FourthMin);
             node.Nodes["fontETLabels"].NodeFont = font;
-            node.Nodes["fontETLabels"].ForeColor = ValueConverter.ColorFromArgb(this.data.EtLabelFontColor);
+            node.Nodes["fontETLabels"].ForeColor = ValueConverter.ColorFromArgb(this.data.FourthMax);
 
-            node.Nodes["fontETBranches"].Text = Translator.Translate("Branches") + ": " + this.data.EtBranchFontName + ", " + this.data.EtBranchFontSize + "pt";
-            font = new System.Drawing.Font(this.data.EtBranchFontName, 8.25f, (System.Drawing.FontStyle)this.data.EtBranchFontStyle);
+            node.Nodes["fontETBranches"].Text = Translator.Translate("Branches") + ": " + this.data.FifthLabel + ", " + this.data.FifthWeight + "pt";
+            font = new System.Drawing.Font(this.data.FifthLabel, 8.25f, (System.Drawing.FontStyle)this.data.FifthMin);
             node.Nodes["fontETBranches"].NodeFont = font;
-            node.Nodes["fontETBranches"].ForeColor = ValueConverter.ColorFromArgb(this.data.EtBranchFontColor);
+            node.Nodes["fontETBranches"].ForeColor = ValueConverter.ColorFromArgb(this.data.FifthMax);
 
-            node.Nodes["fontETColumns"].Text = Translator.Translate("Columns") + ": " + this.data.EtColumnFontName + ", " + this.data.EtColumnFontSize + "pt";
-            font = new System.Drawing.Font(this.data.EtColumnFontName, 8.25f, (System.Drawing.FontStyle)this.data.EtColumnFontStyle);
+            node.Nodes["fontETColumns"].Text = Translator.Translate("Columns") + ": " + this.data.SixthLabel + ", " + this.data.SixthWeight + "pt";
+            font = new System.Drawing.Font(this.data.SixthLabel, 8.25f, (System.Drawing.FontStyle)this.data.SixthMin);
             node.Nodes["fontETColumns"].NodeFont = font;
-            node.Nodes["fontETColumns"].ForeColor = ValueConverter.ColorFromArgb(this.data.EtColumnFontColor);
+            node.Nodes["fontETColumns"].ForeColor = ValueConverter.ColorFromArgb(this.data.SixthMax);
 
-            node.Nodes["fontETColumnData"].Text = Translator.Translate("Column Data") + ": " + this.data.EtColumnDataFontName + ", " + this.data.EtColumnDataFontSize + "pt";
-            font = new System.Drawing.Font(this.data.EtColumnDataFontName, 8.25f, (System.Drawing.FontStyle)this.data.EtColumnDataFontStyle);
+            node.Nodes["fontETColumnData"].Text = Translator.Translate("Column Data") + ": " + this.data.SeventhLabel + ", " + this.data.SeventhWeight + "pt";
+            font = new System.Drawing.Font(this.data.SeventhLabel, 8.25f, (System.Drawing.FontStyle)this.data.SeventhMin);
             node.Nodes["fontETColumnData"].NodeFont = font;
-            node.Nodes["fontETColumnData"].ForeColor = ValueConverter.ColorFromArgb(this.data.EtColumnDataFontColor);
+            node.Nodes["fontETColumnData"].ForeColor = ValueConverter.ColorFromArgb(this.data.SeventhMax);
 
             // The Markov group follows the same name, size and colour pattern as above.
             node = this.fontsList.Nodes["fontMarkov"];
-            node.Nodes["fontMarkovDiagrams"].Text = Translator.Translate("Diagrams") + ": " + this.data.MarkovDiagramFontName + ", " + this.data.MarkovDiagramFontSize + "pt";
-            font = new System.Drawing.Font(this.data.MarkovDiagramFontName, 8.25f, (System.Drawing.FontStyle)this.data.MarkovDiagramFontStyle);
+            node.Nodes["fontMarkovDiagrams"].Text = Translator.Translate("Diagrams") + ": " + this.data.TwelfthLabel + ", " + this.data.TwelfthWeight + "pt";
+            font = new System.Drawing.Font(this.data.TwelfthLabel, 8.25f, (System.Drawing.FontStyle)this.data.TwelfthMin);
             node.Nodes["fontMarkovDiagrams"].NodeFont = font;
-            node.Nodes["fontMarkovDiagrams"].ForeColor = ValueConverter.ColorFromArgb(this.data.MarkovDiagramFontColor);
+            node.Nodes["fontMarkovDiagrams"].ForeColor = ValueConverter.ColorFromArgb(this.data.TwelfthMax);
 
             // The Markov parameters entry sets only text and colour, and no NodeFont.
-            node.Nodes["fontMarkovParameters"].Text = Translator.Translate("Parameters") + ": " + this.data.MarkovParameterFontName + ", " + this.data.MarkovParameterFontSize + "pt";
-            node.Nodes["fontMarkovParameters"].ForeColor = ValueConverter.ColorFromArgb(this.data.MarkovParameterFontColor);
+            node.Nodes["fontMarkovParameters"].Text = Translator.Translate("Parameters") + ": " + this.data.ThirteenthLabel + ", " + this.data.ThirteenthWeight + "pt";
+            node.Nodes["fontMarkovParameters"].ForeColor = ValueConverter.ColorFromArgb(this.data.ThirteenthMax);
 
             this.fontsList.EndUpdate();
         }
@@ -438,19 +438,19 @@ internal partial class ProjectForm : Form
             this.colorsList.BeginUpdate();
 
             TreeNode node = this.colorsList.Nodes["colorRBD"];
-            node.Nodes["colorRBDBlock"].BackColor = ValueConverter.ColorFromArgb(this.data.RbdBlockColor);
+            node.Nodes["colorRBDBlock"].BackColor = ValueConverter.ColorFromArgb(this.data.CheckedCount);
             node.Nodes["colorRBDBlock"].Text = Translator.Translate("Blocks");
-            node.Nodes["colorRBDTrueBlock"].BackColor = ValueConverter.ColorFromArgb(this.data.RbdTrueBlockColor);
+            node.Nodes["colorRBDTrueBlock"].BackColor = ValueConverter.ColorFromArgb(this.data.ModifiedCount);
             node.Nodes["colorRBDTrueBlock"].Text = Translator.Translate("True blocks");
-            node.Nodes["colorRBDFalseBlock"].BackColor = ValueConverter.ColorFromArgb(this.data.RbdFalseBlockColor);
+            node.Nodes["colorRBDFalseBlock"].BackColor = ValueConverter.ColorFromArgb(this.data.ErrorCount);
             node.Nodes["colorRBDFalseBlock"].Text = Translator.Translate("False blocks");
-            node.Nodes["colorRBDNode"].BackColor = ValueConverter.ColorFromArgb(this.data.RbdNodeColor);
+            node.Nodes["colorRBDNode"].BackColor = ValueConverter.ColorFromArgb(this.data.WarningCount);
             node.Nodes["colorRBDNode"].Text = Translator.Translate("Nodes");
-            node.Nodes["colorRBDVoteNode"].BackColor = ValueConverter.ColorFromArgb(this.data.RbdVoteNodeColor);
+            node.Nodes["colorRBDVoteNode"].BackColor = ValueConverter.ColorFromArgb(this.data.InfoCount);
             node.Nodes["colorRBDVoteNode"].Text = Translator.Translate("Vote nodes");
-            node.Nodes["colorRBDConnection"].BackColor = ValueConverter.ColorFromArgb(this.data.RbdConnectionColor);
+            node.Nodes["colorRBDConnection"].BackColor = ValueConverter.ColorFromArgb(this.data.UndoCount);
             node.Nodes["colorRBDConnection"].Text = Translator.Translate("Connections");
-            node.Nodes["colorRBDLabel"].BackColor = ValueConverter.ColorFromArgb(this.data.RbdLabelColor);
+            node.Nodes["colorRBDLabel"].BackColor = ValueConverter.ColorFromArgb(this.data.RedoCount);
             node.Nodes["colorRBDLabel"].Text = Translator.Translate("Labels");
             // The tooltips are copied after all the Text assignments in this group, so they carry
             // the translated captions. Moving this loop above those assignments would copy the old
@@ -462,37 +462,37 @@ internal partial class ProjectForm : Form
 
             // The fault-tree group follows the same colour, caption and tooltip pattern.
             node = this.colorsList.Nodes["colorFT"];
-            node.Nodes["colorFTOr"].BackColor = ValueConverter.ColorFromArgb(this.data.FtOrGateColor);
+            node.Nodes["colorFTOr"].BackColor = ValueConverter.ColorFromArgb(this.data.ReferenceCount);
             node.Nodes["colorFTOr"].Text = Translator.Translate("OR gates");
-            node.Nodes["colorFTAnd"].BackColor = ValueConverter.ColorFromArgb(this.data.FtAndGateColor);
+            node.Nodes["colorFTAnd"].BackColor = ValueConverter.ColorFromArgb(this.data.ImportCountTotal);
             node.Nodes["colorFTAnd"].Text = Translator.Translate("AND gates");
-            node.Nodes["colorFTVote"].BackColor = ValueConverter.ColorFromArgb(this.data.FtVoteGateColor);
+            node.Nodes["colorFTVote"].BackColor = ValueConverter.ColorFromArgb(this.data.ExportCountTotal);
             node.Nodes["colorFTVote"].Text = Translator.Translate("VOTE gates");
-            node.Nodes["colorFTNot"].BackColor = ValueConverter.ColorFromArgb(this.data.FtNotGateColor);
+            node.Nodes["colorFTNot"].BackColor = ValueConverter.ColorFromArgb(this.data.ResourceCount);
             node.Nodes["colorFTNot"].Text = Translator.Translate("NOT gates");
-            node.Nodes["colorFTXor"].BackColor = ValueConverter.ColorFromArgb(this.data.FtXorGateColor);
+            node.Nodes["colorFTXor"].BackColor = ValueConverter.ColorFromArgb(this.data.AssetCount);
             node.Nodes["colorFTXor"].Text = Translator.Translate("XOR gates");
-            node.Nodes["colorFTInhibit"].BackColor = ValueConverter.ColorFromArgb(this.data.FtInhibitGateColor);
+            node.Nodes["colorFTInhibit"].BackColor = ValueConverter.ColorFromArgb(this.data.ModuleCount);
             node.Nodes["colorFTInhibit"].Text = Translator.Translate("INHIBIT gates");
-            node.Nodes["colorFTPriority"].BackColor = ValueConverter.ColorFromArgb(this.data.FtPriorityGateColor);
+            node.Nodes["colorFTPriority"].BackColor = ValueConverter.ColorFromArgb(this.data.ScriptCount);
             node.Nodes["colorFTPriority"].Text = Translator.Translate("PRIORITY gates");
-            node.Nodes["colorFTTransfer"].BackColor = ValueConverter.ColorFromArgb(this.data.FtTransferGateColor);
+            node.Nodes["colorFTTransfer"].BackColor = ValueConverter.ColorFromArgb(this.data.PackageCount);
             node.Nodes["colorFTTransfer"].Text = Translator.Translate("TRANSFER gates");
-            node.Nodes["colorFTNull"].BackColor = ValueConverter.ColorFromArgb(this.data.FtNullGateColor);
+            node.Nodes["colorFTNull"].BackColor = ValueConverter.ColorFromArgb(this.data.TagCount);
             node.Nodes["colorFTNull"].Text = Translator.Translate("NULL gates");
-            node.Nodes["colorFTBasic"].BackColor = ValueConverter.ColorFromArgb(this.data.FtBasicEventColor);
+            node.Nodes["colorFTBasic"].BackColor = ValueConverter.ColorFromArgb(this.data.KeywordCount);
             node.Nodes["colorFTBasic"].Text = Translator.Translate("BASIC events");
-            node.Nodes["colorFTUndeveloped"].BackColor = ValueConverter.ColorFromArgb(this.data.FtUndevelopedEventColor);
+            node.Nodes["colorFTUndeveloped"].BackColor = ValueConverter.ColorFromArgb(this.data.AliasCount);
             node.Nodes["colorFTUndeveloped"].Text = Translator.Translate("UNDEVELOPED events");
-            node.Nodes["colorFTConditional"].BackColor = ValueConverter.ColorFromArgb(this.data.FtConditionalEventColor);
+            node.Nodes["colorFTConditional"].BackColor = ValueConverter.ColorFromArgb(this.data.NoteCount);
             node.Nodes["colorFTConditional"].Text = Translator.Translate("CONDITIONAL events");
-            node.Nodes["colorFTHouseTrue"].BackColor = ValueConverter.ColorFromArgb(this.data.FtHouseTrueColor);
+            node.Nodes["colorFTHouseTrue"].BackColor = ValueConverter.ColorFromArgb(this.data.NodeCount);
             node.Nodes["colorFTHouseTrue"].Text = Translator.Translate("True HOUSE events");
-            node.Nodes["colorFTHouseFalse"].BackColor = ValueConverter.ColorFromArgb(this.data.FtHouseFalseColor);
+            node.Nodes["colorFTHouseFalse"].BackColor = ValueConverter.ColorFromArgb(this.data.ChildCount2);
             node.Nodes["colorFTHouseFalse"].Text = Translator.Translate("False HOUSE events");
-            node.Nodes["colorFTDormant"].BackColor = ValueConverter.ColorFromArgb(this.data.FtDormantEventColor);
+            node.Nodes["colorFTDormant"].BackColor = ValueConverter.ColorFromArgb(this.data.DepthLimit);
             node.Nodes["colorFTDormant"].Text = Translator.Translate("DORMANT events");
-            node.Nodes["colorFTLabel"].BackColor = ValueConverter.ColorFromArgb(this.data.FtLabelColor);
+            node.Nodes["colorFTLabel"].BackColor = ValueConverter.ColorFromArgb(this.data.VisibleCount);
             node.Nodes["colorFTLabel"].Text = Translator.Translate("Labels");
             for (int i = 0; i < node.Nodes.Count; i++)
             {
@@ -502,7 +502,7 @@ internal partial class ProjectForm : Form
             // The event-tree group has a single label colour, but the tooltip loop still covers
             // every child node.
             node = this.colorsList.Nodes["colorET"];
-            node.Nodes["colorETLabel"].BackColor = ValueConverter.ColorFromArgb(this.data.EtLabelColor);
+            node.Nodes["colorETLabel"].BackColor = ValueConverter.ColorFromArgb(this.data.SelectedCount);
             node.Nodes["colorETLabel"].Text = Translator.Translate("Labels");
             for (int i = 0; i < node.Nodes.Count; i++)
             {
@@ -510,9 +510,9 @@ internal partial class ProjectForm : Form
             }
 
             node = this.colorsList.Nodes["colorMarkov"];
-            node.Nodes["colorMarkovState"].BackColor = ValueConverter.ColorFromArgb(this.data.MarkovStateColor);
+            node.Nodes["colorMarkovState"].BackColor = ValueConverter.ColorFromArgb(this.data.HistoryLimit);
             node.Nodes["colorMarkovState"].Text = Translator.Translate("States");
-            node.Nodes["colorMarkovTransition"].BackColor = ValueConverter.ColorFromArgb(this.data.MarkovTransitionColor);
+            node.Nodes["colorMarkovTransition"].BackColor = ValueConverter.ColorFromArgb(this.data.ChangeCount);
             node.Nodes["colorMarkovTransition"].Text = Translator.Translate("Transitions");
             for (int i = 0; i < node.Nodes.Count; i++)
             {
@@ -523,45 +523,45 @@ internal partial class ProjectForm : Form
         //ViewTab
         if (section == 0 || section == 18)
         {
-            this.rbdftetShowArrows.Checked = this.data.ShowArrows;
-            this.rbdftetShowDescription.Checked = this.data.ShowDescriptions;
-            this.rbdftetShowDescWithBitmaps.Checked = this.data.ShowDescriptionsWithBitmaps;
-            this.ftShowCCFModelID.Checked = this.data.FtShowCcfModelId;
-            this.ftShowGenericDataID.Checked = this.data.FtShowGenericDataId;
-            this.ftShowIEC.Checked = this.data.FtShowIec;
-            this.ftShowIDBorders.Checked = this.data.FtShowIdBorders;
-            this.ftDisablePaging.Checked = this.data.FtDisablePaging;
-            this.ftShowRepeatBars.Checked = this.data.FtShowRepeatBars;
-            this.ftDisableTransferTags.Checked = this.data.FtDisableTransferTags;
-            this.ftShowGrid.Checked = this.data.FtShowGrid;
-            this.rbdftetShowID.Checked = this.data.ShowIds;
-            this.ftShowSequencingStatus.Checked = this.data.FtShowSequencingStatus;
-            this.ftShowAnchoredLabels.Checked = this.data.FtShowAnchoredLabels;
-            this.ftShowEventFailureParameters.Checked = this.data.FtShowEventFailureParameters;
-            this.ftShowEventRepairParameters.Checked = this.data.FtShowEventRepairParameters;
-            this.ftShowGateFrequencyUnits.Checked = this.data.FtShowGateFrequencyUnits;
-            this.etShowColumnFrequencyUnits.Checked = this.data.EtShowColumnFrequencyUnits;
-            this.ftShowCCFTags.Checked = this.data.FtShowCcfTags;
-            this.ftShowCCFParameters.Checked = this.data.FtShowCcfParameters;
-            this.ftShowHFT.Checked = this.data.FtShowHft;
-            this.ftDisableDescriptionReformat.Checked = this.data.FtDisableDescriptionReformat;
-            this.ftDisableDescriptions.Checked = this.data.FtDisableDescriptions;
-            this.markovShowParams.Checked = this.data.MarkovShowParameters;
-            this.markovShowGrid.Checked = this.data.MarkovShowGrid;
-            this.markovShowLifetimeStateP.Checked = this.data.MarkovShowLifetimeStateProbability;
-            this.markovShowInitialStateP.Checked = this.data.MarkovShowInitialStateProbability;
-            this.markovShowMeanStateP.Checked = this.data.MarkovShowMeanStateProbability;
-            this.markovShowStateLongDesc.Checked = this.data.MarkovShowStateLongDescription;
-            this.rbdShowHFT.Checked = this.data.RbdShowHft;
-            this.rbdShowCCFModelIds.Checked = this.data.RbdShowCcfModelIds;
-            this.rbdShowFailureModelIds.Checked = this.data.RbdShowFailureModelIds;
-            this.rbdShowGrid.Checked = this.data.RbdShowGrid;
-            this.rbdShowComponentFailureParameters.Checked = this.data.RbdShowComponentFailureParameters;
-            this.rbdShowComponentRepairParameters.Checked = this.data.RbdShowComponentRepairParameters;
-            this.rbdShowCCFTags.Checked = this.data.RbdShowCcfTags;
-            this.rbdShowCCFParameters.Checked = this.data.RbdShowCcfParameters;
-            this.rbdShowLCNs.Checked = this.data.RbdShowLcns;
-            this.rbdShowNodeIDs.Checked = this.data.RbdShowNodeIds;
+            this.rbdftetShowArrows.Checked = this.data.ExportEncrypted;
+            this.rbdftetShowDescription.Checked = this.data.ShowEndOfLine;
+            this.rbdftetShowDescWithBitmaps.Checked = this.data.ExportMetadata;
+            this.ftShowCCFModelID.Checked = this.data.DockPinned;
+            this.ftShowGenericDataID.Checked = this.data.DockVisible;
+            this.ftShowIEC.Checked = this.data.AllowTabs;
+            this.ftShowIDBorders.Checked = this.data.DockAutoHide;
+            this.ftDisablePaging.Checked = this.data.MergeOnImport;
+            this.ftShowRepeatBars.Checked = this.data.DockCollapsed;
+            this.ftDisableTransferTags.Checked = this.data.SkipOnImport;
+            this.ftShowGrid.Checked = this.data.ExportComments;
+            this.rbdftetShowID.Checked = this.data.ShowWhitespace;
+            this.ftShowSequencingStatus.Checked = this.data.DockFloating;
+            this.ftShowAnchoredLabels.Checked = this.data.DockLocked;
+            this.ftShowEventFailureParameters.Checked = this.data.AutoIndent;
+            this.ftShowEventRepairParameters.Checked = this.data.AutoClose;
+            this.ftShowGateFrequencyUnits.Checked = this.data.AutoFormat;
+            this.etShowColumnFrequencyUnits.Checked = this.data.SpellCheck;
+            this.ftShowCCFTags.Checked = this.data.DockMovable;
+            this.ftShowCCFParameters.Checked = this.data.DockResizable;
+            this.ftShowHFT.Checked = this.data.AllowSplit;
+            this.ftDisableDescriptionReformat.Checked = this.data.SearchHighlight;
+            this.ftDisableDescriptions.Checked = this.data.SearchIncremental;
+            this.markovShowParams.Checked = this.data.HighlightSyntax;
+            this.markovShowGrid.Checked = this.data.ExportCompressed;
+            this.markovShowLifetimeStateP.Checked = this.data.HighlightMatches;
+            this.markovShowInitialStateP.Checked = this.data.HighlightErrors;
+            this.markovShowMeanStateP.Checked = this.data.HighlightWarnings;
+            this.markovShowStateLongDesc.Checked = this.data.AutoComplete;
+            this.rbdShowHFT.Checked = this.data.ExportImages;
+            this.rbdShowCCFModelIds.Checked = this.data.AllowFloat;
+            this.rbdShowFailureModelIds.Checked = this.data.AllowStack;
+            this.rbdShowGrid.Checked = this.data.ExportSelectedOnly;
+            this.rbdShowComponentFailureParameters.Checked = this.data.AllowNesting;
+            this.rbdShowComponentRepairParameters.Checked = this.data.AllowReorder;
+            this.rbdShowCCFTags.Checked = this.data.AllowHiding;
+            this.rbdShowCCFParameters.Checked = this.data.AllowResizing;
+            this.rbdShowLCNs.Checked = this.data.ExportHeaders;
+            this.rbdShowNodeIDs.Checked = this.data.ExportFooters;
         }
         if (section == 0 || section == 19)
         {
@@ -574,14 +574,14 @@ internal partial class ProjectForm : Form
             // the pair at index 2 of each label array.
             this.ftPopUpSymbol.Items.Add(Translator.Translate("Not set"));
             this.ftPopUpSymbol.Items.Add(Translator.Translate("Hyperlink"));
-            this.ftPopUpSymbol.Items.Add(this.data.GateNoteLabels[0] + "/" + this.data.PrimaryEventNoteLabels[0]);
-            this.ftPopUpSymbol.Items.Add(this.data.GateNoteLabels[1] + "/" + this.data.PrimaryEventNoteLabels[1]);
-            this.ftPopUpSymbol.Items.Add(this.data.GateNoteLabels[2] + "/" + this.data.PrimaryEventNoteLabels[2]);
-            this.ftPopUpSymbol.Items.Add(this.data.GateNoteLabels[3] + "/" + this.data.PrimaryEventNoteLabels[3]);
-            this.ftPopUpSymbol.Items.Add(this.data.GateNoteLabels[4] + "/" + this.data.PrimaryEventNoteLabels[4]);
-            this.ftPopUpSymbol.Items.Add(this.data.GateNoteLabels[5] + "/" + this.data.PrimaryEventNoteLabels[5]);
-            this.ftPopUpSymbol.Items.Add(this.data.GateNoteLabels[6] + "/" + this.data.PrimaryEventNoteLabels[6]);
-            this.ftPopUpSymbol.Items.Add(this.data.GateNoteLabels[7] + "/" + this.data.PrimaryEventNoteLabels[7]);
+            this.ftPopUpSymbol.Items.Add(this.data.ReferencePaths[0] + "/" + this.data.ImportNames[0]);
+            this.ftPopUpSymbol.Items.Add(this.data.ReferencePaths[1] + "/" + this.data.ImportNames[1]);
+            this.ftPopUpSymbol.Items.Add(this.data.ReferencePaths[2] + "/" + this.data.ImportNames[2]);
+            this.ftPopUpSymbol.Items.Add(this.data.ReferencePaths[3] + "/" + this.data.ImportNames[3]);
+            this.ftPopUpSymbol.Items.Add(this.data.ReferencePaths[4] + "/" + this.data.ImportNames[4]);
+            this.ftPopUpSymbol.Items.Add(this.data.ReferencePaths[5] + "/" + this.data.ImportNames[5]);
+            this.ftPopUpSymbol.Items.Add(this.data.ReferencePaths[6] + "/" + this.data.ImportNames[6]);
+            this.ftPopUpSymbol.Items.Add(this.data.ReferencePaths[7] + "/" + this.data.ImportNames[7]);
             // SelectedIndex throws ArgumentOutOfRangeException when the stored value falls outside
             // the ten items added above.
             this.ftPopUpSymbol.SelectedIndex = (int)this.data.FtPopUpSymbol;
@@ -633,30 +633,30 @@ internal partial class ProjectForm : Form
             // throws ArgumentOutOfRangeException when the value lies outside the current range.
             this.ftLineWeight.Minimum = (decimal)table.Fields[85].Minimum;
             this.ftLineWeight.Maximum = (decimal)table.Fields[85].Maximum;
-            this.ftLineWeight.Value = (decimal)this.data.FtLineWeight;
+            this.ftLineWeight.Value = (decimal)this.data.MinWidth;
             this.ftFooterMargin.Minimum = (decimal)table.Fields[86].Minimum;
             this.ftFooterMargin.Maximum = (decimal)table.Fields[86].Maximum;
-            this.ftFooterMargin.Value = (decimal)this.data.FtFooterMargin;
+            this.ftFooterMargin.Value = (decimal)this.data.MaxWidth;
             this.ftPageLevels.Minimum = (decimal)table.Fields[87].Minimum;
             this.ftPageLevels.Maximum = (decimal)table.Fields[87].Maximum;
-            this.ftPageLevels.Value = (decimal)this.data.FtPageLevels;
+            this.ftPageLevels.Value = (decimal)this.data.MaxRows;
             this.rbdFooterMargin.Minimum = (decimal)table.Fields[115].Minimum;
             this.rbdFooterMargin.Maximum = (decimal)table.Fields[115].Maximum;
-            this.rbdFooterMargin.Value = (decimal)this.data.RbdFooterMargin;
+            this.rbdFooterMargin.Value = (decimal)this.data.ChildCount;
             // The RBD pop-up list uses the same order as the fault-tree one: Not set, Hyperlink,
             // then the eight block note labels at indices 2 to 9.
             this.rbdPopUpSymbol.BeginUpdate();
             this.rbdPopUpSymbol.Items.Clear();
             this.rbdPopUpSymbol.Items.Add(Translator.Translate("Not set"));
             this.rbdPopUpSymbol.Items.Add(Translator.Translate("Hyperlink"));
-            this.rbdPopUpSymbol.Items.Add(this.data.RbdBlockNoteLabels[0]);
-            this.rbdPopUpSymbol.Items.Add(this.data.RbdBlockNoteLabels[1]);
-            this.rbdPopUpSymbol.Items.Add(this.data.RbdBlockNoteLabels[2]);
-            this.rbdPopUpSymbol.Items.Add(this.data.RbdBlockNoteLabels[3]);
-            this.rbdPopUpSymbol.Items.Add(this.data.RbdBlockNoteLabels[4]);
-            this.rbdPopUpSymbol.Items.Add(this.data.RbdBlockNoteLabels[5]);
-            this.rbdPopUpSymbol.Items.Add(this.data.RbdBlockNoteLabels[6]);
-            this.rbdPopUpSymbol.Items.Add(this.data.RbdBlockNoteLabels[7]);
+            this.rbdPopUpSymbol.Items.Add(this.data.ReferenceNames[0]);
+            this.rbdPopUpSymbol.Items.Add(this.data.ReferenceNames[1]);
+            this.rbdPopUpSymbol.Items.Add(this.data.ReferenceNames[2]);
+            this.rbdPopUpSymbol.Items.Add(this.data.ReferenceNames[3]);
+            this.rbdPopUpSymbol.Items.Add(this.data.ReferenceNames[4]);
+            this.rbdPopUpSymbol.Items.Add(this.data.ReferenceNames[5]);
+            this.rbdPopUpSymbol.Items.Add(this.data.ReferenceNames[6]);
+            this.rbdPopUpSymbol.Items.Add(this.data.ReferenceNames[7]);
             this.rbdPopUpSymbol.SelectedIndex = (int)this.data.RbdPopUpSymbol;
             this.rbdPopUpSymbol.EndUpdate();
             this.rbdDisplayedSystemResultsCombo.BeginUpdate();
@@ -681,7 +681,7 @@ internal partial class ProjectForm : Form
         {
             // Section 20 loads the calculation values. Which of these controls are enabled is left
             // to section 21, which reads the stored data rather than these checkboxes.
-            this.excludeSuccess.Checked = this.data.ExcludeSuccess;
+            this.excludeSuccess.Checked = this.data.NodeVirtualized;
             this.orderCutOffOn.Checked = this.data.OrderCutOffOn;
             this.rbdOrderOn.Checked = this.data.RbdOrderCutOffOn;
             this.probabilityCutOffOn.Checked = this.data.ProbabilityCutOffOn;
@@ -689,16 +689,16 @@ internal partial class ProjectForm : Form
             this.rbdProbabilityCutOffOn.Checked = this.data.RbdProbabilityCutOffOn;
             this.consequenceCutOffOn.Checked = this.data.ConsequenceCutOffOn;
             this.successStateCutOffOn.Checked = this.data.SuccessStateCutOffOn;
-            this.implicitHouseEvents.Checked = this.data.ImplicitHouseEvents;
-            this.rbdImplicitHouse.Checked = this.data.RbdImplicitHouseEvents;
-            this.visibleETConsequenceOnly.Checked = this.data.VisibleEtConsequencesOnly;
-            this.autoSequencePriorityAnd.Checked = this.data.AutoSequencePriorityAnd;
+            this.implicitHouseEvents.Checked = this.data.SearchWrap;
+            this.rbdImplicitHouse.Checked = this.data.OptionOmicron;
+            this.visibleETConsequenceOnly.Checked = this.data.ShowNodeIcons;
+            this.autoSequencePriorityAnd.Checked = this.data.BuildOnSave;
             this.performCCFAnalysis.Checked = this.data.PerformCcfAnalysis;
-            this.adjustIndependentQ.Checked = this.data.AdjustIndependentQ;
-            this.iecSpuriousFailuresOnly.Checked = this.data.IecSpuriousFailuresOnly;
-            this.iecSpuriousIncludeDD.Checked = this.data.IecSpuriousIncludeDd;
-            this.iecDDFrequencyExclude.Checked = this.data.IecDdFrequencyExclude;
-            this.timeAtRiskApportion.Checked = this.data.TimeAtRiskApportion;
+            this.adjustIndependentQ.Checked = this.data.LinkFollow;
+            this.iecSpuriousFailuresOnly.Checked = this.data.LinkOpenNew;
+            this.iecSpuriousIncludeDD.Checked = this.data.LinkPreview;
+            this.iecDDFrequencyExclude.Checked = this.data.LinkUnderline;
+            this.timeAtRiskApportion.Checked = this.data.LinkHover;
             // The default and custom approximation buttons form a pair. Exactly one is checked,
             // and it follows CustomApproximationMethod.
             if (this.data.CustomApproximationMethod)
@@ -737,14 +737,14 @@ internal partial class ProjectForm : Form
             }
             // Integers and real numbers go through separate formatters so the text uses the
             // project's display format.
-            this.orderCutOff.Text = ValueConverter.FormatInteger(this.data.OrderCutOff);
-            this.rbdOrderCutOff.Text = ValueConverter.FormatInteger(this.data.RbdOrderCutOff);
-            this.unavailabilityCutOff.Text = ValueConverter.FormatNumber(this.data.UnavailabilityCutOff);
-            this.rbdQCutOff.Text = ValueConverter.FormatNumber(this.data.RbdQCutOff);
-            this.frequencyCutOff.Text = ValueConverter.FormatNumber(this.data.FrequencyCutOff);
-            this.frequencyFactor.Text = ValueConverter.FormatNumber(this.data.FrequencyFactor);
-            this.probabilityFactor.Text = ValueConverter.FormatNumber(this.data.ProbabilityFactor);
-            this.maximumSortedSets.Text = ValueConverter.FormatInteger(this.data.MaximumSortedSets);
+            this.orderCutOff.Text = ValueConverter.FormatInteger(this.data.GroupDepth);
+            this.rbdOrderCutOff.Text = ValueConverter.FormatInteger(this.data.OptionIndex);
+            this.unavailabilityCutOff.Text = ValueConverter.FormatNumber(this.data.LinkOffsetY);
+            this.rbdQCutOff.Text = ValueConverter.FormatNumber(this.data.OptionWeight);
+            this.frequencyCutOff.Text = ValueConverter.FormatNumber(this.data.LinkOffsetX);
+            this.frequencyFactor.Text = ValueConverter.FormatNumber(this.data.LinkRotation);
+            this.probabilityFactor.Text = ValueConverter.FormatNumber(this.data.LinkAlpha);
+            this.maximumSortedSets.Text = ValueConverter.FormatInteger(this.data.LinkTimeout);
             this.dormantFailureModelCombo.BeginUpdate();
             this.dormantFailureModelCombo.Items.Clear();
             // The same index-equals-enum-value rule applies to each list below.
@@ -776,7 +776,7 @@ internal partial class ProjectForm : Form
             {
                 this.sortSetsCombo.Items.Add(AnalysisState.SortKeyLabel((AnalysisState.ExpansionLevel)i));
             }
-            this.sortSetsCombo.SelectedIndex = (int)this.data.SortSets;
+            this.sortSetsCombo.SelectedIndex = (int)this.data.ExpansionLevel;
             this.sortSetsCombo.EndUpdate();
         }
         // Section 21 sets enabled states from the stored flags only. After the user toggles a box,
@@ -855,7 +855,7 @@ internal partial class ProjectForm : Form
             }
             // The maximum count of sorted sets only matters when some sort key other than None is
             // chosen.
-            if (this.data.SortSets == AnalysisState.ExpansionLevel.None)
+            if (this.data.ExpansionLevel == AnalysisState.ExpansionLevel.None)
             {
                 this.maximumSortedSets.Enabled = false;
                 this.maxSortedSetsLabel.Enabled = false;
@@ -899,10 +899,10 @@ internal partial class ProjectForm : Form
         {
             this.unspecifiedUnits.Checked = this.data.UnspecifiedUnits;
             this.timeDependentOn.Checked = this.data.TimeDependentOn;
-            this.importanceUseRare.Checked = this.data.ImportanceUseRare;
-            this.rbdftetLifetime.Text = ValueConverter.FormatNumber(this.data.Lifetime);
-            this.sensitivityPC.Text = ValueConverter.FormatNumber(this.data.SensitivityPercent);
-            this.noIntermediatePoints.Text = ValueConverter.FormatInteger(this.data.IntermediatePoints);
+            this.importanceUseRare.Checked = this.data.LinkInternal;
+            this.rbdftetLifetime.Text = ValueConverter.FormatNumber(this.data.Height);
+            this.sensitivityPC.Text = ValueConverter.FormatNumber(this.data.LinkScale);
+            this.noIntermediatePoints.Text = ValueConverter.FormatInteger(this.data.SearchLimit);
             this.unitFailureRateCombo.BeginUpdate();
             this.unitFailureRateCombo.Items.Clear();
             for (int i = 0; i < AnalysisState.CountRateUnits(); i++)
@@ -962,11 +962,11 @@ internal partial class ProjectForm : Form
         }
         if (section == 0 || section == 24)
         {
-            this.independentSampling.Checked = this.data.IndependentSampling;
-            this.generalizedDistribution.Checked = this.data.GeneralizedDistribution;
-            this.confidenceCorrelation.Checked = this.data.ConfidenceCorrelation;
-            this.noSimulations.Text = ValueConverter.FormatInteger(this.data.SimulationCount);
-            this.randomNumber.Text = ValueConverter.FormatInteger(this.data.RandomNumberSeed);
+            this.independentSampling.Checked = this.data.NodeEditOnDoubleClick;
+            this.generalizedDistribution.Checked = this.data.ReferenceResolved;
+            this.confidenceCorrelation.Checked = this.data.ReferenceBroken;
+            this.noSimulations.Text = ValueConverter.FormatInteger(this.data.SelectedIndex);
+            this.randomNumber.Text = ValueConverter.FormatInteger(this.data.FocusedIndex);
             this.lognormalPointCombo.BeginUpdate();
             this.lognormalPointCombo.Items.Clear();
             for (int i = 0; i < AnalysisState.CountAverageTypes(); i++)
@@ -1002,30 +1002,30 @@ internal partial class ProjectForm : Form
         }
         if (section == 0 || section == 26)
         {
-            this.setLifetimeToPhaseDur.Checked = this.data.SetLifetimeToPhaseDuration;
-            this.phaseUseAbsolute.Checked = this.data.PhaseUseAbsolute;
+            this.setLifetimeToPhaseDur.Checked = this.data.SnapToGrid;
+            this.phaseUseAbsolute.Checked = this.data.ResolveConflicts;
             // All ten phase rows are always filled, whatever the phase count. Section 27 then
             // greys out the rows beyond the count. The phase arrays must hold at least 10 entries.
-            this.phaseDisabled1.Checked = this.data.PhaseDisabled[0];
-            this.phaseDisabled2.Checked = this.data.PhaseDisabled[1];
-            this.phaseDisabled3.Checked = this.data.PhaseDisabled[2];
-            this.phaseDisabled4.Checked = this.data.PhaseDisabled[3];
-            this.phaseDisabled5.Checked = this.data.PhaseDisabled[4];
-            this.phaseDisabled6.Checked = this.data.PhaseDisabled[5];
-            this.phaseDisabled7.Checked = this.data.PhaseDisabled[6];
-            this.phaseDisabled8.Checked = this.data.PhaseDisabled[7];
-            this.phaseDisabled9.Checked = this.data.PhaseDisabled[8];
-            this.phaseDisabled10.Checked = this.data.PhaseDisabled[9];
-            this.phaseDuration1.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[0]);
-            this.phaseDuration2.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[1]);
-            this.phaseDuration3.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[2]);
-            this.phaseDuration4.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[3]);
-            this.phaseDuration5.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[4]);
-            this.phaseDuration6.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[5]);
-            this.phaseDuration7.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[6]);
-            this.phaseDuration8.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[7]);
-            this.phaseDuration9.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[8]);
-            this.phaseDuration10.Text = ValueConverter.FormatNumber(this.data.PhaseDurations[9]);
+            this.phaseDisabled1.Checked = this.data.IsFixed[0];
+            this.phaseDisabled2.Checked = this.data.IsFixed[1];
+            this.phaseDisabled3.Checked = this.data.IsFixed[2];
+            this.phaseDisabled4.Checked = this.data.IsFixed[3];
+            this.phaseDisabled5.Checked = this.data.IsFixed[4];
+            this.phaseDisabled6.Checked = this.data.IsFixed[5];
+            this.phaseDisabled7.Checked = this.data.IsFixed[6];
+            this.phaseDisabled8.Checked = this.data.IsFixed[7];
+            this.phaseDisabled9.Checked = this.data.IsFixed[8];
+            this.phaseDisabled10.Checked = this.data.IsFixed[9];
+            this.phaseDuration1.Text = ValueConverter.FormatNumber(this.data.GateWeights[0]);
+            this.phaseDuration2.Text = ValueConverter.FormatNumber(this.data.GateWeights[1]);
+            this.phaseDuration3.Text = ValueConverter.FormatNumber(this.data.GateWeights[2]);
+            this.phaseDuration4.Text = ValueConverter.FormatNumber(this.data.GateWeights[3]);
+            this.phaseDuration5.Text = ValueConverter.FormatNumber(this.data.GateWeights[4]);
+            this.phaseDuration6.Text = ValueConverter.FormatNumber(this.data.GateWeights[5]);
+            this.phaseDuration7.Text = ValueConverter.FormatNumber(this.data.GateWeights[6]);
+            this.phaseDuration8.Text = ValueConverter.FormatNumber(this.data.GateWeights[7]);
+            this.phaseDuration9.Text = ValueConverter.FormatNumber(this.data.GateWeights[8]);
+            this.phaseDuration10.Text = ValueConverter.FormatNumber(this.data.GateWeights[9]);
             this.noPhasesCombo.BeginUpdate();
             this.noPhasesCombo.Items.Clear();
             // Item i holds the text of i, running from 0 up to and including DefaultLineWidth.
@@ -1216,100 +1216,100 @@ internal partial class ProjectForm : Form
         }
         if (section == 0 || section == 28)
         {
-            this.deleteSelectionAndBelow.Checked = this.data.DeleteSelectionAndBelow;
-            this.disableDeletionDepChecks.Checked = this.data.DisableDeletionDependencyChecks;
-            this.disableIdenticalGENameChecks.Checked = this.data.DisableIdenticalGeNameChecks;
-            this.autoSetETBranchesNull.Checked = this.data.AutoSetEtBranchesNull;
-            this.checkETBranchProbCons.Checked = this.data.CheckEtBranchProbabilityConsistency;
-            this.applyStrictInitEnablerChecks.Checked = this.data.ApplyStrictInitiatorEnablerChecks;
-            this.includeSecondaryOnPaste.Checked = this.data.IncludeSecondaryOnPaste;
-            this.delimiterForCutSets.Text = this.data.CutSetDelimiter;
+            this.deleteSelectionAndBelow.Checked = this.data.SearchHistory;
+            this.disableDeletionDepChecks.Checked = this.data.SearchSuggest;
+            this.disableIdenticalGENameChecks.Checked = this.data.SearchAnchored;
+            this.autoSetETBranchesNull.Checked = this.data.NodeDropEnabled;
+            this.checkETBranchProbCons.Checked = this.data.LinkVisited;
+            this.applyStrictInitEnablerChecks.Checked = this.data.NodeSelectOnClick;
+            this.includeSecondaryOnPaste.Checked = this.data.IsTraceEnabled;
+            this.delimiterForCutSets.Text = this.data.Category2;
             this.defaultModelTypeCombo.BeginUpdate();
             this.defaultModelTypeCombo.Items.Clear();
             for (int i = 0; i < ReliabilityModel.GetModelTypeCount(); i++)
             {
                 this.defaultModelTypeCombo.Items.Add(ReliabilityModel.GetModelTypeLabel((ReliabilityModel.ModelType)i));
             }
-            this.defaultModelTypeCombo.SelectedIndex = (int)this.data.DefaultModelType;
+            this.defaultModelTypeCombo.SelectedIndex = (int)this.data.ModelType;
             this.defaultModelTypeCombo.EndUpdate();
             this.useRRF.Checked = this.data.UseRrf;
         }
         if (section == 0 || section == 29)
         {
-            this.libraryRenameBitmap.Checked = this.data.LibraryRenameBitmap;
-            this.libraryRenameBitmapType.Checked = this.data.LibraryRenameBitmapType;
-            this.libraryRenameCCF.Checked = this.data.LibraryRenameCcf;
-            this.libraryRenameCCFGroup.Checked = this.data.LibraryRenameCcfGroup;
-            this.libraryRenameConsequence.Checked = this.data.LibraryRenameConsequence;
-            this.libraryRenameGate.Checked = this.data.LibraryRenameGate;
-            this.libraryRenameGeneric.Checked = this.data.LibraryRenameGeneric;
-            this.libraryRenameGenericGroup.Checked = this.data.LibraryRenameGenericGroup;
-            this.libraryRenameMarkov.Checked = this.data.LibraryRenameMarkov;
-            this.libraryRenameMarkovGroup.Checked = this.data.LibraryRenameMarkovGroup;
-            this.libraryRenamePrimaryEvent.Checked = this.data.LibraryRenamePrimaryEvent;
-            this.libraryRenamePrimaryEventGroup.Checked = this.data.LibraryRenamePrimaryEventGroup;
-            this.libraryRenameWeibullSet.Checked = this.data.LibraryRenameWeibullSet;
-            this.libraryRenameWeibullSetType.Checked = this.data.LibraryRenameWeibullSetType;
-            this.libraryReplaceET.Checked = this.data.LibraryReplaceEt;
-            this.libraryTransferLabels.Checked = this.data.LibraryTransferLabels;
+            this.libraryRenameBitmap.Checked = this.data.AllowLibraryBitmaps;
+            this.libraryRenameBitmapType.Checked = this.data.AllowLibraryBitmapTypes;
+            this.libraryRenameCCF.Checked = this.data.AllowCcfModels;
+            this.libraryRenameCCFGroup.Checked = this.data.AllowCcfModelGroups;
+            this.libraryRenameConsequence.Checked = this.data.AllowConsequences;
+            this.libraryRenameGate.Checked = this.data.AllowGates;
+            this.libraryRenameGeneric.Checked = this.data.AllowFailureModels;
+            this.libraryRenameGenericGroup.Checked = this.data.AllowGenericDataGroups;
+            this.libraryRenameMarkov.Checked = this.data.AllowMarkovModels;
+            this.libraryRenameMarkovGroup.Checked = this.data.AllowMarkovModelGroups;
+            this.libraryRenamePrimaryEvent.Checked = this.data.AllowPrimaryEvents;
+            this.libraryRenamePrimaryEventGroup.Checked = this.data.AllowPrimaryEventGroups;
+            this.libraryRenameWeibullSet.Checked = this.data.AllowWeibullSets;
+            this.libraryRenameWeibullSetType.Checked = this.data.AllowWeibullSetTypes;
+            this.libraryReplaceET.Checked = this.data.AutoCreateTargets;
+            this.libraryTransferLabels.Checked = this.data.AllowRelinkAll;
         }
         if (section == 0 || section == 30)
         {
             TableDefinition table = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.Project);
             this.etBranchLineWeight.Minimum = (decimal)table.Fields[82].Minimum;
             this.etBranchLineWeight.Maximum = (decimal)table.Fields[82].Maximum;
-            this.etBranchLineWeight.Value = (decimal)this.data.EtBranchLineWeight;
+            this.etBranchLineWeight.Value = (decimal)this.data.ColumnWidth;
             this.etColumnLineWeight.Minimum = (decimal)table.Fields[81].Minimum;
             this.etColumnLineWeight.Maximum = (decimal)table.Fields[81].Maximum;
-            this.etColumnLineWeight.Value = (decimal)this.data.EtColumnLineWeight;
-            this.etShowBorders.Checked = this.data.EtShowBorders;
-            this.etShowBranchName.Checked = this.data.EtShowBranchName;
-            this.etShowBranchType.Checked = this.data.EtShowBranchType;
-            this.etShowColumnNames.Checked = this.data.EtShowColumnNames;
-            this.etShowColumnProbability.Checked = this.data.EtShowColumnProbability;
-            this.etShowGrid.Checked = this.data.EtShowGrid;
-            this.etShowPartialProbability.Checked = this.data.EtShowPartialProbability;
-            this.etShowProbabilityColumn.Checked = this.data.EtShowProbabilityColumn;
-            this.etShowProbabilityOnBranches.Checked = this.data.EtShowProbabilityOnBranches;
-            this.etShowTotalFrequency.Checked = this.data.EtShowTotalFrequency;
-            this.etDisablePaging.Checked = this.data.EtDisablePaging;
-            this.etUseTrueFalse.Checked = this.data.EtUseTrueFalse;
+            this.etColumnLineWeight.Value = (decimal)this.data.RowHeight;
+            this.etShowBorders.Checked = this.data.ImportEncrypted;
+            this.etShowBranchName.Checked = this.data.ImportComments;
+            this.etShowBranchType.Checked = this.data.ImportImages;
+            this.etShowColumnNames.Checked = this.data.ImportHidden;
+            this.etShowColumnProbability.Checked = this.data.ImportSelectedOnly;
+            this.etShowGrid.Checked = this.data.ExportHidden;
+            this.etShowPartialProbability.Checked = this.data.ImportHeaders;
+            this.etShowProbabilityColumn.Checked = this.data.OpenAfterExport;
+            this.etShowProbabilityOnBranches.Checked = this.data.ImportFooters;
+            this.etShowTotalFrequency.Checked = this.data.ImportCompressed;
+            this.etDisablePaging.Checked = this.data.ReplaceOnImport;
+            this.etUseTrueFalse.Checked = this.data.ImportMetadata;
         }
         if (section == 0 || section == 31)
         {
             // The PD phase rows are always filled for all ten phases. Section 32 greys out the
             // rows beyond PdPhaseCount.
-            this.pdPhaseCalculationOn.Checked = this.data.PdPhaseCalculationOn;
-            this.pdPhaseDisabled1.Checked = this.data.PdPhaseDisabled[0];
-            this.pdPhaseDisabled2.Checked = this.data.PdPhaseDisabled[1];
-            this.pdPhaseDisabled3.Checked = this.data.PdPhaseDisabled[2];
-            this.pdPhaseDisabled4.Checked = this.data.PdPhaseDisabled[3];
-            this.pdPhaseDisabled5.Checked = this.data.PdPhaseDisabled[4];
-            this.pdPhaseDisabled6.Checked = this.data.PdPhaseDisabled[5];
-            this.pdPhaseDisabled7.Checked = this.data.PdPhaseDisabled[6];
-            this.pdPhaseDisabled8.Checked = this.data.PdPhaseDisabled[7];
-            this.pdPhaseDisabled9.Checked = this.data.PdPhaseDisabled[8];
-            this.pdPhaseDisabled10.Checked = this.data.PdPhaseDisabled[9];
-            this.pdPhaseDuration1.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[0]);
-            this.pdPhaseDuration2.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[1]);
-            this.pdPhaseDuration3.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[2]);
-            this.pdPhaseDuration4.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[3]);
-            this.pdPhaseDuration5.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[4]);
-            this.pdPhaseDuration6.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[5]);
-            this.pdPhaseDuration7.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[6]);
-            this.pdPhaseDuration8.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[7]);
-            this.pdPhaseDuration9.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[8]);
-            this.pdPhaseDuration10.Text = ValueConverter.FormatNumber(this.data.PdPhaseDurations[9]);
-            this.pdPhaseTemp1.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[0]);
-            this.pdPhaseTemp2.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[1]);
-            this.pdPhaseTemp3.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[2]);
-            this.pdPhaseTemp4.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[3]);
-            this.pdPhaseTemp5.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[4]);
-            this.pdPhaseTemp6.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[5]);
-            this.pdPhaseTemp7.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[6]);
-            this.pdPhaseTemp8.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[7]);
-            this.pdPhaseTemp9.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[8]);
-            this.pdPhaseTemp10.Text = ValueConverter.FormatNumber(this.data.PdPhaseTemperatures[9]);
+            this.pdPhaseCalculationOn.Checked = this.data.ReportColor;
+            this.pdPhaseDisabled1.Checked = this.data.ReportColumnVisible[0];
+            this.pdPhaseDisabled2.Checked = this.data.ReportColumnVisible[1];
+            this.pdPhaseDisabled3.Checked = this.data.ReportColumnVisible[2];
+            this.pdPhaseDisabled4.Checked = this.data.ReportColumnVisible[3];
+            this.pdPhaseDisabled5.Checked = this.data.ReportColumnVisible[4];
+            this.pdPhaseDisabled6.Checked = this.data.ReportColumnVisible[5];
+            this.pdPhaseDisabled7.Checked = this.data.ReportColumnVisible[6];
+            this.pdPhaseDisabled8.Checked = this.data.ReportColumnVisible[7];
+            this.pdPhaseDisabled9.Checked = this.data.ReportColumnVisible[8];
+            this.pdPhaseDisabled10.Checked = this.data.ReportColumnVisible[9];
+            this.pdPhaseDuration1.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[0]);
+            this.pdPhaseDuration2.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[1]);
+            this.pdPhaseDuration3.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[2]);
+            this.pdPhaseDuration4.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[3]);
+            this.pdPhaseDuration5.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[4]);
+            this.pdPhaseDuration6.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[5]);
+            this.pdPhaseDuration7.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[6]);
+            this.pdPhaseDuration8.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[7]);
+            this.pdPhaseDuration9.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[8]);
+            this.pdPhaseDuration10.Text = ValueConverter.FormatNumber(this.data.ReportColumnWidths[9]);
+            this.pdPhaseTemp1.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[0]);
+            this.pdPhaseTemp2.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[1]);
+            this.pdPhaseTemp3.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[2]);
+            this.pdPhaseTemp4.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[3]);
+            this.pdPhaseTemp5.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[4]);
+            this.pdPhaseTemp6.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[5]);
+            this.pdPhaseTemp7.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[6]);
+            this.pdPhaseTemp8.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[7]);
+            this.pdPhaseTemp9.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[8]);
+            this.pdPhaseTemp10.Text = ValueConverter.FormatNumber(this.data.ReportRowHeights[9]);
             this.pdNoPhases.BeginUpdate();
             this.pdNoPhases.Items.Clear();
             // The PD phase count runs from 0 to 10, and the selected index equals the count.
@@ -1458,7 +1458,7 @@ internal partial class ProjectForm : Form
                 // The stored enum value is the registry position, so subtracting 230 gives the
                 // list index. A value of 232 selects index 2. A value outside 230 to 243 makes
                 // SelectedIndex throw.
-                comboBox2.SelectedIndex = (int)this.data.PdMilEnvironments[i] - 230;
+                comboBox2.SelectedIndex = (int)this.data.DurationKinds2[i] - 230;
                 comboBox2.EndUpdate();
             }
             for (int i = 0; i < 10; i++)
@@ -1513,7 +1513,7 @@ internal partial class ProjectForm : Form
                     LabelPair code = CodeRegistry.Codes[1746 + j];
                     comboBox3.Items.Add(code.Title);
                 }
-                comboBox3.SelectedIndex = (int)this.data.PdGjbEnvironments[i] - 1746;
+                comboBox3.SelectedIndex = (int)this.data.DurationKinds3[i] - 1746;
                 comboBox3.EndUpdate();
             }
             for (int i = 0; i < 10; i++)
@@ -1569,7 +1569,7 @@ internal partial class ProjectForm : Form
                     LabelPair code = CodeRegistry.Codes[758 + j];
                     comboBox4.Items.Add(code.Description);
                 }
-                comboBox4.SelectedIndex = (int)this.data.PdNonOperatingEnvironments[i] - 758;
+                comboBox4.SelectedIndex = (int)this.data.DurationKinds4[i] - 758;
                 comboBox4.EndUpdate();
             }
         }
@@ -2140,34 +2140,34 @@ internal partial class ProjectForm : Form
         }
         if (section == 0 || section == 33)
         {
-            this.pdSystemDescription.Text = this.data.PdSystemDescription;
+            this.pdSystemDescription.Text = this.data.ModelDescription;
             // MaxLength is set here, after Text, and again on every refresh of this section.
             this.pdSystemDescription.MaxLength = ProjectDataManager.MaxStringLength;
-            this.pdSystemId.Text = this.data.PdSystemId;
+            this.pdSystemId.Text = this.data.ModelName;
             this.pdSystemId.MaxLength = ProjectDataManager.DefaultWidth;
             // The system ID is forced to upper case when names are set to upper. This code sets
             // only Upper and never sets Normal, so turning the flag off does not undo it here.
-            if (this.data.SetNamesToUpper)
+            if (this.data.UseCustomPalette)
             {
                 this.pdSystemId.CharacterCasing = CharacterCasing.Upper;
             }
-            this.pdSystemRedundancy.Checked = this.data.PdSystemRedundancy;
-            this.pdDeratingOn.Checked = this.data.PdDeratingOn;
-            this.pdGJBPartsCount.Checked = this.data.PdGjbPartsCount;
-            this.pdDisableParamInheritanceOnPaste.Checked = this.data.PdDisableParameterInheritanceOnPaste;
-            this.pdAutoGenLCN.Checked = this.data.PdAutoGenerateLcn;
-            this.pdAutoGenPartNo.Checked = this.data.PdAutoGeneratePartNumber;
-            this.pdLifetime.Text = ValueConverter.FormatNumber(this.data.PdLifetime);
-            this.pdSystemBurninTime.Text = ValueConverter.FormatNumber(this.data.PdSystemBurnInTime);
-            this.pdSystemBurninTemp.Text = ValueConverter.FormatNumber(this.data.PdSystemBurnInTemperature);
-            this.pdTargetRate.Text = ValueConverter.FormatNumber(this.data.PdTargetRate);
+            this.pdSystemRedundancy.Checked = this.data.ReportShowHeader;
+            this.pdDeratingOn.Checked = this.data.ReportLandscape;
+            this.pdGJBPartsCount.Checked = this.data.ReportShowFooter;
+            this.pdDisableParamInheritanceOnPaste.Checked = this.data.ReportShowPageNumbers;
+            this.pdAutoGenLCN.Checked = this.data.SyncAutoResolve;
+            this.pdAutoGenPartNo.Checked = this.data.SyncManualResolve;
+            this.pdLifetime.Text = ValueConverter.FormatNumber(this.data.ReportMarginTop);
+            this.pdSystemBurninTime.Text = ValueConverter.FormatNumber(this.data.Mode);
+            this.pdSystemBurninTemp.Text = ValueConverter.FormatNumber(this.data.Dispersion);
+            this.pdTargetRate.Text = ValueConverter.FormatNumber(this.data.Probability);
             this.pdRateUnitCombo.BeginUpdate();
             this.pdRateUnitCombo.Items.Clear();
             for (int i = 0; i < AnalysisState.CountRateUnits(); i++)
             {
                 this.pdRateUnitCombo.Items.Add(AnalysisState.FailureRateDescription((AnalysisState.RateUnit)i));
             }
-            this.pdRateUnitCombo.SelectedIndex = (int)this.data.PdRateUnit;
+            this.pdRateUnitCombo.SelectedIndex = (int)this.data.RateUnit2;
             this.pdRateUnitCombo.EndUpdate();
             this.pdMttrUnitCombo.BeginUpdate();
             this.pdMttrUnitCombo.Items.Clear();
@@ -2175,7 +2175,7 @@ internal partial class ProjectForm : Form
             {
                 this.pdMttrUnitCombo.Items.Add(AnalysisState.TimeUnitDescription((AnalysisState.RateMode)i));
             }
-            this.pdMttrUnitCombo.SelectedIndex = (int)this.data.PdMttrUnit;
+            this.pdMttrUnitCombo.SelectedIndex = (int)this.data.RateMode2;
             this.pdMttrUnitCombo.EndUpdate();
             this.pdTelcordiaVersion.BeginUpdate();
             this.pdTelcordiaVersion.Items.Clear();
@@ -2184,7 +2184,7 @@ internal partial class ProjectForm : Form
             {
                 this.pdTelcordiaVersion.Items.Add(CodeRegistry.GetTelcordiaVersionName((CodeRegistry.RecordTypeKind)i));
             }
-            this.pdTelcordiaVersion.SelectedIndex = (int)this.data.PdTelcordiaVersion;
+            this.pdTelcordiaVersion.SelectedIndex = (int)this.data.RecordTypeKind;
             this.pdTelcordiaVersion.EndUpdate();
             this.pdMil217PlusVersion.BeginUpdate();
             this.pdMil217PlusVersion.Items.Clear();
@@ -2192,27 +2192,27 @@ internal partial class ProjectForm : Form
             {
                 this.pdMil217PlusVersion.Items.Add(CodeRegistry.GetMil217PlusVersionName((CodeRegistry.Mil217PlusVersion)i));
             }
-            this.pdMil217PlusVersion.SelectedIndex = (int)this.data.PdMil217PlusVersion;
+            this.pdMil217PlusVersion.SelectedIndex = (int)this.data.Mil217PlusVersion;
             this.pdMil217PlusVersion.EndUpdate();
         }
         if (section == 0 || section == 34)
         {
-            this.pdShowA.Checked = this.data.PdShowA;
-            this.pdShowAnalyst.Checked = this.data.PdShowAnalyst;
-            this.pdShowBlockPartNo.Checked = this.data.PdShowBlockPartNumber;
-            this.pdShowCategory.Checked = this.data.PdShowCategory;
-            this.pdShowComponentPartNo.Checked = this.data.PdShowComponentPartNumber;
-            this.pdShowContribution.Checked = this.data.PdShowContribution;
-            this.pdShowFYM.Checked = this.data.PdShowFym;
-            this.pdShowLCN.Checked = this.data.PdShowLcn;
-            this.pdShowMTTF.Checked = this.data.PdShowMttf;
-            this.pdShowMTTR.Checked = this.data.PdShowMttr;
-            this.pdShowQ.Checked = this.data.PdShowQ;
-            this.pdShowQuantity.Checked = this.data.PdShowQuantity;
-            this.pdShowRate.Checked = this.data.PdShowRate;
-            this.pdShowReferenceID.Checked = this.data.PdShowReferenceId;
-            this.pdShowRI.Checked = this.data.PdShowRi;
-            this.pdShowStandard.Checked = this.data.PdShowStandard;
+            this.pdShowA.Checked = this.data.SearchInReferences;
+            this.pdShowAnalyst.Checked = this.data.SearchInStrings;
+            this.pdShowBlockPartNo.Checked = this.data.SearchRegex;
+            this.pdShowCategory.Checked = this.data.SearchWholeWord;
+            this.pdShowComponentPartNo.Checked = this.data.SearchInFiles;
+            this.pdShowContribution.Checked = this.data.SearchInResources;
+            this.pdShowFYM.Checked = this.data.SearchInAssets;
+            this.pdShowLCN.Checked = this.data.SearchInFolders;
+            this.pdShowMTTF.Checked = this.data.SearchInTags;
+            this.pdShowMTTR.Checked = this.data.SearchInNotes;
+            this.pdShowQ.Checked = this.data.SearchInHistory;
+            this.pdShowQuantity.Checked = this.data.SearchInNames;
+            this.pdShowRate.Checked = this.data.SearchInValues;
+            this.pdShowReferenceID.Checked = this.data.SearchInComments;
+            this.pdShowRI.Checked = this.data.SearchInScripts;
+            this.pdShowStandard.Checked = this.data.SearchCaseSensitive;
         }
         if (section == 0 || section == 35)
         {
@@ -2228,81 +2228,81 @@ internal partial class ProjectForm : Form
             this.pdCusKeyword8.Text = CodeRegistry.Codes[227].Title;
             this.pdCusKeyword9.Text = CodeRegistry.Codes[228].Title;
             this.pdCusKeyword10.Text = CodeRegistry.Codes[229].Title;
-            this.pdCusDescr1.Text = this.data.PdCustomDescriptions[0];
-            this.pdCusDescr2.Text = this.data.PdCustomDescriptions[1];
-            this.pdCusDescr3.Text = this.data.PdCustomDescriptions[2];
-            this.pdCusDescr4.Text = this.data.PdCustomDescriptions[3];
-            this.pdCusDescr5.Text = this.data.PdCustomDescriptions[4];
-            this.pdCusDescr6.Text = this.data.PdCustomDescriptions[5];
-            this.pdCusDescr7.Text = this.data.PdCustomDescriptions[6];
-            this.pdCusDescr8.Text = this.data.PdCustomDescriptions[7];
-            this.pdCusDescr9.Text = this.data.PdCustomDescriptions[8];
-            this.pdCusDescr10.Text = this.data.PdCustomDescriptions[9];
-            this.pdCusRate1.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[0]);
-            this.pdCusRate2.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[1]);
-            this.pdCusRate3.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[2]);
-            this.pdCusRate4.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[3]);
-            this.pdCusRate5.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[4]);
-            this.pdCusRate6.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[5]);
-            this.pdCusRate7.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[6]);
-            this.pdCusRate8.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[7]);
-            this.pdCusRate9.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[8]);
-            this.pdCusRate10.Text = ValueConverter.FormatNumber(this.data.PdCustomRates[9]);
+            this.pdCusDescr1.Text = this.data.ReportLabels[0];
+            this.pdCusDescr2.Text = this.data.ReportLabels[1];
+            this.pdCusDescr3.Text = this.data.ReportLabels[2];
+            this.pdCusDescr4.Text = this.data.ReportLabels[3];
+            this.pdCusDescr5.Text = this.data.ReportLabels[4];
+            this.pdCusDescr6.Text = this.data.ReportLabels[5];
+            this.pdCusDescr7.Text = this.data.ReportLabels[6];
+            this.pdCusDescr8.Text = this.data.ReportLabels[7];
+            this.pdCusDescr9.Text = this.data.ReportLabels[8];
+            this.pdCusDescr10.Text = this.data.ReportLabels[9];
+            this.pdCusRate1.Text = ValueConverter.FormatNumber(this.data.Quantiles[0]);
+            this.pdCusRate2.Text = ValueConverter.FormatNumber(this.data.Quantiles[1]);
+            this.pdCusRate3.Text = ValueConverter.FormatNumber(this.data.Quantiles[2]);
+            this.pdCusRate4.Text = ValueConverter.FormatNumber(this.data.Quantiles[3]);
+            this.pdCusRate5.Text = ValueConverter.FormatNumber(this.data.Quantiles[4]);
+            this.pdCusRate6.Text = ValueConverter.FormatNumber(this.data.Quantiles[5]);
+            this.pdCusRate7.Text = ValueConverter.FormatNumber(this.data.Quantiles[6]);
+            this.pdCusRate8.Text = ValueConverter.FormatNumber(this.data.Quantiles[7]);
+            this.pdCusRate9.Text = ValueConverter.FormatNumber(this.data.Quantiles[8]);
+            this.pdCusRate10.Text = ValueConverter.FormatNumber(this.data.Quantiles[9]);
         }
         if (section == 0 || section == 40)
         {
             // The severity, occurrence and detection descriptions, the failure rates and the
             // detection probabilities each need at least 10 entries.
-            this.sevDes1.Text = this.data.SeverityDescriptions[0];
-            this.sevDes2.Text = this.data.SeverityDescriptions[1];
-            this.sevDes3.Text = this.data.SeverityDescriptions[2];
-            this.sevDes4.Text = this.data.SeverityDescriptions[3];
-            this.sevDes5.Text = this.data.SeverityDescriptions[4];
-            this.sevDes6.Text = this.data.SeverityDescriptions[5];
-            this.sevDes7.Text = this.data.SeverityDescriptions[6];
-            this.sevDes8.Text = this.data.SeverityDescriptions[7];
-            this.sevDes9.Text = this.data.SeverityDescriptions[8];
-            this.sevDes10.Text = this.data.SeverityDescriptions[9];
-            this.occDes1.Text = this.data.OccurrenceDescriptions[0];
-            this.occDes2.Text = this.data.OccurrenceDescriptions[1];
-            this.occDes3.Text = this.data.OccurrenceDescriptions[2];
-            this.occDes4.Text = this.data.OccurrenceDescriptions[3];
-            this.occDes5.Text = this.data.OccurrenceDescriptions[4];
-            this.occDes6.Text = this.data.OccurrenceDescriptions[5];
-            this.occDes7.Text = this.data.OccurrenceDescriptions[6];
-            this.occDes8.Text = this.data.OccurrenceDescriptions[7];
-            this.occDes9.Text = this.data.OccurrenceDescriptions[8];
-            this.occDes10.Text = this.data.OccurrenceDescriptions[9];
-            this.failureRate1.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[0]);
-            this.failureRate2.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[1]);
-            this.failureRate3.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[2]);
-            this.failureRate4.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[3]);
-            this.failureRate5.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[4]);
-            this.failureRate6.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[5]);
-            this.failureRate7.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[6]);
-            this.failureRate8.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[7]);
-            this.failureRate9.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[8]);
-            this.failureRate10.Text = ValueConverter.FormatNumber(this.data.OccurrenceFailureRates[9]);
-            this.detDes1.Text = this.data.DetectionDescriptions[0];
-            this.detDes2.Text = this.data.DetectionDescriptions[1];
-            this.detDes3.Text = this.data.DetectionDescriptions[2];
-            this.detDes4.Text = this.data.DetectionDescriptions[3];
-            this.detDes5.Text = this.data.DetectionDescriptions[4];
-            this.detDes6.Text = this.data.DetectionDescriptions[5];
-            this.detDes7.Text = this.data.DetectionDescriptions[6];
-            this.detDes8.Text = this.data.DetectionDescriptions[7];
-            this.detDes9.Text = this.data.DetectionDescriptions[8];
-            this.detDes10.Text = this.data.DetectionDescriptions[9];
-            this.detProb1.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[0]);
-            this.detProb2.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[1]);
-            this.detProb3.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[2]);
-            this.detProb4.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[3]);
-            this.detProb5.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[4]);
-            this.detProb6.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[5]);
-            this.detProb7.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[6]);
-            this.detProb8.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[7]);
-            this.detProb9.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[8]);
-            this.detProb10.Text = ValueConverter.FormatNumber(this.data.DetectionProbabilities[9]);
+            this.sevDes1.Text = this.data.SearchFields[0];
+            this.sevDes2.Text = this.data.SearchFields[1];
+            this.sevDes3.Text = this.data.SearchFields[2];
+            this.sevDes4.Text = this.data.SearchFields[3];
+            this.sevDes5.Text = this.data.SearchFields[4];
+            this.sevDes6.Text = this.data.SearchFields[5];
+            this.sevDes7.Text = this.data.SearchFields[6];
+            this.sevDes8.Text = this.data.SearchFields[7];
+            this.sevDes9.Text = this.data.SearchFields[8];
+            this.sevDes10.Text = this.data.SearchFields[9];
+            this.occDes1.Text = this.data.SearchFilters[0];
+            this.occDes2.Text = this.data.SearchFilters[1];
+            this.occDes3.Text = this.data.SearchFilters[2];
+            this.occDes4.Text = this.data.SearchFilters[3];
+            this.occDes5.Text = this.data.SearchFilters[4];
+            this.occDes6.Text = this.data.SearchFilters[5];
+            this.occDes7.Text = this.data.SearchFilters[6];
+            this.occDes8.Text = this.data.SearchFilters[7];
+            this.occDes9.Text = this.data.SearchFilters[8];
+            this.occDes10.Text = this.data.SearchFilters[9];
+            this.failureRate1.Text = ValueConverter.FormatNumber(this.data.SearchWeights[0]);
+            this.failureRate2.Text = ValueConverter.FormatNumber(this.data.SearchWeights[1]);
+            this.failureRate3.Text = ValueConverter.FormatNumber(this.data.SearchWeights[2]);
+            this.failureRate4.Text = ValueConverter.FormatNumber(this.data.SearchWeights[3]);
+            this.failureRate5.Text = ValueConverter.FormatNumber(this.data.SearchWeights[4]);
+            this.failureRate6.Text = ValueConverter.FormatNumber(this.data.SearchWeights[5]);
+            this.failureRate7.Text = ValueConverter.FormatNumber(this.data.SearchWeights[6]);
+            this.failureRate8.Text = ValueConverter.FormatNumber(this.data.SearchWeights[7]);
+            this.failureRate9.Text = ValueConverter.FormatNumber(this.data.SearchWeights[8]);
+            this.failureRate10.Text = ValueConverter.FormatNumber(this.data.SearchWeights[9]);
+            this.detDes1.Text = this.data.SearchSorts[0];
+            this.detDes2.Text = this.data.SearchSorts[1];
+            this.detDes3.Text = this.data.SearchSorts[2];
+            this.detDes4.Text = this.data.SearchSorts[3];
+            this.detDes5.Text = this.data.SearchSorts[4];
+            this.detDes6.Text = this.data.SearchSorts[5];
+            this.detDes7.Text = this.data.SearchSorts[6];
+            this.detDes8.Text = this.data.SearchSorts[7];
+            this.detDes9.Text = this.data.SearchSorts[8];
+            this.detDes10.Text = this.data.SearchSorts[9];
+            this.detProb1.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[0]);
+            this.detProb2.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[1]);
+            this.detProb3.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[2]);
+            this.detProb4.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[3]);
+            this.detProb5.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[4]);
+            this.detProb6.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[5]);
+            this.detProb7.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[6]);
+            this.detProb8.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[7]);
+            this.detProb9.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[8]);
+            this.detProb10.Text = ValueConverter.FormatNumber(this.data.SearchBoosts[9]);
         }
         // Section 41 creates the FMECA header rows instead of filling them. It adds new controls
         // and list entries on every call, so it must run only once per form. A second call would
@@ -2468,54 +2468,54 @@ internal partial class ProjectForm : Form
         //ViewTab
         if (section == 0 || section == 43)
         {
-            this.fmShowPartNumber.Checked = this.data.FmShowPartNumber;
-            this.fmShowLCN.Checked = this.data.FmShowLcn;
-            this.fmShowRefid.Checked = this.data.FmShowReferenceId;
-            this.fmShowAnalyst.Checked = this.data.FmShowAnalyst;
-            this.fmShowQuantity.Checked = this.data.FmShowQuantity;
-            this.fmShowFailureRate.Checked = this.data.FmShowFailureRate;
-            this.fmShowSeverity.Checked = this.data.FmShowSeverity;
-            this.fmShowApportionment.Checked = this.data.FmShowApportionment;
-            this.fmShowCriticality.Checked = this.data.FmShowCriticality;
-            this.fmShowRiskContribution.Checked = this.data.FmShowRiskContribution;
-            this.fmShowFunctionNet.Checked = this.data.FmShowFunctionNet;
-            this.fmShowFailureNet.Checked = this.data.FmShowFailureNet;
-            this.fmFunctionalFailureFMEA.Checked = this.data.FmFunctionalFailureFmea;
+            this.fmShowPartNumber.Checked = this.data.DisplayAnimated;
+            this.fmShowLCN.Checked = this.data.DisplayTransparent;
+            this.fmShowRefid.Checked = this.data.DisplayBordered;
+            this.fmShowAnalyst.Checked = this.data.DisplayShadowed;
+            this.fmShowQuantity.Checked = this.data.DisplayGlowing;
+            this.fmShowFailureRate.Checked = this.data.DisplayPulsing;
+            this.fmShowSeverity.Checked = this.data.DisplayBlinking;
+            this.fmShowApportionment.Checked = this.data.DisplayFlipped;
+            this.fmShowCriticality.Checked = this.data.DisplayMirrored;
+            this.fmShowRiskContribution.Checked = this.data.DisplayRotated;
+            this.fmShowFunctionNet.Checked = this.data.DisplayScaled;
+            this.fmShowFailureNet.Checked = this.data.DisplayClipped;
+            this.fmFunctionalFailureFMEA.Checked = this.data.DisplayCentered;
         }
         //GeneralTab
         if (section == 0 || section == 44)
         {
-            this.fmAllowBetaEffects.Checked = this.data.FmAllowBetaEffects;
-            this.fmAutoGenLCN.Checked = this.data.FmAutoGenerateLcn;
-            this.fmDefaultEffectsToSystem.Checked = this.data.FmDefaultEffectsToSystem;
-            this.fmBlockMethodSumModes.Checked = this.data.FmBlockMethodSumModes;
-            this.fmLifetime.Text = ValueConverter.FormatNumber(this.data.FmLifetime);
-            this.fmManuallySetSeverities.Checked = this.data.FmManuallySetSeverities;
+            this.fmAllowBetaEffects.Checked = this.data.SearchFuzzy;
+            this.fmAutoGenLCN.Checked = this.data.SearchStreamed;
+            this.fmDefaultEffectsToSystem.Checked = this.data.SearchAsync;
+            this.fmBlockMethodSumModes.Checked = this.data.SearchStemming;
+            this.fmLifetime.Text = ValueConverter.FormatNumber(this.data.SearchScoreMin);
+            this.fmManuallySetSeverities.Checked = this.data.SearchSynonyms;
             // Value is assigned here before the limits below are taken from field 10 of the FMECA
             // project table.
-            this.fmMinimumModeIDLength.Value = (decimal)this.data.FmMinimumModeIdLength;
+            this.fmMinimumModeIDLength.Value = (decimal)this.data.SearchPageSize;
             TableDefinition table = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.FmecaProject);
             this.fmMinimumModeIDLength.Minimum = (decimal)table.Fields[10].Minimum;
             this.fmMinimumModeIDLength.Maximum = (decimal)table.Fields[10].Maximum;
-            this.fmEnableApports.Checked = this.data.FmEnableApportionments;
-            this.fmRestrictApports.Checked = this.data.FmRestrictApportionments;
-            this.fmRiskTarget.Text = ValueConverter.FormatNumber(this.data.FmRiskTarget);
-            this.fmSystemDescription.Text = this.data.FmSystemDescription;
+            this.fmEnableApports.Checked = this.data.SearchCached;
+            this.fmRestrictApports.Checked = this.data.SearchPaged;
+            this.fmRiskTarget.Text = ValueConverter.FormatNumber(this.data.SearchScoreMax);
+            this.fmSystemDescription.Text = this.data.RootDescription;
             this.fmSystemDescription.MaxLength = ProjectDataManager.MaxStringLength;
-            this.fmSystemId.Text = this.data.FmSystemId;
+            this.fmSystemId.Text = this.data.RootBlockName;
             this.fmSystemId.MaxLength = ProjectDataManager.DefaultWidth;
-            if (this.data.SetNamesToUpper)
+            if (this.data.UseCustomPalette)
             {
                 this.fmSystemId.CharacterCasing = CharacterCasing.Upper;
             }
-            this.fmUseTextLevelCategories.Checked = this.data.FmUseTextLevelCategories;
+            this.fmUseTextLevelCategories.Checked = this.data.SearchRanked;
             this.fmRateUnitCombo.BeginUpdate();
             this.fmRateUnitCombo.Items.Clear();
             for (int i = 0; i < AnalysisState.CountRateUnits(); i++)
             {
                 this.fmRateUnitCombo.Items.Add(AnalysisState.FailureRateDescription((AnalysisState.RateUnit)i));
             }
-            this.fmRateUnitCombo.SelectedIndex = (int)this.data.FmRateUnit;
+            this.fmRateUnitCombo.SelectedIndex = (int)this.data.RateUnit3;
             this.fmRateUnitCombo.EndUpdate();
         }
         //GeneralTab
@@ -2535,16 +2535,16 @@ internal partial class ProjectForm : Form
         //RankTab
         if (section == 0 || section == 46)
         {
-            this.fmRankPreference.Checked = this.data.FmRankPreference;
+            this.fmRankPreference.Checked = this.data.SearchPhonetic;
         }
         //GeneralTab
         if (section == 0 || section == 50)
         {
-            this.allocationSystemDescription.Text = this.data.AllocationSystemDescription;
+            this.allocationSystemDescription.Text = this.data.SyncTargetName;
             this.allocationSystemDescription.MaxLength = ProjectDataManager.MaxStringLength;
-            this.allocationSystemId.Text = this.data.AllocationSystemId;
+            this.allocationSystemId.Text = this.data.SyncSourceName;
             this.allocationSystemId.MaxLength = ProjectDataManager.DefaultWidth;
-            if (this.data.SetNamesToUpper)
+            if (this.data.UseCustomPalette)
             {
                 this.allocationSystemId.CharacterCasing = CharacterCasing.Upper;
             }
@@ -2562,7 +2562,7 @@ internal partial class ProjectForm : Form
             {
                 this.allocationSystemPreferenceComboBox.Items.Add(AnalysisHelpers2.GetReliabilityMeasureName((AnalysisHelpers2.ReliabilityMeasure)i));
             }
-            this.allocationSystemPreferenceComboBox.SelectedIndex = (int)this.data.AllocationSystemPreference;
+            this.allocationSystemPreferenceComboBox.SelectedIndex = (int)this.data.ReliabilityMeasure;
             this.allocationSystemPreferenceComboBox.EndUpdate();
             this.allocationBlockPreferenceComboBox.BeginUpdate();
             this.allocationBlockPreferenceComboBox.Items.Clear();
@@ -2572,40 +2572,40 @@ internal partial class ProjectForm : Form
             }
             this.allocationBlockPreferenceComboBox.SelectedIndex = (int)this.data.AllocationBlockPreference;
             this.allocationBlockPreferenceComboBox.EndUpdate();
-            this.allocationReliabilityTarget.Text = ValueConverter.FormatNumber(this.data.AllocationReliabilityTarget);
-            this.allocationFailureRateTarget.Text = ValueConverter.FormatNumber(this.data.AllocationFailureRateTarget);
-            this.allocationMTTFTarget.Text = ValueConverter.FormatNumber(this.data.AllocationMttfTarget);
-            this.allocationExtendedGradingExponent.Text = ValueConverter.FormatNumber(this.data.AllocationExtendedGradingExponent);
-            this.allocationLifetimeTextBox.Text = ValueConverter.FormatNumber(this.data.AllocationLifetime);
+            this.allocationReliabilityTarget.Text = ValueConverter.FormatNumber(this.data.SyncScaleX);
+            this.allocationFailureRateTarget.Text = ValueConverter.FormatNumber(this.data.SyncScaleY);
+            this.allocationMTTFTarget.Text = ValueConverter.FormatNumber(this.data.SyncScaleZ);
+            this.allocationExtendedGradingExponent.Text = ValueConverter.FormatNumber(this.data.SyncTotal);
+            this.allocationLifetimeTextBox.Text = ValueConverter.FormatNumber(this.data.SyncScaleW);
             // Value throws when the stored count lies outside the limits the designer set on these
             // controls.
             this.allocationNoFactors.Value = this.data.AllocationFactorCount;
-            this.allocationFactor1TextBox.Text = this.data.AllocationFactors[0];
-            this.allocationFactor2TextBox.Text = this.data.AllocationFactors[1];
-            this.allocationFactor3TextBox.Text = this.data.AllocationFactors[2];
-            this.allocationFactor4TextBox.Text = this.data.AllocationFactors[3];
-            this.allocationFactor5TextBox.Text = this.data.AllocationFactors[4];
-            this.allocationFactor6TextBox.Text = this.data.AllocationFactors[5];
+            this.allocationFactor1TextBox.Text = this.data.SyncTags[0];
+            this.allocationFactor2TextBox.Text = this.data.SyncTags[1];
+            this.allocationFactor3TextBox.Text = this.data.SyncTags[2];
+            this.allocationFactor4TextBox.Text = this.data.SyncTags[3];
+            this.allocationFactor5TextBox.Text = this.data.SyncTags[4];
+            this.allocationFactor6TextBox.Text = this.data.SyncTags[5];
             this.allocationNoParameters.Value = this.data.AllocationParameterCount;
-            this.allocationParameter1TextBox.Text = this.data.AllocationParameters[0];
-            this.allocationParameter2TextBox.Text = this.data.AllocationParameters[1];
-            this.allocationParameter3TextBox.Text = this.data.AllocationParameters[2];
-            this.allocationParameter4TextBox.Text = this.data.AllocationParameters[3];
-            this.allocationParameter5TextBox.Text = this.data.AllocationParameters[4];
-            this.allocationParameter6TextBox.Text = this.data.AllocationParameters[5];
-            this.allocationParameterLimit1TextBox.Text = ValueConverter.FormatNumber(this.data.AllocationParameterLimits[0]);
-            this.allocationParameterLimit2TextBox.Text = ValueConverter.FormatNumber(this.data.AllocationParameterLimits[1]);
-            this.allocationParameterLimit3TextBox.Text = ValueConverter.FormatNumber(this.data.AllocationParameterLimits[2]);
-            this.allocationParameterLimit4TextBox.Text = ValueConverter.FormatNumber(this.data.AllocationParameterLimits[3]);
-            this.allocationParameterLimit5TextBox.Text = ValueConverter.FormatNumber(this.data.AllocationParameterLimits[4]);
-            this.allocationParameterLimit6TextBox.Text = ValueConverter.FormatNumber(this.data.AllocationParameterLimits[5]);
+            this.allocationParameter1TextBox.Text = this.data.SyncNames[0];
+            this.allocationParameter2TextBox.Text = this.data.SyncNames[1];
+            this.allocationParameter3TextBox.Text = this.data.SyncNames[2];
+            this.allocationParameter4TextBox.Text = this.data.SyncNames[3];
+            this.allocationParameter5TextBox.Text = this.data.SyncNames[4];
+            this.allocationParameter6TextBox.Text = this.data.SyncNames[5];
+            this.allocationParameterLimit1TextBox.Text = ValueConverter.FormatNumber(this.data.SyncValues[0]);
+            this.allocationParameterLimit2TextBox.Text = ValueConverter.FormatNumber(this.data.SyncValues[1]);
+            this.allocationParameterLimit3TextBox.Text = ValueConverter.FormatNumber(this.data.SyncValues[2]);
+            this.allocationParameterLimit4TextBox.Text = ValueConverter.FormatNumber(this.data.SyncValues[3]);
+            this.allocationParameterLimit5TextBox.Text = ValueConverter.FormatNumber(this.data.SyncValues[4]);
+            this.allocationParameterLimit6TextBox.Text = ValueConverter.FormatNumber(this.data.SyncValues[5]);
             this.allocationRateUnitCombo.BeginUpdate();
             this.allocationRateUnitCombo.Items.Clear();
             for (int i = 0; i < AnalysisState.CountRateUnits(); i++)
             {
                 this.allocationRateUnitCombo.Items.Add(AnalysisState.FailureRateDescription((AnalysisState.RateUnit)i));
             }
-            this.allocationRateUnitCombo.SelectedIndex = (int)this.data.AllocationRateUnit;
+            this.allocationRateUnitCombo.SelectedIndex = (int)this.data.RateUnit4;
             this.allocationRateUnitCombo.EndUpdate();
         }
         //GeneralTab
@@ -2613,21 +2613,21 @@ internal partial class ProjectForm : Form
         {
             // Exactly one target box is shown, and it matches the chosen system measure. A measure
             // outside these three leaves the label and the visibility as they were.
-            if (this.data.AllocationSystemPreference == AnalysisHelpers2.ReliabilityMeasure.Reliability)
+            if (this.data.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.Reliability)
             {
                 this.allocationTargetLabel.Text = Translator.Translate("Reliability target") + ":";
                 this.allocationReliabilityTarget.Visible = true;
                 this.allocationFailureRateTarget.Visible = false;
                 this.allocationMTTFTarget.Visible = false;
             }
-            else if (this.data.AllocationSystemPreference == AnalysisHelpers2.ReliabilityMeasure.FailureRate)
+            else if (this.data.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.FailureRate)
             {
                 this.allocationTargetLabel.Text = Translator.Translate("Failure rate target") + ":";
                 this.allocationReliabilityTarget.Visible = false;
                 this.allocationFailureRateTarget.Visible = true;
                 this.allocationMTTFTarget.Visible = false;
             }
-            else if (this.data.AllocationSystemPreference == AnalysisHelpers2.ReliabilityMeasure.Mttf)
+            else if (this.data.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.Mttf)
             {
                 this.allocationTargetLabel.Text = Translator.Translate("MTTF target") + ":";
                 this.allocationReliabilityTarget.Visible = false;
@@ -2765,95 +2765,95 @@ internal partial class ProjectForm : Form
         //ViewTab
         if (section == 0 || section == 53)
         {
-            this.allocationShowQuantity.Checked = this.data.AllocationShowQuantity;
-            this.allocationShowQuantityAllocation.Checked = this.data.AllocationShowQuantityAllocation;
-            this.allocationShowReliabilityAllocation.Checked = this.data.AllocationShowReliabilityAllocation;
-            this.allocationShowFailureRateAllocation.Checked = this.data.AllocationShowFailureRateAllocation;
-            this.allocationShowMttfAllocation.Checked = this.data.AllocationShowMttfAllocation;
+            this.allocationShowQuantity.Checked = this.data.SyncDenied;
+            this.allocationShowQuantityAllocation.Checked = this.data.SyncDeferred;
+            this.allocationShowReliabilityAllocation.Checked = this.data.SyncScheduled;
+            this.allocationShowFailureRateAllocation.Checked = this.data.SyncImmediate;
+            this.allocationShowMttfAllocation.Checked = this.data.SyncSilent;
         }
         if (section == 0 || section == 60)
         {
-            this.conCatDes1.Text = this.data.ConsequenceCategoryDescriptions[0];
-            this.conCatDes2.Text = this.data.ConsequenceCategoryDescriptions[1];
-            this.conCatDes3.Text = this.data.ConsequenceCategoryDescriptions[2];
-            this.conCatDes4.Text = this.data.ConsequenceCategoryDescriptions[3];
-            this.conCatDes5.Text = this.data.ConsequenceCategoryDescriptions[4];
-            this.conCatDes6.Text = this.data.ConsequenceCategoryDescriptions[5];
-            this.conCatDes7.Text = this.data.ConsequenceCategoryDescriptions[6];
-            this.conCatDes8.Text = this.data.ConsequenceCategoryDescriptions[7];
-            this.conCatDes9.Text = this.data.ConsequenceCategoryDescriptions[8];
-            this.conCatDes10.Text = this.data.ConsequenceCategoryDescriptions[9];
-            this.conWeightAlias1.Text = this.data.ConsequenceWeightAliases[0];
-            this.conWeightAlias2.Text = this.data.ConsequenceWeightAliases[1];
-            this.conWeightAlias3.Text = this.data.ConsequenceWeightAliases[2];
-            this.conWeightAlias4.Text = this.data.ConsequenceWeightAliases[3];
-            this.conWeightAlias5.Text = this.data.ConsequenceWeightAliases[4];
-            this.conWeightAlias6.Text = this.data.ConsequenceWeightAliases[5];
-            this.conWeightAlias7.Text = this.data.ConsequenceWeightAliases[6];
-            this.conWeightAlias8.Text = this.data.ConsequenceWeightAliases[7];
-            this.conWeightAlias9.Text = this.data.ConsequenceWeightAliases[8];
-            this.conWeightAlias10.Text = this.data.ConsequenceWeightAliases[9];
-            this.conCatShow1.Checked = this.data.ConsequenceCategoryShown[0];
-            this.conCatShow2.Checked = this.data.ConsequenceCategoryShown[1];
-            this.conCatShow3.Checked = this.data.ConsequenceCategoryShown[2];
-            this.conCatShow4.Checked = this.data.ConsequenceCategoryShown[3];
-            this.conCatShow5.Checked = this.data.ConsequenceCategoryShown[4];
-            this.conCatShow6.Checked = this.data.ConsequenceCategoryShown[5];
-            this.conCatShow7.Checked = this.data.ConsequenceCategoryShown[6];
-            this.conCatShow8.Checked = this.data.ConsequenceCategoryShown[7];
-            this.conCatShow9.Checked = this.data.ConsequenceCategoryShown[8];
-            this.conCatShow10.Checked = this.data.ConsequenceCategoryShown[9];
+            this.conCatDes1.Text = this.data.Names[0];
+            this.conCatDes2.Text = this.data.Names[1];
+            this.conCatDes3.Text = this.data.Names[2];
+            this.conCatDes4.Text = this.data.Names[3];
+            this.conCatDes5.Text = this.data.Names[4];
+            this.conCatDes6.Text = this.data.Names[5];
+            this.conCatDes7.Text = this.data.Names[6];
+            this.conCatDes8.Text = this.data.Names[7];
+            this.conCatDes9.Text = this.data.Names[8];
+            this.conCatDes10.Text = this.data.Names[9];
+            this.conWeightAlias1.Text = this.data.Descriptions[0];
+            this.conWeightAlias2.Text = this.data.Descriptions[1];
+            this.conWeightAlias3.Text = this.data.Descriptions[2];
+            this.conWeightAlias4.Text = this.data.Descriptions[3];
+            this.conWeightAlias5.Text = this.data.Descriptions[4];
+            this.conWeightAlias6.Text = this.data.Descriptions[5];
+            this.conWeightAlias7.Text = this.data.Descriptions[6];
+            this.conWeightAlias8.Text = this.data.Descriptions[7];
+            this.conWeightAlias9.Text = this.data.Descriptions[8];
+            this.conWeightAlias10.Text = this.data.Descriptions[9];
+            this.conCatShow1.Checked = this.data.ExportFlags[0];
+            this.conCatShow2.Checked = this.data.ExportFlags[1];
+            this.conCatShow3.Checked = this.data.ExportFlags[2];
+            this.conCatShow4.Checked = this.data.ExportFlags[3];
+            this.conCatShow5.Checked = this.data.ExportFlags[4];
+            this.conCatShow6.Checked = this.data.ExportFlags[5];
+            this.conCatShow7.Checked = this.data.ExportFlags[6];
+            this.conCatShow8.Checked = this.data.ExportFlags[7];
+            this.conCatShow9.Checked = this.data.ExportFlags[8];
+            this.conCatShow10.Checked = this.data.ExportFlags[9];
         }
         if (section == 0 || section == 61)
         {
-            this.eGroupCatDes1.Text = this.data.EventGroupCategoryDescriptions[0];
-            this.eGroupCatDes2.Text = this.data.EventGroupCategoryDescriptions[1];
-            this.eGroupCatDes3.Text = this.data.EventGroupCategoryDescriptions[2];
-            this.eGroupCatDes4.Text = this.data.EventGroupCategoryDescriptions[3];
-            this.eGroupCatDes5.Text = this.data.EventGroupCategoryDescriptions[4];
-            this.eGroupCatDes6.Text = this.data.EventGroupCategoryDescriptions[5];
-            this.eGroupCatDes7.Text = this.data.EventGroupCategoryDescriptions[6];
-            this.eGroupCatDes8.Text = this.data.EventGroupCategoryDescriptions[7];
-            this.eGroupCatDes9.Text = this.data.EventGroupCategoryDescriptions[8];
-            this.eGroupCatDes10.Text = this.data.EventGroupCategoryDescriptions[9];
+            this.eGroupCatDes1.Text = this.data.Tags[0];
+            this.eGroupCatDes2.Text = this.data.Tags[1];
+            this.eGroupCatDes3.Text = this.data.Tags[2];
+            this.eGroupCatDes4.Text = this.data.Tags[3];
+            this.eGroupCatDes5.Text = this.data.Tags[4];
+            this.eGroupCatDes6.Text = this.data.Tags[5];
+            this.eGroupCatDes7.Text = this.data.Tags[6];
+            this.eGroupCatDes8.Text = this.data.Tags[7];
+            this.eGroupCatDes9.Text = this.data.Tags[8];
+            this.eGroupCatDes10.Text = this.data.Tags[9];
         }
         if (section == 0 || section == 65)
         {
-            this.dataLinkAutoParts.Checked = this.data.DataLinkAutoParts;
-            this.dataLinkAutoModuleCopy.Checked = this.data.DataLinkAutoModuleCopy;
-            this.dataLinkAutoGenMod.Checked = this.data.DataLinkAutoGenerateModes;
-            this.dataLinkPDFMAddSubSystems.Checked = this.data.DataLinkPdFmAddSubsystems;
-            this.dataLinkPDFMAddComponents.Checked = this.data.DataLinkPdFmAddComponents;
-            this.dataLinkPDFMDeleteMissing.Checked = this.data.DataLinkPdFmDeleteMissing;
-            this.dataLinkPDAllocationAddSubSystems.Checked = this.data.DataLinkPdAllocationAddSubsystems;
-            this.dataLinkPDAllocationAddComponents.Checked = this.data.DataLinkPdAllocationAddComponents;
-            this.dataLinkPDAllocationDeleteMissing.Checked = this.data.DataLinkPdAllocationDeleteMissing;
-            this.dataLinkPDRBDIncludeComponents.Checked = this.data.DataLinkPdRbdIncludeComponents;
-            this.dataLinkFMRBDIncludeComponents.Checked = this.data.DataLinkFmRbdIncludeComponents;
-            this.dataLinkFMRBDIncludeModes.Checked = this.data.DataLinkFmRbdIncludeModes;
-            this.dataLinkFMRBDIncludeRootModes.Checked = this.data.DataLinkFmRbdIncludeRootModes;
-            this.datalinkTransferMTTR.Checked = this.data.DataLinkTransferMttr;
-            this.dataLinkFMAllocationIncludeComponents.Checked = this.data.DataLinkFmAllocationIncludeComponents;
-            this.dataLinkFMAllocationCopyDeleteMissing.Checked = this.data.DataLinkFmAllocationDeleteMissing;
+            this.dataLinkAutoParts.Checked = this.data.SyncHeadless;
+            this.dataLinkAutoModuleCopy.Checked = this.data.DeferValidation;
+            this.dataLinkAutoGenMod.Checked = this.data.AllowExport;
+            this.dataLinkPDFMAddSubSystems.Checked = this.data.IncludeNonPdEntries;
+            this.dataLinkPDFMAddComponents.Checked = this.data.IncludePdEntries;
+            this.dataLinkPDFMDeleteMissing.Checked = this.data.RebuildFailureModelIndex;
+            this.dataLinkPDAllocationAddSubSystems.Checked = this.data.IncludeFmEntries;
+            this.dataLinkPDAllocationAddComponents.Checked = this.data.IncludeAllocationEntries;
+            this.dataLinkPDAllocationDeleteMissing.Checked = this.data.RebuildAllocationIndex;
+            this.dataLinkPDRBDIncludeComponents.Checked = this.data.IncludeAll;
+            this.dataLinkFMRBDIncludeComponents.Checked = this.data.IncludeHidden;
+            this.dataLinkFMRBDIncludeModes.Checked = this.data.SyncLocked;
+            this.dataLinkFMRBDIncludeRootModes.Checked = this.data.IncludeModules;
+            this.datalinkTransferMTTR.Checked = this.data.SyncUpgrading;
+            this.dataLinkFMAllocationIncludeComponents.Checked = this.data.IncludeAllFmEntries;
+            this.dataLinkFMAllocationCopyDeleteMissing.Checked = this.data.RebuildFmAllocationIndex;
         }
         //GeneralTab
         if (section == 0 || section == 70)
         {
-            this.ssaSystemDescription.Text = this.data.SsaSystemDescription;
+            this.ssaSystemDescription.Text = this.data.SyncUserName;
             this.ssaSystemDescription.MaxLength = ProjectDataManager.MaxStringLength;
-            this.ssaSystemId.Text = this.data.SsaSystemId;
+            this.ssaSystemId.Text = this.data.SyncHostName;
             this.ssaSystemId.MaxLength = ProjectDataManager.DefaultWidth;
-            this.ssaLifetime.Text = ValueConverter.FormatNumber(this.data.SsaLifetime);
-            this.ssaEffectCatDes1.Text = this.data.SsaEffectCategoryDescriptions[0];
-            this.ssaEffectCatDes2.Text = this.data.SsaEffectCategoryDescriptions[1];
-            this.ssaEffectCatDes3.Text = this.data.SsaEffectCategoryDescriptions[2];
+            this.ssaLifetime.Text = ValueConverter.FormatNumber(this.data.SyncLatency);
+            this.ssaEffectCatDes1.Text = this.data.Categories[0];
+            this.ssaEffectCatDes2.Text = this.data.Categories[1];
+            this.ssaEffectCatDes3.Text = this.data.Categories[2];
         }
         if (section == 0 || section == 71)
         {
-            this.ssaRBDFTQTPreference.Checked = this.data.SsaRbdFtQtPreference;
-            this.ssaMarkovQTPreference.Checked = this.data.SsaMarkovQtPreference;
-            this.ssaComplianceColorCodingInTree.Checked = this.data.SsaComplianceColorCoding;
-            this.ssaDALColorCodingInTree.Checked = this.data.SsaDalColorCoding;
+            this.ssaRBDFTQTPreference.Checked = this.data.SyncLocalOnly;
+            this.ssaMarkovQTPreference.Checked = this.data.SyncOffline;
+            this.ssaComplianceColorCodingInTree.Checked = this.data.SyncOnline;
+            this.ssaDALColorCodingInTree.Checked = this.data.SyncMetered;
         }
         if (section == 0 || section == 72)
         {
@@ -2863,7 +2863,7 @@ internal partial class ProjectForm : Form
             {
                 this.ssaRateUnitCombo.Items.Add(AnalysisState.FailureRateDescription((AnalysisState.RateUnit)i));
             }
-            this.ssaRateUnitCombo.SelectedIndex = (int)this.data.SsaRateUnit;
+            this.ssaRateUnitCombo.SelectedIndex = (int)this.data.RateUnit5;
             this.ssaRateUnitCombo.EndUpdate();
         }
         //FunctionTab
@@ -3409,17 +3409,17 @@ internal partial class ProjectForm : Form
                 {
                     comboBox.Items.Add(RiskAssessment.GetImplementationLabel((RiskAssessment.ImplementationStatus)j));
                 }
-                comboBox.SelectedIndex = (int)this.data.FidesRuggedising[i];
+                comboBox.SelectedIndex = (int)this.data.Indices[i];
                 comboBox.EndUpdate();
             }
         }
 
         if (section == 0 || section == 92)
         {
-            this.fidesPiProcess.Text = ValueConverter.FormatNumber(this.data.FidesPiProcess);
-            this.fidesPiLF.Text = ValueConverter.FormatNumber(this.data.FidesPiLf);
-            this.fidesPiRFHF.Text = ValueConverter.FormatNumber(this.data.FidesPiRfHf);
-            this.fidesIncludeWearout.Checked = this.data.FidesIncludeWearout;
+            this.fidesPiProcess.Text = ValueConverter.FormatNumber(this.data.SyncRateX);
+            this.fidesPiLF.Text = ValueConverter.FormatNumber(this.data.SyncRateY);
+            this.fidesPiRFHF.Text = ValueConverter.FormatNumber(this.data.SyncRateZ);
+            this.fidesIncludeWearout.Checked = this.data.SyncEnabledAlt;
         }
         // Cleared only on normal exit. An exception part way through leaves the flag set.
         this.isLoaded = false;

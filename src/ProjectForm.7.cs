@@ -200,7 +200,7 @@ internal partial class ProjectForm : Form
         // because the index is cast directly.
         if (dormantFailureModelCombo.SelectedIndex >= 0)
         {
-            data.dormantFailureModel = (AnalysisState.ApproximationMethod2)dormantFailureModelCombo.SelectedIndex;
+            data.ApproximationMethod = (AnalysisState.ApproximationMethod2)dormantFailureModelCombo.SelectedIndex;
             PopulateControls(21);
         }
     }
@@ -210,7 +210,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
         if (sequentialFailureModelCombo.SelectedIndex >= 0)
         {
-            data.sequentialFailureModel = (AnalysisState.ApproximationMode)sequentialFailureModelCombo.SelectedIndex;
+            data.ApproximationMode = (AnalysisState.ApproximationMode)sequentialFailureModelCombo.SelectedIndex;
             PopulateControls(21);
         }
     }
@@ -244,7 +244,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
 		if(ccfAnalysisCombo.SelectedIndex >= 0)
 		{
-			data.ccfAnalysis = (AnalysisState.AggregationMethod)ccfAnalysisCombo.SelectedIndex;
+			data.AggregationMethod = (AnalysisState.AggregationMethod)ccfAnalysisCombo.SelectedIndex;
 		}
 	}
 
@@ -253,7 +253,7 @@ internal partial class ProjectForm : Form
 		if(isLoaded) return;
 		if(sortSetsCombo.SelectedIndex >= 0)
 		{
-			data.setSortingOption = (AnalysisState.ExpansionLevel)sortSetsCombo.SelectedIndex;
+			data.ExpansionLevel = (AnalysisState.ExpansionLevel)sortSetsCombo.SelectedIndex;
 			PopulateControls(21);
 		}
 	}
@@ -332,7 +332,7 @@ internal partial class ProjectForm : Form
 		if(isLoaded) return;
 		if(mttfCalculationCombo.SelectedIndex >= 0)
 		{
-			data.mttfCalculationMethod = (AnalysisState.RepairMode)mttfCalculationCombo.SelectedIndex;
+			data.RepairMode = (AnalysisState.RepairMode)mttfCalculationCombo.SelectedIndex;
 		}
 	}
 
@@ -341,7 +341,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
 		if(lognormalPointCombo.SelectedIndex >= 0)
 		{
-			data.lognormalPoint = (AnalysisState.AverageType)lognormalPointCombo.SelectedIndex;
+			data.AverageType = (AnalysisState.AverageType)lognormalPointCombo.SelectedIndex;
 		}
 	}
 	
@@ -350,7 +350,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
 		if(lognormalErrorCombo.SelectedIndex >= 0)
 		{
-			data.lognormalError = (AnalysisState.ConfidenceLevel)lognormalErrorCombo.SelectedIndex;
+			data.ConfidenceLevel = (AnalysisState.ConfidenceLevel)lognormalErrorCombo.SelectedIndex;
 		}		
 	}
 
@@ -359,7 +359,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
         if (resultsPercentileCombo.SelectedIndex >= 0)
 		{
-			data.percentilePoint = (AnalysisState.UncertaintyLevel)resultsPercentileCombo.SelectedIndex;
+			data.UncertaintyLevel = (AnalysisState.UncertaintyLevel)resultsPercentileCombo.SelectedIndex;
 		}		
 	}
 	
@@ -368,7 +368,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
 		if(resultsBoundsCombo.SelectedIndex >= 0)
 		{
-			data.resultsBounds = (AnalysisState.SidedMode)resultsBoundsCombo.SelectedIndex;
+			data.SidedMode = (AnalysisState.SidedMode)resultsBoundsCombo.SelectedIndex;
 		}		
 	}
 
@@ -399,7 +399,7 @@ internal partial class ProjectForm : Form
 		if(isLoaded) return;
 		if(defaultModelTypeCombo.SelectedIndex >= 0)
 		{
-			data.defaultModelType = (ReliabilityModel.ModelType)defaultModelTypeCombo.SelectedIndex;
+			data.ModelType = (ReliabilityModel.ModelType)defaultModelTypeCombo.SelectedIndex;
 		}				
 	}
 
@@ -458,7 +458,7 @@ internal partial class ProjectForm : Form
         // keeps the old standard. Moving to any other non-Custom standard always resets the
         // headers after a Yes/No confirmation. Switching into Custom, or reselecting the same
         // standard, just stores the value.
-        if (standard != data.fmStandard && data.fmStandard == FmeaFileTransfer.FmeaStandard.Custom)
+        if (standard != data.FmeaStandard && data.FmeaStandard == FmeaFileTransfer.FmeaStandard.Custom)
         {
             DialogResult result = MessageHelper.ShowMessage(Translator.Translate("Do you wish all field headers to be reset to their default values for the new standard you have chosen ?"), Translator.Translate("Query"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Cancel)
@@ -470,14 +470,14 @@ internal partial class ProjectForm : Form
             }
             // The standard is stored before SetDefaultLabels runs, so the defaults are taken from
             // the new standard.
-            data.fmStandard = standard;
+            data.FmeaStandard = standard;
             if (result == DialogResult.Yes)
             {
                 FmeaFileTransfer.SetDefaultLabels(data);
                 PopulateControls(42);
             }
         }
-        else if (standard != data.fmStandard && standard != FmeaFileTransfer.FmeaStandard.Custom)
+        else if (standard != data.FmeaStandard && standard != FmeaFileTransfer.FmeaStandard.Custom)
         {
             DialogResult result = MessageHelper.ShowMessage(Translator.Translate("Changing the standard will reset text field headers (for standards other than 'Custom'). Are you sure you wish to change the standard ?"), Translator.Translate("Query"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.No)
@@ -485,7 +485,7 @@ internal partial class ProjectForm : Form
                 PopulateControls(45);
                 return;
             }
-            data.fmStandard = standard;
+            data.FmeaStandard = standard;
             FmeaFileTransfer.SetDefaultLabels(data);
             PopulateControls(42);
             // Unlike the Custom branch, this path also refreshes section 46 and raises
@@ -493,7 +493,7 @@ internal partial class ProjectForm : Form
             PopulateControls(46);
             ChangeNotifier.NotifyChanged();
         }
-        else data.fmStandard = standard;
+        else data.FmeaStandard = standard;
     }
 
     private void allocationMethodComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -501,7 +501,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
         if (allocationMethodComboBox.SelectedIndex >= 0)
         {
-            data.method = (AnalysisHelpers2.AllocationMethod)allocationMethodComboBox.SelectedIndex;
+            data.AllocationMethod = (AnalysisHelpers2.AllocationMethod)allocationMethodComboBox.SelectedIndex;
             PopulateControls(52);
         }
     }
@@ -527,7 +527,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
         if (allocationSystemPreferenceComboBox.SelectedIndex >= 0)
         {
-            data.m_SystemPreference = (AnalysisHelpers2.ReliabilityMeasure)allocationSystemPreferenceComboBox.SelectedIndex;
+            data.ReliabilityMeasure = (AnalysisHelpers2.ReliabilityMeasure)allocationSystemPreferenceComboBox.SelectedIndex;
             PopulateControls(51);
         }
     }
@@ -537,7 +537,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
         if (allocationBlockPreferenceComboBox.SelectedIndex >= 0)
         {
-            data.m_BlockPreference = (AnalysisHelpers2.MttfOrFailureRate)allocationBlockPreferenceComboBox.SelectedIndex;
+            data.MttfOrFailureRate = (AnalysisHelpers2.MttfOrFailureRate)allocationBlockPreferenceComboBox.SelectedIndex;
         }
     }
     #endregion

@@ -1604,17 +1604,17 @@ internal class ProjectSourceHelper
             {
                 // Module views and active tables are restored from the opened project before the
                 // views are refreshed below.
-                ModuleLicense.SetActiveModule(model.ActiveModule, false);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, model.PredictionView);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, model.FmecaView);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, model.RbdView);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, model.FaultTreeView);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, model.EventTreeView);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, model.MarkovView);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, model.WeibullView);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, model.GrowthView);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, model.AllocationView);
-                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, model.SafetyView);
+                ModuleLicense.SetActiveModule(model.ModuleKind, false);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, model.ViewKind);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, model.ViewKind2);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, model.ViewKind3);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, model.ViewKind4);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, model.ViewKind5);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, model.ViewKind6);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, model.ViewKind8);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, model.ViewKind9);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, model.ViewKind7);
+                ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, model.ViewKind10);
                 ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Prediction, model.PredictionTable);
                 ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.FMECA, model.FmecaTable);
                 ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.RBD, model.RbdTable);

@@ -1921,7 +1921,7 @@ internal class RBDBlockForm : Form
 			FaultTreeModel currentProject = StartupManager.GetCurrentProject();
 			string text = currentProject.GetObjectCode(FaultTreeModel.ObjectType.FAILUREMODEL);
 			RuleGroup newModel = new RuleGroup(text);
-			newModel.Settings.Standard = currentProject.Standard;
+			newModel.Settings.FmeaStandard = currentProject.FmeaStandard;
 			if (this.block.Index != -1)
 			{
 				// The new model starts as a copy of the currently assigned one, but keeps its
@@ -2341,7 +2341,7 @@ internal class RBDBlockForm : Form
 			string text = "";
 			text = currentProject.GetObjectCodeVariant(FaultTreeModel.ObjectType.FAILUREMODEL, true);
 			RuleGroup newModel = new RuleGroup(text);
-			newModel.Settings.Standard = currentProject.Standard;
+			newModel.Settings.FmeaStandard = currentProject.FmeaStandard;
 			if (this.block.Index != -1)
 			{
 				string name = newModel.Name;

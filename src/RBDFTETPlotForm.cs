@@ -2176,7 +2176,7 @@ class RBDFTETPlotForm : Form
             {
                 this.ftConfidenceVariable.Items.Add(ChartPlotter.GetZendelorMeasureName(((ChartPlotter.ZendelorMeasureType)(num))));
             }
-            this.ftConfidenceVariable.SelectedIndex = ((int)(this.model.FtConfidenceMeasure));
+            this.ftConfidenceVariable.SelectedIndex = ((int)(this.model.ZendelorMeasureType));
             this.ftConfidenceVariable.EndUpdate();
         }
         if (((section == 0x0) || (section == 40)))
@@ -2228,7 +2228,7 @@ class RBDFTETPlotForm : Form
             {
                 this.etFNVariable.Items.Add(ChartPlotter.GetFrequencyMeasureName(((ChartPlotter.ChoiceSet190)(num))));
             }
-            this.etFNVariable.SelectedIndex = ((int)(this.model.EtFnMeasure));
+            this.etFNVariable.SelectedIndex = ((int)(this.model.ChoiceSet190));
             this.etFNVariable.EndUpdate();
         }
         if (((section == 0x0) || (section == 50)))
@@ -2785,9 +2785,9 @@ class RBDFTETPlotForm : Form
         {
             return;
         }
-        if ((this.ftConfidenceVariable.SelectedIndex >= 0) && (this.model.FtConfidenceMeasure != ((ChartPlotter.ZendelorMeasureType)(this.ftConfidenceVariable.SelectedIndex))))
+        if ((this.ftConfidenceVariable.SelectedIndex >= 0) && (this.model.ZendelorMeasureType != ((ChartPlotter.ZendelorMeasureType)(this.ftConfidenceVariable.SelectedIndex))))
         {
-            this.model.FtConfidenceMeasure = ((ChartPlotter.ZendelorMeasureType)(this.ftConfidenceVariable.SelectedIndex));
+            this.model.ZendelorMeasureType = ((ChartPlotter.ZendelorMeasureType)(this.ftConfidenceVariable.SelectedIndex));
             this.RefreshView(37);
         }
     }
@@ -2808,9 +2808,9 @@ class RBDFTETPlotForm : Form
         {
             return;
         }
-        if ((this.etFNVariable.SelectedIndex >= 0) && (this.model.EtFnMeasure != ((ChartPlotter.ChoiceSet190)(this.etFNVariable.SelectedIndex))))
+        if ((this.etFNVariable.SelectedIndex >= 0) && (this.model.ChoiceSet190 != ((ChartPlotter.ChoiceSet190)(this.etFNVariable.SelectedIndex))))
         {
-            this.model.EtFnMeasure = ((ChartPlotter.ChoiceSet190)(this.etFNVariable.SelectedIndex));
+            this.model.ChoiceSet190 = ((ChartPlotter.ChoiceSet190)(this.etFNVariable.SelectedIndex));
             this.RefreshView(37);
         }
     }

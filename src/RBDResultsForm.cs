@@ -428,11 +428,11 @@ class RBDResultsForm : Form
 					// sub-system. The level radios and the block list both follow this split.
 					if (selectedBlock.Depth == -1)
 					{
-						this.model.ResultsLevel = AnalysisState.SystemLevel.System;
+						this.model.SystemLevel = AnalysisState.SystemLevel.System;
 					}
 					else
 					{
-						this.model.ResultsLevel = AnalysisState.SystemLevel.SubSystem;
+						this.model.SystemLevel = AnalysisState.SystemLevel.SubSystem;
 					}
 				}
 				this.showCutSetImportance.Checked = this.model.ShowDetails;
@@ -457,7 +457,7 @@ class RBDResultsForm : Form
 					if (block.IsCollapsed && block.Row != -1)
 					{
 						ComponentRecord component = this.model.GetRbdBlock(block.Row);
-						if ((this.model.ResultsLevel == AnalysisState.SystemLevel.System && component.Depth == -1) || (this.model.ResultsLevel == AnalysisState.SystemLevel.SubSystem && component.Depth != -1))
+						if ((this.model.SystemLevel == AnalysisState.SystemLevel.System && component.Depth == -1) || (this.model.SystemLevel == AnalysisState.SystemLevel.SubSystem && component.Depth != -1))
 						{
 							ListViewItem listViewItem = new ListViewItem(component.Name);
 							listViewItem.SubItems.Add(component.Title);
@@ -873,7 +873,7 @@ class RBDResultsForm : Form
 			}
 			if (part == 0 || part == 4)
 			{
-				if (this.model.ResultsLevel == AnalysisState.SystemLevel.System)
+				if (this.model.SystemLevel == AnalysisState.SystemLevel.System)
 				{
 					this.systemSelection.Checked = true;
 				}
@@ -881,7 +881,7 @@ class RBDResultsForm : Form
 				{
 					this.systemSelection.Checked = false;
 				}
-				if (this.model.ResultsLevel == AnalysisState.SystemLevel.SubSystem)
+				if (this.model.SystemLevel == AnalysisState.SystemLevel.SubSystem)
 				{
 					this.subSystemSelection.Checked = true;
 				}
@@ -996,9 +996,9 @@ class RBDResultsForm : Form
 				}
 				level = AnalysisState.SystemLevel.SubSystem;
 			}
-			if (level != this.model.ResultsLevel)
+			if (level != this.model.SystemLevel)
 			{
-				this.model.ResultsLevel = level;
+				this.model.SystemLevel = level;
 				this.RefreshControls(1);
 				this.RefreshControls(2);
 				this.RefreshControls(3);
@@ -1208,7 +1208,7 @@ class RBDResultsForm : Form
 					{
 						text = Translator.Translate("Appearance results for") + " ";
 					}
-					if (this.model.ResultsLevel == AnalysisState.SystemLevel.System)
+					if (this.model.SystemLevel == AnalysisState.SystemLevel.System)
 					{
 						text = text + Translator.Translate("system") + " ";
 						if (this.model.MaxItems > -1 && this.model.MaxItems < this.model.RbdBlockCount())
@@ -1216,7 +1216,7 @@ class RBDResultsForm : Form
 							text += this.model.GetRbdBlock(this.model.MaxItems).Name;
 						}
 					}
-					else if (this.model.ResultsLevel == AnalysisState.SystemLevel.SubSystem)
+					else if (this.model.SystemLevel == AnalysisState.SystemLevel.SubSystem)
 					{
 						text = text + Translator.Translate("sub-system") + " ";
 						if (this.model.MaxItems > -1 && this.model.MaxItems < this.model.RbdBlockCount())

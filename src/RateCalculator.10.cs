@@ -4,9 +4,8 @@ using System.Collections.Generic;
 /// Computes failure rates and decides which parameter indices a block shows, using static shared
 /// state such as the chi-square table.
 /// </summary>
-internal class RateCalculator
+internal partial class RateCalculator
 {
-	private static int Environment;
 	
 	public static double Scale = 0;
 	

@@ -237,7 +237,7 @@ internal partial class ReliabilityCalculator
             // When bool_232 is set, the product above is discarded. The base rate comes from the
             // combined quality/type table, only the stress factor is applied, and the other four
             // slots are reset to 1.0 so the stored factors still multiply to the reported rate.
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 baseRate = LookupBaseFailureRate(qualityCode, componentType, voltageCode) * ScaleFactor;
                 // This recomputation gives the same result as the call above, because
@@ -364,7 +364,7 @@ internal partial class ReliabilityCalculator
     {
         // Under bool_232 every type reads stressCodeA with one shared scale, in which 0x8ae maps
         // to 0.1.
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             if (componentType == 0x6c4)
             {
@@ -713,7 +713,7 @@ internal partial class ReliabilityCalculator
         {
             return CollectMappedIds(0xda, itemCount, itemKeys, 760);
         }
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             // These reads discard their results and affect nothing below.
             FindIntValue(itemCount, itemKeys, itemReadings, 0, null, null, 761);
@@ -816,7 +816,7 @@ internal partial class ReliabilityCalculator
             // This is computed before the bool_232 early return but used only after it. A
             // ratedPower of 0 gives Infinity or NaN, which then reaches the range checks.
             double powerRatio = operatingPower / ratedPower;
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 return SuccessCode;
             }
@@ -1070,7 +1070,7 @@ internal partial class ReliabilityCalculator
         failureRate = (((((((((((baseRate * reliabilityFactor) * qualityFactor) * codeFactor) * powerFactor) * capacitanceFactor) * cycleCountFactor) * packageFactor) * currentStressFactor) * switchingFactor) * environmentFactor) * loadFactor) * quantity;
         // Under bool_232 only the base and quality factor are kept, and the other slots are reset
         // to 1.0 so the stored values still multiply to the rate.
-        if (StartupManager.GetCurrentProject().bool_232)
+        if (StartupManager.GetCurrentProject().ReportShowFooter)
         {
             baseRate = GetBaseFailureRate(qualityCode, hybridType, loadCode, environmentCode) * ScaleFactor;
             qualityFactor = GetQualityFactor(hybridType, qualityLevel);

@@ -7,7 +7,7 @@ internal partial class ReliabilityCalculator {
     /// any product that uses this factor.
     /// </summary>
     private static double GetQualityFactor(int style, int quality) {
-        if (!StartupManager.GetCurrentProject().bool_232) {
+        if (!StartupManager.GetCurrentProject().ReportShowFooter) {
             if (style == 1848) {
                 switch (quality) {
                 case 1774:
@@ -247,7 +247,7 @@ internal partial class ReliabilityCalculator {
     /// </summary>
     private static List<int> GetApplicableParameterIds(int count, int[] ids, Reading[] readings) {
         List<int> list = new List<int>();
-        if (!StartupManager.GetCurrentProject().bool_232) {
+        if (!StartupManager.GetCurrentProject().ReportShowFooter) {
             int style = ReliabilityCalculator.FindIntValue(count, ids, readings, 0, null, null, 790);
             if (style != 1848) {
                 list.Add(ReliabilityCalculator.IndexOfValue(count, ids, 793));
@@ -329,7 +329,7 @@ internal partial class ReliabilityCalculator {
             ReliabilityCalculator.ValidateHybridChild(partId, ref message);
             return ReliabilityCalculator.ErrorCode;
         }
-        if (StartupManager.GetCurrentProject().bool_232) {
+        if (StartupManager.GetCurrentProject().ReportShowFooter) {
             int style = ReliabilityCalculator.FindIntValue(count, ids, readings, parentCount, parentIds, parentReadings, 790);
             int application = ReliabilityCalculator.FindIntValue(count, ids, readings, parentCount, parentIds, parentReadings, 797);
             int relayType = ReliabilityCalculator.FindIntValue(count, ids, readings, parentCount, parentIds, parentReadings, 792);
@@ -632,7 +632,7 @@ internal partial class ReliabilityCalculator {
         // and the failure rate from the lines above, so the earlier writes matter only when the
         // flag is clear. The environment factor is recorded as 1.0 because it is folded into the
         // environment-indexed base rate.
-        if (StartupManager.GetCurrentProject().bool_232) {
+        if (StartupManager.GetCurrentProject().ReportShowFooter) {
             // GetBaseRateFactor's first entry, 0.27, equals the fixed base rate above, so the two
             // paths agree in the environment at index 0 when the flag-set path's environment
             // factor of 1.0 is taken into account.
@@ -969,7 +969,7 @@ internal partial class ReliabilityCalculator {
             // When the project flag is set, the detailed result from the lines above is discarded.
             // The base rate comes from the environment table, and every factor except quality is
             // recorded as 1.0 so that the stored factors still multiply out to the returned rate.
-            if (StartupManager.GetCurrentProject().bool_232) {
+            if (StartupManager.GetCurrentProject().ReportShowFooter) {
                 // GetOverloadFactor indexes a single 19-entry row through MapCodeToIndex, so the
                 // environment code must map to an index from 0 to 18.
                 baseRate = ReliabilityCalculator.GetOverloadFactor(environment) * ReliabilityCalculator.ScaleFactor;
@@ -1004,7 +1004,7 @@ internal partial class ReliabilityCalculator {
     /// switching the flag changes results for that code only. Unknown codes give 0.0.
     /// </summary>
     private static double GetCycleRateFactor(int quality) {
-        if (!StartupManager.GetCurrentProject().bool_232) {
+        if (!StartupManager.GetCurrentProject().ReportShowFooter) {
             switch (quality) {
             case 1778:
                 return 0.05;
@@ -1115,7 +1115,7 @@ internal partial class ReliabilityCalculator {
     private static List<int> GetStressParameterIds(int count, int[] ids, Reading[] readings) {
         List<int> list = new List<int>();
         if (ReliabilityCalculator.GetFlagAsInt() != 1) {
-            if (StartupManager.GetCurrentProject().bool_232) {
+            if (StartupManager.GetCurrentProject().ReportShowFooter) {
                 list.Add(ReliabilityCalculator.IndexOfValue(count, ids, 859));
                 list.Add(ReliabilityCalculator.IndexOfValue(count, ids, 861));
                 list.Add(ReliabilityCalculator.IndexOfValue(count, ids, 860));
@@ -1137,7 +1137,7 @@ internal partial class ReliabilityCalculator {
         if (ReliabilityCalculator.GetFlagAsInt() == 1) {
             return ReliabilityCalculator.SuccessCode;
         }
-        if (!StartupManager.GetCurrentProject().bool_232) {
+        if (!StartupManager.GetCurrentProject().ReportShowFooter) {
             double currentRatio = ReliabilityCalculator.FindDoubleValue(count, ids, readings, parentCount, parentIds, parentReadings, 370);
             double ambient = ReliabilityCalculator.FindDoubleValue(count, ids, readings, parentCount, parentIds, parentReadings, 5);
             double operatingValue = ReliabilityCalculator.FindDoubleValue(count, ids, readings, parentCount, parentIds, parentReadings, 54);

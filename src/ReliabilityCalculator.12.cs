@@ -60,7 +60,7 @@ internal partial class ReliabilityCalculator
 		failureRate = (double)(baseRate * environmentFactor * qualityFactor * currentFactor * auxiliaryFactor * quantity);
 		// Under bool_232 the environment, current and auxiliary factors are recorded as 1.0 so the
 		// stored breakdown still multiplies out to failureRate.
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			baseRate = ReliabilityCalculator.GetBaseLossTable(environment, technology) * ReliabilityCalculator.ScaleFactor;
 			qualityFactor = ReliabilityCalculator.GetRatingFactor(quality);
@@ -91,7 +91,7 @@ internal partial class ReliabilityCalculator
 	/// </summary>
 	private static double GetRatingFactor(int quality)
 	{
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			int selected = quality;
 			switch (selected)
@@ -183,7 +183,7 @@ internal partial class ReliabilityCalculator
 	private static List<int> GetCurrentModeParameterIds(int count, int[] keys, Reading[] readings)
 	{
 		List<int> list = new List<int>();
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			list.Add(ReliabilityCalculator.IndexOfValue(count, keys, 793));
 			list.Add(ReliabilityCalculator.IndexOfValue(count, keys, 805));
@@ -415,7 +415,7 @@ internal partial class ReliabilityCalculator
 			failureRate = (double)(baseRate * environmentFactor * qualityFactor * currentFactor * voltageFactor * quantity);
 			// bool_232 replaces the table result with the per-environment coefficient and keeps
 			// only the quality factor and quantity.
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				baseRate = ReliabilityCalculator.GetLossCoefficient(environment) * ReliabilityCalculator.ScaleFactor;
 				qualityFactor = ReliabilityCalculator.GetDutyFactor(quality);
@@ -452,7 +452,7 @@ internal partial class ReliabilityCalculator
 	/// </summary>
 	private static double GetDutyFactor(int quality)
 	{
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			int selected = quality;
 			if (selected != 1778 && selected != 1779)
@@ -609,7 +609,7 @@ internal partial class ReliabilityCalculator
 		List<int> list = new List<int>();
 		if (ReliabilityCalculator.GetFlagAsInt() != 1)
 		{
-			if (!StartupManager.GetCurrentProject().bool_232)
+			if (!StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				int stressMode = ReliabilityCalculator.FindIntValue(count, keys, readings, 0, null, null, 872);
 				if (stressMode != 2027)
@@ -648,7 +648,7 @@ internal partial class ReliabilityCalculator
 		}
 		else
 		{
-			if (!StartupManager.GetCurrentProject().bool_232)
+			if (!StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				double appliedVoltage = ReliabilityCalculator.FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 865);
 				double ratedForwardCurrent = ReliabilityCalculator.FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 867);
@@ -750,7 +750,7 @@ internal partial class ReliabilityCalculator
 		ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 228, qualityFactor);
 		ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 231, environmentFactor);
 		failureRate = (double)(baseRate * environmentFactor * qualityFactor * (double)quantity);
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			baseRate = ReliabilityCalculator.GetPowerCoefficient(environment) * ReliabilityCalculator.ScaleFactor;
 			qualityFactor = ReliabilityCalculator.GetPulseFactor2(quality);
@@ -814,7 +814,7 @@ internal partial class ReliabilityCalculator
 	private static List<int> GetTertiaryParameterIds(int count, int[] keys, Reading[] readings)
 	{
 		List<int> list = new List<int>();
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			list.Add(ReliabilityCalculator.IndexOfValue(count, keys, 370));
 			list.Add(ReliabilityCalculator.IndexOfValue(count, keys, 852));
@@ -909,7 +909,7 @@ internal partial class ReliabilityCalculator
 			ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 228, qualityFactor);
 			ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 231, environmentFactor);
 			failureRate = (double)(baseRate * environmentFactor * qualityFactor * (double)quantity);
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				baseRate = ReliabilityCalculator.GetDerateCoefficient(environment) * ReliabilityCalculator.ScaleFactor;
 				qualityFactor = ReliabilityCalculator.GetPulseDutyFactor(quality);
@@ -941,7 +941,7 @@ internal partial class ReliabilityCalculator
 	/// </summary>
 	private static double GetPulseDutyFactor(int quality)
 	{
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			int selected = quality;
 			if (selected != 1778 && selected != 1779)
@@ -998,7 +998,7 @@ internal partial class ReliabilityCalculator
 		List<int> list = new List<int>();
 		if (ReliabilityCalculator.GetFlagAsInt() != 1)
 		{
-			if (!StartupManager.GetCurrentProject().bool_232)
+			if (!StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				int stressMode = ReliabilityCalculator.FindIntValue(count, keys, readings, 0, null, null, 871);
 				if (stressMode != 2025)
@@ -1034,7 +1034,7 @@ internal partial class ReliabilityCalculator
 		}
 		else
 		{
-			if (!StartupManager.GetCurrentProject().bool_232)
+			if (!StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				int stressMode = ReliabilityCalculator.FindIntValue(count, keys, readings, parentCount, parentKeys, parentReadings, 871);
 				ReliabilityCalculator.FindIntValue(count, keys, readings, parentCount, parentKeys, parentReadings, 864);
@@ -1142,7 +1142,7 @@ internal partial class ReliabilityCalculator
 			ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 231, environmentFactor);
 			ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 253, clampFactor);
 			failureRate = (double)(baseRate * environmentFactor * qualityFactor * clampFactor * (double)quantity);
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				// This reuses GetDerateCoefficient, the same per-environment table as
 				// ComputeQuaternaryLoss.
@@ -1178,7 +1178,7 @@ internal partial class ReliabilityCalculator
 	/// </summary>
 	private static double GetPulseWidthFactor(int quality)
 	{
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			int selected = quality;
 			if (selected != 1777 && selected != 1778 && selected != 1779)
@@ -1274,7 +1274,7 @@ internal partial class ReliabilityCalculator
 		List<int> list = new List<int>();
 		if (ReliabilityCalculator.GetFlagAsInt() != 1)
 		{
-			if (!StartupManager.GetCurrentProject().bool_232)
+			if (!StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				int stressMode = ReliabilityCalculator.FindIntValue(count, keys, readings, 0, null, null, 878);
 				if (stressMode != 2037)
@@ -1307,7 +1307,7 @@ internal partial class ReliabilityCalculator
 		}
 		else
 		{
-			if (!StartupManager.GetCurrentProject().bool_232)
+			if (!StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				double startTemperature = ReliabilityCalculator.FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 869);
 				double maxTemperature = ReliabilityCalculator.FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 870);

@@ -87,7 +87,7 @@ internal partial class ReliabilityCalculator
 		// In simplified mode the table value already folds in the environment, so the environment
 		// factor is reported as 1.0 and left out of the rate. The full-mode results written above
 		// are overwritten, so these writes must come after them.
-		if (StartupManager.GetCurrentProject().bool_232)
+		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			baseRate = LookupTableValueA(environment, deviceType) * ScaleFactor;
 			qualityFactor = LookupDeratingFactor(quality);
@@ -112,7 +112,7 @@ internal partial class ReliabilityCalculator
 
 	private static double LookupDeratingFactor(int code)
 	{
-		if (!StartupManager.GetCurrentProject().bool_232)
+		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			switch (code)
 			{
@@ -294,7 +294,7 @@ internal partial class ReliabilityCalculator
 			rate = baseRate * environmentFactor * qualityFactor * packageFactor * voltageStressFactor * rangeFactor * profileFactor * (double)quantity;
 			// In simplified mode the table rate replaces the base and every stress factor, and
 			// only quality and quantity still apply.
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				baseRate = LookupResistanceTable(environment, deviceType, profileValue3) * ScaleFactor;
 				qualityFactor = LookupTimeFactor(quality);
@@ -345,7 +345,7 @@ internal partial class ReliabilityCalculator
 
 	private static double LookupTimeFactor(int code)
 	{
-		if (!StartupManager.GetCurrentProject().bool_232)
+		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			switch (code)
 			{
@@ -478,7 +478,7 @@ internal partial class ReliabilityCalculator
 		// chosen device type or profile are listed.
 		if (GetFlagAsInt() != 1)
 		{
-			if (!StartupManager.GetCurrentProject().bool_232)
+			if (!StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				int deviceType = FindIntValue(parameterCount, parameterIds, readings, 0, null, null, 846);
 				int profileType = FindIntValue(parameterCount, parameterIds, readings, 0, null, null, 850);
@@ -521,7 +521,7 @@ internal partial class ReliabilityCalculator
 		{
 			return SuccessCode;
 		}
-		if (!StartupManager.GetCurrentProject().bool_232)
+		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			double appliedVoltage = FindDoubleValue(inputCount, inputIds, inputReadings, defaultCount, defaultIds, defaultReadings, 849);
 			double ratedVoltage = FindDoubleValue(inputCount, inputIds, inputReadings, defaultCount, defaultIds, defaultReadings, 848);
@@ -788,7 +788,7 @@ internal partial class ReliabilityCalculator
 			// Example: a base of 0.01, an environment factor of 2, a quality factor of 0.5 and
 			// every other factor at 1 with quantity 4 gives 0.04 before ScaleFactor.
 			rate = baseRate * environmentFactor * qualityFactor * valueFactor * surgeFactor * mountingFactor * styleFactor * (double)quantity;
-			if (StartupManager.GetCurrentProject().bool_232)
+			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				baseRate = GetBaseRate(environment, deviceType, rateClass) * ScaleFactor;
 				qualityFactor = LookupEnvironmentFactor(deviceType, qualityA, qualityB, qualityC, qualityD, qualityE);
@@ -900,7 +900,7 @@ internal partial class ReliabilityCalculator
 	private static double LookupEnvironmentFactor(int deviceType, int qualityA, int qualityB, int qualityC, int qualityD, int qualityE)
 	{
 		int code = 0;
-		if (!StartupManager.GetCurrentProject().bool_232)
+		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			switch (deviceType)
 			{

@@ -338,7 +338,7 @@ internal partial class ReliabilityCalculator {
         // Style is read without parent readings, unlike in the validators.
         style = FindIntValue(count, keys, readings, 0, null, null, 777);
         if (GetFlagAsInt() != 1) {
-            if (!StartupManager.GetCurrentProject().bool_232) {
+            if (!StartupManager.GetCurrentProject().ReportShowFooter) {
                 if (style != 1809 && style != 1810) {
                     codes.Add(IndexOfValue(count, keys, 778));
                 }
@@ -463,7 +463,7 @@ internal partial class ReliabilityCalculator {
                     return ErrorCode;
                 }
             }
-            if (!StartupManager.GetCurrentProject().bool_232) {
+            if (!StartupManager.GetCurrentProject().ReportShowFooter) {
                 // Default window of 0 to 85 degC; it stays in force when a style matches but its
                 // class code matches none of the listed branches.
                 minimum = 0d;
@@ -620,7 +620,7 @@ internal partial class ReliabilityCalculator {
         // With bool_232 set the detailed result is overwritten: the base rate comes from the pin
         // table, only the quality factor remains, and the other stored factors are reset to 1 so
         // the factor list matches the product.
-        if (StartupManager.GetCurrentProject().bool_232) {
+        if (StartupManager.GetCurrentProject().ReportShowFooter) {
             baseRate = GetPinLookup(environment, insulation, pinLookupCode) * ScaleFactor;
             voltageFactor = GetVoltageFactor3(quality);
             SetValueForKey(factorCount, factorKeys, factors, 227, baseRate);
@@ -642,7 +642,7 @@ internal partial class ReliabilityCalculator {
     }
     private static double GetVoltageFactor3(int quality) {
         // Both branches return the same values for the same codes; unknown codes give 0.
-        if (!StartupManager.GetCurrentProject().bool_232) {
+        if (!StartupManager.GetCurrentProject().ReportShowFooter) {
             switch (quality) {
             case 1776:
                 return 0.2;
@@ -713,7 +713,7 @@ internal partial class ReliabilityCalculator {
     }
     private static System.Collections.Generic.List<int> GetAmbientCodes(int count, int[] keys, Reading[] readings) {
         System.Collections.Generic.List<int> codes = new System.Collections.Generic.List<int>();
-        if (!StartupManager.GetCurrentProject().bool_232) {
+        if (!StartupManager.GetCurrentProject().ReportShowFooter) {
             codes.Add(IndexOfValue(count, keys, 912));
         } else {
             codes.Add(IndexOfValue(count, keys, 808));
@@ -816,7 +816,7 @@ internal partial class ReliabilityCalculator {
         failureRate = baseRate * terminalFactor * baseFactor * quantity;
         // With bool_232 set the base rate comes from GetTableValue and the environment factor is
         // stored as 1, so it drops out of the product.
-        if (StartupManager.GetCurrentProject().bool_232) {
+        if (StartupManager.GetCurrentProject().ReportShowFooter) {
             baseRate = GetTableValue(environment, terminalType) * ScaleFactor;
             baseFactor = GetBaseFactor(quality);
             SetValueForKey(factorCount, factorKeys, factors, 227, baseRate);

@@ -25,7 +25,7 @@ internal partial class ReliabilityCalculator
 
         // The extra input is listed only when the project flag bool_232 is set. The list holds
         // positions within ids, found by IndexOfValue, not the ids themselves.
-        if (StartupManager.GetCurrentProject().bool_232)
+        if (StartupManager.GetCurrentProject().ReportShowFooter)
         {
             codes.Add(IndexOfValue(count, ids, 822));
         }
@@ -179,7 +179,7 @@ internal partial class ReliabilityCalculator
             // from GetStressTableValue, keyed by quality level and device type, and only the
             // environment factor is kept. The other factors are overwritten with 1 in the outputs,
             // and the last write to an output id wins.
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 var_double_Case_am_pie_for_Degrad_PiOutput = GetStressTableValue(var_int_Case_am_QualityLevel, var_int_Case_am_TypeOfDevice) * ScaleFactor;
                 var_Double_Case_am_Kl = GetQualityFactor2(var_int_Case_am_EEF);
@@ -243,7 +243,7 @@ internal partial class ReliabilityCalculator
     /// </summary>
     private static double GetQualityFactor2(int code)
     {
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             switch (code)
             {
@@ -420,7 +420,7 @@ internal partial class ReliabilityCalculator
              return CollectMappedIds(245, count, ids, 874);
         }
 
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             // Read with no extra readings, so only the part's own entries decide which inputs are
             // listed.
@@ -472,7 +472,7 @@ internal partial class ReliabilityCalculator
             return SuccessCode;
         }
 
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             int  var_int_TypeOfDevice = FindIntValue(count, ids, readings, extraCount, extraIds, extraReadings, 874);
 
@@ -635,7 +635,7 @@ internal partial class ReliabilityCalculator
 
             // With bool_232, the rate is replaced by a table value keyed by quality level, times
             // the environment factor. The remaining outputs are set to 1.
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 var_Double_Case_cur_lambda_b = GetPowerTableValue(var_int_Case_cur_QualityLevel) * ScaleFactor;
                 var_double_Case_cur_Pie_E = GetAlternateQualityFactor(var_int_Case_cur_EEF);
@@ -682,7 +682,7 @@ internal partial class ReliabilityCalculator
     /// </summary>
     private static double GetAlternateQualityFactor(int code)
     {
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             switch (code)
             {
@@ -779,7 +779,7 @@ internal partial class ReliabilityCalculator
             return CollectMappedIds(241, count, ids, 0);
         }
 
-        if (StartupManager.GetCurrentProject().bool_232)
+        if (StartupManager.GetCurrentProject().ReportShowFooter)
         {
             codes.Add(IndexOfValue(count, ids, 863));
             codes.Add(IndexOfValue(count, ids, 856));
@@ -805,7 +805,7 @@ internal partial class ReliabilityCalculator
         var_double_Case_cur_Initial = FindDoubleValue(count, ids, readings, extraCount, extraIds, extraReadings, 852);
         var_double_Case_cur_OperatingTemp = FindDoubleValue(count, ids, readings, extraCount, extraIds, extraReadings, 862);
 
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             if (var_double_Case_cur_ForwardPower > 8)
             {
@@ -929,7 +929,7 @@ internal partial class ReliabilityCalculator
     /// </summary>
     private static double GetFrequencyFactor2(int code)
     {
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             switch (code)
             {
@@ -1105,7 +1105,7 @@ internal partial class ReliabilityCalculator
         var_double_Case_mic_Frequency = FindDoubleValue(count, ids, readings, extraCount, extraIds, extraReadings, 905);
 
 
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             if (var_int_Case_mic_Medium == 2098)
             {

@@ -98,7 +98,7 @@ internal partial class ReliabilityCalculator
 
         // Parts-count path. Only upper limits are tested here, so zero or negative counts pass.
         // Part types and bit types not listed fall through to SuccessCode.
-        if (StartupManager.GetCurrentProject().bool_232 && GetFlagAsInt() != 1)
+        if (StartupManager.GetCurrentProject().ReportShowFooter && GetFlagAsInt() != 1)
         {
             if (partType == 234)
             {
@@ -603,7 +603,7 @@ internal partial class ReliabilityCalculator
             // With bool_232 set, the detailed result just computed is overwritten. Only a fixed
             // die factor and the environment factor are used, and the die and package entries are
             // reported as 1.
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 baseRate = GetFixedFactor(dieCode) * ScaleFactor;
                 environmentFactor = GetEnvironmentFactor(environmentCode);
@@ -640,7 +640,7 @@ internal partial class ReliabilityCalculator
     /// </summary>
     private static double GetEnvironmentFactor(int environmentCode)
     {
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             switch (environmentCode)
             {
@@ -720,7 +720,7 @@ internal partial class ReliabilityCalculator
         }
 
         List<int> indices = new List<int>();
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             // Passing 0 and null here means there are no default readings to fall back on for this
             // lookup.

@@ -10,7 +10,7 @@ internal partial class ReliabilityCalculator
     if (ReliabilityCalculator.GetFlagAsInt() == 1)
       return ReliabilityCalculator.SuccessCode;
     // The stress and temperature range check applies only when bool_232 is off.
-    if (!StartupManager.GetCurrentProject().bool_232)
+    if (!StartupManager.GetCurrentProject().ReportShowFooter)
     {
       int stressType = ReliabilityCalculator.FindIntValue(count, keys, readings, parentCount, parentKeys, parentReadings, 883);
       double temperatureS = ReliabilityCalculator.FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 869);
@@ -169,7 +169,7 @@ internal partial class ReliabilityCalculator
       // When bool_232 is set, every value computed above is overwritten. The rate becomes a
       // per-environment table value times the quality factor, and the other factor keys are
       // reported as 1.0 so the stored breakdown still multiplies out to the rate.
-      if (StartupManager.GetCurrentProject().bool_232)
+      if (StartupManager.GetCurrentProject().ReportShowFooter)
       {
         double partRate = ReliabilityCalculator.GetResistorFactor(environment, style, familyCode, typeCode, construction) * ReliabilityCalculator.ScaleFactor;
         double partQuality = ReliabilityCalculator.GetPackagingFactor(style, quality, chipQuality);
@@ -228,7 +228,7 @@ internal partial class ReliabilityCalculator
   /// </summary>
   private static double GetPackagingFactor(int style, int quality, int chipQuality)
   {
-    if (!StartupManager.GetCurrentProject().bool_232)
+    if (!StartupManager.GetCurrentProject().ReportShowFooter)
     {
       if (style == 1829)
       {
@@ -408,7 +408,7 @@ internal partial class ReliabilityCalculator
     List<int> list = new List<int>();
     if (ReliabilityCalculator.GetFlagAsInt() != 1)
     {
-      if (!StartupManager.GetCurrentProject().bool_232)
+      if (!StartupManager.GetCurrentProject().ReportShowFooter)
       {
         int style = ReliabilityCalculator.FindIntValue(count, keys, readings, 0, (int[]) null, (Reading[]) null, 783);
         if (style != 1829)
@@ -1026,7 +1026,7 @@ internal partial class ReliabilityCalculator
     failureRate = scaledRate * environmentFactor * qualityFactor * powerFactor * deviceFactor * (double) quantity;
     // Under bool_232 the rate is replaced by an environment and device table times the quality
     // factor. The other factors are reported as 1.0.
-    if (StartupManager.GetCurrentProject().bool_232)
+    if (StartupManager.GetCurrentProject().ReportShowFooter)
     {
       scaledRate = ReliabilityCalculator.GetBaseRateTable(environment, deviceType) * ReliabilityCalculator.ScaleFactor;
       qualityFactor = ReliabilityCalculator.GetPiFactor(quality);
@@ -1093,7 +1093,7 @@ internal partial class ReliabilityCalculator
     List<int> list = new List<int>();
     // Without bool_232, power and frequency are listed only for type 2095, whose fixed base rate
     // ignores them.
-    if (!StartupManager.GetCurrentProject().bool_232)
+    if (!StartupManager.GetCurrentProject().ReportShowFooter)
     {
       if (ReliabilityCalculator.FindIntValue(count, keys, readings, 0, (int[]) null, (Reading[]) null, 892) == 2095)
       {

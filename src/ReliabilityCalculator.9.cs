@@ -180,7 +180,7 @@ internal partial class ReliabilityCalculator
             // comes from the per-environment table, only the quality factor is kept, and the other
             // reported factors are overwritten with 1.0 so the stored values match the reduced
             // product.
-            if (StartupManager.GetCurrentProject().bool_232)
+            if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 // LookupEmissionTable already varies by environment, so the environment factor is
                 // not applied again in this branch and is reported as 1.0.
@@ -249,7 +249,7 @@ internal partial class ReliabilityCalculator
     {
         // When the project flag is set, one shared quality table is used for every part type.
         // Otherwise the table depends on the part type.
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             if (partType == 1802)
             {
@@ -596,7 +596,7 @@ internal partial class ReliabilityCalculator
         // of from the rules below.
         if (ReliabilityCalculator.GetFlagAsInt() != 1)
         {
-            if (!StartupManager.GetCurrentProject().bool_232)
+            if (!StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 int partType = ReliabilityCalculator.FindIntValue(count, ids, readings, 0, null, null, 768);
                 // When the project flag is off, fields are listed according to the part type that
@@ -643,7 +643,7 @@ internal partial class ReliabilityCalculator
         // The power-ratio range checks and the quality check apply only when the project flag is
         // off, matching the calculation, which uses the curves only then. The environment checks
         // below apply in both cases.
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             double powerRatio = operatingPower / ratedPower;
             if (partType == 1802)
@@ -1157,7 +1157,7 @@ internal partial class ReliabilityCalculator
         // With the project flag set, the rate from the type and environment factors is discarded.
         // It is replaced by the combined table value times the quality factor, with the
         // environment factor reported as 1.0.
-        if (StartupManager.GetCurrentProject().bool_232)
+        if (StartupManager.GetCurrentProject().ReportShowFooter)
         {
             // An unlisted type makes LookupCrankcaseTable return 0.0, which gives a failure rate
             // of 0.0.
@@ -1190,7 +1190,7 @@ internal partial class ReliabilityCalculator
     {
         // Both branches hold identical tables, so the project flag does not change this factor.
         // Codes 1778, 1779, 1781 and 1782 give 0.0.
-        if (!StartupManager.GetCurrentProject().bool_232)
+        if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
             int value = quality;
             switch (value)

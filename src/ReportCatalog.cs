@@ -1192,12 +1192,12 @@ internal class ReportCatalog
             // category.
             if (definition.Title.Contains("GJB"))
             {
-                model.Standard = FmeaFileTransfer.FmeaStandard.Gjb1391;
+                model.FmeaStandard = FmeaFileTransfer.FmeaStandard.Gjb1391;
                 FmeaFileTransfer.SetDefaultLabels(model);
             }
             else if (definition.Category.Contains("Design-Process"))
             {
-                model.Standard = FmeaFileTransfer.FmeaStandard.DesignFmea;
+                model.FmeaStandard = FmeaFileTransfer.FmeaStandard.DesignFmea;
                 FmeaFileTransfer.SetDefaultLabels(model);
             }
             if (definition.Mode == Layer.LayerMode.Off &&
@@ -1566,12 +1566,12 @@ internal class ReportCatalog
             Layer definition = (Layer)definitions[i];
             if (definition.Title.Contains("GJB"))
             {
-                model.Standard = FmeaFileTransfer.FmeaStandard.Gjb1391;
+                model.FmeaStandard = FmeaFileTransfer.FmeaStandard.Gjb1391;
                 FmeaFileTransfer.SetDefaultLabels(model);
             }
             else if (definition.Category.Contains("Design-Process"))
             {
-                model.Standard = FmeaFileTransfer.FmeaStandard.DesignFmea;
+                model.FmeaStandard = FmeaFileTransfer.FmeaStandard.DesignFmea;
                 FmeaFileTransfer.SetDefaultLabels(model);
             }
             if (definition.Mode == Layer.LayerMode.Off &&
@@ -1972,12 +1972,12 @@ internal class ReportCatalog
             Layer definition = (Layer)definitions[i];
             if (definition.Title.Contains("GJB"))
             {
-                model.Standard = FmeaFileTransfer.FmeaStandard.Gjb1391;
+                model.FmeaStandard = FmeaFileTransfer.FmeaStandard.Gjb1391;
                 FmeaFileTransfer.SetDefaultLabels(model);
             }
             else if (definition.Category.Contains("Design-Process"))
             {
-                model.Standard = FmeaFileTransfer.FmeaStandard.DesignFmea;
+                model.FmeaStandard = FmeaFileTransfer.FmeaStandard.DesignFmea;
                 FmeaFileTransfer.SetDefaultLabels(model);
             }
             if (definition.Mode == Layer.LayerMode.Off &&

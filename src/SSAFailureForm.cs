@@ -1591,7 +1591,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 				// Without a licence at this level, or with the local-library setting, the local
 				// parts library is opened; otherwise a user login is needed first. Nothing is
 				// fetched if either fails.
-				if (ModuleLicense.GetLicenseLevel1() == LicenseLevel.None || StartupSettings.Settings.enterpriseUseLocalPartsLibrary)
+				if (ModuleLicense.GetLicenseLevel1() == ModuleLicense.LicenseLevel.None || StartupSettings.Settings.enterpriseUseLocalPartsLibrary)
 				{
 					flag = PartsLibrary.OpenConnection();
 				}

@@ -49,27 +49,27 @@ internal class StartupManager
 				// the project. The field suffixes do not follow module order (Weibull uses 7,
 				// Reliability Growth 8, Reliability Allocation 6), so keep each pairing as
 				// written.
-				ModuleLicense.SetActiveModule(StartupManager.currentProject.enum275_0, false);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.enum276_0);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.enum276_1);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.enum276_2);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.enum276_3);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.enum276_4);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.enum276_5);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.enum276_7);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.enum276_8);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.enum276_6);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.enum276_9);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.enum58_0);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.enum58_1);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.enum58_2);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.enum58_3);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.enum58_4);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.enum58_5);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.enum58_7);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.enum58_8);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.enum58_6);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.enum58_9);
+				ModuleLicense.SetActiveModule(StartupManager.currentProject.ModuleKind, false);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.ViewKind);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.ViewKind2);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.ViewKind3);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.ViewKind4);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.ViewKind5);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.ViewKind6);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.ViewKind8);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.ViewKind9);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.ViewKind7);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.ViewKind10);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
 				// Navigation comes after the saved views are applied so that the module and view
 				// chosen by the link override them.
 				StartupManager.NavigateToLink(StartupManager.currentProject, link);
@@ -82,27 +82,27 @@ internal class StartupManager
 			ProjectFile.CatalogKind lastKind = ProjectFile.smethod_5(StartupSettings.Settings.lastProjectFileName);
 			if (ProjectFile.smethod_2(StartupManager.currentProject, StartupSettings.Settings.lastProjectFileName, lastKind, true, null))
 			{
-				ModuleLicense.SetActiveModule(StartupManager.currentProject.enum275_0, false);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.enum276_0);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.enum276_1);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.enum276_2);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.enum276_3);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.enum276_4);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.enum276_5);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.enum276_7);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.enum276_8);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.enum276_6);
-				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.enum276_9);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.enum58_0);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.enum58_1);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.enum58_2);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.enum58_3);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.enum58_4);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.enum58_5);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.enum58_7);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.enum58_8);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.enum58_6);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.enum58_9);
+				ModuleLicense.SetActiveModule(StartupManager.currentProject.ModuleKind, false);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.ViewKind);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.ViewKind2);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.ViewKind3);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.ViewKind4);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.ViewKind5);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.ViewKind6);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.ViewKind8);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.ViewKind9);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.ViewKind7);
+				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.ViewKind10);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
+				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
 			}
 		}
 		// Each remembered library first gets a fresh "LibraryN" entry and is then loaded into it.

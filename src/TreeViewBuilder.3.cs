@@ -211,7 +211,7 @@ partial class TreeViewBuilder
       // Exactly one module is active, so only that module's sections are built. The fault tree,
       // event tree and RBD branches are exceptions, because some sections are shared between
       // modules.
-      if (activeModule == ModuleLicense.ModuleKind.Reliability_Prediction)
+      if (activeModule == ModuleLicense.ModuleKind.Prediction)
       {
         if (project.ServiceNode == null || rebuild)
         {

@@ -1122,7 +1122,7 @@ internal partial class TreeViewBuilder
                 text += ":";
             }
             text = text + Translator.Translate("FR=") + ValueConverter.FormatNumberWithSettings(model.Frequency, true);
-            text = text + " " + AnalysisState.RateUnitLabel(model.enum149_1);
+            text = text + " " + AnalysisState.RateUnitLabel(model.RateUnit2);
         }
         if (model.SearchInTags && model.Frequency != 0.0 && model == StartupManager.GetCurrentProject())
         {
@@ -1131,7 +1131,7 @@ internal partial class TreeViewBuilder
                 text += ":";
             }
             text = text + Translator.Translate("MTTF=") + ValueConverter.FormatNumberWithSettings(model.ReportLineHeight, true);
-            text = text + " " + AnalysisState.TimeBaseLabel(model.enum149_1);
+            text = text + " " + AnalysisState.TimeBaseLabel(model.RateUnit2);
         }
         if (model.SearchInNotes && model == StartupManager.GetCurrentProject())
         {
@@ -1140,7 +1140,7 @@ internal partial class TreeViewBuilder
                 text += ":";
             }
             text = text + Translator.Translate("MTTR=") + ValueConverter.FormatNumberWithSettings(model.ReportRowGap, true);
-            text = text + " " + AnalysisState.TimeUnitLabel(model.enum150_1);
+            text = text + " " + AnalysisState.TimeUnitLabel(model.RateMode2);
         }
         if (model.SearchInHistory && model == StartupManager.GetCurrentProject())
         {
@@ -1176,7 +1176,7 @@ internal partial class TreeViewBuilder
     public static string BuildTargetSummary(string label, FaultTreeModel model)
     {
         string text = label;
-        if (model.enum247_0 == AnalysisHelpers2.ReliabilityMeasure.Reliability && model == StartupManager.GetCurrentProject())
+        if (model.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.Reliability && model == StartupManager.GetCurrentProject())
         {
             if (text.Length > 0)
             {
@@ -1184,23 +1184,23 @@ internal partial class TreeViewBuilder
             }
             text = text + Translator.Translate("Reliability target") + "=" + ValueConverter.FormatNumber(model.SyncScaleX);
         }
-        else if (model.enum247_0 == AnalysisHelpers2.ReliabilityMeasure.FailureRate && model == StartupManager.GetCurrentProject())
+        else if (model.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.FailureRate && model == StartupManager.GetCurrentProject())
         {
             if (text.Length > 0)
             {
                 text += ":";
             }
             text = text + Translator.Translate("Failure rate target") + "=" + ValueConverter.FormatNumber(model.SyncScaleY);
-            text = text + " " + AnalysisState.RateUnitLabel(model.enum149_3);
+            text = text + " " + AnalysisState.RateUnitLabel(model.RateUnit4);
         }
-        else if (model.enum247_0 == AnalysisHelpers2.ReliabilityMeasure.Mttf && model == StartupManager.GetCurrentProject())
+        else if (model.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.Mttf && model == StartupManager.GetCurrentProject())
         {
             if (text.Length > 0)
             {
                 text += ":";
             }
             text = text + Translator.Translate("MTTF target") + "=" + ValueConverter.FormatNumber(model.SyncScaleZ);
-            text = text + " " + AnalysisState.TimeBaseLabel(model.enum149_3);
+            text = text + " " + AnalysisState.TimeBaseLabel(model.RateUnit4);
         }
         return text;
     }

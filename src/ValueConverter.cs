@@ -200,46 +200,46 @@ internal class ValueConverter
 		{
 			result = Convert.ToString(value);
 		}
-		else if (project.FormatMode == ValueConverter.NumberFormatMode.Exponent)
+		else if (project.NumberFormatMode == ValueConverter.NumberFormatMode.Exponent)
 		{
-			if (project.Precision == ValueConverter.DigitPrecision.Digits2)
+			if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits2)
 			{
 				result = value.ToString("0.0E+0");
 			}
-			else if (project.Precision == ValueConverter.DigitPrecision.Digits3)
+			else if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits3)
 			{
 				result = value.ToString("0.00E+0");
 			}
-			else if (project.Precision == ValueConverter.DigitPrecision.Digits4)
+			else if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits4)
 			{
 				result = value.ToString("0.000E+0");
 			}
-			else if (project.Precision == ValueConverter.DigitPrecision.Digits6)
+			else if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits6)
 			{
 				result = value.ToString("0.00000E+0");
 			}
-			else if (project.Precision == ValueConverter.DigitPrecision.Digits9)
+			else if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits9)
 			{
 				result = value.ToString("0.00000000E+0");
 			}
 		}
-		else if (project.Precision == ValueConverter.DigitPrecision.Digits2)
+		else if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits2)
 		{
 			result = value.ToString("G2");
 		}
-		else if (project.Precision == ValueConverter.DigitPrecision.Digits3)
+		else if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits3)
 		{
 			result = value.ToString("G3");
 		}
-		else if (project.Precision == ValueConverter.DigitPrecision.Digits4)
+		else if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits4)
 		{
 			result = value.ToString("G4");
 		}
-		else if (project.Precision == ValueConverter.DigitPrecision.Digits6)
+		else if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits6)
 		{
 			result = value.ToString("G6");
 		}
-		else if (project.Precision == ValueConverter.DigitPrecision.Digits9)
+		else if (project.DigitPrecision == ValueConverter.DigitPrecision.Digits9)
 		{
 			result = value.ToString("G9");
 		}

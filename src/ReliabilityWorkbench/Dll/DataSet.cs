@@ -364,7 +364,7 @@ namespace ReliabilityWorkbench.Dll
 	        // The enterprise project and catalogue are captured here because SaveTablesToProject
 	        // overwrites the model. EnterpriseCheckin puts them back from these fields.
 	        project = model.Project;
-	        catalogKind = model.CatalogKind;
+	        catalogKind = model.ProjectCatalogKind;
 	        for (int i = 0; i < this.tables.Count; i++)
 	        {
 	            this.tables[i].ClearRows();
@@ -386,7 +386,7 @@ namespace ReliabilityWorkbench.Dll
 	            return false;
 	        }
 	        FaultTreeModel model = StartupManager.GetCurrentProject();
-	        ModuleLicense.SetActiveModule(model.ActiveModule, false);
+	        ModuleLicense.SetActiveModule(model.ModuleKind, false);
 	        this.SaveTablesToProject(model, useIndicesForForeignKeys);
 	        bool result = ProjectFile.Save(model, fileName, null);
 	        model.ResetState();
@@ -595,10 +595,10 @@ namespace ReliabilityWorkbench.Dll
                 }
             }
             FaultTreeModel model = StartupManager.GetCurrentProject();
-            ModuleLicense.SetActiveModule(model.ActiveModule, false);
+            ModuleLicense.SetActiveModule(model.ModuleKind, false);
             this.SaveTablesToProject(model, useIndicesForForeignKeys);
             model.Project = this.project;
-            model.CatalogKind = this.catalogKind;
+            model.ProjectCatalogKind = this.catalogKind;
             bool result = EnterpriseProjectService.CheckinProjectById(mainForm, model, description, newVersion, this.isEvaluation);
             model.ResetState();
             return result;
