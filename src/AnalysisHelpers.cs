@@ -806,7 +806,7 @@ internal class AnalysisHelpers
       if (mode == AnalysisState.SearchMode.FaultTree)
       {
         FaultTreeNode node = model.GetSwitch(group.Indices[index]);
-        if (node.Outcome == FaultTreeNodeTypes.Outcome.Normal && node.Kind == FaultTreeNodeTypes.NodeKind.Basic)
+        if (node.Outcome == FaultTreeNode.OutcomeKind.Failure && node.Kind == FaultTreeNode.NodeKind.Event)
         {
           EventData eventData = model.GetMemory(node.OwnerIndex);
           if (summary.LevelCode.Length > 0)
@@ -823,7 +823,7 @@ internal class AnalysisHelpers
       else
       {
         BlockGroup blockGroup = model.GetButton(group.Indices[index]);
-        if (blockGroup.Kind == BlockGroupTypes.GroupKind.Block)
+        if (blockGroup.Kind == BlockGroup.BlockKind.Block)
         {
           ComponentRecord record = model.GetRbdBlock(blockGroup.Index);
           if (!record.IsVisible)
@@ -899,8 +899,8 @@ internal class AnalysisHelpers
     {
       SsaEffectType effectType = model.GetSignal(index);
       // Roots are resolved from the start. A cycle in the parents is never resolved and keeps its
-      // own Column.
-      effectType.Resolved = effectType.ParentIndex == -1 ? 1 : 0;
+      // own Category.
+      effectType.Marked = effectType.ParentIndex == -1 ? 1 : 0;
     }
     while (true)
     {
@@ -908,13 +908,13 @@ internal class AnalysisHelpers
       for (int index = 0; index < model.SignalCount(); ++index)
       {
         SsaEffectType effectType = model.GetSignal(index);
-        if (effectType.Resolved == 0 && effectType.ParentIndex != -1)
+        if (effectType.Marked == 0 && effectType.ParentIndex != -1)
         {
           SsaEffectType parent = model.GetSignal(effectType.ParentIndex);
-          if (parent.Resolved != 0)
+          if (parent.Marked != 0)
           {
-            effectType.Column = parent.Column;
-            effectType.Resolved = 1;
+            effectType.Category = parent.Category;
+            effectType.Marked = 1;
             flag = true;
           }
         }
@@ -925,7 +925,7 @@ internal class AnalysisHelpers
     {
       IntervalItem item = model.GetProbe(index);
       if (item.ParentId != -1)
-        item.Level = model.GetSignal(item.ParentId).Column;
+        item.Level = model.GetSignal(item.ParentId).Category;
     }
     for (int index1 = 0; index1 < model.ModuleCount2(); ++index1)
     {

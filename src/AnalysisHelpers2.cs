@@ -393,17 +393,17 @@ class AnalysisHelpers2
 
          // For fixed-style models, WeightFactor is scaled by 1 / (1 - Unavailability), following
          // the same pattern used for RBD results.
-         if ((myFM.Settings.ModelKind == ReliabilityModel.ModelType.Fixed) || (myFM.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) ||
-            (myFM.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator))
+         if ((myFM.Settings.Kind == ReliabilityModel.ModelType.Fixed) || (myFM.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) ||
+            (myFM.Settings.Kind == ReliabilityModel.ModelType.EtInitiator))
          {
             if ((1 - myFM.Settings.Unavailability) != 0) value1 = myFM.Settings.WeightFactor / (1 - myFM.Settings.Unavailability);
          }
-         else if ((myFM.Settings.ModelKind == ReliabilityModel.ModelType.Mttf) || (myFM.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal))
+         else if ((myFM.Settings.Kind == ReliabilityModel.ModelType.Mttf) || (myFM.Settings.Kind == ReliabilityModel.ModelType.Lognormal))
          {
             // MTTF and lognormal models use 1 / MTTF. A non-positive MTTF leaves the result at 0.
             if (myFM.Settings.Mttf > 0) value1 = 1 / myFM.Settings.Mttf;
          }
-         else if (myFM.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+         else if (myFM.Settings.Kind == ReliabilityModel.ModelType.Weibull)
          {
             // Weibull models use the reciprocal of the scale parameter as the rate.
             if (myFM.Settings.ScaleParameter > 0.0)
@@ -433,7 +433,7 @@ class AnalysisHelpers2
          if (db.SearchExact == true)
          {
             FmMode myMode = db.GetWire(parentID);
-            value1 = myMode.FailureRate;
+            value1 = myMode.Offset;
 
          }
       }

@@ -5,7 +5,7 @@ using ProjectLibrary;
 /// <summary>
 /// Plain options holder; most fields keep the language defaults.
 /// </summary>
-internal class AnalysisOptions
+internal partial class AnalysisOptions
 {
 	public string Name;
 

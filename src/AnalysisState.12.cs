@@ -560,36 +560,36 @@ internal partial class AnalysisState
    /// </summary>
    public static double GetSampledValue(ReliabilityModel model)
    {
-      if (model.Type == ReliabilityModel.ModelType.Binomial ||
-          model.Type == ReliabilityModel.ModelType.Iec61508||
-          model.Type == ReliabilityModel.ModelType.Iec61508Ft||
-          model.Type == ReliabilityModel.ModelType.Dormant ||
-          model.Type == ReliabilityModel.ModelType.Poisson ||
-          model.Type == ReliabilityModel.ModelType.Rate ||
-          model.Type == ReliabilityModel.ModelType.RateMttr||
-          model.Type == ReliabilityModel.ModelType.RatePhased||
-          model.Type == ReliabilityModel.ModelType.Sequential ||
-          model.Type == ReliabilityModel.ModelType.Standby ||
-          model.Type == ReliabilityModel.ModelType.SteadyState||
-          model.Type == ReliabilityModel.ModelType.TimeAtRisk)
+      if (model.Kind == ReliabilityModel.ModelType.Binomial ||
+          model.Kind == ReliabilityModel.ModelType.Iec61508||
+          model.Kind == ReliabilityModel.ModelType.Iec61508Ft||
+          model.Kind == ReliabilityModel.ModelType.Dormant ||
+          model.Kind == ReliabilityModel.ModelType.Poisson ||
+          model.Kind == ReliabilityModel.ModelType.Rate ||
+          model.Kind == ReliabilityModel.ModelType.RateMttr||
+          model.Kind == ReliabilityModel.ModelType.RatePhased||
+          model.Kind == ReliabilityModel.ModelType.Sequential ||
+          model.Kind == ReliabilityModel.ModelType.Standby ||
+          model.Kind == ReliabilityModel.ModelType.SteadyState||
+          model.Kind == ReliabilityModel.ModelType.TimeAtRisk)
       {
          return model.FailureRate;
       }
-      else if(model.Type == ReliabilityModel.ModelType.FixedPhased||
-              model.Type == ReliabilityModel.ModelType.Fixed)
+      else if(model.Kind == ReliabilityModel.ModelType.FixedPhased||
+              model.Kind == ReliabilityModel.ModelType.Fixed)
       {
          return model.Unavailability;
       }
-      else if(model.Type == ReliabilityModel.ModelType.EtInitiator)
+      else if(model.Kind == ReliabilityModel.ModelType.EtInitiator)
       {
          return model.WeightFactor;
       }
-      else if(model.Type == ReliabilityModel.ModelType.Lognormal||
-              model.Type == ReliabilityModel.ModelType.Mttf)
+      else if(model.Kind == ReliabilityModel.ModelType.Lognormal||
+              model.Kind == ReliabilityModel.ModelType.Mttf)
       {
          return model.Mttf;
       }
-      else if(model.Type == ReliabilityModel.ModelType.Weibull)
+      else if(model.Kind == ReliabilityModel.ModelType.Weibull)
       {
          return model.ScaleParameter;
       }

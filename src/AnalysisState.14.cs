@@ -162,7 +162,7 @@ internal partial class AnalysisState
 				}
 				int eventIndex = node.OwnerIndex;
 				EventData eventData = model.GetMemory(eventIndex);
-				if (eventData.Link == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
+				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
 				{
 					RuleGroup failureModel = model.GetFailureModel(eventData.ParentIndex);
 					Channel channel = model.GetDisplay(eventData.ParentIndex);
@@ -175,10 +175,10 @@ internal partial class AnalysisState
 						sample = false;
 					}
 				}
-				else if (eventData.Link == AnalysisState.LinkKind.MarkovModel && eventData.TreeIndex != -1)
+				else if (eventData.LinkMode == AnalysisState.LinkKind.MarkovModel && eventData.TreeIndex != -1)
 				{
 					MarkovRate rate = AnalysisState.InterpolateCurvePoint(model, eventData.TreeIndex, model.Height);
-					reliability.Type = ReliabilityModel.ModelType.Fixed;
+					reliability.Kind = ReliabilityModel.ModelType.Fixed;
 					reliability.Unavailability = rate.Numerator;
 					reliability.WeightFactor = rate.Value;
 				}
@@ -190,7 +190,7 @@ internal partial class AnalysisState
 			{
 				int memoryIndex = node.OwnerIndex;
 				EventData linked = model.GetMemory(memoryIndex);
-				if (linked.Link == AnalysisState.LinkKind.FailureModel && linked.ParentIndex != -1)
+				if (linked.LinkMode == AnalysisState.LinkKind.FailureModel && linked.ParentIndex != -1)
 				{
 					Channel sampled = model.GetDisplay(linked.ParentIndex);
 					sampled.Settings.CopyFrom(reliability);
@@ -446,7 +446,7 @@ internal partial class AnalysisState
 				else if (record.Link == AnalysisState.LinkKind.MarkovModel && record.ParentIndex != -1)
 				{
 					MarkovRate rate = AnalysisState.InterpolateCurvePoint(model, record.ParentIndex, model.Height);
-					reliability.Type = ReliabilityModel.ModelType.Fixed;
+					reliability.Kind = ReliabilityModel.ModelType.Fixed;
 					reliability.Unavailability = rate.Numerator;
 					reliability.WeightFactor = rate.Value;
 				}
@@ -584,17 +584,17 @@ internal partial class AnalysisState
 			EventData eventData = model.GetMemory(i);
 			eventData.Weight = 0;
 			eventData.Value = model.Height;
-			if (eventData.Link == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
+			if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
 			{
 				RuleGroup failureModel = model.GetFailureModel(eventData.ParentIndex);
-				if (failureModel.Settings.Type == ReliabilityModel.ModelType.Rate)
+				if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
 				{
 					if (failureModel.Settings.RepairRate == 0.0)
 					{
 						eventData.Weight = 1;
 					}
 				}
-				else if (failureModel.Settings.Type == ReliabilityModel.ModelType.Mttf)
+				else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
 				{
 					if (failureModel.Settings.Mttf != 0.0)
 					{
@@ -620,12 +620,12 @@ internal partial class AnalysisState
 						}
 					}
 				}
-				else if (failureModel.Settings.Type == ReliabilityModel.ModelType.TimeAtRisk)
+				else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
 				{
 					eventData.Weight = 1;
 					eventData.Value = failureModel.Settings.TestInterval;
 				}
-				else if (failureModel.Settings.Type == ReliabilityModel.ModelType.RateMttr)
+				else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
 				{
 					double failureRate = failureModel.Settings.FailureRate;
 					if (failureModel.Settings.Mttr != 0.0)

@@ -169,14 +169,14 @@ internal partial class AnalysisState
 			// With SearchWrap set, a Normal event whose failure model is Fixed with probability
 			// exactly 0 or 1 has its state forced. Probability 0 becomes Standby and probability 1
 			// becomes Parallel. The success pass below applies the opposite mapping.
-			if (model.SearchWrap && failureNode.State == AnalysisState.EventState.Normal && data.ModelKind == AnalysisState.LinkKind.FailureModel && data.ParentIndex != -1)
+			if (model.SearchWrap && failureNode.State == AnalysisState.EventState.Normal && data.LinkMode == AnalysisState.LinkKind.FailureModel && data.ParentIndex != -1)
 			{
 				RuleGroup failureModel = model.GetFailureModel(data.ParentIndex);
-				if (failureModel.Settings.Kind == FailureModelData.ModelType.Fixed && failureModel.Settings.Probability == 0.0)
+				if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 0.0)
 				{
 					failureNode.State = AnalysisState.EventState.Standby;
 				}
-				else if (failureModel.Settings.Kind == FailureModelData.ModelType.Fixed && failureModel.Settings.Probability == 1.0)
+				else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 1.0)
 				{
 					failureNode.State = AnalysisState.EventState.Parallel;
 				}
@@ -210,14 +210,14 @@ internal partial class AnalysisState
 			{
 				successNode.State = AnalysisState.EventState.Normal;
 			}
-			if (model.SearchWrap && successNode.State == AnalysisState.EventState.Normal && data.ModelKind == AnalysisState.LinkKind.FailureModel && data.ParentIndex != -1)
+			if (model.SearchWrap && successNode.State == AnalysisState.EventState.Normal && data.LinkMode == AnalysisState.LinkKind.FailureModel && data.ParentIndex != -1)
 			{
 				RuleGroup failureModel = model.GetFailureModel(data.ParentIndex);
-				if (failureModel.Settings.Kind == FailureModelData.ModelType.Fixed && failureModel.Settings.Probability == 0.0)
+				if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 0.0)
 				{
 					successNode.State = AnalysisState.EventState.Parallel;
 				}
-				else if (failureModel.Settings.Kind == FailureModelData.ModelType.Fixed && failureModel.Settings.Probability == 1.0)
+				else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 1.0)
 				{
 					successNode.State = AnalysisState.EventState.Standby;
 				}
@@ -432,15 +432,15 @@ internal partial class AnalysisState
 			if (record.IsVisible)
 			{
 				SwapPair placement = DiagramRenderer.FindUnplacedItemAtLevel(model, blockIndex);
-				if (placement.Second.Type == FaultTreeModel.ObjectType.RBDBLOCK)
+				if (placement.Second.Kind == FaultTreeModel.ObjectType.RBDBLOCK)
 				{
 					block.Level = placement.Second.Index;
 				}
-				else if (placement.Second.Type == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+				else if (placement.Second.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 				{
 					block.Level = placement.Second.Index + model.RbdBlockCount();
 				}
-				else if (placement.Second.Type == FaultTreeModel.ObjectType.RBDNODE)
+				else if (placement.Second.Kind == FaultTreeModel.ObjectType.RBDNODE)
 				{
 					block.Level = placement.Second.Index + model.RbdBlockCount() + model.RbdRepeatBlockCount();
 				}
@@ -482,15 +482,15 @@ internal partial class AnalysisState
 			if (group.IsSelected)
 			{
 				SwapPair placement = DiagramRenderer.FindUnplacedItemAtLevel(model, blockIndex);
-				if (placement.Second.Type == FaultTreeModel.ObjectType.RBDBLOCK)
+				if (placement.Second.Kind == FaultTreeModel.ObjectType.RBDBLOCK)
 				{
 					group.Order = placement.Second.Index;
 				}
-				else if (placement.Second.Type == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+				else if (placement.Second.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 				{
 					group.Order = placement.Second.Index + model.RbdBlockCount();
 				}
-				else if (placement.Second.Type == FaultTreeModel.ObjectType.RBDNODE)
+				else if (placement.Second.Kind == FaultTreeModel.ObjectType.RBDNODE)
 				{
 					group.Order = placement.Second.Index + model.RbdBlockCount() + model.RbdRepeatBlockCount();
 				}
@@ -500,11 +500,11 @@ internal partial class AnalysisState
 			if (!record.IsVisible && model.OptionOmicron && group.State == AnalysisState.EventState.Normal && record.ModelKind == AnalysisState.LinkKind.FailureModel && record.Index != -1)
 			{
 				RuleGroup failureModel = model.GetFailureModel(record.Index);
-				if (failureModel.Settings.Kind == FailureModelData.ModelType.Fixed && failureModel.Settings.Probability == 0.0)
+				if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 0.0)
 				{
 					group.State = AnalysisState.EventState.Standby;
 				}
-				else if (failureModel.Settings.Kind == FailureModelData.ModelType.Fixed && failureModel.Settings.Probability == 1.0)
+				else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 1.0)
 				{
 					group.State = AnalysisState.EventState.Parallel;
 				}
@@ -538,28 +538,28 @@ internal partial class AnalysisState
 		{
 			SectionLayout connection = model.GetRbdConnection(connectionIndex);
 			int fromIndex = -1;
-			if (connection.PrimaryReference.Type == FaultTreeModel.ObjectType.RBDBLOCK)
+			if (connection.PrimaryReference.Kind == FaultTreeModel.ObjectType.RBDBLOCK)
 			{
 				fromIndex = connection.PrimaryReference.Index;
 			}
-			else if (connection.PrimaryReference.Type == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+			else if (connection.PrimaryReference.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 			{
 				fromIndex = connection.PrimaryReference.Index + model.RbdBlockCount();
 			}
-			else if (connection.PrimaryReference.Type == FaultTreeModel.ObjectType.RBDNODE)
+			else if (connection.PrimaryReference.Kind == FaultTreeModel.ObjectType.RBDNODE)
 			{
 				fromIndex = connection.PrimaryReference.Index + model.RbdBlockCount() + model.RbdRepeatBlockCount();
 			}
 			int toIndex = -1;
-			if (connection.SecondaryReference.Type == FaultTreeModel.ObjectType.RBDBLOCK)
+			if (connection.SecondaryReference.Kind == FaultTreeModel.ObjectType.RBDBLOCK)
 			{
 				toIndex = connection.SecondaryReference.Index;
 			}
-			else if (connection.SecondaryReference.Type == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+			else if (connection.SecondaryReference.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 			{
 				toIndex = connection.SecondaryReference.Index + model.RbdBlockCount();
 			}
-			else if (connection.SecondaryReference.Type == FaultTreeModel.ObjectType.RBDNODE)
+			else if (connection.SecondaryReference.Kind == FaultTreeModel.ObjectType.RBDNODE)
 			{
 				toIndex = connection.SecondaryReference.Index + model.RbdBlockCount() + model.RbdRepeatBlockCount();
 			}
@@ -640,7 +640,7 @@ internal partial class AnalysisState
 						// hold the combinations that include it. Under BetaFactor, Rank is 1 and
 						// the single combination is the beta node at placement.ParentIndex.
 						int[] members = new int[placement.Rank + 1];
-						if (spec.CcfModel != ComponentSpec.CcfModelKind.BetaFactor)
+						if (spec.Kind != ComponentSpec.ItemKind.Beta)
 						{
 							AnalysisState.CollectMatchingIndices(model, switchIndex, placement.Weight, placement.ParentIndex, members);
 						}
@@ -788,7 +788,7 @@ internal partial class AnalysisState
 						// block is not added to its own list. Under BetaFactor the one entry is
 						// the beta button.
 						int[] members = new int[placement.Rank];
-						if (spec.CcfModel != ComponentSpec.CcfModelKind.BetaFactor)
+						if (spec.Kind != ComponentSpec.ItemKind.Beta)
 						{
 							AnalysisState.CollectMatchingFlagIndices(model, blockIndex, placement.Weight, placement.ParentIndex, members);
 						}
@@ -845,7 +845,7 @@ internal partial class AnalysisState
 		}
 		// BetaFactor adds one shared common cause node instead of combinations, so Rank and Weight
 		// are both 1.
-		if (spec.CcfModel == ComponentSpec.CcfModelKind.BetaFactor)
+		if (spec.Kind == ComponentSpec.ItemKind.Beta)
 		{
 			int switchIndex = model.AddSwitch(AnalysisState.FormatItemCount(model));
 			FaultTreeNode ccfNode = model.GetSwitch(switchIndex);
@@ -961,7 +961,7 @@ internal partial class AnalysisState
 			BlockGroup group = model.GetButton(members[memberIndex]);
 			group.Group = memberCount;
 		}
-		if (spec.CcfModel == ComponentSpec.CcfModelKind.BetaFactor)
+		if (spec.Kind == ComponentSpec.ItemKind.Beta)
 		{
 			int buttonIndex = model.AddButton(AnalysisState.FormatSignalCount(model));
 			BlockGroup ccfGroup = model.GetButton(buttonIndex);

@@ -400,7 +400,7 @@ internal partial class AnalysisState
                         if (entry.Kind == LogicGate.EntryKind.PrimaryEvent)
                         {
                             EventData eventData = model.GetMemory(entry.Index);
-                            if (eventData.Status == AnalysisState.ClampMode.Disabled)
+                            if (eventData.Clamp == AnalysisState.ClampMode.Disabled)
                                 continue;
                             allDisabled = false;
                             break;
@@ -594,12 +594,12 @@ internal partial class AnalysisState
                         continue;
                     total++;
                     EventData eventData = model.GetMemory(entry.Index);
-                    if (eventData.Status == AnalysisState.ClampMode.AlwaysTrue)
+                    if (eventData.Clamp == AnalysisState.ClampMode.AlwaysTrue)
                     {
                         trueCount++;
                         continue;
                     }
-                    if (eventData.Status != AnalysisState.ClampMode.AlwaysFalse)
+                    if (eventData.SecondaryState != AnalysisState.ClampMode.AlwaysFalse)
                         continue;
                     falseCount++;
                 }

@@ -27,7 +27,7 @@ internal partial class AnalysisState
 			{
 				EventData eventData = model.GetMemory(i);
 				// A TreeIndex of -1 means no Markov model is linked, so nothing gets marked.
-				if (eventData.enum144_0 == AnalysisState.LinkKind.MarkovModel && eventData.TreeIndex != -1)
+				if (eventData.LinkMode == AnalysisState.LinkKind.MarkovModel && eventData.TreeIndex != -1)
 				{
 					MarkovModel markov = model.GetMarkovModel(eventData.TreeIndex);
 					markov.int_6 = 1;
@@ -156,7 +156,7 @@ internal partial class AnalysisState
 				EventData eventData = model.GetMemory(i);
 				// In const_0 the failure model index is held in ParentIndex, not in Index as it is
 				// for blocks.
-				if (eventData.enum144_0 == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex == -1)
+				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex == -1)
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.PRIMARYEVENT, model, i, -1, -1);
 					result.Add(slot, false, Translator.Translate("No failure model assigned"));
@@ -189,7 +189,7 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.MemoryCount(); i++)
 			{
 				EventData eventData = model.GetMemory(i);
-				if (eventData.enum144_0 == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
+				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
 				{
 					RuleGroup failureModel = model.GetFailureModel(eventData.ParentIndex);
 					string text = failureModel.GetValidationError();
@@ -284,7 +284,7 @@ internal partial class AnalysisState
 							EventData eventData = model.GetMemory(entry.Index);
 							// An event in const_9 does not take part in the ordering and does not
 							// advance the position.
-							if (eventData.enum162_0 != AnalysisState.ClampMode.const_9)
+							if (eventData.Clamp != AnalysisState.ClampMode.const_9)
 							{
 								// Positions 0 to 4 expect const_4 to const_8 in turn, and position
 								// 5 expects const_3. For example, the second primary event after
@@ -314,7 +314,7 @@ internal partial class AnalysisState
 								{
 									expected = AnalysisState.ClampMode.const_3;
 								}
-								if (eventData.enum162_0 != expected)
+								if (eventData.Clamp != expected)
 								{
 									conflict = true;
 									// The first mismatch is enough to report the gate once, so the
@@ -615,11 +615,11 @@ internal partial class AnalysisState
 						else if (entry.enum302_0 == LogicGate.EntryKind.PrimaryEvent)
 						{
 							EventData eventData = model.GetMemory(entry.Index);
-							if (eventData.enum162_0 == AnalysisState.ClampMode.const_2)
+							if (eventData.Clamp == AnalysisState.ClampMode.const_2)
 							{
 								enablerCount++;
 							}
-							else if (eventData.enum162_0 == AnalysisState.ClampMode.const_1)
+							else if (eventData.Clamp == AnalysisState.ClampMode.const_1)
 							{
 								initiatorCount++;
 							}
@@ -819,9 +819,9 @@ internal partial class AnalysisState
 							else
 							{
 								EventData eventData = model.GetMemory(entry.Index);
-								if (eventData.Weight == 0 || eventData.enum146_0 < gate.enum146_0)
+								if (eventData.Weight == 0 || eventData.Band < gate.Band)
 								{
-									eventData.enum146_0 = gate.enum146_0;
+									eventData.Band = gate.Band;
 									eventData.Weight = 1;
 									changed = true;
 								}
@@ -835,10 +835,10 @@ internal partial class AnalysisState
 			{
 				EventData eventData = model.GetMemory(i);
 				// Events without a failure model keep const_0.
-				eventData.enum148_0 = AnalysisState.ClassCount.const_0;
-				if (eventData.enum144_0 == AnalysisState.LinkKind.FailureModel)
+				eventData.Classes = AnalysisState.ClassCount.const_0;
+				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel)
 				{
-					eventData.enum148_0 = AnalysisState.ComputeRiskLevel(model, eventData.enum146_0, eventData.ParentIndex);
+					eventData.Classes = AnalysisState.ComputeRiskLevel(model, eventData.Band, eventData.ParentIndex);
 				}
 			}
 			for (int i = 0; i < model.GateCount(); i++)
@@ -870,9 +870,9 @@ internal partial class AnalysisState
 						else
 						{
 							EventData eventData = model.GetMemory(entry.Index);
-							if (eventData.enum148_0 > gate.enum148_0)
+							if (eventData.Classes > gate.Classes)
 							{
-								gate.enum148_0 = eventData.enum148_0;
+								gate.Classes = eventData.Classes;
 								changed = true;
 							}
 						}
@@ -973,12 +973,12 @@ internal partial class AnalysisState
 		}
 		RuleGroup failureModel = model.GetFailureModel(failureModelIndex);
 		double coverage;
-		if (failureModel.Settings.enum315_0 == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.enum315_0 == ReliabilityModel.ModelType.Iec61508Ft)
+		if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
 		{
 			// For example, MissionTime 50 with MaxValue 80 gives 100 - 50 * 0.2 = 90. That falls
 			// in the 90 to 99 row.
 			coverage = 100.0 - failureModel.Settings.MissionTime * (1.0 - 0.01 * failureModel.Settings.MaxValue);
-			if (failureModel.Settings.enum147_0 == AnalysisState.ApproximationMethod.const_0)
+			if (failureModel.Settings.Approximation == AnalysisState.ApproximationMethod.const_0)
 			{
 				// The coverage rows are below 60, 60 to below 90, 90 to below 99, and 99 and
 				// above. Each lower bound is inclusive. Higher coverage never gives a higher class
@@ -1057,7 +1057,7 @@ internal partial class AnalysisState
 					result = AnalysisState.ClassCount.const_2;
 				}
 			}
-			else if (failureModel.Settings.enum147_0 == AnalysisState.ApproximationMethod.const_1)
+			else if (failureModel.Settings.Approximation == AnalysisState.ApproximationMethod.const_1)
 			{
 				// const_1 gives the same class as const_0 or a higher one for the same coverage
 				// and band. For example, below 60 coverage with const_3 gives const_5 instead of

@@ -724,11 +724,11 @@ internal partial class AnalysisState
                         EventData data = model.GetMemory(entry.Index);
                         // A primary event clamped to const_2 counts as a true input and const_1 as
                         // a false input. Other modes count only toward inputs.
-                        if (data.enum162_0 == ClampMode.const_2)
+                        if (data.Clamp == ClampMode.const_2)
                         {
                             trueInputs++;
                         }
-                        else if (data.enum162_0 == ClampMode.const_1)
+                        else if (data.Clamp == ClampMode.const_1)
                         {
                             falseInputs++;
                         }

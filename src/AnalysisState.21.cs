@@ -34,20 +34,20 @@ internal partial class AnalysisState
 			EventData eventData = model.GetMemory(ownerIndex);
 			// ParentIndex of -1 means no failure model is attached, so the model settings are only
 			// copied when the index is valid.
-			if (eventData.LinkType == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
+			if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
 			{
 				RuleGroup group = model.GetFailureModel(eventData.ParentIndex);
 				reliability.CopyFrom(group.Settings);
 			}
-			else if (eventData.LinkType == AnalysisState.LinkKind.MarkovModel && eventData.TreeIndex != -1)
+			else if (eventData.LinkMode == AnalysisState.LinkKind.MarkovModel && eventData.TreeIndex != -1)
 			{
 				// A Markov-linked event is treated as a fixed model seeded from the node's current
 				// probability and frequency, so only Unavailability or Frequency can scale it.
-				reliability.Model = ReliabilityModel.ModelType.Fixed;
+				reliability.Kind = ReliabilityModel.ModelType.Fixed;
 				reliability.Unavailability = node.FirstParameter;
 				reliability.WeightFactor = node.SecondParameter;
 			}
-			if (reliability.Model == ReliabilityModel.ModelType.Fixed)
+			if (reliability.Kind == ReliabilityModel.ModelType.Fixed)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.Unavailability)
 				{
@@ -64,7 +64,7 @@ internal partial class AnalysisState
 				node.FirstParameter = reliability.Unavailability;
 				node.SecondParameter = reliability.WeightFactor;
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Rate)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Rate)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -99,7 +99,7 @@ internal partial class AnalysisState
 					node.SecondParameter = (1.0 - node.FirstParameter) * failureRate;
 				}
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Mttf)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Mttf)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToFailure)
 				{
@@ -150,7 +150,7 @@ internal partial class AnalysisState
 					}
 				}
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Dormant)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Dormant)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -201,7 +201,7 @@ internal partial class AnalysisState
 				node.FirstParameter = unavailability;
 				node.SecondParameter = (1.0 - unavailability) * failureRate;
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Iec61508)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Iec61508)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -225,7 +225,7 @@ internal partial class AnalysisState
 				node.FirstParameter = range.Minimum;
 				node.SecondParameter = range.Maximum;
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Iec61508Ft)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Iec61508Ft)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -247,7 +247,7 @@ internal partial class AnalysisState
 				node.FirstParameter = range.Minimum;
 				node.SecondParameter = range.Maximum;
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Sequential)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Sequential)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -293,7 +293,7 @@ internal partial class AnalysisState
 					node.SecondParameter = (1.0 - node.FirstParameter) * failureRate;
 				}
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.EtInitiator)
+			else if (reliability.Kind == ReliabilityModel.ModelType.EtInitiator)
 			{
 				// An initiator has a frequency only; its probability is always zero and Frequency
 				// is the only measure accepted.
@@ -308,7 +308,7 @@ internal partial class AnalysisState
 					return false;
 				}
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Standby)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Standby)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -330,7 +330,7 @@ internal partial class AnalysisState
 				node.FirstParameter = result.Numerator;
 				node.SecondParameter = result.Value;
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Lognormal)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Lognormal)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToFailure)
 				{
@@ -344,7 +344,7 @@ internal partial class AnalysisState
 					return false;
 				}
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.TimeAtRisk)
+			else if (reliability.Kind == ReliabilityModel.ModelType.TimeAtRisk)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -370,7 +370,7 @@ internal partial class AnalysisState
 					node.SecondParameter = node.SecondParameter * timeAtRisk / model.Height;
 				}
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Binomial)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Binomial)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -388,7 +388,7 @@ internal partial class AnalysisState
 				node.FirstParameter = result.Numerator;
 				node.SecondParameter = result.Value;
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Poisson)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Poisson)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -402,7 +402,7 @@ internal partial class AnalysisState
 					return false;
 				}
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.RateMttr)
+			else if (reliability.Kind == ReliabilityModel.ModelType.RateMttr)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -451,7 +451,7 @@ internal partial class AnalysisState
 					}
 				}
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.SteadyState)
+			else if (reliability.Kind == ReliabilityModel.ModelType.SteadyState)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{
@@ -474,7 +474,7 @@ internal partial class AnalysisState
 				node.FirstParameter = failureRate * repairTime;
 				node.SecondParameter = (1.0 - node.FirstParameter) * failureRate;
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.Weibull)
+			else if (reliability.Kind == ReliabilityModel.ModelType.Weibull)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.CharacteristicLifetime)
 				{
@@ -496,7 +496,7 @@ internal partial class AnalysisState
 				node.FirstParameter = result.Numerator;
 				node.SecondParameter = result.Value;
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.FixedPhased)
+			else if (reliability.Kind == ReliabilityModel.ModelType.FixedPhased)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.Unavailability)
 				{
@@ -514,7 +514,7 @@ internal partial class AnalysisState
 				node.FirstParameter = result.Numerator;
 				node.SecondParameter = result.Value;
 			}
-			else if (reliability.Model == ReliabilityModel.ModelType.RatePhased)
+			else if (reliability.Kind == ReliabilityModel.ModelType.RatePhased)
 			{
 				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
 				{

@@ -9,7 +9,16 @@ internal partial class AnalysisState
 		Failed = 1,
 		Cancelled = 2,
 		NotConverged = 3,
-		InvalidModel = 4
+		InvalidModel = 4,
+		const_1 = 1,
+		const_2 = 2,
+		const_3 = 3,
+		const_4 = 4,
+		const_0 = 0,
+		InvalidInputCount = 5,
+		CircularLogic = 6,
+		Completed = Success,
+		Ok = Success
 	}
 
 	public enum AnalysisStage
@@ -17,20 +26,57 @@ internal partial class AnalysisState
 		NotStarted = 0,
 		Preparing = 1,
 		Solving = 2,
-		Completed = 3
+		Completed = 3,
+		Decreased = 4,
+		Increased = 5,
+		Baseline = 6,
+		Sampled = 7,
+		Nominal = 8,
+		Initial = 9,
+		Sampling = 10,
+		LowerBound = 11,
+		UpperBound = 12
 	}
 
 	public enum EventKind
 	{
 		Basic = 0,
 		Voting = 1,
-		House = 2
+		House = 2,
+		const_2 = 2,
+		Excluded = 3,
+		Normal = 4,
+		None = 5,
+		Automatic = 6,
+		ForcedOff = 7
 	}
 
 	public enum SearchMode
 	{
 		Primary = 0,
-		Alternate = 1
+		Alternate = 1,
+		const_0 = 0,
+		const_1 = 1,
+		Value0 = 0,
+		Value1 = 1,
+		Leaf = 2,
+		Node = 3,
+		Gates = 4,
+		Blocks = 5,
+		FaultTree = 6,
+		Full = 7,
+		All = 8,
+		Branches = 9,
+		Block = 10,
+		Gate = 11,
+		Rbd = 12,
+		Default = 13,
+		Standard = 14,
+		Basic = 15,
+		BlockDiagram = 16,
+		Secondary = 17,
+		TopEvent = 18,
+		Partial = 19
 	}
 
 	public enum LinkKind
@@ -43,7 +89,10 @@ internal partial class AnalysisState
 	{
 		Independent = 0,
 		Parallel = 1,
-		Standby = 2
+		Standby = 2,
+		const_0 = 0,
+		Normal = Independent,
+		Probabilistic = 4
 	}
 
 	public enum ProbabilityBand
@@ -51,13 +100,25 @@ internal partial class AnalysisState
 		Low = 0,
 		Medium = 1,
 		High = 2,
-		VeryHigh = 3
+		VeryHigh = 3,
+		const_0 = 0,
+		const_1 = 1,
+		const_2 = 2,
+		const_3 = 3,
+		Level1 = 4,
+		Level2 = 5,
+		Level3 = 6,
+		Level4 = 7
 	}
 
 	public enum ApproximationMethod
 	{
 		Exact = 0,
-		Approximate = 1
+		Approximate = 1,
+		const_0 = 0,
+		const_1 = 1,
+		TypeA = 2,
+		TypeB = 3
 	}
 
 	public enum ClassCount
@@ -67,7 +128,15 @@ internal partial class AnalysisState
 		Three = 2,
 		Four = 3,
 		Five = 4,
-		Six = 5
+		Six = 5,
+		const_0 = 0,
+		const_1 = 1,
+		const_2 = 2,
+		const_3 = 3,
+		const_4 = 4,
+		const_5 = 5,
+		NotSet = 6,
+		Zero = 7
 	}
 
 	public enum RateUnit
@@ -75,20 +144,32 @@ internal partial class AnalysisState
 		PerHour = 0,
 		PerDay = 1,
 		PerMonth = 2,
-		PerYear = 3
+		PerYear = 3,
+		Value3 = 3,
+		PerMillionHours = 4,
+		PerBillionHours = 5,
+		Fits = 6,
+		ENARY = 7
 	}
 
 	public enum RateMode
 	{
 		Constant = 0,
-		Variable = 1
+		Variable = 1,
+		Value0 = 0,
+		Hours = 2,
+		Minutes = 3,
+		Ungrouped = 4
 	}
 
 	public enum AverageType
 	{
 		Arithmetic = 0,
 		Geometric = 1,
-		Harmonic = 2
+		Harmonic = 2,
+		Mode = 3,
+		Mean = 4,
+		Median = 5
 	}
 
 	public enum ExpansionLevel
@@ -96,7 +177,13 @@ internal partial class AnalysisState
 		None = 0,
 		First = 1,
 		Second = 2,
-		Full = 3
+		Full = 3,
+		Extended = 4,
+		Reduced = 5,
+		Order = 6,
+		Probability = 7,
+		NoSort = 8,
+		Frequency = 9
 	}
 
 	public enum ApproximationMethod2
@@ -104,20 +191,51 @@ internal partial class AnalysisState
 		RareEvent = 0,
 		MinCutUpperBound = 1,
 		EsaryProschan = 2,
-		CrossProduct = 3
+		CrossProduct = 3,
+		Peak = 4,
+		Option2 = 5,
+		Option3 = 6,
+		TimeAveraged = 7,
+		FullInterval = 8,
+		Simple = 9,
+		Maximum = 10,
+		Mean = 11,
+		Iec61508 = 12,
+		Iec61508Extended = 13
 	}
 
 	public enum ApproximationMode
 	{
 		Lower = 0,
-		Upper = 1
+		Upper = 1,
+		Extended = 2,
+		Detailed = 3,
+		Option1 = 4,
+		Exact = 5,
+		Standard = 6
 	}
 
 	public enum BoundMethod
 	{
 		None = 0,
 		Lower = 1,
-		Upper = 2
+		Upper = 2,
+		Value2 = 2,
+		RareEvent = 3,
+		EsaryProschan = 4,
+		CrossProduct = 5,
+		Esary = EsaryProschan,
+		LowerBound = Lower,
+		UpperBound = Upper,
+		Exact = 9,
+		Shapley = 10,
+		Multiplicative = 11,
+		Marginal = 12,
+		Simple = 13,
+		Standard = 14,
+		Extended = 15,
+		Rare = RareEvent,
+		OptimumUpperBound = 17
 	}
 
 	public enum DependenceMethod
@@ -125,7 +243,15 @@ internal partial class AnalysisState
 		Independent = 0,
 		Positive = 1,
 		Negative = 2,
-		Complete = 3
+		Complete = 3,
+		const_0 = 0,
+		Shapley = 4,
+		Multiplicative = 5,
+		Marginal = 6,
+		NotApplicable = 7,
+		Rare = 8,
+		EsaryProschan = 9,
+		CrossProduct = 10
 	}
 
 	public enum ConfidenceLevel
@@ -133,20 +259,31 @@ internal partial class AnalysisState
 		Level90 = 0,
 		Level95 = 1,
 		Level99 = 2,
-		Level999 = 3
+		Level999 = 3,
+		Percent90 = Level90,
+		Percent95 = Level95,
+		Percent99 = Level99,
+		None = 7,
+		StandardDeviation = 8,
+		Percent84 = 9
 	}
 
 	public enum UncertaintyLevel
 	{
 		Low = 0,
 		Medium = 1,
-		High = 2
+		High = 2,
+		Percent90 = 3,
+		Percent95 = 4,
+		Percent99 = 5
 	}
 
 	public enum SidedMode
 	{
 		OneSided = 0,
-		TwoSided = 1
+		TwoSided = 1,
+		SingleSided = 2,
+		DoubleSided = 3
 	}
 
 	public enum CorrelationKind
@@ -155,7 +292,19 @@ internal partial class AnalysisState
 		Full = 1,
 		Partial = 2,
 		Positive = 3,
-		Negative = 4
+		Negative = 4,
+		Unavailability = 5,
+		Frequency = 6,
+		ExpectedFailures = 7,
+		Unreliability = 8,
+		AverageUnavailability = 9,
+		GateUnavailability = 10,
+		GateFrequency = 11,
+		GateIntensity = 12,
+		ConsequenceFrequency = 13,
+		Risk = 14,
+		Zendelor = 15,
+		ExpectedFrequency = 16
 	}
 
 	public enum AggregationMethod
@@ -163,7 +312,14 @@ internal partial class AnalysisState
 		Sum = 0,
 		Mean = 1,
 		Maximum = 2,
-		Minimum = 3
+		Minimum = 3,
+		Custom = 4,
+		GeometricMean = 5,
+		ArithmeticMean = 6,
+		MinimumQ = 7,
+		MaximumQ = 8,
+		MeanQ = 9,
+		GeometricMeanQ = 10
 	}
 
 	public enum ClampMode
@@ -177,27 +333,106 @@ internal partial class AnalysisState
 		Percent = 6,
 		Logarithmic = 7,
 		Step = 8,
-		Custom = 9
+		Custom = 9,
+		const_9 = 9,
+		const_0 = 0,
+		const_4 = 4,
+		const_5 = 5,
+		const_6 = 6,
+		const_7 = 7,
+		const_8 = 8,
+		const_3 = 3,
+		const_2 = 2,
+		const_1 = 1,
+		IgnoreFirst = 10,
+		IgnoreSecond = 11,
+		Linear = 12,
+		Spline = 13,
+		Exponential = 14,
+		Disabled = 15,
+		ClearSecond = 16,
+		ClearFirst = 17,
+		Priority1 = 18,
+		Priority2 = 19,
+		Priority3 = 20,
+		Priority4 = 21,
+		Priority5 = 22,
+		Priority6 = 23,
+		AlwaysTrue = 24,
+		AlwaysFalse = 25,
+		FrequencyOnly = 26,
+		UnavailabilityOnly = 27,
+		Reverse = 28,
+		Level1 = 29,
+		Level2 = 30,
+		Level3 = 31,
+		Level4 = 32,
+		Level5 = 33,
+		Initiating = 34,
+		Enabling = 35,
+		Category1 = 36,
+		Category2 = 37,
+		Category3 = 38,
+		Category4 = 39,
+		Category5 = 40,
+		Latent = 41,
+		Excluded = 42,
+		ZeroFrequency = 43,
+		ZeroProbability = 44,
+		Constant = 45,
+		OrderFirst = 46,
+		OrderSecond = 47,
+		OrderThird = 48,
+		OrderFourth = 49,
+		OrderFifth = 50,
+		OrderLater = 51,
+		Option1 = 52,
+		Option2 = 53,
+		EnablerOnly = 54,
+		Fifth = 55,
+		First = 56,
+		Fourth = 57,
+		InitiatorOnly = 58,
+		Last = 59,
+		Off = 60,
+		Second = 61,
+		Third = 62,
+		Exclude = 63
 	}
 
 	public enum RepairMode
 	{
 		None = 0,
 		Immediate = 1,
-		Scheduled = 2
+		Scheduled = 2,
+		Unrepairable = 3,
+		Repairable = 4,
+		Revealed = 5,
+		Off = 6,
+		Standard = 7,
+		MissionRepairable = 8
 	}
 
 	public enum NodeKind
 	{
 		Event = 0,
 		Gate = 1,
-		Transfer = 2
+		Transfer = 2,
+		Value0 = 0,
+		Value1 = 1,
+		Value2 = 2,
+		Consequence = 3,
+		RiskCategory = 4,
+		Risk = 5
 	}
 
 	public enum SystemLevel
 	{
 		Component = 0,
-		Subsystem = 1
+		Subsystem = 1,
+		Value0 = 0,
+		System = 2,
+		SubSystem = Subsystem
 	}
 
 	public enum ReportSection
@@ -206,7 +441,12 @@ internal partial class AnalysisState
 		Events = 1,
 		Gates = 2,
 		CutSets = 3,
-		Importance = 4
+		Importance = 4,
+		Value2 = 2,
+		Value1 = 1,
+		Value4 = 4,
+		Appearance = 5,
+		Correlation = 6
 	}
 
 	public enum EventState2
@@ -214,7 +454,19 @@ internal partial class AnalysisState
 		Normal = 0,
 		Failed = 1,
 		Repaired = 2,
-		Bypassed = 3
+		Bypassed = 3,
+		const_0 = 0,
+		const_1 = 1,
+		const_2 = 2,
+		const_3 = 3,
+		Error = 4,
+		Passed = 5,
+		Unknown = 6,
+		Working = 7,
+		Marked = 8,
+		Success = 9,
+		Warning = 10,
+		Unused = 11
 	}
 
 	public enum ImportanceMeasure
@@ -224,7 +476,10 @@ internal partial class AnalysisState
 		Criticality = 2,
 		RiskAchievementWorth = 3,
 		RiskReductionWorth = 4,
-		BarlowProschan = 5
+		BarlowProschan = 5,
+		RiskAchievement = RiskAchievementWorth,
+		RiskReduction = RiskReductionWorth,
+		Sequential = 8
 	}
 
 	public enum MarkMode
@@ -232,14 +487,22 @@ internal partial class AnalysisState
 		None = 0,
 		Selected = 1,
 		Highlighted = 2,
-		All = 3
+		All = 3,
+		TopGates = 4,
+		TopAndActiveGates = 5
 	}
 
 	public enum NodeCategory
 	{
 		ByEvent = 0,
 		ByFailureModel = 1,
-		ByCombinedGroup = 2
+		ByCombinedGroup = 2,
+		Gates = ByEvent,
+		Consequences = ByFailureModel,
+		RiskCategory = ByCombinedGroup,
+		Gate = ByEvent,
+		Consequence = ByFailureModel,
+		Risk = ByCombinedGroup
 	}
 
 	public enum MeasureKind
@@ -248,7 +511,12 @@ internal partial class AnalysisState
 		Secondary = 1,
 		Tertiary = 2,
 		Ratio = 3,
-		Reciprocal = 4
+		Reciprocal = 4,
+		Unavailability = 5,
+		Frequency = 6,
+		Zendelor = 7,
+		QOverT = 8,
+		Rrf = 9
 	}
 
 	public enum CutSetLimit
@@ -256,7 +524,15 @@ internal partial class AnalysisState
 		None = 0,
 		ByOrder = 1,
 		ByProbability = 2,
-		ByCount = 3
+		ByCount = 3,
+		Value2 = 2,
+		Top1000 = 4,
+		Top10000 = 5,
+		Top100000 = 6,
+		Max1000 = Top1000,
+		Max10000 = Top10000,
+		Max100000 = Top100000,
+		All = 10
 	}
 
 	public struct FilterSettings
@@ -380,7 +656,7 @@ internal partial class AnalysisState
 		}
 		// Combined-group mode makes a single pass over all matching consequence branches.
 		int targetCount = 0;
-		switch (model.Category)
+		switch (model.NodeCategory)
 		{
 		case NodeCategory.ByEvent:
 			targetCount = model.GateCount();
@@ -398,7 +674,7 @@ internal partial class AnalysisState
 		for (int n = 0; n < targetCount && !failed; n++)
 		{
 			ElementGroup group = null;
-			switch (model.Category)
+			switch (model.NodeCategory)
 			{
 			case NodeCategory.ByEvent:
 			{
@@ -552,7 +828,7 @@ internal partial class AnalysisState
 								break;
 							}
 							double value = 0.0;
-							switch (model.Category)
+							switch (model.NodeCategory)
 							{
 							case NodeCategory.ByEvent:
 							{
@@ -745,7 +1021,7 @@ internal partial class AnalysisState
 								break;
 							}
 							double value = 0.0;
-							switch (model.Category)
+							switch (model.NodeCategory)
 							{
 							case NodeCategory.ByEvent:
 							{
@@ -956,7 +1232,7 @@ internal partial class AnalysisState
 								break;
 							}
 							double value = 0.0;
-							switch (model.Category)
+							switch (model.NodeCategory)
 							{
 							case NodeCategory.ByEvent:
 							{

@@ -31,12 +31,12 @@ internal partial class AnalysisState
                     else if ((entry.Kind == LogicGate.EntryKind.PrimaryEvent) && (position < 6))
                     {
                         EventData eventData = model.GetMemory(entry.Index);
-                        if (eventData.LinkType == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
+                        if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
                         {
                             RuleGroup failureModel = model.GetFailureModel(eventData.ParentIndex);
                             // A fixed model with a zero weight factor is clamped Constant and does
                             // not advance the position, so the next input takes this slot's rank.
-                            if (failureModel.Settings.Type == ReliabilityModel.ModelType.Fixed && failureModel.Settings.WeightFactor == 0.0)
+                            if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.WeightFactor == 0.0)
                             {
                                 eventData.Clamp = AnalysisState.ClampMode.Constant;
                                 continue;
@@ -309,7 +309,7 @@ internal partial class AnalysisState
         {
             str = str + ccfModel.Name;
         }
-        if (ccfModel.Method == ComponentSpec.CcfMethod.Simple)
+        if (ccfModel.Kind == ComponentSpec.ItemKind.Beta)
         {
             return str;
         }
@@ -379,7 +379,7 @@ internal partial class AnalysisState
             {
                 str = str + ccfModel.Name;
             }
-            if (ccfModel.Method != ComponentSpec.CcfMethod.Simple)
+            if (ccfModel.Kind != ComponentSpec.ItemKind.Beta)
             {
                 string[] names = new string[block.Count];
                 for (k = 0; k < block.Count; k++)
@@ -478,7 +478,7 @@ internal partial class AnalysisState
                 if (eventData.ParentIndex != -1)
                 {
                     failureModel = model.GetFailureModel(eventData.ParentIndex);
-                    if (failureModel.Settings.Type == ReliabilityModel.ModelType.Sequential)
+                    if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
                     {
                         groupIndex = failureModel.Settings.Cycles;
                         sequentialCount++;
@@ -733,7 +733,7 @@ internal partial class AnalysisState
                 if (record.Index != -1)
                 {
                     failureModel = model.GetFailureModel(record.Index);
-                    if (failureModel.Settings.Type == ReliabilityModel.ModelType.Sequential)
+                    if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
                     {
                         groupIndex = failureModel.Settings.Cycles;
                         sequentialCount++;

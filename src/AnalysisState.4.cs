@@ -59,7 +59,7 @@ internal partial class AnalysisState {
 				int position = -1;
 				if (mode == AnalysisState.SearchMode.FaultTree) {
 					EventData memory = model.GetMemory(node.OwnerIndex);
-					if (memory.LinkType == AnalysisState.LinkKind.FailureModel) {
+					if (memory.LinkMode == AnalysisState.LinkKind.FailureModel) {
 						modelIndex = memory.ParentIndex;
 					}
 

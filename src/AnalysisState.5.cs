@@ -288,7 +288,7 @@ internal partial class AnalysisState
 		bool checkMemoryModels = mode == AnalysisState.SearchMode.FaultTree;
 		if (checkMemoryModels)
 		{
-			rejected = (firstMemory.Link != AnalysisState.LinkKind.FailureModel || firstMemory.ParentIndex == -1);
+			rejected = (firstMemory.LinkMode != AnalysisState.LinkKind.FailureModel || firstMemory.ParentIndex == -1);
 			if (rejected)
 			{
 				result = range;
@@ -302,7 +302,7 @@ internal partial class AnalysisState
 				result = range;
 				return result;
 			}
-			rejected = (secondMemory.Link != AnalysisState.LinkKind.FailureModel || secondMemory.ParentIndex == -1);
+			rejected = (secondMemory.LinkMode != AnalysisState.LinkKind.FailureModel || secondMemory.ParentIndex == -1);
 			if (rejected)
 			{
 				result = range;
@@ -319,7 +319,7 @@ internal partial class AnalysisState
 			bool isTriple = eventCount == 3;
 			if (isTriple)
 			{
-				rejected = (thirdMemory.Link != AnalysisState.LinkKind.FailureModel || thirdMemory.ParentIndex == -1);
+				rejected = (thirdMemory.LinkMode != AnalysisState.LinkKind.FailureModel || thirdMemory.ParentIndex == -1);
 				if (rejected)
 				{
 					result = range;

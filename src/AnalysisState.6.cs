@@ -42,82 +42,82 @@ internal partial class AnalysisState
                     if (memory.ParentIndex != -1)
                     {
                         failureModel = model.GetFailureModel(memory.ParentIndex);
-                        rate[gateIndex] = failureModel.Settings.double_0;
-                        intervals[gateIndex] = failureModel.Settings.double_8;
+                        rate[gateIndex] = failureModel.Settings.FailureRate;
+                        intervals[gateIndex] = failureModel.Settings.Tau;
                         // Immediate repair is switched on if any one of the three members has
                         // int_2 == 0.
-                        if (gateIndex == 0 && failureModel.Settings.int_2 == 0)
+                        if (gateIndex == 0 && failureModel.Settings.SequenceEnd == 0)
                         {
                             immediateRepair = true;
                         }
-                        else if (gateIndex == 1 && failureModel.Settings.int_2 == 0)
+                        else if (gateIndex == 1 && failureModel.Settings.SequenceEnd == 0)
                         {
                             immediateRepair = true;
                         }
-                        else if (gateIndex == 2 && failureModel.Settings.int_2 == 0)
+                        else if (gateIndex == 2 && failureModel.Settings.SequenceEnd == 0)
                         {
                             immediateRepair = true;
                         }
-                        if (gateIndex == 0 && failureModel.Settings.int_1 != 0)
+                        if (gateIndex == 0 && failureModel.Settings.SequenceMiddle != 0)
                         {
                             // Order setting int_1 on this member: 0 places no restriction. A
                             // positive k keeps only the orders where this member fails k-th. A
                             // negative -k removes the orders where it fails k-th. The flags
                             // cleared here are the orders that start with member 0, which is
                             // position 1.
-                            if (failureModel.Settings.int_1 == -1 || (failureModel.Settings.int_1 > 0 && failureModel.Settings.int_1 != 1))
+                            if (failureModel.Settings.SequenceMiddle == -1 || (failureModel.Settings.SequenceMiddle > 0 && failureModel.Settings.SequenceMiddle != 1))
                             {
                                 order012 = false;
                                 order021 = false;
                             }
-                            if (failureModel.Settings.int_1 == -2 || (failureModel.Settings.int_1 > 0 && failureModel.Settings.int_1 != 2))
+                            if (failureModel.Settings.SequenceMiddle == -2 || (failureModel.Settings.SequenceMiddle > 0 && failureModel.Settings.SequenceMiddle != 2))
                             {
                                 order102 = false;
                                 order201 = false;
                             }
-                            if (failureModel.Settings.int_1 == -3 || (failureModel.Settings.int_1 > 0 && failureModel.Settings.int_1 != 3))
+                            if (failureModel.Settings.SequenceMiddle == -3 || (failureModel.Settings.SequenceMiddle > 0 && failureModel.Settings.SequenceMiddle != 3))
                             {
                                 order120 = false;
                                 order210 = false;
                             }
                         }
-                        else if (gateIndex == 1 && failureModel.Settings.int_1 != 0)
+                        else if (gateIndex == 1 && failureModel.Settings.SequenceMiddle != 0)
                         {
                             // Same rule for member 1. order102 and order120 have it first,
                             // order012 and order210 have it second, and order021 and order201 have
                             // it third.
-                            if (failureModel.Settings.int_1 == -1 || (failureModel.Settings.int_1 > 0 && failureModel.Settings.int_1 != 1))
+                            if (failureModel.Settings.SequenceMiddle == -1 || (failureModel.Settings.SequenceMiddle > 0 && failureModel.Settings.SequenceMiddle != 1))
                             {
                                 order102 = false;
                                 order120 = false;
                             }
-                            if (failureModel.Settings.int_1 == -2 || (failureModel.Settings.int_1 > 0 && failureModel.Settings.int_1 != 2))
+                            if (failureModel.Settings.SequenceMiddle == -2 || (failureModel.Settings.SequenceMiddle > 0 && failureModel.Settings.SequenceMiddle != 2))
                             {
                                 order012 = false;
                                 order210 = false;
                             }
-                            if (failureModel.Settings.int_1 == -3 || (failureModel.Settings.int_1 > 0 && failureModel.Settings.int_1 != 3))
+                            if (failureModel.Settings.SequenceMiddle == -3 || (failureModel.Settings.SequenceMiddle > 0 && failureModel.Settings.SequenceMiddle != 3))
                             {
                                 order021 = false;
                                 order201 = false;
                             }
                         }
-                        else if (gateIndex == 2 && failureModel.Settings.int_1 != 0)
+                        else if (gateIndex == 2 && failureModel.Settings.SequenceMiddle != 0)
                         {
                             // Same rule for member 2. order201 and order210 have it first,
                             // order021 and order120 have it second, and order012 and order102 have
                             // it third.
-                            if (failureModel.Settings.int_1 == -1 || (failureModel.Settings.int_1 > 0 && failureModel.Settings.int_1 != 1))
+                            if (failureModel.Settings.SequenceMiddle == -1 || (failureModel.Settings.SequenceMiddle > 0 && failureModel.Settings.SequenceMiddle != 1))
                             {
                                 order201 = false;
                                 order210 = false;
                             }
-                            if (failureModel.Settings.int_1 == -2 || (failureModel.Settings.int_1 > 0 && failureModel.Settings.int_1 != 2))
+                            if (failureModel.Settings.SequenceMiddle == -2 || (failureModel.Settings.SequenceMiddle > 0 && failureModel.Settings.SequenceMiddle != 2))
                             {
                                 order021 = false;
                                 order120 = false;
                             }
-                            if (failureModel.Settings.int_1 == -3 || (failureModel.Settings.int_1 > 0 && failureModel.Settings.int_1 != 3))
+                            if (failureModel.Settings.SequenceMiddle == -3 || (failureModel.Settings.SequenceMiddle > 0 && failureModel.Settings.SequenceMiddle != 3))
                             {
                                 order012 = false;
                                 order102 = false;
@@ -138,69 +138,69 @@ internal partial class AnalysisState
                     if (rbdBlock.Index != -1)
                     {
                         blockFailureModel = model.GetFailureModel(rbdBlock.Index);
-                        rate[blockIndex] = blockFailureModel.Settings.double_0;
-                        intervals[blockIndex] = blockFailureModel.Settings.double_8;
-                        if (blockIndex == 0 && blockFailureModel.Settings.int_2 == 0)
+                        rate[blockIndex] = blockFailureModel.Settings.FailureRate;
+                        intervals[blockIndex] = blockFailureModel.Settings.Tau;
+                        if (blockIndex == 0 && blockFailureModel.Settings.SequenceEnd == 0)
                         {
                             immediateRepair = true;
                         }
-                        else if (blockIndex == 1 && blockFailureModel.Settings.int_2 == 0)
+                        else if (blockIndex == 1 && blockFailureModel.Settings.SequenceEnd == 0)
                         {
                             immediateRepair = true;
                         }
-                        else if (blockIndex == 2 && blockFailureModel.Settings.int_2 == 0)
+                        else if (blockIndex == 2 && blockFailureModel.Settings.SequenceEnd == 0)
                         {
                             immediateRepair = true;
                         }
-                        if (blockIndex == 0 && blockFailureModel.Settings.int_1 != 0)
+                        if (blockIndex == 0 && blockFailureModel.Settings.SequenceMiddle != 0)
                         {
-                            if (blockFailureModel.Settings.int_1 == -1 || (blockFailureModel.Settings.int_1 > 0 && blockFailureModel.Settings.int_1 != 1))
+                            if (blockFailureModel.Settings.SequenceMiddle == -1 || (blockFailureModel.Settings.SequenceMiddle > 0 && blockFailureModel.Settings.SequenceMiddle != 1))
                             {
                                 order012 = false;
                                 order021 = false;
                             }
-                            if (blockFailureModel.Settings.int_1 == -2 || (blockFailureModel.Settings.int_1 > 0 && blockFailureModel.Settings.int_1 != 2))
+                            if (blockFailureModel.Settings.SequenceMiddle == -2 || (blockFailureModel.Settings.SequenceMiddle > 0 && blockFailureModel.Settings.SequenceMiddle != 2))
                             {
                                 order102 = false;
                                 order201 = false;
                             }
-                            if (blockFailureModel.Settings.int_1 == -3 || (blockFailureModel.Settings.int_1 > 0 && blockFailureModel.Settings.int_1 != 3))
+                            if (blockFailureModel.Settings.SequenceMiddle == -3 || (blockFailureModel.Settings.SequenceMiddle > 0 && blockFailureModel.Settings.SequenceMiddle != 3))
                             {
                                 order120 = false;
                                 order210 = false;
                             }
                         }
-                        else if (blockIndex == 1 && blockFailureModel.Settings.int_1 != 0)
+                        else if (blockIndex == 1 && blockFailureModel.Settings.SequenceMiddle != 0)
                         {
-                            if (blockFailureModel.Settings.int_1 == -1 || (blockFailureModel.Settings.int_1 > 0 && blockFailureModel.Settings.int_1 != 1))
+                            if (blockFailureModel.Settings.SequenceMiddle == -1 || (blockFailureModel.Settings.SequenceMiddle > 0 && blockFailureModel.Settings.SequenceMiddle != 1))
                             {
                                 order102 = false;
                                 order120 = false;
                             }
-                            if (blockFailureModel.Settings.int_1 == -2 || (blockFailureModel.Settings.int_1 > 0 && blockFailureModel.Settings.int_1 != 2))
+                            if (blockFailureModel.Settings.SequenceMiddle == -2 || (blockFailureModel.Settings.SequenceMiddle > 0 && blockFailureModel.Settings.SequenceMiddle != 2))
                             {
                                 order012 = false;
                                 order210 = false;
                             }
-                            if (blockFailureModel.Settings.int_1 == -3 || (blockFailureModel.Settings.int_1 > 0 && blockFailureModel.Settings.int_1 != 3))
+                            if (blockFailureModel.Settings.SequenceMiddle == -3 || (blockFailureModel.Settings.SequenceMiddle > 0 && blockFailureModel.Settings.SequenceMiddle != 3))
                             {
                                 order021 = false;
                                 order201 = false;
                             }
                         }
-                        else if (blockIndex == 2 && blockFailureModel.Settings.int_1 != 0)
+                        else if (blockIndex == 2 && blockFailureModel.Settings.SequenceMiddle != 0)
                         {
-                            if (blockFailureModel.Settings.int_1 == -1 || (blockFailureModel.Settings.int_1 > 0 && blockFailureModel.Settings.int_1 != 1))
+                            if (blockFailureModel.Settings.SequenceMiddle == -1 || (blockFailureModel.Settings.SequenceMiddle > 0 && blockFailureModel.Settings.SequenceMiddle != 1))
                             {
                                 order201 = false;
                                 order210 = false;
                             }
-                            if (blockFailureModel.Settings.int_1 == -2 || (blockFailureModel.Settings.int_1 > 0 && blockFailureModel.Settings.int_1 != 2))
+                            if (blockFailureModel.Settings.SequenceMiddle == -2 || (blockFailureModel.Settings.SequenceMiddle > 0 && blockFailureModel.Settings.SequenceMiddle != 2))
                             {
                                 order021 = false;
                                 order120 = false;
                             }
-                            if (blockFailureModel.Settings.int_1 == -3 || (blockFailureModel.Settings.int_1 > 0 && blockFailureModel.Settings.int_1 != 3))
+                            if (blockFailureModel.Settings.SequenceMiddle == -3 || (blockFailureModel.Settings.SequenceMiddle > 0 && blockFailureModel.Settings.SequenceMiddle != 3))
                             {
                                 order012 = false;
                                 order102 = false;

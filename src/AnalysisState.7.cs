@@ -93,7 +93,7 @@ internal partial class AnalysisState
 		for (int j = 0; j < model.MemoryCount(); j++)
 		{
 			EventData ev = model.GetMemory(j);
-			ev.State = AnalysisState.EventState2.Unknown;
+			ev.SecondaryState = AnalysisState.EventState2.Unknown;
 		}
 		for (int k = 0; k < model.EtBranchCount(); k++)
 		{
@@ -127,23 +127,23 @@ internal partial class AnalysisState
 				EventData ev = model.GetMemory(node.OwnerIndex);
 				if (node.State == AnalysisState.EventState.Parallel && node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 				{
-					ev.State = AnalysisState.EventState2.Failed;
+					ev.SecondaryState = AnalysisState.EventState2.Failed;
 				}
 				else if (node.State == AnalysisState.EventState.Parallel && node.Outcome == FaultTreeNode.OutcomeKind.Success)
 				{
-					ev.State = AnalysisState.EventState2.Working;
+					ev.SecondaryState = AnalysisState.EventState2.Working;
 				}
 				else if (node.State == AnalysisState.EventState.Normal && node.Outcome == FaultTreeNode.OutcomeKind.Failure && model.ShowRowHeaders && node.FirstParameter < model.LinkOffsetY)
 				{
-					ev.State = AnalysisState.EventState2.Working;
+					ev.SecondaryState = AnalysisState.EventState2.Working;
 				}
 				else if (node.State == AnalysisState.EventState.Standby && node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 				{
-					ev.State = AnalysisState.EventState2.Working;
+					ev.SecondaryState = AnalysisState.EventState2.Working;
 				}
 				else if (node.State == AnalysisState.EventState.Standby && node.Outcome == FaultTreeNode.OutcomeKind.Success)
 				{
-					ev.State = AnalysisState.EventState2.Failed;
+					ev.SecondaryState = AnalysisState.EventState2.Failed;
 				}
 			}
 		}
@@ -163,11 +163,11 @@ internal partial class AnalysisState
 				EventData ev = model.GetMemory(node.OwnerIndex);
 				if (node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 				{
-					ev.State = AnalysisState.EventState2.Failed;
+					ev.SecondaryState = AnalysisState.EventState2.Failed;
 				}
 				else
 				{
-					ev.State = AnalysisState.EventState2.Working;
+					ev.SecondaryState = AnalysisState.EventState2.Working;
 				}
 			}
 			else if (node.Kind == FaultTreeNode.NodeKind.Gate)
@@ -192,11 +192,11 @@ internal partial class AnalysisState
 					{
 						if (node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 						{
-							ev.State = AnalysisState.EventState2.Failed;
+							ev.SecondaryState = AnalysisState.EventState2.Failed;
 						}
 						else
 						{
-							ev.State = AnalysisState.EventState2.Working;
+							ev.SecondaryState = AnalysisState.EventState2.Working;
 						}
 					}
 				}
@@ -238,11 +238,11 @@ internal partial class AnalysisState
 						else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
 						{
 							EventData ev = model.GetMemory(input.Index);
-							if (ev.State == AnalysisState.EventState2.Failed)
+							if (ev.SecondaryState == AnalysisState.EventState2.Failed)
 							{
 								failedCount++;
 							}
-							if (ev.State == AnalysisState.EventState2.Working)
+							if (ev.SecondaryState == AnalysisState.EventState2.Working)
 							{
 								workingCount++;
 							}
@@ -410,11 +410,11 @@ internal partial class AnalysisState
 						else if (node.Kind == EventNode.EventKind.Failure && item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 						{
 							EventData ev = model.GetMemory(item.EventIndex);
-							if (ev.State == AnalysisState.EventState2.Failed)
+							if (ev.SecondaryState == AnalysisState.EventState2.Failed)
 							{
 								failedCount++;
 							}
-							else if (ev.State == AnalysisState.EventState2.Working)
+							else if (ev.SecondaryState == AnalysisState.EventState2.Working)
 							{
 								workingCount++;
 							}
@@ -423,11 +423,11 @@ internal partial class AnalysisState
 						else if (node.Kind == EventNode.EventKind.Success && item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 						{
 							EventData ev = model.GetMemory(item.EventIndex);
-							if (ev.State == AnalysisState.EventState2.Working)
+							if (ev.SecondaryState == AnalysisState.EventState2.Working)
 							{
 								failedCount++;
 							}
-							else if (ev.State == AnalysisState.EventState2.Failed)
+							else if (ev.SecondaryState == AnalysisState.EventState2.Failed)
 							{
 								workingCount++;
 							}
@@ -449,11 +449,11 @@ internal partial class AnalysisState
 						else if (node.Kind == EventNode.EventKind.PartialEventFailure && node.RightIndex != -1)
 						{
 							EventData ev = model.GetMemory(node.RightIndex);
-							if (ev.State == AnalysisState.EventState2.Failed)
+							if (ev.SecondaryState == AnalysisState.EventState2.Failed)
 							{
 								failedCount++;
 							}
-							else if (ev.State == AnalysisState.EventState2.Working)
+							else if (ev.SecondaryState == AnalysisState.EventState2.Working)
 							{
 								workingCount++;
 							}

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using ReliabilityWorkbench;
 
 internal class AnalysisWorker
 {
@@ -357,15 +358,15 @@ internal class AnalysisWorker
 			{
 				for (int w = workers.Count - 1; w >= 0; w--)
 				{
-					if (workers[w].enum266_0 == SolverWorker.WorkerState.Failed)
+					if (workers[w].state == SolverWorker.WorkerState.Failed)
 					{
 						return AnalysisState.SolveStatus.const_4;
 					}
-					if (workers[w].enum266_0 == SolverWorker.WorkerState.Cancelled)
+					if (workers[w].state == SolverWorker.WorkerState.Cancelled)
 					{
 						return AnalysisState.SolveStatus.const_2;
 					}
-					if (workers[w].enum266_0 == SolverWorker.WorkerState.Completed)
+					if (workers[w].state == SolverWorker.WorkerState.Completed)
 					{
 						finished = w;
 						break;
@@ -650,15 +651,15 @@ internal class AnalysisWorker
 			{
 				for (int w = workers.Count - 1; w >= 0; w--)
 				{
-					if (workers[w].enum266_0 == SolverWorker.WorkerState.Failed)
+					if (workers[w].state == SolverWorker.WorkerState.Failed)
 					{
 						return AnalysisState.SolveStatus.const_4;
 					}
-					if (workers[w].enum266_0 == SolverWorker.WorkerState.Cancelled)
+					if (workers[w].state == SolverWorker.WorkerState.Cancelled)
 					{
 						return AnalysisState.SolveStatus.const_2;
 					}
-					if (workers[w].enum266_0 == SolverWorker.WorkerState.Completed)
+					if (workers[w].state == SolverWorker.WorkerState.Completed)
 					{
 						finished = w;
 						break;

@@ -49,9 +49,9 @@ class AssignEffectForm : System.Windows.Forms.Form
 		this.blockIndex = -1;
 		// In the function view the default is the first linked layer, or else the first locked
 		// layer with the same parent as the mode's block.
-		if (this.mode.BlockIndex != -1 && this.model.DisplayCentered)
+		if (this.mode.ItemIndex != -1 && this.model.DisplayCentered)
 		{
-			ModelData block = this.model.GetLayer(this.mode.BlockIndex);
+			ModelData block = this.model.GetLayer(this.mode.ItemIndex);
 			if (block.Links.Count > 0)
 			{
 				this.blockIndex = block.Links[0].Index;
@@ -78,9 +78,9 @@ class AssignEffectForm : System.Windows.Forms.Form
 			return;
 		}
 		// Otherwise the default is the parent of the mode's block.
-		if (this.mode.BlockIndex != -1 && !this.model.SearchAsync)
+		if (this.mode.ItemIndex != -1 && !this.model.SearchAsync)
 		{
-			ModelData modeBlock = this.model.GetLayer(this.mode.BlockIndex);
+			ModelData modeBlock = this.model.GetLayer(this.mode.ItemIndex);
 			this.blockIndex = modeBlock.Index;
 		}
 	}
@@ -118,9 +118,9 @@ class AssignEffectForm : System.Windows.Forms.Form
 			for (int i = 0; i < this.model.WireCount(); i++)
 			{
 				FmMode effect = this.model.GetWire(i);
-				if (effect.BlockIndex == this.blockIndex)
+				if (effect.ItemIndex == this.blockIndex)
 				{
-					this.effectsCombo.Items.Add(effect.Description);
+					this.effectsCombo.Items.Add(effect.Label);
 				}
 			}
 			this.effectsCombo.EndUpdate();
@@ -147,9 +147,9 @@ class AssignEffectForm : System.Windows.Forms.Form
 					{
 						// In the function view only the parent's sibling functions and the mode's
 						// linked layers are listed.
-						if (this.model.DisplayCentered && this.mode.BlockIndex != -1)
+						if (this.model.DisplayCentered && this.mode.ItemIndex != -1)
 						{
-							ModelData modeBlock = this.model.GetLayer(this.mode.BlockIndex);
+							ModelData modeBlock = this.model.GetLayer(this.mode.ItemIndex);
 							bool flag = false;
 							if (modeBlock.Index != -1)
 							{
@@ -208,7 +208,7 @@ class AssignEffectForm : System.Windows.Forms.Form
 				FmMode effect = this.model.GetWire(i);
 				// Matching ignores case and surrounding spaces, so "Loss" and " loss " reuse the
 				// same effect.
-				if (effect.BlockIndex == this.blockIndex && String.Compare(effect.Description, this.effectsCombo.Text.Trim(), true) == 0)
+				if (effect.ItemIndex == this.blockIndex && String.Compare(effect.Label, this.effectsCombo.Text.Trim(), true) == 0)
 				{
 					num = i;
 					break;
@@ -226,21 +226,21 @@ class AssignEffectForm : System.Windows.Forms.Form
 				string text = this.model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, this.blockIndex);
 				num = this.model.AddWire(text);
 				FmMode newEffect = this.model.GetWire(num);
-				newEffect.BlockIndex = this.blockIndex;
-				newEffect.Description = this.effectsCombo.Text.Trim();
+				newEffect.ItemIndex = this.blockIndex;
+				newEffect.Label = this.effectsCombo.Text.Trim();
 			}
 			// An effect already on the mode is not added twice, and dataChanged stays false.
 			bool flag = false;
-			for (int j = 0; j < this.mode.Effects.Count; j++)
+			for (int j = 0; j < this.mode.Items.Count; j++)
 			{
-				if (this.mode.Effects[j].Index == num)
+				if (this.mode.Items[j].Index == num)
 				{
 					flag = true;
 				}
 			}
 			if (!flag)
 			{
-				this.mode.AddEffect(num, 1.0);
+				this.mode.AddItem(num, 1.0);
 				this.dataChanged = true;
 			}
 		}
@@ -300,9 +300,9 @@ class AssignEffectForm : System.Windows.Forms.Form
 	private void effectFindButton_Click(object sender, EventArgs e)
 	{
 		int width = 0;
-		if (this.mode.BlockIndex != -1 && !this.model.SearchAsync)
+		if (this.mode.ItemIndex != -1 && !this.model.SearchAsync)
 		{
-			ModelData block = this.model.GetLayer(this.mode.BlockIndex);
+			ModelData block = this.model.GetLayer(this.mode.ItemIndex);
 			width = block.Width;
 		}
 		ObjectSlot selection = this.model.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, this.model, -1, width, -1), ObjectSelectionForm.FilterMode.ModesActiveAtSelection);
@@ -311,10 +311,10 @@ class AssignEffectForm : System.Windows.Forms.Form
 			FmMode effect = this.model.GetWire(selection.Index);
 			// Picking an effect moves the dialog to that effect's block; the text is set last
 			// because UpdateControls(1) clears it.
-			this.blockIndex = effect.BlockIndex;
+			this.blockIndex = effect.ItemIndex;
 			this.UpdateControls(1);
 			this.UpdateControls(2);
-			this.effectsCombo.Text = effect.Description;
+			this.effectsCombo.Text = effect.Label;
 		}
 	}
 

@@ -334,8 +334,8 @@ internal partial class BinaryDiagramReader
 		model.MissionTime = BinaryDiagramReader.ReadDoubleValue(reader);
 		model.StepSize = BinaryDiagramReader.ReadDoubleValue(reader);
 		model.Tolerance = BinaryDiagramReader.ReadDoubleValue(reader);
-		model.Options.LowerBound = BinaryDiagramReader.ReadDoubleValue(reader);
-		model.Options.UpperBound = BinaryDiagramReader.ReadDoubleValue(reader);
+		model.ViewOrigin.X = BinaryDiagramReader.ReadDoubleValue(reader);
+		model.ViewOrigin.Y = BinaryDiagramReader.ReadDoubleValue(reader);
 		model.ConvergenceLimit = BinaryDiagramReader.ReadDoubleValue(reader);
 		// The stored index is 1-based and is converted to 0-based here. A stored 0 becomes -1.
 		model.InitialStateIndex = reader.ReadInt32() - 1;
@@ -359,7 +359,7 @@ internal partial class BinaryDiagramReader
 			Box box = model.GetBox(boxIndex);
 			box.Name = BinaryDiagramReader.ReadFixedString(reader, 33);
 			box.Description = BinaryDiagramReader.ReadFixedString(reader, 121);
-			box.Probability = BinaryDiagramReader.ReadDoubleValue(reader);
+			box.InitialProbability = BinaryDiagramReader.ReadDoubleValue(reader);
 			box.IsFailureState = BinaryDiagramReader.IntToBool(reader.ReadInt32());
 			box.Left = BinaryDiagramReader.ReadDoubleValue(reader);
 			box.Top = BinaryDiagramReader.ReadDoubleValue(reader);
@@ -390,15 +390,15 @@ internal partial class BinaryDiagramReader
 			// Any stored value other than 1 or 2, including 0, maps to SUCCESS_PROBABILITY.
 			if (timeDependence == 1)
 			{
-				settings.TimeDependence = MarkovModel.TimeDependenceType.EVENT_DURING;
+				settings.TimeDependence = MarkovModel.TimeDependenceType.SinceMissionStart;
 			}
 			else if (timeDependence == 2)
 			{
-				settings.TimeDependence = MarkovModel.TimeDependenceType.STEADY_STATE;
+				settings.TimeDependence = MarkovModel.TimeDependenceType.SincePhaseStart;
 			}
 			else
 			{
-				settings.TimeDependence = MarkovModel.TimeDependenceType.SUCCESS_PROBABILITY;
+				settings.TimeDependence = MarkovModel.TimeDependenceType.Constant;
 			}
 			bool hasGroup = BinaryDiagramReader.IntToBool(reader.ReadInt32());
 			int groupIndex = reader.ReadInt32();
@@ -461,15 +461,15 @@ internal partial class BinaryDiagramReader
 			int placementTimeDependence = reader.ReadInt32();
 			if (placementTimeDependence == 1)
 			{
-				placement.TimeDependence = MarkovModel.TimeDependenceType.EVENT_DURING;
+				placement.TimeDependence = MarkovModel.TimeDependenceType.SinceMissionStart;
 			}
 			else if (placementTimeDependence == 2)
 			{
-				placement.TimeDependence = MarkovModel.TimeDependenceType.STEADY_STATE;
+				placement.TimeDependence = MarkovModel.TimeDependenceType.SincePhaseStart;
 			}
 			else
 			{
-				placement.TimeDependence = MarkovModel.TimeDependenceType.SUCCESS_PROBABILITY;
+				placement.TimeDependence = MarkovModel.TimeDependenceType.Constant;
 			}
 			placement.X = BinaryDiagramReader.ReadDoubleValue(reader);
 			placement.Y = BinaryDiagramReader.ReadDoubleValue(reader);

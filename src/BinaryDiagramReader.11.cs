@@ -393,19 +393,19 @@ internal partial class BinaryDiagramReader
 								EventData primaryEvent = model.GetMemory(index);
 								if (list[l].Text6.ToUpper() == "BASIC EVENT")
 								{
-									primaryEvent.Kind = EventData.EventType.Basic;
+									primaryEvent.EventKind = EventData.EventType.Basic;
 								}
 								else if (list[l].Text6.ToUpper() == "CONDITIONAL EVENT")
 								{
-									primaryEvent.Kind = EventData.EventType.Conditional;
+									primaryEvent.EventKind = EventData.EventType.Conditional;
 								}
 								else if (list[l].Text6.ToUpper() == "HOUSE EVENT")
 								{
-									primaryEvent.Kind = EventData.EventType.House;
+									primaryEvent.EventKind = EventData.EventType.House;
 								}
 								else if (list[l].Text6.ToUpper() == "UNDEVELOPED EVENT")
 								{
-									primaryEvent.Kind = EventData.EventType.Undeveloped;
+									primaryEvent.EventKind = EventData.EventType.Undeveloped;
 								}
 								if (list[l].Text8.ToUpper() == "TRUE")
 								{

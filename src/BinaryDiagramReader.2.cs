@@ -296,11 +296,11 @@ internal partial class BinaryDiagramReader
 			// Link type 1 is used only when the parent failure model is unconditional, because
 			// only those models have a record to point to. A conditional parent falls through to
 			// type 0, and its parameters are inlined into this event record instead.
-			if (primaryEvent.LinkType == AnalysisState.LinkKind.FailureModel && primaryEvent.ParentIndex != -1 && model.GetFailureModel(primaryEvent.ParentIndex).IsUnconditional)
+			if (primaryEvent.LinkMode == AnalysisState.LinkKind.FailureModel && primaryEvent.ParentIndex != -1 && model.GetFailureModel(primaryEvent.ParentIndex).IsUnconditional)
 			{
 				linkType = 1;
 			}
-			else if (primaryEvent.LinkType == AnalysisState.LinkKind.MarkovModel && primaryEvent.TreeIndex != -1)
+			else if (primaryEvent.LinkMode == AnalysisState.LinkKind.MarkovModel && primaryEvent.TreeIndex != -1)
 			{
 				linkType = 2;
 			}
@@ -329,7 +329,7 @@ internal partial class BinaryDiagramReader
 			{
 				RuleGroup linkedModel = model.GetFailureModel(primaryEvent.ParentIndex);
 				BinaryDiagramReader.FillModelParameters(model, linkedModel, parameters, parameterTypes, parameterIndices, includedModelCount);
-				modelType = linkedModel.Settings.ModelKind;
+				modelType = linkedModel.Settings.Kind;
 			}
 			BinaryDiagramReader.WriteInt32(writer, (int)modelType);
 			for (int k = 0; k < 24; k++)
@@ -341,7 +341,7 @@ internal partial class BinaryDiagramReader
 				BinaryDiagramReader.WriteInt32(writer, parameterTypes[k]);
 			}
 			BinaryDiagramReader.WriteInt32(writer, primaryEvent.Position);
-			BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.GetPhaseCode(primaryEvent.Phase));
+			BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.GetPhaseCode(primaryEvent.Clamp));
 			BinaryDiagramReader.WriteInt32(writer, primaryEvent.TreeIndex);
 			BinaryDiagramReader.WriteInt32(writer, 0);
 			BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.BoolToInt(primaryEvent.IsLocked));
@@ -387,7 +387,7 @@ internal partial class BinaryDiagramReader
 			{
 				BinaryDiagramReader.WriteInt32(writer, -1);
 			}
-			BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.GetConnectionTypeCode(primaryEvent.Phase));
+			BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.GetConnectionTypeCode(primaryEvent.Clamp));
 			for (int k = 0; k < 10; k++)
 			{
 				BinaryDiagramReader.WriteInt32(writer, parameterIndices[k]);
@@ -564,7 +564,7 @@ internal partial class BinaryDiagramReader
 			if (failureModel.IsUnconditional)
 			{
 				BinaryDiagramReader.WriteFixedString(writer, 33, failureModel.Name);
-				BinaryDiagramReader.WriteInt32(writer, (int)failureModel.Settings.ModelKind);
+				BinaryDiagramReader.WriteInt32(writer, (int)failureModel.Settings.Kind);
 				double[] parameters = new double[24];
 				int[] parameterTypes = new int[3];
 				int[] parameterIndices = new int[10];

@@ -165,7 +165,7 @@ partial class BinaryDiagramReader
 	/// </summary>
 	private static void FillModelParameters(FaultTreeModel model, RuleGroup group, double[] values, int[] distributions, int[] parameterIndices, int indexOffset)
 	{
-		if (group.Settings.Type == ReliabilityModel.ModelType.Fixed)
+		if (group.Settings.Kind == ReliabilityModel.ModelType.Fixed)
 		{
 			values[0] = group.Settings.Unavailability;
 			values[1] = group.Settings.UnavailabilityDeviation;
@@ -174,7 +174,7 @@ partial class BinaryDiagramReader
 			distributions[0] = (int)group.Settings.UnavailabilityDistribution;
 			distributions[1] = (int)group.Settings.WeightFactorDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Rate)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Rate)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.FailureRateDeviation;
@@ -183,7 +183,7 @@ partial class BinaryDiagramReader
 			distributions[0] = (int)group.Settings.FailureRateDistribution;
 			distributions[1] = (int)group.Settings.RepairRateDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Mttf)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Mttf)
 		{
 			values[0] = group.Settings.Mttf;
 			values[1] = group.Settings.MttfDeviation;
@@ -192,7 +192,7 @@ partial class BinaryDiagramReader
 			distributions[0] = (int)group.Settings.MttfDistribution;
 			distributions[1] = (int)group.Settings.MttrDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Dormant)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Dormant)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.FailureRateDeviation;
@@ -202,7 +202,7 @@ partial class BinaryDiagramReader
 			distributions[0] = (int)group.Settings.FailureRateDistribution;
 			distributions[1] = (int)group.Settings.MttrDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Sequential)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Sequential)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.Tau;
@@ -211,13 +211,13 @@ partial class BinaryDiagramReader
 			values[4] = group.Settings.SequenceEnd;
 			values[5] = group.Settings.Cycles;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.EtInitiator)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
 		{
 			values[0] = group.Settings.WeightFactor;
 			values[1] = group.Settings.WeightFactorDeviation;
 			distributions[0] = (int)group.Settings.WeightFactorDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Standby)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Standby)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.FailureRateDeviation;
@@ -232,14 +232,14 @@ partial class BinaryDiagramReader
 			distributions[1] = (int)group.Settings.SigmaDistribution;
 			distributions[2] = (int)group.Settings.RepairRateDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.TimeAtRisk)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.FailureRateDeviation;
 			values[2] = group.Settings.TestInterval;
 			distributions[0] = (int)group.Settings.FailureRateDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Binomial)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Binomial)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.FailureRateDeviation;
@@ -250,7 +250,7 @@ partial class BinaryDiagramReader
 			distributions[0] = (int)group.Settings.FailureRateDistribution;
 			distributions[1] = (int)group.Settings.RepairRateDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Poisson)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Poisson)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.FailureRateDeviation;
@@ -258,7 +258,7 @@ partial class BinaryDiagramReader
 			values[3] = group.Settings.SpareCount;
 			distributions[0] = (int)group.Settings.FailureRateDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.RateMttr)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.FailureRateDeviation;
@@ -267,7 +267,7 @@ partial class BinaryDiagramReader
 			distributions[0] = (int)group.Settings.FailureRateDistribution;
 			distributions[1] = (int)group.Settings.MttrDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Weibull)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Weibull)
 		{
 			values[0] = group.Settings.ScaleParameter;
 			values[1] = group.Settings.ScaleDeviation;
@@ -276,7 +276,7 @@ partial class BinaryDiagramReader
 			values[4] = group.Settings.Tau;
 			distributions[0] = (int)group.Settings.ScaleDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.FixedPhased)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
 		{
 			values[0] = group.Settings.Unavailability;
 			values[1] = group.Settings.UnavailabilityDeviation;
@@ -290,7 +290,7 @@ partial class BinaryDiagramReader
 			distributions[0] = (int)group.Settings.UnavailabilityDistribution;
 			distributions[1] = (int)group.Settings.WeightFactorDistribution;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.RatePhased)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.FailureRateDeviation;
@@ -362,28 +362,28 @@ partial class BinaryDiagramReader
 	/// </summary>
 	private static void FillShortParameters(FaultTreeModel model, RuleGroup group, double[] values)
 	{
-		if (group.Settings.Type == ReliabilityModel.ModelType.Fixed)
+		if (group.Settings.Kind == ReliabilityModel.ModelType.Fixed)
 		{
 			values[0] = group.Settings.Unavailability;
 			values[1] = group.Settings.WeightFactor;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Rate)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Rate)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.RepairRate;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Mttf)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Mttf)
 		{
 			values[0] = group.Settings.Mttf;
 			values[1] = group.Settings.Mttr;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Dormant)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Dormant)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.Mttr;
 			values[2] = group.Settings.Tau;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Sequential)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Sequential)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.Tau;
@@ -392,11 +392,11 @@ partial class BinaryDiagramReader
 			values[4] = group.Settings.SequenceEnd;
 			values[5] = group.Settings.Cycles;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.EtInitiator)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
 		{
 			values[0] = group.Settings.WeightFactor;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Standby)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Standby)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.Sigma;
@@ -405,37 +405,37 @@ partial class BinaryDiagramReader
 			values[4] = group.Settings.Stages;
 			values[5] = group.Settings.Groups;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.TimeAtRisk)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.TestInterval;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Binomial)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Binomial)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.RepairRate;
 			values[2] = group.Settings.ComponentCount;
 			values[3] = group.Settings.ParallelCount;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Poisson)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Poisson)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.ComponentCount;
 			values[2] = group.Settings.SpareCount;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.RateMttr)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.Mttr;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.Weibull)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.Weibull)
 		{
 			values[0] = group.Settings.ScaleParameter;
 			values[1] = group.Settings.ShapeParameter;
 			values[2] = group.Settings.ShapeDeviation;
 			values[3] = group.Settings.Tau;
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.FixedPhased)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
 		{
 			values[0] = group.Settings.Unavailability;
 			values[1] = group.Settings.WeightFactor;
@@ -444,7 +444,7 @@ partial class BinaryDiagramReader
 				values[i + 2] = group.Settings.Coefficients[i];
 			}
 		}
-		else if (group.Settings.Type == ReliabilityModel.ModelType.RatePhased)
+		else if (group.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
 		{
 			values[0] = group.Settings.FailureRate;
 			values[1] = group.Settings.RepairRate;
@@ -823,8 +823,8 @@ partial class BinaryDiagramReader
 		WriteDouble(writer, markovModel.MissionTime);
 		WriteDouble(writer, markovModel.TimeStep);
 		WriteDouble(writer, markovModel.Tolerance);
-		WriteDouble(writer, markovModel.Layout.PageWidth);
-		WriteDouble(writer, markovModel.Layout.PageHeight);
+		WriteDouble(writer, markovModel.ViewOrigin.X);
+		WriteDouble(writer, markovModel.ViewOrigin.Y);
 		WriteDouble(writer, markovModel.Zoom);
 		// Written as a count, so a LastStateIndex of -1 (no states) is stored as 0.
 		WriteInt32(writer, markovModel.LastStateIndex + 1);
@@ -856,8 +856,8 @@ partial class BinaryDiagramReader
 			WriteDouble(writer, box.Margins[2]);
 			WriteDouble(writer, box.Margins[3]);
 			WriteDouble(writer, box.Height);
-			WriteDouble(writer, box.Style.OffsetX);
-			WriteDouble(writer, box.Style.OffsetY);
+			WriteDouble(writer, box.LabelOffset.X);
+			WriteDouble(writer, box.LabelOffset.Y);
 			WritePadding(writer, 112);
 		}
 		// Each simulation record is 216 bytes: six Int32 (24), ten doubles (80) and 112 zero
@@ -877,7 +877,7 @@ partial class BinaryDiagramReader
 			}
 			WriteInt32(writer, simulationSettings.EndIndex);
 			WriteInt32(writer, simulationSettings.SourceIndex);
-			WriteInt32(writer, (int)simulationSettings.Kind);
+			WriteInt32(writer, (int)simulationSettings.TimeDependence);
 			// A 0/1 flag comes before GroupIndex. It is 1 whenever the index is not -1, and the
 			// index itself is still written either way.
 			if (simulationSettings.GroupIndex != -1)
@@ -922,7 +922,7 @@ partial class BinaryDiagramReader
 			Placement2 placement = markovModel.GetPlacement(num3);
 			WriteFixedString(writer, 33, placement.Name);
 			WriteFixedString(writer, 121, placement.Caption);
-			WriteInt32(writer, (int)placement.Kind);
+			WriteInt32(writer, (int)placement.TimeDependence);
 			WriteDouble(writer, placement.X);
 			WriteDouble(writer, placement.Y);
 			WriteDouble(writer, placement.Width);

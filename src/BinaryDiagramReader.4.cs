@@ -444,23 +444,23 @@ internal partial class BinaryDiagramReader
 			string suffix = number.ToString();
 			// The one-character check runs first, so an id like "X.12" falls through to the
 			// two-character branch only because its second-to-last character is not a dot.
-			if (mode.Id.Length > 2 && mode.Id.Substring(mode.Id.Length - 2, 1) == ".")
+			if (mode.Name.Length > 2 && mode.Name.Substring(mode.Name.Length - 2, 1) == ".")
 			{
-				suffix = mode.Id.Substring(mode.Id.Length - 1);
+				suffix = mode.Name.Substring(mode.Name.Length - 1);
 			}
-			else if (mode.Id.Length > 3 && mode.Id.Substring(mode.Id.Length - 3, 1) == ".")
+			else if (mode.Name.Length > 3 && mode.Name.Substring(mode.Name.Length - 3, 1) == ".")
 			{
-				suffix = mode.Id.Substring(mode.Id.Length - 2);
+				suffix = mode.Name.Substring(mode.Name.Length - 2);
 			}
 			BinaryDiagramReader.WriteFixedString(writer, 3, suffix);
-			BinaryDiagramReader.WriteFixedString(writer, 256, mode.Description);
+			BinaryDiagramReader.WriteFixedString(writer, 256, mode.Label);
 			int i;
 			for (i = 0; i < 60; i++)
 			{
 				BinaryDiagramReader.WriteInt32(writer, 0);
 			}
 			BinaryDiagramReader.WriteFixedString(writer, 256, mode.Notes);
-			BinaryDiagramReader.WriteInt32(writer, mode.Index);
+			BinaryDiagramReader.WriteInt32(writer, mode.ItemIndex);
 			BinaryDiagramReader.WriteInt32(writer, mode.ParentIndex);
 			// Only the first 16 links of a mode are kept. Targets and weights are stored in
 			// parallel 16-slot tables, with unused slots zero-filled.
@@ -565,9 +565,9 @@ internal partial class BinaryDiagramReader
 			// entries.
 			for (i = 0; i < 60; i++)
 			{
-				int fieldLength = mode.CustomFields[i].Length + 1;
+				int fieldLength = mode.Notes[i].Length + 1;
 				BinaryDiagramReader.WriteInt32(writer, fieldLength);
-				BinaryDiagramReader.WriteFixedString(writer, fieldLength, mode.CustomFields[i]);
+				BinaryDiagramReader.WriteFixedString(writer, fieldLength, mode.Notes[i]);
 			}
 		}
 		for (j = 0; j < model.NodeCount2(); j++)

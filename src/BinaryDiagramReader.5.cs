@@ -293,7 +293,7 @@ internal partial class BinaryDiagramReader
 				// Only beta-factor CCF models on failure-model-linked blocks with a valid index
 				// are carried over. If several blocks share one failure model, the last block
 				// wins.
-				if (spec.Kind == ComponentSpec.SpecKind.BetaFactor && block.LinkKind == AnalysisState.LinkKind.FailureModel && block.Index != -1)
+				if (spec.Kind == ComponentSpec.ItemKind.Beta && block.LinkKind == AnalysisState.LinkKind.FailureModel && block.Index != -1)
 				{
 					RuleGroup failureModel = model.GetFailureModel(block.Index);
 					failureModel.Priority = block.Level;
@@ -307,51 +307,51 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteFixedString(writer, 33, failureModel.Name);
 			// The model type starts at 1 (rate) and stays 1 for any model kind not listed.
 			int modelType = 1;
-			if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed)
+			if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed)
 			{
 				modelType = 0;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
 			{
 				modelType = 1;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
 			{
 				modelType = 2;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
 			{
 				modelType = 3;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
 			{
 				modelType = 4;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
 			{
 				modelType = 5;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
 			{
 				modelType = 6;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
 			{
 				modelType = 7;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson)
 			{
 				modelType = 8;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
 			{
 				modelType = 9;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
 			{
 				modelType = 10;
 			}
-			else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+			else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
 			{
 				modelType = 11;
 			}
@@ -424,7 +424,7 @@ internal partial class BinaryDiagramReader
 			{
 				BinaryDiagramReader.WriteInt32(writer, 0);
 			}
-			if (spec != null && spec.Kind == ComponentSpec.SpecKind.BetaFactor)
+			if (spec != null && spec.Kind == ComponentSpec.ItemKind.Beta)
 			{
 				BinaryDiagramReader.WriteSingle(writer, spec.PrimaryValue);
 			}

@@ -287,14 +287,14 @@ internal partial class BinaryDiagramReader
 			int key = model.AddMemory(name);
 			EventData eventData = model.GetMemory(key);
 			eventData.Weight = 0;
-			eventData.Kind = (EventData.EventType)reader.ReadInt32();
+			eventData.EventKind = (EventData.EventType)reader.ReadInt32();
 			eventData.Description = BinaryDiagramReader.ReadFixedString(reader, 121);
 			reader.ReadInt32();
 			reader.ReadBytes(24);
 			eventData.State = (AnalysisState.EventState)(reader.ReadInt32() + 2);
 			int linkType = reader.ReadInt32();
 			if (linkType == 2)
-				eventData.Link = AnalysisState.LinkKind.MarkovModel;
+				eventData.LinkMode = AnalysisState.LinkKind.MarkovModel;
 			eventData.ParentIndex = reader.ReadInt32();
 			ReliabilityModel.ModelType modelType = (ReliabilityModel.ModelType)reader.ReadInt32();
 			double[] parameters = new double[24];
@@ -337,7 +337,7 @@ internal partial class BinaryDiagramReader
 				textLinks.Add(token);
 			}
 			int arrowVariant = reader.ReadInt32();
-			eventData.ArrowType = BinaryDiagramReader.MapArrowType(arrowCode, arrowVariant);
+			eventData.Clamp = BinaryDiagramReader.MapArrowType(arrowCode, arrowVariant);
 			int[] links = new int[10];
 			for (int index = 0; index < 10; ++index)
 				links[index] = reader.ReadInt32();
@@ -503,7 +503,7 @@ internal partial class BinaryDiagramReader
 				failureModel.Comment = description;
 				failureModel.Index = storedIndex;
 				failureModel.IsUnconditional = true;
-				failureModel.Settings.Model = modelType;
+				failureModel.Settings.Kind = modelType;
 				BinaryDiagramReader.ApplyToneParameters(failureModel, parameters, settings, links);
 				parameterKeys[parameterIndex] = key;
 				for (int slot = 0; slot < 8; ++slot)
@@ -1088,12 +1088,12 @@ internal partial class BinaryDiagramReader
 					frame.Markers[link] = -1;
 			}
 			EventData eventData = model.GetMemory(frame.Index);
-			eventData.Link = AnalysisState.LinkKind.FailureModel;
+			eventData.LinkMode = AnalysisState.LinkKind.FailureModel;
 			string modelName = model.GetObjectCodeVariant(FaultTreeModel.ObjectType.FAILUREMODEL, true);
 			int key = model.AddFailureModel(modelName);
 			RuleGroup failureModel = model.GetFailureModel(key);
 			failureModel.IsUnconditional = false;
-			failureModel.Settings.Model = frame.Model;
+			failureModel.Settings.Kind = frame.Model;
 			BinaryDiagramReader.ApplyToneParameters(failureModel, frame.Buffer, frame.Dimensions, frame.Markers);
 			eventData.ParentIndex = key;
 		}

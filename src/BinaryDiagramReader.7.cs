@@ -1018,7 +1018,7 @@ internal partial class BinaryDiagramReader
 			PdTask task = project.GetPdTask(taskIndex);
 			task.BlockIndex = reader.ReadInt32();
 			task.Duration = ReadSingleValue(reader);
-			task.Type = (PdTask.ComponentType)reader.ReadInt32();
+			task.Phase = (PdTask.ComponentType)reader.ReadInt32();
 			task.Description = ReadFixedString(reader, 121);
 			task.Notes = ReadFixedString(reader, 221);
 			task.Interval = ReadSingleValue(reader);

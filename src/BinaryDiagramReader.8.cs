@@ -174,22 +174,22 @@ internal partial class BinaryDiagramReader
 			string modeName = ReadFixedString(reader, 3);
 			int wireIndex = model.AddWire(modeName);
 			FmMode mode = model.GetWire(wireIndex);
-			mode.Description = ReadFixedString(reader, 256);
+			mode.Label = ReadFixedString(reader, 256);
 			for (int skipIndex6 = 0; skipIndex6 < 60; skipIndex6++)
 			{
 				reader.ReadInt32();
 			}
-			mode.Comment = ReadFixedString(reader, 256);
-			mode.BlockIndex = reader.ReadInt32();
+			mode.Unit = ReadFixedString(reader, 256);
+			mode.ItemIndex = reader.ReadInt32();
 			// A block index outside -1..blockCount-1 is treated as "no parent block" rather than
 			// failing the load, so the name is left unqualified.
-			if (mode.BlockIndex < -1 || mode.BlockIndex >= blockCount)
+			if (mode.ItemIndex < -1 || mode.ItemIndex >= blockCount)
 			{
-				mode.BlockIndex = -1;
+				mode.ItemIndex = -1;
 			}
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData parentBlock = model.GetLayer(mode.BlockIndex);
+				ModelData parentBlock = model.GetLayer(mode.ItemIndex);
 				// A mode attached to a block gets a qualified name such as "PUMP.A" for block
 				// "PUMP" and mode "A".
 				mode.Name = parentBlock.Name + "." + mode.Name;
@@ -294,7 +294,7 @@ internal partial class BinaryDiagramReader
 			for (int labelIndex2 = 0; labelIndex2 < 60; labelIndex2++)
 			{
 				int labelLength2 = ReadLabelLength(reader);
-				mode.Labels[labelIndex2] = ReadFixedString(reader, labelLength2);
+				mode.Notes[labelIndex2] = ReadFixedString(reader, labelLength2);
 			}
 		}
 		for (int nodeIndex = 0; nodeIndex < nodeCount; nodeIndex++)

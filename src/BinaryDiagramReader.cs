@@ -289,7 +289,7 @@ internal partial class BinaryDiagramReader
         }
         for (int i = 0; i < 5; i++)
         {
-            WriteInt32(writer, (int) model.ReportColumnStyles[i]);
+            WriteInt32(writer, (int) model.DurationKinds[i]);
         }
         for (int i = 0; i < 5; i++)
         {

@@ -741,31 +741,31 @@ class CCFModelForm : Form
 		if (flag == 0 || flag == 2)
 		{
 			TableDefinition texts = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.CcfModel);
-			if (ccfMod.ModelType == ComponentSpec.ItemKind.Beta)
+			if (ccfMod.Kind == ComponentSpec.ItemKind.Beta)
 			{
 				parameter1Label.Text = texts.GetText(4) + ":";
 			}
-			else if (ccfMod.ModelType == ComponentSpec.ItemKind.Mgl)
+			else if (ccfMod.Kind == ComponentSpec.ItemKind.Mgl)
 			{
 				parameter1Label.Text = texts.GetText(4) + ":";
 				parameter2Label.Text = texts.GetText(5) + ":";
 				parameter3Label.Text = texts.GetText(6) + ":";
 			}
-			else if (ccfMod.ModelType == ComponentSpec.ItemKind.Alpha)
+			else if (ccfMod.Kind == ComponentSpec.ItemKind.Alpha)
 			{
 				parameter1Label.Text = texts.GetText(7) + ":";
 				parameter2Label.Text = texts.GetText(8) + ":";
 				parameter3Label.Text = texts.GetText(9) + ":";
 				parameter4Label.Text = texts.GetText(10) + ":";
 			}
-			else if (ccfMod.ModelType == ComponentSpec.ItemKind.BetaBfr)
+			else if (ccfMod.Kind == ComponentSpec.ItemKind.BetaBfr)
 			{
 				parameter1Label.Text = texts.GetText(11) + ":";
 				parameter2Label.Text = texts.GetText(12) + ":";
 				parameter3Label.Text = texts.GetText(13) + ":";
 			}
 			int sizeHeightNew;
-			if (ccfMod.ModelType != ComponentSpec.ItemKind.Beta)
+			if (ccfMod.Kind != ComponentSpec.ItemKind.Beta)
 			{
 				parameter2.Visible = true;
 				parameter2Label.Visible = true;
@@ -785,7 +785,7 @@ class CCFModelForm : Form
 				parameter3Label.Visible = false;
 				sizeHeightNew = sizeHeight;
 			}
-			if (ccfMod.ModelType == ComponentSpec.ItemKind.Alpha)
+			if (ccfMod.Kind == ComponentSpec.ItemKind.Alpha)
 			{
 				parameter4.Visible = true;
 				parameter4Label.Visible = true;
@@ -864,31 +864,31 @@ class CCFModelForm : Form
 			}
 			// This cast depends on the combo items being added in ItemKind order from 0, so an
 			// index and an ItemKind value name the same type.
-			type.SelectedIndex = (int)ccfMod.ModelType;
+			type.SelectedIndex = (int)ccfMod.Kind;
 			type.EndUpdate();
 			type.Enabled = !ccfMod.Enabled;
 		}
 		if (flag == 0 || flag == 6)
 		{
 			parameter1.ReadOnly = ccfMod.Enabled;
-			if (ccfMod.ModelType == ComponentSpec.ItemKind.Beta)
+			if (ccfMod.Kind == ComponentSpec.ItemKind.Beta)
 			{
 				parameter1.Text = ValueConverter.FormatNumber(ccfMod.PrimaryValue);
 			}
-			else if (ccfMod.ModelType == ComponentSpec.ItemKind.Mgl)
+			else if (ccfMod.Kind == ComponentSpec.ItemKind.Mgl)
 			{
 				parameter1.Text = ValueConverter.FormatNumber(ccfMod.PrimaryValue);
 				parameter2.Text = ValueConverter.FormatNumber(ccfMod.MglSecondary);
 				parameter3.Text = ValueConverter.FormatNumber(ccfMod.MglTertiary);
 			}
-			else if (ccfMod.ModelType == ComponentSpec.ItemKind.Alpha)
+			else if (ccfMod.Kind == ComponentSpec.ItemKind.Alpha)
 			{
 				parameter1.Text = ValueConverter.FormatNumber(ccfMod.AlphaPrimary);
 				parameter2.Text = ValueConverter.FormatNumber(ccfMod.AlphaSecondary);
 				parameter3.Text = ValueConverter.FormatNumber(ccfMod.AlphaTertiary);
 				parameter4.Text = ValueConverter.FormatNumber(ccfMod.AlphaQuaternary);
 			}
-			else if (ccfMod.ModelType == ComponentSpec.ItemKind.BetaBfr)
+			else if (ccfMod.Kind == ComponentSpec.ItemKind.BetaBfr)
 			{
 				parameter1.Text = ValueConverter.FormatNumber(ccfMod.BfrPrimary);
 				parameter2.Text = ValueConverter.FormatNumber(ccfMod.BfrSecondary);
@@ -958,7 +958,7 @@ class CCFModelForm : Form
 		// the form is still refreshed.
 		if (type.SelectedIndex >= 0)
 		{
-			ccfMod.ModelType = (ComponentSpec.ItemKind)type.SelectedIndex;
+			ccfMod.Kind = (ComponentSpec.ItemKind)type.SelectedIndex;
 		}
 		// Step 2 sets labels and visibility for the new type and step 6 shows that type's stored
 		// values, so switching back and forth keeps each type's numbers.
@@ -1008,19 +1008,19 @@ class CCFModelForm : Form
 		{
 			return;
 		}
-		if (ccfMod.ModelType == ComponentSpec.ItemKind.Beta)
+		if (ccfMod.Kind == ComponentSpec.ItemKind.Beta)
 		{
 			ccfMod.PrimaryValue = ValueConverter.ParseDouble(parameter1.Text);
 		}
-		else if (ccfMod.ModelType == ComponentSpec.ItemKind.Mgl)
+		else if (ccfMod.Kind == ComponentSpec.ItemKind.Mgl)
 		{
 			ccfMod.PrimaryValue = ValueConverter.ParseDouble(parameter1.Text);
 		}
-		else if (ccfMod.ModelType == ComponentSpec.ItemKind.Alpha)
+		else if (ccfMod.Kind == ComponentSpec.ItemKind.Alpha)
 		{
 			ccfMod.AlphaPrimary = ValueConverter.ParseDouble(parameter1.Text);
 		}
-		else if (ccfMod.ModelType == ComponentSpec.ItemKind.BetaBfr)
+		else if (ccfMod.Kind == ComponentSpec.ItemKind.BetaBfr)
 		{
 			ccfMod.BfrPrimary = ValueConverter.ParseDouble(parameter1.Text);
 		}
@@ -1032,15 +1032,15 @@ class CCFModelForm : Form
 		{
 			return;
 		}
-		if (ccfMod.ModelType == ComponentSpec.ItemKind.Mgl)
+		if (ccfMod.Kind == ComponentSpec.ItemKind.Mgl)
 		{
 			ccfMod.MglSecondary = ValueConverter.ParseDouble(parameter2.Text);
 		}
-		else if (ccfMod.ModelType == ComponentSpec.ItemKind.Alpha)
+		else if (ccfMod.Kind == ComponentSpec.ItemKind.Alpha)
 		{
 			ccfMod.AlphaSecondary = ValueConverter.ParseDouble(parameter2.Text);
 		}
-		else if (ccfMod.ModelType == ComponentSpec.ItemKind.BetaBfr)
+		else if (ccfMod.Kind == ComponentSpec.ItemKind.BetaBfr)
 		{
 			ccfMod.BfrSecondary = ValueConverter.ParseDouble(parameter2.Text);
 		}
@@ -1052,15 +1052,15 @@ class CCFModelForm : Form
 		{
 			return;
 		}
-		if (ccfMod.ModelType == ComponentSpec.ItemKind.Mgl)
+		if (ccfMod.Kind == ComponentSpec.ItemKind.Mgl)
 		{
 			ccfMod.MglTertiary = ValueConverter.ParseDouble(parameter3.Text);
 		}
-		else if (ccfMod.ModelType == ComponentSpec.ItemKind.Alpha)
+		else if (ccfMod.Kind == ComponentSpec.ItemKind.Alpha)
 		{
 			ccfMod.AlphaTertiary = ValueConverter.ParseDouble(parameter3.Text);
 		}
-		else if (ccfMod.ModelType == ComponentSpec.ItemKind.BetaBfr)
+		else if (ccfMod.Kind == ComponentSpec.ItemKind.BetaBfr)
 		{
 			ccfMod.BfrTertiary = ValueConverter.ParseDouble(parameter3.Text);
 		}
@@ -1072,7 +1072,7 @@ class CCFModelForm : Form
 		{
 			return;
 		}
-		if (ccfMod.ModelType == ComponentSpec.ItemKind.Alpha)
+		if (ccfMod.Kind == ComponentSpec.ItemKind.Alpha)
 		{
 			ccfMod.AlphaQuaternary = ValueConverter.ParseDouble(parameter4.Text);
 		}
@@ -1155,7 +1155,7 @@ class CCFModelForm : Form
 				// While IEC is on, the type is always Beta and parameter1 holds the factor from
 				// CalculateFactor. initDialog(5) then disables the type combo and initDialog(6)
 				// makes parameter1 read-only.
-				ccfMod.ModelType = ComponentSpec.ItemKind.Beta;
+				ccfMod.Kind = ComponentSpec.ItemKind.Beta;
 				ccfMod.PrimaryValue = ccfMod.CalculateFactor();
 			}
 			// Labels and visibility (2) must be refreshed before the values (6), because 6 writes

@@ -566,10 +566,10 @@ internal partial class ChartPlotter
 	{
 		ChartPlotter.IsLayoutDirty = true;
 		string modelName = ReliabilityAnalysis.GetModelName(growthSet.ModelType);
-		Calbezo.Reporting.Color black = new Calbezo.Reporting.Color(System.Drawing.Color.Black);
+		Calbezo.Reporting.Drawing.Color black = new Calbezo.Reporting.Drawing.Color(System.Drawing.Color.Black);
 		// In the Symbol font, "l", "b" and "e" show as Greek letters, and this is why those lines
 		// switch to this font.
-		Calbezo.Reporting.Font symbolFont = new Calbezo.Reporting.Font("Symbol", 8.25f, System.Drawing.FontStyle.Regular, black);
+		Calbezo.Reporting.Drawing.Font symbolFont = new Calbezo.Reporting.Drawing.Font("Symbol", 8.25f, System.Drawing.FontStyle.Regular, black);
 		if (!growthSet.IsValid)
 		{
 			ChartPlotter.AllocateLegend(1);
@@ -606,7 +606,7 @@ internal partial class ChartPlotter
 					ChartPlotter.PlotLabels[7] = Translator.Translate("Failed");
 					// The colour is changed on the existing font object in that slot, so this
 					// relies on AllocateLegend having filled the slot.
-					ChartPlotter.legendFonts[7].Color = new Calbezo.Reporting.Color(System.Drawing.Color.Red);
+					ChartPlotter.legendFonts[7].Color = new Calbezo.Reporting.Drawing.Color(System.Drawing.Color.Red);
 				}
 			}
 
@@ -622,7 +622,7 @@ internal partial class ChartPlotter
 			else
 			{
 				ChartPlotter.PlotLabels[12] = Translator.Translate("Failed");
-				ChartPlotter.legendFonts[12].Color = new Calbezo.Reporting.Color(System.Drawing.Color.Red);
+				ChartPlotter.legendFonts[12].Color = new Calbezo.Reporting.Drawing.Color(System.Drawing.Color.Red);
 			}
 			// The labels show UpperBound as the lower bound and LowerBound as the upper bound.
 			// Check the field meanings before you change them.
@@ -650,7 +650,7 @@ internal partial class ChartPlotter
 			else
 			{
 				ChartPlotter.PlotLabels[7] = Translator.Translate("Failed");
-				ChartPlotter.legendFonts[7].Color = new Calbezo.Reporting.Color(System.Drawing.Color.Red);
+				ChartPlotter.legendFonts[7].Color = new Calbezo.Reporting.Drawing.Color(System.Drawing.Color.Red);
 			}
 
 			ChartPlotter.PlotLabels[9] = Translator.Translate("Goodness of fit");
@@ -663,7 +663,7 @@ internal partial class ChartPlotter
 			else
 			{
 				ChartPlotter.PlotLabels[12] = Translator.Translate("Failed");
-				ChartPlotter.legendFonts[12].Color = new Calbezo.Reporting.Color(System.Drawing.Color.Red);
+				ChartPlotter.legendFonts[12].Color = new Calbezo.Reporting.Drawing.Color(System.Drawing.Color.Red);
 			}
 
 			ChartPlotter.PlotLabels[14] = Translator.Translate("Beta lower bound") + ": " + ValueConverter.FormatNumberWithSettings(growthSet.UpperBound, true);

@@ -723,10 +723,10 @@ internal partial class ChartPlotter
 		IsLayoutDirty = false;
 		string string_ = WeibullAnalysis.GetDistributionName(weibullSet.Distribution);
 		string string_2 = WeibullAnalysis.GetRankingName(weibullSet.Ranking);
-		Calbezo.Reporting.Color fontColour = new Calbezo.Reporting.Color(Color.Black);
+		Calbezo.Reporting.Drawing.Color fontColour = new Calbezo.Reporting.Drawing.Color(Color.Black);
 		// The Symbol font renders the Latin letters h, b, g, r and e as Greek glyphs on the slots
 		// that use it.
-		Calbezo.Reporting.Font item = new Calbezo.Reporting.Font("Symbol", 8.25f, System.Drawing.FontStyle.Regular, fontColour);
+		Calbezo.Reporting.Drawing.Font item = new Calbezo.Reporting.Drawing.Font("Symbol", 8.25f, System.Drawing.FontStyle.Regular, fontColour);
 		int num = 0;
 		if (showRateLegend)
 		{
@@ -762,9 +762,9 @@ internal partial class ChartPlotter
 				// The rate entries use the last three slots, written at offsets +1 and +2.
 				int num2 = PlotLabels.Length - num;
                 PlotLabels[num2 + 1] = Translator.Translate("Distribution rate");
-				legendFonts[num2 + 1].Color = new Calbezo.Reporting.Color(Color.Red);
+				legendFonts[num2 + 1].Color = new Calbezo.Reporting.Drawing.Color(Color.Red);
                 PlotLabels[num2 + 2] = Translator.Translate("Regionalised rate");
-				legendFonts[num2 + 2].Color = new Calbezo.Reporting.Color(Color.Blue);
+				legendFonts[num2 + 2].Color = new Calbezo.Reporting.Drawing.Color(Color.Blue);
 				// Returns early only after filling the rate entries; both paths leave the legend
 				// complete.
 				return;

@@ -278,7 +278,7 @@ internal partial class ChartPlotter
                 {
                     // set environment temperature:
                     for (int k = 0; k < project.ComponentRecords.Count; k++)
-                        project.ComponentRecords[k].double_1 = scopeValue;
+                        project.ComponentRecords[k].Threshold = scopeValue;
                 }
 
                 for (int i = 0; i < project.PdBlockCount(); i++)

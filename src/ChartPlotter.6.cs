@@ -516,9 +516,9 @@ partial class ChartPlotter
                 {
                     FmMode effect = project.GetWire(j);
                     bool isEnabled = false;
-                    if (effect.int_0 != -1)
+                    if (effect.ItemIndex != -1)
                     {
-                        if (project.GetLayer(effect.int_0).IsEnabled)
+                        if (project.GetLayer(effect.ItemIndex).IsEnabled)
                         {
                             isEnabled = true;
                         }
@@ -532,32 +532,32 @@ partial class ChartPlotter
 
                             // Ranks are stored 1-based on the mode, so m + 1 matches sort index m.
                             // Points go at k + 1 here rather than k + 0.5.
-                            if (project.SearchPhonetic && effect.int_4 == m + 1)
+                            if (project.SearchPhonetic && effect.Multiplier == m + 1)
                             {
                                 Point point = new Point();
                                 PlotGraph.Design.DataGroups[i].Data.Lines[0].Add(point);
                                 point.X = k + 1;
                                 if (project.DisplayDotted)
                                 {
-                                    point.Y = effect.int_5;
+                                    point.Y = effect.Quantity;
                                 }
                                 else
                                 {
-                                    point.Y = effect.int_7;
+                                    point.Y = effect.Step;
                                 }
-                                string s = effect.string_0 + " " + effect.string_1;
+                                string s = effect.Name + " " + effect.Label;
                                 point.ValuePopupLabel = s;
 
                             }
-                            else if (!project.SearchPhonetic && effect.method_10(m) > 0)
+                            else if (!project.SearchPhonetic && effect.GetSample(m) > 0)
                             {
                                 Point point = new Point();
                                 PlotGraph.Design.DataGroups[i].Data.Lines[0].Add(point);
                                 
                                 point.X = k + 0.5;
-                                point.Y = effect.method_10(m);
+                                point.Y = effect.GetSample(m);
 
-                                string s = effect.string_0 + " " + effect.string_1;
+                                string s = effect.Name + " " + effect.Label;
                                 point.ValuePopupLabel = s;
                             }
                         }
@@ -807,9 +807,9 @@ partial class ChartPlotter
                 
                 if (effect != null)
                 {
-                    if (effect.int_0 != -1)
+                    if (effect.ItemIndex != -1)
                     {
-                        parentBlock = project.GetLayer(effect.int_0);
+                        parentBlock = project.GetLayer(effect.ItemIndex);
                 
                     }
 
@@ -838,7 +838,7 @@ partial class ChartPlotter
                 {
                     if (project.DisplayCompact)
                     {
-                        if (effect.int_12 != 0)
+                        if (effect.MinIndex != 0)
                         {
                             continue;
                         }
@@ -851,7 +851,7 @@ partial class ChartPlotter
                 {
                     if (project.DisplayCompact)
                     {
-                        if (effect.int_0 != project.DisplayRows)
+                        if (effect.ItemIndex != project.DisplayRows)
                         {
                             continue;
                         }
@@ -898,15 +898,15 @@ partial class ChartPlotter
                     {
                         if (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option2)
                         {
-                            value = effect.int_5;
+                            value = effect.Quantity;
                         }
                         else if (project.BlockGrouping == BlockGrouping.Option1 || project.BlockGrouping == BlockGrouping.Option4)
                         {
-                            value = effect.int_7;
+                            value = effect.Step;
                         }
                         else if (project.BlockGrouping == BlockGrouping.Option3)
                         {
-                            value = effect.int_5;
+                            value = effect.Quantity;
                         }
                     }
                     else
@@ -915,15 +915,15 @@ partial class ChartPlotter
                         {
                             if (project.BlockGrouping == BlockGrouping.Option0 || project.BlockGrouping == BlockGrouping.Option2)
                             {
-                                value = effect.double_3;
+                                value = effect.Offset;
                             }
                             else if (project.BlockGrouping == BlockGrouping.Option1 || project.BlockGrouping == BlockGrouping.Option4)
                             {
-                                value = effect.double_2;
+                                value = effect.Weight;
                             }
                             else if (project.BlockGrouping == BlockGrouping.Option3)
                             {
-                                value = effect.double_0;
+                                value = effect.Maximum;
                             }
                         }
                         
@@ -1086,12 +1086,12 @@ partial class ChartPlotter
                 string s = "";
                 if (effect != null)
                 {
-                    s = effect.string_1;
+                    s = effect.Label;
                     if (s.Length == 0)
                     {
-                        s = effect.string_0;
+                        s = effect.Name;
                     }
-                    point.XLabel = effect.string_0; 
+                    point.XLabel = effect.Name; 
                 }
 
                 if (block != null)

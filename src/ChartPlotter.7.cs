@@ -121,9 +121,9 @@ internal partial class ChartPlotter
 					block = model.GetLayer(j);
 				}
 				ModelData parentBlock = null;
-				if (mode != null && mode.BlockIndex != -1)
+				if (mode != null && mode.ItemIndex != -1)
 				{
-					parentBlock = model.GetLayer(mode.BlockIndex);
+					parentBlock = model.GetLayer(mode.ItemIndex);
 				}
 				if (block != null && block.Index != -1)
 				{
@@ -134,7 +134,7 @@ internal partial class ChartPlotter
 				// must also have a nonzero Level or Group. For Option2/3/4 in compact mode, only
 				// items belonging to the selected block (DisplayRows) are kept. When mode is null
 				// the mode clauses are skipped, and likewise for block.
-				if ((mode == null || ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || (parentBlock != null && parentBlock.IsEnabled)) && ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || !model.DisplayCompact || mode.Level != 0) && (model.BlockGrouping != ChartPlotter.BlockGrouping.Option4 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option3 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || mode.BlockIndex == model.DisplayRows)) && (block == null || ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || block.IsEnabled) && ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || !model.DisplayCompact || block.Group != 0) && (model.BlockGrouping != ChartPlotter.BlockGrouping.Option4 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option3 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || block.Index == model.DisplayRows)))
+				if ((mode == null || ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || (parentBlock != null && parentBlock.IsEnabled)) && ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || !model.DisplayCompact || mode.Level != 0) && (model.BlockGrouping != ChartPlotter.BlockGrouping.Option4 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option3 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || mode.ItemIndex == model.DisplayRows)) && (block == null || ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || block.IsEnabled) && ((model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option1) || !model.DisplayCompact || block.Group != 0) && (model.BlockGrouping != ChartPlotter.BlockGrouping.Option4 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option3 && model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || block.Index == model.DisplayRows)))
 				{
 					if (i == 1)
 					{
@@ -233,7 +233,7 @@ internal partial class ChartPlotter
 			Color color = ValueConverter.ColorFromArgb(StartupSettings.Settings.colorPlotsPlot[colorIndex]);
 			if (i < ChartPlotter.PlotGraph.Design.DataGroups[0].PiePlotStyles.Count)
 			{
-				ChartPlotter.PlotGraph.Design.DataGroups[0].PiePlotStyles[i].Fill.ForeColor = new Calbezo.Reporting.Color(color);
+				ChartPlotter.PlotGraph.Design.DataGroups[0].PiePlotStyles[i].Fill.ForeColor = new Calbezo.Reporting.Drawing.Color(color);
 			}
 			colorIndex++;
 			if (colorIndex >= StartupSettings.Settings.colorPlotsPlotCount)
@@ -431,9 +431,9 @@ internal partial class ChartPlotter
 					block = model.GetLayer(j);
 				}
 				ModelData parentBlock = null;
-				if (mode != null && mode.BlockIndex != -1)
+				if (mode != null && mode.ItemIndex != -1)
 				{
-					parentBlock = model.GetLayer(mode.BlockIndex);
+					parentBlock = model.GetLayer(mode.ItemIndex);
 				}
 				else if (block != null && block.Index != -1)
 				{
@@ -441,7 +441,7 @@ internal partial class ChartPlotter
 				}
 				// Same role as the pie filter, but only Option0 and Option2 groupings restrict
 				// items. Here parentBlock is taken from the block only when there is no mode.
-				if ((mode == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || (parentBlock != null && parentBlock.IsEnabled)) && (block == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || block.IsEnabled) && (mode == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || !model.DisplayCompact || mode.Level != 0) && (block == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || !model.DisplayCompact || block.Group != 0) && (mode == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || mode.BlockIndex == model.DisplayRows) && (block == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || block.Index == model.DisplayRows))
+				if ((mode == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || (parentBlock != null && parentBlock.IsEnabled)) && (block == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || block.IsEnabled) && (mode == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || !model.DisplayCompact || mode.Level != 0) && (block == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || !model.DisplayCompact || block.Group != 0) && (mode == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || mode.ItemIndex == model.DisplayRows) && (block == null || model.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !model.DisplayCompact || block.Index == model.DisplayRows))
 				{
 					// An item's value is the sum of the coefficients for every category switched
 					// on. The same flags choose which bar series are drawn, so the stacked bar

@@ -15,7 +15,7 @@ using Calbezo.Reporting.Graphs.PieChart;
 using ReliabilityWorkbench;
 using Color = System.Drawing.Color;
 using Point = Calbezo.Reporting.Graphs.Data.Point;
-using TextBox = Calbezo.Reporting.TextBox;
+using TextBox = Calbezo.Reporting.Drawing.TextBox;
 
 internal partial class ChartPlotter
 {
@@ -173,9 +173,9 @@ internal partial class ChartPlotter
 					block = project.GetLayer(k);
 				}
 				ModelData parent = null;
-				if (mode != null && mode.Index != -1)
+				if (mode != null && mode.ItemIndex != -1)
 				{
-					parent = project.GetLayer(mode.Index);
+					parent = project.GetLayer(mode.ItemIndex);
 				}
 				else if (block != null && block.Index != -1)
 				{
@@ -194,7 +194,7 @@ internal partial class ChartPlotter
 							{
 								// Compact display under Option2 grouping keeps only items whose
 								// Index equals the selected DisplayRows.
-								if (mode == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !project.DisplayCompact || mode.Index == project.DisplayRows)
+								if (mode == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !project.DisplayCompact || mode.ItemIndex == project.DisplayRows)
 								{
 									if (block == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Option2 || !project.DisplayCompact || block.Index == project.DisplayRows)
 									{
@@ -320,7 +320,7 @@ internal partial class ChartPlotter
 			Color colour = ValueConverter.ColorFromArgb(StartupSettings.Settings.colorPlotsPlot[colourIndex]);
 			if (l < ChartPlotter.PlotGraph.Design.DataGroups[0].PiePlotStyles.Count)
 			{
-				ChartPlotter.PlotGraph.Design.DataGroups[0].PiePlotStyles[l].Fill.ForeColor = new Calbezo.Reporting.Color(colour);
+				ChartPlotter.PlotGraph.Design.DataGroups[0].PiePlotStyles[l].Fill.ForeColor = new Calbezo.Reporting.Drawing.Color(colour);
 			}
 			colourIndex++;
 			if (colourIndex >= StartupSettings.Settings.colorPlotsPlotCount)
@@ -840,7 +840,7 @@ internal partial class ChartPlotter
 		text.Fill.Type = Fill.FillType.None;
 		text.Border.Mode = Calbezo.Reporting.Border.BorderMode.None;
 		text.Alignment.HorizontalJustification = TextAlignment.HorizontalAlignment.Center;
-		text.Font.Color = new Calbezo.Reporting.Color(Color.Red);
+		text.Font.Color = new Calbezo.Reporting.Drawing.Color(Color.Red);
 		text.Font.Size = 18f;
 		text.PreRender(graphics, false);
 		text.Render(graphics);
@@ -885,12 +885,12 @@ internal partial class ChartPlotter
 	public static void AllocateLegend(int count)
 	{
 		ChartPlotter.PlotLabels = new string[count];
-		ChartPlotter.legendFonts = new Calbezo.Reporting.Font[count];
+		ChartPlotter.legendFonts = new Calbezo.Reporting.Drawing.Font[count];
 		for (int i = 0; i < count; i++)
 		{
 			ChartPlotter.PlotLabels[i] = "";
-			Calbezo.Reporting.Color color = new Calbezo.Reporting.Color(Color.Black);
-			ChartPlotter.legendFonts[i] = new Calbezo.Reporting.Font("Arial", 8.25f, FontStyle.Regular, color);
+			Calbezo.Reporting.Drawing.Color color = new Calbezo.Reporting.Drawing.Color(Color.Black);
+			ChartPlotter.legendFonts[i] = new Calbezo.Reporting.Drawing.Font("Arial", 8.25f, FontStyle.Regular, color);
 		}
 	}
 

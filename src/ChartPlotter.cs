@@ -41,7 +41,7 @@ internal partial class ChartPlotter
 
 	private static System.Drawing.Printing.PrintDocument PrintDocument;
 
-	private static Calbezo.Reporting.Font[] legendFonts;
+	private static Calbezo.Reporting.Drawing.Font[] legendFonts;
 
 	private static bool IsLayoutDirty;
 
@@ -827,7 +827,7 @@ internal partial class ChartPlotter
 			Line line = new Line();
 			if (plotKind == ChartPlotter.PlotKind.Availability || plotKind == ChartPlotter.PlotKind.Reliability)
 			{
-				line.Appearance.LineStyle.Smooth = DrawLine.SmoothType.Normal;
+				line.Appearance.LineStyle.Smooth = Calbezo.Reporting.Graphs.DrawLine.SmoothType.Normal;
 			}
 			ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines.Add(line);
 		}

@@ -597,7 +597,7 @@ internal class DataLinkDefinitionForm : Form
             }
             else
             {
-                ProjectFile.CatalogKind catalogKind = ProjectFile.GetCatalogKind(sourceLink.Text);
+                ProjectFile.CatalogKind catalogKind = ProjectFile.GetAccessMode(sourceLink.Text);
                 // The catalog kind is worked out from the path before the file is loaded.
                 ProjectFile.LoadProject(sourceProject, sourceLink.Text, catalogKind, false, null);
             }

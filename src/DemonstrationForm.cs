@@ -234,7 +234,7 @@ internal class DemonstrationForm : Form
             return;
         }
         string str = (string) one.Tag;
-        ProjectFile.CatalogKind readMode = ProjectFile.GetOpenMode(str);
+        ProjectFile.CatalogKind readMode = ProjectFile.GetAccessMode(str);
         // Read-only files need confirmation first; answering No leaves the current project and the
         // dialog unchanged.
         if (readMode == ProjectFile.CatalogKind.ReadOnly)
@@ -251,7 +251,7 @@ internal class DemonstrationForm : Form
         StatusDisplay.SetStatus(Translator.Translate("Opening project"));
         // The recent-projects entry and the module settings below are applied only when the open
         // succeeds.
-        opened = ProjectFile.Open(project, str, readMode, true, null);
+        opened = ProjectFile.LoadProject(project, str, readMode, true, null);
         if (opened)
         {
             project.FlagOne = false;

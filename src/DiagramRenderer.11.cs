@@ -17,13 +17,13 @@ internal partial class DiagramRenderer
 			RuleGroup constantLeafEvent = null;
 			// A failure model link is followed only when it points somewhere. -1 means unlinked,
 			// and the lookup is skipped then.
-			if (eventTreeEvent.LinkKind == AnalysisState.LinkKind.FailureModel && eventTreeEvent.ParentIndex != -1)
+			if (eventTreeEvent.LinkMode == AnalysisState.LinkKind.FailureModel && eventTreeEvent.ParentIndex != -1)
 			{
 				constantLeafEvent = (RuleGroup) lProject.GetFailureModel(eventTreeEvent.ParentIndex);
 			}
 			MarkovModel failureLeafEvent = null;
 			// A Markov link uses TreeIndex rather than ParentIndex, and -1 means unlinked.
-			if (eventTreeEvent.LinkKind == AnalysisState.LinkKind.MarkovModel && eventTreeEvent.TreeIndex != -1)
+			if (eventTreeEvent.LinkMode == AnalysisState.LinkKind.MarkovModel && eventTreeEvent.TreeIndex != -1)
 			{
 				failureLeafEvent = (MarkovModel) lProject.GetMarkovModel(eventTreeEvent.TreeIndex);
 			}
@@ -90,7 +90,7 @@ internal partial class DiagramRenderer
 				bool flag = false;
 				// Initiating events show a frequency (w) instead of a probability (Q). The same
 				// flag selects which value GetValueText and the Markov branch produce.
-				if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Initiating)
+				if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Initiating)
 				{
 					flag = true;
 				}
@@ -100,7 +100,7 @@ internal partial class DiagramRenderer
 					{
 						str = str + "\n";
 					}
-					str += constantLeafEvent.Settings.GetValueText(flag);
+					str += constantLeafEvent.Settings.FormatParameters(flag);
 				}
 				else if (failureLeafEvent != null)
 				{
@@ -151,7 +151,7 @@ internal partial class DiagramRenderer
 			{
 				bool flag2 = false;
 				bool flag3 = false;
-				if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Initiating)
+				if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Initiating)
 				{
 					// flag3 forces w for an Initiating event under Value1 or Value3, and flag2
 					// forces Q for an Enabling event under Value2 or Value3. A forced event shows
@@ -162,7 +162,7 @@ internal partial class DiagramRenderer
 						flag3 = true;
 					}
 				}
-				if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Enabling)
+				if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Enabling)
 				{
 					if (lProject.EventMeasure == DiagramRenderer.ImportanceMeasure.Value2 || lProject.EventMeasure == DiagramRenderer.ImportanceMeasure.Value3)
 					{
@@ -283,39 +283,39 @@ internal partial class DiagramRenderer
 			EventData eventTreeEvent = lProject.GetMemory(index);
 			if (lProject.DockFloating)
 			{
-				if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Initiating)
+				if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Initiating)
 				{
 					str = "I";
 				}
-				else if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Enabling)
+				else if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Enabling)
 				{
 					str = "E";
 				}
-				else if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Category1)
+				else if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Category1)
 				{
 					str = "1";
 				}
-				else if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Category2)
+				else if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Category2)
 				{
 					str = "2";
 				}
-				else if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Category3)
+				else if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Category3)
 				{
 					str = "3";
 				}
-				else if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Category4)
+				else if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Category4)
 				{
 					str = "4";
 				}
-				else if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Category5)
+				else if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Category5)
 				{
 					str = "5";
 				}
-				else if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Latent)
+				else if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Latent)
 				{
 					str = "L";
 				}
-				else if (eventTreeEvent.ClampMode == AnalysisState.ClampMode.Excluded)
+				else if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Excluded)
 				{
 					str = "X";
 				}
@@ -866,7 +866,7 @@ internal partial class DiagramRenderer
 				{
 					FaultTreeModel lProject = StartupManager.GetCurrentProject();
 					EventData eventTreeEvent = lProject.GetMemory(lReliabilityCNode.Index);
-					if (eventTreeEvent.LinkKind == AnalysisState.LinkKind.FailureModel)
+					if (eventTreeEvent.LinkMode == AnalysisState.LinkKind.FailureModel)
 					{
 						if (eventTreeEvent.ParentIndex != -1)
 						{
@@ -874,7 +874,7 @@ internal partial class DiagramRenderer
 							ReliabilityParameter genericParameter = lProject.GetGenericParameter(TreeViewBuilder.CurrentTarget.Index);
 							if (!constantLeafEvent.IsUnconditional)
 							{
-								if (RuleGroup.IsRuleApplicable(constantLeafEvent.Settings.DistributionKind, genericParameter.ParameterKind))
+								if (RuleGroup.IsRuleApplicable(constantLeafEvent.Settings.Kind, genericParameter.ParameterKind))
 								{
 									dragEventArgs.Effect = System.Windows.Forms.DragDropEffects.Move;
 								}
@@ -956,7 +956,7 @@ internal partial class DiagramRenderer
 					// any Markov link value are left in place. LinkKind alone decides which link
 					// BuildEventLabel uses.
 					eventTreeEvent.ParentIndex = TreeViewBuilder.CurrentTarget.Index;
-					eventTreeEvent.LinkKind = AnalysisState.LinkKind.FailureModel;
+					eventTreeEvent.LinkMode = AnalysisState.LinkKind.FailureModel;
 					lProject.ResetState(AnalysisState.SearchMode.Full);
 					DiagramRenderer.RefreshDiagram();
 					return;
@@ -965,7 +965,7 @@ internal partial class DiagramRenderer
 				{
 					lProject.RecordUndoStep(UndoAction.UndoKind.DragAndDrop, Translator.Translate("Markov Model"));
 					eventTreeEvent.TreeIndex = TreeViewBuilder.CurrentTarget.Index;
-					eventTreeEvent.LinkKind = AnalysisState.LinkKind.MarkovModel;
+					eventTreeEvent.LinkMode = AnalysisState.LinkKind.MarkovModel;
 					lProject.ResetState(AnalysisState.SearchMode.Full);
 					DiagramRenderer.RefreshDiagram();
 					return;
@@ -980,11 +980,11 @@ internal partial class DiagramRenderer
 					DiagramRenderer.RefreshDiagram();
 					return;
 				}
-				else if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.GENERICPARAMETER && eventTreeEvent.LinkKind == AnalysisState.LinkKind.FailureModel && eventTreeEvent.ParentIndex != -1)
+				else if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.GENERICPARAMETER && eventTreeEvent.LinkMode == AnalysisState.LinkKind.FailureModel && eventTreeEvent.ParentIndex != -1)
 				{
 					RuleGroup constantLeafEvent = (RuleGroup) lProject.GetFailureModel(eventTreeEvent.ParentIndex);
 					ReliabilityParameter genericParameter = lProject.GetGenericParameter(TreeViewBuilder.CurrentTarget.Index);
-					if (!constantLeafEvent.IsUnconditional && RuleGroup.IsRuleApplicable(constantLeafEvent.Settings.DistributionKind, genericParameter.ParameterKind))
+					if (!constantLeafEvent.IsUnconditional && RuleGroup.IsRuleApplicable(constantLeafEvent.Settings.Kind, genericParameter.ParameterKind))
 					{
 						lProject.RecordUndoStep(UndoAction.UndoKind.DragAndDrop, Translator.Translate("Generic Parameter"));
 						bool found = false;

@@ -45,7 +45,7 @@ internal partial class DiagramRenderer
     /// A current view with ShowGrid set shows Y, and that overrides the group label. Otherwise a
     /// valid group shows its placement name, prefixed by Scale only when Scale is not 1 (e.g. "2"
     /// then the name). Otherwise X is shown, with a bracketed Width, Height and Depth appended when
-    /// DistributionType is non-zero, as in x[w,h,d].
+    /// the time dependence is not Constant, as in x[w,h,d].
     /// </summary>
     public static string BuildTransitionLabel(MarkovModel model, SimulationSettings transition)
     {
@@ -76,7 +76,7 @@ internal partial class DiagramRenderer
         else if (!useViewValue)
         {
             text = ValueConverter.FormatNumber(transition.X);
-            if (transition.DistributionType != 0)
+            if (transition.TimeDependence != MarkovModel.TimeDependenceType.Constant)
             {
                 string[] parts = new string[8] { text, "[", null, null, null, null, null, null };
                 parts[2] = ValueConverter.FormatNumber(transition.Width);
@@ -151,7 +151,7 @@ internal partial class DiagramRenderer
         // Resize handles appear only when exactly one enabled state is selected. Their positions
         // are stored in the clockwise order the Handle0..Handle7 drag modes use. Each is a 6 px
         // square centred on its point.
-        if (hits.GetCount() == 1 && hits.GetAt(0).Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hits.GetAt(0).IsEnabled && hits.GetAt(0).HitKind == TableDefinition.TableKind.NodeHit)
+        if (hits.GetCount() == 1 && hits.GetAt(0).Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hits.GetAt(0).IsEnabled && hits.GetAt(0).TableKind == TableDefinition.TableKind.NodeHit)
         {
             hasHandles = true;
             candidateTarget.Kind = hits.GetAt(0).Kind;
@@ -183,7 +183,7 @@ internal partial class DiagramRenderer
         int stateCount = 0;
         for (int index = 0; index < hits.GetCount(); index++)
         {
-            if (hits.GetAt(index).Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hits.GetAt(index).IsEnabled && hits.GetAt(index).HitKind == TableDefinition.TableKind.NodeHit)
+            if (hits.GetAt(index).Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hits.GetAt(index).IsEnabled && hits.GetAt(index).TableKind == TableDefinition.TableKind.NodeHit)
             {
                 stateCount++;
             }
@@ -448,7 +448,7 @@ internal partial class DiagramRenderer
             for (int i = 0; i < hits.GetCount(); i++)
             {
                 ObjectSlot hit = hits.GetAt(i);
-                if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.HitKind == TableDefinition.TableKind.NodeHit)
+                if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.TableKind == TableDefinition.TableKind.NodeHit)
                 {
                     Box state = model.GetState(hit.Row);
                     state.Position.X += offset.X;
@@ -538,7 +538,7 @@ internal partial class DiagramRenderer
                 return;
             }
             // A resize changes only the first hit object, and only if it is an enabled state.
-            if (firstHit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && firstHit.IsEnabled && firstHit.HitKind == TableDefinition.TableKind.NodeHit)
+            if (firstHit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && firstHit.IsEnabled && firstHit.TableKind == TableDefinition.TableKind.NodeHit)
             {
                 Box state = model.GetState(firstHit.Row);
                 state.Position.CopyFrom(topLeft);
@@ -801,7 +801,7 @@ internal partial class DiagramRenderer
         for (int i = 0; i < hits.GetCount(); i++)
         {
             ObjectSlot hit = hits.GetAt(i);
-            if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.HitKind == TableDefinition.TableKind.NodeHit)
+            if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.TableKind == TableDefinition.TableKind.NodeHit)
             {
                 Box state = model.GetState(hit.Row);
                 state.Position.X += deltaX;
@@ -848,7 +848,7 @@ internal partial class DiagramRenderer
                 dragGrabOffset.X = dragPoint.X - dragBounds3.Left;
                 dragGrabOffset.Y = dragPoint.Y - dragBounds3.Top;
             }
-            else if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.HitKind == TableDefinition.TableKind.NodeHit)
+            else if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.TableKind == TableDefinition.TableKind.NodeHit)
             {
                 // A plain click replaces the selection. Ctrl+click toggles the clicked item and
                 // keeps the others.
@@ -867,7 +867,7 @@ internal partial class DiagramRenderer
                 }
                 RefreshDiagram();
             }
-            else if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.HitKind == TableDefinition.TableKind.LinkHit)
+            else if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.TableKind == TableDefinition.TableKind.LinkHit)
             {
                 if (!IsCtrlDown())
                 {
@@ -927,7 +927,7 @@ internal partial class DiagramRenderer
             // origin state and holds that state's row until a target is clicked. Clicks on empty
             // space or on links leave that pending state as it is.
             ObjectSlot hit = HitTest2(e.X, e.Y);
-            if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.HitKind == TableDefinition.TableKind.NodeHit)
+            if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.TableKind == TableDefinition.TableKind.NodeHit)
             {
                 if (BorderColorIndex == -1)
                 {

@@ -145,7 +145,7 @@ partial class DiagramRenderer
                 hit.Kind = FaultTreeModel.ObjectType.MARKOVMODEL;
                 hit.Index = project.BlockCount;
                 hit.Row = i;
-                hit.enum58_0 = TableDefinition.TableKind.NodeHit;
+                hit.TableKind = TableDefinition.TableKind.NodeHit;
                 hit.IsEnabled = true;
                 return hit;
             }
@@ -217,7 +217,7 @@ partial class DiagramRenderer
                                 hit.Kind = FaultTreeModel.ObjectType.MARKOVMODEL;
                                 hit.Index = project.BlockCount;
                                 hit.Row = j;
-                                hit.enum58_0 = TableDefinition.TableKind.LinkHit;
+                                hit.TableKind = TableDefinition.TableKind.LinkHit;
                                 hit.IsEnabled = true;
                                 bestDistance = distance;
                                 bestSelected = link.IsEnabled;
@@ -276,7 +276,7 @@ partial class DiagramRenderer
                                 hit.Kind = FaultTreeModel.ObjectType.MARKOVMODEL;
                                 hit.Index = project.BlockCount;
                                 hit.Row = j;
-                                hit.enum58_0 = TableDefinition.TableKind.LinkHit;
+                                hit.TableKind = TableDefinition.TableKind.LinkHit;
                                 hit.IsEnabled = true;
                                 bestDistance = distance;
                                 bestSelected = link.IsEnabled;
@@ -493,7 +493,7 @@ partial class DiagramRenderer
                 {
                     // During a drag the cursor changes only if the current drag is a resize, so
                     // moving over other handles doesn't override a body drag's cursor.
-                    if (!IsDragInProgress || (IsDragInProgress && (enum226_3 != DragMode.None) && (enum226_3 != DragMode.Body)))
+                    if (!IsDragInProgress || (IsDragInProgress && (dragMode != DragMode.None) && (dragMode != DragMode.Body)))
                     {
                         switch (i)
                         {
@@ -550,7 +550,7 @@ partial class DiagramRenderer
             // body move.
             if ((mouseEventArgs.X >= handlePoints[0].X) && (mouseEventArgs.X <= handlePoints[4].X) && (mouseEventArgs.Y >= handlePoints[0].Y) && (mouseEventArgs.Y <= handlePoints[4].Y))
             {
-                if (!IsDragInProgress || (IsDragInProgress && (enum226_3 == DragMode.Body)))
+                if (!IsDragInProgress || (IsDragInProgress && (dragMode == DragMode.Body)))
                 {
                     Canvas.Cursor = Cursors.SizeAll;
                 }
@@ -563,7 +563,7 @@ partial class DiagramRenderer
             // The single-handle target is larger, at plus or minus 7 pixels around badgeAnchor.
             if ((mouseEventArgs.X >= (badgeAnchor.X - 7f)) && (mouseEventArgs.X <= (badgeAnchor.X + 7f)) && (mouseEventArgs.Y >= (badgeAnchor.Y - 7f)) && (mouseEventArgs.Y <= (badgeAnchor.Y + 7f)))
             {
-                if (!IsDragInProgress || (IsDragInProgress && (enum226_3 == DragMode.Body)))
+                if (!IsDragInProgress || (IsDragInProgress && (dragMode == DragMode.Body)))
                 {
                     Canvas.Cursor = Cursors.SizeAll;
                 }
@@ -606,7 +606,7 @@ partial class DiagramRenderer
         Point point = new Point(dragEventArgs.X, dragEventArgs.Y);
         point = Canvas.PointToClient(point);
         ObjectSlot hit = HitTest2(point.X, point.Y);
-        if ((hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL) && hit.IsEnabled && (hit.enum58_0 == TableDefinition.TableKind.NodeHit))
+        if ((hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL) && hit.IsEnabled && (hit.TableKind == TableDefinition.TableKind.NodeHit))
         {
             dragEventArgs.Effect = DragDropEffects.None;
             return;
@@ -625,7 +625,7 @@ partial class DiagramRenderer
         Point point = new Point(dragEventArgs.X, dragEventArgs.Y);
         point = Canvas.PointToClient(point);
         ObjectSlot hit = HitTest2(point.X, point.Y);
-        if ((hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL) && hit.IsEnabled && (hit.enum58_0 == TableDefinition.TableKind.NodeHit))
+        if ((hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL) && hit.IsEnabled && (hit.TableKind == TableDefinition.TableKind.NodeHit))
         {
             model.method_6(hit.Index);
         }

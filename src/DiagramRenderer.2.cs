@@ -720,7 +720,7 @@ internal partial class DiagramRenderer
 			{
 				text += " ";
 			}
-			text += failureModel.Settings.GetDistributionText();
+			text += failureModel.Settings.FormatRepairSummary();
 		}
 		if (block.State == AnalysisState.EventState.Normal && project.AllowResizing && block.Level != -1)
 		{

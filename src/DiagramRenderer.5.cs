@@ -823,7 +823,7 @@ internal partial class DiagramRenderer
 					{
 						RuleGroup group = slot.Target.GetFailureModel(targetBlock.Index);
 						ReliabilityParameter parameter = slot.Target.GetGenericParameter(TreeViewBuilder.CurrentTarget.Index);
-						if (!group.IsUnconditional && RuleGroup.IsRuleApplicable(group.Settings.ModelKind, parameter.ParameterKind))
+						if (!group.IsUnconditional && RuleGroup.IsRuleApplicable(group.Settings.Kind, parameter.ParameterKind))
 						{
 							e.Effect = DragDropEffects.Move;
 							return;
@@ -919,7 +919,7 @@ internal partial class DiagramRenderer
 				}
 				RuleGroup group = model.GetFailureModel(block.Index);
 				ReliabilityParameter parameter = model.GetGenericParameter(TreeViewBuilder.CurrentTarget.Index);
-				if (!group.IsUnconditional && RuleGroup.IsRuleApplicable(group.Settings.ModelKind, parameter.ParameterKind))
+				if (!group.IsUnconditional && RuleGroup.IsRuleApplicable(group.Settings.Kind, parameter.ParameterKind))
 				{
 					model.RecordUndoStep(UndoAction.UndoKind.DragAndDrop, Translator.Translate("Generic Parameter"));
 					int i = 0;

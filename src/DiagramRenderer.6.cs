@@ -713,7 +713,7 @@ internal partial class DiagramRenderer
 								eventHighlighted = true;
 							}
 						}
-						DiagramRenderer.DrawEventSymbol(graphics, primaryEvent, eventIndex, primaryEvent.Symbol, position, eventSelected, eventHighlighted, width, height);
+						DiagramRenderer.DrawEventSymbol(graphics, primaryEvent, eventIndex, primaryEvent.EventKind, position, eventSelected, eventHighlighted, width, height);
 					}
 				}
 				DiagramRenderer.DrawConnectorLines(graphics, parentIndex);

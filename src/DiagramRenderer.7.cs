@@ -140,7 +140,7 @@ internal partial class DiagramRenderer
         // The node box is drawn first so that the gate box and shapes paint over it. The same
         // three-part test guards the backing rectangles drawn behind the page text and the error
         // message below.
-        if (model.DockLocked && gate.TextFormat.string_0.Length > 0 && gate.enum301_0 == logicType)
+        if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.enum301_0 == logicType)
         {
             DrawNodeBox(offsetX, offsetY, graphics, gate.TextFormat, isMarked, position);
         }
@@ -591,7 +591,7 @@ internal partial class DiagramRenderer
                     System.Drawing.RectangleF rect = new System.Drawing.RectangleF(corners[0].X, corners[0].Y, WorldLengthToScreen(50.0), WorldLengthToScreen(20.0));
                     System.Drawing.SizeF size = new System.Drawing.SizeF(WorldLengthToScreen(50.0), WorldLengthToScreen(20.0));
                     System.Drawing.Font pageFont = TextFitter.FitFontToSize(graphics, defaultFont, size, stringFormat, pageText, 1f);
-                    if (model.DockLocked && gate.TextFormat.string_0.Length > 0 && gate.enum301_0 == logicType)
+                    if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.enum301_0 == logicType)
                     {
                         // The backing rectangle is measured from the fitted font, so it matches
                         // the drawn text rather than the full 50×20 slot.
@@ -636,7 +636,7 @@ internal partial class DiagramRenderer
                 System.Drawing.RectangleF linkRect = new System.Drawing.RectangleF(corners[0].X, corners[0].Y, WorldLengthToScreen(100.0), WorldLengthToScreen(20.0));
                 System.Drawing.SizeF linkSize = new System.Drawing.SizeF(WorldLengthToScreen(100.0), WorldLengthToScreen(20.0));
                 System.Drawing.Font linkFont = TextFitter.FitFontToSize(graphics, defaultFont, linkSize, stringFormat, pageText, 1f);
-                if (model.DockLocked && gate.TextFormat.string_0.Length > 0 && gate.enum301_0 == logicType)
+                if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.enum301_0 == logicType)
                 {
                     System.Drawing.SizeF textSize = graphics.MeasureString(pageText, linkFont, (int)linkSize.Width, pageFormat);
                     graphics.FillRectangle(fillBrush, corners[0].X, corners[0].Y, textSize.Width, textSize.Height);
@@ -774,7 +774,7 @@ internal partial class DiagramRenderer
             stringFormat.Trimming = System.Drawing.StringTrimming.None;
             System.Drawing.Font messageFont = TextFitter.FitFontToSize(graphics, defaultFont, sizeF, stringFormat, AnalysisState.LastMessage, 1f);
             System.Drawing.SolidBrush messageBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Red);
-            if (model.DockLocked && gate.TextFormat.string_0.Length > 0 && gate.enum301_0 == logicType)
+            if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.enum301_0 == logicType)
             {
                 System.Drawing.SizeF messageSize = graphics.MeasureString(AnalysisState.LastMessage, messageFont, (int)sizeF.Width, stringFormat);
                 // The message background is always white, whatever the gate fill, so the red text

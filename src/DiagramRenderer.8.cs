@@ -150,15 +150,15 @@ internal partial class DiagramRenderer
             {
                 fillBrush = new SolidBrush(ValueConverter.ColorFromArgb(model.ChildCount2));
             }
-            else if ((eventData.Type == EventData.EventType.Conditional))
+            else if ((eventData.EventKind == EventData.EventType.Conditional))
             {
                 fillBrush = new SolidBrush(ValueConverter.ColorFromArgb(model.NoteCount));
             }
-            else if ((eventData.Type == EventData.EventType.Dormant))
+            else if ((eventData.EventKind == EventData.EventType.Dormant))
             {
                 fillBrush = new SolidBrush(ValueConverter.ColorFromArgb(model.DepthLimit));
             }
-            else if ((eventData.Type == EventData.EventType.Undeveloped))
+            else if ((eventData.EventKind == EventData.EventType.Undeveloped))
             {
                 fillBrush = new SolidBrush(ValueConverter.ColorFromArgb(model.AliasCount));
             }
@@ -171,19 +171,19 @@ internal partial class DiagramRenderer
         {
             fillBrush = new SolidBrush(Color.Red);
         }
-        if ((isPrinting && !StartupSettings.Settings.diagramReportColorDiagrams && (eventData.Status == AnalysisState.EventState2.Normal)))
+        if ((isPrinting && !StartupSettings.Settings.diagramReportColorDiagrams && (eventData.SecondaryState == AnalysisState.EventState2.Normal)))
         {
             outlinePen = CreatePen(Color.Black, lineWidth);
         }
-        else if ((!highlighted && (eventData.Status == AnalysisState.EventState2.Normal)))
+        else if ((!highlighted && (eventData.SecondaryState == AnalysisState.EventState2.Normal)))
         {
             outlinePen = CreatePen(Color.Black, lineWidth);
         }
-        else if ((!highlighted && (eventData.Status == AnalysisState.EventState2.Error)))
+        else if ((!highlighted && (eventData.SecondaryState == AnalysisState.EventState2.Error)))
         {
             outlinePen = CreatePen(Color.Red, lineWidth);
         }
-        else if ((!highlighted && (eventData.Status == AnalysisState.EventState2.Success)))
+        else if ((!highlighted && (eventData.SecondaryState == AnalysisState.EventState2.Success)))
         {
             outlinePen = CreatePen(Color.LightGreen, lineWidth);
         }
@@ -369,10 +369,10 @@ internal partial class DiagramRenderer
             }
             DrawCcfSymbol(graphics, points[0].X, points[0].Y, symbolSize, highlighted);
         }
-        if ((eventData.ModelSource == ModelSource.FailureModel) && (eventData.ParentIndex != -1))
+        if ((eventData.LinkMode == AnalysisState.LinkKind.FailureModel) && (eventData.ParentIndex != -1))
         {
             RuleGroup ruleGroup = model.GetFailureModel(eventData.ParentIndex);
-            if ((ruleGroup.Settings.Type == ReliabilityModel.ModelType.Sequential))
+            if ((ruleGroup.Settings.Kind == ReliabilityModel.ModelType.Sequential))
             {
                 // In a sequential failure model, a small marker is drawn to the left of the stem.
                 // It is a diamond when SequenceEnd is 1 and a rectangle otherwise.
@@ -676,7 +676,7 @@ internal partial class DiagramRenderer
             }
             else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
             {
-                status = model.GetMemory(input.Index).Status;
+                status = model.GetMemory(input.Index).SecondaryState;
             }
             // Or and Vote gates have a curved base. The start point is raised onto an arc of
             // radius 47.17 and then dropped by 40. Example: an input directly under the centre (dx

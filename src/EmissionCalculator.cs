@@ -6712,43 +6712,43 @@ internal class EmissionCalculator
 		double num3 = 0.0;
 		double num4 = 0.0;
 		RiskAssessment record = model.ComponentRecords[index];
-		if ((int)record.enum207_0 == 0)
+		if ((int)record.PriorityLevel == 0)
 		{
 			num = 1.0;
 		}
-		else if (record.enum207_0 == RiskAssessment.Priority.High)
+		else if (record.PriorityLevel == RiskAssessment.Priority.High)
 		{
 			num = 2.0;
 		}
-		if ((int)record.enum210_0 == 0)
+		if ((int)record.ContainmentLevel == 0)
 		{
 			num2 = 0.0;
 		}
-		else if (record.enum210_0 == RiskAssessment.Containment.NonHermetic)
+		else if (record.ContainmentLevel == RiskAssessment.Containment.NonHermetic)
 		{
 			num2 = 1.0;
 		}
-		if ((int)record.enum208_0 == 0)
+		if ((int)record.SeverityLevel == 0)
 		{
 			num4 = 1.0;
 		}
-		else if (record.enum208_0 == RiskAssessment.Severity.Moderate)
+		else if (record.SeverityLevel == RiskAssessment.Severity.Moderate)
 		{
 			num4 = 1.5;
 		}
-		else if (record.enum208_0 == RiskAssessment.Severity.High)
+		else if (record.SeverityLevel == RiskAssessment.Severity.High)
 		{
 			num4 = 2.0;
 		}
-		if ((int)record.enum209_0 == 0)
+		if ((int)record.LikelihoodLevel == 0)
 		{
 			num3 = 1.0;
 		}
-		else if (record.enum209_0 == RiskAssessment.Likelihood.Moderate)
+		else if (record.LikelihoodLevel == RiskAssessment.Likelihood.Moderate)
 		{
 			num3 = 2.0;
 		}
-		else if (record.enum209_0 == RiskAssessment.Likelihood.High)
+		else if (record.LikelihoodLevel == RiskAssessment.Likelihood.High)
 		{
 			num3 = 4.0;
 		}
@@ -6768,14 +6768,14 @@ internal class EmissionCalculator
 		array[0] = 1.0;
 		array[1] = 3.2;
 		array[2] = 10.0;
-		result += 20.0 * array[(int)record.enum211_0];
-		result += 10.0 * array[(int)record.enum211_1];
-		result += 4.0 * array[(int)record.enum212_0];
-		result += 15.0 * array[(int)record.enum212_1];
-		result += 4.0 * array[(int)record.enum212_2];
-		result += 8.0 * array[(int)record.enum212_3];
-		result += 3.0 * array[(int)record.enum212_4];
-		result += 2.0 * array[(int)record.enum212_5];
+		result += 20.0 * array[(int)record.Outlook1];
+		result += 10.0 * array[(int)record.Outlook2];
+		result += 4.0 * array[(int)record.Aggression1];
+		result += 15.0 * array[(int)record.Aggression2];
+		result += 4.0 * array[(int)record.Aggression3];
+		result += 8.0 * array[(int)record.Aggression4];
+		result += 3.0 * array[(int)record.Aggression5];
+		result += 2.0 * array[(int)record.Aggression6];
 		result /= 66.0;
 		return result;
 	}

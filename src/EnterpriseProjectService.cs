@@ -265,7 +265,7 @@ internal class EnterpriseProjectService
                 if (result.Project.Project_Version.Content != null)
                 {
                     Stream stream = new MemoryStream(result.Project.Project_Version.Content);
-                    if (ProjectFile.LoadFromStream(model, "", kind, interactive, stream))
+                    if (ProjectFile.LoadProject(model, "", kind, interactive, stream))
                     {
                         model.Project = result.Project;
                         result.Project.Project_Version.Content = null;
@@ -329,7 +329,7 @@ internal class EnterpriseProjectService
             {
                 return;
             }
-            ProjectFile.CatalogKind kind = ProjectFile.CatalogKind.Editable;
+            ProjectFile.CatalogKind kind = ProjectFile.CatalogKind.Writable;
             if (readOnly)
             {
                 kind = ProjectFile.CatalogKind.ReadOnly;
@@ -360,7 +360,7 @@ internal class EnterpriseProjectService
                 CursorManager.SetWaitCursors();
                 StatusDisplay.SetStatus(Translator.Translate("Opening project"));
                 Stream stream = new MemoryStream(result.Project.Project_Version.Content);
-                bool loaded = ProjectFile.LoadFromStream(model, "", kind, true, stream);
+                bool loaded = ProjectFile.LoadProject(model, "", kind, true, stream);
                 StatusDisplay.SetStatus("");
                 CursorManager.ResetCursors();
                 if (loaded)
@@ -510,7 +510,7 @@ internal class EnterpriseProjectService
         // The model is serialised before the try block, so a serialisation exception is not caught
         // by the write-failure messages below.
         MemoryStream stream = new MemoryStream();
-        ProjectFile.SaveToStream(model, "", stream);
+        ProjectFile.SaveProject(model, "", stream);
         byte[] content = stream.ToArray();
         try
         {
@@ -587,12 +587,12 @@ internal class EnterpriseProjectService
             ProjectResult result = enterpriseProjects.ProjectOperations.CheckoutProjectAuto(form.Handle, new Guid(projectId), false);
             if (result.ResultValue == ProjectCheckedOut)
             {
-                ProjectFile.CatalogKind kind = ProjectFile.CatalogKind.Editable;
+                ProjectFile.CatalogKind kind = ProjectFile.CatalogKind.Writable;
                 model.ResetState();
                 if (result.Project.Project_Version.Content != null)
                 {
                     Stream stream = new MemoryStream(result.Project.Project_Version.Content);
-                    if (ProjectFile.LoadFromStream(model, "", kind, interactive, stream))
+                    if (ProjectFile.LoadProject(model, "", kind, interactive, stream))
                     {
                         model.Project = result.Project;
                         result.Project.Project_Version.Content = null;
@@ -620,7 +620,7 @@ internal class EnterpriseProjectService
             return false;
         }
         MemoryStream stream = new MemoryStream();
-        ProjectFile.SaveToStream(model, "", stream);
+        ProjectFile.SaveProject(model, "", stream);
         byte[] content = stream.ToArray();
         try
         {

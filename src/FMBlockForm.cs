@@ -448,57 +448,57 @@ internal class FMBlockForm : Form
 						// at 103.
 						int num3 = 10 + 2 * array[j] * 19;
 						TextFieldRow row = new TextFieldRow();
-						row.NameLabel = new Label();
-						this.sectionTabs[j].Controls.Add(row.NameLabel);
-						row.NameLabel.Name = "TLabel" + i.ToString();
-						row.NameLabel.AutoSize = true;
-						row.NameLabel.TabIndex = 500 + i;
-						row.NameLabel.Location = new Point(2, num3 + 3);
-						row.NameLabel.Text = field.Name + ":";
+						row.Label = new Label();
+						this.sectionTabs[j].Controls.Add(row.Label);
+						row.Label.Name = "TLabel" + i.ToString();
+						row.Label.AutoSize = true;
+						row.Label.TabIndex = 500 + i;
+						row.Label.Location = new Point(2, num3 + 3);
+						row.Label.Text = field.Name + ":";
 						this.textRows.Add(row);
-						row.ValueBox = new TextBox();
-						this.sectionTabs[j].Controls.Add(row.ValueBox);
-						row.ValueBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
-						row.ValueBox.Location = new Point(4, num3 + 17);
-						row.ValueBox.Name = "TTextBox" + i.ToString();
-						row.ValueBox.Size = new Size(num, 13);
+						row.TextBox = new TextBox();
+						this.sectionTabs[j].Controls.Add(row.TextBox);
+						row.TextBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
+						row.TextBox.Location = new Point(4, num3 + 17);
+						row.TextBox.Name = "TTextBox" + i.ToString();
+						row.TextBox.Size = new Size(num, 13);
 						// The value boxes take tab indexes 1+i, the phrase buttons 250+i and the
 						// labels 500+i. This keeps all boxes ahead of all buttons in tab order,
 						// since i stays below 60.
-						row.ValueBox.TabIndex = 1 + i;
+						row.TextBox.TabIndex = 1 + i;
 						// The Tag holds the field number, which is used later to index Labels and
 						// textRows and to record which field is the phrase target.
-						row.ValueBox.Tag = i;
-						row.ValueBox.MaxLength = ProjectDataManager.MaxStringLength;
-						row.ValueBox.Text = this.block.Labels[i];
+						row.TextBox.Tag = i;
+						row.TextBox.MaxLength = ProjectDataManager.MaxStringLength;
+						row.TextBox.Text = this.block.Labels[i];
 						if (field.IsReadOnly)
 						{
-							row.ValueBox.Enabled = false;
+							row.TextBox.Enabled = false;
 						}
-						row.ValueBox.Enter += new EventHandler(this.description_Enter);
-						row.PhraseButton = new Button();
-						this.sectionTabs[j].Controls.Add(row.PhraseButton);
-						row.PhraseButton.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
-						row.PhraseButton.Cursor = Cursors.Default;
-						row.PhraseButton.FlatAppearance.BorderColor = Color.SteelBlue;
-						row.PhraseButton.FlatAppearance.BorderSize = 0;
-						row.PhraseButton.FlatAppearance.MouseDownBackColor = Color.NavajoWhite;
-						row.PhraseButton.FlatAppearance.MouseOverBackColor = Color.NavajoWhite;
-						row.PhraseButton.FlatStyle = FlatStyle.Flat;
-						row.PhraseButton.ForeColor = SystemColors.ControlText;
-						row.PhraseButton.ImageIndex = 6;
-						row.PhraseButton.ImageList = this.buttonImageList;
+						row.TextBox.Enter += new EventHandler(this.description_Enter);
+						row.Button = new Button();
+						this.sectionTabs[j].Controls.Add(row.Button);
+						row.Button.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
+						row.Button.Cursor = Cursors.Default;
+						row.Button.FlatAppearance.BorderColor = Color.SteelBlue;
+						row.Button.FlatAppearance.BorderSize = 0;
+						row.Button.FlatAppearance.MouseDownBackColor = Color.NavajoWhite;
+						row.Button.FlatAppearance.MouseOverBackColor = Color.NavajoWhite;
+						row.Button.FlatStyle = FlatStyle.Flat;
+						row.Button.ForeColor = SystemColors.ControlText;
+						row.Button.ImageIndex = 6;
+						row.Button.ImageList = this.buttonImageList;
 						// The button sits 3 pixels to the right of where the 480-wide box would
 						// end if it started at x=4, which gives x = 4 + 480 + 3 = 487.
-						row.PhraseButton.Location = new Point(num2 + num + 3, num3 + 16);
-						row.PhraseButton.Margin = new Padding(0);
-						row.PhraseButton.Name = "TButton" + i.ToString();
-						row.PhraseButton.Size = new Size(22, 21);
-						row.PhraseButton.TabIndex = 250 + i;
-						row.PhraseButton.UseVisualStyleBackColor = true;
-						row.PhraseButton.Tag = i;
-						row.PhraseButton.Click += new EventHandler(this.textFieldPhraseButton_Click);
-						this.toolTip.SetToolTip(row.PhraseButton, Translator.Translate("Find a phrase"));
+						row.Button.Location = new Point(num2 + num + 3, num3 + 16);
+						row.Button.Margin = new Padding(0);
+						row.Button.Name = "TButton" + i.ToString();
+						row.Button.Size = new Size(22, 21);
+						row.Button.TabIndex = 250 + i;
+						row.Button.UseVisualStyleBackColor = true;
+						row.Button.Tag = i;
+						row.Button.Click += new EventHandler(this.textFieldPhraseButton_Click);
+						this.toolTip.SetToolTip(row.Button, Translator.Translate("Find a phrase"));
 						array[j]++;
 					}
 				}
@@ -697,7 +697,7 @@ internal class FMBlockForm : Form
 			// Labels is never indexed past that range.
 			if (i < 60)
 			{
-				this.block.Labels[i] = this.textRows[i].ValueBox.Text.Trim();
+				this.block.Labels[i] = this.textRows[i].TextBox.Text.Trim();
 			}
 		}
 		this.block.Formula = this.hyperlink.Text.Trim();
@@ -940,7 +940,7 @@ internal class FMBlockForm : Form
 		if (selection.Kind == FaultTreeModel.ObjectType.FMPHRASE && selection.Index != -1)
 		{
 			DescriptionEntry phrase = this.project.GetConnection(selection.Index);
-			row.ValueBox.Text = phrase.Text;
+			row.TextBox.Text = phrase.Text;
 		}
 	}
 
@@ -1071,9 +1071,9 @@ internal class FMBlockForm : Form
 			// were added. The two agree only when every field from 0 up matched a group; otherwise
 			// this picks a different row or runs past the end of the list.
 			TextFieldRow row = this.textRows[this.selectedTextFieldIndex];
-			if (row.ValueBox != null)
+			if (row.TextBox != null)
 			{
-				text = row.ValueBox.Text.Trim();
+				text = row.TextBox.Text.Trim();
 			}
 		}
 		// This check runs after the text lookup, but None matches none of the lookup branches, so
@@ -1147,10 +1147,10 @@ internal class FMBlockForm : Form
 		for (int i = 0; i < this.textRows.Count; i++)
 		{
 			TextFieldRow row = this.textRows[i];
-			if (row.ValueBox != null && row.ValueBox.Focused)
+			if (row.TextBox != null && row.TextBox.Focused)
 			{
 				this.phraseTarget = FMBlockForm.PhraseTarget.TextField;
-				this.selectedTextFieldIndex = (int)row.ValueBox.Tag;
+				this.selectedTextFieldIndex = (int)row.TextBox.Tag;
 				break;
 			}
 		}

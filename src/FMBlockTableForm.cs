@@ -223,7 +223,7 @@ internal class FMBlockTableForm : Form
          for (int m = 0; m < this.model.WireCount(); m++)
          {
             FmMode mode = this.model.GetWire(m);
-            if (mode.BlockIndex == this.selectedBlock)
+            if (mode.ItemIndex == this.selectedBlock)
             {
                list.Add(m);
             }
@@ -251,7 +251,7 @@ internal class FMBlockTableForm : Form
             array[n].Cells[0].Value = mode.Name;
             DataGridViewCell dataGridViewCell2 = new DataGridViewTextBoxCell();
             array[n].Cells.Add(dataGridViewCell2);
-            array[n].Cells[1].Value = mode.Description;
+            array[n].Cells[1].Value = mode.Label;
             if (this.selectedMode == list[n])
             {
                selIndex = n;

@@ -42,9 +42,9 @@ class FMModeForm : Form
 
         // A BlockIndex of -1 means no block, so block stays null and blockEnabled stays false.
         // Every later test that reads block must allow for null.
-        if (mode.BlockIndex != -1)
+        if (mode.ItemIndex != -1)
         {
-            block = model.GetLayer(mode.BlockIndex);
+            block = model.GetLayer(mode.ItemIndex);
             blockEnabled = block.IsEnabled;
         }
 
@@ -126,13 +126,13 @@ class FMModeForm : Form
             }
             // Builds a title such as "Failure Mode Properties - FM1 : Pump leaks". The colon part
             // is dropped when the description is empty.
-            if (mode.Description.Length > 0)
+            if (mode.Label.Length > 0)
             {
-                this.Text = this.Text + " - " + mode.Id + " : " + mode.Description;
+                this.Text = this.Text + " - " + mode.Name + " : " + mode.Label;
             }
             else
             {
-                this.Text = this.Text + " - " + mode.Id;
+                this.Text = this.Text + " - " + mode.Name;
             }
 
             // This forces upper case on new typing only. An existing lower-case Id stays as it is
@@ -155,12 +155,12 @@ class FMModeForm : Form
         {
             if (page == 0 || page == 1)
             {
-                idTextBox.Text = mode.Id;
-                description.Text = mode.Description;
+                idTextBox.Text = mode.Name;
+                description.Text = mode.Label;
 
-                causes.Text = mode.Causes;
+                causes.Text = mode.Title;
 
-                beta.Text = ValueConverter.FormatNumber(mode.Beta);
+                beta.Text = ValueConverter.FormatNumber(mode.Scale);
 
                 // Modes that are neither on an enabled block nor a root cause take their figures
                 // from elsewhere. They get the settings-based format, and one of rate or
@@ -173,11 +173,11 @@ class FMModeForm : Form
                     {
                         if (model.SearchCached)
                         {
-                            apportionment.Text = ValueConverter.FormatNumberWithSettings(mode.Apportionment, true);
+                            apportionment.Text = ValueConverter.FormatNumberWithSettings(mode.Maximum, true);
                         }
                         else
                         {
-                            rate.Text = ValueConverter.FormatNumberWithSettings(mode.FailureRate, true);
+                            rate.Text = ValueConverter.FormatNumberWithSettings(mode.Offset, true);
                         }
                     }
                 }
@@ -186,20 +186,20 @@ class FMModeForm : Form
                     // passive
                     if (model.SearchCached)
                     {
-                        apportionment.Text = ValueConverter.FormatNumber(mode.Apportionment);
+                        apportionment.Text = ValueConverter.FormatNumber(mode.Maximum);
                     }
                     else
                     {
-                        apportionment.Text = ValueConverter.FormatNumberWithSettings(mode.Apportionment, true);
+                        apportionment.Text = ValueConverter.FormatNumberWithSettings(mode.Maximum, true);
                     }
 
                     if (model.SearchCached == false)
                     {
-                        rate.Text = ValueConverter.FormatNumber(mode.FailureRate);
+                        rate.Text = ValueConverter.FormatNumber(mode.Offset);
                     }
                     else
                     {
-                        rate.Text = ValueConverter.FormatNumberWithSettings(mode.FailureRate, true);
+                        rate.Text = ValueConverter.FormatNumberWithSettings(mode.Offset, true);
                     }
                 }
                 rateUnit.Text = AnalysisState.RateUnitLabel(model.FailureRateUnit);
@@ -208,22 +208,22 @@ class FMModeForm : Form
                 safeCoverage.Text = ValueConverter.FormatNumber(mode.SafeCoverage);
                 dangerousCoverage.Text = ValueConverter.FormatNumber(mode.DangerousCoverage);
 
-                processId.Text = mode.Id;
-                processDescription.Text = mode.Description;
-                processCauses.Text = mode.Causes;
+                processId.Text = mode.Name;
+                processDescription.Text = mode.Label;
+                processCauses.Text = mode.Title;
             }
         }
 
         if (page == 0 || page == 2)
         {
-            hyperlink.Text = mode.Hyperlink;
+            hyperlink.Text = mode.Note;
         }
 
         if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
             if (page == 0 || page == 3)
             {
-                if (mode.Detectability == FmMode.ChannelKind.Detectable)
+                if (mode.Channel == FmMode.ChannelKind.Yes)
                 {
                     detectableFailures.Checked = true;
                 }
@@ -234,7 +234,7 @@ class FMModeForm : Form
 
                 if (model.SearchExact)
                 {
-                    detectabilityCalculated.Text = Translator.Translate("Detectable") + ": " + FmMode.DetectabilityName(mode.Detectability);
+                    detectabilityCalculated.Text = Translator.Translate("Detectable") + ": " + FmMode.DetectabilityName(mode.Channel);
                 }
                 else
                 {
@@ -306,59 +306,59 @@ class FMModeForm : Form
 
                             TextFieldRow row = new TextFieldRow();
 
-                            row.LabelControl = new Label();
-                            this.parameterTabs[j].Controls.Add(row.LabelControl);
-                            row.LabelControl.Name = "TLabel" + i.ToString();
-                            row.LabelControl.AutoSize = true;
-                            row.LabelControl.TabIndex = 500 + i;
-                            row.LabelControl.Location = new Point(2, top + 3);
-                            row.LabelControl.Text = field.Name + ":";
+                            row.Label = new Label();
+                            this.parameterTabs[j].Controls.Add(row.Label);
+                            row.Label.Name = "TLabel" + i.ToString();
+                            row.Label.AutoSize = true;
+                            row.Label.TabIndex = 500 + i;
+                            row.Label.Location = new Point(2, top + 3);
+                            row.Label.Text = field.Name + ":";
 
                             this.parameterRows.Add(row);
 
-                            row.TextBoxControl = new TextBox();
-                            this.parameterTabs[j].Controls.Add(row.TextBoxControl);
-                            row.TextBoxControl.Location = new Point(4, top + 17);
-                            row.TextBoxControl.Name = "TTextBox" + i.ToString();
-                            row.TextBoxControl.Size = new System.Drawing.Size(20 * 24, 13);
-                            row.TextBoxControl.TabIndex = 1 + i;
+                            row.TextBox = new TextBox();
+                            this.parameterTabs[j].Controls.Add(row.TextBox);
+                            row.TextBox.Location = new Point(4, top + 17);
+                            row.TextBox.Name = "TTextBox" + i.ToString();
+                            row.TextBox.Size = new System.Drawing.Size(20 * 24, 13);
+                            row.TextBox.TabIndex = 1 + i;
                             // The Tag holds the field number i, not the row position.
                             // processDescription_Enter reads it back as phraseFieldIndex.
-                            row.TextBoxControl.Tag = i;
-                            row.TextBoxControl.MaxLength = ProjectDataManager.MaxStringLength;
-                            row.TextBoxControl.Text = mode.TextFields[i];
+                            row.TextBox.Tag = i;
+                            row.TextBox.MaxLength = ProjectDataManager.MaxStringLength;
+                            row.TextBox.Text = mode.Notes[i];
                             if (field.IsReadOnly)
                             {
-                                row.TextBoxControl.Enabled = false;
+                                row.TextBox.Enabled = false;
                             }
                             // Every text-field box shares the Enter handler, which records it as
                             // the target for Save Phrase.
-                            row.TextBoxControl.Enter += new EventHandler(this.processDescription_Enter);
+                            row.TextBox.Enter += new EventHandler(this.processDescription_Enter);
 
-                            row.ButtonControl = new Button();
-                            this.parameterTabs[j].Controls.Add(row.ButtonControl);
+                            row.Button = new Button();
+                            this.parameterTabs[j].Controls.Add(row.Button);
 
-                            row.ButtonControl.Cursor = Cursors.Default;
-                            row.ButtonControl.FlatAppearance.BorderColor = Color.SteelBlue;
-                            row.ButtonControl.FlatAppearance.BorderSize = 0;
-                            row.ButtonControl.FlatAppearance.MouseDownBackColor = Color.NavajoWhite;
-                            row.ButtonControl.FlatAppearance.MouseOverBackColor = Color.NavajoWhite;
-                            row.ButtonControl.FlatStyle = FlatStyle.Flat;
-                            row.ButtonControl.ForeColor = SystemColors.ControlText;
-                            row.ButtonControl.ImageIndex = 6;
-                            row.ButtonControl.ImageList = buttonImageList;
-                            row.ButtonControl.Location = new Point(left + textWidth + 3, top + 16);
-                            row.ButtonControl.Margin = new Padding(0);
-                            row.ButtonControl.Name = "TButton" + i.ToString();
-                            row.ButtonControl.Size = new Size(22, 21);
-                            row.ButtonControl.TabIndex = 250 + i;
-                            row.ButtonControl.UseVisualStyleBackColor = true;
+                            row.Button.Cursor = Cursors.Default;
+                            row.Button.FlatAppearance.BorderColor = Color.SteelBlue;
+                            row.Button.FlatAppearance.BorderSize = 0;
+                            row.Button.FlatAppearance.MouseDownBackColor = Color.NavajoWhite;
+                            row.Button.FlatAppearance.MouseOverBackColor = Color.NavajoWhite;
+                            row.Button.FlatStyle = FlatStyle.Flat;
+                            row.Button.ForeColor = SystemColors.ControlText;
+                            row.Button.ImageIndex = 6;
+                            row.Button.ImageList = buttonImageList;
+                            row.Button.Location = new Point(left + textWidth + 3, top + 16);
+                            row.Button.Margin = new Padding(0);
+                            row.Button.Name = "TButton" + i.ToString();
+                            row.Button.Size = new Size(22, 21);
+                            row.Button.TabIndex = 250 + i;
+                            row.Button.UseVisualStyleBackColor = true;
                             // The button Tag is also the field number. textFieldPhraseButton_Click
                             // uses it as an index into parameterRows.
-                            row.ButtonControl.Tag = i;
-                            row.ButtonControl.Click += new EventHandler(this.textFieldPhraseButton_Click);
+                            row.Button.Tag = i;
+                            row.Button.Click += new EventHandler(this.textFieldPhraseButton_Click);
 
-                            this.toolTip.SetToolTip(row.ButtonControl, Translator.Translate("Find a phrase"));
+                            this.toolTip.SetToolTip(row.Button, Translator.Translate("Find a phrase"));
 
                             rowCounts[j]++;
                         }
@@ -369,13 +369,13 @@ class FMModeForm : Form
                 // track the right edge when the form is resized.
                 for (int i = 0; i < parameterRows.Count; i++)
                 {
-                    if (parameterRows[i].TextBoxControl != null)
+                    if (parameterRows[i].TextBox != null)
                     {
-                        parameterRows[i].TextBoxControl.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
+                        parameterRows[i].TextBox.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
                     }
-                    if (parameterRows[i].ButtonControl != null)
+                    if (parameterRows[i].Button != null)
                     {
-                        parameterRows[i].ButtonControl.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+                        parameterRows[i].Button.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
                     }
                 }
             }
@@ -403,13 +403,13 @@ class FMModeForm : Form
                     }
 
                     int selectedIndex = -1;
-                    if (mode.SeverityIndex == -1)
+                    if (mode.GroupIndex == -1)
                     {
                         selectedIndex = severityCombo.FindStringExact(ValueConverter.GetNotSetLabel());
                     }
                     else
                     {
-                        ReportNode severity = model.GetNode(mode.SeverityIndex);
+                        ReportNode severity = model.GetNode(mode.GroupIndex);
                         selectedIndex = severityCombo.FindStringExact(severity.Name);
                     }
                     severityCombo.SelectedIndex = selectedIndex;
@@ -431,7 +431,7 @@ class FMModeForm : Form
                 }
                 // Rankings are 1-based and combo positions are 0-based. A Severity of 3 selects
                 // item 2. A ranking of 0 gives -1, which shows no selection.
-                this.processSev.SelectedIndex = mode.Severity - 1;
+                this.processSev.SelectedIndex = mode.Multiplier - 1;
                 this.processSev.EndUpdate();
 
                 this.processOcc.BeginUpdate();
@@ -440,7 +440,7 @@ class FMModeForm : Form
                 {
                     this.processOcc.Items.Add((i + 1).ToString() + ": " + model.SearchFilters[i]);
                 }
-                this.processOcc.SelectedIndex = mode.Occurrence - 1;
+                this.processOcc.SelectedIndex = mode.Quantity - 1;
                 this.processOcc.EndUpdate();
 
                 this.processDet.BeginUpdate();
@@ -449,7 +449,7 @@ class FMModeForm : Form
                 {
                     this.processDet.Items.Add((i + 1).ToString() + ": " + model.SearchSorts[i]);
                 }
-                this.processDet.SelectedIndex = mode.Detection - 1;
+                this.processDet.SelectedIndex = mode.Level - 1;
                 this.processDet.EndUpdate();
 
                 // Result
@@ -460,7 +460,7 @@ class FMModeForm : Form
                 {
                     this.processSevRes.Items.Add((i + 1).ToString() + ": " + model.SearchFields[i]);
                 }
-                this.processSevRes.SelectedIndex = mode.ResultSeverity - 1;
+                this.processSevRes.SelectedIndex = mode.Divisor - 1;
                 this.processSevRes.EndUpdate();
 
                 this.processOccRes.BeginUpdate();
@@ -469,7 +469,7 @@ class FMModeForm : Form
                 {
                     this.processOccRes.Items.Add((i + 1).ToString() + ": " + model.SearchFilters[i]);
                 }
-                this.processOccRes.SelectedIndex = mode.ResultOccurrence - 1;
+                this.processOccRes.SelectedIndex = mode.Step - 1;
                 this.processOccRes.EndUpdate();
 
                 this.processDetRes.BeginUpdate();
@@ -478,7 +478,7 @@ class FMModeForm : Form
                 {
                     this.processDetRes.Items.Add((i + 1).ToString() + ": " + model.SearchSorts[i]);
                 }
-                this.processDetRes.SelectedIndex = mode.ResultDetection - 1;
+                this.processDetRes.SelectedIndex = mode.Sequence - 1;
                 this.processDetRes.EndUpdate();
             }
         }
@@ -566,7 +566,7 @@ class FMModeForm : Form
                 // re-runs this section (page 8).
                 if (blockEnabled || mode.IsRootCause)
                 {
-                    if (mode.Detectability == FmMode.ChannelKind.NotDetectable)
+                    if (mode.Channel == FmMode.ChannelKind.No)
                     {
                         safeCoverage.ReadOnly = true;
                         dangerousCoverage.ReadOnly = true;
@@ -617,22 +617,22 @@ class FMModeForm : Form
 
                 this.immediateEffects.Items.Clear();
 
-                for (int i = 0; i < mode.Effects.Count; i++)
+                for (int i = 0; i < mode.Items.Count; i++)
                 {
                     // Each Tag holds the index of the linked mode in the wire list. The go-to
                     // buttons pass it to Save as the next page.
-                    FmMode effect = model.GetWire(mode.Effects[i].ModeIndex);
+                    FmMode effect = model.GetWire(mode.Items[i].ModeIndex);
 
-                    ListViewItem item = this.immediateEffects.Items.Add(effect.Id);
-                    item.SubItems.Add(effect.Description);
+                    ListViewItem item = this.immediateEffects.Items.Add(effect.Name);
+                    item.SubItems.Add(effect.Label);
                     if (model.SearchFuzzy)
                     {
                         // This third sub-item exists only when the Beta column was added on page
                         // 10. Both depend on the same SearchFuzzy test.
-                        item.SubItems.Add(ValueConverter.FormatNumber(mode.Effects[i].Beta));
+                        item.SubItems.Add(ValueConverter.FormatNumber(mode.Items[i].Beta));
                     }
 
-                    item.Tag = mode.Effects[i].ModeIndex;
+                    item.Tag = mode.Items[i].ModeIndex;
                 }
 
                 if (this.immediateEffects.SelectedItems.Count > 0)
@@ -652,14 +652,14 @@ class FMModeForm : Form
 
                 this.higherLevelEffects.Items.Clear();
 
-                for (int i = 0; i < mode.HigherEffects.Count; i++)
+                for (int i = 0; i < mode.Exclusions.Count; i++)
                 {
-                    FmMode effect = model.GetWire(mode.HigherEffects[i]);
+                    FmMode effect = model.GetWire(mode.Exclusions[i]);
 
-                    ListViewItem item = this.higherLevelEffects.Items.Add(effect.Id);
-                    item.SubItems.Add(effect.Description);
+                    ListViewItem item = this.higherLevelEffects.Items.Add(effect.Name);
+                    item.SubItems.Add(effect.Label);
 
-                    item.Tag = mode.HigherEffects[i];
+                    item.Tag = mode.Exclusions[i];
                 }
 
                 if (this.higherLevelEffects.SelectedItems.Count > 0)
@@ -683,13 +683,13 @@ class FMModeForm : Form
                 // no stale rows remain.
                 if (modeIndex != -1)
                 {
-                    for (int i = 0; i < mode.Contributors.Count; i++)
+                    for (int i = 0; i < mode.Selections.Count; i++)
                     {
-                        FmMode contributor = model.GetWire(mode.Contributors[i]);
+                        FmMode contributor = model.GetWire(mode.Selections[i]);
 
-                        ListViewItem item = this.contributorsList.Items.Add(contributor.Id);
-                        item.SubItems.Add(contributor.Description);
-                        item.Tag = mode.Contributors[i];
+                        ListViewItem item = this.contributorsList.Items.Add(contributor.Name);
+                        item.SubItems.Add(contributor.Label);
+                        item.Tag = mode.Selections[i];
                     }
 
                     if (this.contributorsList.SelectedItems.Count > 0)
@@ -738,48 +738,48 @@ class FMModeForm : Form
 
                     TextFieldRow row = new TextFieldRow();
 
-                    row.LabelControl = new Label();
-                    this.generalCommercialTab.Controls.Add(row.LabelControl);
-                    row.LabelControl.Name = "TLabel" + i.ToString();
-                    row.LabelControl.Size = new Size(labelWidth, 13);
-                    row.LabelControl.AutoSize = false;
-                    row.LabelControl.TabIndex = 500 + i;
-                    row.LabelControl.TextAlign = ContentAlignment.TopRight;
-                    row.LabelControl.Location = new Point(labelX, top + 3);
-                    row.LabelControl.Text = field.Name + ":";
+                    row.Label = new Label();
+                    this.generalCommercialTab.Controls.Add(row.Label);
+                    row.Label.Name = "TLabel" + i.ToString();
+                    row.Label.Size = new Size(labelWidth, 13);
+                    row.Label.AutoSize = false;
+                    row.Label.TabIndex = 500 + i;
+                    row.Label.TextAlign = ContentAlignment.TopRight;
+                    row.Label.Location = new Point(labelX, top + 3);
+                    row.Label.Text = field.Name + ":";
 
                     this.parameterRows.Add(row);
 
-                    row.ComboBoxControl = new ComboBox();
-                    this.generalCommercialTab.Controls.Add(row.ComboBoxControl);
+                    row.ComboBox = new ComboBox();
+                    this.generalCommercialTab.Controls.Add(row.ComboBox);
                     // Free-text fields accept typed values. Other fields only allow picking from
                     // the list.
                     if (field.AllowFreeText)
                     {
-                        row.ComboBoxControl.DropDownStyle = ComboBoxStyle.DropDown;
+                        row.ComboBox.DropDownStyle = ComboBoxStyle.DropDown;
                     }
                     else
                     {
-                        row.ComboBoxControl.DropDownStyle = ComboBoxStyle.DropDownList;
+                        row.ComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
                     }
-                    row.ComboBoxControl.FormattingEnabled = true;
-                    row.ComboBoxControl.Location = new Point(comboX, top);
-                    row.ComboBoxControl.MaxDropDownItems = 16;
-                    row.ComboBoxControl.Name = "PCombo" + i.ToString();
-                    row.ComboBoxControl.Size = new Size(comboWidth, 21);
-                    row.ComboBoxControl.MinimumSize = new Size(comboWidth, 0);
-                    row.ComboBoxControl.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
+                    row.ComboBox.FormattingEnabled = true;
+                    row.ComboBox.Location = new Point(comboX, top);
+                    row.ComboBox.MaxDropDownItems = 16;
+                    row.ComboBox.Name = "PCombo" + i.ToString();
+                    row.ComboBox.Size = new Size(comboWidth, 21);
+                    row.ComboBox.MinimumSize = new Size(comboWidth, 0);
+                    row.ComboBox.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
 
-                    row.ComboBoxControl.TabIndex = 1 + i;
-                    row.ComboBoxControl.Tag = i;
+                    row.ComboBox.TabIndex = 1 + i;
+                    row.ComboBox.Tag = i;
                     if (disabled)
                     {
-                        row.ComboBoxControl.Enabled = false;
+                        row.ComboBox.Enabled = false;
                     }
 
-                    row.ComboBoxControl.BeginUpdate();
+                    row.ComboBox.BeginUpdate();
 
-                    row.ComboBoxControl.Items.Clear();
+                    row.ComboBox.Items.Clear();
 
                     for (int j = 0; j < model.ConnectionCount(); j++)
                     {
@@ -793,7 +793,7 @@ class FMModeForm : Form
                         {
                             if (phrase.ParentIndex == -1 || phrase.ParentIndex == level)
                             {
-                                row.ComboBoxControl.Items.Add(phrase.Text);
+                                row.ComboBox.Items.Add(phrase.Text);
                             }
                         }
                     }
@@ -803,24 +803,24 @@ class FMModeForm : Form
                         int selected = -1;
                         // An empty stored value selects nothing. A stored value missing from the
                         // phrase list is appended, so that a pick-only combo can still show it.
-                        if (mode.TextFields[i].Length > 0)
+                        if (mode.Notes[i].Length > 0)
                         {
-                            selected = row.ComboBoxControl.FindStringExact(mode.TextFields[i]);
+                            selected = row.ComboBox.FindStringExact(mode.Notes[i]);
                         }
-                        if (selected < 0 && mode.TextFields[i].Length > 0)
+                        if (selected < 0 && mode.Notes[i].Length > 0)
                         {
-                            row.ComboBoxControl.Items.Add(mode.TextFields[i]);
+                            row.ComboBox.Items.Add(mode.Notes[i]);
                         }
                         // When the value was appended, selected is still -1, so the combo shows
                         // nothing selected even though the value is in the list.
-                        row.ComboBoxControl.SelectedIndex = selected;
+                        row.ComboBox.SelectedIndex = selected;
                     }
                     else
                     {
-                        row.ComboBoxControl.Text = mode.TextFields[i];
+                        row.ComboBox.Text = mode.Notes[i];
                     }
 
-                    row.ComboBoxControl.EndUpdate();
+                    row.ComboBox.EndUpdate();
                 }
             }
         }
@@ -863,17 +863,17 @@ class FMModeForm : Form
                     this.caDescriptionLabel.Text = Translator.Translate("Mode description") + ":";
                 }
 
-                this.caId.Text = mode.Id;
+                this.caId.Text = mode.Name;
                 this.caId.MaxLength = ProjectDataManager.DefaultWidth;
-                this.caDescriptionTextBox.Text = mode.Description;
+                this.caDescriptionTextBox.Text = mode.Label;
 
                 if (level == 3)
                 {
                     // A level-3 mode on a block with no contributors is shown as inactive in the
                     // title and text box. In every other case the inactive box is hidden.
-                    if (mode.Contributors.Count == 0 && block != null)
+                    if (mode.Selections.Count == 0 && block != null)
                     {
-                        this.Text = Translator.Translate("INACTIVE TAG") + " " + mode.Id;
+                        this.Text = Translator.Translate("INACTIVE TAG") + " " + mode.Name;
                         this.caInactive.Text = Translator.Translate("INACTIVE TAG");
                     }
                     else
@@ -910,25 +910,25 @@ class FMModeForm : Form
                 // it is added to the list if missing. At level 4, the text is taken from segment 2
                 // of the first effect's index through GetPhraseSegment, and an empty result is not
                 // added.
-                if (mode.Effects.Count > 0
+                if (mode.Items.Count > 0
                     && level != 4)
                 {
-                    FmMode effect = model.GetWire(mode.Effects[0].ModeIndex);
+                    FmMode effect = model.GetWire(mode.Items[0].ModeIndex);
 
                     int j = -1;
-                    j = this.caEffectCombo.FindStringExact(effect.Description);
+                    j = this.caEffectCombo.FindStringExact(effect.Label);
 
                     if (j < 0)
                     {
-                        j = this.caEffectCombo.Items.Add(effect.Description);
+                        j = this.caEffectCombo.Items.Add(effect.Label);
                     }
 
                     this.caEffectCombo.SelectedIndex = j;
                 }
-                else if (mode.Effects.Count > 0
+                else if (mode.Items.Count > 0
                     && level == 4)
                 {
-                    string effectText = FmeaFileTransfer.GetPhraseSegment(mode.Effects[0].ModeIndex, 2);
+                    string effectText = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].ModeIndex, 2);
                     int j = -1;
 
                     j = this.caEffectCombo.FindStringExact(effectText);
@@ -974,9 +974,9 @@ class FMModeForm : Form
                             this.caFunctionCombo.Items.Add(phrase.Text);
                         }
                     }
-                    if (mode.Effects.Count > 0)
+                    if (mode.Items.Count > 0)
                     {
-                        string functionText = FmeaFileTransfer.GetPhraseSegment(mode.Effects[0].ModeIndex, 1);
+                        string functionText = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].ModeIndex, 1);
                         int j = -1;
 
                         j = this.caFunctionCombo.FindStringExact(functionText);
@@ -1006,11 +1006,11 @@ class FMModeForm : Form
 
                     // A description that is not among the phrases is appended so the pick-only
                     // combo can still show it. An empty description stays unselected.
-                    int descriptionIndex = this.caDescriptionCombo.FindStringExact(mode.Description);
+                    int descriptionIndex = this.caDescriptionCombo.FindStringExact(mode.Label);
 
-                    if (descriptionIndex < 0 && mode.Description.Length > 0)
+                    if (descriptionIndex < 0 && mode.Label.Length > 0)
                     {
-                        descriptionIndex = this.caDescriptionCombo.Items.Add(mode.Description);
+                        descriptionIndex = this.caDescriptionCombo.Items.Add(mode.Label);
                     }
 
                     this.caDescriptionCombo.SelectedIndex = descriptionIndex;
@@ -1048,8 +1048,8 @@ class FMModeForm : Form
                     this.caRateUnit.Visible = false;
                 }
                 // Both boxes are filled even when hidden, so Save never reads stale text.
-                this.caApportionment.Text = ValueConverter.FormatNumber(mode.Apportionment);
-                this.caRate.Text = ValueConverter.FormatNumber(mode.FailureRate);
+                this.caApportionment.Text = ValueConverter.FormatNumber(mode.Maximum);
+                this.caRate.Text = ValueConverter.FormatNumber(mode.Offset);
             }
         }
 
@@ -1163,17 +1163,17 @@ class FMModeForm : Form
 
         if (page == 0 || page == 26)
         {
-            this.isolationDangerous1.Text = ValueConverter.FormatNumber(mode.IsolationDangerous1);
-            this.isolationDangerous2.Text = ValueConverter.FormatNumber(mode.IsolationDangerous2);
+            this.isolationDangerous1.Text = ValueConverter.FormatNumber(mode.HeadPercentA);
+            this.isolationDangerous2.Text = ValueConverter.FormatNumber(mode.HeadPercentB);
 
-            this.isolationSafe1.Text = ValueConverter.FormatNumber(mode.IsolationSafe1);
-            this.isolationSafe2.Text = ValueConverter.FormatNumber(mode.IsolationSafe2);
+            this.isolationSafe1.Text = ValueConverter.FormatNumber(mode.FootPercentA);
+            this.isolationSafe2.Text = ValueConverter.FormatNumber(mode.FootPercentB);
         }
 
         if (page == 0 || page == 27)
         {
-            this.isolationDangerous3.Text = ValueConverter.FormatNumber(mode.IsolationDangerous3);
-            this.isolationSafe3.Text = ValueConverter.FormatNumber(mode.IsolationSafe3);
+            this.isolationDangerous3.Text = ValueConverter.FormatNumber(mode.HeadRemainder);
+            this.isolationSafe3.Text = ValueConverter.FormatNumber(mode.FootRemainder);
         }
 
         if (page == 0 || page == 28)
@@ -1215,9 +1215,9 @@ class FMModeForm : Form
         ModelData block = null;
         bool blockEnabled = false;
 
-        if (mode.BlockIndex != -1)
+        if (mode.ItemIndex != -1)
         {
-            block = model.GetLayer(mode.BlockIndex);
+            block = model.GetLayer(mode.ItemIndex);
             blockEnabled = block.IsEnabled;
         }
 
@@ -1227,17 +1227,17 @@ class FMModeForm : Form
             // read under SearchPhonetic. Figures are read only from the other page.
             if (model.SearchPhonetic)
             {
-                mode.Id = processId.Text.Trim();
-                mode.Description = processDescription.Text.Trim();
-                mode.Causes = processCauses.Text.Trim();
+                mode.Name = processId.Text.Trim();
+                mode.Label = processDescription.Text.Trim();
+                mode.Title = processCauses.Text.Trim();
             }
             else
             {
-                mode.Id = idTextBox.Text.Trim();
-                mode.Description = description.Text.Trim();
-                mode.Causes = causes.Text.Trim();
+                mode.Name = idTextBox.Text.Trim();
+                mode.Label = description.Text.Trim();
+                mode.Title = causes.Text.Trim();
 
-                mode.Beta = ValueConverter.ParseDouble(beta.Text);
+                mode.Scale = ValueConverter.ParseDouble(beta.Text);
 
                 // Figures are read back only for modes whose boxes were editable, matching the
                 // read-only rule on page 7.
@@ -1245,11 +1245,11 @@ class FMModeForm : Form
                 {
                     if (model.SearchCached)
                     {
-                        mode.Apportionment = ValueConverter.ParseDouble(apportionment.Text);
+                        mode.Maximum = ValueConverter.ParseDouble(apportionment.Text);
                     }
                     else
                     {
-                        mode.FailureRate = ValueConverter.ParseDouble(rate.Text);
+                        mode.Offset = ValueConverter.ParseDouble(rate.Text);
                     }
                     mode.DangerousPercent = ValueConverter.ParseDouble(dangerous.Text);
                     mode.SafeCoverage = ValueConverter.ParseDouble(safeCoverage.Text);
@@ -1262,16 +1262,16 @@ class FMModeForm : Form
         }
         else if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
         {
-            mode.Id = this.caId.Text.Trim();
+            mode.Name = this.caId.Text.Trim();
             if (blockEnabled && level == 4)   // ie. function failure effect
             {
                 if (model.SearchCached)
                 {
-                    mode.Apportionment = ValueConverter.ParseDouble(this.caApportionment.Text);
+                    mode.Maximum = ValueConverter.ParseDouble(this.caApportionment.Text);
                 }
                 else
                 {
-                    mode.FailureRate = ValueConverter.ParseDouble(this.caRate.Text);
+                    mode.Offset = ValueConverter.ParseDouble(this.caRate.Text);
                 }                
             }
         }
@@ -1283,7 +1283,7 @@ class FMModeForm : Form
             {
                 if (i < 60)
                 {
-                    mode.TextFields[i] = parameterRows[i].TextBoxControl.Text.Trim();
+                    mode.Notes[i] = parameterRows[i].TextBox.Text.Trim();
                 }
             }
         }
@@ -1293,28 +1293,28 @@ class FMModeForm : Form
             {
                 if (i < 60)
                 {
-                    mode.TextFields[i] = parameterRows[i].ComboBoxControl.Text.Trim();
+                    mode.Notes[i] = parameterRows[i].ComboBox.Text.Trim();
                 }
             }
         }
 
-        mode.Hyperlink = hyperlink.Text.Trim();
+        mode.Note = hyperlink.Text.Trim();
 
         // The checks run in this order: empty description, isolation figures, then duplicate Id.
         // The first failure shows its message and returns, so the dialog stays open.
-        if (mode.Description.Length == 0)
+        if (mode.Label.Length == 0)
         {
             MessageHelper.ShowMessage(Translator.Translate("Null description not permitted"), Translator.Translate("Error Message"), MessageBoxButtons.OK);
             return;
         }
 
-        if (mode.IsolationValid() == false)
+        if (mode.HasValidRanges() == false)
         {
             MessageHelper.ShowMessage(Translator.Translate("Invalid isolation parameters"), Translator.Translate("Error Message"), MessageBoxButtons.OK);
             return;
         }
 
-        int existingIndex = model.FindWireIndex(mode.Id);
+        int existingIndex = model.FindWireIndex(mode.Name);
         // Finding the same Id on this mode's own index is not a clash. For a new mode (index -1),
         // any existing match is a clash.
         if (existingIndex != -1 && modeIndex != existingIndex)
@@ -1323,7 +1323,7 @@ class FMModeForm : Form
             return;
         }
 
-        if (mode.Validate())
+        if (mode.IsValid())
         {
             // savedPage is set before DialogResult, because setting DialogResult closes a modal
             // dialog and the caller reads savedPage afterwards.
@@ -1354,9 +1354,9 @@ class FMModeForm : Form
 
         ModelData block = null;
 
-        if (mode.BlockIndex != -1)
+        if (mode.ItemIndex != -1)
         {
-            block = model.GetLayer(mode.BlockIndex);
+            block = model.GetLayer(mode.ItemIndex);
         }
 
         int blockIndex = -1;
@@ -1371,7 +1371,7 @@ class FMModeForm : Form
         {
             // The level-4 effect text is the description, the function and the effect joined with
             // no separator. For example, "Loss", "Pump" and "No flow" give "LossPumpNo flow".
-            effectText = mode.Description;
+            effectText = mode.Label;
 
             string part = "";
             if (caFunctionCombo.SelectedIndex >= 0)
@@ -1418,10 +1418,10 @@ class FMModeForm : Form
             {
                 FmMode candidate = model.GetWire(i);
 
-                if (blockIndex == candidate.BlockIndex && ValueConverter.CompareIgnoreCase(effectText, candidate.Description) == 0)
+                if (blockIndex == candidate.ItemIndex && ValueConverter.CompareIgnoreCase(effectText, candidate.Label) == 0)
                 {
-                    mode.Effects.Clear();
-                    mode.AddEffect(i, 1.0);
+                    mode.Items.Clear();
+                    mode.AddItem(i, 1.0);
                     found = true;
                     break;
                 }
@@ -1433,11 +1433,11 @@ class FMModeForm : Form
                 int newIndex = model.AddWire(newId);
 
                 FmMode newEffect = model.GetWire(newIndex);
-                newEffect.BlockIndex = blockIndex;
-                newEffect.Description = effectText;
+                newEffect.ItemIndex = blockIndex;
+                newEffect.Label = effectText;
 
-                mode.Effects.Clear();
-                mode.AddEffect(newIndex, 1.0);
+                mode.Items.Clear();
+                mode.AddItem(newIndex, 1.0);
             }
         }
 
@@ -1456,9 +1456,9 @@ class FMModeForm : Form
 
         if (openFileDialog.ShowDialog() == DialogResult.OK)
         {
-            if (mode.Hyperlink != openFileDialog.FileName)
+            if (mode.Note != openFileDialog.FileName)
             {
-                mode.Hyperlink = openFileDialog.FileName;
+                mode.Note = openFileDialog.FileName;
                 // Page 2 refreshes only the hyperlink box.
                 UpdateControls(2);
             }
@@ -1477,12 +1477,12 @@ class FMModeForm : Form
     {
         // The box text is stored first, so the link opened is what is on screen even before OK.
         // This also updates the mode if the dialog is later cancelled.
-        mode.Hyperlink = hyperlink.Text.Trim();
+        mode.Note = hyperlink.Text.Trim();
 
         try
         {
             Process process = new Process();
-            process.StartInfo.FileName = mode.Hyperlink;
+            process.StartInfo.FileName = mode.Note;
             process.Start();
         }
         catch (Exception exception)
@@ -1609,7 +1609,7 @@ class FMModeForm : Form
         {
             DescriptionEntry phrase = model.GetConnection(slot.Index);
 
-            row.TextBoxControl.Text = phrase.Text;
+            row.TextBox.Text = phrase.Text;
         }
     }
 
@@ -1622,16 +1622,16 @@ class FMModeForm : Form
 
         // The mode is changed, and page 8 redrawn, only when the box disagrees with the stored
         // value. Repeated events therefore do nothing.
-        if ((detectableFailures.Checked == true && mode.Detectability != FmMode.ChannelKind.Detectable)
-            || (detectableFailures.Checked == false && mode.Detectability != FmMode.ChannelKind.NotDetectable))
+        if ((detectableFailures.Checked == true && mode.Channel != FmMode.ChannelKind.Yes)
+            || (detectableFailures.Checked == false && mode.Channel != FmMode.ChannelKind.No))
         {
             if (detectableFailures.Checked == true)
             {
-                mode.Detectability = FmMode.ChannelKind.Detectable;
+                mode.Channel = FmMode.ChannelKind.Yes;
             }
             else
             {
-                mode.Detectability = FmMode.ChannelKind.NotDetectable;
+                mode.Channel = FmMode.ChannelKind.No;
             }
 
             this.UpdateControls(8);
@@ -1660,9 +1660,9 @@ class FMModeForm : Form
         // returns for an unknown name.
         int index = model.FindNodeIndex(name);
 
-        if (index != mode.SeverityIndex)
+        if (index != mode.GroupIndex)
         {
-            mode.SeverityIndex = index;
+            mode.GroupIndex = index;
         }
     }
 
@@ -1680,9 +1680,9 @@ class FMModeForm : Form
             return;
         }
 
-        if (this.processSev.SelectedIndex >= 0 && this.processSev.SelectedIndex + 1 != mode.Severity)
+        if (this.processSev.SelectedIndex >= 0 && this.processSev.SelectedIndex + 1 != mode.Multiplier)
         {
-            mode.Severity = this.processSev.SelectedIndex + 1;
+            mode.Multiplier = this.processSev.SelectedIndex + 1;
         }
     }
 
@@ -1698,9 +1698,9 @@ class FMModeForm : Form
             return;
         }
 
-        if (this.processOcc.SelectedIndex >= 0 && this.processOcc.SelectedIndex + 1 != mode.Occurrence)
+        if (this.processOcc.SelectedIndex >= 0 && this.processOcc.SelectedIndex + 1 != mode.Quantity)
         {
-            mode.Occurrence = this.processOcc.SelectedIndex + 1;
+            mode.Quantity = this.processOcc.SelectedIndex + 1;
         }
     }
 
@@ -1716,9 +1716,9 @@ class FMModeForm : Form
             return;
         }
 
-        if (this.processDet.SelectedIndex >= 0 && this.processDet.SelectedIndex + 1 != mode.Detection)
+        if (this.processDet.SelectedIndex >= 0 && this.processDet.SelectedIndex + 1 != mode.Level)
         {
-            mode.Detection = this.processDet.SelectedIndex + 1;
+            mode.Level = this.processDet.SelectedIndex + 1;
         }
     }
 
@@ -1734,9 +1734,9 @@ class FMModeForm : Form
             return;
         }
 
-        if (this.processSevRes.SelectedIndex >= 0 && this.processSevRes.SelectedIndex + 1 != mode.ResultSeverity)
+        if (this.processSevRes.SelectedIndex >= 0 && this.processSevRes.SelectedIndex + 1 != mode.Divisor)
         {
-            mode.ResultSeverity = this.processSevRes.SelectedIndex + 1;
+            mode.Divisor = this.processSevRes.SelectedIndex + 1;
         }
     }
 
@@ -1752,9 +1752,9 @@ class FMModeForm : Form
             return;
         }
 
-        if (this.processOccRes.SelectedIndex >= 0 && this.processOccRes.SelectedIndex + 1 != mode.ResultOccurrence)
+        if (this.processOccRes.SelectedIndex >= 0 && this.processOccRes.SelectedIndex + 1 != mode.Step)
         {
-            mode.ResultOccurrence = this.processOccRes.SelectedIndex + 1;
+            mode.Step = this.processOccRes.SelectedIndex + 1;
         }
     }
 
@@ -1770,9 +1770,9 @@ class FMModeForm : Form
             return;
         }
 
-        if (this.processDetRes.SelectedIndex >= 0 && this.processDetRes.SelectedIndex + 1 != mode.ResultDetection)
+        if (this.processDetRes.SelectedIndex >= 0 && this.processDetRes.SelectedIndex + 1 != mode.Sequence)
         {
-            mode.ResultDetection = this.processDetRes.SelectedIndex + 1;
+            mode.Sequence = this.processDetRes.SelectedIndex + 1;
         }
     }
 
@@ -1795,9 +1795,9 @@ class FMModeForm : Form
         {
             // List positions map straight onto mode.Effects, because page 11 adds one row per
             // effect in order.
-            if (this.immediateEffects.SelectedIndices[i] >= 0 && this.immediateEffects.SelectedIndices[i] < mode.Effects.Count)
+            if (this.immediateEffects.SelectedIndices[i] >= 0 && this.immediateEffects.SelectedIndices[i] < mode.Items.Count)
             {
-                mode.Effects[this.immediateEffects.SelectedIndices[i]].Beta = prompt.ResultDouble;
+                mode.Items[this.immediateEffects.SelectedIndices[i]].Beta = prompt.ResultDouble;
             }
         }
         this.UpdateControls(11);
@@ -1826,27 +1826,27 @@ class FMModeForm : Form
             return;
         }
 
-        bool[] selected = new bool[mode.Effects.Count];
+        bool[] selected = new bool[mode.Items.Count];
 
-        for (int i = 0; i < mode.Effects.Count; i++)
+        for (int i = 0; i < mode.Items.Count; i++)
         {
             selected[i] = false;
         }
 
         for (int i = 0; i < this.immediateEffects.SelectedIndices.Count; i++)
         {
-            if (this.immediateEffects.SelectedIndices[i] >= 0 && this.immediateEffects.SelectedIndices[i] < mode.Effects.Count)
+            if (this.immediateEffects.SelectedIndices[i] >= 0 && this.immediateEffects.SelectedIndices[i] < mode.Items.Count)
             {
                 selected[this.immediateEffects.SelectedIndices[i]] = true;
             }
         }
 
         // Removing from the end keeps the indices of the entries still to be checked valid.
-        for (int i = mode.Effects.Count - 1; i >= 0; i--)
+        for (int i = mode.Items.Count - 1; i >= 0; i--)
         {
             if (selected[i])
             {
-                mode.Effects.RemoveAt(i);
+                mode.Items.RemoveAt(i);
             }
         }
 
@@ -1881,12 +1881,12 @@ class FMModeForm : Form
             return -1;
         }
 
-        if (mode.BlockIndex == -1)
+        if (mode.ItemIndex == -1)
         {
             for (int i = modeIndex + 1; i < model.WireCount(); i++)
             {
                 FmMode candidate = model.GetWire(i);
-                if (candidate.BlockIndex == mode.BlockIndex)
+                if (candidate.ItemIndex == mode.ItemIndex)
                 {
                     return i;
                 }
@@ -1894,7 +1894,7 @@ class FMModeForm : Form
         }
         else
         {
-            int blockIndex = mode.BlockIndex;
+            int blockIndex = mode.ItemIndex;
 
             int parent = model.GetLayer(blockIndex).Index;
 
@@ -1913,7 +1913,7 @@ class FMModeForm : Form
                     {
                         FmMode candidate = model.GetWire(k);
 
-                        if (candidate.BlockIndex == j)
+                        if (candidate.ItemIndex == j)
                         {
                             return k;
                         }
@@ -1975,7 +1975,7 @@ class FMModeForm : Form
 
     private void severityFindButton_Click(object sender, EventArgs e)
     {
-        ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMSEVERITY, model, mode.SeverityIndex, -1, -1);
+        ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMSEVERITY, model, mode.GroupIndex, -1, -1);
 
         slot = model.SelectObject(slot);
         if (slot.Kind != FaultTreeModel.ObjectType.FMSEVERITY)
@@ -1984,9 +1984,9 @@ class FMModeForm : Form
         }
 
         // Page 5 is redrawn only when the selection really changed.
-        if (mode.SeverityIndex != slot.Index)
+        if (mode.GroupIndex != slot.Index)
         {
-            mode.SeverityIndex = slot.Index;
+            mode.GroupIndex = slot.Index;
             UpdateControls(5);
         }
     }
@@ -2017,25 +2017,25 @@ class FMModeForm : Form
         ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMSEVERITY, model, index, -1, -1);
         TreeViewBuilder.RefreshNode(slot);
 
-        mode.SeverityIndex = index;
+        mode.GroupIndex = index;
         UpdateControls(5);
     }
 
     private void severityEditButton_Click(object sender, EventArgs e)
     {
-        if (mode.SeverityIndex == -1)
+        if (mode.GroupIndex == -1)
         {
             return;
         }
 
-        ReportNode severity = model.GetNode(mode.SeverityIndex);
+        ReportNode severity = model.GetNode(mode.GroupIndex);
         // The form edits a copy, so Cancel leaves the stored severity unchanged. The undo step is
         // taken before the copy is written back.
         ReportNode copy = new ReportNode("");
 
         copy.CopyFrom(severity);
 
-        FMSeverityForm form = new FMSeverityForm(model, mode.SeverityIndex, copy);
+        FMSeverityForm form = new FMSeverityForm(model, mode.GroupIndex, copy);
         form.ShowDialog();
         if (form.DialogResult != DialogResult.OK)
         {
@@ -2046,8 +2046,8 @@ class FMModeForm : Form
 
         severity.CopyFrom(copy);
 
-        TreeViewBuilder.RefreshNode(new ObjectSlot(FaultTreeModel.ObjectType.FMSEVERITY, model, mode.SeverityIndex, -1, -1));
-        ChangeNotifier.NotifyObjectChanged(new ObjectSlot(FaultTreeModel.ObjectType.FMSEVERITY, model, mode.SeverityIndex, -1, -1));
+        TreeViewBuilder.RefreshNode(new ObjectSlot(FaultTreeModel.ObjectType.FMSEVERITY, model, mode.GroupIndex, -1, -1));
+        ChangeNotifier.NotifyObjectChanged(new ObjectSlot(FaultTreeModel.ObjectType.FMSEVERITY, model, mode.GroupIndex, -1, -1));
 
         ChartPlotter.UpdateChart2();
     }
@@ -2062,7 +2062,7 @@ class FMModeForm : Form
         // An empty pick leaves the description as it was.
         if (text.Length > 0)
         {
-            mode.Description = text;
+            mode.Label = text;
         }
     }
 
@@ -2107,9 +2107,9 @@ class FMModeForm : Form
             // phraseFieldIndex is the field number from the text box Tag, used here as a row
             // position.
             TextFieldRow row = parameterRows[phraseFieldIndex];
-            if (row.TextBoxControl != null)
+            if (row.TextBox != null)
             {
-                text = row.TextBoxControl.Text.Trim();
+                text = row.TextBox.Text.Trim();
             }
         }
 
@@ -2195,12 +2195,12 @@ class FMModeForm : Form
         {
             TextFieldRow row = parameterRows[i];
 
-            if (row.TextBoxControl != null)
+            if (row.TextBox != null)
             {
-                if (row.TextBoxControl.Focused)
+                if (row.TextBox.Focused)
                 {
                     phraseTarget = PhraseTarget.ParameterText;
-                    phraseFieldIndex = (int)row.TextBoxControl.Tag;
+                    phraseFieldIndex = (int)row.TextBox.Tag;
                     return;
                 }
             }
@@ -2271,32 +2271,32 @@ class FMModeForm : Form
 
     private void isolationDangerous1_Leave(object sender, EventArgs e)
     {
-        mode.IsolationDangerous1 = ValueConverter.ParseDouble(this.isolationDangerous1.Text);
+        mode.HeadPercentA = ValueConverter.ParseDouble(this.isolationDangerous1.Text);
         // Each editable isolation box takes effect when it loses focus, not on each key press.
         // UpdateIsolation recomputes the mode's isolation figures, and page 27 then shows the
         // third-level results.
-        mode.UpdateIsolation();
+        mode.RecalculateMargins();
         this.UpdateControls(27);
     }
 
     private void isolationDangerous2_Leave(object sender, EventArgs e)
     {
-        mode.IsolationDangerous2 = ValueConverter.ParseDouble(this.isolationDangerous2.Text);
-        mode.UpdateIsolation();
+        mode.HeadPercentB = ValueConverter.ParseDouble(this.isolationDangerous2.Text);
+        mode.RecalculateMargins();
         this.UpdateControls(27);
     }
 
     private void isolationSafe1_Leave(object sender, EventArgs e)
     {
-        mode.IsolationSafe1 = ValueConverter.ParseDouble(this.isolationSafe1.Text);
-        mode.UpdateIsolation();
+        mode.FootPercentA = ValueConverter.ParseDouble(this.isolationSafe1.Text);
+        mode.RecalculateMargins();
         this.UpdateControls(27);
     }
 
     private void isolationSafe2_Leave(object sender, EventArgs e)
     {
-        mode.IsolationSafe2 = ValueConverter.ParseDouble(this.isolationSafe2.Text);
-        mode.UpdateIsolation();
+        mode.FootPercentB = ValueConverter.ParseDouble(this.isolationSafe2.Text);
+        mode.RecalculateMargins();
         this.UpdateControls(27);
     }
 

@@ -148,7 +148,7 @@ internal partial class FTETTableForm : Form
 				else if (this.reference.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && this.showHouseEventsOnly)
 				{
 					EventData primaryEvent = this.reference.Target.GetMemory(j);
-					if (primaryEvent.Kind != EventData.EventType.House)
+					if (primaryEvent.EventKind != EventData.EventType.House)
 					{
 						continue;
 					}
@@ -210,7 +210,7 @@ internal partial class FTETTableForm : Form
 					}
 					else
 					{
-						array[j].Cells[1].Value = EventData.GetEventTypeName(primaryEvent.Kind);
+						array[j].Cells[1].Value = EventData.GetEventTypeName(primaryEvent.EventKind);
 					}
 				}
 				else

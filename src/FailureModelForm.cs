@@ -312,7 +312,7 @@ class FailureModelForm : Form
             // type maps its visible rows to a different set of field numbers.
             TableDefinition table = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.FailureModel);
 
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -329,7 +329,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed)
                 {
                     parameter1Label.Text = table.GetFieldLabel(29) + ":";
                     parameter2Label.Text = table.GetFieldLabel(30) + ":";
@@ -337,7 +337,7 @@ class FailureModelForm : Form
                     parameter4Label.Text = table.GetFieldLabel(33) + ":";
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
                 {
                     parameter1Label.Text = table.GetFieldLabel(32) + ":";
                     parameter2Label.Text = table.GetFieldLabel(33) + ":";
@@ -347,7 +347,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
                 {
                     parameter1Label.Text = table.GetFieldLabel(23) + ":";
                     parameter2Label.Text = table.GetFieldLabel(24) + ":";
@@ -360,7 +360,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -375,7 +375,7 @@ class FailureModelForm : Form
                     }
                 }
 
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -396,7 +396,7 @@ class FailureModelForm : Form
                     }
                 }
 
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -420,7 +420,7 @@ class FailureModelForm : Form
                     }
                 }
 
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -432,7 +432,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -445,7 +445,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -458,7 +458,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -472,7 +472,7 @@ class FailureModelForm : Form
                 }
 
 
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(77) + ":";
@@ -487,7 +487,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(19) + ":";
@@ -506,7 +506,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -518,7 +518,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
                 {
                     parameter1Label.Text = table.GetFieldLabel(38) + ":";
                     parameter2Label.Text = table.GetFieldLabel(39) + ":";
@@ -536,7 +536,7 @@ class FailureModelForm : Form
                     }
                 }
 
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
                 {
                     parameter1Label.Text = table.GetFieldLabel(23) + ":";
                     parameter2Label.Text = table.GetFieldLabel(24) + ":";
@@ -548,7 +548,7 @@ class FailureModelForm : Form
 
                 }
 
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
                 {
                     parameter1Label.Text = table.GetFieldLabel(29) + ":";
                     parameter2Label.Text = table.GetFieldLabel(30) + ":";
@@ -585,7 +585,7 @@ class FailureModelForm : Form
                     }
 
                 }
-                else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+                else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
                 {
                     parameter1Label.Text = table.GetFieldLabel(17) + ":";
                     parameter2Label.Text = table.GetFieldLabel(18) + ":";
@@ -640,7 +640,7 @@ class FailureModelForm : Form
 
                 // Unit label visibility repeats, per row, which model types set a unit text above.
                 // A model type that gains a unit must be added in both places.
-                if (!project.SnapToGuides && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Fixed && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.FixedPhased)
+                if (!project.SnapToGuides && failureModel.Settings.Kind != ReliabilityModel.ModelType.Fixed && failureModel.Settings.Kind != ReliabilityModel.ModelType.FixedPhased)
                 {
                     parameter1Unit.Visible = true;
                 }
@@ -649,7 +649,7 @@ class FailureModelForm : Form
                     parameter1Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+                if (!project.SnapToGuides && failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
                 {
                     parameter2Unit.Visible = true;
                 }
@@ -658,7 +658,7 @@ class FailureModelForm : Form
                     parameter2Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased))
+                if (!project.SnapToGuides && (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate || failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft || failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby || failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk || failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial || failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf || failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr || failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState || failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull || failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased))
                 {
                     parameter3Unit.Visible = true;
                 }
@@ -673,7 +673,7 @@ class FailureModelForm : Form
                 // For RatePhased, phase row k (k = 0..9, shown as parameter5+k) has a unit only
                 // when more than k phases exist. For example, ImportCount 3 gives units on
                 // parameter5 to parameter7.
-                if (!project.SnapToGuides && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby || (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 0)))
+                if (!project.SnapToGuides && (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft || failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby || (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 0)))
                 {
                     parameter5Unit.Visible = true;
                 }
@@ -682,7 +682,7 @@ class FailureModelForm : Form
                     parameter5Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull || (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 1)))
+                if (!project.SnapToGuides && (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull || (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 1)))
                 {
                     parameter6Unit.Visible = true;
                 }
@@ -691,7 +691,7 @@ class FailureModelForm : Form
                     parameter6Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull || (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 2)))
+                if (!project.SnapToGuides && (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull || (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 2)))
                 {
                     parameter7Unit.Visible = true;
                 }
@@ -700,7 +700,7 @@ class FailureModelForm : Form
                     parameter7Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 3))
+                if (!project.SnapToGuides && (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 3))
                 {
                     parameter8Unit.Visible = true;
                 }
@@ -709,7 +709,7 @@ class FailureModelForm : Form
                     parameter8Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 4))
+                if (!project.SnapToGuides && (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 4))
                 {
                     parameter9Unit.Visible = true;
                 }
@@ -718,7 +718,7 @@ class FailureModelForm : Form
                     parameter9Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 5) || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft))
+                if (!project.SnapToGuides && ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 5) || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft))
                 {
                     parameter10Unit.Visible = true;
                 }
@@ -727,7 +727,7 @@ class FailureModelForm : Form
                     parameter10Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 6))
+                if (!project.SnapToGuides && (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 6))
                 {
                     parameter11Unit.Visible = true;
                 }
@@ -736,7 +736,7 @@ class FailureModelForm : Form
                     parameter11Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 7) || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft))
+                if (!project.SnapToGuides && ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 7) || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft))
                 {
                     parameter12Unit.Visible = true;
                 }
@@ -745,7 +745,7 @@ class FailureModelForm : Form
                     parameter12Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 8))
+                if (!project.SnapToGuides && (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 8))
                 {
                     parameter13Unit.Visible = true;
                 }
@@ -754,7 +754,7 @@ class FailureModelForm : Form
                     parameter13Unit.Visible = false;
                 }
 
-                if (!project.SnapToGuides && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 9))
+                if (!project.SnapToGuides && (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased && project.ResolveConflicts && project.ImportCount > 9))
                 {
                     parameter14Unit.Visible = true;
                 }
@@ -766,7 +766,7 @@ class FailureModelForm : Form
                 // Hide unused parameters
                 int num = this.baseHeight;
 
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator)
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
                 {
                     parameter3.Visible = false;
                     parameter3Label.Visible = false;
@@ -777,9 +777,9 @@ class FailureModelForm : Form
                     parameter3Label.Visible = true;
                 }
 
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator ||
-                    failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk ||
-                    failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator ||
+                    failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk ||
+                    failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
                 {
                     parameter4.Visible = false;
                     parameter4Label.Visible = false;
@@ -794,10 +794,10 @@ class FailureModelForm : Form
                 // For the phased models, ImportCount sets how many coefficient rows are shown.
                 // parameter5 needs ImportCount > 0, parameter6 needs > 1, and so on up to
                 // parameter14, which needs > 9.
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508|| failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-                    failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby ||
-                    failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull ||
-                    ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 0))
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508|| failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+                    failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential || failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby ||
+                    failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial || failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull ||
+                    ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 0))
                 {
                     parameter5.Visible = true;
                     parameter5Label.Visible = true;
@@ -807,10 +807,10 @@ class FailureModelForm : Form
                     parameter5.Visible = false;
                     parameter5Label.Visible = false;
                 }
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-                    failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial ||
-                    failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull ||
-                    ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 1))
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+                    failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby || failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial ||
+                    failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull ||
+                    ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 1))
                 {
                     parameter6.Visible = true;
                     parameter6Label.Visible = true;
@@ -823,8 +823,8 @@ class FailureModelForm : Form
                     parameter6.Visible = false;
                     parameter6Label.Visible = false;
                 }
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull ||
-                    ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 2))
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft || failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull ||
+                    ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 2))
                 {
                     parameter7.Visible = true;
                     parameter7Label.Visible = true;
@@ -835,8 +835,8 @@ class FailureModelForm : Form
                     parameter7.Visible = false;
                     parameter7Label.Visible = false;
                 }
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-                    ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 3))
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+                    ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 3))
                 {
                     parameter8.Visible = true;
                     parameter8Label.Visible = true;
@@ -847,8 +847,8 @@ class FailureModelForm : Form
                     parameter8.Visible = false;
                     parameter8Label.Visible = false;
                 }
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-                    ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 4))
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+                    ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 4))
                 {
                     parameter9.Visible = true;
                     parameter9Label.Visible = true;
@@ -859,8 +859,8 @@ class FailureModelForm : Form
                     parameter9.Visible = false;
                     parameter9Label.Visible = false;
                 }
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-                    ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 5))
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+                    ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 5))
                 {
                     parameter10.Visible = true;
                     parameter10Label.Visible = true;
@@ -871,8 +871,8 @@ class FailureModelForm : Form
                     parameter10.Visible = false;
                     parameter10Label.Visible = false;
                 }
-                if ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft) ||
-                    ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 6))
+                if ((failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft) ||
+                    ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 6))
                 {
                     parameter11.Visible = true;
                     parameter11Label.Visible = true;
@@ -883,8 +883,8 @@ class FailureModelForm : Form
                     parameter11.Visible = false;
                     parameter11Label.Visible = false;
                 }
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-                    ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 7))
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+                    ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) && project.ImportCount > 7))
                 {
                     parameter12.Visible = true;
                     parameter12Label.Visible = true;
@@ -896,7 +896,7 @@ class FailureModelForm : Form
                     parameter12Label.Visible = false;
                 }
 
-                if ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.ModelKind== ReliabilityModel.ModelType.FixedPhased) && 
+                if ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased || failureModel.Settings.Kind== ReliabilityModel.ModelType.FixedPhased) && 
                     project.ImportCount > 8)
                 {
                     parameter13.Visible = true;
@@ -909,8 +909,8 @@ class FailureModelForm : Form
                     parameter13Label.Visible = false;
                 }
 
-                if ((failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased ||
-                    failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased) &&
+                if ((failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased ||
+                    failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased) &&
                     project.ImportCount > 9)
                 {
                     parameter14.Visible = true;
@@ -924,7 +924,7 @@ class FailureModelForm : Form
                 }
 
 
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
                 {
                     distribution1.Visible = false;
                 }
@@ -933,11 +933,11 @@ class FailureModelForm : Form
                     distribution1.Visible = true;
                 }
 
-                if (failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Fixed && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Rate &&
-                    failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Mttf && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Dormant &&
-                    failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Iec61508 && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Iec61508Ft &&
-                    failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Weibull && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Standby && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Binomial && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.RateMttr && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.SteadyState && failureModel.Settings.ModelKind != ReliabilityModel.ModelType.FixedPhased &&
-                    failureModel.Settings.ModelKind != ReliabilityModel.ModelType.RatePhased)
+                if (failureModel.Settings.Kind != ReliabilityModel.ModelType.Fixed && failureModel.Settings.Kind != ReliabilityModel.ModelType.Rate &&
+                    failureModel.Settings.Kind != ReliabilityModel.ModelType.Mttf && failureModel.Settings.Kind != ReliabilityModel.ModelType.Dormant &&
+                    failureModel.Settings.Kind != ReliabilityModel.ModelType.Iec61508 && failureModel.Settings.Kind != ReliabilityModel.ModelType.Iec61508Ft &&
+                    failureModel.Settings.Kind != ReliabilityModel.ModelType.Weibull && failureModel.Settings.Kind != ReliabilityModel.ModelType.Standby && failureModel.Settings.Kind != ReliabilityModel.ModelType.Binomial && failureModel.Settings.Kind != ReliabilityModel.ModelType.RateMttr && failureModel.Settings.Kind != ReliabilityModel.ModelType.SteadyState && failureModel.Settings.Kind != ReliabilityModel.ModelType.FixedPhased &&
+                    failureModel.Settings.Kind != ReliabilityModel.ModelType.RatePhased)
                 {
                     distribution2.Visible = false;
                 }
@@ -945,7 +945,7 @@ class FailureModelForm : Form
                 {
                     distribution2.Visible = true;
                 }
-                if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+                if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
                 {
                     distribution3.Visible = true;
                 }
@@ -1054,7 +1054,7 @@ class FailureModelForm : Form
                 type.Items.Add(ReliabilityModel.GetModelTypeLabel((ReliabilityModel.ModelType)i));
             }
 
-            type.SelectedIndex = (int)failureModel.Settings.ModelKind;
+            type.SelectedIndex = (int)failureModel.Settings.Kind;
             type.EndUpdate();
         }
 
@@ -1064,7 +1064,7 @@ class FailureModelForm : Form
             // Counts are shown with FormatInteger and all other values with FormatNumber. The
             // matching TextChanged handler must parse with ParseInt or ParseDouble in the same
             // way.
-            if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+            if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1074,7 +1074,7 @@ class FailureModelForm : Form
                 parameter5.Text = ValueConverter.FormatInteger(failureModel.Settings.ComponentCount);
                 parameter6.Text = ValueConverter.FormatInteger(failureModel.Settings.ParallelCount);
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.Unavailability);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.UnavailabilityDeviation);
@@ -1083,14 +1083,14 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.WeightFactor);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.WeightFactorDeviation);
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.Mttf);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.MttfDeviation);
@@ -1099,7 +1099,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1109,7 +1109,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1123,7 +1123,7 @@ class FailureModelForm : Form
                 parameter10.Text = ValueConverter.FormatNumber(failureModel.Settings.Duration);
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1140,7 +1140,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1149,7 +1149,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1158,7 +1158,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1167,7 +1167,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1176,7 +1176,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.Tau);
@@ -1187,7 +1187,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1201,7 +1201,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1209,7 +1209,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.ScaleParameter);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.ScaleDeviation);
@@ -1221,7 +1221,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.Mttf);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.MttfDeviation);
@@ -1229,7 +1229,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.Unavailability);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.UnavailabilityDeviation);
@@ -1266,7 +1266,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
             {
                 parameter1.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRate);
                 parameter2.Text = ValueConverter.FormatNumber(failureModel.Settings.FailureRateDeviation);
@@ -1322,39 +1322,39 @@ class FailureModelForm : Form
 
             // Which distribution each combo edits depends on the model type. The same mapping
             // appears in the distribution handlers, and the two must stay in step.
-            if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby
+            if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby
                 )
             {
                 distribution1.SelectedIndex = (int)failureModel.Settings.FailureRateDistribution;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
             {
                 distribution1.SelectedIndex = (int)failureModel.Settings.FailureRateDistribution;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
             {
                 distribution1.SelectedIndex = (int)failureModel.Settings.UnavailabilityDistribution;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
             {
                 distribution1.SelectedIndex = (int)failureModel.Settings.WeightFactorDistribution;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
             {
                 distribution1.SelectedIndex = (int)failureModel.Settings.MttfDistribution;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
             {
                 distribution1.SelectedIndex = (int)failureModel.Settings.ScaleDistribution;
             }
@@ -1373,31 +1373,31 @@ class FailureModelForm : Form
                 distribution2.Items.Add(ReliabilityModel.GetDistributionTypeLabel((ReliabilityModel.DistributionType)i));
             }
 
-            if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+            if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
             {
                 distribution2.SelectedIndex = (int)failureModel.Settings.RepairRateDistribution;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
             {
                 distribution2.SelectedIndex = (int)failureModel.Settings.RepairRateDistribution;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
             {
                 distribution2.SelectedIndex = (int)failureModel.Settings.WeightFactorDistribution;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
             {
                 distribution2.SelectedIndex = (int)failureModel.Settings.SigmaDistribution;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
             {
                 distribution2.SelectedIndex = (int)failureModel.Settings.MttrDistribution;
             }
@@ -1417,7 +1417,7 @@ class FailureModelForm : Form
 
             // Only Standby uses distribution3, and it holds the repair-rate distribution. For
             // Binomial and Rate, that value is edited through distribution2 instead.
-            if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+            if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
             {
                 distribution3.SelectedIndex = (int)failureModel.Settings.RepairRateDistribution;
             }
@@ -1507,7 +1507,7 @@ class FailureModelForm : Form
                 distribution3.Enabled = false;
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
             {
                 // A linked Weibull set or a characteristic-lifetime generic parameter supplies the
                 // scale. The shape fields are locked only by the set.
@@ -1556,8 +1556,8 @@ class FailureModelForm : Form
                 }
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
@@ -1586,7 +1586,7 @@ class FailureModelForm : Form
                     distribution2.Enabled = false;
                 }
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
@@ -1613,8 +1613,8 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.Unavailability))
                 {
@@ -1638,8 +1638,8 @@ class FailureModelForm : Form
                 }
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
@@ -1667,7 +1667,7 @@ class FailureModelForm : Form
                 }
                 // flag3 is the only condition here that locks parameter6 to parameter8. The inner
                 // model-type check always holds in this branch.
-                if (flag3 && (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft))
+                if (flag3 && (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft))
                 {
                     parameter6.ReadOnly = true;
                     parameter7.ReadOnly = true;
@@ -1675,7 +1675,7 @@ class FailureModelForm : Form
                 }
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
@@ -1704,7 +1704,7 @@ class FailureModelForm : Form
 
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
@@ -1729,7 +1729,7 @@ class FailureModelForm : Form
 
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
@@ -1754,7 +1754,7 @@ class FailureModelForm : Form
             }
 
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
@@ -1768,7 +1768,7 @@ class FailureModelForm : Form
 
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.Frequency))
                 {
@@ -1784,7 +1784,7 @@ class FailureModelForm : Form
                     distribution1.Enabled = false;
                 }
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.MeanTimeToFailure))
                 {
@@ -1809,7 +1809,7 @@ class FailureModelForm : Form
 
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.MeanTimeToFailure))
                 {
@@ -1826,7 +1826,7 @@ class FailureModelForm : Form
                 }
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
@@ -1860,7 +1860,7 @@ class FailureModelForm : Form
                 }
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
@@ -1873,7 +1873,7 @@ class FailureModelForm : Form
                     distribution1.Enabled = false;
                 }
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk ||
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk ||
                 flag1)
             {
                 if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate))
@@ -1903,7 +1903,7 @@ class FailureModelForm : Form
                 weibullSetCombo.Enabled = true;
             }
 
-            if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+            if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
             {
                 weibullSetCombo.Visible = true;
             }
@@ -1942,7 +1942,7 @@ class FailureModelForm : Form
 
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate || failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.FailureRate;
@@ -1950,14 +1950,14 @@ class FailureModelForm : Form
                 slotKinds[2] = ReliabilityParameter.MeasureType.RepairRate;
 
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.FailureRate;
                 slotUsed[2] = true;
                 slotKinds[2] = ReliabilityParameter.MeasureType.RepairRate;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed || failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed || failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.Unavailability;
@@ -1965,8 +1965,8 @@ class FailureModelForm : Form
                 slotKinds[2] = ReliabilityParameter.MeasureType.Frequency;
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.FailureRate;
@@ -1976,7 +1976,7 @@ class FailureModelForm : Form
                 slotKinds[4] = ReliabilityParameter.MeasureType.TestInterval;
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.FailureRate;
@@ -1986,8 +1986,8 @@ class FailureModelForm : Form
                 slotKinds[4] = ReliabilityParameter.MeasureType.TestInterval;
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.FailureRate;
@@ -1995,19 +1995,19 @@ class FailureModelForm : Form
                 slotKinds[2] = ReliabilityParameter.MeasureType.MeanTimeToRepair;
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.Frequency;
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.FailureRate;
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.FailureRate;
@@ -2017,7 +2017,7 @@ class FailureModelForm : Form
                 slotKinds[4] = ReliabilityParameter.MeasureType.RepairRate;
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.FailureRate;
@@ -2025,7 +2025,7 @@ class FailureModelForm : Form
                 slotKinds[2] = ReliabilityParameter.MeasureType.TimeAtRisk;
             }
 
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
             {
                 // With a Weibull set linked, the scale comes from the set, so no
                 // characteristic-lifetime combo is offered.
@@ -2040,21 +2040,21 @@ class FailureModelForm : Form
                 slotUsed[6] = true;
                 slotKinds[6] = ReliabilityParameter.MeasureType.TestInterval;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.FailureRate;
                 slotUsed[1] = true;
                 slotKinds[1] = ReliabilityParameter.MeasureType.TestInterval;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.MeanTimeToFailure;
                 slotUsed[2] = true;
                 slotKinds[2] = ReliabilityParameter.MeasureType.MeanTimeToRepair;
             }
-            else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
             {
                 slotUsed[0] = true;
                 slotKinds[0] = ReliabilityParameter.MeasureType.MeanTimeToFailure;
@@ -2237,8 +2237,8 @@ class FailureModelForm : Form
                 iecSubsystemType.Enabled = true;
             }
 
-            if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 ||
-                failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+            if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 ||
+                failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
             {
                 iecSubsystemType.Visible = true;
             }
@@ -2271,8 +2271,8 @@ class FailureModelForm : Form
         {
             // converter button
 
-            if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 ||
-                    failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+            if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 ||
+                    failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
             {
                 converterButton.Visible = true;
             }
@@ -2396,7 +2396,7 @@ class FailureModelForm : Form
         {
             // The position maps directly to ModelType because the type list is unsorted and filled
             // in enum order.
-            failureModel.Settings.ModelKind = (ReliabilityModel.ModelType)type.SelectedIndex;
+            failureModel.Settings.Kind = (ReliabilityModel.ModelType)type.SelectedIndex;
         }
 
         // Section 2 runs first so that fields are shown or hidden and the height is set before
@@ -2520,75 +2520,75 @@ class FailureModelForm : Form
             return;
         }
 
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed)
         {
             failureModel.Settings.Unavailability = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
         {
             failureModel.Settings.WeightFactor = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
         {
             failureModel.Settings.Mttf = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
         {
             failureModel.Settings.ScaleParameter = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
         {
             failureModel.Settings.Mttf = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             failureModel.Settings.Unavailability = ValueConverter.ParseDouble(parameter1.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             failureModel.Settings.FailureRate = ValueConverter.ParseDouble(parameter1.Text);
         }
@@ -2601,75 +2601,75 @@ class FailureModelForm : Form
             return;
         }
 
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed)
         {
             failureModel.Settings.UnavailabilityDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
         {
             failureModel.Settings.WeightFactorDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
         {
             failureModel.Settings.MttfDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
         {
             failureModel.Settings.MttfDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
         {
             failureModel.Settings.Tau = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
         {
             failureModel.Settings.ScaleDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             failureModel.Settings.UnavailabilityDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             failureModel.Settings.FailureRateDeviation = ValueConverter.ParseDouble(parameter2.Text);
         }
@@ -2681,71 +2681,71 @@ class FailureModelForm : Form
         {
             return;
         }
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
         {
             failureModel.Settings.RepairRate = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed)
         {
             failureModel.Settings.WeightFactor = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
         {
             failureModel.Settings.Mttr = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
         {
             failureModel.Settings.Mttr = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.Mttr = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.Mttr = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson)
         {
             failureModel.Settings.ComponentCount = ValueConverter.ParseInt(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
         {
             failureModel.Settings.StdDeviation = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
         {
             failureModel.Settings.RepairRate = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
         {
             failureModel.Settings.Mttr = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState)
         {
             failureModel.Settings.Mttr = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
         {
             failureModel.Settings.SequenceStart = ValueConverter.ParseInt(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.Sigma = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
         {
             failureModel.Settings.TestInterval = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
         {
             failureModel.Settings.Mttr = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             failureModel.Settings.WeightFactor = ValueConverter.ParseDouble(parameter3.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             failureModel.Settings.RepairRate = ValueConverter.ParseDouble(parameter3.Text);
         }
@@ -2757,63 +2757,63 @@ class FailureModelForm : Form
         {
             return;
         }
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
         {
             failureModel.Settings.RepairRateDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed)
         {
             failureModel.Settings.WeightFactorDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf)
         {
             failureModel.Settings.MttrDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
         {
             failureModel.Settings.MttrDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.MttrDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.MttrDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson)
         {
             failureModel.Settings.SpareCount = ValueConverter.ParseInt(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
         {
             failureModel.Settings.RepairRateDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
         {
             failureModel.Settings.MttrDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState)
         {
             failureModel.Settings.MttrDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
         {
             failureModel.Settings.SequenceMiddle = ValueConverter.ParseInt(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.SigmaDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
         {
             failureModel.Settings.MttrDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             failureModel.Settings.WeightFactorDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             failureModel.Settings.RepairRateDeviation = ValueConverter.ParseDouble(parameter4.Text);
         }
@@ -2827,35 +2827,35 @@ class FailureModelForm : Form
             return;
         }
 
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
         {
             failureModel.Settings.ComponentCount = ValueConverter.ParseInt(parameter5.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant)
         {
             failureModel.Settings.Tau = ValueConverter.ParseDouble(parameter5.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.Tau = ValueConverter.ParseDouble(parameter5.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.Tau = ValueConverter.ParseDouble(parameter5.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
         {
             failureModel.Settings.SequenceEnd = ValueConverter.ParseInt(parameter5.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.RepairRate = ValueConverter.ParseDouble(parameter5.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
         {
             failureModel.Settings.ShapeParameter = ValueConverter.ParseDouble(parameter5.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             // The same ResolveConflicts switch as in section 6 selects which coefficient array the
             // phase row edits. Row parameter5+k writes element k.
@@ -2868,7 +2868,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[0] = ValueConverter.ParseDouble(parameter5.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -2888,31 +2888,31 @@ class FailureModelForm : Form
             return;
         }
 
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial)
         {
             failureModel.Settings.ParallelCount = ValueConverter.ParseInt(parameter6.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.MissionTime = ValueConverter.ParseDouble(parameter6.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.MissionTime = ValueConverter.ParseDouble(parameter6.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Sequential)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Sequential)
         {
             failureModel.Settings.Cycles = ValueConverter.ParseInt(parameter6.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.RepairRateDeviation = ValueConverter.ParseDouble(parameter6.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
         {
             failureModel.Settings.ShapeDeviation = ValueConverter.ParseDouble(parameter6.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             if (project.ResolveConflicts)
             {
@@ -2923,7 +2923,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[1] = ValueConverter.ParseDouble(parameter6.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -2942,23 +2942,23 @@ class FailureModelForm : Form
         {
             return;
         }
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.Phases = ValueConverter.ParseInt(parameter7.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.MaxValue = ValueConverter.ParseDouble(parameter7.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.MaxValue = ValueConverter.ParseDouble(parameter7.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
         {
             failureModel.Settings.Tau = ValueConverter.ParseDouble(parameter7.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             if (project.ResolveConflicts)
             {
@@ -2969,7 +2969,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[2] = ValueConverter.ParseDouble(parameter7.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -2989,19 +2989,19 @@ class FailureModelForm : Form
             return;
         }
 
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.Stages = ValueConverter.ParseInt(parameter8.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.MinValue = ValueConverter.ParseDouble(parameter8.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.MinValue = ValueConverter.ParseDouble(parameter8.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3012,7 +3012,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[3] = ValueConverter.ParseDouble(parameter8.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3031,19 +3031,19 @@ class FailureModelForm : Form
         {
             return;
         }
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.Groups = ValueConverter.ParseInt(parameter9.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.Confidence = ValueConverter.ParseDouble(parameter9.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.Confidence = ValueConverter.ParseDouble(parameter9.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3054,7 +3054,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[4] = ValueConverter.ParseDouble(parameter9.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3074,15 +3074,15 @@ class FailureModelForm : Form
             return;
         }
        
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508)
         {
             failureModel.Settings.Duration = ValueConverter.ParseDouble(parameter10.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.Duration = ValueConverter.ParseDouble(parameter10.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3093,7 +3093,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[5] = ValueConverter.ParseDouble(parameter10.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3113,11 +3113,11 @@ class FailureModelForm : Form
             return;
         }
        
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.FaultTauFactor = ValueConverter.ParseDouble(parameter11.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3128,7 +3128,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[6] = ValueConverter.ParseDouble(parameter11.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3148,11 +3148,11 @@ class FailureModelForm : Form
             return;
         }
        
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
         {
             failureModel.Settings.FaultTau = ValueConverter.ParseDouble(parameter12.Text);
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3163,7 +3163,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[7] = ValueConverter.ParseDouble(parameter12.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3183,7 +3183,7 @@ class FailureModelForm : Form
             return;
         }
 
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3194,7 +3194,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[8] = ValueConverter.ParseDouble(parameter13.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3214,7 +3214,7 @@ class FailureModelForm : Form
             return;
         }
        
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3225,7 +3225,7 @@ class FailureModelForm : Form
                 failureModel.Settings.Coefficients[9] = ValueConverter.ParseDouble(parameter14.Text);
             }
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             if (project.ResolveConflicts)
             {
@@ -3252,39 +3252,39 @@ class FailureModelForm : Form
             return;
         }
 
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Poisson ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Poisson ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState
             )
         {
             failureModel.Settings.FailureRateDistribution = (ReliabilityModel.DistributionType)distribution1.SelectedIndex;
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.TimeAtRisk)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
         {
             failureModel.Settings.FailureRateDistribution = (ReliabilityModel.DistributionType)distribution1.SelectedIndex;
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             failureModel.Settings.UnavailabilityDistribution = (ReliabilityModel.DistributionType)distribution1.SelectedIndex;
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.EtInitiator)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.EtInitiator)
         {
             failureModel.Settings.WeightFactorDistribution = (ReliabilityModel.DistributionType)distribution1.SelectedIndex;
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Lognormal)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Lognormal)
         {
             failureModel.Settings.MttfDistribution = (ReliabilityModel.DistributionType)distribution1.SelectedIndex;
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull)
         {
             failureModel.Settings.ScaleDistribution = (ReliabilityModel.DistributionType)distribution1.SelectedIndex;
         }
@@ -3302,31 +3302,31 @@ class FailureModelForm : Form
             return;
         }
 
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Binomial ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Rate)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Binomial ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Rate)
         {
             failureModel.Settings.RepairRateDistribution = (ReliabilityModel.DistributionType)distribution2.SelectedIndex;
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RatePhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.RatePhased)
         {
             failureModel.Settings.RepairRateDistribution = (ReliabilityModel.DistributionType)distribution2.SelectedIndex;
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Fixed ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.FixedPhased)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
         {
             failureModel.Settings.WeightFactorDistribution = (ReliabilityModel.DistributionType)distribution2.SelectedIndex;
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.SigmaDistribution = (ReliabilityModel.DistributionType)distribution2.SelectedIndex;
         }
-        else if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Mttf ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Dormant ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.SteadyState ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Weibull ||
-            failureModel.Settings.ModelKind == ReliabilityModel.ModelType.RateMttr)
+        else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Mttf ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Dormant ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.SteadyState ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull ||
+            failureModel.Settings.Kind == ReliabilityModel.ModelType.RateMttr)
         {
             failureModel.Settings.MttrDistribution = (ReliabilityModel.DistributionType)distribution2.SelectedIndex;
         }
@@ -3344,7 +3344,7 @@ class FailureModelForm : Form
             return;
         }
 
-        if (failureModel.Settings.ModelKind == ReliabilityModel.ModelType.Standby)
+        if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Standby)
         {
             failureModel.Settings.RepairRateDistribution = (ReliabilityModel.DistributionType)distribution3.SelectedIndex;
         }
@@ -3578,8 +3578,8 @@ class FailureModelForm : Form
     {
         // The converter applies only to the IEC models. The button is hidden for other types in
         // section 20.
-        if (failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Iec61508 &&
-                    failureModel.Settings.ModelKind != ReliabilityModel.ModelType.Iec61508Ft)
+        if (failureModel.Settings.Kind != ReliabilityModel.ModelType.Iec61508 &&
+                    failureModel.Settings.Kind != ReliabilityModel.ModelType.Iec61508Ft)
         {
             return;
         }

@@ -642,7 +642,7 @@ internal class FaultTreeConverter
 				}
 				eventIndex = model.AddMemory(objectId);
 				EventData eventData = model.GetMemory(eventIndex);
-				eventData.Kind = EventData.EventType.Basic;
+				eventData.EventKind = EventData.EventType.Basic;
 				eventData.Description = selectedGate.Description;
 				eventData.ExternalId = selectedGate.ParentIndex;
 				eventData.EndRow = selectedGate.Y;

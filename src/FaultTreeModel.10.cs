@@ -142,7 +142,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = ccfModel.TreeItem;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = ccfModel.Kind;
+                    val.Kind = ccfModel.ItemState;
             }
             else
             {
@@ -155,7 +155,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     ccfModel.TreeItem = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    ccfModel.Kind = val.Kind;
+                    ccfModel.ItemState = val.Kind;
             }
         }
         else if ( objectType == ObjectType.ETCOLUMNHEADER )
@@ -868,9 +868,9 @@ internal partial class FaultTreeModel
                 if ( mode == AccessMode.Step0 )
                     val.Name = fmMode.Name;
                 else if ( mode == AccessMode.Step1 )
-                    val.Name = fmMode.Guid;
+                    val.Name = fmMode.Identifier;
                 else if ( mode == AccessMode.Step2 )
-                    val.Name = fmMode.Description;
+                    val.Name = fmMode.Label;
                 else if ( mode == AccessMode.Step3 )
                     val.Order = fmMode.Position;
                 else if ( mode == AccessMode.Step4 )
@@ -887,7 +887,7 @@ internal partial class FaultTreeModel
                 if ( mode == AccessMode.Step0 )
                     fmMode.Name = val.Name;
                 else if ( mode == AccessMode.Step2 )
-                    fmMode.Description = val.Name;
+                    fmMode.Label = val.Name;
                 else if ( mode == AccessMode.Step3 )
                     fmMode.Position = val.Order;
                 else if ( mode == AccessMode.Step4 )
@@ -1037,7 +1037,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = primaryEvent.Node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = primaryEvent.Kind;
+                    val.Kind = primaryEvent.ItemKind;
             }
             else
             {
@@ -1050,7 +1050,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     primaryEvent.Node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    primaryEvent.Kind = val.Kind;
+                    primaryEvent.ItemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.FTLABEL )

@@ -259,11 +259,11 @@ internal partial class FaultTreeModel
 			FmMode mode = GetWire(i);
 			// The mode description is set to the translated "<Null>" text rather than left empty,
 			// unlike every other field here.
-			mode.Description = Translator.Translate("<Null>");
+			mode.Label = Translator.Translate("<Null>");
 			// Assumes Phrases holds at least 60 entries.
 			for (int j = 0; j < 60; j++)
 			{
-				mode.Phrases[j] = "";
+				mode.Notes[j] = "";
 			}
 		}
 		for (int i = 0; i < SheetCount(); i++)

@@ -268,7 +268,7 @@ internal partial class FaultTreeModel
 				failureModel.Bounds.Index = indexMap[failureModel.Bounds.Index];
 				// A linked reference whose target was deleted is switched off instead of being
 				// left at -1 while active.
-				if (failureModel.Bounds.Mode == ObjectLink.LinkMode.Linked && failureModel.Bounds.Index == -1)
+				if (failureModel.Bounds.IsActive && failureModel.Bounds.Index == -1)
 				{
 					failureModel.Bounds.IsActive = false;
 				}
@@ -428,7 +428,7 @@ internal partial class FaultTreeModel
 			if (objectType == fmBlock.Options.ObjectKind && fmBlock.Options.Index != -1)
 			{
 				fmBlock.Options.Index = indexMap[fmBlock.Options.Index];
-				if (fmBlock.Options.Index == -1 && fmBlock.Options.Mode == ObjectLink.LinkMode.Linked)
+				if (fmBlock.Options.Index == -1 && fmBlock.Options.IsActive)
 				{
 					fmBlock.Options.IsActive = false;
 				}
@@ -437,13 +437,13 @@ internal partial class FaultTreeModel
 		for (int i = 0; i < FmModes.Count; i++)
 		{
 			FmMode fmMode = this.GetWire(i);
-			if (objectType == ObjectType.FMBLOCK && fmMode.BlockIndex != -1)
+			if (objectType == ObjectType.FMBLOCK && fmMode.ItemIndex != -1)
 			{
-				fmMode.BlockIndex = indexMap[fmMode.BlockIndex];
+				fmMode.ItemIndex = indexMap[fmMode.ItemIndex];
 			}
-			if (objectType == ObjectType.FMSEVERITY && fmMode.SeverityIndex != -1)
+			if (objectType == ObjectType.FMSEVERITY && fmMode.GroupIndex != -1)
 			{
-				fmMode.SeverityIndex = indexMap[fmMode.SeverityIndex];
+				fmMode.GroupIndex = indexMap[fmMode.GroupIndex];
 			}
 			// Mode links, related modes and dependent modes are all pruned of deleted modes; each
 			// list is walked backwards so RemoveAt is safe.
@@ -581,7 +581,7 @@ internal partial class FaultTreeModel
 			if (objectType == allocationBlock.Distribution.ObjectKind && allocationBlock.Distribution.Index != -1)
 			{
 				allocationBlock.Distribution.Index = indexMap[allocationBlock.Distribution.Index];
-				if (allocationBlock.Distribution.Index == -1 && allocationBlock.Distribution.Mode == ObjectLink.LinkMode.Linked)
+				if (allocationBlock.Distribution.Index == -1 && allocationBlock.Distribution.IsActive)
 				{
 					allocationBlock.Distribution.IsActive = false;
 				}
@@ -679,7 +679,7 @@ internal partial class FaultTreeModel
 			if (objectType == failure.Attributes.ObjectKind && failure.Attributes.Index != -1)
 			{
 				failure.Attributes.Index = indexMap[failure.Attributes.Index];
-				if (failure.Attributes.Index == -1 && failure.Attributes.Mode == ObjectLink.LinkMode.Linked)
+				if (failure.Attributes.Index == -1 && failure.Attributes.IsActive)
 				{
 					failure.Attributes.IsActive = false;
 				}

@@ -336,12 +336,12 @@ partial class FaultTreeModel
         for (int modeIndex = 0; (modeIndex < this.FmModes.Count); modeIndex++)
         {
             FmMode mode = this.GetWire(modeIndex);
-            for (int effectIndex = (mode.Effects.Count - 1); (effectIndex >= 0); effectIndex--)
+            for (int effectIndex = (mode.Items.Count - 1); (effectIndex >= 0); effectIndex--)
             {
-                if (((mode.Effects[effectIndex].Index <= -1)
-                            || (mode.Effects[effectIndex].Index >= this.FmModes.Count)))
+                if (((mode.Items[effectIndex].Index <= -1)
+                            || (mode.Items[effectIndex].Index >= this.FmModes.Count)))
                 {
-                    mode.Effects.RemoveAt(effectIndex);
+                    mode.Items.RemoveAt(effectIndex);
                     RecentFile effectMessage = new RecentFile();
                     effectMessage.Name = Translator.Translate("Invalid effect removed");
                     effectMessage.Title = mode.Name;
@@ -350,14 +350,14 @@ partial class FaultTreeModel
                     result.IsDirty = false;
                 }
             }
-            for (int contributorIndex = (mode.Contributors.Count - 1); (contributorIndex >= 0); contributorIndex--)
+            for (int contributorIndex = (mode.Selections.Count - 1); (contributorIndex >= 0); contributorIndex--)
             {
                 // Contributors and higher level effects are stored as plain integers, unlike
                 // Effects, whose elements carry an Index field.
-                if (((mode.Contributors[contributorIndex] <= -1)
-                            || (mode.Contributors[contributorIndex] >= this.FmModes.Count)))
+                if (((mode.Selections[contributorIndex] <= -1)
+                            || (mode.Selections[contributorIndex] >= this.FmModes.Count)))
                 {
-                    mode.Contributors.RemoveAt(contributorIndex);
+                    mode.Selections.RemoveAt(contributorIndex);
                     RecentFile contributorMessage = new RecentFile();
                     contributorMessage.Name = Translator.Translate("Invalid contributor removed");
                     contributorMessage.Title = mode.Name;
@@ -366,12 +366,12 @@ partial class FaultTreeModel
                     result.IsDirty = false;
                 }
             }
-            for (int higherIndex = (mode.HigherLevelEffects.Count - 1); (higherIndex >= 0); higherIndex--)
+            for (int higherIndex = (mode.Exclusions.Count - 1); (higherIndex >= 0); higherIndex--)
             {
-                if (((mode.HigherLevelEffects[higherIndex] <= -1)
-                            || (mode.HigherLevelEffects[higherIndex] >= this.FmModes.Count)))
+                if (((mode.Exclusions[higherIndex] <= -1)
+                            || (mode.Exclusions[higherIndex] >= this.FmModes.Count)))
                 {
-                    mode.HigherLevelEffects.RemoveAt(higherIndex);
+                    mode.Exclusions.RemoveAt(higherIndex);
                     RecentFile higherMessage = new RecentFile();
                     higherMessage.Name = Translator.Translate("Invalid higher level effect removed");
                     higherMessage.Title = mode.Name;

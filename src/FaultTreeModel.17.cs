@@ -536,14 +536,14 @@ internal partial class FaultTreeModel
 				{
 					FmMode item = this.GetWire(i);
 					bool found = false;
-					if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK && item.BlockIndex == slot.Index)
+					if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK && item.ItemIndex == slot.Index)
 					{
 						found = true;
 					}
 					// A mode refers to a severity only while it has no block, that is when
 					// BlockIndex is -1. A mode that is attached to a block is not reported for its
 					// severity.
-					if (slot.Kind == FaultTreeModel.ObjectType.FMSEVERITY && item.BlockIndex == -1 && item.SeverityIndex == slot.Index)
+					if (slot.Kind == FaultTreeModel.ObjectType.FMSEVERITY && item.ItemIndex == -1 && item.GroupIndex == slot.Index)
 					{
 						found = true;
 					}
@@ -808,7 +808,7 @@ internal partial class FaultTreeModel
 				{
 					SsaEffectType item = this.GetSignal(i);
 					bool found = false;
-					if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE && item.Index == slot.Index)
+					if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE && item.ParentIndex == slot.Index)
 					{
 						found = true;
 					}

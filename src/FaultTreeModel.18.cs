@@ -13,7 +13,7 @@ partial class FaultTreeModel {
 		if(selection.GetCount()==0) {
 			return;
 		}
-		if(selection.GetAt(0).ObjectKind==ObjectType.PROJECT) {
+		if(selection.GetAt(0).Kind==ObjectType.PROJECT) {
 			return;
 		}
 		// An item index of -1 together with a pending startup means no real item is selected yet,
@@ -53,7 +53,7 @@ partial class FaultTreeModel {
 				EventLink object3=object2.GetChild(tj);
 				TreeItem2 object4=GetPrimaryEventGroup(object3.Index);
 				if(object4.ItemState==ItemKind.Element) {
-					object2.ItemState=ItemKind.Element;
+					object2.ItemKind=ItemKind.Element;
 				}
 			}
 		}
@@ -63,37 +63,37 @@ partial class FaultTreeModel {
 			SectionLayout object2=GetRbdConnection(ti);
 			if(object2.Priority==1) {
 				bool bool12=false;
-				if(object2.PrimaryReference.ObjectKind==ObjectType.RBDBLOCK) {
+				if(object2.PrimaryReference.Kind==ObjectType.RBDBLOCK) {
 					ComponentRecord object3=GetRbdBlock(object2.PrimaryReference.Index);
 					if(object3.Margin!=1) {
 						bool12=true;
 					}
 				}
-				else if(object2.PrimaryReference.ObjectKind==ObjectType.RBDREPEATBLOCK) {
+				else if(object2.PrimaryReference.Kind==ObjectType.RBDREPEATBLOCK) {
 					SeriesItem object3=GetRbdRepeatBlock(object2.PrimaryReference.Index);
 					if(object3.Flags!=1) {
 						bool12 = true;
 					}
 				}
-				else if(object2.PrimaryReference.ObjectKind==ObjectType.RBDNODE) {
+				else if(object2.PrimaryReference.Kind==ObjectType.RBDNODE) {
 					CurveItem object3=GetRbdNode(object2.PrimaryReference.Index);
 					if(object3.Rank!=1) {
 						bool12 = true;
 					}
 				}
-				if(object2.SecondaryReference.ObjectKind==ObjectType.RBDBLOCK) {
+				if(object2.SecondaryReference.Kind==ObjectType.RBDBLOCK) {
 					ComponentRecord object3=GetRbdBlock(object2.SecondaryReference.Index);
 					if(object3.Margin!=1) {
 						bool12=true;
 					}
 				}
-				else if(object2.SecondaryReference.ObjectKind==ObjectType.RBDREPEATBLOCK) {
+				else if(object2.SecondaryReference.Kind==ObjectType.RBDREPEATBLOCK) {
 					SeriesItem object3=GetRbdRepeatBlock(object2.SecondaryReference.Index);
 					if(object3.Flags!=1) {
 						bool12 = true;
 					}
 				}
-				else if(object2.SecondaryReference.ObjectKind==ObjectType.RBDNODE) {
+				else if(object2.SecondaryReference.Kind==ObjectType.RBDNODE) {
 					CurveItem object3=GetRbdNode(object2.SecondaryReference.Index);
 					if(object3.Rank!=1) {
 						bool12 = true;
@@ -112,7 +112,7 @@ partial class FaultTreeModel {
 		}
 		// Delete connections whose input or output block is not selected
 		for(int ti=selection.GetCount()-1; ti>=0; ti--) {
-			if(selection.GetAt(ti).ObjectKind==ObjectType.RBDCONNECTION) {
+			if(selection.GetAt(ti).Kind==ObjectType.RBDCONNECTION) {
 				SectionLayout object2=GetRbdConnection(selection.GetAt(ti).Index);
 				if(object2.ItemState==ItemKind.Empty) {
 					selection.RemoveAt(ti);
@@ -202,14 +202,14 @@ partial class FaultTreeModel {
 		}
 		for (int ti=0; ti<Cells.Count; ti++) {
 			EventData object1=GetMemory(ti);
-			if(object1.ItemState!=ItemKind.Empty) {
-				if(object1.LinkType==AnalysisState.LinkKind.FailureModel && object1.ParentIndex!=-1) {
+			if(object1.ItemKind!=ItemKind.Empty) {
+				if(object1.LinkMode==AnalysisState.LinkKind.FailureModel && object1.ParentIndex!=-1) {
 					RuleGroup object2=GetFailureModel(object1.ParentIndex);
 					if(object2.ItemState==ItemKind.Empty) {
 						object2.ItemState=ItemKind.Group;
 					}
 				}
-				if(object1.LinkType==AnalysisState.LinkKind.MarkovModel && object1.TreeIndex!=-1) {
+				if(object1.LinkMode==AnalysisState.LinkKind.MarkovModel && object1.TreeIndex!=-1) {
 					MarkovModel object2=GetMarkovModel(object1.TreeIndex);
 					if(object2.ItemState==ItemKind.Empty) {
 						object2.ItemState=ItemKind.Group;
@@ -223,8 +223,8 @@ partial class FaultTreeModel {
 				}
 				// Child event groups are pulled in for events that are only dependencies, or for
 				// every non-empty event when the copy starts from a gate or an event tree branch.
-				if(object1.ItemState==ItemKind.Group || selection.GetAt(0).ObjectKind==ObjectType.GATE || 
-					selection.GetAt(0).ObjectKind==ObjectType.ETBRANCH) {
+				if(object1.ItemKind==ItemKind.Group || selection.GetAt(0).Kind==ObjectType.GATE || 
+					selection.GetAt(0).Kind==ObjectType.ETBRANCH) {
 					for(int tj=0; tj < object1.ChildCount(); tj++) {
 						EventLink object2=object1.GetChild(tj);
 						TreeItem2 object3=GetPrimaryEventGroup(object2.Index);
@@ -296,7 +296,7 @@ partial class FaultTreeModel {
 		// marked before the group parent chain below is walked.
 		for(int ti=0; ti<Cells.Count; ti++) {
 			EventData object1=GetMemory(ti);
-			if(object1.ItemState==ItemKind.Group) {
+			if(object1.ItemKind==ItemKind.Group) {
 				for(int tj=0; tj < object1.ChildCount(); tj++) {
 					TreeItem2 object2=GetPrimaryEventGroup(object1.GetChild(tj).Index);
 					if(object2.ItemState==ItemKind.Empty) {
@@ -486,10 +486,10 @@ partial class FaultTreeModel {
 		// This step is skipped when the copy starts from a failure mode. Otherwise SelectedFlag
 		// first takes a snapshot of the chosen modes, and linked modes are then added from that
 		// snapshot. Modes added during the loop therefore do not spread their own links further.
-		if(selection.GetAt(0).ObjectKind!=ObjectType.FMMODE) {
+		if(selection.GetAt(0).Kind!=ObjectType.FMMODE) {
 			for(int ti=0; ti < WireCount(); ti++) {
 				FmMode object1=GetWire(ti);
-				if(object1.ItemState==ItemKind.Element) {
+				if(object1.Kind==ItemKind.Element) {
 					object1.SelectedFlag=1;
 				}
 				else {
@@ -505,8 +505,8 @@ partial class FaultTreeModel {
 							FmMode object3=GetWire(object1.Links[tj].Index);
 							// A linked mode is added only when it sits on the same layer as the
 							// chosen mode that links to it.
-							if(object3.ItemState==ItemKind.Empty && object3.LayerIndex==object2.Index) {
-								object3.ItemState=ItemKind.Element;
+							if(object3.Kind==ItemKind.Empty && object3.LayerIndex==object2.Index) {
+								object3.Kind=ItemKind.Element;
 							}
 						}
 					}
@@ -612,8 +612,8 @@ partial class FaultTreeModel {
 			IntervalItem object1=GetProbe(ti);
 			if(object1.ItemState==ItemKind.Group && object1.ParentId!=-1) {
 				SsaEffectType object2=GetSignal(object1.ParentId);
-				if(object2.ItemState==ItemKind.Empty) {
-					object2.ItemState=ItemKind.Group;
+				if(object2.Kind==ItemKind.Empty) {
+					object2.Kind=ItemKind.Group;
 				}
 			}
 		}
@@ -621,10 +621,10 @@ partial class FaultTreeModel {
 			done=false;
 			for(int ti=0; ti<Collection47.Count; ti++) {
 				SsaEffectType object1=GetSignal(ti);
-				if(object1.ItemState!=ItemKind.Empty && object1.ParentIndex!=-1) {
+				if(object1.Kind!=ItemKind.Empty && object1.ParentIndex!=-1) {
 					SsaEffectType object2=GetSignal(object1.ParentIndex);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 						done=true;
 					}
 				}

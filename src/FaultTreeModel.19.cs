@@ -323,7 +323,7 @@ internal partial class FaultTreeModel
 				}
 				for (int k = 0; k < this.MemoryCount(); k++)
 				{
-					this.GetMemory(k).SelectionKind = FaultTreeModel.ItemKind.Empty;
+					this.GetMemory(k).ItemKind = FaultTreeModel.ItemKind.Empty;
 				}
 			}
 			// The generic copy for every non-RBD kind. Each selected source item is copied to a
@@ -906,16 +906,16 @@ internal partial class FaultTreeModel
 					else if (kind == FaultTreeModel.ObjectType.FMMODE)
 					{
 						FmMode item = this.GetWire(j);
-						if (item.BlockIndex != -1)
+						if (item.ItemIndex != -1)
 						{
-							ModelData sourceParent = sourceModel.GetLayer(item.BlockIndex);
-							item.BlockIndex = sourceParent.Group;
+							ModelData sourceParent = sourceModel.GetLayer(item.ItemIndex);
+							item.ItemIndex = sourceParent.Group;
 						}
-						if (item.BlockIndex == -1)
+						if (item.ItemIndex == -1)
 						{
 							if (target.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 							{
-								item.BlockIndex = target.Index;
+								item.ItemIndex = target.Index;
 							}
 						}
 						for (int m = item.Causes.Count - 1; m >= 0; m--)
@@ -1011,7 +1011,7 @@ internal partial class FaultTreeModel
 						if (item.ParentId != -1)
 						{
 							SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentId);
-							item.ParentId = sourceParent.MappedIndex;
+							item.ParentId = sourceParent.Order;
 						}
 						if (item.ParentId == -1)
 						{
@@ -1034,7 +1034,7 @@ internal partial class FaultTreeModel
 						if (item.ParentIndex != -1)
 						{
 							SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentIndex);
-							item.ParentIndex = sourceParent.MappedIndex;
+							item.ParentIndex = sourceParent.Order;
 						}
 						if (item.ParentIndex == -1)
 						{
@@ -1447,10 +1447,10 @@ internal partial class FaultTreeModel
 						else if (kind == FaultTreeModel.ObjectType.FMMODE)
 						{
 							FmMode item = this.GetWire(k);
-							if (item.BlockIndex != -1)
+							if (item.ItemIndex != -1)
 							{
-								ModelData sourceParent = sourceModel.GetLayer(item.BlockIndex);
-								item.BlockIndex = sourceParent.Group;
+								ModelData sourceParent = sourceModel.GetLayer(item.ItemIndex);
+								item.ItemIndex = sourceParent.Group;
 							}
 							for (int l = item.Causes.Count - 1; l >= 0; l--)
 							{
@@ -1533,7 +1533,7 @@ internal partial class FaultTreeModel
 							if (item.ParentId != -1)
 							{
 								SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentId);
-								item.ParentId = sourceParent.MappedIndex;
+								item.ParentId = sourceParent.Order;
 							}
 							if (item.SortOrder != -1)
 							{
@@ -1547,7 +1547,7 @@ internal partial class FaultTreeModel
 							if (item.ParentIndex != -1)
 							{
 								SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentIndex);
-								item.ParentIndex = sourceParent.MappedIndex;
+								item.ParentIndex = sourceParent.Order;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAFUNCTION)
@@ -2055,9 +2055,9 @@ internal partial class FaultTreeModel
 								for (int n = startCounts[36]; n < this.WireCount(); n++)
 								{
 									FmMode mode = this.GetWire(n);
-									if (mode.BlockIndex == target.Index)
+									if (mode.ItemIndex == target.Index)
 									{
-										mode.Name = this.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.BlockIndex);
+										mode.Name = this.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex);
 									}
 								}
 								modesRenamed = true;
@@ -2072,7 +2072,7 @@ internal partial class FaultTreeModel
 				for (int j = 0; j < this.WireCount(); j++)
 				{
 					FmMode mode = this.GetWire(j);
-					if (mode.BlockIndex == target.Index)
+					if (mode.ItemIndex == target.Index)
 					{
 						modeIndices.Add(j);
 						mode.MatchIndex = -1;
@@ -2088,7 +2088,7 @@ internal partial class FaultTreeModel
 							if (modeIndices[q] < startCounts[36])
 							{
 								FmMode existingMode = this.GetWire(modeIndices[q]);
-								if (ValueConverter.CompareIgnoreCase(existingMode.Description, pastedMode.Description) == 0)
+								if (ValueConverter.CompareIgnoreCase(existingMode.Label, pastedMode.Label) == 0)
 								{
 									pastedMode.MatchIndex = modeIndices[q];
 									break;
@@ -2106,7 +2106,7 @@ internal partial class FaultTreeModel
 					for (int c = 0; c < mode.Causes.Count; c++)
 					{
 						FmMode causeMode = this.GetWire(mode.Causes[c].Index);
-						if (causeMode.BlockIndex == target.Index && causeMode.MatchIndex != -1)
+						if (causeMode.ItemIndex == target.Index && causeMode.MatchIndex != -1)
 						{
 							mode.Causes[c].Index = causeMode.MatchIndex;
 						}
@@ -2134,12 +2134,12 @@ internal partial class FaultTreeModel
 				for (int j = startCounts[36]; j < this.WireCount(); j++)
 				{
 					FmMode mode = this.GetWire(j);
-					if (mode.BlockIndex == target.Index)
+					if (mode.ItemIndex == target.Index)
 					{
 						// The temporary prefix is set first so that BuildObjectName does not see
 						// this mode's old name as taken.
 						mode.Name = "$@*" + mode.Name;
-						mode.Name = this.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.BlockIndex);
+						mode.Name = this.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex);
 					}
 				}
 			}

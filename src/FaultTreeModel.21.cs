@@ -335,16 +335,16 @@ internal partial class FaultTreeModel
 			else if (item.Kind == FaultTreeModel.ObjectType.FMMODE)
 			{
 				FmMode fmMode = GetWire(item.Index);
-				int oldModeBlock = fmMode.BlockIndex;
+				int oldModeBlock = fmMode.ItemIndex;
 				if (target.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 				{
-					fmMode.BlockIndex = target.Index;
+					fmMode.ItemIndex = target.Index;
 				}
 				else
 				{
-					fmMode.BlockIndex = -1;
+					fmMode.ItemIndex = -1;
 				}
-				if (fmMode.BlockIndex != oldModeBlock)
+				if (fmMode.ItemIndex != oldModeBlock)
 				{
 					fmMode.Links.Clear();
 				}
@@ -457,15 +457,15 @@ internal partial class FaultTreeModel
 				SsaEffectType effectType = GetSignal(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 				{
-					effectType.ParentId = target.Index;
+					effectType.ParentIndex = target.Index;
 					if (target.Index == -1 && target.Row > -1 && target.Row < StartupManager.DefaultRetryCount)
 					{
-						effectType.Level = target.Row;
+						effectType.Category = target.Row;
 					}
 				}
 				else
 				{
-					effectType.ParentId = -1;
+					effectType.ParentIndex = -1;
 				}
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAPHRASE)
@@ -717,7 +717,7 @@ internal partial class FaultTreeModel
 			{
 				FmMode mode = GetWire(firstItem.Index);
 				// A pasted mode is renamed from its new block, so its name follows its new parent.
-				mode.Name = BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.BlockIndex);
+				mode.Name = BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex);
 			}
 			if (firstItem.Kind == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
 			{

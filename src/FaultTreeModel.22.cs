@@ -490,7 +490,7 @@ internal partial class FaultTreeModel
                 pastedSlots.Add(slot);
             }
             CompactObjectLists(pastedSlots);
-            undo.Undo();
+            undo.Revert();
             MessageHelper.ShowMessage(Translator.Translate("Paste operation abandoned - circular logic detected"), Translator.Translate("Error Message"), MessageBoxButtons.OK);
             return result;
         }

@@ -206,7 +206,7 @@ internal partial class FaultTreeModel
 				model.Settings.FailureRate = ValueConverter.RoundToDigits(model.Settings.FailureRate * rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.StandbyRate = ValueConverter.RoundToDigits(model.Settings.StandbyRate * rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.MeanLife = ValueConverter.RoundToDigits(model.Settings.MeanLife / rateFactor, ValueConverter.DigitPrecision.Digits6);
-				model.Settings.Eta = ValueConverter.RoundToDigits(model.Settings.Eta / rateFactor, ValueConverter.DigitPrecision.Digits6);
+				model.Settings.ScaleParameter = ValueConverter.RoundToDigits(model.Settings.ScaleParameter / rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.Gamma = ValueConverter.RoundToDigits(model.Settings.Gamma / rateFactor, ValueConverter.DigitPrecision.Digits6);
 				for (int i = 0; i < model.Settings.PhaseRates.Length; i++)
 				{
@@ -216,7 +216,7 @@ internal partial class FaultTreeModel
 				model.Settings.FinalRate = ValueConverter.RoundToDigits(model.Settings.FinalRate * rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.RateMin = ValueConverter.RoundToDigits(model.Settings.RateMin * rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.RateMax = ValueConverter.RoundToDigits(model.Settings.RateMax * rateFactor, ValueConverter.DigitPrecision.Digits6);
-				model.Settings.MeanTimeToFailure = ValueConverter.RoundToDigits(model.Settings.MeanTimeToFailure / rateFactor, ValueConverter.DigitPrecision.Digits6);
+				model.Settings.Mttf = ValueConverter.RoundToDigits(model.Settings.Mttf / rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.TestInterval = ValueConverter.RoundToDigits(model.Settings.TestInterval / rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.FirstTestTime = ValueConverter.RoundToDigits(model.Settings.FirstTestTime / rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.TimeAtRisk = ValueConverter.RoundToDigits(model.Settings.TimeAtRisk / rateFactor, ValueConverter.DigitPrecision.Digits6);
@@ -225,7 +225,7 @@ internal partial class FaultTreeModel
 			// follow the rate factor above.
 			if (timeFactor != 1.0)
 			{
-				model.Settings.MeanTimeToRepair = ValueConverter.RoundToDigits(model.Settings.MeanTimeToRepair * timeFactor, ValueConverter.DigitPrecision.Digits6);
+				model.Settings.Mttr = ValueConverter.RoundToDigits(model.Settings.Mttr * timeFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.RepairTimeLimit = ValueConverter.RoundToDigits(model.Settings.RepairTimeLimit * timeFactor, ValueConverter.DigitPrecision.Digits6);
 			}
 		}

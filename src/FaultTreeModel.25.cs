@@ -174,9 +174,9 @@ using System;
                 {
                     FmMode mode = source.GetWire(wireIndex);
 
-                    if (mode.BlockIndex != -1)
+                    if (mode.ItemIndex != -1)
                     { 
-                        ModelData layer = source.GetLayer(mode.BlockIndex);
+                        ModelData layer = source.GetLayer(mode.ItemIndex);
                         if (layer.IsEnabled && mode.Kind == FaultTreeModel.ItemKind.Element)
                         {
                             string blockName = mode.Name;
@@ -191,8 +191,8 @@ using System;
                              
                             // The layers loop has already run, so blockMap holds the layer's block
                             // index, or -1 if that layer was not pasted.
-                            block.Depth = blockMap[mode.BlockIndex]; 
-                            block.Title = mode.Description;
+                            block.Depth = blockMap[mode.ItemIndex]; 
+                            block.Title = mode.Label;
                             
                             block.Margin = 0;
                             block.Padding = -1; 
@@ -448,9 +448,9 @@ using System;
                     ModelData layer = null;
                     bool updatedInSubfile = false;
                     bool isElement = false;
-                    if (mode.BlockIndex != -1)
+                    if (mode.ItemIndex != -1)
                     { 
-                        layer = source.GetLayer(mode.BlockIndex);
+                        layer = source.GetLayer(mode.ItemIndex);
                         
                         updatedInSubfile = layer.IsEnabled; // Updated in subfile
                         if (layer.Kind == FaultTreeModel.ItemKind.Element) isElement = true;
@@ -480,7 +480,7 @@ using System;
                             blockMap[wireIndex] = blockIndex;
 
                             // A mode with no layer and no references hangs under the root.
-                            if (mode.BlockIndex == -1 && mode.References.Count == 0)
+                            if (mode.ItemIndex == -1 && mode.References.Count == 0)
                             {
                                 block.Depth = rootIndex; // Top RBD
                             }     
@@ -507,7 +507,7 @@ using System;
                                 block.Divisor = layer.Scale;  
                                 block.Tag = layer.Source;
                             }
-                            block.Title = mode.Description;
+                            block.Title = mode.Label;
 
                             if (block.Step > 1) block.EventKind = AnalysisState.EventKind.Voting;
  
@@ -769,9 +769,9 @@ using System;
                 {
                     FmMode mode = source.GetWire(wireIndex);
 
-                    if (mode.BlockIndex != -1)
+                    if (mode.ItemIndex != -1)
                     { 
-                        ModelData layer = source.GetLayer(mode.BlockIndex);
+                        ModelData layer = source.GetLayer(mode.ItemIndex);
                         if (layer.IsEnabled && mode.Kind == FaultTreeModel.ItemKind.Element)
                         {
                             string gateName = mode.Name;
@@ -782,9 +782,9 @@ using System;
                              
                             gateNames.Register(gateName, gateIndex);    
                              
-                            if (mode.BlockIndex != -1 && gateMap[mode.BlockIndex] != -1) // Possibly not connected tree
+                            if (mode.ItemIndex != -1 && gateMap[mode.ItemIndex] != -1) // Possibly not connected tree
                             {
-                                LogicGate parentGate = this.GetGate(gateMap[mode.BlockIndex]);
+                                LogicGate parentGate = this.GetGate(gateMap[mode.ItemIndex]);
                                 parentGate.AddEntry(LogicGate.EntryKind.Gate, gateIndex);
                             }
                             else // Always at least one object available in file
@@ -793,7 +793,7 @@ using System;
                                 parentGate.AddEntry(LogicGate.EntryKind.Gate, gateIndex);
                             }
 
-                            gate.Description = mode.Description;
+                            gate.Description = mode.Label;
                             gate.Priority = layer.Scale;
                             if (gate.Priority > 1) gate.EventKind = AnalysisState.EventKind.Voting;
                             
@@ -856,7 +856,7 @@ using System;
                             failureModelNames.Register(modelName, modelIndex);
 
                             RuleGroup failureModel = this.GetFailureModel(modelIndex);
-                            primaryEvent.LinkKind = AnalysisState.LinkKind.FailureModel;
+                            primaryEvent.LinkMode = AnalysisState.LinkKind.FailureModel;
                             primaryEvent.ParentIndex = modelIndex;
                             primaryEvent.Description = childGate.Description;
 
@@ -980,9 +980,9 @@ using System;
                     ModelData layer = null;
                     bool updatedInSubfile = false;
                     bool isElement = false;
-                    if (mode.BlockIndex != -1)
+                    if (mode.ItemIndex != -1)
                     { 
-                        layer = source.GetLayer(mode.BlockIndex);
+                        layer = source.GetLayer(mode.ItemIndex);
                         
                         updatedInSubfile = layer.IsEnabled; // Updated in subfile
                         if (layer.Kind == FaultTreeModel.ItemKind.Element) isElement = true;
@@ -1008,7 +1008,7 @@ using System;
 
                             gateMap[wireIndex] = gateIndex;
 
-                            if (mode.BlockIndex == -1 && mode.References.Count == 0) // Insert at top level
+                            if (mode.ItemIndex == -1 && mode.References.Count == 0) // Insert at top level
                             {
                                 LogicGate parentGate = this.GetGate(rootIndex);
                                 parentGate.AddEntry(LogicGate.EntryKind.Gate, gateIndex);
@@ -1033,7 +1033,7 @@ using System;
                                 }
                             }
                                 
-                            gate.Description = mode.Description;
+                            gate.Description = mode.Label;
 
                             if (layer != null)
                             {
@@ -1106,7 +1106,7 @@ using System;
                             failureModelNames.Register(modelName, modelIndex);
 
                             RuleGroup failureModel = this.GetFailureModel(modelIndex);
-                            primaryEvent.LinkKind = AnalysisState.LinkKind.FailureModel;
+                            primaryEvent.LinkMode = AnalysisState.LinkKind.FailureModel;
                             primaryEvent.ParentIndex = modelIndex;
                             primaryEvent.Description = childGate.Description;
 

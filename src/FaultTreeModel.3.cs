@@ -422,9 +422,9 @@ internal partial class FaultTreeModel
 		CachedCount4 = source.CachedCount4;
 		ParentIndex = source.ParentIndex;
 		CachedCount6 = source.CachedCount6;
-		CacheMode = source.CacheMode;
-		LogLevel = source.LogLevel;
-		LogTarget = source.LogTarget;
+		NodeKind = source.NodeKind;
+		ReportSection = source.ReportSection;
+		CutSetLimit = source.CutSetLimit;
 		EnableLogging = source.EnableLogging;
 		EnableCaching = source.EnableCaching;
 		EnableTracing = source.EnableTracing;
@@ -495,7 +495,7 @@ internal partial class FaultTreeModel
 		OptionOmicron = source.OptionOmicron;
 		OptionKappa = source.OptionKappa;
 		OptionLimit = source.OptionLimit;
-		OptionHighlightScheme = source.OptionHighlightScheme;
+		BoundMethod6 = source.BoundMethod6;
 		OptionNu = source.OptionNu;
 		OptionMu = source.OptionMu;
 		OptionCount = source.OptionCount;
@@ -518,7 +518,7 @@ internal partial class FaultTreeModel
 		FirstOptionMethod = source.FirstOptionMethod;
 		OptionOne = source.OptionOne;
 		OptionTwo = source.OptionTwo;
-		SecondTimeUnit = source.SecondTimeUnit;
+		ImportanceMeasure = source.ImportanceMeasure;
 		OptionEight = source.OptionEight;
 		OptionThree = source.OptionThree;
 		OptionFour = source.OptionFour;
@@ -528,9 +528,9 @@ internal partial class FaultTreeModel
 		FirstOptionFormat = source.FirstOptionFormat;
 		OptionNine = source.OptionNine;
 		OptionTen = source.OptionTen;
-		OptionPrecision = source.OptionPrecision;
-		OptionDistribution = source.OptionDistribution;
-		ThirdTimeUnit = source.ThirdTimeUnit;
+		LabelPosition = source.LabelPosition;
+		ZendelorMeasureType = source.ZendelorMeasureType;
+		PlotKind3 = source.PlotKind3;
 		OptionTwelve = source.OptionTwelve;
 		OptionEleven = source.OptionEleven;
 		OptionFourteen = source.OptionFourteen;
@@ -556,11 +556,11 @@ internal partial class FaultTreeModel
 		OptionTwentyNine = source.OptionTwentyNine;
 		OptionThirty = source.OptionThirty;
 		OptionTwentyEight = source.OptionTwentyEight;
-		SixthTimeUnit = source.SixthTimeUnit;
-		SecondOptionMethod = source.SecondOptionMethod;
+		ChartMeasureType2 = source.ChartMeasureType2;
+		PlotKind7 = source.PlotKind7;
 		OptionThirtyOne = source.OptionThirtyOne;
 		OptionThirtyTwo = source.OptionThirtyTwo;
-		SeventhTimeUnit = source.SeventhTimeUnit;
+		ImportanceMeasure3 = source.ImportanceMeasure3;
 		OptionThirtySeven = source.OptionThirtySeven;
 		OptionThirtyThree = source.OptionThirtyThree;
 		OptionThirtyFour = source.OptionThirtyFour;
@@ -581,9 +581,9 @@ internal partial class FaultTreeModel
 		// This loop runs to this model's own ReportSections.Length, not to a fixed count. Source's
 		// array must be at least as long as this one. If source's array is longer, its extra
 		// entries are not copied.
-		for (int i = 0; i < ReportSections.Length; i++)
+		for (int i = 0; i < ComponentKinds.Length; i++)
 		{
-			ReportSections[i] = source.ReportSections[i];
+			ComponentKinds[i] = source.ComponentKinds[i];
 		}
 		ReportMarginTop = source.ReportMarginTop;
 		Dispersion = source.Dispersion;
@@ -633,10 +633,10 @@ internal partial class FaultTreeModel
 		for (int i = 0; i < 10; i++)
 		{
 			ReportColumnVisible[i] = source.ReportColumnVisible[i];
-			ReportColumnStyles[i] = source.ReportColumnStyles[i];
-			ReportHeaderStyles[i] = source.ReportHeaderStyles[i];
-			ReportCellStyles[i] = source.ReportCellStyles[i];
-			ReportFooterStyles[i] = source.ReportFooterStyles[i];
+			DurationKinds[i] = source.DurationKinds[i];
+			DurationKinds2[i] = source.DurationKinds2[i];
+			DurationKinds3[i] = source.DurationKinds3[i];
+			DurationKinds4[i] = source.DurationKinds4[i];
 			ReportColumnWidths[i] = source.ReportColumnWidths[i];
 			ReportRowHeights[i] = source.ReportRowHeights[i];
 		}
@@ -715,9 +715,9 @@ internal partial class FaultTreeModel
 		}
 		// This loop is bounded by this model's own SyncStates length. Source's array must be at
 		// least that long.
-		for (int i = 0; i < SyncStates.Length; i++)
+		for (int i = 0; i < ImplementationStatuses.Length; i++)
 		{
-			SyncStates[i] = source.SyncStates[i];
+			ImplementationStatuses[i] = source.ImplementationStatuses[i];
 		}
 		SyncRateX = source.SyncRateX;
 		SyncRateY = source.SyncRateY;
@@ -891,7 +891,7 @@ internal partial class FaultTreeModel
 		SyncOffline = source.SyncOffline;
 		SyncOnline = source.SyncOnline;
 		SyncMetered = source.SyncMetered;
-		SyncHorizontalAlignAlt = source.SyncHorizontalAlignAlt;
+		RateUnit5 = source.RateUnit5;
 		SyncLatency = source.SyncLatency;
 		SyncHeadless = source.SyncHeadless;
 		AllowExport = source.AllowExport;

@@ -198,7 +198,7 @@ internal partial class FaultTreeModel {
             FmMode source = other.GetWire(i);
             FmMode copy = GetWire(AddWire(source.Name));
             copy.CopyFrom(source);
-            copy.Id = source.Id;
+            copy.Name = source.Name;
         }
 
         Collection16.Clear();

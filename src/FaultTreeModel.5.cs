@@ -81,7 +81,7 @@ internal partial class FaultTreeModel
 		for (int j = 0; j < this.Collection6.Count; j++)
 		{
 			SectionLayout sectionLayout = this.GetRbdConnection(j);
-			if (sectionLayout.PrimaryReference.Type == FaultTreeModel.ObjectType.RBDBLOCK)
+			if (sectionLayout.PrimaryReference.Kind == FaultTreeModel.ObjectType.RBDBLOCK)
 			{
 				ComponentRecord componentRecord = this.GetRbdBlock(sectionLayout.PrimaryReference.Index);
 				if (componentRecord.Margin != 0)
@@ -89,7 +89,7 @@ internal partial class FaultTreeModel
 					sectionLayout.Priority = 1;
 				}
 			}
-			else if (sectionLayout.PrimaryReference.Type == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+			else if (sectionLayout.PrimaryReference.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 			{
 				SeriesItem seriesItem = this.GetRbdRepeatBlock(sectionLayout.PrimaryReference.Index);
 				if (seriesItem.Flags != 0)
@@ -97,7 +97,7 @@ internal partial class FaultTreeModel
 					sectionLayout.Priority = 1;
 				}
 			}
-			else if (sectionLayout.PrimaryReference.Type == FaultTreeModel.ObjectType.RBDNODE)
+			else if (sectionLayout.PrimaryReference.Kind == FaultTreeModel.ObjectType.RBDNODE)
 			{
 				CurveItem curveItem = this.GetRbdNode(sectionLayout.PrimaryReference.Index);
 				if (curveItem.Rank != 0)
@@ -107,7 +107,7 @@ internal partial class FaultTreeModel
 			}
 			// Both ends are checked on their own, so a connection is dropped if either end is
 			// flagged.
-			if (sectionLayout.SecondaryReference.Type == FaultTreeModel.ObjectType.RBDBLOCK)
+			if (sectionLayout.SecondaryReference.Kind == FaultTreeModel.ObjectType.RBDBLOCK)
 			{
 				ComponentRecord componentRecord = this.GetRbdBlock(sectionLayout.SecondaryReference.Index);
 				if (componentRecord.Margin != 0)
@@ -115,7 +115,7 @@ internal partial class FaultTreeModel
 					sectionLayout.Priority = 1;
 				}
 			}
-			else if (sectionLayout.SecondaryReference.Type == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+			else if (sectionLayout.SecondaryReference.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 			{
 				SeriesItem seriesItem = this.GetRbdRepeatBlock(sectionLayout.SecondaryReference.Index);
 				if (seriesItem.Flags != 0)
@@ -123,7 +123,7 @@ internal partial class FaultTreeModel
 					sectionLayout.Priority = 1;
 				}
 			}
-			else if (sectionLayout.SecondaryReference.Type == FaultTreeModel.ObjectType.RBDNODE)
+			else if (sectionLayout.SecondaryReference.Kind == FaultTreeModel.ObjectType.RBDNODE)
 			{
 				CurveItem curveItem = this.GetRbdNode(sectionLayout.SecondaryReference.Index);
 				if (curveItem.Rank != 0)
@@ -162,7 +162,7 @@ internal partial class FaultTreeModel
 			SectionLayout sectionLayout = this.GetRbdConnection(j);
 			if (sectionLayout.Priority == 0)
 			{
-				if (sectionLayout.PrimaryReference.Type == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+				if (sectionLayout.PrimaryReference.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 				{
 					SeriesItem seriesItem = this.GetRbdRepeatBlock(sectionLayout.PrimaryReference.Index);
 					// Flags == 1 here marks a repeat block folded in the pass above, or one that
@@ -170,16 +170,16 @@ internal partial class FaultTreeModel
 					// because blocks have not been compacted yet.
 					if (seriesItem.Flags == 1)
 					{
-						sectionLayout.PrimaryReference.Type = FaultTreeModel.ObjectType.RBDBLOCK;
+						sectionLayout.PrimaryReference.Kind = FaultTreeModel.ObjectType.RBDBLOCK;
 						sectionLayout.PrimaryReference.Index = seriesItem.ParentId;
 					}
 				}
-				if (sectionLayout.SecondaryReference.Type == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+				if (sectionLayout.SecondaryReference.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 				{
 					SeriesItem seriesItem = this.GetRbdRepeatBlock(sectionLayout.SecondaryReference.Index);
 					if (seriesItem.Flags == 1)
 					{
-						sectionLayout.SecondaryReference.Type = FaultTreeModel.ObjectType.RBDBLOCK;
+						sectionLayout.SecondaryReference.Kind = FaultTreeModel.ObjectType.RBDBLOCK;
 						sectionLayout.SecondaryReference.Index = seriesItem.ParentId;
 					}
 				}
@@ -1329,7 +1329,7 @@ internal partial class FaultTreeModel
 		for (int j = 0; j < this.Collection47.Count; j++)
 		{
 			SsaEffectType effectType = this.GetSignal(j);
-			if (effectType.Flag == 0)
+			if (effectType.Marked == 0)
 			{
 				if (i != j)
 				{

@@ -275,9 +275,9 @@ internal partial class FaultTreeModel
 				if (item.ParentIndex != -1)
 				{
 					SsaEffectType parent = this.GetSignal(item.ParentIndex);
-					if (item.Selected == 0 && parent.Selected == 1)
+					if (item.Marked == 0 && parent.Marked == 1)
 					{
-						item.Selected = 1;
+						item.Marked = 1;
 						repeat = true;
 						changed = true;
 					}
@@ -543,9 +543,9 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < this.FmModes.Count; i++)
 			{
 				FmMode mode = this.GetWire(i);
-				if (mode.BlockIndex != -1)
+				if (mode.ItemIndex != -1)
 				{
-					ModelData block = this.GetLayer(mode.BlockIndex);
+					ModelData block = this.GetLayer(mode.ItemIndex);
 					if (mode.Selected == 0 && block.Group == 1)
 					{
 						mode.Selected = 1;
@@ -957,7 +957,7 @@ internal partial class FaultTreeModel
 			if (item.ParentId != -1)
 			{
 				SsaEffectType parent = this.GetSignal(item.ParentId);
-				if (parent.Selected == 1)
+				if (parent.Marked == 1)
 				{
 					item.Rank = 1;
 					changed = true;

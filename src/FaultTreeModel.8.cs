@@ -104,7 +104,7 @@ internal partial class FaultTreeModel
 			// here in this pass does not mark its own models again.
 			if (slot.Kind == ObjectType.FAILUREMODEL || slot.Kind == ObjectType.GENERICDATAGROUP)
 			{
-				if (primaryEvent.LinkKind == AnalysisState.LinkKind.FailureModel && primaryEvent.ParentIndex != -1)
+				if (primaryEvent.LinkMode == AnalysisState.LinkKind.FailureModel && primaryEvent.ParentIndex != -1)
 				{
 					RuleGroup failureModel = GetFailureModel(primaryEvent.ParentIndex);
 					if (failureModel.Priority == 1)
@@ -115,7 +115,7 @@ internal partial class FaultTreeModel
 			}
 			if (slot.Kind == ObjectType.MARKOVMODEL || slot.Kind == ObjectType.MARKOVMODELGROUP)
 			{
-				if (primaryEvent.LinkKind == AnalysisState.LinkKind.MarkovModel && primaryEvent.TreeIndex != -1)
+				if (primaryEvent.LinkMode == AnalysisState.LinkKind.MarkovModel && primaryEvent.TreeIndex != -1)
 				{
 					MarkovModel markovModel = GetMarkovModel(primaryEvent.TreeIndex);
 					if (markovModel.Marked == 1)
@@ -137,7 +137,7 @@ internal partial class FaultTreeModel
 			}
 			if (slot.Kind == ObjectType.WEIBULLSET || slot.Kind == ObjectType.WEIBULLSETTYPE)
 			{
-				if (primaryEvent.LinkKind == AnalysisState.LinkKind.FailureModel && primaryEvent.ParentIndex != -1)
+				if (primaryEvent.LinkMode == AnalysisState.LinkKind.FailureModel && primaryEvent.ParentIndex != -1)
 				{
 					RuleGroup failureModel = GetFailureModel(primaryEvent.ParentIndex);
 					// A Weibull set counts only when the failure model uses the Weibull

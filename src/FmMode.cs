@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// Data of one analysis item. After construction its lists are never null and Notes holds 60
 /// strings.
 /// </summary>
-internal class FmMode
+internal partial class FmMode
 {
     public enum ChannelKind
 	{

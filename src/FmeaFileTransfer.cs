@@ -395,8 +395,8 @@ internal class FmeaFileTransfer
 						break;
 					}
 					FmMode newMode = model.GetWire(modeIndex);
-					newMode.BlockIndex = blockIndex;
-					newMode.Description = values[failureModeColumn];
+					newMode.ItemIndex = blockIndex;
+					newMode.Label = values[failureModeColumn];
 				}
 				if (modeIndex == -1)
 				{
@@ -411,7 +411,7 @@ internal class FmeaFileTransfer
 					for (int j = 0; j < model.WireCount(); j++)
 					{
 						FmMode existing = model.GetWire(j);
-						if (existing.BlockIndex == -1 && ValueConverter.CompareIgnoreCase(existing.Description, values[effectColumn]) == 0)
+						if (existing.ItemIndex == -1 && ValueConverter.CompareIgnoreCase(existing.Label, values[effectColumn]) == 0)
 						{
 							effectIndex = j;
 						}
@@ -420,7 +420,7 @@ internal class FmeaFileTransfer
 					{
 						effectIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, -1));
 						FmMode effect = model.GetWire(effectIndex);
-						effect.Description = values[effectColumn];
+						effect.Label = values[effectColumn];
 					}
 					// This only catches an AddWire failure. The search above leaves effectIndex at
 					// -1 only when a new effect must be created.
@@ -430,7 +430,7 @@ internal class FmeaFileTransfer
 						break;
 					}
 					FmMode failedMode = model.GetWire(modeIndex);
-					failedMode.AddEffect(effectIndex, 1.0);
+					failedMode.AddItem(effectIndex, 1.0);
 				}
 				if (causeColumn != -1 && values[causeColumn].Length > 0)
 				{
@@ -454,10 +454,10 @@ internal class FmeaFileTransfer
 					}
 					causeModeIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, causeBlockIndex));
 					FmMode cause = model.GetWire(causeModeIndex);
-					cause.BlockIndex = causeBlockIndex;
+					cause.ItemIndex = causeBlockIndex;
 					// The cause feeds the current failure mode with full weight, 1.0.
-					cause.AddEffect(modeIndex, 1.0);
-					cause.Description = values[causeColumn];
+					cause.AddItem(modeIndex, 1.0);
+					cause.Label = values[causeColumn];
 				}
 				// Text fields and ratings go to the cause when the row has one, and to the failure
 				// mode when it does not.
@@ -471,8 +471,8 @@ internal class FmeaFileTransfer
 				{
 					if (textColumns[l] != -1 && values[textColumns[l]].Length > 0)
 					{
-						target.Texts[l] = target.Texts[l] + " " + values[textColumns[l]];
-						target.Texts[l] = target.Texts[l].Trim();
+						target.Notes[l] = target.Notes[l] + " " + values[textColumns[l]];
+						target.Notes[l] = target.Notes[l].Trim();
 					}
 				}
 				if (occurrenceColumn != -1 && values[occurrenceColumn].Length > 0)
@@ -482,7 +482,7 @@ internal class FmeaFileTransfer
 					// the existing value is kept.
 					if (rating > 0 && rating <= 10)
 					{
-						target.Occurrence = rating;
+						target.Quantity = rating;
 					}
 				}
 				if (detectionColumn != -1 && values[detectionColumn].Length > 0)
@@ -490,7 +490,7 @@ internal class FmeaFileTransfer
 					int rating = ValueConverter.ParseInt(values[detectionColumn]);
 					if (rating > 0 && rating <= 10)
 					{
-						target.Detection = rating;
+						target.Level = rating;
 					}
 				}
 				if (severityColumn != -1 && values[severityColumn].Length > 0)
@@ -498,14 +498,14 @@ internal class FmeaFileTransfer
 					int rating = ValueConverter.ParseInt(values[severityColumn]);
 					if (rating > 0 && rating <= 10)
 					{
-						target.Severity = rating;
+						target.Multiplier = rating;
 					}
 					// This copies the severity to the linked end effect without the 1 to 10 check,
 					// so an out-of-range rating still reaches the effect.
 					if (effectIndex != -1)
 					{
 						FmMode effect = model.GetWire(effectIndex);
-						effect.Severity = rating;
+						effect.Multiplier = rating;
 					}
 				}
 				if (revisedOccurrenceColumn != -1 && values[revisedOccurrenceColumn].Length > 0)
@@ -513,7 +513,7 @@ internal class FmeaFileTransfer
 					int rating = ValueConverter.ParseInt(values[revisedOccurrenceColumn]);
 					if (rating > 0 && rating <= 10)
 					{
-						target.RevisedOccurrence = rating;
+						target.Step = rating;
 					}
 				}
 				if (revisedDetectionColumn != -1 && values[revisedDetectionColumn].Length > 0)
@@ -521,7 +521,7 @@ internal class FmeaFileTransfer
 					int rating = ValueConverter.ParseInt(values[revisedDetectionColumn]);
 					if (rating > 0 && rating <= 10)
 					{
-						target.RevisedDetection = rating;
+						target.Sequence = rating;
 					}
 				}
 				if (revisedSeverityColumn != -1 && values[revisedSeverityColumn].Length > 0)
@@ -529,7 +529,7 @@ internal class FmeaFileTransfer
 					int rating = ValueConverter.ParseInt(values[revisedSeverityColumn]);
 					if (rating > 0 && rating <= 10)
 					{
-						target.RevisedSeverity = rating;
+						target.Divisor = rating;
 					}
 				}
 			}
@@ -1061,11 +1061,11 @@ internal class FmeaFileTransfer
 			}
 			int modeIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex));
 			FmMode mode = model.GetWire(modeIndex);
-			mode.BlockIndex = blockIndex;
-			mode.Description = tag1;
+			mode.ItemIndex = blockIndex;
+			mode.Label = tag1;
 			for (int j = 0; j < 60; j++)
 			{
-				mode.Texts[j] = modeTexts[j];
+				mode.Notes[j] = modeTexts[j];
 			}
 			mode.ExportRate = failureRate;
 			// The section-level effect is keyed by the three tags joined with no separator, so
@@ -1077,7 +1077,7 @@ internal class FmeaFileTransfer
 				for (effectIndex = 0; effectIndex < model.WireCount(); effectIndex++)
 				{
 					FmMode existing = model.GetWire(effectIndex);
-					if (existing.BlockIndex == sectionIndex && ValueConverter.CompareIgnoreCase(existing.Description, tag) == 0)
+					if (existing.ItemIndex == sectionIndex && ValueConverter.CompareIgnoreCase(existing.Label, tag) == 0)
 					{
 						break;
 					}
@@ -1086,10 +1086,10 @@ internal class FmeaFileTransfer
 				{
 					effectIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, sectionIndex));
 					FmMode effect = model.GetWire(effectIndex);
-					effect.BlockIndex = sectionIndex;
-					effect.Description = tag;
+					effect.ItemIndex = sectionIndex;
+					effect.Label = tag;
 				}
-				mode.AddEffect(effectIndex, 1.0);
+				mode.AddItem(effectIndex, 1.0);
 			}
 			lineNumber++;
 		}
@@ -1105,15 +1105,15 @@ internal class FmeaFileTransfer
 		string text = "";
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		FmMode mode = model.GetWire(modeIndex);
-		int length = mode.Description.Length;
+		int length = mode.Label.Length;
 		int current = 0;
 		for (int i = 0; i < length; i++)
 		{
 			if (current == segment)
 			{
-				text += mode.Description.Substring(i, 1);
+				text += mode.Label.Substring(i, 1);
 			}
-			if (mode.Description.Substring(i, 1) == "]")
+			if (mode.Label.Substring(i, 1) == "]")
 			{
 				current++;
 			}
@@ -1134,7 +1134,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			int level = FmeaFileTransfer.GetModeLevel(model, mode);
 			int parentBlockIndex = -1;
 			if (blockIndex != -1)
@@ -1142,37 +1142,37 @@ internal class FmeaFileTransfer
 				parentBlockIndex = model.GetLayer(blockIndex).Index;
 			}
 			// Only the first effect is examined. Afterwards the mode keeps just one effect.
-			if (level == 4 && mode.Effects.Count != 0)
+			if (level == 4 && mode.Items.Count != 0)
 			{
-				string text = FmeaFileTransfer.GetPhraseSegment(mode.Effects[0].Index, 1);
+				string text = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].Index, 1);
 				if (ValueConverter.CompareIgnoreCase(text, model.GetLayer(blockIndex).Label) != 0)
 				{
-					text = FmeaFileTransfer.GetPhraseSegment(mode.Effects[0].Index, 0);
+					text = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].Index, 0);
 					text += model.GetLayer(blockIndex).Label;
-					string suffix = FmeaFileTransfer.GetPhraseSegment(mode.Effects[0].Index, 2);
+					string suffix = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].Index, 2);
 					text += suffix;
 					int j;
 					for (j = 0; j < model.WireCount(); j++)
 					{
 						FmMode existing = model.GetWire(j);
-						if (parentBlockIndex == existing.BlockIndex && ValueConverter.CompareIgnoreCase(text, existing.Description) == 0)
+						if (parentBlockIndex == existing.ItemIndex && ValueConverter.CompareIgnoreCase(text, existing.Label) == 0)
 						{
 							break;
 						}
 					}
 					if (j < model.WireCount())
 					{
-						mode.Effects.Clear();
-						mode.AddEffect(j, 1.0);
+						mode.Items.Clear();
+						mode.AddItem(j, 1.0);
 						continue;
 					}
 					string name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, parentBlockIndex);
 					int newIndex = model.AddWire(name);
 					FmMode newMode = model.GetWire(newIndex);
-					newMode.BlockIndex = parentBlockIndex;
-					newMode.Description = text;
-					mode.Effects.Clear();
-					mode.AddEffect(newIndex, 1.0);
+					newMode.ItemIndex = parentBlockIndex;
+					newMode.Label = text;
+					mode.Items.Clear();
+					mode.AddItem(newIndex, 1.0);
 				}
 			}
 		}
@@ -1558,7 +1558,7 @@ internal class FmeaFileTransfer
 				for (searchIndex = 0; searchIndex < model.WireCount(); searchIndex++)
 				{
 					FmMode existing = model.GetWire(searchIndex);
-					if (existing.BlockIndex == -1 && ValueConverter.CompareIgnoreCase(existing.Description, aircraftEffect) == 0)
+					if (existing.ItemIndex == -1 && ValueConverter.CompareIgnoreCase(existing.Label, aircraftEffect) == 0)
 					{
 						break;
 					}
@@ -1572,8 +1572,8 @@ internal class FmeaFileTransfer
 			{
 				aircraftEffectIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, -1));
 				FmMode aircraftMode = model.GetWire(aircraftEffectIndex);
-				aircraftMode.BlockIndex = -1;
-				aircraftMode.Description = aircraftEffect;
+				aircraftMode.ItemIndex = -1;
+				aircraftMode.Label = aircraftEffect;
 			}
 			int consequenceIndex = -1;
 			if (engineConsequence.Length > 0)
@@ -1581,7 +1581,7 @@ internal class FmeaFileTransfer
 				for (searchIndex = 0; searchIndex < model.WireCount(); searchIndex++)
 				{
 					FmMode existing = model.GetWire(searchIndex);
-					if (existing.BlockIndex == engineIndex && ValueConverter.CompareIgnoreCase(existing.Description, engineConsequence) == 0)
+					if (existing.ItemIndex == engineIndex && ValueConverter.CompareIgnoreCase(existing.Label, engineConsequence) == 0)
 					{
 						break;
 					}
@@ -1595,16 +1595,16 @@ internal class FmeaFileTransfer
 			{
 				consequenceIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, engineIndex));
 				FmMode consequenceMode = model.GetWire(consequenceIndex);
-				consequenceMode.BlockIndex = engineIndex;
-				consequenceMode.Description = engineConsequence;
+				consequenceMode.ItemIndex = engineIndex;
+				consequenceMode.Label = engineConsequence;
 			}
 			// Each link replaces any earlier effects of the cause mode. A later row with the same
 			// consequence re-targets it.
 			if (aircraftEffectIndex != -1 && consequenceIndex != -1)
 			{
 				FmMode consequenceMode = model.GetWire(consequenceIndex);
-				consequenceMode.Effects.Clear();
-				consequenceMode.AddEffect(aircraftEffectIndex, 1.0);
+				consequenceMode.Items.Clear();
+				consequenceMode.AddItem(aircraftEffectIndex, 1.0);
 			}
 			int systemEffectIndex = -1;
 			if (systemEffect.Length != 0)
@@ -1612,7 +1612,7 @@ internal class FmeaFileTransfer
 				for (searchIndex = 0; searchIndex < model.WireCount(); searchIndex++)
 				{
 					FmMode existing = model.GetWire(searchIndex);
-					if (existing.BlockIndex == systemIndex && ValueConverter.CompareIgnoreCase(existing.Description, systemEffect) == 0)
+					if (existing.ItemIndex == systemIndex && ValueConverter.CompareIgnoreCase(existing.Label, systemEffect) == 0)
 					{
 						break;
 					}
@@ -1625,14 +1625,14 @@ internal class FmeaFileTransfer
 				{
 					systemEffectIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, systemIndex));
 					FmMode systemMode = model.GetWire(systemEffectIndex);
-					systemMode.BlockIndex = systemIndex;
-					systemMode.Description = systemEffect;
+					systemMode.ItemIndex = systemIndex;
+					systemMode.Label = systemEffect;
 				}
 				if (consequenceIndex != -1)
 				{
 					FmMode systemMode = model.GetWire(systemEffectIndex);
-					systemMode.Effects.Clear();
-					systemMode.AddEffect(consequenceIndex, 1.0);
+					systemMode.Items.Clear();
+					systemMode.AddItem(consequenceIndex, 1.0);
 				}
 			}
 			string tag = tag1 + tag2 + tag3;
@@ -1642,7 +1642,7 @@ internal class FmeaFileTransfer
 				for (searchIndex = 0; searchIndex < model.WireCount(); searchIndex++)
 				{
 					FmMode existing = model.GetWire(searchIndex);
-					if (existing.BlockIndex == sectionIndex && ValueConverter.CompareIgnoreCase(existing.Description, tag) == 0)
+					if (existing.ItemIndex == sectionIndex && ValueConverter.CompareIgnoreCase(existing.Label, tag) == 0)
 					{
 						break;
 					}
@@ -1665,8 +1665,8 @@ internal class FmeaFileTransfer
 			if (tagModeIndex != -1 && systemEffectIndex != -1)
 			{
 				FmMode tagMode = model.GetWire(tagModeIndex);
-				tagMode.Effects.Clear();
-				tagMode.AddEffect(systemEffectIndex, 1.0);
+				tagMode.Items.Clear();
+				tagMode.AddItem(systemEffectIndex, 1.0);
 			}
 			// Only fields that are not free text are checked against the phrase library. A match
 			// adopts the library's spelling. This check ignores showWarnings, so it can prompt
@@ -1709,7 +1709,7 @@ internal class FmeaFileTransfer
 				{
 					if (modeTexts[k].Length > 0)
 					{
-						tagMode.Texts[k] = modeTexts[k];
+						tagMode.Notes[k] = modeTexts[k];
 					}
 				}
 			}
@@ -1803,13 +1803,13 @@ internal class FmeaFileTransfer
 							mode.CopyFrom(libraryMode);
 							// End effects are merged by description. A library end effect with the
 							// same text as a project one maps onto it and is not copied.
-							if (mode.BlockIndex == -1)
+							if (mode.ItemIndex == -1)
 							{
 								int endEffectIndex;
 								for (endEffectIndex = 0; endEffectIndex < model.WireCount(); endEffectIndex++)
 								{
 									FmMode existing = model.GetWire(endEffectIndex);
-									if (existing.BlockIndex == -1 && ValueConverter.CompareIgnoreCase(existing.Description, mode.Description) == 0)
+									if (existing.ItemIndex == -1 && ValueConverter.CompareIgnoreCase(existing.Label, mode.Label) == 0)
 									{
 										break;
 									}
@@ -1822,13 +1822,13 @@ internal class FmeaFileTransfer
 							}
 							else
 							{
-								mode.BlockIndex = blockMap[mode.BlockIndex];
-								for (int e = 0; e < mode.Effects.Count; e++)
+								mode.ItemIndex = blockMap[mode.ItemIndex];
+								for (int e = 0; e < mode.Items.Count; e++)
 								{
 									// Effect indices are rewritten through modeMap. This needs
 									// effects to sit at lower levels than their causes, which the
 									// level order provides.
-									mode.Effects[e].Index = modeMap[mode.Effects[e].Index];
+									mode.Items[e].Index = modeMap[mode.Items[e].Index];
 								}
 							}
 							int newIndex = -1;
@@ -1836,28 +1836,28 @@ internal class FmeaFileTransfer
 							for (matchIndex = 0; matchIndex < existingModeCount; matchIndex++)
 							{
 								FmMode existing = model.GetWire(matchIndex);
-								if (existing.BlockIndex == mode.BlockIndex && ValueConverter.CompareIgnoreCase(existing.Description, mode.Description) == 0)
+								if (existing.ItemIndex == mode.ItemIndex && ValueConverter.CompareIgnoreCase(existing.Label, mode.Label) == 0)
 								{
 									break;
 								}
 							}
 							if (matchIndex == existingModeCount)
 							{
-								newIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.BlockIndex));
+								newIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex));
 								FmMode newMode = model.GetWire(newIndex);
 								newMode.CopyFrom(mode);
 							}
 							else
 							{
 								FmMode existing = model.GetWire(matchIndex);
-								for (int e = 0; e < mode.Effects.Count; e++)
+								for (int e = 0; e < mode.Items.Count; e++)
 								{
-									if (e >= existing.Effects.Count || mode.Effects[e].Index != existing.Effects[e].Index)
+									if (e >= existing.Items.Count || mode.Items[e].Index != existing.Items[e].Index)
 									{
 										// A matching mode whose effects differ position by
 										// position triggers a warning. Answering no rolls back the
 										// whole merge.
-										DialogResult dialogResult = FmeaFileTransfer.ShowNotRecognisedWarning("Matching failure mode", mode.Id, "does not have the same effect as the existing failure mode. Do you wish to continue ?", MessageBoxButtons.YesNo);
+										DialogResult dialogResult = FmeaFileTransfer.ShowNotRecognisedWarning("Matching failure mode", mode.Name, "does not have the same effect as the existing failure mode. Do you wish to continue ?", MessageBoxButtons.YesNo);
 										if (dialogResult == DialogResult.No)
 										{
 											model.Undo();
@@ -1929,8 +1929,8 @@ internal class FmeaFileTransfer
 					// the rates of its members. For example, members rated 0.5 and 0.25 under a
 					// leader rated 1.0 give the leader 1.75.
 					groupOf[m] = -1;
-					mode.ExportRate = mode.FailureRate;
-					if (mode.Level == 3 && mode.BlockIndex == b)
+					mode.ExportRate = mode.Offset;
+					if (mode.Level == 3 && mode.ItemIndex == b)
 					{
 						string key = FmeaFileTransfer.GetPhraseSegment(m, 1);
 						key += FmeaFileTransfer.GetPhraseSegment(m, 2);
@@ -1951,7 +1951,7 @@ internal class FmeaFileTransfer
 						{
 							groupOf[m] = p;
 							FmMode first = model.GetWire(p);
-							first.ExportRate += mode.FailureRate;
+							first.ExportRate += mode.Offset;
 						}
 						else
 						{
@@ -1980,11 +1980,11 @@ internal class FmeaFileTransfer
 							if (k == s || groupOf[k] == s)
 							{
 								FmMode member = model.GetWire(k);
-								if (detectionField != -1 && ValueConverter.CompareIgnoreCase(member.Texts[detectionField], "None") != 0 && member.Texts[detectionField].Length != 0)
+								if (detectionField != -1 && ValueConverter.CompareIgnoreCase(member.Notes[detectionField], "None") != 0 && member.Notes[detectionField].Length != 0)
 								{
 									detectedCount++;
 								}
-								if (accommodationField != -1 && ValueConverter.CompareIgnoreCase(member.Texts[accommodationField], "None") != 0 && ValueConverter.CompareIgnoreCase(member.Texts[accommodationField], "No Accommodation") != 0 && member.Texts[accommodationField].Length != 0)
+								if (accommodationField != -1 && ValueConverter.CompareIgnoreCase(member.Notes[accommodationField], "None") != 0 && ValueConverter.CompareIgnoreCase(member.Notes[accommodationField], "No Accommodation") != 0 && member.Notes[accommodationField].Length != 0)
 								{
 									accommodatedCount++;
 								}
@@ -2102,7 +2102,7 @@ internal class FmeaFileTransfer
 							{
 								tags += ",";
 							}
-							tags += cause.Id;
+							tags += cause.Name;
 						}
 					}
 				}
@@ -2114,12 +2114,12 @@ internal class FmeaFileTransfer
 					}
 					rowNumber++;
 					string line = "2." + rowNumber.ToString() + "," + quote;
-					line = line + systemMode.Description + quote;
+					line = line + systemMode.Label + quote;
 					line = line + ",," + quote;
 					line = line + tags + quote;
-					line = line + "," + systemMode.FailureRate.ToString("0.0000");
+					line = line + "," + systemMode.Offset.ToString("0.0000");
 					streamWriter.WriteLine(line);
-					totalRate += systemMode.FailureRate;
+					totalRate += systemMode.Offset;
 				}
 			}
 		}
@@ -2152,7 +2152,7 @@ internal class FmeaFileTransfer
 							{
 								tags += ",";
 							}
-							tags += cause.Id;
+							tags += cause.Name;
 						}
 					}
 				}
@@ -2164,12 +2164,12 @@ internal class FmeaFileTransfer
 					}
 					rowNumber++;
 					string line = "3." + rowNumber.ToString() + "," + quote;
-					line = line + engineMode.Description + quote;
+					line = line + engineMode.Label + quote;
 					line = line + ",," + quote;
 					line = line + tags + quote;
-					line = line + "," + engineMode.FailureRate.ToString("0.0000");
+					line = line + "," + engineMode.Offset.ToString("0.0000");
 					streamWriter.WriteLine(line);
-					totalRate += engineMode.FailureRate;
+					totalRate += engineMode.Offset;
 				}
 			}
 		}
@@ -2185,8 +2185,8 @@ internal class FmeaFileTransfer
 				{
 					FmMode mode = model.GetWire(m);
 					groupOf[m] = -1;
-					mode.ExportRate = mode.FailureRate;
-					if (mode.Level == 3 && mode.BlockIndex == b)
+					mode.ExportRate = mode.Offset;
+					if (mode.Level == 3 && mode.ItemIndex == b)
 					{
 						string key = FmeaFileTransfer.GetPhraseSegment(m, 1);
 						key += FmeaFileTransfer.GetPhraseSegment(m, 2);
@@ -2207,7 +2207,7 @@ internal class FmeaFileTransfer
 						{
 							FmMode first = model.GetWire(p);
 							groupOf[m] = p;
-							first.ExportRate += mode.FailureRate;
+							first.ExportRate += mode.Offset;
 						}
 						else
 						{
@@ -2236,10 +2236,10 @@ internal class FmeaFileTransfer
 					FmMode firstMode = model.GetWire(first);
 					string firstKey = FmeaFileTransfer.GetPhraseSegment(first, 1);
 					firstKey += FmeaFileTransfer.GetPhraseSegment(first, 2);
-					if (firstMode.Effects.Count > 0)
+					if (firstMode.Items.Count > 0)
 					{
-						FmMode effect = model.GetWire(firstMode.Effects[0].Index);
-						firstKey += effect.Description;
+						FmMode effect = model.GetWire(firstMode.Items[0].Index);
+						firstKey += effect.Label;
 					}
 					for (int j = i + 1; j < groupCount; j++)
 					{
@@ -2248,10 +2248,10 @@ internal class FmeaFileTransfer
 						FmMode secondMode = model.GetWire(second);
 						string secondKey = FmeaFileTransfer.GetPhraseSegment(second, 1);
 						secondKey += FmeaFileTransfer.GetPhraseSegment(second, 2);
-						if (secondMode.Effects.Count > 0)
+						if (secondMode.Items.Count > 0)
 						{
-							FmMode effect = model.GetWire(secondMode.Effects[0].Index);
-							secondKey += effect.Description;
+							FmMode effect = model.GetWire(secondMode.Items[0].Index);
+							secondKey += effect.Label;
 						}
 						if (ValueConverter.CompareIgnoreCase(firstKey, secondKey) > 0)
 						{
@@ -2291,15 +2291,15 @@ internal class FmeaFileTransfer
 						string function = FmeaFileTransfer.GetPhraseSegment(first, 1);
 						function += FmeaFileTransfer.GetPhraseSegment(first, 2);
 						line = quote + function + quote;
-						if (mode.Effects.Count > 0)
+						if (mode.Items.Count > 0)
 						{
-							FmMode effect = model.GetWire(mode.Effects[0].Index);
+							FmMode effect = model.GetWire(mode.Items[0].Index);
 							line = string.Concat(new string[]
 							{
 								line,
 								",",
 								quote,
-								effect.Description,
+								effect.Label,
 								quote
 							});
 						}
@@ -2325,7 +2325,7 @@ internal class FmeaFileTransfer
 									{
 										tags += ",";
 									}
-									tags += member.Id;
+									tags += member.Name;
 								}
 							}
 						}
@@ -2338,13 +2338,13 @@ internal class FmeaFileTransfer
 							quote
 						});
 						line += "," + mode.ExportRate.ToString("0.0000");
-						if (mode.Effects.Count > 0)
+						if (mode.Items.Count > 0)
 						{
-							FmMode effect = model.GetWire(mode.Effects[0].Index);
-							if (effect.Effects.Count > 0)
+							FmMode effect = model.GetWire(mode.Items[0].Index);
+							if (effect.Items.Count > 0)
 							{
-								FmMode consequence = model.GetWire(effect.Effects[0].Index);
-								line += "," + consequence.Description;
+								FmMode consequence = model.GetWire(effect.Items[0].Index);
+								line += "," + consequence.Label;
 							}
 							else
 							{
@@ -2362,7 +2362,7 @@ internal class FmeaFileTransfer
 								line,
 								",",
 								quote,
-								mode.Texts[f],
+								mode.Notes[f],
 								quote
 							});
 						}
@@ -2548,7 +2548,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
 				ModelData block = model.GetLayer(blockIndex);
@@ -2559,12 +2559,12 @@ internal class FmeaFileTransfer
 						ReportNode severity = model.GetNode(j);
 						// A criticality of -1 means the mode does not reach this severity. Such
 						// rows are skipped.
-						if (mode.GetCriticality(j) >= 0.0)
+						if (mode.GetSample(j) >= 0.0)
 						{
 							streamWriter.WriteLine(string.Concat(new string[]
 							{
 								quote,
-								mode.Id,
+								mode.Name,
 								quote,
 								",",
 								quote,
@@ -2572,14 +2572,14 @@ internal class FmeaFileTransfer
 								quote,
 								",",
 								quote,
-								mode.Description,
+								mode.Label,
 								quote,
 								",",
 								quote,
 								severity.Name,
 								quote,
 								",",
-								ValueConverter.FormatNumberWithSettings(mode.GetCriticality(j), true)
+								ValueConverter.FormatNumberWithSettings(mode.GetSample(j), true)
 							}));
 						}
 					}
@@ -2926,12 +2926,12 @@ internal class FmeaFileTransfer
 		for (int j = 0; j < model.WireCount(); j++)
 		{
 			FmMode mode = model.GetWire(j);
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.BlockIndex);
+				ModelData block = model.GetLayer(mode.ItemIndex);
 				if (block.IsEnabled)
 				{
-					mode.AddCause(j, 1.0);
+					mode.AddAlternativeItem(j, 1.0);
 				}
 			}
 		}
@@ -2940,13 +2940,13 @@ internal class FmeaFileTransfer
 			for (int l = 0; l < model.WireCount(); l++)
 			{
 				FmMode mode = model.GetWire(l);
-				if (mode.Level == level && mode.BlockIndex != -1)
+				if (mode.Level == level && mode.ItemIndex != -1)
 				{
-					ModelData block = model.GetLayer(mode.BlockIndex);
+					ModelData block = model.GetLayer(mode.ItemIndex);
 					double multiplier = block.Multiplier;
-					for (int m = 0; m < mode.Effects.Count; m++)
+					for (int m = 0; m < mode.Items.Count; m++)
 					{
-						FmMode effect = model.GetWire(mode.Effects[m].Index);
+						FmMode effect = model.GetWire(mode.Items[m].Index);
 						int n;
 						for (n = 0; n < effect.Causes.Count; n++)
 						{
@@ -2957,11 +2957,11 @@ internal class FmeaFileTransfer
 						}
 						if (n == effect.Causes.Count)
 						{
-							effect.AddCause(l, mode.Probability * mode.Effects[m].Weight * multiplier);
+							effect.AddAlternativeItem(l, mode.Probability * mode.Items[m].Weight * multiplier);
 						}
 						else
 						{
-							effect.Causes[n].Weight = effect.Causes[n].Weight + mode.Probability * mode.Effects[m].Weight * multiplier;
+							effect.Causes[n].Weight = effect.Causes[n].Weight + mode.Probability * mode.Items[m].Weight * multiplier;
 						}
 						for (int c = 0; c < mode.Causes.Count; c++)
 						{
@@ -2975,11 +2975,11 @@ internal class FmeaFileTransfer
 							}
 							if (r == effect.Causes.Count)
 							{
-								effect.AddCause(mode.Causes[c].Index, mode.Causes[c].Weight * mode.Probability * mode.Effects[m].Weight * multiplier);
+								effect.AddAlternativeItem(mode.Causes[c].Index, mode.Causes[c].Weight * mode.Probability * mode.Items[m].Weight * multiplier);
 							}
 							else if (effect.Causes[r].Index != l)
 							{
-								effect.Causes[r].Weight = effect.Causes[r].Weight + mode.Causes[c].Weight * mode.Probability * mode.Effects[m].Weight * multiplier;
+								effect.Causes[r].Weight = effect.Causes[r].Weight + mode.Causes[c].Weight * mode.Probability * mode.Items[m].Weight * multiplier;
 							}
 						}
 					}
@@ -2991,10 +2991,10 @@ internal class FmeaFileTransfer
 		for (int s = 0; s < model.WireCount(); s++)
 		{
 			FmMode mode = model.GetWire(s);
-			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.SeverityIndex != -1)
+			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex != -1)
 			{
 				bool found = false;
-				ReportNode severity = model.GetNode(mode.SeverityIndex);
+				ReportNode severity = model.GetNode(mode.GroupIndex);
 				for (int w = 0; w < severity.Items.Count; w++)
 				{
 					if (severity.Items[w].Index == s)
@@ -3033,9 +3033,9 @@ internal class FmeaFileTransfer
 		for (int z = 0; z < model.WireCount(); z++)
 		{
 			FmMode mode = model.GetWire(z);
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.BlockIndex);
+				ModelData block = model.GetLayer(mode.ItemIndex);
 				int k;
 				for (k = 0; k < block.Indices.Count; k++)
 				{
@@ -3111,7 +3111,7 @@ internal class FmeaFileTransfer
 			FmMode mode = model.GetWire(j);
 			if (FmeaFileTransfer.IsEndEffect(model, mode))
 			{
-				mode.AddEndEffect(j);
+				mode.AddFlag(j);
 			}
 		}
 		for (int level = minLevel; level <= maxLevel; level++)
@@ -3119,35 +3119,35 @@ internal class FmeaFileTransfer
 			for (int l = 0; l < model.WireCount(); l++)
 			{
 				FmMode mode = model.GetWire(l);
-				if (mode.Level == level && mode.BlockIndex != -1)
+				if (mode.Level == level && mode.ItemIndex != -1)
 				{
-					for (int m = 0; m < mode.Effects.Count; m++)
+					for (int m = 0; m < mode.Items.Count; m++)
 					{
 						int n;
-						for (n = 0; n < mode.EndEffects.Count; n++)
+						for (n = 0; n < mode.Flags.Count; n++)
 						{
-							if (mode.EndEffects[n] == mode.Effects[m].Index)
+							if (mode.Flags[n] == mode.Items[m].Index)
 							{
 								break;
 							}
 						}
-						if (n == mode.EndEffects.Count)
+						if (n == mode.Flags.Count)
 						{
-							mode.AddEndEffect(mode.Effects[m].Index);
+							mode.AddFlag(mode.Items[m].Index);
 						}
-						FmMode effect = model.GetWire(mode.Effects[m].Index);
-						for (int e = 0; e < effect.EndEffects.Count; e++)
+						FmMode effect = model.GetWire(mode.Items[m].Index);
+						for (int e = 0; e < effect.Flags.Count; e++)
 						{
-							for (n = 0; n < mode.EndEffects.Count; n++)
+							for (n = 0; n < mode.Flags.Count; n++)
 							{
-								if (mode.EndEffects[n] == effect.EndEffects[e])
+								if (mode.Flags[n] == effect.Flags[e])
 								{
 									break;
 								}
 							}
-							if (n == mode.EndEffects.Count)
+							if (n == mode.Flags.Count)
 							{
-								mode.AddEndEffect(effect.EndEffects[e]);
+								mode.AddFlag(effect.Flags[e]);
 							}
 						}
 					}
@@ -3157,34 +3157,34 @@ internal class FmeaFileTransfer
 		for (int p = 0; p < model.WireCount(); p++)
 		{
 			FmMode mode = model.GetWire(p);
-			for (int r = mode.EndEffects.Count - 1; r >= 0; r--)
+			for (int r = mode.Flags.Count - 1; r >= 0; r--)
 			{
-				FmMode endEffect = model.GetWire(mode.EndEffects[r]);
-				if (endEffect.BlockIndex != -1)
+				FmMode endEffect = model.GetWire(mode.Flags[r]);
+				if (endEffect.ItemIndex != -1)
 				{
-					mode.EndEffects.RemoveAt(r);
+					mode.Flags.RemoveAt(r);
 				}
 			}
 		}
 		for (int t = 0; t < model.WireCount(); t++)
 		{
 			FmMode mode = model.GetWire(t);
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.BlockIndex);
-				for (int w = 0; w < mode.EndEffects.Count; w++)
+				ModelData block = model.GetLayer(mode.ItemIndex);
+				for (int w = 0; w < mode.Flags.Count; w++)
 				{
 					int x;
 					for (x = 0; x < block.Markers.Count; x++)
 					{
-						if (block.Markers[x] == mode.EndEffects[w])
+						if (block.Markers[x] == mode.Flags[w])
 						{
 							break;
 						}
 					}
 					if (x == block.Markers.Count)
 					{
-						block.AddMarker(mode.EndEffects[w]);
+						block.AddMarker(mode.Flags[w]);
 					}
 				}
 			}
@@ -3272,16 +3272,16 @@ internal class FmeaFileTransfer
 		{
 			FmMode mode = model.GetWire(i);
 			bool isComponentMode = false;
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.BlockIndex);
+				ModelData block = model.GetLayer(mode.ItemIndex);
 				isComponentMode = block.IsEnabled;
 			}
 			// A component mode keeps its entered FailureRate unless SearchCached is set. In that
 			// case the rate is rebuilt from block Baseline and Apportionment below.
 			if (!isComponentMode || model.SearchCached)
 			{
-				mode.FailureRate = 0.0;
+				mode.Offset = 0.0;
 			}
 			mode.ChannelRate = 0.0;
 			mode.DangerousRate = 0.0;
@@ -3311,16 +3311,16 @@ internal class FmeaFileTransfer
 			for (int i = 0; i < model.WireCount(); i++)
 			{
 				FmMode mode = model.GetWire(i);
-				if (mode.BlockIndex != -1)
+				if (mode.ItemIndex != -1)
 				{
-					ModelData block = model.GetLayer(mode.BlockIndex);
+					ModelData block = model.GetLayer(mode.ItemIndex);
 					if (block.IsEnabled)
 					{
-						block.Baseline = block.Baseline + mode.FailureRate;
+						block.Baseline = block.Baseline + mode.Offset;
 						if (block.IsRequired && block.Index != -1)
 						{
 							ModelData parent = model.GetLayer(block.Index);
-							parent.Baseline = parent.Baseline + mode.FailureRate;
+							parent.Baseline = parent.Baseline + mode.Offset;
 						}
 					}
 				}
@@ -3339,7 +3339,7 @@ internal class FmeaFileTransfer
 			{
 				maxLevel = mode.Level;
 			}
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
 				ModelData block = model.GetLayer(blockIndex);
@@ -3349,21 +3349,21 @@ internal class FmeaFileTransfer
 					{
 						// Rate = block rate times apportionment percent. For example, a 10 fpmh
 						// block with a 25% mode gives 2.5.
-						mode.FailureRate = block.Baseline * 0.01 * mode.Apportionment;
+						mode.Offset = block.Baseline * 0.01 * mode.Maximum;
 					}
 					if (mode.Channel > FmMode.ChannelKind.None)
 					{
-						mode.ChannelRate = mode.FailureRate;
+						mode.ChannelRate = mode.Offset;
 					}
 					// DangerousPercent splits the rate. For example, a rate of 4 at 25% dangerous
 					// gives 3 safe and 1 dangerous. Negative parts from percentages over 100 are
 					// set to 0.
-					mode.SafeRate = mode.FailureRate * (1.0 - 0.01 * mode.DangerousPercent);
+					mode.SafeRate = mode.Offset * (1.0 - 0.01 * mode.DangerousPercent);
 					if (mode.SafeRate < 0.0)
 					{
 						mode.SafeRate = 0.0;
 					}
-					mode.DangerousRate = mode.FailureRate * 0.01 * mode.DangerousPercent;
+					mode.DangerousRate = mode.Offset * 0.01 * mode.DangerousPercent;
 					// Diagnostic coverage applies only to channel modes. With no channel, nothing
 					// is detected.
 					if (mode.Channel > FmMode.ChannelKind.None)
@@ -3395,11 +3395,11 @@ internal class FmeaFileTransfer
 						mode.DangerousUndetectedRate = mode.DangerousRate;
 					}
 					mode.SafeOrDetectedRate = mode.SafeRate + mode.DangerousDetectedRate;
-					if (mode.FailureRate > 0.0)
+					if (mode.Offset > 0.0)
 					{
-						mode.SafeFailureFraction = mode.SafeOrDetectedRate / mode.FailureRate;
+						mode.SafeFailureFraction = mode.SafeOrDetectedRate / mode.Offset;
 					}
-					mode.UpdateIsolation();
+					mode.RecalculateMargins();
 				}
 			}
 		}
@@ -3407,29 +3407,29 @@ internal class FmeaFileTransfer
 		{
 			FmMode mode = model.GetWire(i);
 			bool isComponentMode = false;
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.BlockIndex);
+				ModelData block = model.GetLayer(mode.ItemIndex);
 				isComponentMode = block.IsEnabled;
 			}
 			if (isComponentMode)
 			{
-				mode.UpdateIsolation();
+				mode.RecalculateMargins();
 			}
 			else
 			{
-				mode.DangerousIsolation1 = 0.0;
-				mode.DangerousIsolation2 = 0.0;
-				mode.DangerousIsolation3 = 0.0;
-				mode.SafeIsolation1 = 0.0;
-				mode.SafeIsolation2 = 0.0;
-				mode.SafeIsolation3 = 0.0;
+				mode.HeadPercentA = 0.0;
+				mode.HeadPercentB = 0.0;
+				mode.HeadRemainder = 0.0;
+				mode.FootPercentA = 0.0;
+				mode.FootPercentB = 0.0;
+				mode.FootRemainder = 0.0;
 			}
 		}
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
 				ModelData block = model.GetLayer(blockIndex);
@@ -3442,7 +3442,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -3467,9 +3467,9 @@ internal class FmeaFileTransfer
 				{
 					int causeIndex = mode.Causes[j].Index;
 					FmMode cause = model.GetWire(causeIndex);
-					if (cause.BlockIndex != -1)
+					if (cause.ItemIndex != -1)
 					{
-						ModelData causeBlock = model.GetLayer(cause.BlockIndex);
+						ModelData causeBlock = model.GetLayer(cause.ItemIndex);
 						if (causeBlock.IsEnabled)
 						{
 							double causeQuantity = (double)causeBlock.Mode;
@@ -3491,7 +3491,7 @@ internal class FmeaFileTransfer
 							{
 								weight = mode.Causes[j].Weight;
 							}
-							mode.FailureRate = mode.FailureRate + ratio * weight * cause.FailureRate;
+							mode.Offset = mode.Offset + ratio * weight * cause.Offset;
 							mode.ChannelRate = mode.ChannelRate + ratio * weight * cause.ChannelRate;
 							mode.SafeDetectedRate = mode.SafeDetectedRate + ratio * weight * cause.SafeDetectedRate;
 							mode.SafeUndetectedRate = mode.SafeUndetectedRate + ratio * weight * cause.SafeUndetectedRate;
@@ -3510,12 +3510,12 @@ internal class FmeaFileTransfer
 							mode.SafetyRelatedRate = mode.SafetyRelatedRate + ratio * weight * cause.SafetyRelatedRate;
 							// Isolation values are summed weighted by detected rate. The rate
 							// division below turns them into averages.
-							mode.DangerousIsolation1 = mode.DangerousIsolation1 + ratio * weight * cause.DangerousDetectedRate * cause.DangerousIsolation1;
-							mode.DangerousIsolation2 = mode.DangerousIsolation2 + ratio * weight * cause.DangerousDetectedRate * cause.DangerousIsolation2;
-							mode.DangerousIsolation3 = mode.DangerousIsolation3 + ratio * weight * cause.DangerousDetectedRate * cause.DangerousIsolation3;
-							mode.SafeIsolation1 = mode.SafeIsolation1 + ratio * weight * cause.SafeDetectedRate * cause.SafeIsolation1;
-							mode.SafeIsolation2 = mode.SafeIsolation2 + ratio * weight * cause.SafeDetectedRate * cause.SafeIsolation2;
-							mode.SafeIsolation3 = mode.SafeIsolation3 + ratio * weight * cause.SafeDetectedRate * cause.SafeIsolation3;
+							mode.HeadPercentA = mode.HeadPercentA + ratio * weight * cause.DangerousDetectedRate * cause.HeadPercentA;
+							mode.HeadPercentB = mode.HeadPercentB + ratio * weight * cause.DangerousDetectedRate * cause.HeadPercentB;
+							mode.HeadRemainder = mode.HeadRemainder + ratio * weight * cause.DangerousDetectedRate * cause.HeadRemainder;
+							mode.FootPercentA = mode.FootPercentA + ratio * weight * cause.SafeDetectedRate * cause.FootPercentA;
+							mode.FootPercentB = mode.FootPercentB + ratio * weight * cause.SafeDetectedRate * cause.FootPercentB;
+							mode.FootRemainder = mode.FootRemainder + ratio * weight * cause.SafeDetectedRate * cause.FootRemainder;
 						}
 					}
 				}
@@ -3524,7 +3524,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -3535,40 +3535,40 @@ internal class FmeaFileTransfer
 				mode.SafeRate = mode.SafeDetectedRate + mode.SafeUndetectedRate;
 				mode.DangerousRate = mode.DangerousDetectedRate + mode.DangerousUndetectedRate;
 				mode.SafeOrDetectedRate = mode.SafeRate + mode.DangerousDetectedRate;
-				if (mode.FailureRate > 0.0)
+				if (mode.Offset > 0.0)
 				{
-					mode.SafeFailureFraction = mode.SafeOrDetectedRate / mode.FailureRate;
+					mode.SafeFailureFraction = mode.SafeOrDetectedRate / mode.Offset;
 				}
 				if (mode.DangerousDetectedRate > 0.0)
 				{
-					mode.DangerousIsolation1 /= mode.DangerousDetectedRate;
+					mode.HeadPercentA /= mode.DangerousDetectedRate;
 				}
 				if (mode.DangerousDetectedRate > 0.0)
 				{
-					mode.DangerousIsolation2 /= mode.DangerousDetectedRate;
+					mode.HeadPercentB /= mode.DangerousDetectedRate;
 				}
 				if (mode.DangerousDetectedRate > 0.0)
 				{
-					mode.DangerousIsolation3 /= mode.DangerousDetectedRate;
+					mode.HeadRemainder /= mode.DangerousDetectedRate;
 				}
 				if (mode.SafeDetectedRate > 0.0)
 				{
-					mode.SafeIsolation1 /= mode.SafeDetectedRate;
+					mode.FootPercentA /= mode.SafeDetectedRate;
 				}
 				if (mode.SafeDetectedRate > 0.0)
 				{
-					mode.SafeIsolation2 /= mode.SafeDetectedRate;
+					mode.FootPercentB /= mode.SafeDetectedRate;
 				}
 				if (mode.SafeDetectedRate > 0.0)
 				{
-					mode.SafeIsolation3 /= mode.SafeDetectedRate;
+					mode.FootRemainder /= mode.SafeDetectedRate;
 				}
 			}
 		}
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -3576,7 +3576,7 @@ internal class FmeaFileTransfer
 			}
 			if (blockIndex == -1 || !block.IsEnabled)
 			{
-				if (mode.FailureRate == 0.0)
+				if (mode.Offset == 0.0)
 				{
 					mode.DangerousPercent = 0.0;
 				}
@@ -3584,7 +3584,7 @@ internal class FmeaFileTransfer
 				{
 					// Percentages for non-component modes are derived back from the summed rates,
 					// so they match the totals, and are rounded to four digits.
-					mode.DangerousPercent = 100.0 * mode.DangerousRate / mode.FailureRate;
+					mode.DangerousPercent = 100.0 * mode.DangerousRate / mode.Offset;
 				}
 				if (mode.SafeRate == 0.0)
 				{
@@ -3610,7 +3610,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -3624,7 +3624,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -3641,7 +3641,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -3735,7 +3735,7 @@ internal class FmeaFileTransfer
 			for (int i = 0; i < model.WireCount(); i++)
 			{
 				FmMode mode = model.GetWire(i);
-				int blockIndex = mode.BlockIndex;
+				int blockIndex = mode.ItemIndex;
 				ModelData block = null;
 				if (blockIndex != -1)
 				{
@@ -3745,7 +3745,7 @@ internal class FmeaFileTransfer
 				{
 					if (FmeaFileTransfer.IsEndEffect(model, mode))
 					{
-						model.DisplayScaleX = model.DisplayScaleX + mode.FailureRate;
+						model.DisplayScaleX = model.DisplayScaleX + mode.Offset;
 						model.DisplayOffsetX = model.DisplayOffsetX + mode.ChannelRate;
 						model.DisplayPaddingX = model.DisplayPaddingX + mode.SafeDetectedRate;
 						model.DisplayPaddingY = model.DisplayPaddingY + mode.SafeUndetectedRate;
@@ -3763,7 +3763,7 @@ internal class FmeaFileTransfer
 					{
 						if (!block.IsVisible || !model.SearchCached)
 						{
-							block.Baseline = block.Baseline + mode.FailureRate;
+							block.Baseline = block.Baseline + mode.Offset;
 						}
 						block.Coefficient5 = block.Coefficient5 + mode.SafeDetectedRate;
 						block.Coefficient6 = block.Coefficient6 + mode.SafeUndetectedRate;
@@ -3860,26 +3860,26 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.BlockIndex);
-				block.Coefficient22 = block.Coefficient22 + mode.DangerousIsolation1 * mode.DangerousDetectedRate;
-				block.Coefficient23 = block.Coefficient23 + mode.DangerousIsolation2 * mode.DangerousDetectedRate;
-				block.Coefficient24 = block.Coefficient24 + mode.DangerousIsolation3 * mode.DangerousDetectedRate;
-				block.Coefficient25 = block.Coefficient25 + mode.SafeIsolation1 * mode.SafeDetectedRate;
-				block.Coefficient26 = block.Coefficient26 + mode.SafeIsolation2 * mode.SafeDetectedRate;
-				block.Coefficient27 = block.Coefficient27 + mode.SafeIsolation3 * mode.SafeDetectedRate;
-				dangerousTotals[mode.BlockIndex] += mode.DangerousDetectedRate;
-				safeTotals[mode.BlockIndex] += mode.SafeDetectedRate;
+				ModelData block = model.GetLayer(mode.ItemIndex);
+				block.Coefficient22 = block.Coefficient22 + mode.HeadPercentA * mode.DangerousDetectedRate;
+				block.Coefficient23 = block.Coefficient23 + mode.HeadPercentB * mode.DangerousDetectedRate;
+				block.Coefficient24 = block.Coefficient24 + mode.HeadRemainder * mode.DangerousDetectedRate;
+				block.Coefficient25 = block.Coefficient25 + mode.FootPercentA * mode.SafeDetectedRate;
+				block.Coefficient26 = block.Coefficient26 + mode.FootPercentB * mode.SafeDetectedRate;
+				block.Coefficient27 = block.Coefficient27 + mode.FootRemainder * mode.SafeDetectedRate;
+				dangerousTotals[mode.ItemIndex] += mode.DangerousDetectedRate;
+				safeTotals[mode.ItemIndex] += mode.SafeDetectedRate;
 			}
 			else
 			{
-				model.DisplayAnchorY = model.DisplayAnchorY + mode.DangerousIsolation1 * mode.DangerousDetectedRate;
-				model.DisplayAnchorZ = model.DisplayAnchorZ + mode.DangerousIsolation2 * mode.DangerousDetectedRate;
-				model.DisplayFontSize = model.DisplayFontSize + mode.DangerousIsolation3 * mode.DangerousDetectedRate;
-				model.DisplayLineWidth = model.DisplayLineWidth + mode.SafeIsolation1 * mode.SafeDetectedRate;
-				model.DisplayLineHeight = model.DisplayLineHeight + mode.SafeIsolation2 * mode.SafeDetectedRate;
-				model.DisplayCornerRadius = model.DisplayCornerRadius + mode.SafeIsolation3 * mode.SafeDetectedRate;
+				model.DisplayAnchorY = model.DisplayAnchorY + mode.HeadPercentA * mode.DangerousDetectedRate;
+				model.DisplayAnchorZ = model.DisplayAnchorZ + mode.HeadPercentB * mode.DangerousDetectedRate;
+				model.DisplayFontSize = model.DisplayFontSize + mode.HeadRemainder * mode.DangerousDetectedRate;
+				model.DisplayLineWidth = model.DisplayLineWidth + mode.FootPercentA * mode.SafeDetectedRate;
+				model.DisplayLineHeight = model.DisplayLineHeight + mode.FootPercentB * mode.SafeDetectedRate;
+				model.DisplayCornerRadius = model.DisplayCornerRadius + mode.FootRemainder * mode.SafeDetectedRate;
 				modelDangerousTotal += mode.DangerousDetectedRate;
 				modelSafeTotal += mode.SafeDetectedRate;
 			}
@@ -3940,18 +3940,18 @@ internal class FmeaFileTransfer
 		{
 			FmMode mode = model.GetWire(i);
 			bool isComponentMode = false;
-			if (mode.BlockIndex != -1 && model.GetLayer(mode.BlockIndex).IsEnabled)
+			if (mode.ItemIndex != -1 && model.GetLayer(mode.ItemIndex).IsEnabled)
 			{
 				isComponentMode = true;
 			}
 			if (!isComponentMode)
 			{
-				mode.DangerousIsolation1 = ValueConverter.RoundToDigits(mode.DangerousIsolation1, ValueConverter.DigitPrecision.Digits4);
-				mode.DangerousIsolation2 = ValueConverter.RoundToDigits(mode.DangerousIsolation2, ValueConverter.DigitPrecision.Digits4);
-				mode.DangerousIsolation3 = ValueConverter.RoundToDigits(mode.DangerousIsolation3, ValueConverter.DigitPrecision.Digits4);
-				mode.SafeIsolation1 = ValueConverter.RoundToDigits(mode.SafeIsolation1, ValueConverter.DigitPrecision.Digits4);
-				mode.SafeIsolation2 = ValueConverter.RoundToDigits(mode.SafeIsolation2, ValueConverter.DigitPrecision.Digits4);
-				mode.SafeIsolation3 = ValueConverter.RoundToDigits(mode.SafeIsolation3, ValueConverter.DigitPrecision.Digits4);
+				mode.HeadPercentA = ValueConverter.RoundToDigits(mode.HeadPercentA, ValueConverter.DigitPrecision.Digits4);
+				mode.HeadPercentB = ValueConverter.RoundToDigits(mode.HeadPercentB, ValueConverter.DigitPrecision.Digits4);
+				mode.HeadRemainder = ValueConverter.RoundToDigits(mode.HeadRemainder, ValueConverter.DigitPrecision.Digits4);
+				mode.FootPercentA = ValueConverter.RoundToDigits(mode.FootPercentA, ValueConverter.DigitPrecision.Digits4);
+				mode.FootPercentB = ValueConverter.RoundToDigits(mode.FootPercentB, ValueConverter.DigitPrecision.Digits4);
+				mode.FootRemainder = ValueConverter.RoundToDigits(mode.FootRemainder, ValueConverter.DigitPrecision.Digits4);
 			}
 		}
 		// Apportionment is recomputed as a percentage of the end-effect total or the block rate.
@@ -3960,20 +3960,20 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			if (blockIndex == -1)
 			{
 				if (model.DisplayScaleX == 0.0)
 				{
-					mode.Apportionment = 0.0;
+					mode.Maximum = 0.0;
 				}
-				else if (mode.FailureRate == model.DisplayScaleX)
+				else if (mode.Offset == model.DisplayScaleX)
 				{
-					mode.Apportionment = 100.0;
+					mode.Maximum = 100.0;
 				}
 				else
 				{
-					mode.Apportionment = 100.0 * mode.FailureRate / model.DisplayScaleX;
+					mode.Maximum = 100.0 * mode.Offset / model.DisplayScaleX;
 				}
 			}
 			else
@@ -3983,15 +3983,15 @@ internal class FmeaFileTransfer
 				{
 					if (block.Baseline == 0.0)
 					{
-						mode.Apportionment = 0.0;
+						mode.Maximum = 0.0;
 					}
-					else if (mode.FailureRate == block.Baseline)
+					else if (mode.Offset == block.Baseline)
 					{
-						mode.Apportionment = 100.0;
+						mode.Maximum = 100.0;
 					}
 					else
 					{
-						mode.Apportionment = 100.0 * mode.FailureRate / block.Baseline;
+						mode.Maximum = 100.0 * mode.Offset / block.Baseline;
 					}
 				}
 			}
@@ -4039,10 +4039,10 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.SeverityIndex != -1)
+			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex != -1)
 			{
-				ReportNode severity = model.GetNode(mode.SeverityIndex);
-				severity.Width = severity.Width + mode.FailureRate;
+				ReportNode severity = model.GetNode(mode.GroupIndex);
+				severity.Width = severity.Width + mode.Offset;
 			}
 		}
 		if (model.DisplayScaleX != 0.0)
@@ -4068,7 +4068,7 @@ internal class FmeaFileTransfer
 		{
 			FmMode mode = model.GetWire(i);
 			mode.Marker = 0;
-			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.SeverityIndex != -1)
+			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex != -1)
 			{
 				list.Add(i);
 			}
@@ -4076,12 +4076,12 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < list.Count - 1; i++)
 		{
 			FmMode first = model.GetWire(list[i]);
-			ReportNode firstSeverity = model.GetNode(first.SeverityIndex);
+			ReportNode firstSeverity = model.GetNode(first.GroupIndex);
 			double firstScale = firstSeverity.Scale;
 			for (int j = i + 1; j < list.Count; j++)
 			{
 				FmMode second = model.GetWire(list[j]);
-				ReportNode secondSeverity = model.GetNode(second.SeverityIndex);
+				ReportNode secondSeverity = model.GetNode(second.GroupIndex);
 				double secondScale = secondSeverity.Scale;
 				if (firstScale < secondScale)
 				{
@@ -4104,14 +4104,14 @@ internal class FmeaFileTransfer
 			{
 				int causeIndex = endEffect.Causes[m].Index;
 				FmMode cause = model.GetWire(causeIndex);
-				if (cause.BlockIndex != -1)
+				if (cause.ItemIndex != -1)
 				{
-					ModelData block = model.GetLayer(cause.BlockIndex);
+					ModelData block = model.GetLayer(cause.ItemIndex);
 					if (block.IsEnabled && cause.Marker != 1)
 					{
 						int quantity = block.Mode;
-						ReportNode severity = model.GetNode(endEffect.SeverityIndex);
-						severity.Left = severity.Left + (double)quantity * cause.FailureRate;
+						ReportNode severity = model.GetNode(endEffect.GroupIndex);
+						severity.Left = severity.Left + (double)quantity * cause.Offset;
 						cause.Marker = 1;
 					}
 				}
@@ -4136,10 +4136,10 @@ internal class FmeaFileTransfer
 		for (int j = 0; j < model.WireCount(); j++)
 		{
 			FmMode mode = model.GetWire(j);
-			mode.ClearCriticalities();
+			mode.ClearSamples();
 			for (int k = 0; k < model.NodeCount2(); k++)
 			{
-				mode.AddCriticality(-1.0);
+				mode.AddSample(-1.0);
 			}
 			mode.Criticality = 0.0;
 		}
@@ -4160,9 +4160,9 @@ internal class FmeaFileTransfer
 					probability = mode.Probability;
 				}
 				double multiplier;
-				if (!model.SearchFuzzy && mode.BlockIndex != -1)
+				if (!model.SearchFuzzy && mode.ItemIndex != -1)
 				{
-					ModelData block = model.GetLayer(mode.BlockIndex);
+					ModelData block = model.GetLayer(mode.ItemIndex);
 					multiplier = block.Multiplier;
 				}
 				else
@@ -4172,12 +4172,12 @@ internal class FmeaFileTransfer
 				double scale = severity.Scale;
 				// Total criticality uses the severity Scale. The per-severity slot uses
 				// model.SearchScoreMin instead.
-				mode.Criticality = mode.Criticality + mode.FailureRate * probability * scale * multiplier;
-				if (mode.GetCriticality(l) == -1.0)
+				mode.Criticality = mode.Criticality + mode.Offset * probability * scale * multiplier;
+				if (mode.GetSample(l) == -1.0)
 				{
-					mode.SetCriticality(l, 0.0);
+					mode.SetSample(l, 0.0);
 				}
-				mode.SetCriticality(l, mode.GetCriticality(l) + mode.FailureRate * probability * model.SearchScoreMin * multiplier);
+				mode.SetSample(l, mode.GetSample(l) + mode.Offset * probability * model.SearchScoreMin * multiplier);
 			}
 		}
 		for (int n = 0; n < model.LayerCount(); n++)
@@ -4193,20 +4193,20 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
 				ModelData block = model.GetLayer(blockIndex);
 				for (int s = 0; s < model.NodeCount2(); s++)
 				{
-					if (mode.GetCriticality(s) != -1.0)
+					if (mode.GetSample(s) != -1.0)
 					{
 						if (block.GetSample(s) == -1.0)
 						{
 							block.SetSample(s, 0.0);
 						}
 						double current = block.GetSample(s);
-						block.SetSample(s, current + mode.GetCriticality(s));
+						block.SetSample(s, current + mode.GetSample(s));
 					}
 				}
 				block.MaxValue = block.MaxValue + mode.Criticality;
@@ -4215,10 +4215,10 @@ internal class FmeaFileTransfer
 			{
 				for (int s = 0; s < model.NodeCount2(); s++)
 				{
-					if (mode.GetCriticality(s) != -1.0)
+					if (mode.GetSample(s) != -1.0)
 					{
 						double current = model.GetValue(s);
-						model.SetValue(s, current + mode.GetCriticality(s));
+						model.SetValue(s, current + mode.GetSample(s));
 					}
 				}
 				model.DisplayShadowOffset = model.DisplayShadowOffset + mode.Criticality;
@@ -4266,12 +4266,12 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.SeverityIndex != -1)
+			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex != -1)
 			{
-				ReportNode severity = model.GetNode(mode.SeverityIndex);
-				if (mode.GetCriticality(mode.SeverityIndex) != -1.0)
+				ReportNode severity = model.GetNode(mode.GroupIndex);
+				if (mode.GetSample(mode.GroupIndex) != -1.0)
 				{
-					severity.Height = severity.Height + mode.GetCriticality(mode.SeverityIndex);
+					severity.Height = severity.Height + mode.GetSample(mode.GroupIndex);
 				}
 				severity.Top = severity.Top + mode.Criticality;
 			}
@@ -4290,11 +4290,11 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			for (int s = 0; s < mode.GetCriticalityCount(); s++)
+			for (int s = 0; s < mode.GetSampleCount(); s++)
 			{
-				if (mode.GetCriticality(s) == -1.0)
+				if (mode.GetSample(s) == -1.0)
 				{
-					mode.SetCriticality(s, 0.0);
+					mode.SetSample(s, 0.0);
 				}
 			}
 		}
@@ -4310,7 +4310,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			if (blockIndex == -1 || !model.GetLayer(blockIndex).IsEnabled)
 			{
 				int componentCount = 0;
@@ -4319,7 +4319,7 @@ internal class FmeaFileTransfer
 				{
 					int causeIndex = mode.Causes[j].Index;
 					FmMode cause = model.GetWire(causeIndex);
-					if (cause.BlockIndex != -1 && model.GetLayer(cause.BlockIndex).IsEnabled)
+					if (cause.ItemIndex != -1 && model.GetLayer(cause.ItemIndex).IsEnabled)
 					{
 						componentCount++;
 						if (cause.Channel != FmMode.ChannelKind.None)
@@ -4369,7 +4369,7 @@ internal class FmeaFileTransfer
 		for (int k = 0; k < model.WireCount(); k++)
 		{
 			FmMode mode = model.GetWire(k);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
 				ModelData block = model.GetLayer(blockIndex);
@@ -4377,8 +4377,8 @@ internal class FmeaFileTransfer
 				{
 					// Ratings are 1 to 10, and index = rating - 1. Detection is only looked up
 					// when occurrence is valid.
-					int occurrence = mode.Occurrence - 1;
-					int detection = mode.Detection - 1;
+					int occurrence = mode.Quantity - 1;
+					int detection = mode.Level - 1;
 					if (occurrence >= 0 && occurrence < 10)
 					{
 						mode.OccurrenceValue = model.SearchWeights[occurrence];
@@ -4387,8 +4387,8 @@ internal class FmeaFileTransfer
 							mode.DetectionValue = model.SearchBoosts[detection];
 						}
 					}
-					occurrence = mode.RevisedOccurrence - 1;
-					detection = mode.RevisedDetection - 1;
+					occurrence = mode.Step - 1;
+					detection = mode.Sequence - 1;
 					if (occurrence >= 0 && occurrence < 10)
 					{
 						mode.RevisedOccurrenceValue = model.SearchWeights[occurrence];
@@ -4403,7 +4403,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -4424,9 +4424,9 @@ internal class FmeaFileTransfer
 				{
 					int causeIndex = mode.Causes[j].Index;
 					FmMode cause = model.GetWire(causeIndex);
-					if (cause.BlockIndex != -1)
+					if (cause.ItemIndex != -1)
 					{
-						ModelData causeBlock = model.GetLayer(cause.BlockIndex);
+						ModelData causeBlock = model.GetLayer(cause.ItemIndex);
 						if (causeBlock.IsEnabled)
 						{
 							double causeQuantity = (double)causeBlock.Mode;
@@ -4467,7 +4467,7 @@ internal class FmeaFileTransfer
 				// value is placed by the geometric midpoint sqrt(lower*upper). For example, with
 				// lower 1 and upper 100 the midpoint is 10. A lower bound of 0 is replaced by a
 				// tiny value so the root stays defined.
-				mode.Occurrence = 10;
+				mode.Quantity = 10;
 				int rank = 0;
 				while (rank < 10 && !(mode.OccurrenceValue < model.SearchWeights[rank]))
 				{
@@ -4475,7 +4475,7 @@ internal class FmeaFileTransfer
 				}
 				if (rank == 0)
 				{
-					mode.Occurrence = 1;
+					mode.Quantity = 1;
 				}
 				else if (rank < 10)
 				{
@@ -4490,19 +4490,19 @@ internal class FmeaFileTransfer
 						double midpoint = lower * Math.Sqrt(upper / lower);
 						if (mode.OccurrenceValue < midpoint)
 						{
-							mode.Occurrence = rank;
+							mode.Quantity = rank;
 						}
 						else
 						{
-							mode.Occurrence = rank + 1;
+							mode.Quantity = rank + 1;
 						}
 					}
 					else
 					{
-						mode.Occurrence = rank + 1;
+						mode.Quantity = rank + 1;
 					}
 				}
-				mode.RevisedOccurrence = 10;
+				mode.Step = 10;
 				rank = 0;
 				while (rank < 10 && !(mode.RevisedOccurrenceValue < model.SearchWeights[rank]))
 				{
@@ -4510,7 +4510,7 @@ internal class FmeaFileTransfer
 				}
 				if (rank == 0)
 				{
-					mode.RevisedOccurrence = 1;
+					mode.Step = 1;
 				}
 				else if (rank < 10)
 				{
@@ -4527,19 +4527,19 @@ internal class FmeaFileTransfer
 						float midpoint = (float)(lower * Math.Sqrt(upper / lower));
 						if (mode.RevisedOccurrenceValue < (double)midpoint)
 						{
-							mode.RevisedOccurrence = rank;
+							mode.Step = rank;
 						}
 						else
 						{
-							mode.RevisedOccurrence = rank + 1;
+							mode.Step = rank + 1;
 						}
 					}
 					else
 					{
-						mode.RevisedOccurrence = rank + 1;
+						mode.Step = rank + 1;
 					}
 				}
-				mode.Detection = 10;
+				mode.Level = 10;
 				rank = 0;
 				// The detection table is walked with <=, and the comparison is mirrored from the
 				// occurrence walk above. A larger value lands on a lower rating.
@@ -4549,7 +4549,7 @@ internal class FmeaFileTransfer
 				}
 				if (rank == 0)
 				{
-					mode.Detection = 1;
+					mode.Level = 1;
 				}
 				else if (rank < 10)
 				{
@@ -4564,19 +4564,19 @@ internal class FmeaFileTransfer
 						double midpoint = lower * Math.Sqrt(upper / lower);
 						if (mode.DetectionValue > midpoint)
 						{
-							mode.Detection = rank;
+							mode.Level = rank;
 						}
 						else
 						{
-							mode.Detection = rank + 1;
+							mode.Level = rank + 1;
 						}
 					}
 					else
 					{
-						mode.Detection = rank + 1;
+						mode.Level = rank + 1;
 					}
 				}
-				mode.RevisedDetection = 10;
+				mode.Sequence = 10;
 				rank = 0;
 				while (rank < 10 && !(mode.RevisedDetectionValue <= model.SearchBoosts[rank]))
 				{
@@ -4584,7 +4584,7 @@ internal class FmeaFileTransfer
 				}
 				if (rank == 0)
 				{
-					mode.RevisedDetection = 1;
+					mode.Sequence = 1;
 				}
 				else if (rank < 10)
 				{
@@ -4599,16 +4599,16 @@ internal class FmeaFileTransfer
 						double midpoint = lower * Math.Sqrt(upper / lower);
 						if (mode.RevisedDetectionValue > midpoint)
 						{
-							mode.RevisedDetection = rank;
+							mode.Sequence = rank;
 						}
 						else
 						{
-							mode.RevisedDetection = rank + 1;
+							mode.Sequence = rank + 1;
 						}
 					}
 					else
 					{
-						mode.RevisedDetection = rank + 1;
+						mode.Sequence = rank + 1;
 					}
 				}
 			}
@@ -4616,11 +4616,11 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
 				// Component severities are reset to 1 and then raised to the highest severity of
 				// any end effect they reach.
-				mode.Severity = 1;
+				mode.Multiplier = 1;
 			}
 		}
 		for (int j = 0; j < model.WireCount(); j++)
@@ -4631,9 +4631,9 @@ internal class FmeaFileTransfer
 				for (int k = 0; k < endEffect.Causes.Count; k++)
 				{
 					FmMode cause = model.GetWire(endEffect.Causes[k].Index);
-					if (cause.Severity < endEffect.Severity)
+					if (cause.Multiplier < endEffect.Multiplier)
 					{
-						cause.Severity = endEffect.Severity;
+						cause.Multiplier = endEffect.Multiplier;
 					}
 				}
 			}
@@ -4644,7 +4644,7 @@ internal class FmeaFileTransfer
 			for (int l = 0; l < model.WireCount(); l++)
 			{
 				FmMode mode = model.GetWire(l);
-				mode.RevisedSeverity = mode.Severity;
+				mode.Divisor = mode.Multiplier;
 			}
 		}
 		model.DisplayLayer = 0;
@@ -4655,8 +4655,8 @@ internal class FmeaFileTransfer
 			FmMode mode = model.GetWire(m);
 			// RPN = severity x occurrence x detection. For example, 5 x 4 x 3 = 60. The project
 			// total weights each component mode by block quantity.
-			mode.Rpn = mode.Severity * mode.Occurrence * mode.Detection;
-			int blockIndex = mode.BlockIndex;
+			mode.Batch = mode.Multiplier * mode.Quantity * mode.Level;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -4664,7 +4664,7 @@ internal class FmeaFileTransfer
 			}
 			if (blockIndex != -1 && block.IsEnabled)
 			{
-				model.DisplayLayer = model.DisplayLayer + block.Mode * mode.Rpn;
+				model.DisplayLayer = model.DisplayLayer + block.Mode * mode.Batch;
 			}
 			if (FmeaFileTransfer.IsEndEffect(model, mode))
 			{
@@ -4674,8 +4674,8 @@ internal class FmeaFileTransfer
 		for (int n = 0; n < model.WireCount(); n++)
 		{
 			FmMode mode = model.GetWire(n);
-			mode.RevisedRpn = mode.RevisedSeverity * mode.RevisedOccurrence * mode.RevisedDetection;
-			int blockIndex = mode.BlockIndex;
+			mode.Copies = mode.Divisor * mode.Step * mode.Sequence;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -4683,13 +4683,13 @@ internal class FmeaFileTransfer
 			}
 			if (blockIndex != -1 && block.IsEnabled)
 			{
-				model.DisplayOrder = model.DisplayOrder + block.Mode * mode.RevisedRpn;
+				model.DisplayOrder = model.DisplayOrder + block.Mode * mode.Copies;
 			}
-			if (mode.Rpn != 0.0)
+			if (mode.Batch != 0.0)
 			{
 				// Reduction in percent. For example, an RPN of 60 revised to 15 gives 75. A zero
 				// RPN gives 0.
-				mode.RpnReduction = 100.0 * (mode.Rpn - mode.RevisedRpn) / mode.Rpn;
+				mode.RpnReduction = 100.0 * (mode.Batch - mode.Copies) / mode.Batch;
 			}
 			else
 			{
@@ -4707,7 +4707,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -4736,7 +4736,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -4789,7 +4789,7 @@ internal class FmeaFileTransfer
 		for (int k = 0; k < model.WireCount(); k++)
 		{
 			FmMode mode = model.GetWire(k);
-			if (mode.BlockIndex != -1 && model.GetLayer(mode.BlockIndex).IsRequired)
+			if (mode.ItemIndex != -1 && model.GetLayer(mode.ItemIndex).IsRequired)
 			{
 				mode.IsRootCause = true;
 			}
@@ -4838,7 +4838,7 @@ internal class FmeaFileTransfer
 		for (int k = 0; k < model.WireCount(); k++)
 		{
 			FmMode mode = model.GetWire(k);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
@@ -4848,7 +4848,7 @@ internal class FmeaFileTransfer
 			{
 				for (int l = 0; l < model.NodeCount2(); l++)
 				{
-					if (mode.GetCriticality(l) >= 0.0)
+					if (mode.GetSample(l) >= 0.0)
 					{
 						double current = block.GetSample(l);
 						block.SetSample(l, current + 1.0);
@@ -4907,7 +4907,7 @@ internal class FmeaFileTransfer
 		for (int j = 0; j < model.WireCount(); j++)
 		{
 			FmMode mode = model.GetWire(j);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
 				ModelData block = model.GetLayer(blockIndex);
@@ -4919,7 +4919,7 @@ internal class FmeaFileTransfer
 					{
 						block.Coefficient29 = 0.0;
 					}
-					block.Coefficient29 = block.Coefficient29 + mode.Apportionment;
+					block.Coefficient29 = block.Coefficient29 + mode.Maximum;
 				}
 			}
 		}
@@ -4967,7 +4967,7 @@ internal class FmeaFileTransfer
 			for (int m = 0; m < model.WireCount(); m++)
 			{
 				FmMode mode = model.GetWire(m);
-				if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.SeverityIndex == -1)
+				if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex == -1)
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, m, -1, -1);
 					result.Add(slot, false, Translator.Translate("Severity category not set for end effect"));
@@ -5007,7 +5007,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			if (mode.BlockIndex != -1 && mode.Effects.Count == 0)
+			if (mode.ItemIndex != -1 && mode.Items.Count == 0)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1);
 				result.Add(slot, false, Translator.Translate("No effects defined"));
@@ -5016,13 +5016,13 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
-			if (blockIndex == -1 && mode.Contributors.Count == 0)
+			int blockIndex = mode.ItemIndex;
+			if (blockIndex == -1 && mode.Selections.Count == 0)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1);
 				result.Add(slot, false, Translator.Translate("No contributors for end effect"));
 			}
-			else if (blockIndex != -1 && !model.GetLayer(blockIndex).IsEnabled && mode.Contributors.Count == 0)
+			else if (blockIndex != -1 && !model.GetLayer(blockIndex).IsEnabled && mode.Selections.Count == 0)
 			{
 				if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft || model.GetLayer(blockIndex).Width != 3)
 				{
@@ -5042,11 +5042,11 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			int blockIndex = mode.BlockIndex;
+			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
 				ModelData block = model.GetLayer(blockIndex);
-				if (block.IsEnabled && !mode.HasValidIsolation())
+				if (block.IsEnabled && !mode.HasValidRanges())
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1);
 					result.Add(slot, false, Translator.Translate("Invalid isolation parameters"));
@@ -5083,7 +5083,7 @@ internal class FmeaFileTransfer
 			for (int field = 0; field < 60; field++)
 			{
 				FieldDescriptor descriptor = FmeaFileTransfer.GetFieldDefinition(model, FaultTreeModel.ObjectType.FMMODE, level, field);
-				if (descriptor.IsMandatory && mode.Texts[field].Length == 0)
+				if (descriptor.IsMandatory && mode.Notes[field].Length == 0)
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1);
 					result.Add(slot, false, Translator.Translate("No data entered in text field") + " " + model.TagNames[field]);
@@ -5186,7 +5186,7 @@ internal class FmeaFileTransfer
 	{
 		if (mode.IsNotSafetyRelated)
 		{
-			mode.NonSafetyRate = mode.FailureRate;
+			mode.NonSafetyRate = mode.Offset;
 		}
 		else
 		{
@@ -5198,7 +5198,7 @@ internal class FmeaFileTransfer
 		}
 		else
 		{
-			mode.SafetyRelatedRate = mode.FailureRate;
+			mode.SafetyRelatedRate = mode.Offset;
 		}
 		mode.SafeFaultRate = mode.SafetyRelatedRate * mode.SafeFaultPercent * 0.01;
 		mode.NonSafeFaultRate = mode.SafetyRelatedRate * (1.0 - mode.SafeFaultPercent * 0.01);
@@ -5244,7 +5244,7 @@ internal class FmeaFileTransfer
 	/// </summary>
 	public static void FinaliseModeFractions(FmMode mode)
 	{
-		if (mode.NonSafetyRate == mode.FailureRate)
+		if (mode.NonSafetyRate == mode.Offset)
 		{
 			mode.IsNotSafetyRelated = true;
 		}
@@ -5374,14 +5374,14 @@ internal class FmeaFileTransfer
 	public static string GetRelativeName(FaultTreeModel model, FmMode mode)
 	{
 		string prefix = model.RootBlockName + ".";
-		string name = mode.Id;
-		if (mode.BlockIndex != -1)
+		string name = mode.Name;
+		if (mode.ItemIndex != -1)
 		{
-			prefix = model.GetLayer(mode.BlockIndex).Name + ".";
+			prefix = model.GetLayer(mode.ItemIndex).Name + ".";
 		}
-		if (prefix.Length < mode.Id.Length && ValueConverter.CompareIgnoreCase(mode.Id.Substring(0, prefix.Length), prefix) == 0)
+		if (prefix.Length < mode.Name.Length && ValueConverter.CompareIgnoreCase(mode.Name.Substring(0, prefix.Length), prefix) == 0)
 		{
-			name = mode.Id.Substring(prefix.Length);
+			name = mode.Name.Substring(prefix.Length);
 		}
 		return name;
 	}
@@ -5455,7 +5455,7 @@ internal class FmeaFileTransfer
 		int result;
 		if (model.SearchRanked && model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 		{
-			if (mode.BlockIndex == -1)
+			if (mode.ItemIndex == -1)
 			{
 				result = 1;
 			}
@@ -5463,7 +5463,7 @@ internal class FmeaFileTransfer
 			{
 				result = 4;
 			}
-			else if (mode.BlockIndex != -1 && model.GetLayer(mode.BlockIndex).IsVisible)
+			else if (mode.ItemIndex != -1 && model.GetLayer(mode.ItemIndex).IsVisible)
 			{
 				result = 3;
 			}
@@ -5472,13 +5472,13 @@ internal class FmeaFileTransfer
 				result = 2;
 			}
 		}
-		else if (mode.BlockIndex == -1)
+		else if (mode.ItemIndex == -1)
 		{
 			result = 0;
 		}
 		else
 		{
-			ModelData block = model.GetLayer(mode.BlockIndex);
+			ModelData block = model.GetLayer(mode.ItemIndex);
 			result = block.Width + 1;
 		}
 		return result;
@@ -5669,18 +5669,18 @@ internal class FmeaFileTransfer
 			if (modeIndex == -1 || modeIndex == i)
 			{
 				FmMode mode = model.GetWire(i);
-				mode.Contributors.Clear();
+				mode.Selections.Clear();
 			}
 		}
 		for (int j = 0; j < model.WireCount(); j++)
 		{
 			FmMode mode = model.GetWire(j);
-			for (int k = 0; k < mode.Effects.Count; k++)
+			for (int k = 0; k < mode.Items.Count; k++)
 			{
-				if (modeIndex == -1 || mode.Effects[k].Index == modeIndex)
+				if (modeIndex == -1 || mode.Items[k].Index == modeIndex)
 				{
-					FmMode effect = model.GetWire(mode.Effects[k].Index);
-					effect.Contributors.Add(j);
+					FmMode effect = model.GetWire(mode.Items[k].Index);
+					effect.Selections.Add(j);
 				}
 			}
 		}
@@ -5689,11 +5689,11 @@ internal class FmeaFileTransfer
 			if (modeIndex == -1 || modeIndex == l)
 			{
 				FmMode mode = model.GetWire(l);
-				for (int m = 0; m < mode.Contributors.Count - 1; m++)
+				for (int m = 0; m < mode.Selections.Count - 1; m++)
 				{
-					int firstIndex = mode.Contributors[m];
+					int firstIndex = mode.Selections[m];
 					FmMode first = model.GetWire(firstIndex);
-					int firstBlockIndex = first.BlockIndex;
+					int firstBlockIndex = first.ItemIndex;
 					int firstBlockOrder = 0;
 					if (firstBlockIndex != -1)
 					{
@@ -5701,11 +5701,11 @@ internal class FmeaFileTransfer
 						firstBlockOrder = firstBlock.Height;
 					}
 					int firstOrder = first.Order;
-					for (int n = m + 1; n < mode.Contributors.Count; n++)
+					for (int n = m + 1; n < mode.Selections.Count; n++)
 					{
-						int secondIndex = mode.Contributors[n];
+						int secondIndex = mode.Selections[n];
 						FmMode second = model.GetWire(secondIndex);
-						int secondBlockIndex = second.BlockIndex;
+						int secondBlockIndex = second.ItemIndex;
 						int secondBlockOrder = 0;
 						if (secondBlockIndex != -1)
 						{
@@ -5715,8 +5715,8 @@ internal class FmeaFileTransfer
 						int secondOrder = second.Order;
 						if (secondBlockOrder < firstBlockOrder || (secondBlockOrder == firstBlockOrder && secondOrder < firstOrder))
 						{
-							mode.Contributors[m] = secondIndex;
-							mode.Contributors[n] = firstIndex;
+							mode.Selections[m] = secondIndex;
+							mode.Selections[n] = firstIndex;
 							firstIndex = secondIndex;
 							firstBlockOrder = secondBlockOrder;
 							firstOrder = secondOrder;
@@ -5747,12 +5747,12 @@ internal class FmeaFileTransfer
 				mode = model.GetWire(i);
 			}
 			mode.Descendants.Clear();
-			for (int j = 0; j < mode.Effects.Count; j++)
+			for (int j = 0; j < mode.Items.Count; j++)
 			{
-				FmMode effect = model.GetWire(mode.Effects[j].Index);
-				for (int k = 0; k < effect.Effects.Count; k++)
+				FmMode effect = model.GetWire(mode.Items[j].Index);
+				for (int k = 0; k < effect.Items.Count; k++)
 				{
-					int index = effect.Effects[k].Index;
+					int index = effect.Items[k].Index;
 					int l;
 					for (l = 0; l < mode.Descendants.Count; l++)
 					{
@@ -5775,9 +5775,9 @@ internal class FmeaFileTransfer
 				for (int n = start; n < end; n++)
 				{
 					FmMode descendant = model.GetWire(mode.Descendants[n]);
-					for (int e = 0; e < descendant.Effects.Count; e++)
+					for (int e = 0; e < descendant.Items.Count; e++)
 					{
-						int index = descendant.Effects[e].Index;
+						int index = descendant.Items[e].Index;
 						int p;
 						for (p = 0; p < mode.Descendants.Count; p++)
 						{
@@ -5913,14 +5913,14 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			if (mode.BlockIndex == -1)
+			if (mode.ItemIndex == -1)
 			{
 				mode.Order = endEffectOrder;
 				endEffectOrder++;
 			}
 			else
 			{
-				ModelData block = model.GetLayer(mode.BlockIndex);
+				ModelData block = model.GetLayer(mode.ItemIndex);
 				mode.Order = block.Group;
 				block.Group = block.Group + 1;
 			}
@@ -6023,7 +6023,7 @@ internal class FmeaFileTransfer
 					for (modeIndex = 0; modeIndex < model.WireCount(); modeIndex++)
 					{
 						FmMode mode = model.GetWire(modeIndex);
-						if (mode.BlockIndex == blockIndex && string.Compare(mode.Description, item.Label, true, CultureInfo.CurrentCulture) == 0)
+						if (mode.ItemIndex == blockIndex && string.Compare(mode.Label, item.Label, true, CultureInfo.CurrentCulture) == 0)
 						{
 							break;
 						}
@@ -6033,9 +6033,9 @@ internal class FmeaFileTransfer
 						string name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex);
 						int newIndex = model.AddWire(name);
 						FmMode newMode = model.GetWire(newIndex);
-						newMode.BlockIndex = blockIndex;
-						newMode.Description = item.Label;
-						newMode.Apportionment = item.Value;
+						newMode.ItemIndex = blockIndex;
+						newMode.Label = item.Label;
+						newMode.Maximum = item.Value;
 					}
 				}
 				applied = true;
@@ -6057,7 +6057,7 @@ internal class FmeaFileTransfer
 					for (modeIndex = 0; modeIndex < model.WireCount(); modeIndex++)
 					{
 						FmMode mode = model.GetWire(modeIndex);
-						if (mode.BlockIndex == blockIndex && string.Compare(mode.Description, item.Label, true, CultureInfo.CurrentCulture) == 0)
+						if (mode.ItemIndex == blockIndex && string.Compare(mode.Label, item.Label, true, CultureInfo.CurrentCulture) == 0)
 						{
 							break;
 						}
@@ -6067,9 +6067,9 @@ internal class FmeaFileTransfer
 						string name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex);
 						int newIndex = model.AddWire(name);
 						FmMode newMode = model.GetWire(newIndex);
-						newMode.BlockIndex = blockIndex;
-						newMode.Description = item.Label;
-						newMode.Apportionment = item.Value;
+						newMode.ItemIndex = blockIndex;
+						newMode.Label = item.Label;
+						newMode.Maximum = item.Value;
 					}
 				}
 				applied = true;
@@ -6091,7 +6091,7 @@ internal class FmeaFileTransfer
 					for (modeIndex = 0; modeIndex < model.WireCount(); modeIndex++)
 					{
 						FmMode mode = model.GetWire(modeIndex);
-						if (mode.BlockIndex == blockIndex && string.Compare(mode.Description, item.Label, true, CultureInfo.CurrentCulture) == 0)
+						if (mode.ItemIndex == blockIndex && string.Compare(mode.Label, item.Label, true, CultureInfo.CurrentCulture) == 0)
 						{
 							break;
 						}
@@ -6101,9 +6101,9 @@ internal class FmeaFileTransfer
 						string name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex);
 						int newIndex = model.AddWire(name);
 						FmMode newMode = model.GetWire(newIndex);
-						newMode.BlockIndex = blockIndex;
-						newMode.Description = item.Label;
-						newMode.Apportionment = item.Value;
+						newMode.ItemIndex = blockIndex;
+						newMode.Label = item.Label;
+						newMode.Maximum = item.Value;
 					}
 				}
 				applied = true;
@@ -6364,9 +6364,9 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			if (mode.Marker == 1 && mode.Contributors.Count == 0 && mode.BlockIndex != -1)
+			if (mode.Marker == 1 && mode.Selections.Count == 0 && mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.BlockIndex);
+				ModelData block = model.GetLayer(mode.ItemIndex);
 				if (!block.IsEnabled)
 				{
 					slotList.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1));
@@ -6383,7 +6383,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			if (mode.Marker == 1 && mode.Effects.Count == 0 && mode.BlockIndex != -1)
+			if (mode.Marker == 1 && mode.Items.Count == 0 && mode.ItemIndex != -1)
 			{
 				slotList.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1));
 			}
@@ -6398,7 +6398,7 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < model.WireCount(); i++)
 		{
 			FmMode mode = model.GetWire(i);
-			if (mode.BlockIndex == -1 && mode.Contributors.Count == 0)
+			if (mode.ItemIndex == -1 && mode.Selections.Count == 0)
 			{
 				slotList.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1));
 			}
@@ -6413,13 +6413,13 @@ internal class FmeaFileTransfer
 	public static bool IsEndEffect(FaultTreeModel model, FmMode mode)
 	{
 		bool result = false;
-		if (mode.BlockIndex == -1)
+		if (mode.ItemIndex == -1)
 		{
 			result = true;
 		}
-		if (model.DisplayCentered && mode.BlockIndex != -1)
+		if (model.DisplayCentered && mode.ItemIndex != -1)
 		{
-			ModelData block = model.GetLayer(mode.BlockIndex);
+			ModelData block = model.GetLayer(mode.ItemIndex);
 			if (block.IsLocked && block.Index == -1)
 			{
 				result = true;

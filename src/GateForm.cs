@@ -1077,11 +1077,11 @@ internal class GateForm : Form
 			extendLabel.Checked = gate.IsShared;
 			retainResults.Checked = gate.IsRepairable;
 			includeInPartial.Checked = gate.IsInverted;
-			labelLeftMargin.Text = gate.TextFormat.LeftMargin.ToString();
-			labelRightMargin.Text = gate.TextFormat.RightMargin.ToString();
-			labelWidth.Text = gate.TextFormat.Width.ToString();
-			labelHeight.Text = gate.TextFormat.Height.ToString();
-			text.Text = gate.TextFormat.Text;
+			labelLeftMargin.Text = gate.TextFormat.OffsetX.ToString();
+			labelRightMargin.Text = gate.TextFormat.OffsetY.ToString();
+			labelWidth.Text = gate.TextFormat.BoxWidth.ToString();
+			labelHeight.Text = gate.TextFormat.BoxHeight.ToString();
+			text.Text = gate.TextFormat.FontFamily;
 			// Exactly one radio button ends up checked for Near, Center or Far. Any other
 			// alignment leaves all three cleared, and ok_Click then keeps the gate's existing
 			// alignment.
@@ -1109,7 +1109,7 @@ internal class GateForm : Form
 			{
 				right.Checked = false;
 			}
-			border.Checked = gate.TextFormat.BorderEnabled;
+			border.Checked = gate.TextFormat.IsVisible;
 		}
 		if (section == 0 || section == 2)
 		{
@@ -1335,10 +1335,10 @@ internal class GateForm : Form
 		if (section == 0 || section == 23)
 		{
 			Font font5;
-			if (gate.TextFormat.FontName.Length > 0)
+			if (gate.TextFormat.Format.Length > 0)
 			{
-				font5 = new Font(gate.TextFormat.FontName, gate.TextFormat.FontSize, (FontStyle)gate.TextFormat.FontStyle);
-				text.ForeColor = ValueConverter.ColorFromArgb(gate.TextFormat.FontColor);
+				font5 = new Font(gate.TextFormat.Format, gate.TextFormat.FontSize, (FontStyle)gate.TextFormat.FontStyle);
+				text.ForeColor = ValueConverter.ColorFromArgb(gate.TextFormat.ArgbColor);
 			}
 			else
 			{
@@ -1350,13 +1350,13 @@ internal class GateForm : Form
 		if (section == 0 || section == 24)
 		{
 			// A value of -1 here also means "use the model default".
-			if (gate.TextFormat.BackgroundColor == -1)
+			if (gate.TextFormat.Index == -1)
 			{
 				labelBackgroundColor.BackColor = ValueConverter.ColorFromArgb(model.VisibleCount);
 			}
 			else
 			{
-				labelBackgroundColor.BackColor = ValueConverter.ColorFromArgb(gate.TextFormat.BackgroundColor);
+				labelBackgroundColor.BackColor = ValueConverter.ColorFromArgb(gate.TextFormat.Index);
 			}
 		}
 	}
@@ -1385,11 +1385,11 @@ internal class GateForm : Form
 		gate.IsInverted = includeInPartial.Checked;
 		gate.IsRepairable = retainResults.Checked;
 		gate.Percentage = ValueConverter.ParseDouble(rrfRequirement.Text);
-		gate.TextFormat.LeftMargin = ValueConverter.ParseDouble(labelLeftMargin.Text);
-		gate.TextFormat.RightMargin = ValueConverter.ParseDouble(labelRightMargin.Text);
-		gate.TextFormat.Width = ValueConverter.ParseDouble(labelWidth.Text);
-		gate.TextFormat.Height = ValueConverter.ParseDouble(labelHeight.Text);
-		gate.TextFormat.Text = text.Text.Trim();
+		gate.TextFormat.OffsetX = ValueConverter.ParseDouble(labelLeftMargin.Text);
+		gate.TextFormat.OffsetY = ValueConverter.ParseDouble(labelRightMargin.Text);
+		gate.TextFormat.BoxWidth = ValueConverter.ParseDouble(labelWidth.Text);
+		gate.TextFormat.BoxHeight = ValueConverter.ParseDouble(labelHeight.Text);
+		gate.TextFormat.FontFamily = text.Text.Trim();
 		if (left.Checked)
 		{
 			gate.TextFormat.Alignment = StringAlignment.Near;
@@ -1402,7 +1402,7 @@ internal class GateForm : Form
 		{
 			gate.TextFormat.Alignment = StringAlignment.Far;
 		}
-		gate.TextFormat.BorderEnabled = border.Checked;
+		gate.TextFormat.IsVisible = border.Checked;
 		gate.Caption = hyperlink.Text.Trim();
 		string error = DiagramRenderer.ValidateGate(gate);
 		if (error.Length > 0)
@@ -1644,10 +1644,10 @@ internal class GateForm : Form
 	{
 		Font font;
 		Color color;
-		if (gate.TextFormat.FontName.Length > 0)
+		if (gate.TextFormat.Format.Length > 0)
 		{
-			font = new Font(gate.TextFormat.FontName, gate.TextFormat.FontSize, (FontStyle)gate.TextFormat.FontStyle);
-			color = ValueConverter.ColorFromArgb(gate.TextFormat.FontColor);
+			font = new Font(gate.TextFormat.Format, gate.TextFormat.FontSize, (FontStyle)gate.TextFormat.FontStyle);
+			color = ValueConverter.ColorFromArgb(gate.TextFormat.ArgbColor);
 		}
 		else
 		{
@@ -1660,17 +1660,17 @@ internal class GateForm : Form
 		fontDialog.ShowColor = true;
 		if (fontDialog.ShowDialog(this) == DialogResult.OK)
 		{
-			gate.TextFormat.FontName = fontDialog.Font.Name;
+			gate.TextFormat.Format = fontDialog.Font.Name;
 			gate.TextFormat.FontSize = fontDialog.Font.Size;
 			gate.TextFormat.FontStyle = (int)fontDialog.Font.Style;
-			gate.TextFormat.FontColor = fontDialog.Color.ToArgb();
+			gate.TextFormat.ArgbColor = fontDialog.Color.ToArgb();
 			RefreshControls(23);
 		}
 	}
 
 	private void setFontToDefault_Click(object sender, EventArgs e)
 	{
-		gate.TextFormat.FontName = "";
+		gate.TextFormat.Format = "";
 		RefreshControls(23);
 	}
 
@@ -1678,11 +1678,11 @@ internal class GateForm : Form
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
 		ColorDialog colorDialog = new ColorDialog();
-		colorDialog.Color = ValueConverter.ColorFromArgb(gate.TextFormat.BackgroundColor);
+		colorDialog.Color = ValueConverter.ColorFromArgb(gate.TextFormat.Index);
 		colorDialog.CustomColors = project.Indices;
 		if (colorDialog.ShowDialog() == DialogResult.OK)
 		{
-			gate.TextFormat.BackgroundColor = ValueConverter.ColorToArgbOrDefault(colorDialog.Color, true);
+			gate.TextFormat.Index = ValueConverter.ColorToArgbOrDefault(colorDialog.Color, true);
 			for (int i = 0; i < 16; i++)
 			{
 				project.Indices[i] = colorDialog.CustomColors[i];
@@ -1693,7 +1693,7 @@ internal class GateForm : Form
 
 	private void defaultBackgroundColor_Click(object sender, EventArgs e)
 	{
-		gate.TextFormat.BackgroundColor = -1;
+		gate.TextFormat.Index = -1;
 		RefreshControls(24);
 	}
 }

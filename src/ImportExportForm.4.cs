@@ -89,7 +89,7 @@ internal partial class ImportExportForm : Form
         }
     }
 
-    private void button_0_Click(object sender, EventArgs e)
+    private void ok_Click(object sender, EventArgs e)
     {
         if (template.importExportMode == ImportExportTemplate.ImportExportMode.IMPORT)
         {

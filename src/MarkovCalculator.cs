@@ -163,7 +163,7 @@ internal class MarkovCalculator
 							MarkovModel calculatedModel = project.GetMarkovModel(MarkovCalculator.selectedModelIndex);
 							MarkovModel modelCopy = new MarkovModel("");
 							modelCopy.CopyFrom(calculatedModel);
-							MarkovModelForm markovModelForm = new MarkovModelForm(project, project.BlockCount, modelCopy, MarkovModelForm.MarkovFormMode.ShowResults);
+							MarkovModelForm markovModelForm = new MarkovModelForm(project, project.BlockCount, modelCopy, MarkovModelForm.MarkovFormMode.Results);
 							markovModelForm.ShowDialog();
 							return;
 						}

@@ -87,12 +87,12 @@ internal class MarkovTransitionForm : Form
     {
         bool isDiscrete = false;
 
-        // A transition counts as discrete when its start state has ShowGrid set. An out-of-range
+        // A transition counts as discrete when its phase is discrete (ShowGrid set). An out-of-range
         // start index is treated as not discrete.
-        if ((this.markovModel != null) && (this.transition.StartIndex > -1) && (this.transition.StartIndex < this.markovModel.GetStateCount()))
+        if ((this.markovModel != null) && (this.transition.StartIndex > -1) && (this.transition.StartIndex < this.markovModel.PhaseCount()))
         {
             ViewSettings state;
-            state = this.markovModel.GetState(this.transition.StartIndex);
+            state = this.markovModel.GetPhase(this.transition.StartIndex);
             if (state.ShowGrid)
             {
                 isDiscrete = true;

@@ -543,13 +543,13 @@ internal class PDTaskForm : Form
 		{
 			this.elementCombo.BeginUpdate();
 			this.elementCombo.Items.Clear();
-			for (int i = 0; i < PdTask.GetComponentTypeCount(); i++)
+			for (int i = 0; i < PdTask.GetPhaseCount(); i++)
 			{
-				this.elementCombo.Items.Add(PdTask.GetComponentTypeName((PdTask.ComponentType)i));
+				this.elementCombo.Items.Add(PdTask.GetPhaseLabel((PdTask.ComponentType)i));
 			}
 			// The task's Element value is used directly as the list index, so the items must be
 			// added in enum order and this combo must stay unsorted.
-			this.elementCombo.SelectedIndex = (int)this.task.Element;
+			this.elementCombo.SelectedIndex = (int)this.task.Phase;
 			this.elementCombo.EndUpdate();
 		}
 		if (section == 0 || section == 5)
@@ -609,7 +609,7 @@ internal class PDTaskForm : Form
 		}
 		// DialogResult is set only when Validate passes, so a task that fails validation leaves
 		// the dialog open.
-		if (this.task.Validate())
+		if (this.task.IsValid())
 		{
 			base.DialogResult = DialogResult.OK;
 		}
@@ -622,7 +622,7 @@ internal class PDTaskForm : Form
 		}
 		if (this.elementCombo.SelectedIndex >= 0)
 		{
-			this.task.Element = (PdTask.ComponentType)this.elementCombo.SelectedIndex;
+			this.task.Phase = (PdTask.ComponentType)this.elementCombo.SelectedIndex;
 		}
 	}
 	private void parent_SelectedIndexChanged(object sender, EventArgs e)

@@ -852,9 +852,9 @@ internal class PartsLibrary
                 {
                     int modeIndex = PartsLibrary.CurrentProject.AddWire(PartsLibrary.CurrentProject.GetObjectCode(FaultTreeModel.ObjectType.FMMODE));
                     FmMode mode = PartsLibrary.CurrentProject.GetWire(modeIndex);
-                    mode.Apportionment = PartsLibrary.PartsList[partIndex].Entries[i].Value;
-                    mode.Description = PartsLibrary.PartsList[partIndex].Entries[i].Key;
-                    mode.BlockIndex = blockIndex;
+                    mode.Maximum = PartsLibrary.PartsList[partIndex].Entries[i].Value;
+                    mode.Label = PartsLibrary.PartsList[partIndex].Entries[i].Key;
+                    mode.ItemIndex = blockIndex;
                 }
             }
             else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD || ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree || ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Event_Tree)
@@ -876,17 +876,17 @@ internal class PartsLibrary
                     failureModel.Settings.Mttr = PartsLibrary.PartsList[partIndex].Beta;
                     if (PartsLibrary.PartsList[partIndex].Beta > 0.0)
                     {
-                        failureModel.Settings.ModelKind = ReliabilityModel.ModelType.RateMttr;
+                        failureModel.Settings.Kind = ReliabilityModel.ModelType.RateMttr;
                     }
                     else
                     {
-                        failureModel.Settings.ModelKind = ReliabilityModel.ModelType.Rate;
+                        failureModel.Settings.Kind = ReliabilityModel.ModelType.Rate;
                     }
                 }
                 else if (PartsLibrary.PartsList[partIndex].DataFlag == Part2.FailureDataFlag.Probability)
                 {
                     failureModel.Settings.Unavailability = PartsLibrary.PartsList[partIndex].Eta;
-                    failureModel.Settings.ModelKind = ReliabilityModel.ModelType.Fixed;
+                    failureModel.Settings.Kind = ReliabilityModel.ModelType.Fixed;
                 }
                 if (StartupManager.GetCurrentProject().SyncHeadless)
                 {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Procedure task record. All of its fields are public and are set directly by callers.
 /// </summary>
-internal class PdTask // PDTask
+internal partial class PdTask // PDTask
 {
     public string Name;
     public string Code;

@@ -73,8 +73,8 @@ internal partial class FaultTreeModel
                 }
                 else
                 {
-                    ProjectFile.CatalogKind kind = ProjectFile.GetCatalogKind(item.Footer);
-                    if (ProjectFile.Load(external, item.Footer, kind, false, null) == false)
+                    ProjectFile.CatalogKind kind = ProjectFile.GetAccessMode(item.Footer);
+                    if (ProjectFile.LoadProject(external, item.Footer, kind, false, null) == false)
                     {
                         continue;
                     }
@@ -159,8 +159,8 @@ internal partial class FaultTreeModel
                 }
                 else
                 {
-                    ProjectFile.CatalogKind kind = ProjectFile.GetCatalogKind(item.Notes);
-                    if (ProjectFile.Load(external, item.Notes, kind, false, null) == false)
+                    ProjectFile.CatalogKind kind = ProjectFile.GetAccessMode(item.Notes);
+                    if (ProjectFile.LoadProject(external, item.Notes, kind, false, null) == false)
                     {
                         continue;
                     }
@@ -698,7 +698,7 @@ internal partial class FaultTreeModel
                             int modelIndex = this.AddFailureModel(modelName);
                             modelNames.Register(modelName, modelIndex);
                             RuleGroup model = this.GetFailureModel(modelIndex);
-                            primaryEvent.LinkType = AnalysisState.LinkKind.FailureModel;
+                            primaryEvent.LinkMode = AnalysisState.LinkKind.FailureModel;
                             primaryEvent.ParentIndex = modelIndex;
                             model.IsUnconditional = false;
                             model.Comment = child.Description;

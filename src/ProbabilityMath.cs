@@ -24,7 +24,7 @@ internal class ProbabilityMath
 			RuleGroup group = model.GetFailureModel(i);
 			if (group.SourceIndex != -1)
 			{
-				group.Settings.UpdateFrom(model.GetWeibullSet(group.SourceIndex));
+				group.Settings.LoadWeibullParameters(model.GetWeibullSet(group.SourceIndex));
 			}
 		}
 	}

@@ -19,11 +19,11 @@ internal class ProjectDataManager
 
     public static void Initialize()
     {
-        // The table array is sized to the number of values in the kind enum. Each table is stored
+        // The table array is sized to the number of table kinds. Each table is stored
         // at the slot whose index equals its kind's numeric value. That value must therefore be
         // below the number of kinds, and each kind may be stored only once. Any slot left
         // unassigned stays null, and every lookup below would then throw on it.
-        ProjectDataManager.tableCount = Enum.GetValues(typeof(TableDefinition.TableKind)).Length;
+        ProjectDataManager.tableCount = (int)TableDefinition.TableKind.const_128 + 1;
         ProjectDataManager.tableDefinitions = new TableDefinition[ProjectDataManager.tableCount];
 
         // Registration order does not matter, because each table is placed by its kind value.
@@ -779,9 +779,9 @@ internal class ProjectDataManager
     public static bool ValidateRecommendation(FmMode mode)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddWire(mode.string_0);
+        int index = model.AddWire(mode.Name);
         FmMode copy = model.GetWire(index);
-        copy.method_0(mode);
+        copy.CopyFrom(mode);
         return ValidateTableData(model, TableDefinition.TableKind.const_28);
     }
     public static bool ValidateFmeaPort(ItemGroup group)
@@ -839,17 +839,17 @@ internal class ProjectDataManager
     public static bool ValidateBudget(PdTask task)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddPdTask(task.string_0);
+        int index = model.AddPdTask(task.Name);
         PdTask copy = model.GetPdTask(index);
-        copy.method_0(task);
+        copy.CopyFrom(task);
         return ValidateTableData(model, TableDefinition.TableKind.const_22);
     }
     public static bool ValidateLabel(PdUserDefault userDefault)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddPdUserDefault(userDefault.string_0);
+        int index = model.AddPdUserDefault(userDefault.Name);
         PdUserDefault copy = model.GetPdUserDefault(index);
-        copy.method_0(userDefault);
+        copy.CopyFrom(userDefault);
         return ValidateTableData(model, TableDefinition.TableKind.const_23);
     }
 
@@ -1152,9 +1152,9 @@ internal class ProjectDataManager
     public static bool ValidateTolerance(SsaEffectType effectType)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddSignal(effectType.string_0);
+        int index = model.AddSignal(effectType.Name);
         SsaEffectType copy = model.GetSignal(index);
-        copy.method_0(effectType);
+        copy.CopyFrom(effectType);
         return ValidateTableData(model, TableDefinition.TableKind.const_111);
     }
     public static bool ValidateObservation(ScalarItem item)

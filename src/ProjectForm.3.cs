@@ -1377,27 +1377,27 @@ internal partial class ProjectForm : Form
                 // The stored environment is matched to an index one value at a time. A value
                 // outside these six leaves the box with no selection (index -1), because
                 // Items.Clear has already dropped any earlier selection.
-                if (this.data.PdBellcoreEnvironments[i] == CodeRegistry.DurationKind.BelEnvironment1)
+                if (this.data.DurationKinds[i] == CodeRegistry.DurationKind.BelEnvironment1)
                 {
                     comboBox.SelectedIndex = 0;
                 }
-                else if (this.data.PdBellcoreEnvironments[i] == CodeRegistry.DurationKind.BelEnvironment2)
+                else if (this.data.DurationKinds[i] == CodeRegistry.DurationKind.BelEnvironment2)
                 {
                     comboBox.SelectedIndex = 1;
                 }
-                else if (this.data.PdBellcoreEnvironments[i] == CodeRegistry.DurationKind.BelEnvironment3)
+                else if (this.data.DurationKinds[i] == CodeRegistry.DurationKind.BelEnvironment3)
                 {
                     comboBox.SelectedIndex = 2;
                 }
-                else if (this.data.PdBellcoreEnvironments[i] == CodeRegistry.DurationKind.BelEnvironment4)
+                else if (this.data.DurationKinds[i] == CodeRegistry.DurationKind.BelEnvironment4)
                 {
                     comboBox.SelectedIndex = 3;
                 }
-                else if (this.data.PdBellcoreEnvironments[i] == CodeRegistry.DurationKind.BelEnvironment5)
+                else if (this.data.DurationKinds[i] == CodeRegistry.DurationKind.BelEnvironment5)
                 {
                     comboBox.SelectedIndex = 4;
                 }
-                else if (this.data.PdBellcoreEnvironments[i] == CodeRegistry.DurationKind.BelEnvironment6)
+                else if (this.data.DurationKinds[i] == CodeRegistry.DurationKind.BelEnvironment6)
                 {
                     comboBox.SelectedIndex = 5;
                 }
@@ -2351,90 +2351,90 @@ internal partial class ProjectForm : Form
                     // label already numbers the row.
                     if (group != 1)
                     {
-                        row.Caption = new Label();
+                        row.Label = new Label();
                         if (group == 0)
                         {
-                            this.fmHeadersSystemTab.Controls.Add(row.Caption);
+                            this.fmHeadersSystemTab.Controls.Add(row.Label);
                         }
                         else if (group == 2)
                         {
-                            this.fmHeadersBlockTab.Controls.Add(row.Caption);
+                            this.fmHeadersBlockTab.Controls.Add(row.Label);
                         }
                         else if (group == 3)
                         {
-                            this.fmHeadersModeTab.Controls.Add(row.Caption);
+                            this.fmHeadersModeTab.Controls.Add(row.Label);
                         }
                         int number = index + 1;
                         if (group == 0)
                         {
-                            row.Caption.Name = "HSysLabel" + index.ToString();
+                            row.Label.Name = "HSysLabel" + index.ToString();
                         }
                         else if (group == 2)
                         {
-                            row.Caption.Name = "HBlkLabel" + index.ToString();
+                            row.Label.Name = "HBlkLabel" + index.ToString();
                         }
                         else if (group == 3)
                         {
-                            row.Caption.Name = "HModLabel" + index.ToString();
+                            row.Label.Name = "HModLabel" + index.ToString();
                         }
-                        row.Caption.AutoSize = true;
+                        row.Label.AutoSize = true;
                         // The labels take tab indices from 500 up so they stay after every input
                         // box in tab order.
-                        row.Caption.TabIndex = 500 + index;
-                        row.Caption.Location = new System.Drawing.Point(left - 2, top + 3);
-                        row.Caption.Text = number.ToString() + ":";
+                        row.Label.TabIndex = 500 + index;
+                        row.Label.Location = new System.Drawing.Point(left - 2, top + 3);
+                        row.Label.Text = number.ToString() + ":";
                     }
-                    row.Input = new System.Windows.Forms.TextBox();
+                    row.TextBox = new System.Windows.Forms.TextBox();
                     if (group == 0)
                     {
-                        this.fmHeadersSystemTab.Controls.Add(row.Input);
+                        this.fmHeadersSystemTab.Controls.Add(row.TextBox);
                     }
                     else if (group == 1)
                     {
-                        this.fmHeadersSystemTab.Controls.Add(row.Input);
+                        this.fmHeadersSystemTab.Controls.Add(row.TextBox);
                     }
                     else if (group == 2)
                     {
-                        this.fmHeadersBlockTab.Controls.Add(row.Input);
+                        this.fmHeadersBlockTab.Controls.Add(row.TextBox);
                     }
                     else if (group == 3)
                     {
-                        this.fmHeadersModeTab.Controls.Add(row.Input);
+                        this.fmHeadersModeTab.Controls.Add(row.TextBox);
                     }
-                    row.Input.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
-                    row.Input.Location = new System.Drawing.Point(left + 20, top);
+                    row.TextBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
+                    row.TextBox.Location = new System.Drawing.Point(left + 20, top);
                     if (group == 0)
                     {
-                        row.Input.Name = "HSysText" + index.ToString();
+                        row.TextBox.Name = "HSysText" + index.ToString();
                     }
                     else if (group == 1)
                     {
-                        row.Input.Name = "HSysDatText" + index.ToString();
+                        row.TextBox.Name = "HSysDatText" + index.ToString();
                     }
                     else if (group == 2)
                     {
-                        row.Input.Name = "HBlkText" + index.ToString();
+                        row.TextBox.Name = "HBlkText" + index.ToString();
                     }
                     else if (group == 3)
                     {
-                        row.Input.Name = "HModText" + index.ToString();
+                        row.TextBox.Name = "HModText" + index.ToString();
                     }
-                    row.Input.Size = new System.Drawing.Size(width, 13);
+                    row.TextBox.Size = new System.Drawing.Size(width, 13);
                     // The inputs take tab indices 1 to 60, and group 1 takes 61 to 120. Tabbing
                     // therefore runs down the whole caption column before moving into the data
                     // column.
                     if (group != 1)
                     {
-                        row.Input.TabIndex = 1 + index;
+                        row.TextBox.TabIndex = 1 + index;
                     }
                     else
                     {
-                        row.Input.TabIndex = 61 + index;
+                        row.TextBox.TabIndex = 61 + index;
                     }
                     // Tag holds the row index within its group and is the same for both columns of
                     // one row.
-                    row.Input.Tag = index;
-                    row.Input.MaxLength = ProjectDataManager.RowLimit;
+                    row.TextBox.Tag = index;
+                    row.TextBox.MaxLength = ProjectDataManager.RowLimit;
                 }
             }
         }
@@ -2448,19 +2448,19 @@ internal partial class ProjectForm : Form
                 {
                     if (group == 0)
                     {
-                        this.FirstItems[index].Input.Text = this.data.FmSystemHeaders[index];
+                        this.FirstItems[index].TextBox.Text = this.data.PackageNames[index];
                     }
                     else if (group == 1)
                     {
-                        this.FirstItems[index + 60].Input.Text = this.data.FmSystemDataHeaders[index];
+                        this.FirstItems[index + 60].TextBox.Text = this.data.SearchTerms[index];
                     }
                     else if (group == 2)
                     {
-                        this.SecondItems[index].Input.Text = this.data.FmBlockHeaders[index];
+                        this.SecondItems[index].TextBox.Text = this.data.PackagePaths[index];
                     }
                     else if (group == 3)
                     {
-                        this.Entries[index].Input.Text = this.data.FmModeHeaders[index];
+                        this.Entries[index].TextBox.Text = this.data.TagNames[index];
                     }
                 }
             }
@@ -2884,43 +2884,43 @@ internal partial class ProjectForm : Form
                     {
                         this.FifthItems.Add(row);
                     }
-                    row.Caption = new Label();
+                    row.Label = new Label();
                     if (group == 0)
                     {
-                        this.ssaHeadersFunctionTab.Controls.Add(row.Caption);
+                        this.ssaHeadersFunctionTab.Controls.Add(row.Label);
                     }
                     int number = index + 1;
                     if (group == 0)
                     {
-                        row.Caption.Name = "HFunLabel" + index.ToString();
+                        row.Label.Name = "HFunLabel" + index.ToString();
                     }
-                    row.Caption.AutoSize = true;
-                    row.Caption.TabIndex = 500 + index;
-                    row.Caption.Location = new System.Drawing.Point(left - 2, top + 3);
-                    row.Caption.Text = number.ToString() + ":";
-                    row.Input = new System.Windows.Forms.TextBox();
+                    row.Label.AutoSize = true;
+                    row.Label.TabIndex = 500 + index;
+                    row.Label.Location = new System.Drawing.Point(left - 2, top + 3);
+                    row.Label.Text = number.ToString() + ":";
+                    row.TextBox = new System.Windows.Forms.TextBox();
                     if (group == 0)
                     {
-                        this.ssaHeadersFunctionTab.Controls.Add(row.Input);
+                        this.ssaHeadersFunctionTab.Controls.Add(row.TextBox);
                     }
-                    row.Input.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
-                    row.Input.Location = new System.Drawing.Point(left + 20, top);
+                    row.TextBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
+                    row.TextBox.Location = new System.Drawing.Point(left + 20, top);
                     if (group == 0)
                     {
-                        row.Input.Name = "HFunText" + index.ToString();
+                        row.TextBox.Name = "HFunText" + index.ToString();
                     }
-                    row.Input.Size = new System.Drawing.Size(width, 13);
+                    row.TextBox.Size = new System.Drawing.Size(width, 13);
                     // The group here is always 0, so every input gets tab index 1 + index.
                     if (group != 1)
                     {
-                        row.Input.TabIndex = 1 + index;
+                        row.TextBox.TabIndex = 1 + index;
                     }
                     else
                     {
-                        row.Input.TabIndex = 61 + index;
+                        row.TextBox.TabIndex = 61 + index;
                     }
-                    row.Input.Tag = index;
-                    row.Input.MaxLength = ProjectDataManager.RowLimit;
+                    row.TextBox.Tag = index;
+                    row.TextBox.MaxLength = ProjectDataManager.RowLimit;
                 }
 
             }
@@ -2935,7 +2935,7 @@ internal partial class ProjectForm : Form
                 {
                     if (group == 0)
                     {
-                        this.FifthItems[index].Input.Text = this.data.SsaFunctionHeaders[index];
+                        this.FifthItems[index].TextBox.Text = this.data.TagValues[index];
                     }
 
                 }
@@ -2956,42 +2956,42 @@ internal partial class ProjectForm : Form
                     {
                         this.FourthItems.Add(row);
                     }
-                    row.Caption = new Label();
+                    row.Label = new Label();
                     if (group == 0)
                     {
-                        this.ssaHeadersFailureTab.Controls.Add(row.Caption);
+                        this.ssaHeadersFailureTab.Controls.Add(row.Label);
                     }
                     int number = index + 1;
                     if (group == 0)
                     {
-                        row.Caption.Name = "HFailLabel" + index.ToString();
+                        row.Label.Name = "HFailLabel" + index.ToString();
                     }
-                    row.Caption.AutoSize = true;
-                    row.Caption.TabIndex = 500 + index;
-                    row.Caption.Location = new System.Drawing.Point(left - 2, top + 3);
-                    row.Caption.Text = number.ToString() + ":";
-                    row.Input = new System.Windows.Forms.TextBox();
+                    row.Label.AutoSize = true;
+                    row.Label.TabIndex = 500 + index;
+                    row.Label.Location = new System.Drawing.Point(left - 2, top + 3);
+                    row.Label.Text = number.ToString() + ":";
+                    row.TextBox = new System.Windows.Forms.TextBox();
                     if (group == 0)
                     {
-                        this.ssaHeadersFailureTab.Controls.Add(row.Input);
+                        this.ssaHeadersFailureTab.Controls.Add(row.TextBox);
                     }
-                    row.Input.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
-                    row.Input.Location = new System.Drawing.Point(left + 20, top);
+                    row.TextBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
+                    row.TextBox.Location = new System.Drawing.Point(left + 20, top);
                     if (group == 0)
                     {
-                        row.Input.Name = "HFailText" + index.ToString();
+                        row.TextBox.Name = "HFailText" + index.ToString();
                     }
-                    row.Input.Size = new System.Drawing.Size(width, 13);
+                    row.TextBox.Size = new System.Drawing.Size(width, 13);
                     if (group != 1)
                     {
-                        row.Input.TabIndex = 1 + index;
+                        row.TextBox.TabIndex = 1 + index;
                     }
                     else
                     {
-                        row.Input.TabIndex = 61 + index;
+                        row.TextBox.TabIndex = 61 + index;
                     }
-                    row.Input.Tag = index;
-                    row.Input.MaxLength = ProjectDataManager.RowLimit;
+                    row.TextBox.Tag = index;
+                    row.TextBox.MaxLength = ProjectDataManager.RowLimit;
                 }
             }
         }
@@ -3005,7 +3005,7 @@ internal partial class ProjectForm : Form
                 {
                     if (group == 0)
                     {
-                        this.FourthItems[index].Input.Text = this.data.SsaFailureHeaders[index];
+                        this.FourthItems[index].TextBox.Text = this.data.AliasList[index];
                     }
                 }
             }
@@ -3187,7 +3187,7 @@ internal partial class ProjectForm : Form
                 }
                 this.fidesPhasesGrid.Columns.Add(dataGridViewColumn);
             }
-            int rowCount = this.data.FidesPhases.Count;
+            int rowCount = this.data.ComponentRecords.Count;
             // The rows are built in an array and added with a single AddRange so the grid is not
             // laid out once per row.
             DataGridViewRow[] array = new DataGridViewRow[rowCount];
@@ -3282,7 +3282,7 @@ internal partial class ProjectForm : Form
             // cell's value is a label string, so it has to match one of the items added above.
             for (int rowIndex = 0; rowIndex < rowCount; rowIndex++)
             {
-                RiskAssessment phase = this.data.FidesPhases[rowIndex];
+                RiskAssessment phase = this.data.ComponentRecords[rowIndex];
                 array[rowIndex].Tag = rowIndex;
                 array[rowIndex].Cells[0].Value = phase.Label;
                 array[rowIndex].Cells[1].Value = phase.IsActive;
@@ -3296,18 +3296,18 @@ internal partial class ProjectForm : Form
                 array[rowIndex].Cells[7].Value = ValueConverter.FormatNumber(phase.Factor6);
                 array[rowIndex].Cells[8].Value = ValueConverter.FormatNumber(phase.Factor7);
                 array[rowIndex].Cells[9].Value = ValueConverter.FormatNumber(phase.Factor8);
-                array[rowIndex].Cells[10].Value = RiskAssessment.GetPriorityLabel(phase.SalinePollution);
-                array[rowIndex].Cells[11].Value = RiskAssessment.GetSeverityLabel(phase.EnvironmentalPollution);
-                array[rowIndex].Cells[12].Value = RiskAssessment.GetLikelihoodLabel(phase.ApplicationPollution);
-                array[rowIndex].Cells[13].Value = RiskAssessment.GetContainmentLabel(phase.ProtectionLevel);
-                array[rowIndex].Cells[14].Value = RiskAssessment.GetOutlookLabel(phase.UserType);
-                array[rowIndex].Cells[15].Value = RiskAssessment.GetOutlookLabel(phase.UserQualification);
-                array[rowIndex].Cells[16].Value = RiskAssessment.GetAggressionLabel(phase.SystemMobility);
-                array[rowIndex].Cells[17].Value = RiskAssessment.GetAggressionLabel(phase.ProductManipulation);
-                array[rowIndex].Cells[18].Value = RiskAssessment.GetAggressionLabel(phase.NetworkType);
-                array[rowIndex].Cells[19].Value = RiskAssessment.GetAggressionLabel(phase.HumanExposure);
-                array[rowIndex].Cells[20].Value = RiskAssessment.GetAggressionLabel(phase.MachineExposure);
-                array[rowIndex].Cells[21].Value = RiskAssessment.GetAggressionLabel(phase.WeatherExposure);
+                array[rowIndex].Cells[10].Value = RiskAssessment.GetPriorityLabel(phase.PriorityLevel);
+                array[rowIndex].Cells[11].Value = RiskAssessment.GetSeverityLabel(phase.SeverityLevel);
+                array[rowIndex].Cells[12].Value = RiskAssessment.GetLikelihoodLabel(phase.LikelihoodLevel);
+                array[rowIndex].Cells[13].Value = RiskAssessment.GetContainmentLabel(phase.ContainmentLevel);
+                array[rowIndex].Cells[14].Value = RiskAssessment.GetOutlookLabel(phase.Outlook1);
+                array[rowIndex].Cells[15].Value = RiskAssessment.GetOutlookLabel(phase.Outlook2);
+                array[rowIndex].Cells[16].Value = RiskAssessment.GetAggressionLabel(phase.Aggression1);
+                array[rowIndex].Cells[17].Value = RiskAssessment.GetAggressionLabel(phase.Aggression2);
+                array[rowIndex].Cells[18].Value = RiskAssessment.GetAggressionLabel(phase.Aggression3);
+                array[rowIndex].Cells[19].Value = RiskAssessment.GetAggressionLabel(phase.Aggression4);
+                array[rowIndex].Cells[20].Value = RiskAssessment.GetAggressionLabel(phase.Aggression5);
+                array[rowIndex].Cells[21].Value = RiskAssessment.GetAggressionLabel(phase.Aggression6);
             }
             this.fidesPhasesGrid.Rows.AddRange(array);
             this.cellEditingEnabled = true;

@@ -896,7 +896,7 @@ internal partial class ProjectForm : Form {
         for (int n = 0; n < FirstItems.Count - 60; n++) {
             // Caps writes at 60 entries, so string_29 needs room for 60.
             if (n < 60) {
-                data.PackageNames[n] = FirstItems[n].textBox_0.Text.Trim();
+                data.PackageNames[n] = FirstItems[n].TextBox.Text.Trim();
             }
         }
         // The second block starts at item 60 and is shifted down to slot 0. With 130 items, items
@@ -904,19 +904,19 @@ internal partial class ProjectForm : Form {
         for (int itemIndex = 60; itemIndex < FirstItems.Count; itemIndex++) {
             int slot = itemIndex - 60;
             if (slot < 60) {
-                data.SearchTerms[slot] = FirstItems[itemIndex].textBox_0.Text.Trim();
+                data.SearchTerms[slot] = FirstItems[itemIndex].TextBox.Text.Trim();
             }
         }
         // Items past index 59 are ignored, so at most 60 entries are ever written to string_30.
         for (int secondIndex = 0; secondIndex < SecondItems.Count; secondIndex++) {
             if (secondIndex < 60) {
-                data.PackagePaths[secondIndex] = SecondItems[secondIndex].textBox_0.Text.Trim();
+                data.PackagePaths[secondIndex] = SecondItems[secondIndex].TextBox.Text.Trim();
             }
         }
         // Same 60-entry cap, applied to string_31.
         for (int entryIndex = 0; entryIndex < Entries.Count; entryIndex++) {
             if (entryIndex < 60) {
-                data.TagNames[entryIndex] = Entries[entryIndex].textBox_0.Text.Trim();
+                data.TagNames[entryIndex] = Entries[entryIndex].TextBox.Text.Trim();
             }
         }
         data.DisplayAnimated = fmShowPartNumber.Checked;
@@ -963,12 +963,12 @@ internal partial class ProjectForm : Form {
         // These two lists are capped at 24 entries; items past index 23 are not stored.
         for (int fourthIndex = 0; fourthIndex < FourthItems.Count; fourthIndex++) {
             if (fourthIndex < 24) {
-                data.AliasList[fourthIndex] = FourthItems[fourthIndex].textBox_0.Text.Trim();
+                data.AliasList[fourthIndex] = FourthItems[fourthIndex].TextBox.Text.Trim();
             }
         }
         for (int fifthIndex = 0; fifthIndex < FifthItems.Count; fifthIndex++) {
             if (fifthIndex < 24) {
-                data.TagValues[fifthIndex] = FifthItems[fifthIndex].textBox_0.Text.Trim();
+                data.TagValues[fifthIndex] = FifthItems[fifthIndex].TextBox.Text.Trim();
             }
         }
         data.SyncTargetName = allocationSystemDescription.Text.Trim();

@@ -683,7 +683,7 @@ internal partial class ProjectForm : Form
                 {
                     if (RiskAssessment.GetPriorityLabel((RiskAssessment.Priority)i) == str)
                     {
-                        phase.priority = (RiskAssessment.Priority)i;
+                        phase.PriorityLevel = (RiskAssessment.Priority)i;
                     }
                 }
             }
@@ -694,7 +694,7 @@ internal partial class ProjectForm : Form
                 {
                     if (RiskAssessment.GetSeverityLabel((RiskAssessment.Severity)i) == str)
                     {
-                        phase.severity = (RiskAssessment.Severity)i;
+                        phase.SeverityLevel = (RiskAssessment.Severity)i;
                     }
                 }
             }
@@ -705,7 +705,7 @@ internal partial class ProjectForm : Form
                 {
                     if (RiskAssessment.GetLikelihoodLabel((RiskAssessment.Likelihood)i) == str)
                     {
-                        phase.likelihood = (RiskAssessment.Likelihood)i;
+                        phase.LikelihoodLevel = (RiskAssessment.Likelihood)i;
                     }
                 }
             }
@@ -716,7 +716,7 @@ internal partial class ProjectForm : Form
                 {
                     if (RiskAssessment.GetContainmentLabel((RiskAssessment.Containment)i) == str)
                     {
-                        phase.containment = (RiskAssessment.Containment)i;
+                        phase.ContainmentLevel = (RiskAssessment.Containment)i;
                     }
                 }
             }
@@ -729,11 +729,11 @@ internal partial class ProjectForm : Form
                     {
                         if (e.ColumnIndex == 14)
                         {
-                            phase.outlook1 = (RiskAssessment.Outlook)i;
+                            phase.Outlook1 = (RiskAssessment.Outlook)i;
                         }
                         else if (e.ColumnIndex == 15)
                         {
-                            phase.outlook2 = (RiskAssessment.Outlook)i;
+                            phase.Outlook2 = (RiskAssessment.Outlook)i;
                         }
                     }
                 }
@@ -747,27 +747,27 @@ internal partial class ProjectForm : Form
                     {
                         if (e.ColumnIndex == 16)
                         {
-                            phase.aggression1 = (RiskAssessment.Aggression)i;
+                            phase.Aggression1 = (RiskAssessment.Aggression)i;
                         }
                         else if (e.ColumnIndex == 17)
                         {
-                            phase.aggression2 = (RiskAssessment.Aggression)i;
+                            phase.Aggression2 = (RiskAssessment.Aggression)i;
                         }
                         else if (e.ColumnIndex == 18)
                         {
-                            phase.aggression3 = (RiskAssessment.Aggression)i;
+                            phase.Aggression3 = (RiskAssessment.Aggression)i;
                         }
                         else if (e.ColumnIndex == 19)
                         {
-                            phase.aggression4 = (RiskAssessment.Aggression)i;
+                            phase.Aggression4 = (RiskAssessment.Aggression)i;
                         }
                         else if (e.ColumnIndex == 20)
                         {
-                            phase.aggression5 = (RiskAssessment.Aggression)i;
+                            phase.Aggression5 = (RiskAssessment.Aggression)i;
                         }
                         else if (e.ColumnIndex == 21)
                         {
-                            phase.aggression6 = (RiskAssessment.Aggression)i;
+                            phase.Aggression6 = (RiskAssessment.Aggression)i;
                         }
                     }
                 }

@@ -266,7 +266,7 @@ internal class ProjectSourceHelper
             }
             else
             {
-                ProjectFile.CatalogKind catalogKind = ProjectFile.GetCatalogKind(projectPaths[m]);
+                ProjectFile.CatalogKind catalogKind = ProjectFile.GetAccessMode(projectPaths[m]);
                 if (!ProjectFile.LoadProject(sourceModel, projectPaths[m], catalogKind, false, null))
                 {
                     continue;
@@ -674,7 +674,7 @@ internal class ProjectSourceHelper
                     latentCoverage = fmMode.LatentCoverage;
                     // With no coverage kind, both coverages are treated as zero, whatever values
                     // are stored.
-                    if (fmMode.Coverage == FmMode.CoverageKind.None)
+                    if (fmMode.Channel == FmMode.ChannelKind.No)
                     {
                         diagnosticCoverage = 0.0;
                         latentCoverage = 0.0;
@@ -733,7 +733,7 @@ internal class ProjectSourceHelper
                 {
                     // In check-only mode, these fields affect the match flag only for the two
                     // model types listed. For other failure model types, differences are ignored.
-                    if (failureModel.Settings.Type == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Type == ReliabilityModel.ModelType.Iec61508Ft)
+                    if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
                     {
                         if (failureModel.Settings.MissionTime != modeRatio)
                         {
@@ -1140,7 +1140,7 @@ internal class ProjectSourceHelper
                         }
                         else
                         {
-                            if (failureModel.Settings.Type == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Type == ReliabilityModel.ModelType.Iec61508Ft)
+                            if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508 || failureModel.Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft)
                             {
                                 if (failureModel.Settings.MissionTime != fmMode.ModeRatio)
                                 {
@@ -1565,10 +1565,10 @@ internal class ProjectSourceHelper
                     return;
                 }
             }
-            ProjectFile.CatalogKind catalogKind = ProjectFile.CatalogKind.Normal;
+            ProjectFile.CatalogKind catalogKind = ProjectFile.CatalogKind.Writable;
             if (!isEnterprise)
             {
-                catalogKind = ProjectFile.GetCatalogKind(projectPath);
+                catalogKind = ProjectFile.GetAccessMode(projectPath);
                 // A read-only file opens only after the user confirms.
                 if (catalogKind == ProjectFile.CatalogKind.ReadOnly)
                 {
@@ -1696,9 +1696,9 @@ internal class ProjectSourceHelper
                     FmMode fmMode = model.GetWire(target.Index);
                     // A failure mode first selects its owning block, when it has one, so the net
                     // tree contains the mode before the mode itself is selected.
-                    if (fmMode.BlockIndex != -1)
+                    if (fmMode.ItemIndex != -1)
                     {
-                        TreeViewBuilder.SelectPrimaryNode(FaultTreeModel.ObjectType.FMBLOCK, model, fmMode.BlockIndex);
+                        TreeViewBuilder.SelectPrimaryNode(FaultTreeModel.ObjectType.FMBLOCK, model, fmMode.ItemIndex);
                         TreeViewBuilder.RebuildNetTree(true, true);
                     }
                     TreeViewBuilder.SelectNetItem(target);

@@ -1959,7 +1959,7 @@ internal class RBDBlockForm : Form
 			string text2 = currentProject2.GetObjectCode(FaultTreeModel.ObjectType.MARKOVMODEL);
 			MarkovModel newMarkovModel = new MarkovModel(text2);
 			newMarkovModel.InitializeFrom(currentProject2);
-			MarkovModelForm markovModelForm = new MarkovModelForm(currentProject2, -1, newMarkovModel, MarkovModelForm.MarkovFormMode.Normal);
+			MarkovModelForm markovModelForm = new MarkovModelForm(currentProject2, -1, newMarkovModel, MarkovModelForm.MarkovFormMode.General);
 			markovModelForm.ShowDialog();
 			if (markovModelForm.DialogResult == System.Windows.Forms.DialogResult.OK)
 			{
@@ -2021,7 +2021,7 @@ internal class RBDBlockForm : Form
 			MarkovModel originalMarkov = currentProject2.GetMarkovModel(this.block.ParentIndex);
 			MarkovModel editedMarkov = new MarkovModel("");
 			editedMarkov.CopyFrom(originalMarkov);
-			MarkovModelForm markovModelForm = new MarkovModelForm(currentProject2, this.block.ParentIndex, editedMarkov, MarkovModelForm.MarkovFormMode.Normal);
+			MarkovModelForm markovModelForm = new MarkovModelForm(currentProject2, this.block.ParentIndex, editedMarkov, MarkovModelForm.MarkovFormMode.General);
 			markovModelForm.ShowDialog();
 			if (markovModelForm.DialogResult == System.Windows.Forms.DialogResult.OK)
 			{

@@ -1038,49 +1038,49 @@ internal class ReliabilityToolkit
 		FaultTreeModel db = StartupManager.GetCurrentProject();
 		int index = db.AddMarkovModel("IEC" + channelCount);
 		MarkovModel model = db.GetMarkovModel(index);
-		model.Duration = 1.0;
-		model.IsAdaptive = false;
-		model.StepCount = 1000;
+		model.Lifetime = 1.0;
+		model.UseSystemLifetime = false;
+		model.TimeIntervalCount = 1000;
 		// Adds three phases per channel, named l<c>0, l<c>1 and l<c>2, with X of 0.4, 0.4 and 0.2.
 		// The three values sum to 1 per channel.
 		for (int i = 0; i < channelCount; i++)
 		{
-			int phaseIndex = model.AddPhase();
-			Placement2 phase = model.GetPhase(phaseIndex);
+			int phaseIndex = model.AddParameter();
+			Placement2 phase = model.GetParameter(phaseIndex);
 			phase.Name = "l" + i.ToString() + "0";
 			phase.X = 0.4;
-			phaseIndex = model.AddPhase();
-			phase = model.GetPhase(phaseIndex);
+			phaseIndex = model.AddParameter();
+			phase = model.GetParameter(phaseIndex);
 			phase.Name = "l" + i.ToString() + "1";
 			phase.X = 0.4;
-			phaseIndex = model.AddPhase();
-			phase = model.GetPhase(phaseIndex);
+			phaseIndex = model.AddParameter();
+			phase = model.GetParameter(phaseIndex);
 			phase.Name = "l" + i.ToString() + "2";
 			phase.X = 0.2;
 		}
 		// The first test is added before ResetTests and is then configured as "Dormant".
 		// Per-channel tests follow: function test, proof test and overhaul, with Rows of 1, 2 and
 		// 10.
-		int testIndex = model.AddTest();
-		ViewSettings test = model.GetTest(testIndex);
-		model.ResetTests();
+		int testIndex = model.AddPhase();
+		ViewSettings test = model.GetPhase(testIndex);
+		model.UpdatePhases();
 		test.Title = "Dormant";
 		test.Zoom = 0.1;
 		for (int i = 0; i < channelCount; i++)
 		{
 			int channelNo = i + 1;
-			testIndex = model.AddTest();
-			test = model.GetTest(testIndex);
+			testIndex = model.AddPhase();
+			test = model.GetPhase(testIndex);
 			test.Title = "Function Test " + channelNo.ToString();
 			test.ShowGrid = true;
 			test.Rows = 1;
-			testIndex = model.AddTest();
-			test = model.GetTest(testIndex);
+			testIndex = model.AddPhase();
+			test = model.GetPhase(testIndex);
 			test.Title = "Proof Test " + channelNo.ToString();
 			test.ShowGrid = true;
 			test.Rows = 2;
-			testIndex = model.AddTest();
-			test = model.GetTest(testIndex);
+			testIndex = model.AddPhase();
+			test = model.GetPhase(testIndex);
 			test.Title = "Overhaul " + channelNo.ToString();
 			test.ShowGrid = true;
 			test.Rows = 10;
@@ -1131,14 +1131,14 @@ internal class ReliabilityToolkit
 					}
 				}
 				state.Name = name;
-				state.IsWorking = true;
+				state.IsUnavailable = true;
 				// A channel with none of its three flags set clears IsWorking. So IsWorking stays
 				// true only when every channel has at least one flag set.
 				for (int c = 0; c < channelCount; c++)
 				{
 					if (!flags[c * 3] && !flags[c * 3 + 1] && !flags[c * 3 + 2])
 					{
-						state.IsWorking = false;
+						state.IsUnavailable = false;
 					}
 				}
 				// State 0, with every flag clear, starts with all the probability.
@@ -2520,8 +2520,8 @@ internal class ReliabilityToolkit
 						{
 							modeIndex = db.AddWire(row.values[2] + "-" + row.values[4]);
 							FmMode mode = db.GetWire(modeIndex);
-							mode.Description = row.values[5];
-							mode.FailureRate = ValueConverter.ParseDouble(row.values[8]);
+							mode.Label = row.values[5];
+							mode.Offset = ValueConverter.ParseDouble(row.values[8]);
 							mode.Remarks = row.values[6];
 						}
 					}
@@ -2575,11 +2575,11 @@ internal class ReliabilityToolkit
 									FmMode mode = db.GetWire(wireIndex);
 									// A mode claimed by a second equipment row is reported and
 									// then reassigned to the later layer.
-									if (mode.BlockIndex != -1)
+									if (mode.ItemIndex != -1)
 									{
 										MessageBox.Show("Repeat");
 									}
-									mode.BlockIndex = layerIndex;
+									mode.ItemIndex = layerIndex;
 								}
 							}
 						}
@@ -2592,7 +2592,7 @@ internal class ReliabilityToolkit
 		SlotList orphans = new SlotList();
 		for (int w = 0; w < db.WireCount(); w++)
 		{
-			if (db.GetWire(w).BlockIndex == -1)
+			if (db.GetWire(w).ItemIndex == -1)
 			{
 				orphans.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, db, w, -1, -1));
 			}
@@ -2626,21 +2626,21 @@ internal class ReliabilityToolkit
 		for (int w = 0; w < db.WireCount(); w++)
 		{
 			FmMode mode = db.GetWire(w);
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData layer = db.GetLayer(mode.BlockIndex);
-				layer.Baseline = layer.Baseline + mode.FailureRate;
+				ModelData layer = db.GetLayer(mode.ItemIndex);
+				layer.Baseline = layer.Baseline + mode.Offset;
 			}
 		}
 		for (int w = 0; w < db.WireCount(); w++)
 		{
 			FmMode mode = db.GetWire(w);
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData layer = db.GetLayer(mode.BlockIndex);
+				ModelData layer = db.GetLayer(mode.ItemIndex);
 				if (layer.Baseline > 0.0)
 				{
-					mode.ModePercentage = ValueConverter.RoundToDigits(100.0 * (mode.FailureRate / layer.Baseline), ValueConverter.DigitPrecision.Digits6);
+					mode.ModePercentage = ValueConverter.RoundToDigits(100.0 * (mode.Offset / layer.Baseline), ValueConverter.DigitPrecision.Digits6);
 				}
 			}
 		}
@@ -3778,7 +3778,7 @@ internal class ReliabilityToolkit
 			FmMode mode = db.GetWire(w);
 			// Moves every mode from its block to that block's new function layer. The shift of
 			// blockCount + 1 matches the append order above.
-			mode.BlockIndex = mode.BlockIndex + blockCount + 1;
+			mode.ItemIndex = mode.ItemIndex + blockCount + 1;
 		}
 		// Caches, structure flags, trees and charts are all refreshed because the layer and mode
 		// indices changed.

@@ -438,7 +438,7 @@ internal class PasteSpecialForm : System.Windows.Forms.Form
                     // from an earlier paste would carry over to this one.
                     gate.IsExpanded = false;
                     // Unused gate slots are skipped, and so is the copied gate's own index.
-                    if (gate.State != FaultTreeModel.ObjectState.Unused && i != copied.Index)
+                    if (gate.State != AnalysisState.EventState2.Unused && i != copied.Index)
                     {
                         System.Windows.Forms.ListViewItem listViewItem = this.gateList.Items.Add(gate.Name);
                         ObjectSlot gateSlot = new ObjectSlot(FaultTreeModel.ObjectType.GATE, this.model, i, -1, -1);
@@ -464,7 +464,7 @@ internal class PasteSpecialForm : System.Windows.Forms.Form
                         // This is the same reset as for gates, with IsVisible as the keep-name
                         // mark for primary events.
                         primaryEvent.IsVisible = false;
-                        if (primaryEvent.State != FaultTreeModel.ObjectState.Unused)
+                        if (primaryEvent.State != AnalysisState.EventState2.Unused)
                         {
                             // A copied gate offers every used primary event. A copied primary
                             // event offers all used events except itself.
@@ -548,7 +548,7 @@ internal class PasteSpecialForm : System.Windows.Forms.Form
             {
                 LogicGate gate = targetModel.GetGate(i);
                 gate.IsExpanded = false;
-                if (gate.State != FaultTreeModel.ObjectState.Unused && i != copied.Index)
+                if (gate.State != AnalysisState.EventState2.Unused && i != copied.Index)
                 {
                     result = true;
                 }
@@ -562,7 +562,7 @@ internal class PasteSpecialForm : System.Windows.Forms.Form
                 {
                     EventData primaryEvent = targetModel.GetMemory(j);
                     primaryEvent.IsVisible = false;
-                    if (primaryEvent.State != FaultTreeModel.ObjectState.Unused)
+                    if (primaryEvent.State != AnalysisState.EventState2.Unused)
                     {
                         if (copied.Kind == FaultTreeModel.ObjectType.GATE || j != copied.Index)
                         {

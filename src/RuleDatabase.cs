@@ -190,23 +190,23 @@ internal class RuleGroup
         string text = "";
 
         // A standby model cannot have more stages than phases, e.g. 3 stages with 2 phases fails.
-        if (Settings.ModelKind == ReliabilityModel.ModelType.Standby && Settings.Stages > Settings.Phases)
+        if (Settings.Kind == ReliabilityModel.ModelType.Standby && Settings.Stages > Settings.Phases)
         {
             text = table.GetColumnCaption(83) + " " + Translator.Translate("must be <=") + " " + table.GetColumnCaption(82);
         }
-        else if (Settings.ModelKind == ReliabilityModel.ModelType.Binomial && Settings.ParallelCount > Settings.ComponentCount)
+        else if (Settings.Kind == ReliabilityModel.ModelType.Binomial && Settings.ParallelCount > Settings.ComponentCount)
         {
             text = table.GetColumnCaption(86) + " " + Translator.Translate("must be <=") + " " + table.GetColumnCaption(87);
         }
-        else if (Settings.ModelKind == ReliabilityModel.ModelType.Iec61508 && Settings.Confidence < 100.0 && Settings.Duration < Settings.Tau)
+        else if (Settings.Kind == ReliabilityModel.ModelType.Iec61508 && Settings.Confidence < 100.0 && Settings.Duration < Settings.Tau)
         {
             text = table.GetColumnCaption(89) + " " + Translator.Translate("must be >=") + " " + table.GetColumnCaption(77) + " " + Translator.Translate("if") + " " + table.GetColumnCaption(46) + " " + Translator.Translate("is < 100%");
         }
-        else if (Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft && Settings.Confidence < 100.0 && Settings.Duration < Settings.Tau)
+        else if (Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft && Settings.Confidence < 100.0 && Settings.Duration < Settings.Tau)
         {
             text = table.GetColumnCaption(89) + " " + Translator.Translate("must be >=") + " " + table.GetColumnCaption(77) + " " + Translator.Translate("if") + " " + table.GetColumnCaption(46) + " " + Translator.Translate("is < 100%");
         }
-        else if (((Settings.ModelKind == ReliabilityModel.ModelType.Iec61508Ft) && (Settings.FaultTauFactor > 0.0)) && ((Settings.Confidence > 0.0) && (Settings.Tau < Settings.FaultTau)))
+        else if (((Settings.Kind == ReliabilityModel.ModelType.Iec61508Ft) && (Settings.FaultTauFactor > 0.0)) && ((Settings.Confidence > 0.0) && (Settings.Tau < Settings.FaultTau)))
         {
             text = table.GetColumnCaption(77) + " " + Translator.Translate("must be >=") + " " + table.GetColumnCaption(92) + " " + Translator.Translate("if") + " " + table.GetColumnCaption(91) + " " + Translator.Translate("is > 0%") + " " + Translator.Translate("and") + " " + table.GetColumnCaption(46) + " " + Translator.Translate("is > 0%");
         }
@@ -246,7 +246,7 @@ internal class RuleGroup
                 // Each entry's Index must point at an existing generic parameter of the model; an
                 // entry left at -1 by AddEntry is looked up with that index.
                 ReliabilityParameter parameter = model.GetGenericParameter(group.GetEntry(i).Index);
-                if (!IsRuleApplicable(group.Settings.ModelKind, parameter.Measure))
+                if (!IsRuleApplicable(group.Settings.Kind, parameter.Measure))
                 {
                     group.RemoveEntryAt(i);
                 }

@@ -403,9 +403,9 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                         }
                         else
                         {
-                            ProjectFile.CatalogKind fileType = ProjectFile.GetCatalogKind(forestRecord.Attributes.Text);
+                            ProjectFile.CatalogKind fileType = ProjectFile.GetAccessMode(forestRecord.Attributes.Text);
 
-                            loaded = ProjectFile.Load(this.tempProject, forestRecord.Attributes.Text, fileType, false, null);
+                            loaded = ProjectFile.LoadProject(this.tempProject, forestRecord.Attributes.Text, fileType, false, null);
                         }
                     }
                     else

@@ -63,16 +63,16 @@ internal class SSAEffectTypeForm : Form
             this.description.MaxLength = ProjectDataManager.MaxStringLength;
             if (this.effectType.Description.Length > 0)
             {
-                this.Text = this.Text + " - " + this.effectType.Id + " : " + this.effectType.Description;
+                this.Text = this.Text + " - " + this.effectType.Name + " : " + this.effectType.Description;
             }
             else
             {
-                this.Text = this.Text + " - " + this.effectType.Id;
+                this.Text = this.Text + " - " + this.effectType.Name;
             }
         }
         if (section == 0 || section == 1)
         {
-            this.id.Text = this.effectType.Id;
+            this.id.Text = this.effectType.Name;
             this.description.Text = this.effectType.Description;
         }
         if (section == 0 || section == 2)
@@ -85,9 +85,9 @@ internal class SSAEffectTypeForm : Form
             for (int index = 0; index < this.model.SignalCount(); ++index)
             {
                 SsaEffectType type = this.model.GetSignal(index);
-                if (this.effectIndex == -1 || type.CategoryIndex == this.effectType.CategoryIndex)
+                if (this.effectIndex == -1 || type.Category == this.effectType.Category)
                 {
-                    this.parent.Items.Add(type.Id);
+                    this.parent.Items.Add(type.Name);
                 }
             }
             int index1 = -1;
@@ -98,7 +98,7 @@ internal class SSAEffectTypeForm : Form
             else
             {
                 SsaEffectType parentType = this.model.GetSignal(this.effectType.ParentIndex);
-                index1 = this.parent.FindStringExact(parentType.Id);
+                index1 = this.parent.FindStringExact(parentType.Name);
             }
             // If the parent's ID is not in the filtered list, FindStringExact returns -1 and the
             // combo box shows no selection.
@@ -120,7 +120,7 @@ internal class SSAEffectTypeForm : Form
             {
                 this.category.Items.Add(this.model.Categories[index]);
             }
-            this.category.SelectedIndex = this.effectType.CategoryIndex;
+            this.category.SelectedIndex = this.effectType.Category;
             this.category.EndUpdate();
         }
         if (section != 0 && section != 4)
@@ -145,9 +145,9 @@ internal class SSAEffectTypeForm : Form
     {
         // The trimmed text is written to effectType before validation, so a rejected OK still
         // leaves these changes on the object.
-        this.effectType.Id = this.id.Text.Trim();
+        this.effectType.Name = this.id.Text.Trim();
         this.effectType.Description = this.description.Text.Trim();
-        int index = this.model.FindSignalIndex(this.effectType.Id);
+        int index = this.model.FindSignalIndex(this.effectType.Name);
         // A duplicate ID is allowed only when the match is this same type. A new type (-1)
         // therefore clashes with any existing match.
         if (index != -1 && this.effectIndex != index)
@@ -177,7 +177,7 @@ internal class SSAEffectTypeForm : Form
         // enabled state is recalculated.
         if (this.effectType.ParentIndex != -1)
         {
-            this.effectType.CategoryIndex = this.model.GetSignal(this.effectType.ParentIndex).CategoryIndex;
+            this.effectType.Category = this.model.GetSignal(this.effectType.ParentIndex).Category;
             this.RefreshControls(3);
         }
         this.RefreshControls(4);
@@ -187,9 +187,9 @@ internal class SSAEffectTypeForm : Form
     {
         // Out-of-range indices and repeated selections are ignored, so CategoryIndex always stays
         // within the category count.
-        if (this.category.SelectedIndex < 0 || this.category.SelectedIndex >= StartupManager.DefaultRetryCount || this.effectType.CategoryIndex == this.category.SelectedIndex)
+        if (this.category.SelectedIndex < 0 || this.category.SelectedIndex >= StartupManager.DefaultRetryCount || this.effectType.Category == this.category.SelectedIndex)
             return;
-        this.effectType.CategoryIndex = this.category.SelectedIndex;
+        this.effectType.Category = this.category.SelectedIndex;
     }
     #endregion
 

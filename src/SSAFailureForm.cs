@@ -587,57 +587,57 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 				// * 94 = 198, with its label 3 pixels below that and its text box 17 pixels below.
 				int num7 = 10 + numArray[num6] * 94;
 				TextFieldRow row = new TextFieldRow();
-				row.FieldLabel = new System.Windows.Forms.Label();
-				this.textGroupTabs[num6].Controls.Add(row.FieldLabel);
-				row.FieldLabel.Name = string.Concat("TLabel", t.ToString());
-				row.FieldLabel.AutoSize = true;
+				row.Label = new System.Windows.Forms.Label();
+				this.textGroupTabs[num6].Controls.Add(row.Label);
+				row.Label.Name = string.Concat("TLabel", t.ToString());
+				row.Label.AutoSize = true;
 				// Tab order offsets keep the controls apart: text boxes use 1 + t, phrase buttons
 				// 250 + t and labels 500 + t.
-				row.FieldLabel.TabIndex = 500 + t;
-				row.FieldLabel.Location = new System.Drawing.Point(2, num7 + 3);
-				row.FieldLabel.Text = string.Concat(str, ":");
+				row.Label.TabIndex = 500 + t;
+				row.Label.Location = new System.Drawing.Point(2, num7 + 3);
+				row.Label.Text = string.Concat(str, ":");
 				// Rows are added in t order, so textFieldRows[t] belongs to field t. The phrase
 				// handlers depend on this.
 				this.textFieldRows.Add(row);
-				row.FieldTextBox = new System.Windows.Forms.TextBox();
-				this.textGroupTabs[num6].Controls.Add(row.FieldTextBox);
-				row.FieldTextBox.Anchor = ((AnchorStyles.Left | AnchorStyles.Right) | AnchorStyles.Top);
-				row.FieldTextBox.Location = new System.Drawing.Point(4, num7 + 17);
-				row.FieldTextBox.Name = string.Concat("TTextBox", t.ToString());
-				row.FieldTextBox.Size = new System.Drawing.Size(width, 60);
-				row.FieldTextBox.TabIndex = 1 + t;
+				row.TextBox = new System.Windows.Forms.TextBox();
+				this.textGroupTabs[num6].Controls.Add(row.TextBox);
+				row.TextBox.Anchor = ((AnchorStyles.Left | AnchorStyles.Right) | AnchorStyles.Top);
+				row.TextBox.Location = new System.Drawing.Point(4, num7 + 17);
+				row.TextBox.Name = string.Concat("TTextBox", t.ToString());
+				row.TextBox.Size = new System.Drawing.Size(width, 60);
+				row.TextBox.TabIndex = 1 + t;
 				// The Tag holds the field number, which description_Enter uses to find which field
 				// has focus.
-				row.FieldTextBox.Tag = t;
-				row.FieldTextBox.MaxLength = ProjectDataManager.RowLimit;
-				row.FieldTextBox.Multiline = true;
-				row.FieldTextBox.Text = this.failure.Texts[t];
+				row.TextBox.Tag = t;
+				row.TextBox.MaxLength = ProjectDataManager.RowLimit;
+				row.TextBox.Multiline = true;
+				row.TextBox.Text = this.failure.Texts[t];
 				// Shares the description's Enter handler, so saving a phrase also works from these
 				// boxes.
-				row.FieldTextBox.Enter += new System.EventHandler(this.description_Enter);
-				row.PhraseButton = new System.Windows.Forms.Button();
-				this.textGroupTabs[num6].Controls.Add(row.PhraseButton);
-				row.PhraseButton.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
-				row.PhraseButton.Cursor = System.Windows.Forms.Cursors.Default;
-				row.PhraseButton.FlatAppearance.BorderColor = System.Drawing.Color.SteelBlue;
-				row.PhraseButton.FlatAppearance.BorderSize = 0;
-				row.PhraseButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.NavajoWhite;
-				row.PhraseButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.NavajoWhite;
-				row.PhraseButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-				row.PhraseButton.ForeColor = System.Drawing.SystemColors.ControlText;
-				row.PhraseButton.ImageIndex = 6;
-				row.PhraseButton.ImageList = this.buttonImageList;
-				row.PhraseButton.Location = new System.Drawing.Point(4 + width + 3, num7 + 16);
-				row.PhraseButton.Margin = new System.Windows.Forms.Padding(0);
-				row.PhraseButton.Name = string.Concat("TButton", t.ToString());
-				row.PhraseButton.Size = new System.Drawing.Size(22, 21);
-				row.PhraseButton.TabIndex = 250 + t;
-				row.PhraseButton.UseVisualStyleBackColor = true;
+				row.TextBox.Enter += new System.EventHandler(this.description_Enter);
+				row.Button = new System.Windows.Forms.Button();
+				this.textGroupTabs[num6].Controls.Add(row.Button);
+				row.Button.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
+				row.Button.Cursor = System.Windows.Forms.Cursors.Default;
+				row.Button.FlatAppearance.BorderColor = System.Drawing.Color.SteelBlue;
+				row.Button.FlatAppearance.BorderSize = 0;
+				row.Button.FlatAppearance.MouseDownBackColor = System.Drawing.Color.NavajoWhite;
+				row.Button.FlatAppearance.MouseOverBackColor = System.Drawing.Color.NavajoWhite;
+				row.Button.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+				row.Button.ForeColor = System.Drawing.SystemColors.ControlText;
+				row.Button.ImageIndex = 6;
+				row.Button.ImageList = this.buttonImageList;
+				row.Button.Location = new System.Drawing.Point(4 + width + 3, num7 + 16);
+				row.Button.Margin = new System.Windows.Forms.Padding(0);
+				row.Button.Name = string.Concat("TButton", t.ToString());
+				row.Button.Size = new System.Drawing.Size(22, 21);
+				row.Button.TabIndex = 250 + t;
+				row.Button.UseVisualStyleBackColor = true;
 				// The Tag holds the field number and picks the row and the NoteList entry in the
 				// click handler.
-				row.PhraseButton.Tag = t;
-				row.PhraseButton.Click += new System.EventHandler(this.TextFieldPhraseButton_Click);
-				this.toolTip.SetToolTip(row.PhraseButton, Translator.Translate("Find a phrase"));
+				row.Button.Tag = t;
+				row.Button.Click += new System.EventHandler(this.TextFieldPhraseButton_Click);
+				this.toolTip.SetToolTip(row.Button, Translator.Translate("Find a phrase"));
 				numArray[num6] = numArray[num6] + 1;
 			}
 		}
@@ -816,7 +816,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			{
 				continue;
 			}
-			this.failure.Texts[i] = this.textFieldRows[i].FieldTextBox.Text.Trim();
+			this.failure.Texts[i] = this.textFieldRows[i].TextBox.Text.Trim();
 		}
 		// The grid check boxes become the failure's phase and environment references only here.
 		// Include All and Exclude All change nothing until OK.
@@ -1417,10 +1417,10 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		for (int num = 0; num < this.textFieldRows.Count; num++)
 		{
 			TextFieldRow item = this.textFieldRows[num];
-			if (item.FieldTextBox != null && item.FieldTextBox.Focused)
+			if (item.TextBox != null && item.TextBox.Focused)
 			{
 				this.focusTarget = SSAFailureForm.FocusTarget.PhraseBox;
-				this.focusedTextIndex = (int)item.FieldTextBox.Tag;
+				this.focusedTextIndex = (int)item.TextBox.Tag;
 				return;
 			}
 		}
@@ -1462,7 +1462,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		{
 			if (!selection.IsDefault)
 			{
-				row.FieldTextBox.Text = selection.Phrase;
+				row.TextBox.Text = selection.Phrase;
 			}
 			if (tag > -1 && tag < 24)
 			{
@@ -1498,9 +1498,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		else if (this.focusTarget == SSAFailureForm.FocusTarget.PhraseBox)
 		{
 			TextFieldRow item = this.textFieldRows[this.focusedTextIndex];
-			if (item.FieldTextBox != null)
+			if (item.TextBox != null)
 			{
-				str = item.FieldTextBox.Text.Trim();
+				str = item.TextBox.Text.Trim();
 			}
 		}
 		if (this.focusTarget == SSAFailureForm.FocusTarget.None)

@@ -667,8 +667,8 @@ internal class SolverWorker2
 				transition.Weights[1] = transition.X;
 				transition.Weights[2] = transition.X;
 			}
-			bool sinceMissionStart = transition.enum297_0 == MarkovModel.TimeDependenceType.const_1;
-			bool sincePhaseStart = transition.enum297_0 == MarkovModel.TimeDependenceType.const_2;
+			bool sinceMissionStart = transition.TimeDependence == MarkovModel.TimeDependenceType.SinceMissionStart;
+			bool sincePhaseStart = transition.TimeDependence == MarkovModel.TimeDependenceType.SincePhaseStart;
 			if (transition.StartIndex == phase && (sinceMissionStart || sincePhaseStart) && transition.Width > 0.0 && transition.Height > 0.0)
 			{
 				double origin = sinceMissionStart ? elapsedTime : phaseTime;

@@ -556,7 +556,7 @@ class SourceSchemaScanner
          EventData componentSet2 = mainSet.GetMemory(components[f]);
          parameter.Name = "l" + number;
          parameter.Caption = componentSet2.Name + " failure rate";
-         if (componentSet2.ModelSource == EventData.ModelSourceKind.FailureModel && componentSet2.ParentIndex != -1)
+         if (componentSet2.LinkMode == AnalysisState.LinkKind.FailureModel && componentSet2.ParentIndex != -1)
          {
             RuleGroup distributionSet = mainSet.GetFailureModel(componentSet2.ParentIndex);
             if (distributionSet.Settings.Kind == ReliabilityModel.ModelType.Rate)
@@ -574,7 +574,7 @@ class SourceSchemaScanner
          EventData componentSet2 = mainSet.GetMemory(components[m]);
          parameter.Name = "m" + number;
          parameter.Caption = componentSet2.Name + " repair rate";
-         if (componentSet2.ModelSource == EventData.ModelSourceKind.FailureModel && componentSet2.ParentIndex != -1)
+         if (componentSet2.LinkMode == AnalysisState.LinkKind.FailureModel && componentSet2.ParentIndex != -1)
          {
             RuleGroup distributionSet = mainSet.GetFailureModel(componentSet2.ParentIndex);
             if (distributionSet.Settings.Kind == ReliabilityModel.ModelType.Rate)

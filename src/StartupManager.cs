@@ -32,8 +32,8 @@ internal class StartupManager
 			{
 				// The catalog kind is worked out from the path before loading, because the loader
 				// needs it to pick the format.
-				ProjectFile.CatalogKind kind = ProjectFile.smethod_5(link.ProjectFile);
-				loaded = ProjectFile.smethod_2(StartupManager.currentProject, link.ProjectFile, kind, true, null);
+				ProjectFile.CatalogKind kind = ProjectFile.GetAccessMode(link.ProjectFile);
+				loaded = ProjectFile.LoadProject(StartupManager.currentProject, link.ProjectFile, kind, true, null);
 			}
 			else
 			{
@@ -79,8 +79,8 @@ internal class StartupManager
 		{
 			// This block repeats the restore sequence above, for the project reopened from the
 			// last session. The two blocks must be kept in step.
-			ProjectFile.CatalogKind lastKind = ProjectFile.smethod_5(StartupSettings.Settings.lastProjectFileName);
-			if (ProjectFile.smethod_2(StartupManager.currentProject, StartupSettings.Settings.lastProjectFileName, lastKind, true, null))
+			ProjectFile.CatalogKind lastKind = ProjectFile.GetAccessMode(StartupSettings.Settings.lastProjectFileName);
+			if (ProjectFile.LoadProject(StartupManager.currentProject, StartupSettings.Settings.lastProjectFileName, lastKind, true, null))
 			{
 				ModuleLicense.SetActiveModule(StartupManager.currentProject.ModuleKind, false);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.ViewKind);
@@ -116,8 +116,8 @@ internal class StartupManager
 			if (index != -1)
 			{
 				FaultTreeModel library = StartupManager.GetLibrary(index);
-				ProjectFile.CatalogKind libraryKind = ProjectFile.smethod_5(StartupSettings.Settings.lastLibraryName[i]);
-				if (!ProjectFile.smethod_2(library, StartupSettings.Settings.lastLibraryName[i], libraryKind, true, null))
+				ProjectFile.CatalogKind libraryKind = ProjectFile.GetAccessMode(StartupSettings.Settings.lastLibraryName[i]);
+				if (!ProjectFile.LoadProject(library, StartupSettings.Settings.lastLibraryName[i], libraryKind, true, null))
 				{
 					StartupManager.RemoveLibrary(index);
 				}
@@ -792,12 +792,12 @@ internal class StartupManager
 				else if (table.objectType_0 == FaultTreeModel.ObjectType.FMMODE)
 				{
 					FmMode mode = project.GetWire(fmecaIndex);
-					mode.bool_4 = true;
+					mode.IsVisible = true;
 					// A failure mode whose parent index is not -1 also pins that parent block, so
 					// the mode is shown in context.
-					if (mode.int_0 != -1)
+					if (mode.ItemIndex != -1)
 					{
-						ModelData parentBlock = project.GetLayer(mode.int_0);
+						ModelData parentBlock = project.GetLayer(mode.ItemIndex);
 						parentBlock.IsPinned = true;
 					}
 				}

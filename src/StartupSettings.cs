@@ -501,7 +501,7 @@ class StartupSettings
         
         bool ok = false;
         string backupFileFullName = backupDir + "\\" + backupFileName;
-        ProjectFile.CatalogKind fileState = ProjectFile.GetFileAccess(backupFileFullName);
+        ProjectFile.CatalogKind fileState = ProjectFile.GetAccessMode(backupFileFullName);
         // Any state other than Writable, such as read-only or open elsewhere, stops the backup
         // before anything is written.
         if (fileState != ProjectFile.CatalogKind.Writable)
@@ -516,7 +516,7 @@ class StartupSettings
         string oldMessage = StatusDisplay.GetStatus();
         StatusDisplay.SetStatus(Translator.Translate("Automatic project backup in progress"));
 
-        ok = ProjectFile.Write(project, backupFileFullName, null);
+        ok = ProjectFile.SaveProject(project, backupFileFullName, null);
 
         CursorManager.ResetCursors();
         StatusDisplay.SetStatus(oldMessage);

@@ -12,7 +12,7 @@ class Translator
     /// Empty text returns empty without a lookup. Without a loaded table, lookup goes to
     /// Service.ST. Otherwise the table is used with the current language.
     /// </summary>
-    public static string Translate(string text)
+    public static string Translate(string text, params object[] args)
     {
         if (text.Length == 0)
             return "";

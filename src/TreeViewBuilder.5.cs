@@ -410,15 +410,15 @@ internal partial class TreeViewBuilder
         for (int i = 0; i < count; i++)
         {
             FmMode wire = model.GetWire(i);
-            if (wire.int_0 == -1)
+            if (wire.ItemIndex == -1)
             {
-                wire.int_2 = 0;
+                wire.Rank = 0;
             }
             else
             {
-                ModelData layer = model.GetLayer(wire.int_0);
+                ModelData layer = model.GetLayer(wire.ItemIndex);
                 // Wires are not nested in one another, so a single pass is enough.
-                wire.int_2 = layer.Width + 1;
+                wire.Rank = layer.Width + 1;
             }
         }
 
@@ -490,13 +490,13 @@ internal partial class TreeViewBuilder
         for (int i = 0; i < count; i++)
         {
             SsaEffectType item = model.GetSignal(i);
-            if (item.int_0 == -1)
+            if (item.ParentIndex == -1)
             {
-                item.int_2 = 0;
+                item.Level = 0;
             }
             else
             {
-                item.int_2 = -1;
+                item.Level = -1;
             }
         }
         do
@@ -505,12 +505,12 @@ internal partial class TreeViewBuilder
             for (int i = 0; i < count; i++)
             {
                 SsaEffectType item = model.GetSignal(i);
-                if (item.int_2 == -1)
+                if (item.Level == -1)
                 {
-                    SsaEffectType parent = model.GetSignal(item.int_0);
-                    if (parent.int_2 != -1)
+                    SsaEffectType parent = model.GetSignal(item.ParentIndex);
+                    if (parent.Level != -1)
                     {
-                        item.int_2 = parent.int_2 + 1;
+                        item.Level = parent.Level + 1;
                         changed = true;
                     }
                 }
@@ -932,44 +932,44 @@ internal partial class TreeViewBuilder
     public static string BuildSubsystemLabel(string label, FaultTreeModel model, PdTask task)
     {
         string text = label;
-        if (task.double_1 != 1.0)
+        if (task.Scale != 1.0)
         {
-            text = ValueConverter.FormatNumber(task.double_1) + " x " + text;
+            text = ValueConverter.FormatNumber(task.Scale) + " x " + text;
         }
         // When bool_0 is set, the type letter is left out, but the multiplier and t are still
         // added. A type matching none of the branches also gets no letter.
         if (task.bool_0)
         {
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_5)
+        else if (task.Phase == PdTask.ComponentType.Alignment)
         {
             text = "A: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_6)
+        else if (task.Phase == PdTask.ComponentType.Checkout)
         {
             text = "C: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_2)
+        else if (task.Phase == PdTask.ComponentType.Disassembly)
         {
             text = "D: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_1)
+        else if (task.Phase == PdTask.ComponentType.FaultIsolation)
         {
             text = "F: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_3)
+        else if (task.Phase == PdTask.ComponentType.Interchange)
         {
             text = "I: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_0)
+        else if (task.Phase == PdTask.ComponentType.Preparation)
         {
             text = "P: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_4)
+        else if (task.Phase == PdTask.ComponentType.Reassembly)
         {
             text = "R: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_7)
+        else if (task.Phase == PdTask.ComponentType.StartUp)
         {
             text = "S: " + text;
         }
@@ -991,35 +991,35 @@ internal partial class TreeViewBuilder
         {
             text = ValueConverter.FormatNumber(link.double_0) + " x " + text;
         }
-        if (task.enum177_0 == PdTask.ComponentType.const_5)
+        if (task.Phase == PdTask.ComponentType.Alignment)
         {
             text = "A: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_6)
+        else if (task.Phase == PdTask.ComponentType.Checkout)
         {
             text = "C: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_2)
+        else if (task.Phase == PdTask.ComponentType.Disassembly)
         {
             text = "D: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_1)
+        else if (task.Phase == PdTask.ComponentType.FaultIsolation)
         {
             text = "F: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_3)
+        else if (task.Phase == PdTask.ComponentType.Interchange)
         {
             text = "I: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_0)
+        else if (task.Phase == PdTask.ComponentType.Preparation)
         {
             text = "P: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_4)
+        else if (task.Phase == PdTask.ComponentType.Reassembly)
         {
             text = "R: " + text;
         }
-        else if (task.enum177_0 == PdTask.ComponentType.const_7)
+        else if (task.Phase == PdTask.ComponentType.StartUp)
         {
             text = "S: " + text;
         }

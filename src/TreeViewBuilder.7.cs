@@ -307,11 +307,11 @@ internal partial class TreeViewBuilder
 			FmMode mode = model.GetWire(index);
 			existingNode = mode.Node;
 			text = mode.Name;
-			description = mode.Description;
+			description = mode.Label;
 			bool blockVisible = false;
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData fmBlock = model.GetLayer(mode.BlockIndex);
+				ModelData fmBlock = model.GetLayer(mode.ItemIndex);
 				blockVisible = fmBlock.IsVisible;
 				// Row -2 places the mode under its block. Otherwise, or when the mode has no
 				// block, it goes under the FmMode root.
@@ -324,7 +324,7 @@ internal partial class TreeViewBuilder
 			{
 				parentNode = model.FmModeNode;
 			}
-			itemKind = mode.ItemKind;
+			itemKind = mode.Kind;
 			if (mode.IsFlagged)
 			{
 				imageIndex = 72;
@@ -345,15 +345,15 @@ internal partial class TreeViewBuilder
 			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].ModeIndex);
 			existingNode = mode.Node;
 			text = mode.Name;
-			description = mode.Description;
+			description = mode.Label;
 			bool blockVisible = false;
-			if (mode.BlockIndex != -1)
+			if (mode.ItemIndex != -1)
 			{
-				ModelData fmBlock = model.GetLayer(mode.BlockIndex);
+				ModelData fmBlock = model.GetLayer(mode.ItemIndex);
 				blockVisible = fmBlock.IsVisible;
 			}
 			parentNode = linkedMode.Node;
-			itemKind = mode.ItemKind;
+			itemKind = mode.Kind;
 			if (mode.IsFlagged)
 			{
 				imageIndex = 72;
@@ -373,7 +373,7 @@ internal partial class TreeViewBuilder
 			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].ModeIndex);
 			existingNode = mode.Links[slot.Row].Node;
 			text = linkedMode.Name;
-			description = linkedMode.Description;
+			description = linkedMode.Label;
 			parentNode = mode.Node;
 			imageIndex = 8;
 		}
@@ -764,7 +764,7 @@ internal partial class TreeViewBuilder
 				SsaEffectType parentType = model.GetSignal(effectType.ParentIndex);
 				parentNode = parentType.Node;
 			}
-			itemKind = effectType.ItemKind;
+			itemKind = effectType.Kind;
 			imageIndex = 8;
 			isGroup = true;
 		}

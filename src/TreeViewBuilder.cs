@@ -223,9 +223,9 @@ internal partial class TreeViewBuilder
         // locked block is labelled with the block's parent, or with the root when that parent
         // Index is -1. A mode with BlockIndex -1 also falls back to the root.
         ModelData ownerLayer = null;
-        if (mode.BlockIndex != -1)
+        if (mode.ItemIndex != -1)
         {
-            ownerLayer = model.GetLayer(mode.BlockIndex);
+            ownerLayer = model.GetLayer(mode.ItemIndex);
             if (ownerLayer.IsLocked && ownerLayer.Index != -1)
             {
                 ownerLayer = model.GetLayer(ownerLayer.Index);
@@ -275,7 +275,7 @@ internal partial class TreeViewBuilder
         }
         // Text is set again even when the node already existed, so renamed modes and owners show
         // their new names.
-        itemNode.Text = mode.Description;
+        itemNode.Text = mode.Label;
         if (ownerLayer != null)
         {
             itemNode.Text = "[" + TreeViewBuilder.BuildTitle(model, ownerLayer.Name, ownerLayer.Title) + "] " + itemNode.Text;
@@ -302,9 +302,9 @@ internal partial class TreeViewBuilder
                 {
                     FmMode cause = model.GetWire(k);
                     ModelData causeLayer = null;
-                    if (cause.BlockIndex != -1)
+                    if (cause.ItemIndex != -1)
                     {
-                        causeLayer = model.GetLayer(cause.BlockIndex);
+                        causeLayer = model.GetLayer(cause.ItemIndex);
                         if (causeLayer.IsLocked && causeLayer.Index != -1)
                         {
                             causeLayer = model.GetLayer(causeLayer.Index);
@@ -324,7 +324,7 @@ internal partial class TreeViewBuilder
                             childNode.ImageIndex = 84;
                             childNode.SelectedImageIndex = childNode.ImageIndex;
                             childNode.Tag = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, -1, -1);
-                            childNode.Text = cause.Description;
+                            childNode.Text = cause.Label;
                             if (causeLayer != null)
                             {
                                 childNode.Text = "[" + TreeViewBuilder.BuildTitle(model, causeLayer.Name, causeLayer.Title) + "] " + childNode.Text;
@@ -368,9 +368,9 @@ internal partial class TreeViewBuilder
                 {
                     FmMode effect = model.GetWire(source.Links[l].Index);
                     ModelData effectLayer = null;
-                    if (effect.BlockIndex != -1)
+                    if (effect.ItemIndex != -1)
                     {
-                        effectLayer = model.GetLayer(effect.BlockIndex);
+                        effectLayer = model.GetLayer(effect.ItemIndex);
                         if (effectLayer.IsLocked && effectLayer.Index != -1)
                         {
                             effectLayer = model.GetLayer(effectLayer.Index);
@@ -384,7 +384,7 @@ internal partial class TreeViewBuilder
                     childNode.ImageIndex = 83;
                     childNode.SelectedImageIndex = childNode.ImageIndex;
                     childNode.Tag = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, source.Links[l].Index, -1, -1);
-                    childNode.Text = effect.Description;
+                    childNode.Text = effect.Label;
                     if (effectLayer != null)
                     {
                         childNode.Text = "[" + TreeViewBuilder.BuildTitle(model, effectLayer.Name, effectLayer.Title) + "] " + childNode.Text;
@@ -705,13 +705,13 @@ internal partial class TreeViewBuilder
                 for (int k = 0; k < modeCount; k++)
                 {
                     FmMode mode = model.GetWire(k);
-                    if (mode.BlockIndex == selection.Index)
+                    if (mode.ItemIndex == selection.Index)
                     {
                         TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, -1, -1), clearNodes);
                     }
-                    if (model.DisplayCentered && mode.BlockIndex != -1)
+                    if (model.DisplayCentered && mode.ItemIndex != -1)
                     {
-                        ModelData block = model.GetLayer(mode.BlockIndex);
+                        ModelData block = model.GetLayer(mode.ItemIndex);
                         if (block.IsLocked && block.Index == selection.Index)
                         {
                             TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, -2, -1), clearNodes);
@@ -723,16 +723,16 @@ internal partial class TreeViewBuilder
                 for (int k = 0; k < modeCount; k++)
                 {
                     FmMode mode = model.GetWire(k);
-                    if (mode.BlockIndex == selection.Index)
+                    if (mode.ItemIndex == selection.Index)
                     {
                         for (int l = 0; l < mode.Links.Count; l++)
                         {
                             TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, l, -2, true, TableDefinition.TableKind.ModeLinks), clearNodes);
                         }
                     }
-                    if (model.DisplayCentered && mode.BlockIndex != -1)
+                    if (model.DisplayCentered && mode.ItemIndex != -1)
                     {
-                        ModelData block = model.GetLayer(mode.BlockIndex);
+                        ModelData block = model.GetLayer(mode.ItemIndex);
                         if (block.IsLocked && block.Index == selection.Index)
                         {
                             for (int l = 0; l < mode.Links.Count; l++)
@@ -753,9 +753,9 @@ internal partial class TreeViewBuilder
                         for (int l = 0; l < mode.Links.Count; l++)
                         {
                             FmMode linkedMode = model.GetWire(mode.Links[l].Index);
-                            if (linkedMode.BlockIndex != -1)
+                            if (linkedMode.ItemIndex != -1)
                             {
-                                ModelData block = model.GetLayer(linkedMode.BlockIndex);
+                                ModelData block = model.GetLayer(linkedMode.ItemIndex);
                                 if (block.IsLocked && block.Index == selection.Index)
                                 {
                                     TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, l, -1, true, TableDefinition.TableKind.ModeLinks), clearNodes);
@@ -772,7 +772,7 @@ internal partial class TreeViewBuilder
                         for (int l = 0; l < mode.Links.Count; l++)
                         {
                             FmMode linkedMode = model.GetWire(mode.Links[l].Index);
-                            if (linkedMode.BlockIndex == selection.Index)
+                            if (linkedMode.ItemIndex == selection.Index)
                             {
                                 TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, l, -1, true, TableDefinition.TableKind.ModeLinks), clearNodes);
                             }
@@ -800,19 +800,19 @@ internal partial class TreeViewBuilder
                     for (int k = 0; k < model.WireCount(); k++)
                     {
                         FmMode mode = model.GetWire(k);
-                        if (mode.BlockIndex != -1)
+                        if (mode.ItemIndex != -1)
                         {
-                            ModelData block = model.GetLayer(mode.BlockIndex);
+                            ModelData block = model.GetLayer(mode.ItemIndex);
                             if (block.IsLocked && block.Index == selection.Index)
                             {
                                 TreeViewBuilder.AddFailureNode(treeView, k);
                             }
-                            else if (!block.IsLocked && mode.BlockIndex == selection.Index)
+                            else if (!block.IsLocked && mode.ItemIndex == selection.Index)
                             {
                                 TreeViewBuilder.AddFailureNode(treeView, k);
                             }
                         }
-                        else if (mode.BlockIndex == -1 && selection.Index == -1)
+                        else if (mode.ItemIndex == -1 && selection.Index == -1)
                         {
                             TreeViewBuilder.AddFailureNode(treeView, k);
                         }

@@ -163,29 +163,29 @@ internal class ValidateAnalysisForm : Form
             {
                string objtype = "";
                string objID = "";
-               if ((infoItem.Subject.ObjectKind == FaultTreeModel.ObjectType.MARKOVMODEL) &&
-                   (infoItem.Subject.Kind == TableDefinition.TableKind.MarkovPhase)) /* Markov Phase */
+               if ((infoItem.Subject.Kind == FaultTreeModel.ObjectType.MARKOVMODEL) &&
+                   (infoItem.Subject.TableKind == TableDefinition.TableKind.MarkovPhase)) /* Markov Phase */
                {
                   MarkovModel M = analysis.GetMarkovModel(infoItem.Subject.Index);
 
                   objtype = "Phase";
-                  ViewSettings phase = M.GetPhase(infoItem.Subject.SubIndex);
+                  ViewSettings phase = M.GetPhase(infoItem.Subject.Row);
                   objID = M.Name + "-" + phase.Title;
                }
-               else if ((infoItem.Subject.ObjectKind == FaultTreeModel.ObjectType.MARKOVMODEL) &&
-                        (infoItem.Subject.Kind == TableDefinition.TableKind.NodeHit)) /* Markov State */
+               else if ((infoItem.Subject.Kind == FaultTreeModel.ObjectType.MARKOVMODEL) &&
+                        (infoItem.Subject.TableKind == TableDefinition.TableKind.NodeHit)) /* Markov State */
                {
                   MarkovModel M = analysis.GetMarkovModel(infoItem.Subject.Index);
 
                   objtype = "State";
-                  Box sta = M.GetState(infoItem.Subject.SubIndex);
+                  Box sta = M.GetState(infoItem.Subject.Row);
                   objID = M.Name + "-" + sta.Name;
 
                }
                else
                {
-                  objtype = FaultTreeModel.GetObjectKindName(infoItem.Subject.ObjectKind);
-                  objID = analysis.GetLabel(infoItem.Subject.ObjectKind, infoItem.Subject.Index);
+                  objtype = FaultTreeModel.GetObjectKindName(infoItem.Subject.Kind);
+                  objID = analysis.GetLabel(infoItem.Subject.Kind, infoItem.Subject.Index);
                }
 
                ListViewItem item1 = errorList.Items.Add(objtype);
@@ -240,7 +240,7 @@ internal class ValidateAnalysisForm : Form
          {
             ValidationMessage infoItem = (ValidationMessage)analysisVerfiyState.messages[splitIndex];
 
-            if (infoItem.Subject.IsDiagramItem)
+            if (infoItem.Subject.IsEnabled)
                DiagramRenderer.ParentForm.GoToDiagramItem(infoItem.Subject);
             else
                DiagramRenderer.ParentForm.GoToListItem(infoItem.Subject);

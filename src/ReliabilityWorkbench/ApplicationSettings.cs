@@ -657,58 +657,58 @@ namespace ReliabilityWorkbench
 			// pass.
 			if (generalProperties && screenPlotMinimumWidth < 100)
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Screen plot minimum width must be >= 100 pixels"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Screen plot minimum width must be >= 100 pixels"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			if (generalProperties && screenPlotMinimumHeight < 100)
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Screen plot minimum height must be >= 100 pixels"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Screen plot minimum height must be >= 100 pixels"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			// The backup interval is in minutes and must lie between 10 and 6000, both limits
 			// included. The default is 60.
 			if (generalProperties && (backupInterval < 10.0 || backupInterval > 6000.0))
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Project backup interval must be >= 10 and <= 6000 minutes"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Project backup interval must be >= 10 and <= 6000 minutes"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			// The number of undos must be between 0 and 10 inclusive. The default is 4.
 			if (generalProperties && (numberUndos < 0 || numberUndos > 10))
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Maximum number of undos must be between 0 and 10"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Maximum number of undos must be between 0 and 10"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			// The symbol size and line width limits are lower bounds only; there is no upper
 			// limit. The defaults of 1.0 and 0.5 pass.
 			if (reportProperties && diagramReportMaxFTSymbolSize < 0.1)
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Maximum fault tree symbol size must be >= 0.1"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Maximum fault tree symbol size must be >= 0.1"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			if (reportProperties && diagramReportMaxRBDSymbolSize < 0.1)
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Maximum RBD symbol size must be >= 0.1"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Maximum RBD symbol size must be >= 0.1"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			if (reportProperties && diagramReportMaxMarkovSymbolSize < 0.1)
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Maximum Markov symbol size must be >= 0.1"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Maximum Markov symbol size must be >= 0.1"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			if (reportProperties && diagramReportLineWidth < 0.25)
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Line width must be >= 0.25"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Line width must be >= 0.25"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			// Metafile page sizes are in inches. The defaults are 8.5 by 11.
 			if (reportProperties && metafilePageWidth < 1.0)
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Metafile page width must be >= 1 inch"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Metafile page width must be >= 1 inch"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			if (reportProperties && metafilePageHeight < 1.0)
 			{
-				MessageHelper.ShowMessage(Localizer.Translate("Metafile page height must be >= 1 inch"), Localizer.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+				MessageHelper.ShowMessage(Translator.Translate("Metafile page height must be >= 1 inch"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 				return false;
 			}
 			return true;
@@ -731,15 +731,15 @@ namespace ReliabilityWorkbench
 		{
 			if (mode == ReportIdentificationMode.ID)
 			{
-				return Localizer.Translate("ID");
+				return Translator.Translate("ID");
 			}
 			if (mode == ReportIdentificationMode.DESCRIPTION)
 			{
-				return Localizer.Translate("Description");
+				return Translator.Translate("Description");
 			}
 			if (mode == ReportIdentificationMode.IDANDDESCRIPTION)
 			{
-				return Localizer.Translate("ID and description");
+				return Translator.Translate("ID and description");
 			}
 			return "";
 		}
@@ -755,18 +755,18 @@ namespace ReliabilityWorkbench
 			int iPlugin = 0;
 			for (int i = 0; i < plugins.Count; ++i)
 			{
-				if (plugins[i].Name.Length > 6 && ValueFormatter.CompareIgnoreCase(plugins[i].Name.Substring(0, 6), "Plugin") == 0)
+				if (plugins[i].Name.Length > 6 && ValueConverter.CompareIgnoreCase(plugins[i].Name.Substring(0, 6), "Plugin") == 0)
 				{
 					// Only the text after the six-character prefix is parsed. Whatever ParseInt
 					// returns for that text is compared against the running maximum.
-					int plugin = ValueFormatter.ParseInt(plugins[i].Name.Substring(6));
+					int plugin = ValueConverter.ParseInt(plugins[i].Name.Substring(6));
 					if (plugin > iPlugin)
 					{
 						iPlugin = plugin;
 					}
 				}
 			}
-			return "Plugin" + ValueFormatter.FormatInteger(iPlugin + 1);
+			return "Plugin" + ValueConverter.FormatInteger(iPlugin + 1);
 		}
 
 		/// <summary>
@@ -777,7 +777,7 @@ namespace ReliabilityWorkbench
 		{
 			for (int i = 0; i < plugins.Count; i++)
 			{
-				if (ValueFormatter.CompareIgnoreCase(plugins[i].Name, name) == 0)
+				if (ValueConverter.CompareIgnoreCase(plugins[i].Name, name) == 0)
 				{
 					return i;
 				}

@@ -228,25 +228,25 @@ namespace ReliabilityWorkbench
         }
     }
 
-    public class ColumnTypeData
+    public partial class ColumnTypeData
     {
         /// <summary>
         /// Being internal, this field is skipped by XmlSerializer; only isDate would be kept if
         /// this type were serialized.
         /// </summary>
-        internal DataTable2.ColumnDataType pattern;
+        internal TableDefinition.ColumnDataType dataType;
         public bool isDate;
 
         public ColumnTypeData()
         {
-            pattern = DataTable2.ColumnDataType.Text;
+            dataType = TableDefinition.ColumnDataType.Text;
         }
         /// <summary>
         /// Copies field by field into this instance rather than sharing the source reference.
         /// </summary>
         public void Set(ColumnTypeData source)
         {
-            pattern = source.pattern;
+            dataType = source.dataType;
             isDate = source.isDate;
         }
     }
@@ -261,7 +261,7 @@ namespace ReliabilityWorkbench
             databaseName = "";
         }
     }
-    public class ExcelSchemaTable
+    public partial class ExcelSchemaTable
     {
         public string TableID;
         public List<ExcelSchemaColumn> columns = new List<ExcelSchemaColumn>();
@@ -277,7 +277,7 @@ namespace ReliabilityWorkbench
         }
     }
 
-    public class ExcelSchemaColumn
+    public partial class ExcelSchemaColumn
     {
         public string ColumnID;
         public ColumnTypeData type;
@@ -313,7 +313,7 @@ namespace ReliabilityWorkbench
 
             if (File.Exists(fileName))
             {
-                StatusReporter.SetStatus(Localizer.Translate("Reading analysis template"));
+                StatusDisplay.SetStatus(Translator.Translate("Reading analysis template"));
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(FTETBatchTemplate));
                 XmlTextReader xmlTextReader = new XmlTextReader(fileName);
                 // DTD processing is prohibited, so a template file containing a DOCTYPE fails to
@@ -323,7 +323,7 @@ namespace ReliabilityWorkbench
                 {
                     fteBatchTemplate = (FTETBatchTemplate)xmlSerializer.Deserialize(xmlTextReader);
                     xmlTextReader.Close();
-                    StatusReporter.SetStatus("");
+                    StatusDisplay.SetStatus("");
                     return fteBatchTemplate;
                 }
                 catch (Exception ex)
@@ -331,13 +331,13 @@ namespace ReliabilityWorkbench
                     // The reader is closed on both the success and the failure path, and the
                     // status text is cleared the same way on each.
                     xmlTextReader.Close();
-                    ExceptionReporter.ShowExceptionDialog(Localizer.Translate("Error reading template from file") + " " + fileName, ex, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    StatusReporter.SetStatus("");
+                    ExceptionReporter.ShowExceptionDialog(Translator.Translate("Error reading template from file") + " " + fileName, ex, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    StatusDisplay.SetStatus("");
                     return null;
                 }
             }
             // Reached only when the file does not exist; both parse paths return before this line.
-            MessageHelper.ShowMessage(Localizer.Translate("Template file") + " " + fileName + " " + Localizer.Translate("does not exist"), Localizer.Translate("Batch Error"));
+            MessageHelper.ShowMessage(Translator.Translate("Template file") + " " + fileName + " " + Translator.Translate("does not exist"), Translator.Translate("Batch Error"));
             return null;
         }
         /// <summary>
@@ -354,17 +354,17 @@ namespace ReliabilityWorkbench
                 XmlTextWriter xmlTextWriter = new XmlTextWriter(fileName, System.Text.Encoding.UTF8);
                 if (null != xmlTextWriter)
                 {
-                    StatusReporter.SetStatus(Localizer.Translate("Writing analysis template"));
+                    StatusDisplay.SetStatus(Translator.Translate("Writing analysis template"));
                     xmlSerializer.Serialize(xmlTextWriter, template);
                     xmlTextWriter.Close();
-                    StatusReporter.SetStatus("");
+                    StatusDisplay.SetStatus("");
                     return true;
                 }
             }
             catch (Exception ex)
             {
-                ExceptionReporter.ShowExceptionDialog(Localizer.Translate("Error writing template to file") + " " + fileName, ex, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                StatusReporter.SetStatus("");
+                ExceptionReporter.ShowExceptionDialog(Translator.Translate("Error writing template to file") + " " + fileName, ex, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                StatusDisplay.SetStatus("");
                 return false;
             }
             return false;
@@ -429,7 +429,7 @@ namespace ReliabilityWorkbench
 
             if (File.Exists(fileName))
             {
-                StatusReporter.SetStatus(Localizer.Translate("Reading spelling template"));
+                StatusDisplay.SetStatus(Translator.Translate("Reading spelling template"));
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(SpellingTemplate));
                 XmlTextReader xmlTextReader = new XmlTextReader(fileName);
                 xmlTextReader.DtdProcessing = DtdProcessing.Prohibit;
@@ -437,18 +437,18 @@ namespace ReliabilityWorkbench
                 {
                     spellingTemplate = (SpellingTemplate)xmlSerializer.Deserialize(xmlTextReader);
                     xmlTextReader.Close();
-                    StatusReporter.SetStatus("");
+                    StatusDisplay.SetStatus("");
                     return spellingTemplate;
                 }
                 catch (Exception ex)
                 {
                     xmlTextReader.Close();
-                    ExceptionReporter.ShowExceptionDialog(Localizer.Translate("Error reading template from file") + " " + fileName, ex, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    StatusReporter.SetStatus("");
+                    ExceptionReporter.ShowExceptionDialog(Translator.Translate("Error reading template from file") + " " + fileName, ex, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    StatusDisplay.SetStatus("");
                     return null;
                 }
             }
-            MessageHelper.ShowMessage(Localizer.Translate("Template file") + " " + fileName + " " + Localizer.Translate("does not exist"), Localizer.Translate("Spelling Checker Error"));
+            MessageHelper.ShowMessage(Translator.Translate("Template file") + " " + fileName + " " + Translator.Translate("does not exist"), Translator.Translate("Spelling Checker Error"));
             return null;
         }
         /// <summary>
@@ -463,17 +463,17 @@ namespace ReliabilityWorkbench
                 XmlTextWriter xmlTextWriter = new XmlTextWriter(fileName, System.Text.Encoding.UTF8);
                 if (null != xmlTextWriter)
                 {
-                    StatusReporter.SetStatus(Localizer.Translate("Writing spelling template"));
+                    StatusDisplay.SetStatus(Translator.Translate("Writing spelling template"));
                     xmlSerializer.Serialize(xmlTextWriter, template);
                     xmlTextWriter.Close();
-                    StatusReporter.SetStatus("");
+                    StatusDisplay.SetStatus("");
                     return true;
                 }
             }
             catch (Exception ex)
             {
-                ExceptionReporter.ShowExceptionDialog(Localizer.Translate("Error writing template to file") + " " + fileName, ex, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                StatusReporter.SetStatus("");
+                ExceptionReporter.ShowExceptionDialog(Translator.Translate("Error writing template to file") + " " + fileName, ex, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                StatusDisplay.SetStatus("");
                 return false;
             }
             return false;
@@ -545,9 +545,9 @@ namespace ReliabilityWorkbench
             int tableIndex;
             int columnIndex;
             SpellingTable spellingTable;
-            DataTable2 dSTable;
+            TableDefinition dSTable;
             SpellingColumn spellingColumn;
-            ColumnSettings dSColumn;
+            AnalysisOptions dSColumn;
 
             //
             // Remove all tables which do no longer exist or which is not visible.
@@ -556,14 +556,14 @@ namespace ReliabilityWorkbench
             {
                 spellingTable = GetSpellingTable(tableIndex);
 
-                dSTable = TableRegistry.FindTableByName(spellingTable.tableID);
+                dSTable = ProjectDataManager.FindTableByName(spellingTable.tableID);
 
                 if (null == dSTable)
                 {
                     RemoveSpellingTable(tableIndex);
                     continue;
                 }
-                if (!dSTable.IsVisible)
+                if (dSTable.IsHidden)
                 {
                     RemoveSpellingTable(tableIndex);
                     continue;
@@ -576,7 +576,7 @@ namespace ReliabilityWorkbench
             {
                 spellingTable = GetSpellingTable(tableIndex);
 
-                dSTable = TableRegistry.FindTableByName(spellingTable.tableID);
+                dSTable = ProjectDataManager.FindTableByName(spellingTable.tableID);
 
                 if (null != dSTable)
                 {
@@ -617,22 +617,22 @@ namespace ReliabilityWorkbench
             int noTables;
             int tableIndex;
             SpellingTable spellingTable;
-            DataTable2 dSTable;
-            ColumnSettings dSColumn;
+            TableDefinition dSTable;
+            AnalysisOptions dSColumn;
 
             // The ignore and suggestion flags and the user dictionary name are left as they are;
             // only the table list is replaced.
             spellingTables.Clear();
 
-            noTables = TableRegistry.GetTableCount();
+            noTables = ProjectDataManager.GetTableCount();
 
             for (index = 0; index < noTables; ++index)
             {
                 // Each index from 0 up to the table count is cast to a TableKind, so the kinds are
                 // taken to be numbered 0 to count - 1. dSTable is used without a null check.
-                dSTable = TableRegistry.FindTableByKind((DataTable2.TableKind)index);
+                dSTable = ProjectDataManager.FindTableByKind((TableDefinition.TableKind)index);
 
-                if (dSTable.IsVisible)
+                if (!dSTable.IsHidden)
                 {
                     tableIndex = AddSpellingTable(dSTable.Name);
 

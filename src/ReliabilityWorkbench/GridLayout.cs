@@ -163,13 +163,13 @@ namespace ReliabilityWorkbench
 
                     FmMode failureMode = model.GetWire(slot.Index);
                     bool found = false;
-                    if (failureMode.BlockIndex == tree.Index)
+                    if (failureMode.ItemIndex == tree.Index)
                         found = true;
                     // A failure mode also counts as found when its block is locked and that
                     // block's index is the selected one.
-                    if (failureMode.BlockIndex != -1)
+                    if (failureMode.ItemIndex != -1)
                     {
-                        ModelData block = model.GetLayer(failureMode.BlockIndex);
+                        ModelData block = model.GetLayer(failureMode.ItemIndex);
                         if (block.IsLocked && block.Index == tree.Index)
                             found = true;
                     }
@@ -187,7 +187,7 @@ namespace ReliabilityWorkbench
                     }
 
                     FmMode failureMode = model.GetWire(slot.Index);
-                    if (failureMode.BlockIndex != tree.Index)
+                    if (failureMode.ItemIndex != tree.Index)
                         return true;
                 }
 
@@ -239,7 +239,7 @@ namespace ReliabilityWorkbench
         {
             TableDefinition table = ProjectDataManager.FindTableByKind(tableKind);
             // A slot of another kind than the table's kind always passes.
-            if (table.Kind != slot.Kind)
+            if (table.ObjectKind != slot.Kind)
                 return true;
 
             // check whether the model, block or component has changed since last update and return on change

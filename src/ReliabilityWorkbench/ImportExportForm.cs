@@ -9,8 +9,8 @@ using System.Windows.Forms;
 using ADOX;
 using System.Globalization;
 
-namespace ReliabilityWorkbench
-{
+using ReliabilityWorkbench;
+
 	internal partial class ImportExportForm : Form
 	{
 		/// <summary>
@@ -2008,7 +2008,7 @@ namespace ReliabilityWorkbench
 							// A column is listed if it has a filter operation or a multiplier
 							// other than exactly 1.0. A column whose only setting is a multiplier
 							// still shows with its operation text and empty value.
-							if (exportColumn.filterOperation != FilterProperties.Operation.NONE || exportColumn.multiplier != 1.0)
+							if (exportColumn.filterOperation != FilterProperties.Operation.NOFILTER || exportColumn.multiplier != 1.0)
 							{
 								string filterText = exportColumn.columnID + " " + FilterProperties.GetOperationText(exportColumn.filterOperation) + " " + exportColumn.filterValue;
 								this.currentFilters.Items.Add(filterText);
@@ -2025,7 +2025,7 @@ namespace ReliabilityWorkbench
 						for (int i = 0; i < tableMatch.NoColumnMatches(); i++)
 						{
 							ColumnMatch columnMatch = tableMatch.GetColumnMatch(i);
-							if (columnMatch.filterOperation != FilterProperties.Operation.NONE || columnMatch.multiplier != 1.0)
+							if (columnMatch.filterOperation != FilterProperties.Operation.NOFILTER || columnMatch.multiplier != 1.0)
 							{
 								string filterText = columnMatch.applicationColumnID + " " + FilterProperties.GetOperationText(columnMatch.filterOperation) + " " + columnMatch.filterValue;
 								this.currentFilters.Items.Add(filterText);
@@ -2038,4 +2038,3 @@ namespace ReliabilityWorkbench
 			CursorManager.ResetCursors();
 		}
 	}
-}

@@ -17,7 +17,7 @@ namespace ReliabilityWorkbench
     {
       ArrayList warning = new ArrayList();
 
-      ExportSession barManager = ExportSessionProvider.GetCurrentProject();
+      FaultTreeModel barManager = StartupManager.GetCurrentProject();
 
       // A missing server name, database name or file name returns an empty warning list without
       // touching any database.
@@ -155,7 +155,7 @@ namespace ReliabilityWorkbench
         sqlConnection.Open();
       }
 
-      StatusReporter.SetStatus(Localizer.Translate("Exporting"));
+      StatusDisplay.SetStatus(Translator.Translate("Exporting"));
 
       // The progress maximum is the sum of item counts over every export table that has a
       // registered table definition. actualRow counts individual records instead.
@@ -164,29 +164,29 @@ namespace ReliabilityWorkbench
       {
         ExportTable exportTable = this.GetExportTable(tableIndex); 
         
-        DataTable2 importTableObject = TableRegistry.FindTableByName(exportTable.tableID);
+        TableDefinition importTableObject = ProjectDataManager.FindTableByName(exportTable.tableID);
         if (importTableObject != null)
         {
           totalRows += barManager.CountItems(importTableObject.objectType);
         }
       }
 
-      ProgressReporter.SetMaximum(totalRows);
-      ProgressReporter.ShowProgress();
+      ProgressIndicator.SetMaximum(totalRows);
+      ProgressIndicator.ShowProgress();
 
       int actualRow = 0;
-      ProgressReporter.SetValue(0);  
+      ProgressIndicator.SetValue(0);  
 
       for (int tableIndex = 0; tableIndex < NoExportTables(); tableIndex++)
       {
         ExportTable exportTable = GetExportTable(tableIndex);
 
-        DataTable2 importObject = TableRegistry.FindTableByName(exportTable.tableID);
+        TableDefinition importObject = ProjectDataManager.FindTableByName(exportTable.tableID);
         if (importObject != null)
         {
           // The table's filter is applied to the session before its items are counted and read, so
           // the row loops below only see the filtered items.
-          ExportContextConfigurator.ApplyTableFilter(barManager, importObject.tableKind);
+          ReportDatabaseBuilder.ApplyTableFilter(barManager, importObject.tableKind);
 
           if (!exportTable.exists)
           {
@@ -201,7 +201,7 @@ namespace ReliabilityWorkbench
             {
               ExportColumn exportColumn = exportTable.GetExportColumn(columnIndex);
 
-              ColumnSettings importColumn = importObject.FindColumn(exportColumn.columnID);
+              AnalysisOptions importColumn = importObject.FindColumn(exportColumn.columnID);
               if (importColumn != null)
               {
                 if (!first)
@@ -212,14 +212,14 @@ namespace ReliabilityWorkbench
                 sql += AddBracket(exportColumn.columnID) + " ";
 
                 bool  textField = false;
-                if (importColumn.dataType == DataTable2.ColumnDataType.Text)
+                if (importColumn.dataType == TableDefinition.ColumnDataType.Text)
                 {
                   // Text
                   textField = true;
                 }
                 // Integer columns that have RecalculateOnOpen set or a SampleSize above 0 are
                 // stored as text columns. The row step quotes their values to match.
-                if (importColumn.dataType == DataTable2.ColumnDataType.Integer)
+                if (importColumn.dataType == TableDefinition.ColumnDataType.Integer)
                 {
                   if (importColumn.RecalculateOnOpen || (importColumn.SampleSize > 0))
                   {
@@ -231,19 +231,19 @@ namespace ReliabilityWorkbench
                 {
                   sql += GetTextColumnType(importColumn.textType);
                 }
-                else if (importColumn.dataType == DataTable2.ColumnDataType.Integer)
+                else if (importColumn.dataType == TableDefinition.ColumnDataType.Integer)
                 {
                   sql += "INTEGER";
                 }
-                else if ((importColumn.dataType == DataTable2.ColumnDataType.Real) && (importColumn.ApplyDefaults))
+                else if ((importColumn.dataType == TableDefinition.ColumnDataType.Real) && (importColumn.ApplyDefaults))
                 {
                   sql += DateKeyWord();
                 }
-                else if ((importColumn.dataType == DataTable2.ColumnDataType.Real) && (!importColumn.ApplyDefaults))
+                else if ((importColumn.dataType == TableDefinition.ColumnDataType.Real) && (!importColumn.ApplyDefaults))
                 {
                   sql += DoubleKeyWord();
                 }
-                else if (importColumn.dataType == DataTable2.ColumnDataType.Boolean)
+                else if (importColumn.dataType == TableDefinition.ColumnDataType.Boolean)
                 {
                   sql += BooleanKeyWord();
                 }
@@ -330,18 +330,18 @@ namespace ReliabilityWorkbench
             {
               ExportColumn exportColumn = exportTable.GetExportColumn(columnIndex);
 
-              ColumnSettings importColumn = importObject.FindColumn(exportColumn.columnID);
+              AnalysisOptions importColumn = importObject.FindColumn(exportColumn.columnID);
               if ((importColumn != null) && (!exportColumn.exists))
               {
                 String sql = "";
                 sql = "ALTER TABLE " + AddBracket(AddObjectOwner(exportTable.tableID, tableSchema)) + " ADD " + AddBracket(exportColumn.columnID) + " ";
 
                 bool textField = false;
-                if (importColumn.dataType == DataTable2.ColumnDataType.Text)
+                if (importColumn.dataType == TableDefinition.ColumnDataType.Text)
                 {
                   textField = true;
                 }
-                if (importColumn.dataType == DataTable2.ColumnDataType.Integer)
+                if (importColumn.dataType == TableDefinition.ColumnDataType.Integer)
                 {
                   if (importColumn.RecalculateOnOpen || (importColumn.SampleSize > 0))
                   {
@@ -353,19 +353,19 @@ namespace ReliabilityWorkbench
                 {
                   sql += GetTextColumnType(importColumn.textType);
                 }
-                else if (importColumn.dataType == DataTable2.ColumnDataType.Integer)
+                else if (importColumn.dataType == TableDefinition.ColumnDataType.Integer)
                 {
                   sql += "INTEGER";
                 }
-                else if ((importColumn.dataType == DataTable2.ColumnDataType.Real) && (importColumn.ApplyDefaults))
+                else if ((importColumn.dataType == TableDefinition.ColumnDataType.Real) && (importColumn.ApplyDefaults))
                 {
                   sql += DateKeyWord();
                 }
-                else if ((importColumn.dataType == DataTable2.ColumnDataType.Real) && (!importColumn.ApplyDefaults))
+                else if ((importColumn.dataType == TableDefinition.ColumnDataType.Real) && (!importColumn.ApplyDefaults))
                 {
                   sql += DoubleKeyWord();
                 }
-                else if (importColumn.dataType == DataTable2.ColumnDataType.Boolean)
+                else if (importColumn.dataType == TableDefinition.ColumnDataType.Boolean)
                 {
                   sql += BooleanKeyWord();
                 }
@@ -397,7 +397,7 @@ namespace ReliabilityWorkbench
           {
             ExportColumn exportColumn = exportTable.GetExportColumn(columnIndex);
 
-            ColumnSettings importColumn = importObject.FindColumn(exportColumn.columnID);
+            AnalysisOptions importColumn = importObject.FindColumn(exportColumn.columnID);
             if ((importColumn != null) && (importColumn.EnableRepair))
             {
               keyColumn = exportColumn.columnID;
@@ -408,10 +408,10 @@ namespace ReliabilityWorkbench
           // applied.
           for (int j = 0; j < barManager.CountItems(importObject.objectType); j++)
           {
-            int numberOfComponents = importObject.GetComponentCount(barManager, j);
+            int numberOfComponents = importObject.GetSubItemCount(barManager, j);
             for (int componentIndex = 0; componentIndex < numberOfComponents; componentIndex++)
             {
-              int numberOfRecords = importObject.GetRecordCount(barManager, j, componentIndex);
+              int numberOfRecords = importObject.GetEntryCount(barManager, j, componentIndex);
               for (int recordIndex = 0; recordIndex < numberOfRecords; recordIndex++)
               {
                 String sql = "UPDATE " + AddBracket(AddObjectOwner(exportTable.tableID, tableSchema)) + " SET ";
@@ -431,9 +431,9 @@ namespace ReliabilityWorkbench
                     continue;
                   }
 
-                  ColumnSettings importColumn = importObject.GetColumn(importColumnIndex);
+                  AnalysisOptions importColumn = importObject.GetColumn(importColumnIndex);
 
-                  CellData columnItem = ApplyFilter(barManager, j, componentIndex, recordIndex, importObject, importColumnIndex, exportColumn.multiplier, exportColumn.filterOperation, exportColumn.filterValue);
+                  PropertyValue columnItem = ApplyFilter(barManager, j, componentIndex, recordIndex, importObject, importColumnIndex, exportColumn.multiplier, exportColumn.filterOperation, exportColumn.filterValue);
                   // A null cell from ApplyFilter means the record fails the column's filter. The
                   // whole record is skipped, but it still advances the progress counter.
                   if (columnItem == null)
@@ -466,7 +466,7 @@ namespace ReliabilityWorkbench
                   {
                     keyValue = columnItem.Label;
                   }
-                  else if (importColumn.dataType == DataTable2.ColumnDataType.Text)
+                  else if (importColumn.dataType == TableDefinition.ColumnDataType.Text)
                   {
                     // Text
                     if (columnItem.Label.Length > 0)
@@ -480,7 +480,7 @@ namespace ReliabilityWorkbench
 
                     sqlInsert2 += ", " + AddSingleQuote(columnItem.Label);
                   }
-                  else if (importColumn.dataType == DataTable2.ColumnDataType.Integer)
+                  else if (importColumn.dataType == TableDefinition.ColumnDataType.Integer)
                   {
                     // Integer
                     if (((importColumn.RecalculateOnOpen) || (importColumn.SampleSize > 0)) && (columnItem.Label.Length > 0))
@@ -509,19 +509,19 @@ namespace ReliabilityWorkbench
                       sqlInsert2 += ", " + columnItem.Number.ToString();
                     }
                   }
-                  else if ((importColumn.dataType == DataTable2.ColumnDataType.Real) && (importColumn.ApplyDefaults))
+                  else if ((importColumn.dataType == TableDefinition.ColumnDataType.Real) && (importColumn.ApplyDefaults))
                   {
                     // Date
-                    sql += AddSingleQuote(ValueFormatter.FormatDateTime(columnItem.Amount, true));
-                    sqlInsert2 += ", " + AddSingleQuote(ValueFormatter.FormatDateTime(columnItem.Amount, true));
+                    sql += AddSingleQuote(ValueConverter.FormatDateTime(columnItem.Amount, true));
+                    sqlInsert2 += ", " + AddSingleQuote(ValueConverter.FormatDateTime(columnItem.Amount, true));
                   }
-                  else if ((importColumn.dataType == DataTable2.ColumnDataType.Real) && (!importColumn.ApplyDefaults))
+                  else if ((importColumn.dataType == TableDefinition.ColumnDataType.Real) && (!importColumn.ApplyDefaults))
                   {
                     // double
                     sql += AddSingleQuote(columnItem.Amount.ToString());
                     sqlInsert2 += ", " + AddSingleQuote(columnItem.Amount.ToString());
                   }
-                  else if (importColumn.dataType == DataTable2.ColumnDataType.Boolean)
+                  else if (importColumn.dataType == TableDefinition.ColumnDataType.Boolean)
                   {
                     // Boolean
                     sql += BooleanValue(columnItem.IsActive);
@@ -594,15 +594,15 @@ namespace ReliabilityWorkbench
                 }
 
                 actualRow++;
-                ProgressReporter.SetValue(actualRow);
+                ProgressIndicator.SetValue(actualRow);
               }
             }
           }
         }
       }
 
-      StatusReporter.SetStatus("");
-      ProgressReporter.HideProgress();
+      StatusDisplay.SetStatus("");
+      ProgressIndicator.HideProgress();
 
       if (databaseType == DatabaseType.ACCESS)
       {
@@ -624,7 +624,7 @@ namespace ReliabilityWorkbench
     {
       if (IsXLS())
       {
-        throw new Exception(Localizer.Translate("XLS spreadsheets not supported"));
+        throw new Exception(Translator.Translate("XLS spreadsheets not supported"));
       }
 
       ExportToExcel();
@@ -637,7 +637,7 @@ namespace ReliabilityWorkbench
     {
       if (IsXLS())
       {
-        throw new Exception(Localizer.Translate("XLS spreadsheets not supported"));
+        throw new Exception(Translator.Translate("XLS spreadsheets not supported"));
       }
 
       ImportFromExcel();

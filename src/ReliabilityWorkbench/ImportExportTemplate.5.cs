@@ -11,27 +11,27 @@ namespace ReliabilityWorkbench
 	{
         /// <summary>
         /// Reads one cell, scales it, and tests it against a single filter condition. Returns the
-        /// cell when it passes and null when it is filtered out. With Operation.NONE the cell is
+        /// cell when it passes and null when it is filtered out. With Operation.NOFILTER the cell is
         /// returned without the column's settings ever being fetched.
         /// </summary>
-        internal CellData ApplyFilter(ExportSession franchise, int projectID, int systemID, int objectID,
-            DataTable2 table, int columnID,
+        internal PropertyValue ApplyFilter(FaultTreeModel franchise, int projectID, int systemID, int objectID,
+            TableDefinition table, int columnID,
             double multiplier, FilterProperties.Operation op, string value)
         {
-            CellData value1 = table.GetCellValue(franchise, projectID, systemID, objectID, columnID);
+            PropertyValue value1 = table.GetCellValue(franchise, projectID, systemID, objectID, columnID);
             // Scaling is applied before filtering, so the filter sees the scaled Amount. For
             // example, a stored 2.5 with multiplier 1000 is compared as 2500. Only Amount is
             // scaled; Label and Number are left as read.
             if (multiplier != 1.0) value1.Amount *= multiplier;
 
-            if (op == FilterProperties.Operation.NONE)
+            if (op == FilterProperties.Operation.NOFILTER)
             {
                 return value1;
             }
 
-            ColumnSettings column = table.GetColumn(columnID);
+            AnalysisOptions column = table.GetColumn(columnID);
             bool isInteger = false;
-            if (column.DataType == DataTable2.ColumnDataType.Integer)
+            if (column.DataType == TableDefinition.ColumnDataType.Integer)
             {
                 // A column is treated as label-valued when EnableRepair, RecalculateOnOpen or
                 // SampleSize > 0 is set. Its cell is then compared through Label rather than
@@ -42,85 +42,85 @@ namespace ReliabilityWorkbench
             // The text form is used only by CONTAINS. It stays empty for any data type not listed,
             // so CONTAINS with a non-empty value rejects such cells.
             string value2 = "";
-            if (column.DataType == DataTable2.ColumnDataType.Text)
+            if (column.DataType == TableDefinition.ColumnDataType.Text)
             {
                 value2 = value1.Label;
             }
-            else if ((column.DataType == DataTable2.ColumnDataType.Integer) && isInteger) // integer
+            else if ((column.DataType == TableDefinition.ColumnDataType.Integer) && isInteger) // integer
             {
                 value2 = value1.Label;
             }
-            else if ((column.DataType == DataTable2.ColumnDataType.Integer) && !isInteger) // integer
+            else if ((column.DataType == TableDefinition.ColumnDataType.Integer) && !isInteger) // integer
             {
                 value2 = value1.Number.ToString();
             }
-            else if ((column.DataType == DataTable2.ColumnDataType.Double) && column.ApplyDefaults) // date
+            else if ((column.DataType == TableDefinition.ColumnDataType.Double) && column.ApplyDefaults) // date
             {
-                value2 = ValueFormatter.FormatDateTime(value1.Amount);
+                value2 = ValueConverter.FormatDateTime(value1.Amount);
             }
-            else if ((column.DataType == DataTable2.ColumnDataType.Double) && !column.ApplyDefaults) // double
+            else if ((column.DataType == TableDefinition.ColumnDataType.Double) && !column.ApplyDefaults) // double
             {
                 value2 = value1.Amount.ToString();
             }
-            else if (column.DataType == DataTable2.ColumnDataType.Boolean) // boolean
+            else if (column.DataType == TableDefinition.ColumnDataType.Boolean) // boolean
             {
-                value2 = ValueFormatter.FormatBool(value1.IsActive) ;
+                value2 = ValueConverter.FormatBool(value1.IsActive) ;
             }
 
             // now compare value2 with value
             if (op == FilterProperties.Operation.CONTAINS)
             {
                 // CONTAINS is case-insensitive because both sides are upper-cased. Boolean cells
-                // are matched against ValueFormatter.FormatBool's text.
+                // are matched against ValueConverter.FormatBool's text.
                 if (!value2.ToUpper().Contains(value.ToUpper())) return null;
             }
             else if (op == FilterProperties.Operation.EQUALS)
             {
-                if ((column.DataType == DataTable2.ColumnDataType.Text) && value.ToUpper() != value1.Label.ToUpper())  return null;
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && isInteger) // integer
+                if ((column.DataType == TableDefinition.ColumnDataType.Text) && value.ToUpper() != value1.Label.ToUpper())  return null;
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && isInteger) // integer
                 {
                     if (value.ToUpper() != value1.Label.ToUpper()) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && !isInteger)
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && !isInteger)
                 {
-                    if (ValueFormatter.ParseInt(value) != value1.Number) return null;
+                    if (ValueConverter.ParseInt(value) != value1.Number) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && column.ApplyDefaults) // date
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && column.ApplyDefaults) // date
                 { 
-                    if (ValueFormatter.ParseDateTicks(value) != value1.Amount) return null;
+                    if (ValueConverter.ParseDateTicks(value) != value1.Amount) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && !column.ApplyDefaults) // double
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && !column.ApplyDefaults) // double
                 {
-                    if (ValueFormatter.ParseDouble(value) != value1.Amount) return null;
+                    if (ValueConverter.ParseDouble(value) != value1.Amount) return null;
                 }
                 // Boolean supports only EQUALS, DOESNOTEQUAL and CONTAINS. The ordering operators
                 // have no Boolean branch, so Boolean cells always pass them.
-                if ((column.DataType == DataTable2.ColumnDataType.Boolean) && (ValueFormatter.IsTrueText(value) != value1.IsActive))  return null;  
+                if ((column.DataType == TableDefinition.ColumnDataType.Boolean) && (ValueConverter.IsTrueText(value) != value1.IsActive))  return null;  
             }
             else if (op == FilterProperties.Operation.DOESNOTEQUAL)
             {
-                if ((column.DataType == DataTable2.ColumnDataType.Text) && value.ToUpper() == value1.Label.ToUpper()) return null;
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && isInteger) // integer
+                if ((column.DataType == TableDefinition.ColumnDataType.Text) && value.ToUpper() == value1.Label.ToUpper()) return null;
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && isInteger) // integer
                 {
                     if (value.ToUpper() == value1.Label.ToUpper()) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && !isInteger)
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && !isInteger)
                 {
-                    if (ValueFormatter.ParseInt(value) == value1.Number) return null;
+                    if (ValueConverter.ParseInt(value) == value1.Number) return null;
                 }
                 // For text-like Integer columns the filter value is compared as a label,
                 // case-insensitively; for plain Integer columns it is parsed and compared
                 // numerically. A lookup column can therefore never be matched by number, only by
                 // its label text.
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && column.ApplyDefaults) // date
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && column.ApplyDefaults) // date
                 {
-                    if (ValueFormatter.ParseDateTicks(value) == value1.Amount) return null;
+                    if (ValueConverter.ParseDateTicks(value) == value1.Amount) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && !column.ApplyDefaults) // double
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && !column.ApplyDefaults) // double
                 {
-                    if (ValueFormatter.ParseDouble(value) == value1.Amount) return null;
+                    if (ValueConverter.ParseDouble(value) == value1.Amount) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Boolean) && (ValueFormatter.IsTrueText(value) == value1.IsActive)) return null;  
+                if ((column.DataType == TableDefinition.ColumnDataType.Boolean) && (ValueConverter.IsTrueText(value) == value1.IsActive)) return null;  
             }
             else if (op == FilterProperties.Operation.ISGREATERTHAN)
             {
@@ -128,88 +128,88 @@ namespace ReliabilityWorkbench
                 // ISGREATERTHAN only when the cell sorts after the filter value, so the code
                 // rejects when the filter value is greater than or equal to the cell. The LESSTHAN
                 // and OR-EQUAL blocks follow the same rule with the opposite or relaxed bound.
-                if ((column.DataType == DataTable2.ColumnDataType.Text) && (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) >= 0)) return null;
+                if ((column.DataType == TableDefinition.ColumnDataType.Text) && (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) >= 0)) return null;
                 // Label-based Integer columns are compared as strings under the current culture,
                 // ignoring case, so "10" sorts before "9". Only plain Integer columns get numeric
                 // ordering.
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && isInteger) // integer
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && isInteger) // integer
                 {
                     if (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) >= 0) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && !isInteger)
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && !isInteger)
                 {
-                    if (ValueFormatter.ParseInt(value) >= value1.Number) return null;
+                    if (ValueConverter.ParseInt(value) >= value1.Number) return null;
                 }
                 // Date columns are stored as a double in Amount, so the filter text is parsed to
-                // ticks with ValueFormatter.ParseDateTicks and compared against that double. Both
+                // ticks with ValueConverter.ParseDateTicks and compared against that double. Both
                 // sides must use the same tick scale for the ordering to hold.
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && column.ApplyDefaults) // date
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && column.ApplyDefaults) // date
                 {
-                    if (ValueFormatter.ParseDateTicks(value) >= value1.Amount) return null;
+                    if (ValueConverter.ParseDateTicks(value) >= value1.Amount) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && !column.ApplyDefaults) // double
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && !column.ApplyDefaults) // double
                 {
-                    if (ValueFormatter.ParseDouble(value) >= value1.Amount) return null;
+                    if (ValueConverter.ParseDouble(value) >= value1.Amount) return null;
                 }
             }
             else if (op == FilterProperties.Operation.ISLESSTHAN)
             {
-                if ((column.DataType == DataTable2.ColumnDataType.Text) && (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) <= 0)) return null;
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && isInteger) // integer
+                if ((column.DataType == TableDefinition.ColumnDataType.Text) && (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) <= 0)) return null;
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && isInteger) // integer
                 {
                     if (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) <= 0) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && !isInteger)
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && !isInteger)
                 {
-                    if (ValueFormatter.ParseInt(value) <= value1.Number) return null;
+                    if (ValueConverter.ParseInt(value) <= value1.Number) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && column.ApplyDefaults) // date
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && column.ApplyDefaults) // date
                 {
-                    if (ValueFormatter.ParseDateTicks(value) <= value1.Amount) return null;
+                    if (ValueConverter.ParseDateTicks(value) <= value1.Amount) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && !column.ApplyDefaults) // double
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && !column.ApplyDefaults) // double
                 {
-                    if (ValueFormatter.ParseDouble(value) <= value1.Amount) return null;
+                    if (ValueConverter.ParseDouble(value) <= value1.Amount) return null;
                 }
             }
             else if (op == FilterProperties.Operation.ISGREATERTHANOREQUALTO)
             {
-                if ((column.DataType == DataTable2.ColumnDataType.Text) && (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) > 0)) return null;
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && isInteger) // integer
+                if ((column.DataType == TableDefinition.ColumnDataType.Text) && (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) > 0)) return null;
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && isInteger) // integer
                 {
                     if (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) > 0) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && !isInteger)
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && !isInteger)
                 {
-                    if (ValueFormatter.ParseInt(value) > value1.Number) return null;
+                    if (ValueConverter.ParseInt(value) > value1.Number) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && column.ApplyDefaults) // date
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && column.ApplyDefaults) // date
                 {
-                    if (ValueFormatter.ParseDateTicks(value) > value1.Amount) return null;
+                    if (ValueConverter.ParseDateTicks(value) > value1.Amount) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && !column.ApplyDefaults) // double
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && !column.ApplyDefaults) // double
                 {
-                    if (ValueFormatter.ParseDouble(value) > value1.Amount) return null;
+                    if (ValueConverter.ParseDouble(value) > value1.Amount) return null;
                 }
             }
             else if (op == FilterProperties.Operation.ISLESSTHANOREQUALTO)
             {
-                if ((column.DataType == DataTable2.ColumnDataType.Text) && (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) < 0)) return null;
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && isInteger) // integer
+                if ((column.DataType == TableDefinition.ColumnDataType.Text) && (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) < 0)) return null;
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && isInteger) // integer
                 {
                     if (string.Compare(value, value1.Label, true, System.Globalization.CultureInfo.CurrentCulture) < 0) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Integer) && !isInteger)
+                if ((column.DataType == TableDefinition.ColumnDataType.Integer) && !isInteger)
                 {
-                    if (ValueFormatter.ParseInt(value) < value1.Number) return null;
+                    if (ValueConverter.ParseInt(value) < value1.Number) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && column.ApplyDefaults) // date
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && column.ApplyDefaults) // date
                 {
-                    if (ValueFormatter.ParseDateTicks(value) < value1.Amount) return null;
+                    if (ValueConverter.ParseDateTicks(value) < value1.Amount) return null;
                 }
-                if ((column.DataType == DataTable2.ColumnDataType.Double) && !column.ApplyDefaults) // double
+                if ((column.DataType == TableDefinition.ColumnDataType.Double) && !column.ApplyDefaults) // double
                 {
-                    if (ValueFormatter.ParseDouble(value) < value1.Amount) return null;
+                    if (ValueConverter.ParseDouble(value) < value1.Amount) return null;
                 }
             }
             
@@ -225,7 +225,7 @@ namespace ReliabilityWorkbench
         /// </summary>
         public void PopulateDataSetFromExternalDatabase(DataSet dataSet)
         {
-            ExportSessionProvider.GetCurrentProject();
+            StartupManager.GetCurrentProject();
             System.Data.OleDb.OleDbConnection oleConnection = null;
             System.Data.SqlClient.SqlConnection sqlConnection = null;
             // The schema is fetched once, before any connection is opened. AddObjectOwner uses it
@@ -260,7 +260,7 @@ namespace ReliabilityWorkbench
                 sqlConnection.Open();
             }
 
-            StatusReporter.SetStatus(Localizer.Translate("Importing"));
+            StatusDisplay.SetStatus(Translator.Translate("Importing"));
             for (int i = 0; i < NoTableMatches(); i++)
             {
                 DataColumn primaryKeyColumn = null;
@@ -272,47 +272,47 @@ namespace ReliabilityWorkbench
                 DataTable table = dataSet.Tables.Add(tableMatch.applicationTableID);
                 string queryString = "SELECT ";
                 bool first = true;
-                DataTable2 functionalTable = TableRegistry.FindTableByName(tableMatch.applicationTableID);
+                TableDefinition functionalTable = ProjectDataManager.FindTableByName(tableMatch.applicationTableID);
                 if (functionalTable != null)
                 {
-                    ColumnSettings[] columns = new ColumnSettings[tableMatch.NoColumnMatches()];
+                    AnalysisOptions[] columns = new AnalysisOptions[tableMatch.NoColumnMatches()];
                     double[] multipliers = new double[tableMatch.NoColumnMatches()];
                     int noColumns = 0;
                     for (int j = 0; j < tableMatch.NoColumnMatches(); j++)
                     {
                         ColumnMatch columnMatch = tableMatch.GetColumnMatch(j);
-                        ColumnSettings column = functionalTable.FindColumn(columnMatch.applicationColumnID);
+                        AnalysisOptions column = functionalTable.FindColumn(columnMatch.applicationColumnID);
                         if (column != null)
                         {
                             // The DataTable column type must agree with the reader branch that
                             // fills it below. Lookup (RecalculateOnOpen) and SampleSize > 0
                             // Integer columns are strings; other Integers are int; Double with
                             // ApplyDefaults is DateTime.
-                            if (column.DataType == DataTable2.ColumnDataType.Text)
+                            if (column.DataType == TableDefinition.ColumnDataType.Text)
                             {
                                 columnInDataSet = table.Columns.Add(columnMatch.applicationColumnID, typeof(string));
                             }
-                            else if ((column.DataType == DataTable2.ColumnDataType.Integer) && column.RecalculateOnOpen)
+                            else if ((column.DataType == TableDefinition.ColumnDataType.Integer) && column.RecalculateOnOpen)
                             {
                                 columnInDataSet = table.Columns.Add(columnMatch.applicationColumnID, typeof(string));
                             }
-                            else if ((column.DataType == DataTable2.ColumnDataType.Integer) && (column.SampleSize > 0))
+                            else if ((column.DataType == TableDefinition.ColumnDataType.Integer) && (column.SampleSize > 0))
                             {
                                 columnInDataSet = table.Columns.Add(columnMatch.applicationColumnID, typeof(string));
                             }
-                            else if (column.DataType == DataTable2.ColumnDataType.Integer)
+                            else if (column.DataType == TableDefinition.ColumnDataType.Integer)
                             {
                                 columnInDataSet = table.Columns.Add(columnMatch.applicationColumnID, typeof(int));
                             }
-                            else if ((column.DataType == DataTable2.ColumnDataType.Double) && column.ApplyDefaults)
+                            else if ((column.DataType == TableDefinition.ColumnDataType.Double) && column.ApplyDefaults)
                             {
                                 columnInDataSet = table.Columns.Add(columnMatch.applicationColumnID, typeof(DateTime));
                             }
-                            else if ((column.DataType == DataTable2.ColumnDataType.Double) && !column.ApplyDefaults)
+                            else if ((column.DataType == TableDefinition.ColumnDataType.Double) && !column.ApplyDefaults)
                             {
                                 columnInDataSet = table.Columns.Add(columnMatch.applicationColumnID, typeof(double));
                             }
-                            else if (column.DataType == DataTable2.ColumnDataType.Boolean)
+                            else if (column.DataType == TableDefinition.ColumnDataType.Boolean)
                             {
                                 columnInDataSet = table.Columns.Add(columnMatch.applicationColumnID, typeof(Boolean));
                             }
@@ -346,8 +346,8 @@ namespace ReliabilityWorkbench
                         for (int j = 0; j < tableMatch.NoColumnMatches(); j++)
                         {
                             ColumnMatch columnMatch = tableMatch.GetColumnMatch(j);
-                            ColumnSettings column = functionalTable.FindColumn(columnMatch.applicationColumnID);
-                            if ((column != null) && (columnMatch.filterOperation != FilterProperties.Operation.NONE))
+                            AnalysisOptions column = functionalTable.FindColumn(columnMatch.applicationColumnID);
+                            if ((column != null) && (columnMatch.filterOperation != FilterProperties.Operation.NOFILTER))
                             {
                                 string filterOP = FilterProperties.GetOperationSQL(columnMatch.filterOperation);
                                 string value = columnMatch.filterValue;
@@ -396,7 +396,7 @@ namespace ReliabilityWorkbench
                                 DataRow row = table.NewRow();
                                 for (int j = 0; j < noColumns; j++)
                                 {
-                                    if (columns[j].DataType == DataTable2.ColumnDataType.Text)
+                                    if (columns[j].DataType == TableDefinition.ColumnDataType.Text)
                                     {
                                         // A Text column can receive integer source values
                                         // unconverted; the string-typed DataColumn converts them.
@@ -409,7 +409,7 @@ namespace ReliabilityWorkbench
                                         else if (reader.GetFieldType(j) == typeof(long)) row[j] = reader.GetInt64(j);
                                         else row[j] = reader.GetString(j).Trim();
                                     }
-                                    else if (columns[j].DataType == DataTable2.ColumnDataType.Integer)
+                                    else if (columns[j].DataType == TableDefinition.ColumnDataType.Integer)
                                     {
                                         if (columns[j].RecalculateOnOpen) // lookup
                                         {
@@ -451,7 +451,7 @@ namespace ReliabilityWorkbench
                                             }
                                         }
                                     }
-                                    else if ((columns[j].DataType == DataTable2.ColumnDataType.Double) && !columns[j].ApplyDefaults)
+                                    else if ((columns[j].DataType == TableDefinition.ColumnDataType.Double) && !columns[j].ApplyDefaults)
                                     {
                                         if (reader.GetFieldType(j) == typeof(double))
                                         {
@@ -479,7 +479,7 @@ namespace ReliabilityWorkbench
                                             else row[j] = multipliers[j] * reader.GetInt64(j);
                                         }
                                     }
-                                    else if ((columns[j].DataType == DataTable2.ColumnDataType.Double) && columns[j].ApplyDefaults)
+                                    else if ((columns[j].DataType == TableDefinition.ColumnDataType.Double) && columns[j].ApplyDefaults)
                                     {
                                         if (reader.GetFieldType(j) == typeof(DateTime))
                                         {
@@ -490,7 +490,7 @@ namespace ReliabilityWorkbench
                                             else row[j] = reader.GetDateTime(j);
                                         }
                                     }
-                                    else if (columns[j].DataType == DataTable2.ColumnDataType.Boolean)
+                                    else if (columns[j].DataType == TableDefinition.ColumnDataType.Boolean)
                                     {
                                         if (reader.IsDBNull(j)) row[j] = false;
                                         else row[j] = reader.GetBoolean(j);
@@ -515,7 +515,7 @@ namespace ReliabilityWorkbench
                                 DataRow row = table.NewRow();
                                 for (int j = 0; j < noColumns; j++)
                                 {
-                                    if (columns[j].DataType == DataTable2.ColumnDataType.Text)
+                                    if (columns[j].DataType == TableDefinition.ColumnDataType.Text)
                                     {
                                         if (reader.IsDBNull(j)) row[j] = "";
                                         else if (reader.GetFieldType(j) == typeof(int)) row[j] = reader.GetInt32(j);
@@ -523,7 +523,7 @@ namespace ReliabilityWorkbench
                                         else if (reader.GetFieldType(j) == typeof(long)) row[j] = reader.GetInt64(j);
                                         else row[j] = reader.GetString(j).Trim();
                                     }
-                                    else if (columns[j].DataType == DataTable2.ColumnDataType.Integer)
+                                    else if (columns[j].DataType == TableDefinition.ColumnDataType.Integer)
                                     {
                                         if (columns[j].RecalculateOnOpen) // lookup
                                         {
@@ -562,7 +562,7 @@ namespace ReliabilityWorkbench
                                             }
                                         }
                                     }
-                                    else if ((columns[j].DataType == DataTable2.ColumnDataType.Double) && !columns[j].ApplyDefaults)
+                                    else if ((columns[j].DataType == TableDefinition.ColumnDataType.Double) && !columns[j].ApplyDefaults)
                                     {
                                         if (reader.GetFieldType(j) == typeof(double))
                                         {
@@ -590,7 +590,7 @@ namespace ReliabilityWorkbench
                                             else row[j] = multipliers[j] * reader.GetInt64(j);
                                         }
                                     }
-                                    else if ((columns[j].DataType == DataTable2.ColumnDataType.Double) && columns[j].ApplyDefaults)
+                                    else if ((columns[j].DataType == TableDefinition.ColumnDataType.Double) && columns[j].ApplyDefaults)
                                     {
                                         if (reader.GetFieldType(j) == typeof(DateTime))
                                         {
@@ -600,7 +600,7 @@ namespace ReliabilityWorkbench
                                             else row[j] = reader.GetDateTime(j);
                                         }
                                     }
-                                    else if (columns[j].DataType == DataTable2.ColumnDataType.Boolean)
+                                    else if (columns[j].DataType == TableDefinition.ColumnDataType.Boolean)
                                     {
                                         if (reader.IsDBNull(j)) row[j] = false;
                                         else row[j] = reader.GetBoolean(j);
@@ -613,7 +613,7 @@ namespace ReliabilityWorkbench
                     }
                 }
             }
-            StatusReporter.SetStatus("");
+            StatusDisplay.SetStatus("");
             if (databaseType == DatabaseType.ACCESS)
             {
                 oleConnection.Close();

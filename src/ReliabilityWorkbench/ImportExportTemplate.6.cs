@@ -274,7 +274,7 @@ namespace ReliabilityWorkbench
                 ProgressIndicator.SetValue(0);
                 for (int i = 0; i < NoTableMatches(); i++)
                 {
-                    ImportExportTemplate.TableMatch tableMatch = GetTableMatch(i);
+                    TableMatch tableMatch = GetTableMatch(i);
                     StatusDisplay.SetStatus(Translator.Translate("Importing table") + " " + tableMatch.externalTableID);
                     DataColumn dataColumnPrimaryKey = null;
                     DataColumn lastColumn = null;
@@ -313,7 +313,7 @@ namespace ReliabilityWorkbench
                             int matchedColumnCount = 0;
                             for (int k = 0; k < tableMatch.NoColumnMatches(); k++)
                             {
-                                ImportExportTemplate.ColumnMatch columnMatch = tableMatch.GetColumnMatch(k);
+                                ColumnMatch columnMatch = tableMatch.GetColumnMatch(k);
                                 AnalysisOptions columnDefinition = tableDefinition.FindColumn(columnMatch.applicationColumnID);
                                 if (columnDefinition != null)
                                 {
@@ -688,7 +688,7 @@ namespace ReliabilityWorkbench
                                                 // through ResolveId. REPLACEMATCHINGONLY skips rows
                                                 // that match nothing. The other modes skip rows
                                                 // whose key already exists and add only new objects.
-                                                if (replaceMode == ReplaceMode.REPLACEMATCHING)
+                                                if (replaceMode == ReplaceMode.REPLACEMATCHINDAPPENDNONMATCHING)
                                                 {
                                                     objectIndex = model.ResolveSecondaryId(table.ObjectType, text);
                                                     if (objectIndex == -1)

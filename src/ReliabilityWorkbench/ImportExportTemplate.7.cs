@@ -24,12 +24,12 @@ namespace ReliabilityWorkbench
             // attempted.
             if ((this.databaseType == ImportExportTemplate.DatabaseType.SQLSERVER) && (this.sqlServerName.Length == 0))
             {
-                this.exceptionMessage = Localizer.Translate("Server not specified");
+                this.exceptionMessage = Translator.Translate("Server not specified");
                 return null;
             }
             if ((this.databaseType == ImportExportTemplate.DatabaseType.SQLSERVER) && (this.sqlDatabaseName.Length == 0))
             {
-                this.exceptionMessage = Localizer.Translate("Database not specified - login and select database");
+                this.exceptionMessage = Translator.Translate("Database not specified - login and select database");
                 return null;
             }
             try
@@ -46,14 +46,13 @@ namespace ReliabilityWorkbench
                 }
                 if ((this.databaseType == ImportExportTemplate.DatabaseType.ACCESS) && (this.databaseName.Length > 0))
                 {
-                    // Catalog and Connection objects are created from their COM class ids and
-                    // cast. Connection failures land in the catch below.
-                    catalog = (Catalog) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00000602-0000-0010-8000-00AA006D2EA4")));
+                    // Connection failures land in the catch below.
+                    catalog = new Catalog();
                     if (createDatabase)
                     {
                         catalog.Create("Provider=" + this.GetProvider() + "; Data Source=" + this.databaseName);
                     }
-                    Connection adoConnection = (Connection) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+                    Connection adoConnection = new Connection();
                     adoConnection.Open("Provider=" + this.GetProvider() + "; Data Source=" + this.databaseName, "", "", -1);
                     catalog.ActiveConnection = adoConnection;
                     return catalog;
@@ -64,8 +63,8 @@ namespace ReliabilityWorkbench
                 {
                     return catalog;
                 }
-                catalog = (Catalog) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00000602-0000-0010-8000-00AA006D2EA4")));
-                Connection serverConnection = (Connection) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+                catalog = new Catalog();
+                Connection serverConnection = new Connection();
                 // Windows authentication uses SSPI. Otherwise the user name and password go in as
                 // separate Open arguments rather than in the connection string.
                 if (this.windowsAuthentication)
@@ -424,7 +423,7 @@ namespace ReliabilityWorkbench
                     for (int i = 0; i < columnCount; i++)
                     {
                         columnTypes[i] = new ColumnTypeData();
-                        columnTypes[i].dataType = DataTable2.ColumnDataType.Unknown;
+                        columnTypes[i].dataType = TableDefinition.ColumnDataType.Unknown;
                     }
                 }
                 // The header line is used only to size the array, never to guess types, when the
@@ -439,56 +438,56 @@ namespace ReliabilityWorkbench
                             // The type only widens. Integer plus Real gives Real. Any number mixed
                             // with Text or Boolean gives Text. A Real column stays a date only
                             // while every Real value seen is a date.
-                            if (columnTypes[j].dataType == DataTable2.ColumnDataType.Unknown)
+                            if (columnTypes[j].dataType == TableDefinition.ColumnDataType.Unknown)
                             {
                                 columnTypes[j].Set(valueType);
                                 continue;
                             }
-                            if (columnTypes[j].dataType == DataTable2.ColumnDataType.Integer)
+                            if (columnTypes[j].dataType == TableDefinition.ColumnDataType.Integer)
                             {
-                                if (valueType.dataType == DataTable2.ColumnDataType.Text)
+                                if (valueType.dataType == TableDefinition.ColumnDataType.Text)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Real)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Real)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Real;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Real;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Boolean)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Boolean)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
                                 continue;
                             }
-                            if (columnTypes[j].dataType == DataTable2.ColumnDataType.Real)
+                            if (columnTypes[j].dataType == TableDefinition.ColumnDataType.Real)
                             {
-                                if (valueType.dataType == DataTable2.ColumnDataType.Text)
+                                if (valueType.dataType == TableDefinition.ColumnDataType.Text)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Boolean)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Boolean)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if ((valueType.dataType == DataTable2.ColumnDataType.Real) && !valueType.isDate)
+                                else if ((valueType.dataType == TableDefinition.ColumnDataType.Real) && !valueType.isDate)
                                 {
                                     columnTypes[j].isDate = false;
                                 }
                                 continue;
                             }
-                            if (columnTypes[j].dataType == DataTable2.ColumnDataType.Boolean)
+                            if (columnTypes[j].dataType == TableDefinition.ColumnDataType.Boolean)
                             {
-                                if (valueType.dataType == DataTable2.ColumnDataType.Text)
+                                if (valueType.dataType == TableDefinition.ColumnDataType.Text)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Integer)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Integer)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Real)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Real)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
                             }
                         }
@@ -525,7 +524,7 @@ namespace ReliabilityWorkbench
                     for (int j = 0; j < columnCount; j++)
                     {
                         columnTypes[j] = new ColumnTypeData();
-                        columnTypes[j].dataType = DataTable2.ColumnDataType.Unknown;
+                        columnTypes[j].dataType = TableDefinition.ColumnDataType.Unknown;
                     }
                 }
                 if ((rowCount > 0) || !this.columnNamesInFirstRow)
@@ -535,56 +534,56 @@ namespace ReliabilityWorkbench
                         for (int j = 0; j < columnCount; j++)
                         {
                             ColumnTypeData valueType = this.GetValueType(clipboardRowStrings[j]);
-                            if (columnTypes[j].dataType == DataTable2.ColumnDataType.Unknown)
+                            if (columnTypes[j].dataType == TableDefinition.ColumnDataType.Unknown)
                             {
                                 columnTypes[j].Set(valueType);
                                 continue;
                             }
-                            if (columnTypes[j].dataType == DataTable2.ColumnDataType.Integer)
+                            if (columnTypes[j].dataType == TableDefinition.ColumnDataType.Integer)
                             {
-                                if (valueType.dataType == DataTable2.ColumnDataType.Text)
+                                if (valueType.dataType == TableDefinition.ColumnDataType.Text)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Real)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Real)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Real;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Real;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Boolean)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Boolean)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
                                 continue;
                             }
-                            if (columnTypes[j].dataType == DataTable2.ColumnDataType.Real)
+                            if (columnTypes[j].dataType == TableDefinition.ColumnDataType.Real)
                             {
-                                if (valueType.dataType == DataTable2.ColumnDataType.Text)
+                                if (valueType.dataType == TableDefinition.ColumnDataType.Text)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Boolean)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Boolean)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if ((valueType.dataType == DataTable2.ColumnDataType.Real) && !valueType.isDate)
+                                else if ((valueType.dataType == TableDefinition.ColumnDataType.Real) && !valueType.isDate)
                                 {
                                     columnTypes[j].isDate = false;
                                 }
                                 continue;
                             }
-                            if (columnTypes[j].dataType == DataTable2.ColumnDataType.Boolean)
+                            if (columnTypes[j].dataType == TableDefinition.ColumnDataType.Boolean)
                             {
-                                if (valueType.dataType == DataTable2.ColumnDataType.Text)
+                                if (valueType.dataType == TableDefinition.ColumnDataType.Text)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Integer)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Integer)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
-                                else if (valueType.dataType == DataTable2.ColumnDataType.Real)
+                                else if (valueType.dataType == TableDefinition.ColumnDataType.Real)
                                 {
-                                    columnTypes[j].dataType = DataTable2.ColumnDataType.Text;
+                                    columnTypes[j].dataType = TableDefinition.ColumnDataType.Text;
                                 }
                             }
                         }
@@ -672,13 +671,13 @@ namespace ReliabilityWorkbench
         /// </summary>
         public void PopulateDataSetFromClipboard(DataSet dataSet)
         {
-            ExportSessionProvider.GetCurrentProject();
+            StartupManager.GetCurrentProject();
             int clipboardNoRows = this.GetClipboardNoRows();
-            ProgressReporter.SetMaximum(clipboardNoRows);
-            ProgressReporter.ShowProgress();
+            ProgressIndicator.SetMaximum(clipboardNoRows);
+            ProgressIndicator.ShowProgress();
             int progress = 0;
-            ProgressReporter.SetValue(0);
-            StatusReporter.SetStatus(Localizer.Translate("Importing"));
+            ProgressIndicator.SetValue(0);
+            StatusDisplay.SetStatus(Translator.Translate("Importing"));
             for (int i = 0; i < this.NoTableMatches(); i++)
             {
                 DataColumn keyColumn = null;
@@ -687,10 +686,10 @@ namespace ReliabilityWorkbench
                 // Table names come from the matches. Two matches for the same application table
                 // make Tables.Add throw.
                 DataTable table = dataSet.Tables.Add(tableMatch.applicationTableID);
-                DataTable2 applicationTable = TableRegistry.FindTableByName(tableMatch.applicationTableID);
+                TableDefinition applicationTable = ProjectDataManager.FindTableByName(tableMatch.applicationTableID);
                 if (applicationTable != null)
                 {
-                    ColumnSettings[] matchedColumns = new ColumnSettings[tableMatch.NoColumnMatches()];
+                    AnalysisOptions[] matchedColumns = new AnalysisOptions[tableMatch.NoColumnMatches()];
                     int[] sourceIndexes = new int[tableMatch.NoColumnMatches()];
                     int matchedCount = 0;
                     // Row 0 supplies the names used for matching external columns.
@@ -698,7 +697,7 @@ namespace ReliabilityWorkbench
                     for (int j = 0; j < tableMatch.NoColumnMatches(); j++)
                     {
                         ColumnMatch columnMatch = tableMatch.GetColumnMatch(j);
-                        ColumnSettings settings = applicationTable.FindColumn(columnMatch.applicationColumnID);
+                        AnalysisOptions settings = applicationTable.FindColumn(columnMatch.applicationColumnID);
                         int index = -1;
                         for (int k = 0; k < headers.Length; k++)
                         {
@@ -713,31 +712,31 @@ namespace ReliabilityWorkbench
                         // that adds no column would shift every later value.
                         if ((settings != null) && (index != -1))
                         {
-                            if (settings.dataType == DataTable2.ColumnDataType.Text)
+                            if (settings.dataType == TableDefinition.ColumnDataType.Text)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(string));
                             }
-                            else if ((settings.dataType == DataTable2.ColumnDataType.Integer) && settings.RecalculateOnOpen)
+                            else if ((settings.dataType == TableDefinition.ColumnDataType.Integer) && settings.RecalculateOnOpen)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(string));
                             }
-                            else if ((settings.dataType == DataTable2.ColumnDataType.Integer) && (settings.SampleSize > 0))
+                            else if ((settings.dataType == TableDefinition.ColumnDataType.Integer) && (settings.SampleSize > 0))
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(string));
                             }
-                            else if (settings.dataType == DataTable2.ColumnDataType.Integer)
+                            else if (settings.dataType == TableDefinition.ColumnDataType.Integer)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(int));
                             }
-                            else if ((settings.dataType == DataTable2.ColumnDataType.Real) && settings.ApplyDefaults)
+                            else if ((settings.dataType == TableDefinition.ColumnDataType.Real) && settings.ApplyDefaults)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(DateTime));
                             }
-                            else if ((settings.dataType == DataTable2.ColumnDataType.Real) && !settings.ApplyDefaults)
+                            else if ((settings.dataType == TableDefinition.ColumnDataType.Real) && !settings.ApplyDefaults)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(double));
                             }
-                            else if (settings.dataType == DataTable2.ColumnDataType.Boolean)
+                            else if (settings.dataType == TableDefinition.ColumnDataType.Boolean)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(bool));
                             }
@@ -772,7 +771,7 @@ namespace ReliabilityWorkbench
                             DataRow row = table.NewRow();
                             for (int k = 0; k < matchedCount; k++)
                             {
-                                if (matchedColumns[k].dataType == DataTable2.ColumnDataType.Text)
+                                if (matchedColumns[k].dataType == TableDefinition.ColumnDataType.Text)
                                 {
                                     // A field missing from a short row becomes "" for text-held
                                     // columns.
@@ -786,7 +785,7 @@ namespace ReliabilityWorkbench
                                     }
                                     continue;
                                 }
-                                if (matchedColumns[k].dataType == DataTable2.ColumnDataType.Integer)
+                                if (matchedColumns[k].dataType == TableDefinition.ColumnDataType.Integer)
                                 {
                                     if (matchedColumns[k].RecalculateOnOpen)
                                     {
@@ -817,19 +816,19 @@ namespace ReliabilityWorkbench
                                     if (sourceIndexes[k] < values.Length)
                                     {
                                         ColumnTypeData integerType = this.GetValueType(values[sourceIndexes[k]]);
-                                        if (integerType.dataType == DataTable2.ColumnDataType.Integer)
+                                        if (integerType.dataType == TableDefinition.ColumnDataType.Integer)
                                         {
-                                            row[k] = ValueFormatter.ParseInt(values[sourceIndexes[k]]);
+                                            row[k] = ValueConverter.ParseInt(values[sourceIndexes[k]]);
                                         }
                                     }
                                     continue;
                                 }
-                                if (matchedColumns[k].dataType == DataTable2.ColumnDataType.Real)
+                                if (matchedColumns[k].dataType == TableDefinition.ColumnDataType.Real)
                                 {
                                     if (matchedColumns[k].ApplyDefaults && (sourceIndexes[k] < values.Length))
                                     {
                                         ColumnTypeData dateType = this.GetValueType(values[sourceIndexes[k]]);
-                                        if ((dateType.dataType == DataTable2.ColumnDataType.Real) && dateType.isDate)
+                                        if ((dateType.dataType == TableDefinition.ColumnDataType.Real) && dateType.isDate)
                                         {
                                             DateTime time = DateTime.Parse(values[sourceIndexes[k]]);
                                             row[k] = time;
@@ -839,9 +838,9 @@ namespace ReliabilityWorkbench
                                     if (!matchedColumns[k].ApplyDefaults && (sourceIndexes[k] < values.Length))
                                     {
                                         ColumnTypeData realType = this.GetValueType(values[sourceIndexes[k]]);
-                                        if ((realType.dataType == DataTable2.ColumnDataType.Real) || (realType.dataType == DataTable2.ColumnDataType.Integer))
+                                        if ((realType.dataType == TableDefinition.ColumnDataType.Real) || (realType.dataType == TableDefinition.ColumnDataType.Integer))
                                         {
-                                            row[k] = ValueFormatter.ParseDouble(values[sourceIndexes[k]]);
+                                            row[k] = ValueConverter.ParseDouble(values[sourceIndexes[k]]);
                                         }
                                     }
                                     continue;
@@ -849,7 +848,7 @@ namespace ReliabilityWorkbench
                                 // TRUE, T, YES and Y in any case give true. Any other present
                                 // value, including "" and "N", gives false. A missing field leaves
                                 // DBNull.
-                                if ((matchedColumns[k].dataType == DataTable2.ColumnDataType.Boolean) && (sourceIndexes[k] < values.Length))
+                                if ((matchedColumns[k].dataType == TableDefinition.ColumnDataType.Boolean) && (sourceIndexes[k] < values.Length))
                                 {
                                     if ((values[sourceIndexes[k]].ToUpper() == "TRUE") || ((values[sourceIndexes[k]].ToUpper() == "T") || ((values[sourceIndexes[k]].ToUpper() == "YES") || (values[sourceIndexes[k]].ToUpper() == "Y"))))
                                     {
@@ -865,19 +864,19 @@ namespace ReliabilityWorkbench
                             // Progress counts records, and the maximum is the clipboard row count,
                             // header row included.
                             progress = recordCount;
-                            ProgressReporter.SetValue(progress);
-                            StatusReporter.SetStatus(Localizer.Translate("Importing record") + " " + recordCount);
+                            ProgressIndicator.SetValue(progress);
+                            StatusDisplay.SetStatus(Translator.Translate("Importing record") + " " + recordCount);
                         }
                     }
                 }
             }
-            ProgressReporter.HideProgress();
-            StatusReporter.SetStatus("");
+            ProgressIndicator.HideProgress();
+            StatusDisplay.SetStatus("");
         }
 
         public void PopulateDataSetFromTextFile(DataSet dataSet)
         {
-            ExportSessionProvider.GetCurrentProject();
+            StartupManager.GetCurrentProject();
             FileInfo info = new FileInfo(this.databaseName);
             if (!info.Exists)
             {
@@ -885,22 +884,22 @@ namespace ReliabilityWorkbench
             }
             // The progress maximum is the file length in 256-byte units, capped at the largest
             // int. Example: a 1,048,576-byte file gives 4096.
-            int maximum = (info.Length / 0x100L) > ValueFormatter.GetMaxInt() ? ValueFormatter.GetMaxInt() : ((int) (info.Length / 0x100L));
-            ProgressReporter.SetMaximum(maximum);
-            ProgressReporter.ShowProgress();
+            int maximum = (info.Length / 0x100L) > ValueConverter.GetMaxInt() ? ValueConverter.GetMaxInt() : ((int) (info.Length / 0x100L));
+            ProgressIndicator.SetMaximum(maximum);
+            ProgressIndicator.ShowProgress();
             int progress = 0;
-            ProgressReporter.SetValue(0);
-            StatusReporter.SetStatus(Localizer.Translate("Importing"));
+            ProgressIndicator.SetValue(0);
+            StatusDisplay.SetStatus(Translator.Translate("Importing"));
             for (int i = 0; i < this.NoTableMatches(); i++)
             {
                 DataColumn keyColumn = null;
                 DataColumn addedColumn = null;
                 TableMatch tableMatch = this.GetTableMatch(i);
                 DataTable table = dataSet.Tables.Add(tableMatch.applicationTableID);
-                DataTable2 applicationTable = TableRegistry.FindTableByName(tableMatch.applicationTableID);
+                TableDefinition applicationTable = ProjectDataManager.FindTableByName(tableMatch.applicationTableID);
                 if (applicationTable != null)
                 {
-                    ColumnSettings[] matchedColumns = new ColumnSettings[tableMatch.NoColumnMatches()];
+                    AnalysisOptions[] matchedColumns = new AnalysisOptions[tableMatch.NoColumnMatches()];
                     int[] sourceIndexes = new int[tableMatch.NoColumnMatches()];
                     int matchedCount = 0;
                     // Headers come from the file's first line, or C1, C2 and so on when the first
@@ -909,7 +908,7 @@ namespace ReliabilityWorkbench
                     for (int j = 0; j < tableMatch.NoColumnMatches(); j++)
                     {
                         ColumnMatch columnMatch = tableMatch.GetColumnMatch(j);
-                        ColumnSettings settings = applicationTable.FindColumn(columnMatch.applicationColumnID);
+                        AnalysisOptions settings = applicationTable.FindColumn(columnMatch.applicationColumnID);
                         int index = -1;
                         for (int k = 0; k < textFileColumnHeaders.Length; k++)
                         {
@@ -920,31 +919,31 @@ namespace ReliabilityWorkbench
                         }
                         if ((settings != null) && (index != -1))
                         {
-                            if (settings.dataType == DataTable2.ColumnDataType.Text)
+                            if (settings.dataType == TableDefinition.ColumnDataType.Text)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(string));
                             }
-                            else if ((settings.dataType == DataTable2.ColumnDataType.Integer) && settings.RecalculateOnOpen)
+                            else if ((settings.dataType == TableDefinition.ColumnDataType.Integer) && settings.RecalculateOnOpen)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(string));
                             }
-                            else if ((settings.dataType == DataTable2.ColumnDataType.Integer) && (settings.SampleSize > 0))
+                            else if ((settings.dataType == TableDefinition.ColumnDataType.Integer) && (settings.SampleSize > 0))
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(string));
                             }
-                            else if (settings.dataType == DataTable2.ColumnDataType.Integer)
+                            else if (settings.dataType == TableDefinition.ColumnDataType.Integer)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(int));
                             }
-                            else if ((settings.dataType == DataTable2.ColumnDataType.Real) && settings.ApplyDefaults)
+                            else if ((settings.dataType == TableDefinition.ColumnDataType.Real) && settings.ApplyDefaults)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(DateTime));
                             }
-                            else if ((settings.dataType == DataTable2.ColumnDataType.Real) && !settings.ApplyDefaults)
+                            else if ((settings.dataType == TableDefinition.ColumnDataType.Real) && !settings.ApplyDefaults)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(double));
                             }
-                            else if (settings.dataType == DataTable2.ColumnDataType.Boolean)
+                            else if (settings.dataType == TableDefinition.ColumnDataType.Boolean)
                             {
                                 addedColumn = table.Columns.Add(columnMatch.applicationColumnID, typeof(bool));
                             }
@@ -986,7 +985,7 @@ namespace ReliabilityWorkbench
                             DataRow row = table.NewRow();
                             for (int k = 0; k < matchedCount; k++)
                             {
-                                if (matchedColumns[k].dataType == DataTable2.ColumnDataType.Text)
+                                if (matchedColumns[k].dataType == TableDefinition.ColumnDataType.Text)
                                 {
                                     if (sourceIndexes[k] >= values.Length)
                                     {
@@ -998,7 +997,7 @@ namespace ReliabilityWorkbench
                                     }
                                     continue;
                                 }
-                                if (matchedColumns[k].dataType == DataTable2.ColumnDataType.Integer)
+                                if (matchedColumns[k].dataType == TableDefinition.ColumnDataType.Integer)
                                 {
                                     if (matchedColumns[k].RecalculateOnOpen)
                                     {
@@ -1026,14 +1025,14 @@ namespace ReliabilityWorkbench
                                     else if (sourceIndexes[k] < values.Length)
                                     {
                                         ColumnTypeData integerType = this.GetValueType(values[sourceIndexes[k]]);
-                                        if (integerType.dataType == DataTable2.ColumnDataType.Integer)
+                                        if (integerType.dataType == TableDefinition.ColumnDataType.Integer)
                                         {
-                                            row[k] = ValueFormatter.ParseInt(values[sourceIndexes[k]]);
+                                            row[k] = ValueConverter.ParseInt(values[sourceIndexes[k]]);
                                         }
                                     }
                                     continue;
                                 }
-                                if (matchedColumns[k].dataType == DataTable2.ColumnDataType.Real)
+                                if (matchedColumns[k].dataType == TableDefinition.ColumnDataType.Real)
                                 {
                                     // A field missing from a short line leaves the cell DBNull.
                                     if (sourceIndexes[k] < values.Length)
@@ -1041,7 +1040,7 @@ namespace ReliabilityWorkbench
                                         if (matchedColumns[k].ApplyDefaults)
                                         {
                                             ColumnTypeData dateType = this.GetValueType(values[sourceIndexes[k]]);
-                                            if ((dateType.dataType == DataTable2.ColumnDataType.Real) && dateType.isDate)
+                                            if ((dateType.dataType == TableDefinition.ColumnDataType.Real) && dateType.isDate)
                                             {
                                                 DateTime time = DateTime.Parse(values[sourceIndexes[k]]);
                                                 row[k] = time;
@@ -1052,15 +1051,15 @@ namespace ReliabilityWorkbench
                                             ColumnTypeData realType = this.GetValueType(values[sourceIndexes[k]]);
                                             // Only plain numbers are stored in a double column
                                             // here. Values recognised as dates are left DBNull.
-                                            if (((realType.dataType == DataTable2.ColumnDataType.Real) && !realType.isDate) || (realType.dataType == DataTable2.ColumnDataType.Integer))
+                                            if (((realType.dataType == TableDefinition.ColumnDataType.Real) && !realType.isDate) || (realType.dataType == TableDefinition.ColumnDataType.Integer))
                                             {
-                                                row[k] = ValueFormatter.ParseDouble(values[sourceIndexes[k]]);
+                                                row[k] = ValueConverter.ParseDouble(values[sourceIndexes[k]]);
                                             }
                                         }
                                     }
                                     continue;
                                 }
-                                if ((matchedColumns[k].dataType == DataTable2.ColumnDataType.Boolean) && (sourceIndexes[k] < values.Length))
+                                if ((matchedColumns[k].dataType == TableDefinition.ColumnDataType.Boolean) && (sourceIndexes[k] < values.Length))
                                 {
                                     if ((values[sourceIndexes[k]].ToUpper() == "TRUE") || ((values[sourceIndexes[k]].ToUpper() == "T") || ((values[sourceIndexes[k]].ToUpper() == "YES") || (values[sourceIndexes[k]].ToUpper() == "Y"))))
                                     {
@@ -1074,15 +1073,15 @@ namespace ReliabilityWorkbench
                             }
                             table.Rows.Add(row);
                             progress = recordCount;
-                            ProgressReporter.SetValue(progress);
-                            StatusReporter.SetStatus(Localizer.Translate("Importing record") + " " + recordCount);
+                            ProgressIndicator.SetValue(progress);
+                            StatusDisplay.SetStatus(Translator.Translate("Importing record") + " " + recordCount);
                         }
                         reader.Close();
                     }
                 }
             }
-            ProgressReporter.HideProgress();
-            StatusReporter.SetStatus("");
+            ProgressIndicator.HideProgress();
+            StatusDisplay.SetStatus("");
         }
 
         /// <summary>
@@ -1091,9 +1090,9 @@ namespace ReliabilityWorkbench
         /// </summary>
         public void PopulateDataSetFromXMLFile(DataSet dataSet)
         {
-            StatusReporter.SetStatus(Localizer.Translate("Importing"));
+            StatusDisplay.SetStatus(Translator.Translate("Importing"));
             dataSet.ReadXml(this.databaseName, XmlReadMode.ReadSchema);
-            StatusReporter.SetStatus("");
+            StatusDisplay.SetStatus("");
         }
 
         /// <summary>
@@ -1112,7 +1111,7 @@ namespace ReliabilityWorkbench
             try
             {
                 Convert.ToInt32(value);
-                data.dataType = DataTable2.ColumnDataType.Integer;
+                data.dataType = TableDefinition.ColumnDataType.Integer;
                 return data;
             }
             catch
@@ -1123,7 +1122,7 @@ namespace ReliabilityWorkbench
                     // "3000000000" overflows Int32 and so is Real, as is "3.5" in a culture using
                     // a period for decimals.
                     Convert.ToDouble(value);
-                    data.dataType = DataTable2.ColumnDataType.Real;
+                    data.dataType = TableDefinition.ColumnDataType.Real;
                     return data;
                 }
                 catch
@@ -1131,50 +1130,50 @@ namespace ReliabilityWorkbench
                 }
                 if (value.ToUpper() == "TRUE")
                 {
-                    data.dataType = DataTable2.ColumnDataType.Boolean;
+                    data.dataType = TableDefinition.ColumnDataType.Boolean;
                 }
                 else if (value.ToUpper() == "YES")
                 {
-                    data.dataType = DataTable2.ColumnDataType.Boolean;
+                    data.dataType = TableDefinition.ColumnDataType.Boolean;
                 }
                 else if (value.ToUpper() == "FALSE")
                 {
-                    data.dataType = DataTable2.ColumnDataType.Boolean;
+                    data.dataType = TableDefinition.ColumnDataType.Boolean;
                 }
                 else if (value.ToUpper() == "NO")
                 {
-                    data.dataType = DataTable2.ColumnDataType.Boolean;
+                    data.dataType = TableDefinition.ColumnDataType.Boolean;
                 }
                 else if (value.ToUpper() == "T")
                 {
-                    data.dataType = DataTable2.ColumnDataType.Boolean;
+                    data.dataType = TableDefinition.ColumnDataType.Boolean;
                 }
                 else if (value.ToUpper() == "Y")
                 {
-                    data.dataType = DataTable2.ColumnDataType.Boolean;
+                    data.dataType = TableDefinition.ColumnDataType.Boolean;
                 }
                 else if (value.ToUpper() == "F")
                 {
-                    data.dataType = DataTable2.ColumnDataType.Boolean;
+                    data.dataType = TableDefinition.ColumnDataType.Boolean;
                 }
                 else if (value.ToUpper() == "N")
                 {
-                    data.dataType = DataTable2.ColumnDataType.Boolean;
+                    data.dataType = TableDefinition.ColumnDataType.Boolean;
                 }
-                if (data.dataType == DataTable2.ColumnDataType.Unknown)
+                if (data.dataType == TableDefinition.ColumnDataType.Unknown)
                 {
                     try
                     {
                         // Dates are reported as Real with isDate set, not as a type of their own.
                         // The import code relies on isDate to tell dates from plain numbers.
                         DateTime.Parse(value);
-                        data.dataType = DataTable2.ColumnDataType.Real;
+                        data.dataType = TableDefinition.ColumnDataType.Real;
                         data.isDate = true;
                         return data;
                     }
                     catch
                     {
-                        data.dataType = DataTable2.ColumnDataType.Text;
+                        data.dataType = TableDefinition.ColumnDataType.Text;
                         return data;
                     }
                 }

@@ -250,7 +250,7 @@ namespace ReliabilityWorkbench
 			// checks, which use only application tables.
 			if (catalog != null)
 			{
-				this.CloseADOXCatalog(catalog);
+				CloseADOXCatalog(catalog);
 			}
 			int noExportTables = this.NoExportTables();
 			// Export tables and columns are checked only against the application's own tables and

@@ -772,29 +772,29 @@ namespace ReliabilityWorkbench
 					textRow.TextBox.Text = item.Labels[textItemIndex];
 					textRow.TextBox.Enter += new System.EventHandler(this.description_Enter);
 					
-					textRow.PhraseButton = new System.Windows.Forms.Button();
-					phraseTabs[subdivision].Controls.Add(textRow.PhraseButton);
+					textRow.Button = new System.Windows.Forms.Button();
+					phraseTabs[subdivision].Controls.Add(textRow.Button);
 					
-					textRow.PhraseButton.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
-					textRow.PhraseButton.Cursor = System.Windows.Forms.Cursors.Default;
-					textRow.PhraseButton.FlatAppearance.BorderColor = System.Drawing.Color.SteelBlue;
-					textRow.PhraseButton.FlatAppearance.BorderSize = 0;
-					textRow.PhraseButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.NavajoWhite;
-					textRow.PhraseButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.NavajoWhite;
-					textRow.PhraseButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-					textRow.PhraseButton.ForeColor = System.Drawing.SystemColors.ControlText;
-					textRow.PhraseButton.ImageIndex = 6;
-					textRow.PhraseButton.ImageList = this.buttonImageList;
-					textRow.PhraseButton.Location = new System.Drawing.Point(4 + textItemWidth + 3, ypos+substitutionTopSpacing - 1);
-					textRow.PhraseButton.Margin = new System.Windows.Forms.Padding(0);
-					textRow.PhraseButton.Name = "TButton" + textItemIndex;
-					textRow.PhraseButton.Size = new System.Drawing.Size(22, 21);
-					textRow.PhraseButton.TabIndex = 250 + textItemIndex;
-					textRow.PhraseButton.UseVisualStyleBackColor = true;
-					textRow.PhraseButton.Tag = textItemIndex;
-					textRow.PhraseButton.Click += new System.EventHandler(phraseButton_Click);
+					textRow.Button.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+					textRow.Button.Cursor = System.Windows.Forms.Cursors.Default;
+					textRow.Button.FlatAppearance.BorderColor = System.Drawing.Color.SteelBlue;
+					textRow.Button.FlatAppearance.BorderSize = 0;
+					textRow.Button.FlatAppearance.MouseDownBackColor = System.Drawing.Color.NavajoWhite;
+					textRow.Button.FlatAppearance.MouseOverBackColor = System.Drawing.Color.NavajoWhite;
+					textRow.Button.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+					textRow.Button.ForeColor = System.Drawing.SystemColors.ControlText;
+					textRow.Button.ImageIndex = 6;
+					textRow.Button.ImageList = this.buttonImageList;
+					textRow.Button.Location = new System.Drawing.Point(4 + textItemWidth + 3, ypos+substitutionTopSpacing - 1);
+					textRow.Button.Margin = new System.Windows.Forms.Padding(0);
+					textRow.Button.Name = "TButton" + textItemIndex;
+					textRow.Button.Size = new System.Drawing.Size(22, 21);
+					textRow.Button.TabIndex = 250 + textItemIndex;
+					textRow.Button.UseVisualStyleBackColor = true;
+					textRow.Button.Tag = textItemIndex;
+					textRow.Button.Click += new System.EventHandler(phraseButton_Click);
 					
-					toolTip1.SetToolTip(textRow.PhraseButton, Translator.Translate("Find a phrase"));
+					toolTip1.SetToolTip(textRow.Button, Translator.Translate("Find a phrase"));
 					
 					lineCount[subdivision] += 1;
 				}

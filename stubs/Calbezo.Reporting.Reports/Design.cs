@@ -140,14 +140,10 @@ namespace Calbezo.Reporting.Reports.Design
     public class TextStyle
     {
         public string Name;
-        public float Size;
-        public FontStyle Style;
 
-        public TextStyle(string name, float size, FontStyle style)
+        public TextStyle(string name)
         {
             Name = name;
-            Size = size;
-            Style = style;
         }
     }
 
@@ -155,9 +151,8 @@ namespace Calbezo.Reporting.Reports.Design
     {
         public TextStyleCollection()
         {
-            Add(new TextStyle("Normal", 8f, FontStyle.Regular));
-            Add(new TextStyle("ColumnHeading", 8f, FontStyle.Bold));
-            Add(new TextStyle("Title", 12f, FontStyle.Bold));
+            Add(new TextStyle("Normal"));
+            Add(new TextStyle("ColumnHeading"));
         }
 
         public TextStyle FindByName(string name)

@@ -15,7 +15,7 @@ namespace Calbezo.Reporting.Reports.TextColumnReport
         /// <summary>Width and height; the width is in inches once UpdateWidths has run.</summary>
         public SizeF Size = new SizeF(1f, 0.3f);
         public object Style;
-        public Calbezo.Reporting.Font Font = new Calbezo.Reporting.Font("Arial", 8f, FontStyle.Regular, new Calbezo.Reporting.Color(System.Drawing.Color.Black));
+        public Calbezo.Reporting.Drawing.Font Font = new Calbezo.Reporting.Drawing.Font("Arial", 8f, FontStyle.Regular, new Calbezo.Reporting.Drawing.Color(System.Drawing.Color.Black));
         public Fill Fill = new Fill();
         public Calbezo.Reporting.DataSource.Column QueryColumn = new Calbezo.Reporting.DataSource.Column();
         public ReportColumn Column = new ReportColumn();
@@ -62,7 +62,7 @@ namespace Calbezo.Reporting.Reports.TextColumnReport
     public class ReportColumn
     {
         public Format Format = new Format();
-        public TextAlignment Alignment = new TextAlignment();
+        public TextAlignment Alignment = new TextAlignment { HorizontalJustification = TextAlignment.HorizontalAlignment.Left };
         public FilterSort FilterSort = new FilterSort();
         /// <summary>Starts a new page where the value of this column changes.</summary>
         public bool PageBreakOnChangedValue;

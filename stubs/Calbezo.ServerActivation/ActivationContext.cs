@@ -10,31 +10,21 @@ using Calbezo.ServerActivation.Activation;
 
 internal class ActivationContext
 {
-    private static bool initialised;
-
-    private static int serviceMode;
-
     private List<ActivationContext.Feature> features = new List<ActivationContext.Feature>();
 
-    private string location = "";
-
-    private bool silent;
-
     /// <summary>
-    /// Start-up set-up of the licence library.
+    /// Start-up set-up of the licence library; the stand-in has nothing to set up.
     /// </summary>
     public static void InitialiseUMN3()
     {
-        ActivationContext.initialised = true;
     }
 
     /// <summary>
-    /// Set-up before a session: 0 uses the licensing service, 1 works without it.
+    /// Set-up before a session: 0 uses the licensing service, 1 works without it. The stand-in
+    /// answers the same either way.
     /// </summary>
     public static void ZSDITEX(int mode)
     {
-        ActivationContext.initialised = true;
-        ActivationContext.serviceMode = mode;
     }
 
     /// <summary>
@@ -42,7 +32,6 @@ internal class ActivationContext
     /// </summary>
     public static void ZSDCT()
     {
-        ActivationContext.serviceMode = 0;
     }
 
     /// <summary>
@@ -54,11 +43,11 @@ internal class ActivationContext
     }
 
     /// <summary>
-    /// A silent session reports failures only through its feature states.
+    /// A silent session reports failures only through its feature states; the stand-in never
+    /// shows anything itself.
     /// </summary>
     public void SetSilent(bool silent)
     {
-        this.silent = silent;
     }
 
     /// <summary>
@@ -67,7 +56,6 @@ internal class ActivationContext
     /// </summary>
     public bool Connect(string location, string version, IntPtr parentWindow, List<LicenseFeatureCatalog.FeatureEntry> entries)
     {
-        this.location = location ?? "";
         this.features.Clear();
         foreach (LicenseFeatureCatalog.FeatureEntry entry in entries)
         {
@@ -123,7 +111,6 @@ internal class ActivationContext
     public void Release()
     {
         this.features.Clear();
-        this.location = "";
     }
 
     /// <summary>

@@ -21,15 +21,15 @@ namespace ReliabilityWorkbench.Dll
         /// Copies a column definition into a read-only public form. Any data type other than Int32,
         /// Double or Bool becomes String.
         /// </summary>
-        internal DataColumn(ColumnSettings column)
+        internal DataColumn(AnalysisOptions column)
         {
             this.Name = column.Name;
             this.description = column.Description;
-            if (column.DataType == DataTable2.ColumnDataType.Int32)
+            if (column.DataType == TableDefinition.ColumnDataType.Int32)
                 this.dataType = DataColumn.DataType.Int32;
-            else if (column.DataType == DataTable2.ColumnDataType.Double)
+            else if (column.DataType == TableDefinition.ColumnDataType.Double)
                 this.dataType = DataColumn.DataType.Double;
-            else if (column.DataType == DataTable2.ColumnDataType.Bool)
+            else if (column.DataType == TableDefinition.ColumnDataType.Bool)
                 this.dataType = DataColumn.DataType.Bool;
             else
                 this.dataType = DataColumn.DataType.String;

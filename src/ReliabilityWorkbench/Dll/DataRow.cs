@@ -9,13 +9,13 @@ namespace ReliabilityWorkbench.Dll
     public class DataRow
     {
         internal List<DataValue> Values = new List<DataValue>();
-        DataTable2 relationalTable;
+        TableDefinition relationalTable;
 
         internal DataRow(int tableIndex)
         {
             // If no registry table has this kind, the row has no values; every GetValue by index
             // then returns null.
-            relationalTable = TableRegistry.FindTableByKind((DataTable2.TableKind)tableIndex);
+            relationalTable = ProjectDataManager.FindTableByKind((TableDefinition.TableKind)tableIndex);
             if (relationalTable != null)
             {
                 for (int i = 0; i < relationalTable.ColumnCount; i++)

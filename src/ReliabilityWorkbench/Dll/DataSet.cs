@@ -310,7 +310,7 @@ namespace ReliabilityWorkbench.Dll
 	        FaultTreeModel model = StartupManager.GetCurrentProject();
 	        // The model is loaded before the tables are cleared, so a failed load leaves the
 	        // previous table contents intact. The model itself may already be partly changed.
-	        if (!ProjectFile.Load(model, fileName, ProjectFile.CatalogKind.Local, false, null))
+	        if (!ProjectFile.LoadProject(model, fileName, ProjectFile.CatalogKind.Writable, false, null))
 	        {
 	            return false;
 	        }
@@ -388,7 +388,7 @@ namespace ReliabilityWorkbench.Dll
 	        FaultTreeModel model = StartupManager.GetCurrentProject();
 	        ModuleLicense.SetActiveModule(model.ModuleKind, false);
 	        this.SaveTablesToProject(model, useIndicesForForeignKeys);
-	        bool result = ProjectFile.Save(model, fileName, null);
+	        bool result = ProjectFile.SaveProject(model, fileName, null);
 	        model.ResetState();
 	        return result;
 	    }

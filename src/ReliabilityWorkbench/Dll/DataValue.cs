@@ -6,13 +6,13 @@ namespace ReliabilityWorkbench.Dll
     /// A typed cell value. Setters check the column definition and return false without changing
     /// anything when the value is rejected.
     /// </summary>
-    public class DataValue
+    public partial class DataValue
     {
         internal String StringValue;
         internal int Int32Value;
         internal double DoubleValue;
         internal bool BoolValue;
-        internal ColumnSettings ColumnDefinition;
+        internal AnalysisOptions ColumnDefinition;
 
         internal bool HasValue;
 
@@ -20,7 +20,7 @@ namespace ReliabilityWorkbench.Dll
         /// HasValue starts false, so the zero and empty defaults read back by the getters are not
         /// marked as set.
         /// </summary>
-        internal DataValue(ColumnSettings column)
+        internal DataValue(AnalysisOptions column)
         {
             this.StringValue = "";
             this.Int32Value = 0;
@@ -33,7 +33,7 @@ namespace ReliabilityWorkbench.Dll
         {
             // Text is refused only when the column is non-string, not a foreign key, has no
             // options and does not accept text; any one of those conditions allows it.
-            if (ColumnDefinition.DataType != DataTable2.ColumnDataType.String && !ColumnDefinition.ForeignKey && ColumnDefinition.OptionCount == 0 && !ColumnDefinition.AcceptsText)
+            if (ColumnDefinition.DataType != TableDefinition.ColumnDataType.String && !ColumnDefinition.ForeignKey && ColumnDefinition.OptionCount == 0 && !ColumnDefinition.AcceptsText)
                 return false;
             this.StringValue = stringValue;
             this.HasValue = true;
@@ -42,7 +42,7 @@ namespace ReliabilityWorkbench.Dll
 
         public bool SetInt32(int int32Value)
         {
-            if (ColumnDefinition.DataType != DataTable2.ColumnDataType.Int32)
+            if (ColumnDefinition.DataType != TableDefinition.ColumnDataType.Int32)
                 return false;
             
             // Both bounds are inclusive. An option column must also satisfy 0 <= value <
@@ -60,7 +60,7 @@ namespace ReliabilityWorkbench.Dll
 
         public bool SetDouble(double doubleValue)
         {
-            if (ColumnDefinition.DataType != DataTable2.ColumnDataType.Double)
+            if (ColumnDefinition.DataType != TableDefinition.ColumnDataType.Double)
                 return false;
             // Both bounds are inclusive. NaN fails both comparisons, so it is always rejected.
             if (doubleValue >= ColumnDefinition.DoubleMinimum && doubleValue <= ColumnDefinition.DoubleMaximum)
@@ -74,7 +74,7 @@ namespace ReliabilityWorkbench.Dll
 
         public bool SetBool(bool boolValue)
         {
-            if (ColumnDefinition.DataType != DataTable2.ColumnDataType.Bool)
+            if (ColumnDefinition.DataType != TableDefinition.ColumnDataType.Bool)
                 return false;
             this.BoolValue = boolValue;
             this.HasValue = true;

@@ -1,0 +1,38 @@
+/// <summary>
+/// The rest of the task record: its place in the task hierarchy, its timing and the text the
+/// task form and the task files carry.
+/// </summary>
+internal partial class PdTask
+{
+    /// <summary>Index of the parent task, or -1 at the top of the hierarchy.</summary>
+    public int ParentIndex = -1;
+    public int MappedIndex = -1;
+    public int BlockIndex = -1;
+    public int Position;
+    public int Order;
+    public int Selected;
+    public int Flag;
+    public string Id = "";
+    public string Hyperlink = "";
+    public string Notes = "";
+    public string Notes1 = "";
+    public string Notes2 = "";
+    public string Notes3 = "";
+    public string Notes4 = "";
+    public string Notes5 = "";
+    public string Notes6 = "";
+    public string Notes7 = "";
+    public string Notes8 = "";
+    public string Procedure = "";
+    public string Personnel = "";
+    public string Location = "";
+    public double Duration;
+    public double Interval;
+    public double double_0;
+    public bool bool_0;
+    public bool IsSelected;
+    public bool IsActive;
+    public bool IsExpanded;
+    public FaultTreeModel.ItemKind ItemState;
+    public FaultTreeModel.ItemKind ItemKind;
+}

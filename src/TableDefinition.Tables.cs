@@ -1,0 +1,452 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+/// <summary>
+/// The tables of the schema and the code that reaches their values. The columns of a table are
+/// the stored fields of its object: every public field (or automatic property) of text, whole
+/// number, enumeration, real number, date or flag type, in declaration order, named as the field.
+/// </summary>
+internal partial class TableDefinition
+{
+	private enum ColumnRole
+	{
+		Member,
+		Key,
+		ObjectIndex,
+		GroupIndex
+	}
+
+	private class Column
+	{
+		public AnalysisOptions Options = new AnalysisOptions();
+		public ColumnRole Role;
+		public MemberInfo[] Path;
+		public Type ValueType;
+	}
+
+	private readonly List<Column> columns = new List<Column>();
+	private Func<object, int> childCount;
+	private Func<object, int, object> childGet;
+	private Func<object, int> childAdd;
+
+	/// <summary>The model's getter for the objects of each type (the project itself has none).</summary>
+	private static readonly Dictionary<FaultTreeModel.ObjectType, string> getters = new Dictionary<FaultTreeModel.ObjectType, string>
+	{
+		{ FaultTreeModel.ObjectType.RBDBLOCK, "GetRbdBlock" }, { FaultTreeModel.ObjectType.RBDREPEATBLOCK, "GetRbdRepeatBlock" },
+		{ FaultTreeModel.ObjectType.RBDNODE, "GetRbdNode" }, { FaultTreeModel.ObjectType.RBDCONNECTION, "GetRbdConnection" },
+		{ FaultTreeModel.ObjectType.RBDLABEL, "GetRbdLabel" }, { FaultTreeModel.ObjectType.LIBRARYBITMAP, "GetLibraryBitmap" },
+		{ FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE, "GetLibraryBitmapType" }, { FaultTreeModel.ObjectType.GATE, "GetGate" },
+		{ FaultTreeModel.ObjectType.PRIMARYEVENT, "GetMemory" }, { FaultTreeModel.ObjectType.FTLABEL, "GetRegister" },
+		{ FaultTreeModel.ObjectType.FAILUREMODEL, "GetFailureModel" }, { FaultTreeModel.ObjectType.GENERICPARAMETER, "GetGenericParameter" },
+		{ FaultTreeModel.ObjectType.GENERICDATAGROUP, "GetGenericDataGroup" }, { FaultTreeModel.ObjectType.WEIBULLSET, "GetWeibullSet" },
+		{ FaultTreeModel.ObjectType.WEIBULLSETTYPE, "GetWeibullSetType" }, { FaultTreeModel.ObjectType.PRIMARYEVENTGROUP, "GetPrimaryEventGroup" },
+		{ FaultTreeModel.ObjectType.CCFMODELGROUP, "GetCcfModelGroup" }, { FaultTreeModel.ObjectType.CCFMODEL, "GetCcfModel" },
+		{ FaultTreeModel.ObjectType.ETCOLUMNHEADER, "GetEtColumnHeader" }, { FaultTreeModel.ObjectType.ETBRANCH, "GetEtBranch" },
+		{ FaultTreeModel.ObjectType.ETLABEL, "GetClock" }, { FaultTreeModel.ObjectType.CONSEQUENCE, "GetConsequence" },
+		{ FaultTreeModel.ObjectType.MARKOVMODELGROUP, "GetMarkovModelGroup" }, { FaultTreeModel.ObjectType.MARKOVMODEL, "GetMarkovModel" },
+		{ FaultTreeModel.ObjectType.PSEUDOGATE, "GetTerminal" }, { FaultTreeModel.ObjectType.PSEUDOEVENT, "GetSwitch" },
+		{ FaultTreeModel.ObjectType.PSEUDOMODEL, "GetDisplay" }, { FaultTreeModel.ObjectType.RBDPSEUDOGATE, "GetLamp" },
+		{ FaultTreeModel.ObjectType.RBDPSEUDOEVENT, "GetButton" }, { FaultTreeModel.ObjectType.PDBLOCK, "GetPdBlock" },
+		{ FaultTreeModel.ObjectType.PDDERATING, "GetPdDerating" }, { FaultTreeModel.ObjectType.PDTASK, "GetPdTask" },
+		{ FaultTreeModel.ObjectType.PDUSERDEFAULT, "GetPdUserDefault" }, { FaultTreeModel.ObjectType.FMBLOCK, "GetLayer" },
+		{ FaultTreeModel.ObjectType.FMMODE, "GetWire" }, { FaultTreeModel.ObjectType.FMSEVERITY, "GetNode" },
+		{ FaultTreeModel.ObjectType.FMAPPORT, "GetPort" }, { FaultTreeModel.ObjectType.FMPHRASE, "GetConnection" },
+		{ FaultTreeModel.ObjectType.GROWTHSET, "GetGrowthSet" }, { FaultTreeModel.ObjectType.GROWTHSETTYPE, "GetGrowthSetType" },
+		{ FaultTreeModel.ObjectType.ALLOCATIONBLOCK, "GetAllocationBlock" }, { FaultTreeModel.ObjectType.SSACLASSIFICATION, "GetSheet" },
+		{ FaultTreeModel.ObjectType.SSADETECTIONMETHOD, "GetPin" }, { FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE, "GetBus" },
+		{ FaultTreeModel.ObjectType.SSADOCUMENT, "GetCaption" }, { FaultTreeModel.ObjectType.SSADOCUMENTGROUP, "GetMarker" },
+		{ FaultTreeModel.ObjectType.SSAEFFECT, "GetProbe" }, { FaultTreeModel.ObjectType.SSAEFFECTTYPE, "GetSignal" },
+		{ FaultTreeModel.ObjectType.SSAENVIRONMENT, "GetSource" }, { FaultTreeModel.ObjectType.SSAFAILURE, "GetModule" },
+		{ FaultTreeModel.ObjectType.SSAFUNCTION, "GetInput" }, { FaultTreeModel.ObjectType.SSAPHASE, "GetOutput" },
+		{ FaultTreeModel.ObjectType.SSAPHRASE, "GetTimer" }, { FaultTreeModel.ObjectType.SSAPHRASETYPE, "GetCounter" }
+	};
+
+	private void Define()
+	{
+		switch (Kind)
+		{
+			case TableKind.const_0: Settings("Project", "Project"); break;
+			case TableKind.const_1: Settings("FMECAProject", "FMECA project"); IsHidden = true; break;
+			case TableKind.const_17: Objects("PrimaryEventGroups", "Primary event groups", FaultTreeModel.ObjectType.PRIMARYEVENTGROUP); break;
+			case TableKind.const_18: Objects("CCFModelGroups", "CCF model groups", FaultTreeModel.ObjectType.CCFMODELGROUP); break;
+			case TableKind.const_19: Objects("CCFModels", "CCF models", FaultTreeModel.ObjectType.CCFMODEL); break;
+			case TableKind.const_20: Objects("PDBlocks", "Prediction blocks", FaultTreeModel.ObjectType.PDBLOCK); break;
+			case TableKind.const_21: Objects("PDDeratings", "Derating", FaultTreeModel.ObjectType.PDDERATING); break;
+			case TableKind.const_22: Objects("PDTasks", "Tasks", FaultTreeModel.ObjectType.PDTASK); break;
+			case TableKind.const_23: Objects("PDUserDefaults", "User defaults", FaultTreeModel.ObjectType.PDUSERDEFAULT); break;
+			case TableKind.const_25:
+				Entries<RbdBlock, Link>("PDBlockTasks", "Block tasks", FaultTreeModel.ObjectType.PDBLOCK, b => b.Links.Count, (b, i) => b.Links[i], b => b.AddLink());
+				break;
+			case TableKind.const_27: Objects("FMBlocks", "FMECA blocks", FaultTreeModel.ObjectType.FMBLOCK); break;
+			case TableKind.const_28: Objects("FMModes", "Failure modes", FaultTreeModel.ObjectType.FMMODE); break;
+			case TableKind.const_29: Objects("FMSeverities", "Severities", FaultTreeModel.ObjectType.FMSEVERITY); break;
+			case TableKind.const_30: Objects("FMPhrases", "Phrases", FaultTreeModel.ObjectType.FMPHRASE); break;
+			case TableKind.const_31: Objects("FMApportionments", "Apportionments", FaultTreeModel.ObjectType.FMAPPORT); break;
+			case TableKind.const_32:
+				Entries<ItemGroup, GroupItem2>("FMApportionmentModes", "Apportionment modes", FaultTreeModel.ObjectType.FMAPPORT, g => g.Items.Count, (g, i) => g.Items[i], g => g.AddEmptyItem());
+				break;
+			case TableKind.const_42: Objects("Consequences", "Consequences", FaultTreeModel.ObjectType.CONSEQUENCE); break;
+			case TableKind.const_43: Objects("MarkovModelGroups", "Markov model groups", FaultTreeModel.ObjectType.MARKOVMODELGROUP); break;
+			case TableKind.const_44: Objects("MarkovModels", "Markov models", FaultTreeModel.ObjectType.MARKOVMODEL); break;
+			case TableKind.NodeHit:
+				Entries<MarkovModel, Box>("MarkovStates", "Markov states", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).BoxCount(), (m, i) => ((dynamic)m).method_6(i), m => ((dynamic)m).method_7());
+				break;
+			case TableKind.LinkHit:
+				Entries<MarkovModel, SimulationSettings>("MarkovTransitions", "Markov transitions", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).SimulationSettingsCount(), (m, i) => ((dynamic)m).method_10(i), m => ((dynamic)m).method_11());
+				break;
+			case TableKind.const_47:
+				Entries<MarkovModel, Placement2>("MarkovPlacements", "Markov placements", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).PlacementCount(), (m, i) => ((dynamic)m).method_18(i), m => ((dynamic)m).method_19());
+				break;
+			case TableKind.const_48:
+				Entries<MarkovModel, ViewSettings>("MarkovPhases", "Markov phases", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).ViewSettingsCount(), (m, i) => ((dynamic)m).method_14(i), m => ((dynamic)m).method_15());
+				break;
+			case TableKind.const_50: Objects("GenericDataGroups", "Generic data groups", FaultTreeModel.ObjectType.GENERICDATAGROUP); break;
+			case TableKind.const_51: FailureModels(); break;
+			case TableKind.const_52: Objects("GenericParameters", "Generic parameters", FaultTreeModel.ObjectType.GENERICPARAMETER); break;
+			case TableKind.const_53: Objects("LibraryBitmapTypes", "Bitmap types", FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE); break;
+			case TableKind.const_54: Objects("LibraryBitmaps", "Bitmaps", FaultTreeModel.ObjectType.LIBRARYBITMAP); break;
+			case TableKind.const_56: Objects("RBDBlocks", "RBD blocks", FaultTreeModel.ObjectType.RBDBLOCK); break;
+			case TableKind.const_57: Objects("RBDLabels", "RBD labels", FaultTreeModel.ObjectType.RBDLABEL); break;
+			case TableKind.const_58: Objects("RBDRepeatBlocks", "RBD repeat blocks", FaultTreeModel.ObjectType.RBDREPEATBLOCK); break;
+			case TableKind.const_59: Objects("RBDNodes", "RBD nodes", FaultTreeModel.ObjectType.RBDNODE); break;
+			case TableKind.const_60: Objects("RBDConnections", "RBD connections", FaultTreeModel.ObjectType.RBDCONNECTION); break;
+			case TableKind.const_61: Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); break;
+			case TableKind.const_64: Objects("PrimaryEvents", "Events", FaultTreeModel.ObjectType.PRIMARYEVENT); break;
+			case TableKind.const_65:
+				Entries<EventData, EventLink>("PrimaryEventGroupLinks", "Event group links", FaultTreeModel.ObjectType.PRIMARYEVENT, e => e.ChildCount(), (e, i) => e.GetChild(i), e => e.AddChild());
+				break;
+			case TableKind.const_66:
+				Entries<RuleGroup, RuleReference>("FailureModelParameterLinks", "Failure model parameters", FaultTreeModel.ObjectType.FAILUREMODEL, g => g.EntryCount(), (g, i) => g.GetEntry(i), g => g.AddEntry(-1));
+				break;
+			case TableKind.const_67: Objects("ETBranches", "Event tree branches", FaultTreeModel.ObjectType.ETBRANCH); break;
+			case TableKind.const_68: Objects("ETColumnHeaders", "Event tree columns", FaultTreeModel.ObjectType.ETCOLUMNHEADER); break;
+			case TableKind.const_70: Objects("FTLabels", "Fault tree labels", FaultTreeModel.ObjectType.FTLABEL); break;
+			case TableKind.const_71: Objects("ETLabels", "Event tree labels", FaultTreeModel.ObjectType.ETLABEL); break;
+			case TableKind.const_72: Objects("WeibullSetTypes", "Weibull set types", FaultTreeModel.ObjectType.WEIBULLSETTYPE); break;
+			case TableKind.const_73: Objects("WeibullSets", "Weibull sets", FaultTreeModel.ObjectType.WEIBULLSET); break;
+			case TableKind.const_75: Objects("FTETPseudoGates", "Fault tree results", FaultTreeModel.ObjectType.PSEUDOGATE); break;
+			case TableKind.const_76: Objects("FTETPseudoEvents", "Event results", FaultTreeModel.ObjectType.PSEUDOEVENT); break;
+			case TableKind.const_77: Objects("FTETPseudoModels", "Failure model results", FaultTreeModel.ObjectType.PSEUDOMODEL); break;
+			case TableKind.const_78: Objects("RBDPseudoGates", "RBD results", FaultTreeModel.ObjectType.RBDPSEUDOGATE); break;
+			case TableKind.const_79: Objects("RBDPseudoEvents", "RBD block results", FaultTreeModel.ObjectType.RBDPSEUDOEVENT); break;
+			case TableKind.const_101: Objects("GrowthSetTypes", "Growth set types", FaultTreeModel.ObjectType.GROWTHSETTYPE); break;
+			case TableKind.const_102: Objects("GrowthSets", "Growth sets", FaultTreeModel.ObjectType.GROWTHSET); break;
+			case TableKind.const_104: Objects("AllocationBlocks", "Allocation blocks", FaultTreeModel.ObjectType.ALLOCATIONBLOCK); break;
+			case TableKind.const_108: Objects("SSADetectionMethodTypes", "Detection method types", FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE); break;
+			case TableKind.const_109: Objects("SSADocumentGroups", "Document groups", FaultTreeModel.ObjectType.SSADOCUMENTGROUP); break;
+			case TableKind.const_110: Objects("SSAPhraseTypes", "Phrase types", FaultTreeModel.ObjectType.SSAPHRASETYPE); break;
+			case TableKind.const_111: Objects("SSAEffectTypes", "Effect types", FaultTreeModel.ObjectType.SSAEFFECTTYPE); break;
+			case TableKind.const_112: Objects("SSAFunctions", "Functions", FaultTreeModel.ObjectType.SSAFUNCTION); break;
+			case TableKind.const_113: Objects("SSAFailures", "Functional hazards", FaultTreeModel.ObjectType.SSAFAILURE); break;
+			case TableKind.const_114: Objects("SSAClassifications", "Classifications", FaultTreeModel.ObjectType.SSACLASSIFICATION); break;
+			case TableKind.const_115: Objects("SSADetectionMethods", "Detection methods", FaultTreeModel.ObjectType.SSADETECTIONMETHOD); break;
+			case TableKind.const_116: Objects("SSADocuments", "Documents", FaultTreeModel.ObjectType.SSADOCUMENT); break;
+			case TableKind.const_117: Objects("SSAEffects", "Effects", FaultTreeModel.ObjectType.SSAEFFECT); break;
+			case TableKind.const_118: Objects("SSAEnvironments", "Environments", FaultTreeModel.ObjectType.SSAENVIRONMENT); break;
+			case TableKind.const_119: Objects("SSAPhases", "Phases", FaultTreeModel.ObjectType.SSAPHASE); break;
+			case TableKind.const_120: Objects("SSAPhrases", "Phrases", FaultTreeModel.ObjectType.SSAPHRASE); break;
+			case TableKind.const_121:
+				Entries<ModelNodeData, ModelItemData>("SSAFunctionDocuments", "Function documents", FaultTreeModel.ObjectType.SSAFUNCTION, d => d.Entries.Count, (d, i) => d.Entries[i], d => d.AddEntry());
+				break;
+			case TableKind.const_122:
+				Entries<EventNode2, NodeOutput>("SSAFailureDocuments", "Failure documents", FaultTreeModel.ObjectType.SSAFAILURE, n => n.Outputs.Count, (n, i) => n.Outputs[i], n => n.AddOutput());
+				break;
+			case TableKind.const_123:
+				Entries<EventNode2, ComponentRef>("SSAFailurePhases", "Failure phases", FaultTreeModel.ObjectType.SSAFAILURE, n => n.ComponentRefs.Count, (n, i) => n.ComponentRefs[i], n => n.AddComponentRef());
+				break;
+			case TableKind.const_124:
+				Entries<EventNode2, ConditionRef>("SSAFailureEnvironments", "Failure environments", FaultTreeModel.ObjectType.SSAFAILURE, n => n.ConditionRefs.Count, (n, i) => n.ConditionRefs[i], n => n.AddConditionRef());
+				break;
+			case TableKind.const_125:
+				Entries<EventNode2, ChildRef>("SSAFailureDetectionMethods", "Failure detection methods", FaultTreeModel.ObjectType.SSAFAILURE, n => n.ChildRefs.Count, (n, i) => n.ChildRefs[i], n => n.AddChildRef());
+				break;
+			default:
+				// No object of the model is known to fill this table: it has no rows and is
+				// neither saved nor checked.
+				enum56_0 = TableCategory.Results;
+				ObjectKind = FaultTreeModel.ObjectType.NULLOBJECT;
+				IsHidden = true;
+				break;
+		}
+	}
+
+	/// <summary>The project's own settings: one row, the project itself.</summary>
+	private void Settings(string name, string description)
+	{
+		Name = name;
+		Description = description;
+		ObjectKind = FaultTreeModel.ObjectType.PROJECT;
+		enum56_0 = TableCategory.Settings;
+		AddMembers(typeof(FaultTreeModel), new MemberInfo[0]);
+		// Positions the project settings form reads its limits from.
+		Pin(10, "SearchPageSize", 1, 100);
+		Pin(81, "RowHeight", 0, 1000);
+		Pin(82, "ColumnWidth", 0, 1000);
+		Pin(85, "MinWidth", 0, 1000);
+		Pin(86, "MaxWidth", 0, 1000);
+		Pin(87, "MaxRows", 0, 1000);
+		Pin(115, "ChildCount", 0, 1000);
+	}
+
+	/// <summary>A table of the objects of one type: its ID (the object's name) then its fields.</summary>
+	private void Objects(string name, string description, FaultTreeModel.ObjectType type)
+	{
+		Name = name;
+		Description = description;
+		ObjectKind = type;
+		enum56_0 = (type >= FaultTreeModel.ObjectType.PSEUDOGATE && type <= FaultTreeModel.ObjectType.RBDPSEUDOEVENT) ? TableCategory.Results : TableCategory.Objects;
+		SupportsLinks = enum56_0 == TableCategory.Objects;
+		IsSortable = enum56_0 == TableCategory.Objects;
+		Column key = Add("ID", ColumnRole.Key, ColumnDataType.String);
+		key.Options.EnableRepair = true;
+		key.Options.LengthLimit = LengthLimit.Long;
+		key.Options.Description = "ID";
+		AddMembers(typeof(FaultTreeModel).GetMethod(getters[type], new Type[] { typeof(int) }).ReturnType, new MemberInfo[0]);
+	}
+
+	/// <summary>
+	/// A table of the entries an object holds: the object's position, the entry's position, then
+	/// the entry's fields.
+	/// </summary>
+	private void Entries<TOwner, TEntry>(string name, string description, FaultTreeModel.ObjectType type, Func<TOwner, int> count, Func<TOwner, int, TEntry> get, Func<TOwner, int> add)
+	{
+		Name = name;
+		Description = description;
+		ObjectKind = type;
+		enum56_0 = TableCategory.Entries;
+		childCount = o => count((TOwner)o);
+		childGet = (o, i) => get((TOwner)o, i);
+		childAdd = o => add((TOwner)o);
+		Add("ObjectIndex", ColumnRole.ObjectIndex, ColumnDataType.Integer).Options.RecalculateOnOpen = true;
+		Add("EntryIndex", ColumnRole.GroupIndex, ColumnDataType.Integer).Options.ValidateInputs = true;
+		AddMembers(typeof(TEntry), new MemberInfo[0]);
+	}
+
+	/// <summary>
+	/// Failure models: the ID, the model's parameters in ParameterKey order (so that column index
+	/// and key agree), then the failure model's own fields.
+	/// </summary>
+	private void FailureModels()
+	{
+		Objects("FailureModels", "Failure models", FaultTreeModel.ObjectType.FAILUREMODEL);
+		List<Column> own = columns.GetRange(1, columns.Count - 1);
+		columns.RemoveRange(1, columns.Count - 1);
+		MemberInfo settings = Member(typeof(RuleGroup), "Settings");
+		foreach (ParameterKey key in Enum.GetValues(typeof(ParameterKey)))
+		{
+			string member = key == ParameterKey.ModelType ? "Kind" : key == ParameterKey.ApproximationMethod ? "Approximation" : key.ToString();
+			MemberInfo info = settings == null ? null : Member(MemberType(settings), member);
+			Column column = info != null ? AddMember(new MemberInfo[] { settings, info }) : null;
+			if (column == null)
+			{
+				// A parameter the model does not hold keeps its place, so later keys still match
+				// their columns; it is not saved.
+				column = Add(key.ToString(), ColumnRole.Member, ColumnDataType.Double);
+				column.Options.ShowDetails = true;
+				column.Options.LogWarnings = true;
+			}
+			column.Options.Name = key.ToString();
+		}
+		columns.AddRange(own);
+	}
+
+	private Column Add(string name, ColumnRole role, ColumnDataType type)
+	{
+		Column column = new Column();
+		column.Role = role;
+		column.Options.Name = name;
+		column.Options.Description = name;
+		column.Options.DataType = type;
+		columns.Add(column);
+		return column;
+	}
+
+	private void AddMembers(Type type, MemberInfo[] parent)
+	{
+		foreach (MemberInfo info in type.GetMembers(BindingFlags.Public | BindingFlags.Instance))
+		{
+			MemberInfo[] path = new MemberInfo[parent.Length + 1];
+			parent.CopyTo(path, 0);
+			path[parent.Length] = info;
+			if (Stored(info) && columns.Find(c => c.Options.Name == info.Name) == null)
+				AddMember(path);
+		}
+	}
+
+	private Column AddMember(MemberInfo[] path)
+	{
+		MemberInfo info = path[path.Length - 1];
+		Type type = MemberType(info);
+		ColumnDataType dataType;
+		if (type == typeof(string))
+			dataType = ColumnDataType.String;
+		else if (type == typeof(int) || type == typeof(short) || type == typeof(byte) || type.IsEnum)
+			dataType = ColumnDataType.Integer;
+		else if (type == typeof(double) || type == typeof(float) || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(long))
+			dataType = ColumnDataType.Double;
+		else if (type == typeof(bool))
+			dataType = ColumnDataType.Boolean;
+		else
+			return null;
+		Column column = Add(info.Name, ColumnRole.Member, dataType);
+		column.Path = path;
+		column.ValueType = type;
+		if (type == typeof(string))
+			column.Options.LengthLimit = LengthLimit.Memo;
+		if (type == typeof(DateTime))
+			column.Options.ApplyDefaults = true;
+		if (type.IsEnum)
+		{
+			column.Options.Labels = Enum.GetNames(type);
+			column.Options.SampleSize = column.Options.Labels.Length;
+		}
+		return column;
+	}
+
+	/// <summary>Moves the column of this member to the given position and sets its limits.</summary>
+	private void Pin(int index, string member, double minimum, double maximum)
+	{
+		Column column = columns.Find(c => c.Options.Name == member);
+		if (column == null || index >= columns.Count)
+			return;
+		columns.Remove(column);
+		columns.Insert(index, column);
+		column.Options.Tolerance = minimum;
+		column.Options.Threshold = maximum;
+		column.Options.MaxIterations = (int)minimum;
+		column.Options.TimeLimit = (int)maximum;
+	}
+
+	/// <summary>Public fields and automatic properties of a stored type; not statics, constants or read-only fields.</summary>
+	private static bool Stored(MemberInfo info)
+	{
+		System.Reflection.FieldInfo field = info as System.Reflection.FieldInfo;
+		if (field != null)
+			return !field.IsInitOnly && !field.IsLiteral;
+		PropertyInfo property = info as PropertyInfo;
+		if (property == null || !property.CanRead || !property.CanWrite || property.GetIndexParameters().Length > 0)
+			return false;
+		return property.DeclaringType.GetField("<" + property.Name + ">k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance) != null;
+	}
+
+	private static MemberInfo Member(Type type, string name)
+	{
+		MemberInfo[] found = type.GetMember(name, MemberTypes.Field | MemberTypes.Property, BindingFlags.Public | BindingFlags.Instance);
+		return found.Length > 0 ? found[0] : null;
+	}
+
+	private static Type MemberType(MemberInfo info)
+	{
+		if (info is System.Reflection.FieldInfo)
+			return ((System.Reflection.FieldInfo)info).FieldType;
+		if (info is PropertyInfo)
+			return ((PropertyInfo)info).PropertyType;
+		return null;
+	}
+
+	private static object Read(MemberInfo info, object owner)
+	{
+		if (info is System.Reflection.FieldInfo)
+			return ((System.Reflection.FieldInfo)info).GetValue(owner);
+		return ((PropertyInfo)info).GetValue(owner, null);
+	}
+
+	private static void Write(MemberInfo info, object owner, object value)
+	{
+		if (info is System.Reflection.FieldInfo)
+			((System.Reflection.FieldInfo)info).SetValue(owner, value);
+		else
+			((PropertyInfo)info).SetValue(owner, value, null);
+	}
+
+	private static void ToValue(Column column, object data, PropertyValue value)
+	{
+		Type type = column.ValueType;
+		if (data == null)
+			return;
+		if (type == typeof(string))
+			value.Label = (string)data;
+		else if (type.IsEnum)
+		{
+			value.Number = Convert.ToInt32(data);
+			value.Label = data.ToString();
+		}
+		else if (type == typeof(int) || type == typeof(short) || type == typeof(byte))
+		{
+			value.Number = Convert.ToInt32(data);
+			value.Label = value.Number.ToString();
+		}
+		else if (type == typeof(DateTime))
+			value.Amount = ((DateTime)data).Ticks;
+		else if (type == typeof(bool))
+			value.IsActive = (bool)data;
+		else
+			value.Amount = Convert.ToDouble(data);
+	}
+
+	private static object FromValue(Column column, PropertyValue value)
+	{
+		Type type = column.ValueType;
+		if (type == typeof(string))
+			return value.Label ?? "";
+		if (type.IsEnum)
+			return Enum.ToObject(type, value.Number);
+		if (type == typeof(int) || type == typeof(short) || type == typeof(byte))
+			return Convert.ChangeType(value.Number, type);
+		if (type == typeof(DateTime))
+			return new DateTime((long)value.Amount);
+		if (type == typeof(bool))
+			return value.IsActive;
+		return Convert.ChangeType(value.Amount, type);
+	}
+
+	/// <summary>The object of this table's type at the index (the project for project tables).</summary>
+	private object GetObject(FaultTreeModel model, int objectIndex)
+	{
+		if (ObjectKind == FaultTreeModel.ObjectType.PROJECT)
+			return model;
+		return typeof(FaultTreeModel).GetMethod(getters[ObjectKind], new Type[] { typeof(int) }).Invoke(model, new object[] { objectIndex });
+	}
+
+	/// <summary>The object a row's values belong to; when adding, missing entries are added up to the group index.</summary>
+	private object GetRow(FaultTreeModel model, int objectIndex, int groupIndex, bool add)
+	{
+		object owner = GetObject(model, objectIndex);
+		if (childCount == null)
+			return owner;
+		if (groupIndex < 0)
+			return null;
+		while (add && childCount(owner) <= groupIndex)
+			childAdd(owner);
+		return groupIndex < childCount(owner) ? childGet(owner, groupIndex) : null;
+	}
+
+	/// <summary>The object types each module works on.</summary>
+	private static FaultTreeModel.ObjectType[] ModuleObjects(ModuleLicense.ModuleKind module)
+	{
+		switch (module)
+		{
+			case ModuleLicense.ModuleKind.Prediction:
+				return new[] { FaultTreeModel.ObjectType.PDBLOCK, FaultTreeModel.ObjectType.PDDERATING, FaultTreeModel.ObjectType.PDTASK, FaultTreeModel.ObjectType.PDUSERDEFAULT };
+			case ModuleLicense.ModuleKind.FMECA:
+				return new[] { FaultTreeModel.ObjectType.FMBLOCK, FaultTreeModel.ObjectType.FMMODE, FaultTreeModel.ObjectType.FMSEVERITY, FaultTreeModel.ObjectType.FMAPPORT, FaultTreeModel.ObjectType.FMPHRASE };
+			case ModuleLicense.ModuleKind.RBD:
+				return new[] { FaultTreeModel.ObjectType.RBDBLOCK, FaultTreeModel.ObjectType.RBDREPEATBLOCK, FaultTreeModel.ObjectType.RBDNODE, FaultTreeModel.ObjectType.RBDCONNECTION, FaultTreeModel.ObjectType.RBDLABEL, FaultTreeModel.ObjectType.RBDPSEUDOGATE, FaultTreeModel.ObjectType.RBDPSEUDOEVENT, FaultTreeModel.ObjectType.FAILUREMODEL, FaultTreeModel.ObjectType.GENERICPARAMETER, FaultTreeModel.ObjectType.GENERICDATAGROUP, FaultTreeModel.ObjectType.LIBRARYBITMAP, FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE };
+			case ModuleLicense.ModuleKind.Fault_Tree:
+				return new[] { FaultTreeModel.ObjectType.GATE, FaultTreeModel.ObjectType.PRIMARYEVENT, FaultTreeModel.ObjectType.FTLABEL, FaultTreeModel.ObjectType.PRIMARYEVENTGROUP, FaultTreeModel.ObjectType.CCFMODELGROUP, FaultTreeModel.ObjectType.CCFMODEL, FaultTreeModel.ObjectType.PSEUDOGATE, FaultTreeModel.ObjectType.PSEUDOEVENT, FaultTreeModel.ObjectType.PSEUDOMODEL, FaultTreeModel.ObjectType.FAILUREMODEL, FaultTreeModel.ObjectType.GENERICPARAMETER, FaultTreeModel.ObjectType.GENERICDATAGROUP, FaultTreeModel.ObjectType.LIBRARYBITMAP, FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE };
+			case ModuleLicense.ModuleKind.Event_Tree:
+				return new[] { FaultTreeModel.ObjectType.ETCOLUMNHEADER, FaultTreeModel.ObjectType.ETBRANCH, FaultTreeModel.ObjectType.ETLABEL, FaultTreeModel.ObjectType.CONSEQUENCE, FaultTreeModel.ObjectType.PSEUDOGATE, FaultTreeModel.ObjectType.FAILUREMODEL };
+			case ModuleLicense.ModuleKind.Markov:
+				return new[] { FaultTreeModel.ObjectType.MARKOVMODELGROUP, FaultTreeModel.ObjectType.MARKOVMODEL };
+			case ModuleLicense.ModuleKind.Weibull:
+				return new[] { FaultTreeModel.ObjectType.WEIBULLSET, FaultTreeModel.ObjectType.WEIBULLSETTYPE };
+			case ModuleLicense.ModuleKind.Reliability_Growth:
+				return new[] { FaultTreeModel.ObjectType.GROWTHSET, FaultTreeModel.ObjectType.GROWTHSETTYPE };
+			case ModuleLicense.ModuleKind.Reliability_Allocation:
+				return new[] { FaultTreeModel.ObjectType.ALLOCATIONBLOCK };
+			default:
+				return new[] { FaultTreeModel.ObjectType.SSACLASSIFICATION, FaultTreeModel.ObjectType.SSADETECTIONMETHOD, FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE, FaultTreeModel.ObjectType.SSADOCUMENT, FaultTreeModel.ObjectType.SSADOCUMENTGROUP, FaultTreeModel.ObjectType.SSAEFFECT, FaultTreeModel.ObjectType.SSAEFFECTTYPE, FaultTreeModel.ObjectType.SSAENVIRONMENT, FaultTreeModel.ObjectType.SSAFAILURE, FaultTreeModel.ObjectType.SSAFUNCTION, FaultTreeModel.ObjectType.SSAPHASE, FaultTreeModel.ObjectType.SSAPHRASE, FaultTreeModel.ObjectType.SSAPHRASETYPE };
+		}
+	}
+}

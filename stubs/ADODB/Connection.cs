@@ -1,0 +1,31 @@
+// Stand-in for the ADODB COM library (not on this machine), written from its callers in
+// ImportExportTemplate.7.cs and ReliabilityToolkit.cs: a connection that ADOX.Catalog reads its
+// schema through. The database file of the connection string ("Data Source=...") is an SQLite
+// file, opened through Microsoft.Data.Sqlite.
+using System;
+using System.Data.OleDb;
+using Microsoft.Data.Sqlite;
+
+namespace ADODB
+{
+    public class Connection
+    {
+        internal SqliteConnection sqlite;
+
+        /// <summary>User name, password and options are not used by an Access file.</summary>
+        public void Open(string connectionString, string userID, string password, int options)
+        {
+            sqlite = OleDbConnection.OpenFile(connectionString, false);
+        }
+
+        public void Close()
+        {
+            if (sqlite != null)
+            {
+                sqlite.Close();
+                sqlite.Dispose();
+                sqlite = null;
+            }
+        }
+    }
+}
