@@ -720,7 +720,7 @@ internal partial class AnalysisState
 			int eventIndex = branch.Targets[i];
 			FaultTreeNode node = model.GetSwitch(eventIndex);
 			ElementGroup eventGroup = new ElementGroup();
-			if (node.State == AnalysisState.EventState.Normal)
+			if (node.EventState == AnalysisState.EventState.Normal)
 			{
 				// A success outcome whose left node has links is replaced by one single-member set
 				// for each linked index.
@@ -741,7 +741,7 @@ internal partial class AnalysisState
 					eventGroup.Entries.Add(single);
 				}
 			}
-			else if (node.State == AnalysisState.EventState.Parallel)
+			else if (node.EventState == AnalysisState.EventState.Parallel)
 			{
 				eventGroup.IsEnabled = true;
 			}

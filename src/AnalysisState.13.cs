@@ -801,7 +801,7 @@ internal partial class AnalysisState
 				{
 					return result.Status;
 				}
-				branch.Calculation.Method = result.Method;
+				branch.Calculation.Method = result.Dependence;
 				branch.Calculation.Unavailability = result.Mean;
 				branch.Calculation.UpperBound = result.UpperBound;
 				branch.Calculation.Shape = result.Shape;
@@ -953,7 +953,7 @@ internal partial class AnalysisState
 				{
 					return result.Status;
 				}
-				block.Layout.Method = result.Method;
+				block.Layout.Method = result.Dependence;
 				block.Layout.Unavailability = result.Mean;
 				block.Layout.UpperBound = result.UpperBound;
 				block.Layout.Shape = result.Shape;

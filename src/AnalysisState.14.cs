@@ -249,11 +249,11 @@ internal partial class AnalysisState
 					node.SecondParameter = 0.0;
 				}
 			}
-			if (node.Clamp == AnalysisState.ClampMode.ClearSecond)
+			if (node.ClampMode == AnalysisState.ClampMode.ClearSecond)
 			{
 				node.SecondParameter = 0.0;
 			}
-			else if (node.Clamp == AnalysisState.ClampMode.ClearFirst)
+			else if (node.ClampMode == AnalysisState.ClampMode.ClearFirst)
 			{
 				node.FirstParameter = 0.0;
 			}
@@ -405,11 +405,11 @@ internal partial class AnalysisState
 				FaultTreeNode affected = model.GetSwitch(q);
 				if (affected.Kind == FaultTreeNode.NodeKind.CommonCauseFailure || (affected.Kind == FaultTreeNode.NodeKind.Event && affected.RightIndex != -1))
 				{
-					if (affected.Clamp == AnalysisState.ClampMode.ClearSecond)
+					if (affected.ClampMode == AnalysisState.ClampMode.ClearSecond)
 					{
 						affected.SecondParameter = 0.0;
 					}
-					else if (affected.Clamp == AnalysisState.ClampMode.ClearFirst)
+					else if (affected.ClampMode == AnalysisState.ClampMode.ClearFirst)
 					{
 						affected.FirstParameter = 0.0;
 					}
@@ -438,12 +438,12 @@ internal partial class AnalysisState
 			{
 				int blockIndex = group.Index;
 				ComponentRecord record = model.GetRbdBlock(blockIndex);
-				if (record.Link == AnalysisState.LinkKind.FailureModel && record.Index != -1)
+				if (record.LinkType == AnalysisState.LinkKind.FailureModel && record.Index != -1)
 				{
 					RuleGroup failureModel = model.GetFailureModel(record.Index);
 					reliability.CopyFrom(failureModel.Settings);
 				}
-				else if (record.Link == AnalysisState.LinkKind.MarkovModel && record.ParentIndex != -1)
+				else if (record.LinkType == AnalysisState.LinkKind.MarkovModel && record.ParentIndex != -1)
 				{
 					MarkovRate rate = AnalysisState.InterpolateCurvePoint(model, record.ParentIndex, model.Height);
 					reliability.Kind = ReliabilityModel.ModelType.Fixed;

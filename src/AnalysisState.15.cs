@@ -32,7 +32,7 @@ internal partial class AnalysisState
 				}
 			}
 			terminal.Index = gate.InputCount;
-			if (gate.Kind == AnalysisState.EventKind.Voting)
+			if (gate.EventKind == AnalysisState.EventKind.Voting)
 			{
 				terminal.Weight = gate.Priority;
 				terminal.Multiplicity = gate.Multiplicity;
@@ -165,25 +165,25 @@ internal partial class AnalysisState
 			FaultTreeNode failureNode = model.GetSwitch(switchIndex);
 			failureNode.Kind = FaultTreeNode.NodeKind.Event;
 			failureNode.OwnerIndex = eventIndex;
-			failureNode.State = data.State;
+			failureNode.EventState = data.State;
 			// With SearchWrap set, a Normal event whose failure model is Fixed with probability
 			// exactly 0 or 1 has its state forced. Probability 0 becomes Standby and probability 1
 			// becomes Parallel. The success pass below applies the opposite mapping.
-			if (model.SearchWrap && failureNode.State == AnalysisState.EventState.Normal && data.LinkMode == AnalysisState.LinkKind.FailureModel && data.ParentIndex != -1)
+			if (model.SearchWrap && failureNode.EventState == AnalysisState.EventState.Normal && data.LinkMode == AnalysisState.LinkKind.FailureModel && data.ParentIndex != -1)
 			{
 				RuleGroup failureModel = model.GetFailureModel(data.ParentIndex);
 				if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 0.0)
 				{
-					failureNode.State = AnalysisState.EventState.Standby;
+					failureNode.EventState = AnalysisState.EventState.Standby;
 				}
 				else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 1.0)
 				{
-					failureNode.State = AnalysisState.EventState.Parallel;
+					failureNode.EventState = AnalysisState.EventState.Parallel;
 				}
 			}
 			failureNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
 			failureNode.RightIndex = data.Position;
-			failureNode.Clamp = data.Clamp;
+			failureNode.ClampMode = data.Clamp;
 		}
 		// Success switches follow, at MemoryCount + e. LeftIndex cross-links each pair: the
 		// success switch points at its failure switch, and the failure switch gets the success
@@ -200,32 +200,32 @@ internal partial class AnalysisState
 			// other state becomes Normal.
 			if (state == AnalysisState.EventState.Standby)
 			{
-				successNode.State = AnalysisState.EventState.Parallel;
+				successNode.EventState = AnalysisState.EventState.Parallel;
 			}
 			else if (state == AnalysisState.EventState.Parallel)
 			{
-				successNode.State = AnalysisState.EventState.Standby;
+				successNode.EventState = AnalysisState.EventState.Standby;
 			}
 			else
 			{
-				successNode.State = AnalysisState.EventState.Normal;
+				successNode.EventState = AnalysisState.EventState.Normal;
 			}
-			if (model.SearchWrap && successNode.State == AnalysisState.EventState.Normal && data.LinkMode == AnalysisState.LinkKind.FailureModel && data.ParentIndex != -1)
+			if (model.SearchWrap && successNode.EventState == AnalysisState.EventState.Normal && data.LinkMode == AnalysisState.LinkKind.FailureModel && data.ParentIndex != -1)
 			{
 				RuleGroup failureModel = model.GetFailureModel(data.ParentIndex);
 				if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 0.0)
 				{
-					successNode.State = AnalysisState.EventState.Parallel;
+					successNode.EventState = AnalysisState.EventState.Parallel;
 				}
 				else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 1.0)
 				{
-					successNode.State = AnalysisState.EventState.Standby;
+					successNode.EventState = AnalysisState.EventState.Standby;
 				}
 			}
 			successNode.Outcome = FaultTreeNode.OutcomeKind.Success;
 			successNode.LeftIndex = eventIndex;
 			successNode.RightIndex = data.Position;
-			successNode.Clamp = data.Clamp;
+			successNode.ClampMode = data.Clamp;
 			FaultTreeNode failureNode = model.GetSwitch(eventIndex);
 			failureNode.LeftIndex = switchIndex;
 		}
@@ -497,7 +497,7 @@ internal partial class AnalysisState
 			}
 			// Hidden Normal blocks with a Fixed failure model get the same 0 to Standby and 1 to
 			// Parallel override, here controlled by OptionOmicron.
-			if (!record.IsVisible && model.OptionOmicron && group.State == AnalysisState.EventState.Normal && record.ModelKind == AnalysisState.LinkKind.FailureModel && record.Index != -1)
+			if (!record.IsVisible && model.OptionOmicron && group.State == AnalysisState.EventState.Normal && record.LinkType == AnalysisState.LinkKind.FailureModel && record.Index != -1)
 			{
 				RuleGroup failureModel = model.GetFailureModel(record.Index);
 				if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Fixed && failureModel.Settings.Unavailability == 0.0)

@@ -192,10 +192,10 @@ internal partial class AnalysisState
                 if (!blockGroup.IsSelected)
                     continue;
                 ComponentRecord record = model.GetRbdBlock(i);
-                if (record.EventKind == AnalysisState.EventKind.Excluded)
+                if (record.EventType == AnalysisState.EventKind.Excluded)
                     continue;
                 // Voting records are enabled straight away, with none of the member checks below.
-                if (record.EventKind == AnalysisState.EventKind.Voting)
+                if (record.EventType == AnalysisState.EventKind.Voting)
                 {
                     blockGroup.IsEnabled = true;
                     changed = true;
@@ -411,20 +411,20 @@ internal partial class AnalysisState
                         // A gate entry's Index is used both as a gate index and as a terminal
                         // index, so the two tables must line up.
                         EventTreeBranch child = model.GetTerminal(entry.Index);
-                        if (child.Status == AnalysisState.ClampMode.Disabled)
+                        if (child.Clamp == AnalysisState.ClampMode.Disabled)
                             continue;
                         allDisabled = false;
                         break;
                     }
                     if (!allDisabled)
                         continue;
-                    branch.Status = AnalysisState.ClampMode.Disabled;
+                    branch.Clamp = AnalysisState.ClampMode.Disabled;
                     // The disabled state is copied onto the linked switch so displays and later
                     // steps see it.
                     if (branch.Column != -1)
                     {
                         FaultTreeNode node = model.GetSwitch(branch.Column);
-                        node.Status = AnalysisState.ClampMode.Disabled;
+                        node.ClampMode = AnalysisState.ClampMode.Disabled;
                     }
                 }
             }
@@ -439,7 +439,7 @@ internal partial class AnalysisState
             if (branch.Kind != EventTreeBranch.EventKind.Gate)
                 continue;
             LogicGate gate = model.GetGate(branch.Target);
-            if (gate.GateType != LogicGate.LogicType.Priority)
+            if (gate.Logic != LogicGate.LogicType.Priority)
                 continue;
             // position counts primary events and voting gate entries in entry order, so
             // Priority1..6 follow the order of the inputs. Voting children at position 6 or later
@@ -467,33 +467,33 @@ internal partial class AnalysisState
                 {
                     FaultTreeNode node = model.GetSwitch(switchIndex);
                     // A disabled switch keeps that state and still uses up a position.
-                    if (node.Status == AnalysisState.ClampMode.Disabled)
+                    if (node.ClampMode == AnalysisState.ClampMode.Disabled)
                         continue;
                     if (position == 0)
                     {
-                        node.Status = AnalysisState.ClampMode.Priority1;
+                        node.ClampMode = AnalysisState.ClampMode.Priority1;
                     }
                     else if (position == 1)
                     {
-                        node.Status = AnalysisState.ClampMode.Priority2;
+                        node.ClampMode = AnalysisState.ClampMode.Priority2;
                     }
                     else if (position == 2)
                     {
-                        node.Status = AnalysisState.ClampMode.Priority3;
+                        node.ClampMode = AnalysisState.ClampMode.Priority3;
                     }
                     else if (position == 3)
                     {
-                        node.Status = AnalysisState.ClampMode.Priority4;
+                        node.ClampMode = AnalysisState.ClampMode.Priority4;
                     }
                     else if (position == 4)
                     {
-                        node.Status = AnalysisState.ClampMode.Priority5;
+                        node.ClampMode = AnalysisState.ClampMode.Priority5;
                     }
                     else if (position == 5)
                     {
-                        node.Status = AnalysisState.ClampMode.Priority6;
+                        node.ClampMode = AnalysisState.ClampMode.Priority6;
                     }
-                    child.Status = node.Status;
+                    child.Clamp = node.ClampMode;
                 }
                 position++;
             }
@@ -551,11 +551,11 @@ internal partial class AnalysisState
                 {
                     if (states[branch.Target] == 1)
                     {
-                        branch.Status = AnalysisState.ClampMode.AlwaysTrue;
+                        branch.Clamp = AnalysisState.ClampMode.AlwaysTrue;
                     }
                     else if (states[branch.Target] == 2)
                     {
-                        branch.Status = AnalysisState.ClampMode.AlwaysFalse;
+                        branch.Clamp = AnalysisState.ClampMode.AlwaysFalse;
                     }
                     continue;
                 }
@@ -605,16 +605,16 @@ internal partial class AnalysisState
                 }
                 // With more than one false input an And, Priority or Inhibit gate also ends the
                 // whole propagation instead of being marked false.
-                if ((((gate.GateType == LogicGate.LogicType.And) || (gate.GateType == LogicGate.LogicType.Priority)) || (gate.GateType == LogicGate.LogicType.Inhibit)) && (falseCount > 0) && (falseCount != 1))
+                if ((((gate.Logic == LogicGate.LogicType.And) || (gate.Logic == LogicGate.LogicType.Priority)) || (gate.Logic == LogicGate.LogicType.Inhibit)) && (falseCount > 0) && (falseCount != 1))
                     break;
                 // Any false input on Vote, Xor or Not likewise ends the propagation.
-                if ((((gate.GateType == LogicGate.LogicType.Vote) || (gate.GateType == LogicGate.LogicType.Xor)) || (gate.GateType == LogicGate.LogicType.Not)) && (falseCount > 0))
+                if ((((gate.Logic == LogicGate.LogicType.Vote) || (gate.Logic == LogicGate.LogicType.Xor)) || (gate.Logic == LogicGate.LogicType.Not)) && (falseCount > 0))
                     break;
-                if (((gate.GateType == LogicGate.LogicType.And) || (gate.GateType == LogicGate.LogicType.Priority) || (gate.GateType == LogicGate.LogicType.Inhibit)) && (falseCount == 1))
+                if (((gate.Logic == LogicGate.LogicType.And) || (gate.Logic == LogicGate.LogicType.Priority) || (gate.Logic == LogicGate.LogicType.Inhibit)) && (falseCount == 1))
                 {
                     states[branch.Target] = 2;
                 }
-                else if (((gate.GateType == LogicGate.LogicType.Or) || (gate.GateType == LogicGate.LogicType.Null)) && (falseCount == total))
+                else if (((gate.Logic == LogicGate.LogicType.Or) || (gate.Logic == LogicGate.LogicType.Null)) && (falseCount == total))
                 {
                     states[branch.Target] = 2;
                 }
@@ -629,11 +629,11 @@ internal partial class AnalysisState
 
                 if (states[branch.Target] == 1)
                 {
-                    branch.Status = AnalysisState.ClampMode.AlwaysTrue;
+                    branch.Clamp = AnalysisState.ClampMode.AlwaysTrue;
                 }
                 else if (states[branch.Target] == 2)
                 {
-                    branch.Status = AnalysisState.ClampMode.AlwaysFalse;
+                    branch.Clamp = AnalysisState.ClampMode.AlwaysFalse;
                 }
             }
         }
@@ -647,11 +647,11 @@ internal partial class AnalysisState
                 FaultTreeNode columnNode = model.GetSwitch(branch.Column);
                 if (states[i] == 1)
                 {
-                    columnNode.Status = AnalysisState.ClampMode.AlwaysTrue;
+                    columnNode.ClampMode = AnalysisState.ClampMode.AlwaysTrue;
                 }
                 else if (states[i] == 2)
                 {
-                    columnNode.Status = AnalysisState.ClampMode.AlwaysFalse;
+                    columnNode.ClampMode = AnalysisState.ClampMode.AlwaysFalse;
                 }
             }
             if (branch.Row == -1)
@@ -659,12 +659,12 @@ internal partial class AnalysisState
             FaultTreeNode rowNode = model.GetSwitch(branch.Row);
             if (states[i] == 1)
             {
-                rowNode.Status = AnalysisState.ClampMode.AlwaysTrue;
+                rowNode.ClampMode = AnalysisState.ClampMode.AlwaysTrue;
                 continue;
             }
             if (states[i] != 2)
                 continue;
-            rowNode.Status = AnalysisState.ClampMode.AlwaysFalse;
+            rowNode.ClampMode = AnalysisState.ClampMode.AlwaysFalse;
         }
     }
 
@@ -817,17 +817,17 @@ internal partial class AnalysisState
         }
         for (i = 0; i < group.Entries.Count; i++)
         {
-            int memberCount = group.Entries[i].Members.Count;
+            int memberCount = group.Entries[i].Indices.Count;
             for (int j = 0; j < memberCount; j++)
             {
-                int member = group.Entries[i].Members[j];
+                int member = group.Entries[i].Indices[j];
                 // A member's contribution is its SecondParameter times the FirstParameter of the
                 // other members of the entry. Example: members A, B, C with FirstParameter 0.1,
                 // 0.2, 0.5 and A.SecondParameter 0.3 give 0.3*0.2*0.5 = 0.03.
                 double product = 1.0;
                 for (int k = 0; k < memberCount; k++)
                 {
-                    int other = group.Entries[i].Members[k];
+                    int other = group.Entries[i].Indices[k];
                     if (other != member)
                     {
                         FaultTreeNode otherNode = model.GetSwitch(other);
@@ -843,10 +843,10 @@ internal partial class AnalysisState
             // after the whole entry is filled, so every Metric9 read here is current.
             for (int j = 0; j < memberCount; j++)
             {
-                int member = group.Entries[i].Members[j];
+                int member = group.Entries[i].Indices[j];
                 for (int k = 0; k < memberCount; k++)
                 {
-                    int other = group.Entries[i].Members[k];
+                    int other = group.Entries[i].Indices[k];
                     if (other != member)
                     {
                         buffer.Items[member].Metric4 += buffer.Items[other].Metric9;
@@ -975,14 +975,14 @@ internal partial class AnalysisState
         }
         for (i = 0; i < group.Entries.Count; i++)
         {
-            int memberCount = group.Entries[i].Members.Count;
+            int memberCount = group.Entries[i].Indices.Count;
             for (int j = 0; j < memberCount; j++)
             {
-                int member = group.Entries[i].Members[j];
+                int member = group.Entries[i].Indices[j];
                 double product = 1.0;
                 for (int k = 0; k < memberCount; k++)
                 {
-                    int other = group.Entries[i].Members[k];
+                    int other = group.Entries[i].Indices[k];
                     if (other != member)
                     {
                         BlockGroup otherGroup = model.GetButton(other);
@@ -996,10 +996,10 @@ internal partial class AnalysisState
             }
             for (int j = 0; j < memberCount; j++)
             {
-                int member = group.Entries[i].Members[j];
+                int member = group.Entries[i].Indices[j];
                 for (int k = 0; k < memberCount; k++)
                 {
-                    int other = group.Entries[i].Members[k];
+                    int other = group.Entries[i].Indices[k];
                     if (other != member)
                     {
                         buffer.Items[member].Metric4 += buffer.Items[other].Metric9;

@@ -83,21 +83,21 @@ internal partial class AnalysisState
                 double othersReducedSum = 0.0;
                 for (int j = 0; j < cutSets.Entries.Count; j++)
                 {
-                    int size = cutSets.Entries[j].Events.Count;
+                    int size = cutSets.Entries[j].Indices.Count;
                     double failureProduct = 1.0;
                     double successProduct = 1.0;
                     double ownReducedTotal = 0.0;
                     double othersReducedTotal = 0.0;
                     for (int k = 0; k < size; k++)
                     {
-                        int nodeIndex = cutSets.Entries[j].Events[k];
+                        int nodeIndex = cutSets.Entries[j].Indices[k];
                         FaultTreeNode node = model.GetSwitch(nodeIndex);
                         AnalysisState.IsExcludedItem(model, nodeIndex);
                         double ownReduced = 0.0;
                         // A member event is forced to its fixed state. A Failure member zeroes the
                         // failure product and a Success member zeroes the success product. Its own
                         // reduced term is zero because the event is fixed.
-                        if (node.Source == FaultTreeNode.NodeSource.PrimaryEvent && model.GetMemory(node.OwnerIndex).Weight == 1)
+                        if (node.Kind == FaultTreeNode.NodeKind.Event && model.GetMemory(node.OwnerIndex).Weight == 1)
                         {
                             if (node.Outcome == FaultTreeNode.OutcomeKind.Failure)
                             {
@@ -129,9 +129,9 @@ internal partial class AnalysisState
                         {
                             if (!k.Equals(m))
                             {
-                                int otherIndex = cutSets.Entries[j].Events[m];
+                                int otherIndex = cutSets.Entries[j].Indices[m];
                                 FaultTreeNode other = model.GetSwitch(otherIndex);
-                                if (other.Source == FaultTreeNode.NodeSource.PrimaryEvent && model.GetMemory(other.OwnerIndex).Weight == 1)
+                                if (other.Kind == FaultTreeNode.NodeKind.Event && model.GetMemory(other.OwnerIndex).Weight == 1)
                                 {
                                     othersReduced = 0.0;
                                 }
@@ -301,17 +301,17 @@ internal partial class AnalysisState
                     }
                     for (int j = 0; j < cutSets.Entries.Count; j++)
                     {
-                        int size = cutSets.Entries[j].Events.Count;
+                        int size = cutSets.Entries[j].Indices.Count;
                         for (int k = 0; k < size; k++)
                         {
-                            int eventIndex = cutSets.Entries[j].Events[k];
+                            int eventIndex = cutSets.Entries[j].Indices[k];
                             // The product of FirstParameter over the other events of the cut set,
                             // multiplied by this event's SecondParameter, is its contribution. For
                             // example, others at 0.1 and 0.2 with SecondParameter 0.5 give 0.01.
                             double product = 1.0;
                             for (int l = 0; l < size; l++)
                             {
-                                int otherIndex = cutSets.Entries[j].Events[l];
+                                int otherIndex = cutSets.Entries[j].Indices[l];
                                 if (otherIndex != eventIndex)
                                 {
                                     FaultTreeNode other = model.GetSwitch(otherIndex);
@@ -328,10 +328,10 @@ internal partial class AnalysisState
                         }
                         for (int m = 0; m < size; m++)
                         {
-                            int eventIndex = cutSets.Entries[j].Events[m];
+                            int eventIndex = cutSets.Entries[j].Indices[m];
                             for (int n = 0; n < size; n++)
                             {
-                                int otherIndex = cutSets.Entries[j].Events[n];
+                                int otherIndex = cutSets.Entries[j].Indices[n];
                                 if (otherIndex != eventIndex)
                                 {
                                     // An event's Metric4 gathers the contributions of the other

@@ -64,32 +64,32 @@ internal partial class AnalysisState
 						int index = links[j].Value;
 						if (useFrequency)
 						{
-							buffer.Items[index].Coefficients += rate.Value;
+							buffer.Items[index].Metric1 += rate.Value;
 						}
 						else
 						{
-							buffer.Items[index].Coefficients += rate.Numerator;
+							buffer.Items[index].Metric1 += rate.Numerator;
 						}
 						if (links[j].Kind == KindedValue.RecordKind.First)
 						{
 							if (useFrequency)
 							{
-								buffer.Items[index].LinkOffsetX += rate.Value;
+								buffer.Items[index].Metric5 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[index].LinkOffsetX += rate.Numerator;
+								buffer.Items[index].Metric5 += rate.Numerator;
 							}
 						}
 						else if (links[j].Kind == KindedValue.RecordKind.Second)
 						{
 							if (useFrequency)
 							{
-								buffer.Items[index].LinkOffsetY += rate.Value;
+								buffer.Items[index].Metric6 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[index].LinkOffsetY += rate.Numerator;
+								buffer.Items[index].Metric6 += rate.Numerator;
 							}
 						}
 					}
@@ -116,22 +116,22 @@ internal partial class AnalysisState
 						{
 							if (useFrequency)
 							{
-								buffer.Items[index].GateWeights += rate.Value;
+								buffer.Items[index].Metric2 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[index].GateWeights += rate.Numerator;
+								buffer.Items[index].Metric2 += rate.Numerator;
 							}
 						}
 						else if (links[k].Kind == KindedValue.RecordKind.Second)
 						{
 							if (useFrequency)
 							{
-								buffer.Items[index].LinkAlpha += rate.Value;
+								buffer.Items[index].Metric9 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[index].LinkAlpha += rate.Numerator;
+								buffer.Items[index].Metric9 += rate.Numerator;
 							}
 						}
 					}
@@ -140,7 +140,7 @@ internal partial class AnalysisState
 				{
 					int count = group.Entries[i].Indices.Count;
 					// Events with no single target (-1) are credited to their own item. Otherwise
-					// the cut set is credited to the target item in LinkOffsetY.
+					// the cut set is credited to the target item in Metric6.
 					for (int m = 0; m < count; m++)
 					{
 						int eventIndex = group.Entries[i].Indices[m];
@@ -149,38 +149,38 @@ internal partial class AnalysisState
 						{
 							if (useFrequency)
 							{
-								buffer.Items[eventIndex].LinkOffsetX += rate.Value;
+								buffer.Items[eventIndex].Metric5 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[eventIndex].LinkOffsetX += rate.Numerator;
+								buffer.Items[eventIndex].Metric5 += rate.Numerator;
 							}
 							if (useFrequency)
 							{
-								buffer.Items[eventIndex].Coefficients += rate.Value;
+								buffer.Items[eventIndex].Metric1 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[eventIndex].Coefficients += rate.Numerator;
+								buffer.Items[eventIndex].Metric1 += rate.Numerator;
 							}
 						}
 						else
 						{
 							if (useFrequency)
 							{
-								buffer.Items[target].LinkOffsetY += rate.Value;
+								buffer.Items[target].Metric6 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[target].LinkOffsetY += rate.Numerator;
+								buffer.Items[target].Metric6 += rate.Numerator;
 							}
 							if (useFrequency)
 							{
-								buffer.Items[target].Coefficients += rate.Value;
+								buffer.Items[target].Metric1 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[target].Coefficients += rate.Numerator;
+								buffer.Items[target].Metric1 += rate.Numerator;
 							}
 						}
 					}
@@ -210,20 +210,20 @@ internal partial class AnalysisState
 						{
 							if (useFrequency)
 							{
-								buffer.Items[eventIndex].GateWeights += rate.Value;
+								buffer.Items[eventIndex].Metric2 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[eventIndex].GateWeights += rate.Numerator;
+								buffer.Items[eventIndex].Metric2 += rate.Numerator;
 							}
 						}
 						else if (useFrequency)
 						{
-							buffer.Items[target].LinkAlpha += rate.Value;
+							buffer.Items[target].Metric9 += rate.Value;
 						}
 						else
 						{
-							buffer.Items[target].LinkAlpha += rate.Numerator;
+							buffer.Items[target].Metric9 += rate.Numerator;
 						}
 					}
 				}
@@ -342,22 +342,22 @@ internal partial class AnalysisState
 					{
 						for (int p = 0; p < state.Items.Count; p++)
 						{
-							buffer.Items[p].Coefficients += state.Items[p].Coefficients;
-							buffer.Items[p].LinkOffsetX += state.Items[p].LinkOffsetX;
-							buffer.Items[p].LinkOffsetY += state.Items[p].LinkOffsetY;
-							buffer.Items[p].LinkAlpha += state.Items[p].LinkAlpha;
-							buffer.Items[p].GateWeights += state.Items[p].GateWeights;
+							buffer.Items[p].Metric1 += state.Items[p].Metric1;
+							buffer.Items[p].Metric5 += state.Items[p].Metric5;
+							buffer.Items[p].Metric6 += state.Items[p].Metric6;
+							buffer.Items[p].Metric9 += state.Items[p].Metric9;
+							buffer.Items[p].Metric2 += state.Items[p].Metric2;
 						}
 					}
 					else if (!dropLast || order < lastOrder)
 					{
 						for (int q = 0; q < state.Items.Count; q++)
 						{
-							buffer.Items[q].Coefficients -= state.Items[q].Coefficients;
-							buffer.Items[q].LinkOffsetX -= state.Items[q].LinkOffsetX;
-							buffer.Items[q].LinkOffsetY -= state.Items[q].LinkOffsetY;
-							buffer.Items[q].LinkAlpha -= state.Items[q].LinkAlpha;
-							buffer.Items[q].GateWeights -= state.Items[q].GateWeights;
+							buffer.Items[q].Metric1 -= state.Items[q].Metric1;
+							buffer.Items[q].Metric5 -= state.Items[q].Metric5;
+							buffer.Items[q].Metric6 -= state.Items[q].Metric6;
+							buffer.Items[q].Metric9 -= state.Items[q].Metric9;
+							buffer.Items[q].Metric2 -= state.Items[q].Metric2;
 						}
 					}
 					// After each subtracted order, the running total is saved as the other bound.
@@ -373,13 +373,13 @@ internal partial class AnalysisState
 					}
 				}
 			}
-			// LinkAlpha holds the values credited to linked targets. It is taken off both
-			// Coefficients and GateWeights after all orders, so the expansion terms are adjusted
+			// Metric9 holds the values credited to linked targets. It is taken off both
+			// Metric1 and Metric2 after all orders, so the expansion terms are adjusted
 			// as well.
 			for (int r = 0; r < buffer.Items.Count; r++)
 			{
-				buffer.Items[r].Coefficients -= buffer.Items[r].LinkAlpha;
-				buffer.Items[r].GateWeights -= buffer.Items[r].LinkAlpha;
+				buffer.Items[r].Metric1 -= buffer.Items[r].Metric9;
+				buffer.Items[r].Metric2 -= buffer.Items[r].Metric9;
 			}
 			buffer.Ratio0 = total;
 			buffer.Ratio1 = frequencyTotal;
@@ -443,32 +443,32 @@ internal partial class AnalysisState
 						int index = links[j].Value;
 						if (useFrequency)
 						{
-							buffer.Items[index].Coefficients += rate.Value;
+							buffer.Items[index].Metric1 += rate.Value;
 						}
 						else
 						{
-							buffer.Items[index].Coefficients += rate.Numerator;
+							buffer.Items[index].Metric1 += rate.Numerator;
 						}
 						if (links[j].Kind == KindedValue.RecordKind.First)
 						{
 							if (useFrequency)
 							{
-								buffer.Items[index].LinkOffsetX += rate.Value;
+								buffer.Items[index].Metric5 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[index].LinkOffsetX += rate.Numerator;
+								buffer.Items[index].Metric5 += rate.Numerator;
 							}
 						}
 						else if (links[j].Kind == KindedValue.RecordKind.Second)
 						{
 							if (useFrequency)
 							{
-								buffer.Items[index].LinkOffsetY += rate.Value;
+								buffer.Items[index].Metric6 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[index].LinkOffsetY += rate.Numerator;
+								buffer.Items[index].Metric6 += rate.Numerator;
 							}
 						}
 					}
@@ -491,22 +491,22 @@ internal partial class AnalysisState
 						{
 							if (useFrequency)
 							{
-								buffer.Items[index].GateWeights += rate.Value;
+								buffer.Items[index].Metric2 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[index].GateWeights += rate.Numerator;
+								buffer.Items[index].Metric2 += rate.Numerator;
 							}
 						}
 						else if (links[k].Kind == KindedValue.RecordKind.Second)
 						{
 							if (useFrequency)
 							{
-								buffer.Items[index].LinkAlpha += rate.Value;
+								buffer.Items[index].Metric9 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[index].LinkAlpha += rate.Numerator;
+								buffer.Items[index].Metric9 += rate.Numerator;
 							}
 						}
 					}
@@ -522,38 +522,38 @@ internal partial class AnalysisState
 						{
 							if (useFrequency)
 							{
-								buffer.Items[eventIndex].LinkOffsetX += rate.Value;
+								buffer.Items[eventIndex].Metric5 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[eventIndex].LinkOffsetX += rate.Numerator;
+								buffer.Items[eventIndex].Metric5 += rate.Numerator;
 							}
 							if (useFrequency)
 							{
-								buffer.Items[eventIndex].Coefficients += rate.Value;
+								buffer.Items[eventIndex].Metric1 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[eventIndex].Coefficients += rate.Numerator;
+								buffer.Items[eventIndex].Metric1 += rate.Numerator;
 							}
 						}
 						else
 						{
 							if (useFrequency)
 							{
-								buffer.Items[target].LinkOffsetY += rate.Value;
+								buffer.Items[target].Metric6 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[target].LinkOffsetY += rate.Numerator;
+								buffer.Items[target].Metric6 += rate.Numerator;
 							}
 							if (useFrequency)
 							{
-								buffer.Items[target].Coefficients += rate.Value;
+								buffer.Items[target].Metric1 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[target].Coefficients += rate.Numerator;
+								buffer.Items[target].Metric1 += rate.Numerator;
 							}
 						}
 					}
@@ -581,20 +581,20 @@ internal partial class AnalysisState
 						{
 							if (useFrequency)
 							{
-								buffer.Items[eventIndex].GateWeights += rate.Value;
+								buffer.Items[eventIndex].Metric2 += rate.Value;
 							}
 							else
 							{
-								buffer.Items[eventIndex].GateWeights += rate.Numerator;
+								buffer.Items[eventIndex].Metric2 += rate.Numerator;
 							}
 						}
 						else if (useFrequency)
 						{
-							buffer.Items[target].LinkAlpha += rate.Value;
+							buffer.Items[target].Metric9 += rate.Value;
 						}
 						else
 						{
-							buffer.Items[target].LinkAlpha += rate.Numerator;
+							buffer.Items[target].Metric9 += rate.Numerator;
 						}
 					}
 				}
@@ -603,8 +603,8 @@ internal partial class AnalysisState
 			// method.
 			for (int r = 0; r < buffer.Items.Count; r++)
 			{
-				buffer.Items[r].Coefficients -= buffer.Items[r].LinkAlpha;
-				buffer.Items[r].GateWeights -= buffer.Items[r].LinkAlpha;
+				buffer.Items[r].Metric1 -= buffer.Items[r].Metric9;
+				buffer.Items[r].Metric2 -= buffer.Items[r].Metric9;
 			}
 			buffer.Ratio0 = total;
 			buffer.Ratio1 = frequencyTotal;
@@ -641,27 +641,27 @@ internal partial class AnalysisState
 		else
 		{
 			// Fields used as products start at 1, the empty product. In frequency mode,
-			// LinkOffsetX, LinkOffsetY and GateWeights are sums instead and keep their starting
+			// Metric5, Metric6 and Metric2 are sums instead and keep their starting
 			// value.
 			if (!useFrequency)
 			{
 				for (int i = 0; i < buffer.Items.Count; i++)
 				{
-					buffer.Items[i].LinkOffsetX = 1.0;
-					buffer.Items[i].LinkOffsetY = 1.0;
-					buffer.Items[i].GateWeights = 1.0;
-					buffer.Items[i].Mode = 1.0;
-					buffer.Items[i].Dispersion = 1.0;
-					buffer.Items[i].Probability = 1.0;
+					buffer.Items[i].Metric5 = 1.0;
+					buffer.Items[i].Metric6 = 1.0;
+					buffer.Items[i].Metric2 = 1.0;
+					buffer.Items[i].Metric10 = 1.0;
+					buffer.Items[i].Metric11 = 1.0;
+					buffer.Items[i].Metric12 = 1.0;
 				}
 			}
 			else
 			{
 				for (int j = 0; j < buffer.Items.Count; j++)
 				{
-					buffer.Items[j].Mode = 1.0;
-					buffer.Items[j].Dispersion = 1.0;
-					buffer.Items[j].Probability = 1.0;
+					buffer.Items[j].Metric10 = 1.0;
+					buffer.Items[j].Metric11 = 1.0;
+					buffer.Items[j].Metric12 = 1.0;
 				}
 			}
 			GroupItem common = new GroupItem();
@@ -731,16 +731,16 @@ internal partial class AnalysisState
 								// These factors use the remainder's rate. They must come before
 								// the next loop, which reuses the rate variable for the reduced
 								// sets.
-								buffer.Items[index].LinkOffsetX *= 1.0 - rate.Numerator;
+								buffer.Items[index].Metric5 *= 1.0 - rate.Numerator;
 							}
 							else if (links[l].Kind == KindedValue.RecordKind.Second)
 							{
-								buffer.Items[index].LinkOffsetY *= 1.0 - rate.Numerator;
+								buffer.Items[index].Metric6 *= 1.0 - rate.Numerator;
 							}
-							// Mode gathers the survivals of all cut sets touching an item.
-							// Dispersion and Probability gather the survivals of the same cut sets
+							// Metric10 gathers the survivals of all cut sets touching an item.
+							// Metric11 and Metric12 gather the survivals of the same cut sets
 							// with that item's events taken out.
-							buffer.Items[index].Mode *= 1.0 - rate.Numerator;
+							buffer.Items[index].Metric10 *= 1.0 - rate.Numerator;
 						}
 						for (int m = 0; m < links.Count; m++)
 						{
@@ -758,12 +758,12 @@ internal partial class AnalysisState
 							rate = AnalysisState.ComputeGroupedTotals(model, reduced);
 							if (links[m].Kind == KindedValue.RecordKind.First)
 							{
-								buffer.Items[index].GateWeights *= 1.0 - rate.Numerator;
-								buffer.Items[index].Dispersion *= 1.0 - rate.Numerator;
+								buffer.Items[index].Metric2 *= 1.0 - rate.Numerator;
+								buffer.Items[index].Metric11 *= 1.0 - rate.Numerator;
 							}
 							else if (links[m].Kind == KindedValue.RecordKind.Second)
 							{
-								buffer.Items[index].Probability *= 1.0 - rate.Numerator;
+								buffer.Items[index].Metric12 *= 1.0 - rate.Numerator;
 							}
 						}
 					}
@@ -775,13 +775,13 @@ internal partial class AnalysisState
 							int target = AnalysisState.GetSingleTargetIndex(mode, model, eventIndex);
 							if (target == -1)
 							{
-								buffer.Items[eventIndex].LinkOffsetX *= 1.0 - rate.Numerator;
-								buffer.Items[eventIndex].Mode *= 1.0 - rate.Numerator;
+								buffer.Items[eventIndex].Metric5 *= 1.0 - rate.Numerator;
+								buffer.Items[eventIndex].Metric10 *= 1.0 - rate.Numerator;
 							}
 							else
 							{
-								buffer.Items[target].LinkOffsetY *= 1.0 - rate.Numerator;
-								buffer.Items[target].Mode *= 1.0 - rate.Numerator;
+								buffer.Items[target].Metric6 *= 1.0 - rate.Numerator;
+								buffer.Items[target].Metric10 *= 1.0 - rate.Numerator;
 							}
 						}
 						for (int w = 0; w < count; w++)
@@ -806,12 +806,12 @@ internal partial class AnalysisState
 							int target = AnalysisState.GetSingleTargetIndex(mode, model, eventIndex);
 							if (target == -1)
 							{
-								buffer.Items[eventIndex].GateWeights *= 1.0 - rate.Numerator;
-								buffer.Items[eventIndex].Dispersion *= 1.0 - rate.Numerator;
+								buffer.Items[eventIndex].Metric2 *= 1.0 - rate.Numerator;
+								buffer.Items[eventIndex].Metric11 *= 1.0 - rate.Numerator;
 							}
 							else
 							{
-								buffer.Items[target].Probability *= 1.0 - rate.Numerator;
+								buffer.Items[target].Metric12 *= 1.0 - rate.Numerator;
 							}
 						}
 					}
@@ -846,14 +846,14 @@ internal partial class AnalysisState
 							for (int l = 0; l < links.Count; l++)
 							{
 								int index = links[l].Value;
-								buffer.Items[index].Coefficients += rate.Value * fullProduct / survival;
+								buffer.Items[index].Metric1 += rate.Value * fullProduct / survival;
 								if (links[l].Kind == KindedValue.RecordKind.First)
 								{
-									buffer.Items[index].LinkOffsetX += rate.Value * fullProduct / survival;
+									buffer.Items[index].Metric5 += rate.Value * fullProduct / survival;
 								}
 								else if (links[l].Kind == KindedValue.RecordKind.Second)
 								{
-									buffer.Items[index].LinkOffsetY += rate.Value * fullProduct / survival;
+									buffer.Items[index].Metric6 += rate.Value * fullProduct / survival;
 								}
 							}
 						}
@@ -879,24 +879,24 @@ internal partial class AnalysisState
 								rate = AnalysisState.ComputeGroupedTotalsAlt(model, reduced);
 							}
 							double reducedSurvival = 1.0 - rate.Numerator;
-							// In frequency mode, Mode uses whole cut sets rather than remainders,
+							// In frequency mode, Metric10 uses whole cut sets rather than remainders,
 							// because no common factor is taken out on this path.
-							buffer.Items[index].Mode *= survival;
+							buffer.Items[index].Metric10 *= survival;
 							if (links[m].Kind == KindedValue.RecordKind.First)
 							{
 								if (reducedSurvival != 0.0)
 								{
-									buffer.Items[index].ReportMarginTop += rate.Value * fullProduct / reducedSurvival;
+									buffer.Items[index].Metric13 += rate.Value * fullProduct / reducedSurvival;
 								}
-								buffer.Items[index].Dispersion *= reducedSurvival;
+								buffer.Items[index].Metric11 *= reducedSurvival;
 							}
 							else if (links[m].Kind == KindedValue.RecordKind.Second)
 							{
 								if (reducedSurvival != 0.0)
 								{
-									buffer.Items[index].OptionWeight += rate.Value * fullProduct / reducedSurvival;
+									buffer.Items[index].Metric14 += rate.Value * fullProduct / reducedSurvival;
 								}
-								buffer.Items[index].Probability *= reducedSurvival;
+								buffer.Items[index].Metric12 *= reducedSurvival;
 							}
 						}
 					}
@@ -910,13 +910,13 @@ internal partial class AnalysisState
 								int target = AnalysisState.GetSingleTargetIndex(mode, model, eventIndex);
 								if (target == -1)
 								{
-									buffer.Items[eventIndex].LinkOffsetX += rate.Value * fullProduct / survival;
-									buffer.Items[eventIndex].Coefficients += rate.Value * fullProduct / survival;
+									buffer.Items[eventIndex].Metric5 += rate.Value * fullProduct / survival;
+									buffer.Items[eventIndex].Metric1 += rate.Value * fullProduct / survival;
 								}
 								else
 								{
-									buffer.Items[target].LinkOffsetY += rate.Value * fullProduct / survival;
-									buffer.Items[target].Coefficients += rate.Value * fullProduct / survival;
+									buffer.Items[target].Metric6 += rate.Value * fullProduct / survival;
+									buffer.Items[target].Metric1 += rate.Value * fullProduct / survival;
 								}
 							}
 						}
@@ -945,19 +945,19 @@ internal partial class AnalysisState
 							{
 								if (reducedSurvival != 0.0)
 								{
-									buffer.Items[eventIndex].ReportMarginTop += rate.Value * fullProduct / reducedSurvival;
+									buffer.Items[eventIndex].Metric13 += rate.Value * fullProduct / reducedSurvival;
 								}
-								buffer.Items[eventIndex].Mode *= survival;
-								buffer.Items[eventIndex].Dispersion *= reducedSurvival;
+								buffer.Items[eventIndex].Metric10 *= survival;
+								buffer.Items[eventIndex].Metric11 *= reducedSurvival;
 							}
 							else
 							{
 								if (reducedSurvival != 0.0)
 								{
-									buffer.Items[target].OptionWeight += rate.Value * fullProduct / reducedSurvival;
+									buffer.Items[target].Metric14 += rate.Value * fullProduct / reducedSurvival;
 								}
-								buffer.Items[target].Mode *= survival;
-								buffer.Items[target].Probability *= reducedSurvival;
+								buffer.Items[target].Metric10 *= survival;
+								buffer.Items[target].Metric12 *= reducedSurvival;
 							}
 						}
 					}
@@ -980,48 +980,48 @@ internal partial class AnalysisState
 			{
 				if (!useFrequency)
 				{
-					if (buffer.Items[i].Mode != 0.0)
+					if (buffer.Items[i].Metric10 != 0.0)
 					{
-						// Dividing by Mode removes the factors of the cut sets that hold the item,
-						// and multiplying by Probability puts back their reduced forms. The result
+						// Dividing by Metric10 removes the factors of the cut sets that hold the item,
+						// and multiplying by Metric12 puts back their reduced forms. The result
 						// is the change in product when the item's events are taken as certain. An
-						// item with Mode 0 keeps its earlier value.
-						buffer.Items[i].Coefficients = product * buffer.Items[i].Probability / buffer.Items[i].Mode - product;
+						// item with Metric10 0 keeps its earlier value.
+						buffer.Items[i].Metric1 = product * buffer.Items[i].Metric12 / buffer.Items[i].Metric10 - product;
 					}
-					if (buffer.Items[i].Mode != 0.0)
+					if (buffer.Items[i].Metric10 != 0.0)
 					{
-						buffer.Items[i].GateWeights = product * (buffer.Items[i].Probability - buffer.Items[i].Dispersion) / buffer.Items[i].Mode;
+						buffer.Items[i].Metric2 = product * (buffer.Items[i].Metric12 - buffer.Items[i].Metric11) / buffer.Items[i].Metric10;
 					}
-					if (buffer.Items[i].LinkOffsetX != 0.0)
+					if (buffer.Items[i].Metric5 != 0.0)
 					{
-						buffer.Items[i].LinkOffsetX = product / buffer.Items[i].LinkOffsetX - product;
+						buffer.Items[i].Metric5 = product / buffer.Items[i].Metric5 - product;
 					}
-					if (buffer.Items[i].LinkOffsetY != 0.0)
+					if (buffer.Items[i].Metric6 != 0.0)
 					{
-						buffer.Items[i].LinkOffsetY = product / buffer.Items[i].LinkOffsetY - product;
+						buffer.Items[i].Metric6 = product / buffer.Items[i].Metric6 - product;
 					}
 					// Without links, the common factor is applied to the measures here. The link
 					// path applies it per entry below.
 					if (!useLinks && common.Indices.Count > 0)
 					{
-						buffer.Items[i].Coefficients *= commonRate.Numerator;
-						buffer.Items[i].LinkOffsetX *= commonRate.Numerator;
-						buffer.Items[i].LinkOffsetY *= commonRate.Numerator;
-						buffer.Items[i].GateWeights *= commonRate.Numerator;
+						buffer.Items[i].Metric1 *= commonRate.Numerator;
+						buffer.Items[i].Metric5 *= commonRate.Numerator;
+						buffer.Items[i].Metric6 *= commonRate.Numerator;
+						buffer.Items[i].Metric2 *= commonRate.Numerator;
 					}
 				}
 				if (useFrequency)
 				{
-					if (buffer.Items[i].Mode != 0.0)
+					if (buffer.Items[i].Metric10 != 0.0)
 					{
 						// Frequency measures combine the sums of the reduced sets with the
-						// survival ratios. Coefficients is read here before it is overwritten on
+						// survival ratios. Metric1 is read here before it is overwritten on
 						// the next line, so the two statements must stay in this order.
-						buffer.Items[i].GateWeights = buffer.Items[i].ReportMarginTop * buffer.Items[i].Dispersion / buffer.Items[i].Mode - buffer.Items[i].OptionWeight * buffer.Items[i].Probability / buffer.Items[i].Mode + (buffer.Ratio1 - buffer.Items[i].Coefficients) * (buffer.Items[i].Dispersion - buffer.Items[i].Probability) / buffer.Items[i].Mode;
+						buffer.Items[i].Metric2 = buffer.Items[i].Metric13 * buffer.Items[i].Metric11 / buffer.Items[i].Metric10 - buffer.Items[i].Metric14 * buffer.Items[i].Metric12 / buffer.Items[i].Metric10 + (buffer.Ratio1 - buffer.Items[i].Metric1) * (buffer.Items[i].Metric11 - buffer.Items[i].Metric12) / buffer.Items[i].Metric10;
 					}
-					if (buffer.Items[i].Mode != 0.0)
+					if (buffer.Items[i].Metric10 != 0.0)
 					{
-						buffer.Items[i].Coefficients = buffer.Ratio1 - buffer.Items[i].OptionWeight * buffer.Items[i].Probability / buffer.Items[i].Mode - (buffer.Ratio1 - buffer.Items[i].Coefficients) * buffer.Items[i].Probability / buffer.Items[i].Mode;
+						buffer.Items[i].Metric1 = buffer.Ratio1 - buffer.Items[i].Metric14 * buffer.Items[i].Metric12 / buffer.Items[i].Metric10 - (buffer.Ratio1 - buffer.Items[i].Metric1) * buffer.Items[i].Metric12 / buffer.Items[i].Metric10;
 					}
 				}
 			}
@@ -1066,10 +1066,10 @@ internal partial class AnalysisState
 								successFactor *= node.FirstParameter;
 							}
 						}
-						double excluded = unscaledTotal - buffer.Items[index].Coefficients;
-						double included = excluded + buffer.Items[index].GateWeights;
-						buffer.Items[index].Coefficients = buffer.Ratio0 - failureFactor * excluded;
-						buffer.Items[index].GateWeights = successFactor * included - failureFactor * excluded;
+						double excluded = unscaledTotal - buffer.Items[index].Metric1;
+						double included = excluded + buffer.Items[index].Metric2;
+						buffer.Items[index].Metric1 = buffer.Ratio0 - failureFactor * excluded;
+						buffer.Items[index].Metric2 = successFactor * included - failureFactor * excluded;
 						handled[index] = true;
 					}
 					if (common.Indices.Count > 0)
@@ -1078,11 +1078,11 @@ internal partial class AnalysisState
 						{
 							if (!handled[i])
 							{
-								int index = buffer.Items[i].Indices;
-								double excluded = unscaledTotal - buffer.Items[index].Coefficients;
-								double included = excluded + buffer.Items[index].GateWeights;
-								buffer.Items[index].Coefficients = buffer.Ratio0 - commonRate.Numerator * excluded;
-								buffer.Items[index].GateWeights = commonRate.Numerator * included - commonRate.Numerator * excluded;
+								int index = buffer.Items[i].Index;
+								double excluded = unscaledTotal - buffer.Items[index].Metric1;
+								double included = excluded + buffer.Items[index].Metric2;
+								buffer.Items[index].Metric1 = buffer.Ratio0 - commonRate.Numerator * excluded;
+								buffer.Items[index].Metric2 = commonRate.Numerator * included - commonRate.Numerator * excluded;
 							}
 						}
 					}
@@ -1090,7 +1090,7 @@ internal partial class AnalysisState
 				else
 				{
 					// Every cut set holds a common event, so its contribution equals the top
-					// value. GateWeights is the top value with that event taken as certain: with p
+					// value. Metric2 is the top value with that event taken as certain: with p
 					// = 0.1 and a top of 0.002, it gives 0.02.
 					for (int i = 0; i < common.Indices.Count; i++)
 					{
@@ -1101,10 +1101,10 @@ internal partial class AnalysisState
 						if (target == -1)
 						{
 							FaultTreeNode node = model.GetSwitch(eventIndex);
-							buffer.Items[eventIndex].Coefficients = buffer.Ratio0;
+							buffer.Items[eventIndex].Metric1 = buffer.Ratio0;
 							if (node.FirstParameter != 0.0)
 							{
-								buffer.Items[eventIndex].GateWeights = buffer.Ratio0 / node.FirstParameter;
+								buffer.Items[eventIndex].Metric2 = buffer.Ratio0 / node.FirstParameter;
 							}
 						}
 						else if (target != -1 && commonRate.Numerator != 0.0 && mode == AnalysisState.SearchMode.Primary)
@@ -1114,8 +1114,8 @@ internal partial class AnalysisState
 							// earlier measures.
 							if (node.FirstParameter != 1.0)
 							{
-								buffer.Items[target].Coefficients = buffer.Ratio0 - buffer.Ratio0 / (1.0 - node.FirstParameter);
-								buffer.Items[target].GateWeights = -buffer.Ratio0 / (1.0 - node.FirstParameter);
+								buffer.Items[target].Metric1 = buffer.Ratio0 - buffer.Ratio0 / (1.0 - node.FirstParameter);
+								buffer.Items[target].Metric2 = -buffer.Ratio0 / (1.0 - node.FirstParameter);
 							}
 						}
 					}

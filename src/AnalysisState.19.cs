@@ -154,7 +154,7 @@ internal partial class AnalysisState
 						// Two nodes with the same owner and the same kind but different outcomes
 						// cannot both hold. Two common-cause failures on the same owner are also
 						// treated as exclusive.
-						bool excluded = (other.OwnerIndex == node.OwnerIndex && other.enum281_0 == node.enum281_0 && other.enum282_0 != node.enum282_0) || (other.OwnerIndex == node.OwnerIndex && other.enum281_0 == FaultTreeNode.NodeKind.CommonCauseFailure && node.enum281_0 == FaultTreeNode.NodeKind.CommonCauseFailure && other.enum282_0 == FaultTreeNode.OutcomeKind.Failure && node.enum282_0 == FaultTreeNode.OutcomeKind.Failure);
+						bool excluded = (other.OwnerIndex == node.OwnerIndex && other.Kind == node.Kind && other.Outcome != node.Outcome) || (other.OwnerIndex == node.OwnerIndex && other.Kind == FaultTreeNode.NodeKind.CommonCauseFailure && node.Kind == FaultTreeNode.NodeKind.CommonCauseFailure && other.Outcome == FaultTreeNode.OutcomeKind.Failure && node.Outcome == FaultTreeNode.OutcomeKind.Failure);
 						if (excluded)
 						{
 							conflict = true;
@@ -162,7 +162,7 @@ internal partial class AnalysisState
 						}
 						// Failures of two different events conflict when they link to the same
 						// checked primary event group.
-						bool bothFailed = other.enum281_0 == FaultTreeNode.NodeKind.Event && node.enum281_0 == FaultTreeNode.NodeKind.Event && other.OwnerIndex != node.OwnerIndex && other.enum282_0 == FaultTreeNode.OutcomeKind.Failure && node.enum282_0 == FaultTreeNode.OutcomeKind.Failure;
+						bool bothFailed = other.Kind == FaultTreeNode.NodeKind.Event && node.Kind == FaultTreeNode.NodeKind.Event && other.OwnerIndex != node.OwnerIndex && other.Outcome == FaultTreeNode.OutcomeKind.Failure && node.Outcome == FaultTreeNode.OutcomeKind.Failure;
 						if (bothFailed)
 						{
 							EventData otherData = model.GetMemory(other.OwnerIndex);
@@ -798,7 +798,7 @@ internal partial class AnalysisState
 		else
 		{
 			FaultTreeNode node = model.GetSwitch(index);
-			bool success = node.enum282_0 == FaultTreeNode.OutcomeKind.Success;
+			bool success = node.Outcome == FaultTreeNode.OutcomeKind.Success;
 			if (success)
 			{
 				result = node.LeftIndex;
@@ -814,7 +814,7 @@ internal partial class AnalysisState
 	public static bool IsLinkedTo(FaultTreeModel model, int groupIndex, int nodeIndex)
 	{
 		FaultTreeNode node = model.GetSwitch(nodeIndex);
-		bool isEvent = node.enum281_0 == FaultTreeNode.NodeKind.Event;
+		bool isEvent = node.Kind == FaultTreeNode.NodeKind.Event;
 		if (isEvent)
 		{
 			EventData data = model.GetMemory(node.OwnerIndex);
@@ -850,7 +850,7 @@ internal partial class AnalysisState
 		while (i < combination.Indices.Count)
 		{
 			FaultTreeNode node = model.GetSwitch(combination.Indices[i]);
-			bool isEvent = node.enum281_0 == FaultTreeNode.NodeKind.Event;
+			bool isEvent = node.Kind == FaultTreeNode.NodeKind.Event;
 			if (isEvent)
 			{
 				EventData data = model.GetMemory(node.OwnerIndex);
@@ -872,7 +872,7 @@ internal partial class AnalysisState
 							bool matches = list[k].Value == link.Index;
 							if (matches)
 							{
-								bool mixed = (list[k].enum237_0 == KindedValue.RecordKind.First && node.enum282_0 == FaultTreeNode.OutcomeKind.Success) || (list[k].enum237_0 == KindedValue.RecordKind.Second && node.enum282_0 == FaultTreeNode.OutcomeKind.Failure);
+								bool mixed = (list[k].enum237_0 == KindedValue.RecordKind.First && node.Outcome == FaultTreeNode.OutcomeKind.Success) || (list[k].enum237_0 == KindedValue.RecordKind.Second && node.Outcome == FaultTreeNode.OutcomeKind.Failure);
 								if (mixed)
 								{
 									list[k].enum237_0 = KindedValue.RecordKind.Third;
@@ -884,7 +884,7 @@ internal partial class AnalysisState
 						bool notFound = k >= list.Count;
 						if (notFound)
 						{
-							bool failure = node.enum282_0 == FaultTreeNode.OutcomeKind.Failure;
+							bool failure = node.Outcome == FaultTreeNode.OutcomeKind.Failure;
 							if (failure)
 							{
 								list.Add(new KindedValue(link.Index, KindedValue.RecordKind.First));
@@ -983,8 +983,8 @@ internal partial class AnalysisState
 				{
 					EventTreeBranch branch = model.GetTerminal(i);
 					AnalysisState.struct3_0[i] = default(AnalysisState.GroupSnapshot);
-					AnalysisState.struct3_0[i].enum305_0 = branch.enum305_0;
-					AnalysisState.struct3_0[i].enum301_0 = branch.enum301_0;
+					AnalysisState.struct3_0[i].enum305_0 = branch.Kind;
+					AnalysisState.struct3_0[i].enum301_0 = branch.Logic;
 					AnalysisState.struct3_0[i].int_0 = new int[branch.Sources.Count];
 					for (int j = 0; j < branch.Sources.Count; j++)
 					{
@@ -1004,7 +1004,7 @@ internal partial class AnalysisState
 				{
 					FaultTreeNode node = model.GetSwitch(l);
 					AnalysisState.struct2_0[l] = default(AnalysisState.CutSetRow);
-					bool failure = node.enum282_0 == FaultTreeNode.OutcomeKind.Failure;
+					bool failure = node.Outcome == FaultTreeNode.OutcomeKind.Failure;
 					if (failure)
 					{
 						// -1 marks a failure row. RunBoundedSearch counts failures by this value.
@@ -1026,7 +1026,7 @@ internal partial class AnalysisState
 						logScore = (int)(100000.0 * Math.Log10(node.FirstParameter));
 					}
 					AnalysisState.struct2_0[l].int_1 = logScore;
-					AnalysisState.struct2_0[l].enum281_0 = node.enum281_0;
+					AnalysisState.struct2_0[l].enum281_0 = node.Kind;
 					AnalysisState.struct2_0[l].int_2 = node.OwnerIndex;
 					AnalysisState.struct2_0[l].int_3 = node.LeftIndex;
 				}

@@ -39,7 +39,7 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.RbdBlockCount(); i++)
 			{
 				ComponentRecord block = model.GetRbdBlock(i);
-				if (block.enum144_0 == AnalysisState.LinkKind.MarkovModel && block.ParentIndex != -1)
+				if (block.LinkType == AnalysisState.LinkKind.MarkovModel && block.ParentIndex != -1)
 				{
 					MarkovModel markov = model.GetMarkovModel(block.ParentIndex);
 					markov.int_6 = 1;
@@ -142,7 +142,7 @@ internal partial class AnalysisState
 				ComponentRecord block = model.GetRbdBlock(i);
 				// Only hidden child blocks linked to a failure model need one. Block.Index of -1
 				// means nothing is assigned, and this is only a warning.
-				if (!block.IsVisible && block.Depth != -1 && block.enum144_0 == AnalysisState.LinkKind.FailureModel && block.Index == -1)
+				if (!block.IsVisible && block.Depth != -1 && block.LinkType == AnalysisState.LinkKind.FailureModel && block.Index == -1)
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.RBDBLOCK, model, i, -1, -1);
 					result.Add(slot, false, Translator.Translate("No failure model assigned"));
@@ -168,7 +168,7 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.RbdBlockCount(); i++)
 			{
 				ComponentRecord block = model.GetRbdBlock(i);
-				if (!block.IsVisible && block.Depth != -1 && block.enum144_0 == AnalysisState.LinkKind.FailureModel && block.Index != -1)
+				if (!block.IsVisible && block.Depth != -1 && block.LinkType == AnalysisState.LinkKind.FailureModel && block.Index != -1)
 				{
 					RuleGroup failureModel = model.GetFailureModel(block.Index);
 					// An empty string from GetValidationError means the failure model passed. A
@@ -265,7 +265,7 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.GateCount(); i++)
 			{
 				LogicGate gate = model.GetGate(i);
-				if (gate.enum301_0 == LogicGate.LogicType.Priority)
+				if (gate.Logic == LogicGate.LogicType.Priority)
 				{
 					// sequencePosition counts entries already placed in the sequence. Gate entries
 					// advance it without any check. Primary events are checked only while the
@@ -479,7 +479,7 @@ internal partial class AnalysisState
 			{
 				LogicGate gate = model.GetGate(i);
 				// Transfer gates are reported as having no inputs. This is only a warning.
-				if (gate.enum301_0 == LogicGate.LogicType.Transfer)
+				if (gate.Logic == LogicGate.LogicType.Transfer)
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.GATE, model, i, -1, -1);
 					result.Add(slot, false, Translator.Translate("Gate has no inputs"));
@@ -631,14 +631,14 @@ internal partial class AnalysisState
 					}
 					// When NodeSelectOnClick is set, an OR gate must be all initiators or have
 					// none.
-					if (model.NodeSelectOnClick && gate.enum301_0 == LogicGate.LogicType.Or && initiatorCount > 0 && initiatorCount != inputCount)
+					if (model.NodeSelectOnClick && gate.Logic == LogicGate.LogicType.Or && initiatorCount > 0 && initiatorCount != inputCount)
 					{
 						ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.GATE, model, i, -1, -1);
 						result.Add(slot, true, Translator.Translate("Initiator inconsistency under gate"));
 					}
 					else
 					{
-						if (gate.enum301_0 == LogicGate.LogicType.And || gate.enum301_0 == LogicGate.LogicType.Priority || gate.enum301_0 == LogicGate.LogicType.Inhibit)
+						if (gate.Logic == LogicGate.LogicType.And || gate.Logic == LogicGate.LogicType.Priority || gate.Logic == LogicGate.LogicType.Inhibit)
 						{
 							// AND, PRIORITY and INHIBIT gates may have at most one initiating
 							// input. For example, 2 initiators out of 3 inputs is an error.
@@ -648,7 +648,7 @@ internal partial class AnalysisState
 								result.Add(slot, true, Translator.Translate("Initiator inconsistency under gate"));
 							}
 						}
-						if (gate.enum301_0 == LogicGate.LogicType.Vote || gate.enum301_0 == LogicGate.LogicType.Xor || gate.enum301_0 == LogicGate.LogicType.Not)
+						if (gate.Logic == LogicGate.LogicType.Vote || gate.Logic == LogicGate.LogicType.Xor || gate.Logic == LogicGate.LogicType.Not)
 						{
 							// VOTE, XOR and NOT gates may not have any initiating input.
 							if (initiatorCount > 0)
@@ -659,11 +659,11 @@ internal partial class AnalysisState
 						}
 					}
 					progress = true;
-					if ((gate.enum301_0 == LogicGate.LogicType.And || gate.enum301_0 == LogicGate.LogicType.Priority || gate.enum301_0 == LogicGate.LogicType.Inhibit) && initiatorCount == 1)
+					if ((gate.Logic == LogicGate.LogicType.And || gate.Logic == LogicGate.LogicType.Priority || gate.Logic == LogicGate.LogicType.Inhibit) && initiatorCount == 1)
 					{
 						gateStates[i] = 2;
 					}
-					else if ((gate.enum301_0 == LogicGate.LogicType.Or || gate.enum301_0 == LogicGate.LogicType.Null) && initiatorCount == inputCount)
+					else if ((gate.Logic == LogicGate.LogicType.Or || gate.Logic == LogicGate.LogicType.Null) && initiatorCount == inputCount)
 					{
 						gateStates[i] = 2;
 					}
@@ -774,7 +774,7 @@ internal partial class AnalysisState
 					{
 						// The band is derived from Percentage only when ValidateOnImport is set.
 						// Otherwise the stored band is kept.
-						gate.enum146_0 = AnalysisState.ClassifyProbability(gate.Percentage);
+						gate.Band = AnalysisState.ClassifyProbability(gate.Percentage);
 					}
 					gate.Offset = 1;
 				}
@@ -808,9 +808,9 @@ internal partial class AnalysisState
 								// yet, or when the parent's band is higher. The loop repeats until
 								// nothing changes, so the highest band wins across several
 								// parents. Percentage is copied along with the band.
-								if (childGate.Offset == 0 || childGate.enum146_0 < gate.enum146_0)
+								if (childGate.Offset == 0 || childGate.Band < gate.Band)
 								{
-									childGate.enum146_0 = gate.enum146_0;
+									childGate.Band = gate.Band;
 									childGate.Percentage = gate.Percentage;
 									childGate.Offset = 1;
 									changed = true;
@@ -844,7 +844,7 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.GateCount(); i++)
 			{
 				LogicGate gate = model.GetGate(i);
-				gate.enum148_0 = AnalysisState.ClassCount.const_0;
+				gate.ClassCount = AnalysisState.ClassCount.const_0;
 			}
 			do
 			{
@@ -861,18 +861,18 @@ internal partial class AnalysisState
 							// Classes rise from child to parent through every input except AND and
 							// VOTE child gates, which do not pass their class up. Events always
 							// pass their class up.
-							if (childGate.enum301_0 != LogicGate.LogicType.And && childGate.enum301_0 != LogicGate.LogicType.Vote && childGate.enum148_0 > gate.enum148_0)
+							if (childGate.Logic != LogicGate.LogicType.And && childGate.Logic != LogicGate.LogicType.Vote && childGate.ClassCount > gate.ClassCount)
 							{
-								gate.enum148_0 = childGate.enum148_0;
+								gate.ClassCount = childGate.ClassCount;
 								changed = true;
 							}
 						}
 						else
 						{
 							EventData eventData = model.GetMemory(entry.Index);
-							if (eventData.Classes > gate.Classes)
+							if (eventData.Classes > gate.ClassCount)
 							{
-								gate.Classes = eventData.Classes;
+								gate.ClassCount = eventData.Classes;
 								changed = true;
 							}
 						}
@@ -891,7 +891,7 @@ internal partial class AnalysisState
 					if (model.ValidateOnImport)
 					{
 						// Only top-level systems (Depth -1) seed the band, taken from Scale.
-						block.enum146_0 = AnalysisState.ClassifyProbability(block.Scale);
+						block.Band = AnalysisState.ClassifyProbability(block.Scale);
 					}
 					block.Margin = 1;
 				}
@@ -912,9 +912,9 @@ internal partial class AnalysisState
 						ComponentRecord parentBlock = model.GetRbdBlock(block.Depth);
 						if (parentBlock.Margin == 1)
 						{
-							if (block.Margin == 0 || block.enum146_0 < parentBlock.enum146_0)
+							if (block.Margin == 0 || block.Band < parentBlock.Band)
 							{
-								block.enum146_0 = parentBlock.enum146_0;
+								block.Band = parentBlock.Band;
 								block.Scale = parentBlock.Scale;
 								block.Margin = 1;
 								changed = true;
@@ -927,12 +927,12 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.RbdBlockCount(); i++)
 			{
 				ComponentRecord block = model.GetRbdBlock(i);
-				block.enum148_0 = AnalysisState.ClassCount.const_0;
+				block.CountClass = AnalysisState.ClassCount.const_0;
 				// Only hidden blocks linked to a failure model get a class. All other blocks stay
 				// at const_0.
-				if (!block.IsVisible && block.enum144_0 == AnalysisState.LinkKind.FailureModel)
+				if (!block.IsVisible && block.LinkType == AnalysisState.LinkKind.FailureModel)
 				{
-					block.enum148_0 = AnalysisState.ComputeRiskLevel(model, block.enum146_0, block.Index);
+					block.CountClass = AnalysisState.ComputeRiskLevel(model, block.Band, block.Index);
 				}
 			}
 		}

@@ -513,27 +513,27 @@ internal partial class AnalysisState
             if (!blocked)
             {
                 LogicGate gate = model.GetGate(current);
-                if (gate.enum142_0 != EventKind.const_2)
+                if (gate.EventKind != EventKind.const_2)
                 {
                     EventTreeBranch branch = model.GetTerminal(current);
                     // The two switches point to each other through LeftIndex. This lets either
                     // outcome find its complement.
                     int failureSwitch = model.AddSwitch(FormatItemCount(model));
                     FaultTreeNode failureNode = model.GetSwitch(failureSwitch);
-                    failureNode.enum281_0 = FaultTreeNode.NodeKind.Gate;
+                    failureNode.Kind = FaultTreeNode.NodeKind.Gate;
                     failureNode.OwnerIndex = current;
-                    failureNode.enum282_0 = FaultTreeNode.OutcomeKind.Failure;
+                    failureNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
                     branch.Column = failureSwitch;
                     int successSwitch = model.AddSwitch(FormatItemCount(model));
                     FaultTreeNode successNode = model.GetSwitch(successSwitch);
-                    successNode.enum281_0 = FaultTreeNode.NodeKind.Gate;
+                    successNode.Kind = FaultTreeNode.NodeKind.Gate;
                     successNode.OwnerIndex = current;
-                    successNode.enum282_0 = FaultTreeNode.OutcomeKind.Success;
+                    successNode.Outcome = FaultTreeNode.OutcomeKind.Success;
                     successNode.LeftIndex = failureSwitch;
                     branch.Row = successSwitch;
                     failureNode.LeftIndex = successSwitch;
                     branch.IsActive = true;
-                    branch.enum306_0 = EventTreeBranch.AutoState.Auto;
+                    branch.State = EventTreeBranch.AutoState.Auto;
                 }
             }
         }
@@ -544,7 +544,7 @@ internal partial class AnalysisState
             for (int index = 0; index < model.TerminalCount(); index++)
             {
                 EventTreeBranch branch = model.GetTerminal(index);
-                if ((branch.enum305_0 == EventTreeBranch.EventKind.EtBranch) && (branch.Target != -1))
+                if ((branch.Kind == EventTreeBranch.EventKind.EtBranch) && (branch.Target != -1))
                 {
                     EventNode node = model.GetEtBranch(branch.Target);
                     if ((node.ParentIndex == -1) && ((node.enum317_0 != EventNode.EventKind.SecondaryEventTree) && (branch.Sources.Count != 0)))
@@ -560,26 +560,26 @@ internal partial class AnalysisState
                             {
                                 model.GetSwitch(source.Row);
                             }
-                            source.enum306_0 = EventTreeBranch.AutoState.Forced;
+                            source.State = EventTreeBranch.AutoState.Forced;
                         }
                         else
                         {
                             int failureSwitch = model.AddSwitch(FormatItemCount(model));
                             FaultTreeNode failureNode = model.GetSwitch(failureSwitch);
-                            failureNode.enum281_0 = FaultTreeNode.NodeKind.Gate;
+                            failureNode.Kind = FaultTreeNode.NodeKind.Gate;
                             failureNode.OwnerIndex = sourceIndex;
-                            failureNode.enum282_0 = FaultTreeNode.OutcomeKind.Failure;
+                            failureNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
                             source.Column = failureSwitch;
                             int successSwitch = model.AddSwitch(FormatItemCount(model));
                             FaultTreeNode successNode = model.GetSwitch(successSwitch);
-                            successNode.enum281_0 = FaultTreeNode.NodeKind.Gate;
+                            successNode.Kind = FaultTreeNode.NodeKind.Gate;
                             successNode.OwnerIndex = sourceIndex;
-                            successNode.enum282_0 = FaultTreeNode.OutcomeKind.Success;
+                            successNode.Outcome = FaultTreeNode.OutcomeKind.Success;
                             successNode.LeftIndex = failureSwitch;
                             source.Row = successSwitch;
                             failureNode.LeftIndex = successSwitch;
                             source.IsActive = true;
-                            source.enum306_0 = EventTreeBranch.AutoState.Forced;
+                            source.State = EventTreeBranch.AutoState.Forced;
                         }
                     }
                 }
@@ -592,7 +592,7 @@ internal partial class AnalysisState
             for (int index = 0; index < model.TerminalCount(); index++)
             {
                 EventTreeBranch branch = model.GetTerminal(index);
-                if ((branch.enum305_0 == EventTreeBranch.EventKind.EtBranch) && (branch.Target != -1))
+                if ((branch.Kind == EventTreeBranch.EventKind.EtBranch) && (branch.Target != -1))
                 {
                     EventNode node = model.GetEtBranch(branch.Target);
                     if ((node.ParentIndex != -1) && (branch.Sources.Count != 0))
@@ -601,30 +601,30 @@ internal partial class AnalysisState
                         {
                             int sourceIndex = branch.Sources[j];
                             EventTreeBranch source = model.GetTerminal(sourceIndex);
-                            if (source.enum305_0 == EventTreeBranch.EventKind.Gate)
+                            if (source.Kind == EventTreeBranch.EventKind.Gate)
                             {
                                 if (source.Column != -1)
                                 {
-                                    source.enum306_0 = EventTreeBranch.AutoState.Forced;
+                                    source.State = EventTreeBranch.AutoState.Forced;
                                 }
                                 else
                                 {
                                     int failureSwitch = model.AddSwitch(FormatItemCount(model));
                                     FaultTreeNode failureNode = model.GetSwitch(failureSwitch);
-                                    failureNode.enum281_0 = FaultTreeNode.NodeKind.Gate;
+                                    failureNode.Kind = FaultTreeNode.NodeKind.Gate;
                                     failureNode.OwnerIndex = sourceIndex;
-                                    failureNode.enum282_0 = FaultTreeNode.OutcomeKind.Failure;
+                                    failureNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
                                     source.Column = failureSwitch;
                                     int successSwitch = model.AddSwitch(FormatItemCount(model));
                                     FaultTreeNode successNode = model.GetSwitch(successSwitch);
-                                    successNode.enum281_0 = FaultTreeNode.NodeKind.Gate;
+                                    successNode.Kind = FaultTreeNode.NodeKind.Gate;
                                     successNode.OwnerIndex = sourceIndex;
-                                    successNode.enum282_0 = FaultTreeNode.OutcomeKind.Success;
+                                    successNode.Outcome = FaultTreeNode.OutcomeKind.Success;
                                     successNode.LeftIndex = failureSwitch;
                                     source.Row = successSwitch;
                                     failureNode.LeftIndex = successSwitch;
                                     source.IsActive = true;
-                                    source.enum306_0 = EventTreeBranch.AutoState.Forced;
+                                    source.State = EventTreeBranch.AutoState.Forced;
                                 }
                             }
                         }
@@ -637,32 +637,32 @@ internal partial class AnalysisState
             EventTreeBranch branch = model.GetTerminal(index);
             // A Gate terminal whose target is a Voting gate is always forced. The pair is created
             // only when its auto state is Off.
-            if ((branch.enum305_0 == EventTreeBranch.EventKind.Gate) && (branch.Target != -1) &&
-                (model.GetGate(branch.Target).enum142_0 == EventKind.Voting))
+            if ((branch.Kind == EventTreeBranch.EventKind.Gate) && (branch.Target != -1) &&
+                (model.GetGate(branch.Target).EventKind == EventKind.Voting))
             {
                 int owner = index;
-                if (branch.enum306_0 != EventTreeBranch.AutoState.Off)
+                if (branch.State != EventTreeBranch.AutoState.Off)
                 {
-                    branch.enum306_0 = EventTreeBranch.AutoState.Forced;
+                    branch.State = EventTreeBranch.AutoState.Forced;
                 }
                 else
                 {
                     int failureSwitch = model.AddSwitch(FormatItemCount(model));
                     FaultTreeNode failureNode = model.GetSwitch(failureSwitch);
-                    failureNode.enum281_0 = FaultTreeNode.NodeKind.Gate;
+                    failureNode.Kind = FaultTreeNode.NodeKind.Gate;
                     failureNode.OwnerIndex = owner;
-                    failureNode.enum282_0 = FaultTreeNode.OutcomeKind.Failure;
+                    failureNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
                     branch.Column = failureSwitch;
                     int successSwitch = model.AddSwitch(FormatItemCount(model));
                     FaultTreeNode successNode = model.GetSwitch(successSwitch);
-                    successNode.enum281_0 = FaultTreeNode.NodeKind.Gate;
+                    successNode.Kind = FaultTreeNode.NodeKind.Gate;
                     successNode.OwnerIndex = owner;
-                    successNode.enum282_0 = FaultTreeNode.OutcomeKind.Success;
+                    successNode.Outcome = FaultTreeNode.OutcomeKind.Success;
                     successNode.LeftIndex = failureSwitch;
                     branch.Row = successSwitch;
                     failureNode.LeftIndex = successSwitch;
                     branch.IsActive = true;
-                    branch.enum306_0 = EventTreeBranch.AutoState.Forced;
+                    branch.State = EventTreeBranch.AutoState.Forced;
                 }
             }
         }
@@ -738,12 +738,12 @@ internal partial class AnalysisState
                 // For And, Priority and Inhibit gates, one false input makes the gate false.
                 // Exactly one is required, so two or more false inputs fall through to the later
                 // checks.
-                if ((((gate.enum301_0 == LogicGate.LogicType.And) || (gate.enum301_0 == LogicGate.LogicType.Priority)) ||
-                        (gate.enum301_0 == LogicGate.LogicType.Inhibit)) && (falseInputs == 1))
+                if ((((gate.Logic == LogicGate.LogicType.And) || (gate.Logic == LogicGate.LogicType.Priority)) ||
+                        (gate.Logic == LogicGate.LogicType.Inhibit)) && (falseInputs == 1))
                 {
                     states[gateIndex] = 2;
                 }
-                else if (((gate.enum301_0 == LogicGate.LogicType.Or) || (gate.enum301_0 == LogicGate.LogicType.Null)) &&
+                else if (((gate.Logic == LogicGate.LogicType.Or) || (gate.Logic == LogicGate.LogicType.Null)) &&
                             (falseInputs == inputs))
                 {
                     states[gateIndex] = 2;
@@ -764,17 +764,17 @@ internal partial class AnalysisState
             FaultTreeNode node = model.GetSwitch(index);
             // Only Failure switches of resolved gates (state 1 or 2) are clamped. Success switches
             // and undetermined gates are left alone.
-            if (((node.enum281_0 == FaultTreeNode.NodeKind.Gate) && (node.enum282_0 == FaultTreeNode.OutcomeKind.Failure)) && (states[node.OwnerIndex] > 0))
+            if (((node.Kind == FaultTreeNode.NodeKind.Gate) && (node.Outcome == FaultTreeNode.OutcomeKind.Failure)) && (states[node.OwnerIndex] > 0))
             {
                 if (states[node.OwnerIndex] == 1)
                 {
                     // The true/false mapping matches the primary-event convention above: const_2
                     // means true and const_1 means false.
-                    node.enum162_0 = ClampMode.const_2;
+                    node.ClampMode = ClampMode.const_2;
                 }
                 else if (states[node.OwnerIndex] == 2)
                 {
-                    node.enum162_0 = ClampMode.const_1;
+                    node.ClampMode = ClampMode.const_1;
                 }
             }
         }

@@ -11,7 +11,7 @@ internal partial class AnalysisState
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		FaultTreeNode node = model.GetSwitch(nodeIndex);
-		if (node.Kind != FaultTreeNode.NodeKind.Default)
+		if (node.Kind != FaultTreeNode.NodeKind.Event)
 		{
 			return false;
 		}
@@ -535,11 +535,11 @@ internal partial class AnalysisState
 		}
 		// Suppression applies after every model branch, including the direct Unavailability and
 		// Frequency scaling.
-		if (node.Clamp == AnalysisState.ClampMode.ZeroFrequency)
+		if (node.ClampMode == AnalysisState.ClampMode.ZeroFrequency)
 		{
 			node.SecondParameter = 0.0;
 		}
-		else if (node.Clamp == AnalysisState.ClampMode.ZeroProbability)
+		else if (node.ClampMode == AnalysisState.ClampMode.ZeroProbability)
 		{
 			node.FirstParameter = 0.0;
 		}

@@ -15,7 +15,7 @@ internal partial class AnalysisState
         for (int i = 0; i < model.GateCount(); i++)
         {
             LogicGate gate = model.GetGate(i);
-            if (gate.GateType == LogicGate.LogicType.Priority)
+            if (gate.Logic == LogicGate.LogicType.Priority)
             {
                 gate.EventKind = AnalysisState.EventKind.Voting;
                 int position = 0;
@@ -488,7 +488,7 @@ internal partial class AnalysisState
             bool found = false;
             for (int n = 0; n < list.Count; n++)
             {
-                if ((list[n]).GroupIndex == groupIndex)
+                if ((list[n]).Index == groupIndex)
                 {
                     list[n].Indices.Add(nodeIndex);
                     found = true;
@@ -499,7 +499,7 @@ internal partial class AnalysisState
             {
                 BasketDefinition item = new BasketDefinition();
                 item.Indices.Add(nodeIndex);
-                item.GroupIndex = groupIndex;
+                item.Index = groupIndex;
                 list.Add(item);
             }
         }
@@ -518,7 +518,7 @@ internal partial class AnalysisState
                 // triple-term method. Larger buckets and the -1 bucket fall through to the plain
                 // product rule below. The members array is sized at three because the bucket is
                 // capped at three here, and the unused slot stays 0.
-                if (((basketGroup.GroupIndex != -1) && (basketGroup.Indices.Count >= 2)) && (basketGroup.Indices.Count <= 3))
+                if (((basketGroup.Index != -1) && (basketGroup.Indices.Count >= 2)) && (basketGroup.Indices.Count <= 3))
                 {
                     bool useElementSet = false;
                     if (model.ApproximationMode == AnalysisState.ApproximationMode.Option1)
@@ -533,8 +533,8 @@ internal partial class AnalysisState
                         MinMaxRange elementSet = CalculateForElementSet(model, basketGroup, AnalysisState.SearchMode.FaultTree);
                         if (elementSet.IsSet)
                         {
-                            basketGroup.Probability = elementSet.Minimum;
-                            basketGroup.Value = elementSet.Maximum;
+                            basketGroup.MinValue = elementSet.Minimum;
+                            basketGroup.MaxValue = elementSet.Maximum;
                         }
                         else
                         {
@@ -552,8 +552,8 @@ internal partial class AnalysisState
                             members[p] = basketGroup.Indices[p];
                         }
                         MinMaxRange triple = CalculateTripleTerm(model, memberCount, members[0], members[1], members[2], AnalysisState.SearchMode.FaultTree);
-                        basketGroup.Probability = triple.Minimum;
-                        basketGroup.Value = triple.Maximum;
+                        basketGroup.MinValue = triple.Minimum;
+                        basketGroup.MaxValue = triple.Maximum;
                     }
                     continue;
                 }
@@ -575,9 +575,9 @@ internal partial class AnalysisState
                     product *= member.FirstParameter;
                     // Adds to basketGroup.Value without resetting it first, so the sum relies on a
                     // new BasketDefinition starting from its initial Value.
-                    basketGroup.Value = basketGroup.Value + term;
+                    basketGroup.MaxValue = basketGroup.MaxValue + term;
                 }
-                basketGroup.Probability = product;
+                basketGroup.MinValue = product;
             }
             result.Numerator = 1.0;
             result.Value = 0.0;
@@ -589,15 +589,15 @@ internal partial class AnalysisState
                 {
                     if (h == g)
                     {
-                        term *= (list[h]).Value;
+                        term *= (list[h]).MaxValue;
                         continue;
                     }
-                    term *= (list[h]).Probability;
+                    term *= (list[h]).MinValue;
                 }
                 double previous = result.Value;
                 result.Value = previous + (term);
                 previous = result.Numerator;
-                result.Numerator = previous * basketGroup.Probability;
+                result.Numerator = previous * basketGroup.MinValue;
             }
         }
         // Any ordering clamp other than None, Constant, Option1 and Option2 makes the ordered
@@ -608,7 +608,7 @@ internal partial class AnalysisState
         {
             int nodeIndex = group.Indices[r];
             FaultTreeNode node = model.GetSwitch(nodeIndex);
-            if ((((node.Clamp != AnalysisState.ClampMode.None) && (node.Clamp != AnalysisState.ClampMode.Constant)) && (node.Clamp != AnalysisState.ClampMode.Option1)) && (node.Clamp != AnalysisState.ClampMode.Option2))
+            if ((((node.ClampMode != AnalysisState.ClampMode.None) && (node.ClampMode != AnalysisState.ClampMode.Constant)) && (node.ClampMode != AnalysisState.ClampMode.Option1)) && (node.ClampMode != AnalysisState.ClampMode.Option2))
             {
                 hasOrdering = true;
                 break;
@@ -622,7 +622,7 @@ internal partial class AnalysisState
             {
                 int nodeIndex = group.Indices[s];
                 FaultTreeNode node = model.GetSwitch(nodeIndex);
-                if (node.Clamp == AnalysisState.ClampMode.Constant)
+                if (node.ClampMode == AnalysisState.ClampMode.Constant)
                 {
                     constantGroup.Indices.Add(nodeIndex);
                     continue;
@@ -743,7 +743,7 @@ internal partial class AnalysisState
             bool found = false;
             for (int n = 0; n < list.Count; n++)
             {
-                if ((list[n]).GroupIndex == groupIndex)
+                if ((list[n]).Index == groupIndex)
                 {
                     list[n].Indices.Add(blockIndex);
                     found = true;
@@ -754,7 +754,7 @@ internal partial class AnalysisState
             {
                 BasketDefinition item = new BasketDefinition();
                 item.Indices.Add(blockIndex);
-                item.GroupIndex = groupIndex;
+                item.Index = groupIndex;
                 list.Add(item);
             }
         }
@@ -766,7 +766,7 @@ internal partial class AnalysisState
                 double product;
                 double term;
                 BasketDefinition basketGroup = list[m];
-                if (((basketGroup.GroupIndex != -1) && (basketGroup.Indices.Count >= 2)) && (basketGroup.Indices.Count <= 3))
+                if (((basketGroup.Index != -1) && (basketGroup.Indices.Count >= 2)) && (basketGroup.Indices.Count <= 3))
                 {
                     bool useElementSet = false;
                     if (model.ApproximationMode == AnalysisState.ApproximationMode.Option1)
@@ -779,8 +779,8 @@ internal partial class AnalysisState
                         MinMaxRange elementSet = CalculateForElementSet(model, basketGroup, AnalysisState.SearchMode.BlockDiagram);
                         if (elementSet.IsSet)
                         {
-                            basketGroup.Probability = elementSet.Minimum;
-                            basketGroup.Value = elementSet.Maximum;
+                            basketGroup.MinValue = elementSet.Minimum;
+                            basketGroup.MaxValue = elementSet.Maximum;
                         }
                         else
                         {
@@ -796,8 +796,8 @@ internal partial class AnalysisState
                             members[p] = basketGroup.Indices[p];
                         }
                         MinMaxRange triple = CalculateTripleTerm(model, memberCount, members[0], members[1], members[2], AnalysisState.SearchMode.BlockDiagram);
-                        basketGroup.Probability = triple.Minimum;
-                        basketGroup.Value = triple.Maximum;
+                        basketGroup.MinValue = triple.Minimum;
+                        basketGroup.MaxValue = triple.Maximum;
                     }
                     continue;
                 }
@@ -817,9 +817,9 @@ internal partial class AnalysisState
                         term *= other.Probability;
                     }
                     product *= member.Probability;
-                    basketGroup.Value = basketGroup.Value + term;
+                    basketGroup.MaxValue = basketGroup.MaxValue + term;
                 }
-                basketGroup.Probability = product;
+                basketGroup.MinValue = product;
             }
             result.Numerator = 1.0;
             result.Value = 0.0;
@@ -831,15 +831,15 @@ internal partial class AnalysisState
                 {
                     if (h == g)
                     {
-                        term *= (list[h]).Value;
+                        term *= (list[h]).MaxValue;
                         continue;
                     }
-                    term *= (list[h]).Probability;
+                    term *= (list[h]).MinValue;
                 }
                 double previous = result.Value;
                 result.Value = previous + (term);
                 previous = result.Numerator;
-                result.Numerator = previous * basketGroup.Probability;
+                result.Numerator = previous * basketGroup.MinValue;
             }
         }
         return result;

@@ -51,7 +51,7 @@ internal partial class AnalysisState {
 				ccfGroup = block.Group;
 			}
 
-			bool isBasic = mode == AnalysisState.SearchMode.FaultTree && node.Kind == FaultTreeNode.NodeKind.Event && node.State == FaultTreeNode.NodeState.Normal
+			bool isBasic = mode == AnalysisState.SearchMode.FaultTree && node.Kind == FaultTreeNode.NodeKind.Event && node.EventState == AnalysisState.EventState.Normal
 				|| mode == AnalysisState.SearchMode.BlockDiagram && block.Kind == BlockGroup.BlockKind.Block && !block.IsSelected;
 			if (isBasic) {
 				int modelIndex = -1;

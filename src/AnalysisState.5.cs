@@ -147,14 +147,14 @@ internal partial class AnalysisState
 		bool checkSwitches = mode == AnalysisState.SearchMode.FaultTree;
 		if (checkSwitches)
 		{
-			rejected = (firstSwitch.State != FaultTreeNode.NodeState.Normal);
+			rejected = (firstSwitch.EventState != AnalysisState.EventState.Normal);
 			if (rejected)
 			{
 				result = range;
 				return result;
 			}
 			firstIndex = firstSwitch.OwnerIndex;
-			rejected = (secondSwitch.State != FaultTreeNode.NodeState.Normal);
+			rejected = (secondSwitch.EventState != AnalysisState.EventState.Normal);
 			if (rejected)
 			{
 				result = range;
@@ -164,7 +164,7 @@ internal partial class AnalysisState
 			bool isTriple = eventCount == 3;
 			if (isTriple)
 			{
-				rejected = (thirdSwitch.State != FaultTreeNode.NodeState.Normal);
+				rejected = (thirdSwitch.EventState != AnalysisState.EventState.Normal);
 				if (rejected)
 				{
 					result = range;
@@ -337,7 +337,7 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			rejected = (firstBlock.Link != AnalysisState.LinkKind.FailureModel || firstBlock.Index == -1);
+			rejected = (firstBlock.LinkType != AnalysisState.LinkKind.FailureModel || firstBlock.Index == -1);
 			if (rejected)
 			{
 				result = range;
@@ -351,7 +351,7 @@ internal partial class AnalysisState
 				result = range;
 				return result;
 			}
-			rejected = (secondBlock.Link != AnalysisState.LinkKind.FailureModel || secondBlock.Index == -1);
+			rejected = (secondBlock.LinkType != AnalysisState.LinkKind.FailureModel || secondBlock.Index == -1);
 			if (rejected)
 			{
 				result = range;
@@ -368,7 +368,7 @@ internal partial class AnalysisState
 			bool isTriple = eventCount == 3;
 			if (isTriple)
 			{
-				rejected = (thirdBlock.Link != AnalysisState.LinkKind.FailureModel || thirdBlock.Index == -1);
+				rejected = (thirdBlock.LinkType != AnalysisState.LinkKind.FailureModel || thirdBlock.Index == -1);
 				if (rejected)
 				{
 					result = range;
@@ -945,7 +945,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static MinMaxRange CalculateForElementSet(FaultTreeModel model, BasketDefinition basket, AnalysisState.SearchMode mode)
 	{
-		bool isPair = basket.Members.Count == 2;
+		bool isPair = basket.Indices.Count == 2;
 		MinMaxRange result;
 		if (isPair)
 		{
@@ -953,7 +953,7 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			bool isTriple = basket.Members.Count == 3;
+			bool isTriple = basket.Indices.Count == 3;
 			if (isTriple)
 			{
 				result = AnalysisState.BuildBasketResult(model, basket, mode);
@@ -989,10 +989,10 @@ internal partial class AnalysisState
 			i = 0;
 			while (i < 2)
 			{
-				FaultTreeNode node = model.GetSwitch(basket.Members[i]);
+				FaultTreeNode node = model.GetSwitch(basket.Indices[i]);
 				// Events that are not usable, or that have no failure model, leave their rate at
 				// 0. That makes the zero-rate check below return an empty but set range.
-				bool usable = node.State == FaultTreeNode.NodeState.Normal && node.Outcome == FaultTreeNode.OutcomeKind.Failure;
+				bool usable = node.EventState == AnalysisState.EventState.Normal && node.Outcome == FaultTreeNode.OutcomeKind.Failure;
 				if (usable)
 				{
 					EventData memory = model.GetMemory(node.OwnerIndex);
@@ -1051,7 +1051,7 @@ internal partial class AnalysisState
 			i = 0;
 			while (i < 2)
 			{
-				BlockGroup button = model.GetButton(basket.Members[i]);
+				BlockGroup button = model.GetButton(basket.Indices[i]);
 				bool usable = button.State == BlockGroup.GroupState.Normal;
 				if (usable)
 				{

@@ -35,8 +35,8 @@ internal partial class AnalysisState
         {
             for (gateIndex = 0; gateIndex < 3; gateIndex++)
             {
-                node = model.GetSwitch(basket.list_0[gateIndex]);
-                if (node.enum281_0 == 0 && node.enum282_0 == 0)
+                node = model.GetSwitch(basket.Indices[gateIndex]);
+                if (node.Kind == 0 && node.Outcome == 0)
                 {
                     memory = model.GetMemory(node.OwnerIndex);
                     if (memory.ParentIndex != -1)
@@ -45,7 +45,7 @@ internal partial class AnalysisState
                         rate[gateIndex] = failureModel.Settings.FailureRate;
                         intervals[gateIndex] = failureModel.Settings.Tau;
                         // Immediate repair is switched on if any one of the three members has
-                        // int_2 == 0.
+                        // SequenceEnd == 0.
                         if (gateIndex == 0 && failureModel.Settings.SequenceEnd == 0)
                         {
                             immediateRepair = true;
@@ -60,7 +60,7 @@ internal partial class AnalysisState
                         }
                         if (gateIndex == 0 && failureModel.Settings.SequenceMiddle != 0)
                         {
-                            // Order setting int_1 on this member: 0 places no restriction. A
+                            // Order setting SequenceMiddle on this member: 0 places no restriction. A
                             // positive k keeps only the orders where this member fails k-th. A
                             // negative -k removes the orders where it fails k-th. The flags
                             // cleared here are the orders that start with member 0, which is
@@ -131,7 +131,7 @@ internal partial class AnalysisState
         {
             for (blockIndex = 0; blockIndex < 3; blockIndex++)
             {
-                block = model.GetButton(basket.list_0[blockIndex]);
+                block = model.GetButton(basket.Indices[blockIndex]);
                 if (block.enum304_0 == 0)
                 {
                     rbdBlock = model.GetRbdBlock(block.Index);
@@ -704,7 +704,7 @@ internal partial class AnalysisState
                     // Each position rule pins a member to one slot of this ordering: const_4 to
                     // const_8 mean positions 0 to 4, and const_3 means the last position. A
                     // permutation breaking any rule is dropped and adds nothing to either sum.
-                    if (node.enum162_0 == AnalysisState.ClampMode.const_3 && position != count - 1 || node.enum162_0 == AnalysisState.ClampMode.const_4 && position != 0 || node.enum162_0 == AnalysisState.ClampMode.const_5 && position != 1 || node.enum162_0 == AnalysisState.ClampMode.const_6 && position != 2 || node.enum162_0 == AnalysisState.ClampMode.const_7 && position != 3 || node.enum162_0 == AnalysisState.ClampMode.const_8 && position != 4)
+                    if (node.ClampMode == AnalysisState.ClampMode.const_3 && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.const_4 && position != 0 || node.ClampMode == AnalysisState.ClampMode.const_5 && position != 1 || node.ClampMode == AnalysisState.ClampMode.const_6 && position != 2 || node.ClampMode == AnalysisState.ClampMode.const_7 && position != 3 || node.ClampMode == AnalysisState.ClampMode.const_8 && position != 4)
                     {
                         orderAllowed = false;
                         break;
@@ -811,7 +811,7 @@ internal partial class AnalysisState
             {
                 members[position] = group.Indices[permutation[position]];
                 node = model.GetSwitch(members[position]);
-                if (node.enum162_0 == AnalysisState.ClampMode.const_3 && position != count - 1 || node.enum162_0 == AnalysisState.ClampMode.const_4 && position != 0 || node.enum162_0 == AnalysisState.ClampMode.const_5 && position != 1 || node.enum162_0 == AnalysisState.ClampMode.const_6 && position != 2 || node.enum162_0 == AnalysisState.ClampMode.const_7 && position != 3 || node.enum162_0 == AnalysisState.ClampMode.const_8 && position != 4)
+                if (node.ClampMode == AnalysisState.ClampMode.const_3 && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.const_4 && position != 0 || node.ClampMode == AnalysisState.ClampMode.const_5 && position != 1 || node.ClampMode == AnalysisState.ClampMode.const_6 && position != 2 || node.ClampMode == AnalysisState.ClampMode.const_7 && position != 3 || node.ClampMode == AnalysisState.ClampMode.const_8 && position != 4)
                 {
                     orderAllowed = false;
                     break;

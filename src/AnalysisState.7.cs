@@ -125,23 +125,23 @@ internal partial class AnalysisState
 			if (node.Kind == FaultTreeNode.NodeKind.Event)
 			{
 				EventData ev = model.GetMemory(node.OwnerIndex);
-				if (node.State == AnalysisState.EventState.Parallel && node.Outcome == FaultTreeNode.OutcomeKind.Failure)
+				if (node.EventState == AnalysisState.EventState.Parallel && node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 				{
 					ev.SecondaryState = AnalysisState.EventState2.Failed;
 				}
-				else if (node.State == AnalysisState.EventState.Parallel && node.Outcome == FaultTreeNode.OutcomeKind.Success)
+				else if (node.EventState == AnalysisState.EventState.Parallel && node.Outcome == FaultTreeNode.OutcomeKind.Success)
 				{
 					ev.SecondaryState = AnalysisState.EventState2.Working;
 				}
-				else if (node.State == AnalysisState.EventState.Normal && node.Outcome == FaultTreeNode.OutcomeKind.Failure && model.ShowRowHeaders && node.FirstParameter < model.LinkOffsetY)
+				else if (node.EventState == AnalysisState.EventState.Normal && node.Outcome == FaultTreeNode.OutcomeKind.Failure && model.ShowRowHeaders && node.FirstParameter < model.LinkOffsetY)
 				{
 					ev.SecondaryState = AnalysisState.EventState2.Working;
 				}
-				else if (node.State == AnalysisState.EventState.Standby && node.Outcome == FaultTreeNode.OutcomeKind.Failure)
+				else if (node.EventState == AnalysisState.EventState.Standby && node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 				{
 					ev.SecondaryState = AnalysisState.EventState2.Working;
 				}
-				else if (node.State == AnalysisState.EventState.Standby && node.Outcome == FaultTreeNode.OutcomeKind.Success)
+				else if (node.EventState == AnalysisState.EventState.Standby && node.Outcome == FaultTreeNode.OutcomeKind.Success)
 				{
 					ev.SecondaryState = AnalysisState.EventState2.Failed;
 				}
@@ -682,7 +682,7 @@ internal partial class AnalysisState
 		for (int i = 0; i < model.GateCount(); i++)
 		{
 			LogicGate gate = model.GetGate(i);
-			gate.Kind = AnalysisState.EventKind.None;
+			gate.EventKind = AnalysisState.EventKind.None;
 		}
 	}
 
@@ -839,7 +839,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (node.Clamp == AnalysisState.ClampMode.Excluded)
+		if (node.ClampMode == AnalysisState.ClampMode.Excluded)
 		{
 			result = true;
 		}

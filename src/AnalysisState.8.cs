@@ -930,7 +930,7 @@ internal partial class AnalysisState
 			result.Mean = crossProduct.Mean;
 			result.Variance = crossProduct.Variance;
 			result.Deviation = crossProduct.Deviation;
-			result.Method = DependenceMethod.CrossProduct;
+			result.Dependence = DependenceMethod.CrossProduct;
 			result.IsCensored = crossProduct.IsCensored;
 			result.IsFixed = crossProduct.IsFixed;
 			result.LowerBound = crossProduct.LowerBound;
@@ -946,7 +946,7 @@ internal partial class AnalysisState
 				result.Mean = reducedCrossProduct.Mean;
 				result.Variance = reducedCrossProduct.Variance;
 				result.Deviation = reducedCrossProduct.Deviation;
-				result.Method = DependenceMethod.CrossProduct;
+				result.Dependence = DependenceMethod.CrossProduct;
 				found = true;
 			}
 			// When the cross product is flagged fixed, an Esary-Proschan candidate is accepted
@@ -956,7 +956,7 @@ internal partial class AnalysisState
 				result.Mean = upperBound.Mean;
 				result.Variance = upperBound.Variance;
 				result.Deviation = upperBound.Deviation;
-				result.Method = DependenceMethod.EsaryProschan;
+				result.Dependence = DependenceMethod.EsaryProschan;
 				found = true;
 			}
 			if (reducedUpperBound != null && (!found || reducedUpperBound.Mean < result.Mean) && (!result.IsFixed || reducedUpperBound.Mean > result.LowerBound))
@@ -964,7 +964,7 @@ internal partial class AnalysisState
 				result.Mean = reducedUpperBound.Mean;
 				result.Variance = reducedUpperBound.Variance;
 				result.Deviation = reducedUpperBound.Deviation;
-				result.Method = DependenceMethod.EsaryProschan;
+				result.Dependence = DependenceMethod.EsaryProschan;
 				found = true;
 			}
 			if (rareEvent != null && (!found || rareEvent.Mean < result.Mean))
@@ -972,7 +972,7 @@ internal partial class AnalysisState
 				result.Mean = rareEvent.Mean;
 				result.Variance = rareEvent.Variance;
 				result.Deviation = rareEvent.Deviation;
-				result.Method = DependenceMethod.Rare;
+				result.Dependence = DependenceMethod.Rare;
 				found = true;
 			}
 		}
@@ -1050,7 +1050,7 @@ internal partial class AnalysisState
 			result.Mean = crossProduct.Mean;
 			result.Variance = crossProduct.Variance;
 			result.Deviation = crossProduct.Deviation;
-			result.Method = DependenceMethod.CrossProduct;
+			result.Dependence = DependenceMethod.CrossProduct;
 			result.IsCensored = crossProduct.IsCensored;
 			result.IsFixed = crossProduct.IsFixed;
 			result.LowerBound = crossProduct.LowerBound;
@@ -1064,7 +1064,7 @@ internal partial class AnalysisState
 				result.Mean = upperBound.Mean;
 				result.Variance = upperBound.Variance;
 				result.Deviation = upperBound.Deviation;
-				result.Method = DependenceMethod.EsaryProschan;
+				result.Dependence = DependenceMethod.EsaryProschan;
 				found = true;
 			}
 			if (rareEvent != null && (!found || rareEvent.Mean < result.Mean))
@@ -1072,7 +1072,7 @@ internal partial class AnalysisState
 				result.Mean = rareEvent.Mean;
 				result.Variance = rareEvent.Variance;
 				result.Deviation = rareEvent.Deviation;
-				result.Method = DependenceMethod.Rare;
+				result.Dependence = DependenceMethod.Rare;
 				found = true;
 			}
 		}

@@ -15,7 +15,7 @@ internal partial class AnalysisState
 			for (int j = 0; j < cutSets.Entries[i].Indices.Count; j++)
 			{
 				FaultTreeNode node = model.GetSwitch(cutSets.Entries[i].Indices[j]);
-				if (node.enum282_0 == FaultTreeNode.OutcomeKind.Failure && node.FirstParameter == 0.0)
+				if (node.Outcome == FaultTreeNode.OutcomeKind.Failure && node.FirstParameter == 0.0)
 				{
 					found = true;
 					break;
@@ -60,7 +60,7 @@ internal partial class AnalysisState
 		}
 		result.Variance = frequency;
 		result.Shape = upperFrequency;
-		result.enum156_0 = AnalysisState.DependenceMethod.const_0;
+		result.Dependence = AnalysisState.DependenceMethod.const_0;
 		return result;
 	}
 
@@ -106,7 +106,7 @@ internal partial class AnalysisState
 			{
 				int eventIndex = cutSets.Entries[i].Indices[j];
 				FaultTreeNode node = model.GetSwitch(eventIndex);
-				if (node.enum282_0 == FaultTreeNode.OutcomeKind.Failure && node.FirstParameter == 0.0)
+				if (node.Outcome == FaultTreeNode.OutcomeKind.Failure && node.FirstParameter == 0.0)
 				{
 					bool present = false;
 					for (int k = 0; k < result.Indices.Count; k++)
@@ -440,14 +440,14 @@ internal partial class AnalysisState
 						// A union that holds both outcomes of the same owner and kind, or two
 						// common-cause failures of the same owner, cannot occur. The whole
 						// combination is dropped and adds nothing.
-						if ((other.OwnerIndex == node.OwnerIndex && other.enum281_0 == node.enum281_0 && other.enum282_0 != node.enum282_0) || (other.OwnerIndex == node.OwnerIndex && other.enum281_0 == FaultTreeNode.NodeKind.CommonCauseFailure && node.enum281_0 == FaultTreeNode.NodeKind.CommonCauseFailure && other.enum282_0 == FaultTreeNode.OutcomeKind.Failure && node.enum282_0 == FaultTreeNode.OutcomeKind.Failure))
+						if ((other.OwnerIndex == node.OwnerIndex && other.Kind == node.Kind && other.Outcome != node.Outcome) || (other.OwnerIndex == node.OwnerIndex && other.Kind == FaultTreeNode.NodeKind.CommonCauseFailure && node.Kind == FaultTreeNode.NodeKind.CommonCauseFailure && other.Outcome == FaultTreeNode.OutcomeKind.Failure && node.Outcome == FaultTreeNode.OutcomeKind.Failure))
 						{
 							consistent = false;
 							break;
 						}
 						// Two failure events of different owners that share a child linked to a
 						// checked primary group are also treated as mutually exclusive.
-						if (other.enum281_0 == FaultTreeNode.NodeKind.Event && node.enum281_0 == FaultTreeNode.NodeKind.Event && other.OwnerIndex != node.OwnerIndex && other.enum282_0 == FaultTreeNode.OutcomeKind.Failure && node.enum282_0 == FaultTreeNode.OutcomeKind.Failure)
+						if (other.Kind == FaultTreeNode.NodeKind.Event && node.Kind == FaultTreeNode.NodeKind.Event && other.OwnerIndex != node.OwnerIndex && other.Outcome == FaultTreeNode.OutcomeKind.Failure && node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 						{
 							EventData otherData = model.GetMemory(other.OwnerIndex);
 							EventData nodeData = model.GetMemory(node.OwnerIndex);
@@ -669,7 +669,7 @@ internal partial class AnalysisState
 		{
 			result.Value = 0.0;
 		}
-		result.enum140_0 = parameters.enum140_0;
+		result.enum140_0 = parameters.Status;
 		return result;
 	}
 
@@ -680,7 +680,7 @@ internal partial class AnalysisState
 			for (int j = 0; j < cutSets.Entries[i].Indices.Count; j++)
 			{
 				FaultTreeNode node = model.GetSwitch(cutSets.Entries[i].Indices[j]);
-				if (node.enum282_0 == FaultTreeNode.OutcomeKind.Success)
+				if (node.Outcome == FaultTreeNode.OutcomeKind.Success)
 				{
 					return true;
 				}
@@ -696,7 +696,7 @@ internal partial class AnalysisState
 			for (int j = 0; j < cutSets.Entries[i].Indices.Count; j++)
 			{
 				FaultTreeNode node = model.GetSwitch(cutSets.Entries[i].Indices[j]);
-				if (node.enum281_0 == FaultTreeNode.NodeKind.CommonCauseFailure)
+				if (node.Kind == FaultTreeNode.NodeKind.CommonCauseFailure)
 				{
 					return true;
 				}
@@ -742,7 +742,7 @@ internal partial class AnalysisState
 			for (int j = 0; j < eventCount; j++)
 			{
 				FaultTreeNode node = model.GetSwitch(cutSets.Entries[i].Indices[j]);
-				if (node.enum282_0 == FaultTreeNode.OutcomeKind.Failure)
+				if (node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 				{
 					cutSet.Indices.Add(cutSets.Entries[i].Indices[j]);
 				}
@@ -954,7 +954,7 @@ internal partial class AnalysisState
 			if (block.enum304_0 == BlockGroup.BlockKind.Block)
 			{
 				ComponentRecord component = model.GetRbdBlock(block.Index);
-				if (component.enum142_0 == AnalysisState.EventKind.Voting)
+				if (component.EventType == AnalysisState.EventKind.Voting)
 				{
 					MarkovRate rate = CalculateVotingProbability(component.Step, component.Divisor, probability, frequency);
 					block.Probability = rate.Numerator;
@@ -1016,7 +1016,7 @@ internal partial class AnalysisState
 	{
 		AnalysisState.SolveStatus status = AnalysisState.SolveStatus.const_0;
 		EventTreeBranch branch = model.GetTerminal(index);
-		switch (branch.enum301_0)
+		switch (branch.Logic)
 		{
 		case LogicGate.LogicType.Or:
 		case LogicGate.LogicType.Null:
@@ -1049,14 +1049,14 @@ internal partial class AnalysisState
 		if (branch.Column != -1)
 		{
 			bool isBranch = false;
-			if (branch.enum305_0 == EventTreeBranch.EventKind.EtBranch || branch.enum305_0 == EventTreeBranch.EventKind.Consequence)
+			if (branch.Kind == EventTreeBranch.EventKind.EtBranch || branch.Kind == EventTreeBranch.EventKind.Consequence)
 			{
 				isBranch = true;
 			}
 			DistributionParameters parameters = ComputeResult(model, isBranch, branch.TrueBranch);
-			if (parameters.enum140_0 != AnalysisState.SolveStatus.const_0)
+			if (parameters.Status != AnalysisState.SolveStatus.const_0)
 			{
-				return parameters.enum140_0;
+				return parameters.Status;
 			}
 			SetGateProbabilities(model, branch.Column, branch.Row, parameters.Mean, parameters.Variance, branch.Weight, branch.Multiplicity);
 		}
@@ -1099,9 +1099,9 @@ internal partial class AnalysisState
 		if (block.Column != -1)
 		{
 			DistributionParameters parameters = ComputeSimpleResult(model, block.Start);
-			if (parameters.enum140_0 != AnalysisState.SolveStatus.const_0)
+			if (parameters.Status != AnalysisState.SolveStatus.const_0)
 			{
-				return parameters.enum140_0;
+				return parameters.Status;
 			}
 			SetEventProbability(model, block.Column, parameters.Mean, parameters.Variance);
 		}

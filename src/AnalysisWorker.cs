@@ -212,7 +212,7 @@ internal class AnalysisWorker
 						for (int i = 0; i < this.Model.TerminalCount(); i++)
 						{
 							EventTreeBranch branch = this.Model.GetTerminal(i);
-							if (branch.enum305_0 == EventTreeBranch.EventKind.Gate && branch.Target == first.GateIndex)
+							if (branch.Kind == EventTreeBranch.EventKind.Gate && branch.Target == first.GateIndex)
 							{
 								this.TargetIndex = branch.Column;
 								return;
@@ -255,11 +255,11 @@ internal class AnalysisWorker
 			done[index] = false;
 			started[index] = false;
 			EventTreeBranch branch = this.Model.GetTerminal(index);
-			if (!this.Model.EmbedResources || (branch.enum305_0 != EventTreeBranch.EventKind.Gate && branch.enum305_0 != EventTreeBranch.EventKind.Ccf))
+			if (!this.Model.EmbedResources || (branch.Kind != EventTreeBranch.EventKind.Gate && branch.Kind != EventTreeBranch.EventKind.Ccf))
 			{
 				// With the size limit on, branches of kind const_0 are marked done without being
 				// solved, so the branches that depend on them are not held back.
-				if (AnalysisState.UseSizeLimit && branch.enum307_0 == EventTreeBranch.Enum307.const_0)
+				if (AnalysisState.UseSizeLimit && branch.CurrentStage == EventTreeBranch.Stage.First)
 				{
 					done[index] = true;
 				}
@@ -815,7 +815,7 @@ internal class AnalysisWorker
 		for (int j = 0; j < this.Model.TerminalCount(); j++)
 		{
 			EventTreeBranch branch = this.Model.GetTerminal(j);
-			if (branch.enum305_0 == EventTreeBranch.EventKind.Gate)
+			if (branch.Kind == EventTreeBranch.EventKind.Gate)
 			{
 				branch.IsInverted = true;
 			}
@@ -827,7 +827,7 @@ internal class AnalysisWorker
 		for (int k = 0; k < this.Model.TerminalCount(); k++)
 		{
 			EventTreeBranch branch = this.Model.GetTerminal(k);
-			if (branch.enum305_0 == EventTreeBranch.EventKind.Gate)
+			if (branch.Kind == EventTreeBranch.EventKind.Gate)
 			{
 				for (int l = 0; l < branch.Sources.Count; l++)
 				{
@@ -840,7 +840,7 @@ internal class AnalysisWorker
 		{
 			int gateIndex = this.Model.Children[m];
 			EventTreeBranch branch = this.Model.GetTerminal(gateIndex);
-			if (branch.enum305_0 != EventTreeBranch.EventKind.EtBranch && branch.enum305_0 != EventTreeBranch.EventKind.Consequence && (!AnalysisState.UseSizeLimit || branch.enum307_0 != EventTreeBranch.Enum307.const_0) && (branch.Column != -1 || branch.IsInverted))
+			if (branch.Kind != EventTreeBranch.EventKind.EtBranch && branch.Kind != EventTreeBranch.EventKind.Consequence && (!AnalysisState.UseSizeLimit || branch.CurrentStage != EventTreeBranch.Stage.First) && (branch.Column != -1 || branch.IsInverted))
 			{
 				LogicGate gate = this.Model.GetGate(branch.Target);
 				string label = Translator.Translate("Analyzing gate") + " " + gate.Name;
@@ -891,7 +891,7 @@ internal class AnalysisWorker
 							{
 								int eventIndex = parent.Targets[t];
 								FaultTreeNode node = this.Model.GetSwitch(eventIndex);
-								if (node.enum282_0 == FaultTreeNode.OutcomeKind.Success)
+								if (node.Outcome == FaultTreeNode.OutcomeKind.Success)
 								{
 									eventIndex = node.LeftIndex;
 								}
@@ -961,14 +961,14 @@ internal class AnalysisWorker
 				if (branch.Column != -1)
 				{
 					bool isBranch = false;
-					if (branch.enum305_0 == EventTreeBranch.EventKind.EtBranch || branch.enum305_0 == EventTreeBranch.EventKind.Consequence)
+					if (branch.Kind == EventTreeBranch.EventKind.EtBranch || branch.Kind == EventTreeBranch.EventKind.Consequence)
 					{
 						isBranch = true;
 					}
 					DistributionParameters result = AnalysisState.ComputeResult(this.Model, isBranch, branch.TrueBranch);
-					if (result.enum140_0 != AnalysisState.SolveStatus.const_0)
+					if (result.Status != AnalysisState.SolveStatus.const_0)
 					{
-						return result.enum140_0;
+						return result.Status;
 					}
 					AnalysisState.SetGateProbabilities(this.Model, branch.Column, branch.Row, result.Mean, result.Variance, branch.Weight, branch.Multiplicity);
 				}
@@ -1412,12 +1412,12 @@ internal class AnalysisWorker
 	/// </summary>
 	public AnalysisState.SolveStatus EvaluateCombination(int order, int[] combination, int gateCount, int[] gates, int eventCount, int[] events, int[] gateStates, int[] eventStates, int[] inputStates)
 	{
-		// A combination that contains any event whose enum145_0 is not const_0 is dropped quietly.
+		// A combination that contains any event whose EventState is not const_0 is dropped quietly.
 		// It returns const_0 so that the enumeration carries on.
 		for (int i = 0; i < order; i++)
 		{
 			FaultTreeNode node = this.Model.GetSwitch(events[combination[i]]);
-			if (node.enum145_0 != AnalysisState.EventState.const_0)
+			if (node.EventState != AnalysisState.EventState.const_0)
 			{
 				return AnalysisState.SolveStatus.const_0;
 			}
@@ -1428,11 +1428,11 @@ internal class AnalysisWorker
 		for (int j = 0; j < eventCount; j++)
 		{
 			FaultTreeNode node = this.Model.GetSwitch(events[j]);
-			if (node.enum281_0 == FaultTreeNode.NodeKind.Gate && this.Model.GetTerminal(node.OwnerIndex).TrueBranch.bool_0)
+			if (node.Kind == FaultTreeNode.NodeKind.Gate && this.Model.GetTerminal(node.OwnerIndex).TrueBranch.bool_0)
 			{
 				eventStates[events[j]] = -1;
 			}
-			else if (node.enum145_0 == AnalysisState.EventState.Parallel)
+			else if (node.EventState == AnalysisState.EventState.Parallel)
 			{
 				eventStates[events[j]] = -1;
 			}
@@ -1466,7 +1466,7 @@ internal class AnalysisWorker
 			for (int s = 0; s < branch.Sources.Count; s++)
 			{
 				EventTreeBranch source = this.Model.GetTerminal(branch.Sources[s]);
-				bool negate = source.enum305_0 == EventTreeBranch.EventKind.Gate && invertGates;
+				bool negate = source.Kind == EventTreeBranch.EventKind.Gate && invertGates;
 				if (source.Column == -1)
 				{
 					inputStates[inputCount] = gateStates[branch.Sources[s]];
@@ -1495,7 +1495,7 @@ internal class AnalysisWorker
 				int eventIndex = branch.Targets[t];
 				FaultTreeNode node = this.Model.GetSwitch(eventIndex);
 				bool negate = false;
-				if (node.enum282_0 == FaultTreeNode.OutcomeKind.Success)
+				if (node.Outcome == FaultTreeNode.OutcomeKind.Success)
 				{
 					negate = true;
 					eventIndex = node.LeftIndex;
@@ -1514,7 +1514,7 @@ internal class AnalysisWorker
 				}
 				inputCount++;
 			}
-			if (branch.enum301_0 == LogicGate.LogicType.Or || branch.enum301_0 == LogicGate.LogicType.Null)
+			if (branch.Logic == LogicGate.LogicType.Or || branch.Logic == LogicGate.LogicType.Null)
 			{
 				for (int a = 0; a < inputCount; a++)
 				{
@@ -1525,7 +1525,7 @@ internal class AnalysisWorker
 					}
 				}
 			}
-			else if (branch.enum301_0 == LogicGate.LogicType.Vote)
+			else if (branch.Logic == LogicGate.LogicType.Vote)
 			{
 				int failed = 0;
 				for (int a = 0; a < inputCount; a++)
@@ -1541,14 +1541,14 @@ internal class AnalysisWorker
 					}
 				}
 			}
-			else if (branch.enum301_0 == LogicGate.LogicType.Not && inputCount == 1)
+			else if (branch.Logic == LogicGate.LogicType.Not && inputCount == 1)
 			{
 				if (inputStates[0] == 0)
 				{
 					gateStates[gateIndex] = -1;
 				}
 			}
-			else if (branch.enum301_0 == LogicGate.LogicType.Xor)
+			else if (branch.Logic == LogicGate.LogicType.Xor)
 			{
 				int failed = 0;
 				for (int a = 0; a < inputCount; a++)
@@ -1563,7 +1563,7 @@ internal class AnalysisWorker
 					gateStates[gateIndex] = -1;
 				}
 			}
-			else if (branch.enum301_0 == LogicGate.LogicType.And || branch.enum301_0 == LogicGate.LogicType.Inhibit || branch.enum301_0 == LogicGate.LogicType.Priority)
+			else if (branch.Logic == LogicGate.LogicType.And || branch.Logic == LogicGate.LogicType.Inhibit || branch.Logic == LogicGate.LogicType.Priority)
 			{
 				bool allFailed = true;
 				for (int a = 0; a < inputCount; a++)

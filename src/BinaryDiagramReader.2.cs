@@ -286,12 +286,12 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteFixedString(writer, 33, primaryEvent.Name);
 			// This sets the model's own event Weight to zero as a side effect of saving.
 			primaryEvent.Weight = 0;
-			BinaryDiagramReader.WriteInt32(writer, (int)primaryEvent.EventType);
+			BinaryDiagramReader.WriteInt32(writer, (int)primaryEvent.EventKind);
 			BinaryDiagramReader.WriteFixedString(writer, 121, primaryEvent.Description);
 			BinaryDiagramReader.WriteInt32(writer, -1);
 			BinaryDiagramReader.WritePadding(writer, 24);
 			// The probability mode is stored offset by 2, so enum value 2 is written as 0.
-			BinaryDiagramReader.WriteInt32(writer, (int)primaryEvent.ProbabilityMode - 2);
+			BinaryDiagramReader.WriteInt32(writer, (int)primaryEvent.State - 2);
 			int linkType = 0;
 			// Link type 1 is used only when the parent failure model is unconditional, because
 			// only those models have a record to point to. A conditional parent falls through to
@@ -491,7 +491,7 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteInt32(writer, (int)gate.Mode);
 			BinaryDiagramReader.WritePadding(writer, 60);
 			// Only a Voting gate kind is flagged as 1.
-			if (gate.Kind == AnalysisState.EventKind.Voting)
+			if (gate.EventKind == AnalysisState.EventKind.Voting)
 			{
 				BinaryDiagramReader.WriteInt32(writer, 1);
 			}

@@ -473,7 +473,7 @@ internal partial class BinaryDiagramReader
 			int[] targets = new int[16];
 			for (i = 0; i < linkCount; i++)
 			{
-				targets[i] = mode.Links[i].TargetIndex;
+				targets[i] = mode.Links[i].Index;
 			}
 			for (i = 0; i < 16; i++)
 			{
@@ -482,7 +482,7 @@ internal partial class BinaryDiagramReader
 			double[] weights = new double[16];
 			for (i = 0; i < linkCount; i++)
 			{
-				weights[i] = mode.Links[i].Weight;
+				weights[i] = mode.Links[i].Value;
 			}
 			for (i = 0; i < 16; i++)
 			{

@@ -15,7 +15,7 @@ internal partial class BinaryDiagramReader
 		for (int i = 0; i < model.RbdBlockCount(); i++)
 		{
 			ComponentRecord block = model.GetRbdBlock(i);
-			if (block.LinkKind == AnalysisState.LinkKind.MarkovModel && block.ParentIndex != -1)
+			if (block.LinkType == AnalysisState.LinkKind.MarkovModel && block.ParentIndex != -1)
 			{
 				list.Add(i);
 			}
@@ -78,11 +78,11 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteFixedString(writer, 31, block.Note);
 			BinaryDiagramReader.WriteFixedString(writer, 21, block.Tag);
 			BinaryDiagramReader.WriteFixedString(writer, 21, block.Code);
-			if (block.LinkKind == AnalysisState.LinkKind.FailureModel)
+			if (block.LinkType == AnalysisState.LinkKind.FailureModel)
 			{
 				BinaryDiagramReader.WriteInt32(writer, block.Index);
 			}
-			else if (block.LinkKind == AnalysisState.LinkKind.MarkovModel && block.ParentIndex != -1)
+			else if (block.LinkType == AnalysisState.LinkKind.MarkovModel && block.ParentIndex != -1)
 			{
 				// Markov-linked blocks point past the real failure models, in the same order as
 				// list. With 5 failure models, the first such block gets index 5 and the second
@@ -293,7 +293,7 @@ internal partial class BinaryDiagramReader
 				// Only beta-factor CCF models on failure-model-linked blocks with a valid index
 				// are carried over. If several blocks share one failure model, the last block
 				// wins.
-				if (spec.Kind == ComponentSpec.ItemKind.Beta && block.LinkKind == AnalysisState.LinkKind.FailureModel && block.Index != -1)
+				if (spec.Kind == ComponentSpec.ItemKind.Beta && block.LinkType == AnalysisState.LinkKind.FailureModel && block.Index != -1)
 				{
 					RuleGroup failureModel = model.GetFailureModel(block.Index);
 					failureModel.Priority = block.Level;

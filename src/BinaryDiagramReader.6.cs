@@ -422,9 +422,9 @@ internal partial class BinaryDiagramReader
 			reader.ReadBytes(60);
 			int voting = reader.ReadInt32();
 			if (voting == 1)
-				gate.Kind = AnalysisState.EventKind.Voting;
+				gate.EventKind = AnalysisState.EventKind.Voting;
 			else
-				gate.Kind = AnalysisState.EventKind.Normal;
+				gate.EventKind = AnalysisState.EventKind.Normal;
 			reader.ReadBytes(8);
 			int shared = reader.ReadInt32();
 			if (shared == 1)

@@ -717,7 +717,7 @@ internal partial class BinaryDiagramReader
 								int memoryIndex = project.FindMemoryIndex(entry.Value);
 								if (memoryIndex != -1)
 								{
-									int modelIndex = project.GetMemory(memoryIndex).ModelIndex;
+									int modelIndex = project.GetMemory(memoryIndex).ParentIndex;
 									if (modelIndex != -1)
 									{
 										RuleGroup failureModel = project.GetFailureModel(modelIndex);

@@ -483,7 +483,7 @@ internal partial class BinaryDiagramReader
                     if (block.Index == modelIndex + firstFailureModel)
                     {
                         block.ParentIndex = markovRow;
-                        block.LinkKind = AnalysisState.LinkKind.MarkovModel;
+                        block.LinkType = AnalysisState.LinkKind.MarkovModel;
                     }
                 }
             }

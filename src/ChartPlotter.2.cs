@@ -194,19 +194,19 @@ internal partial class ChartPlotter
 			// An importance measure outside Option0 to Option3 leaves its sorter slot unset.
 			if (project.SelectedImportanceMeasure == ChartPlotter.ImportanceMeasure.Option0)
 			{
-				sorter.SetValue(i, slot, cache.Children[i].FirstMeasure);
+				sorter.SetValue(i, slot, cache.Children[i].Metric1);
 			}
 			else if (project.SelectedImportanceMeasure == ChartPlotter.ImportanceMeasure.Option1)
 			{
-				sorter.SetValue(i, slot, cache.Children[i].SecondMeasure);
+				sorter.SetValue(i, slot, cache.Children[i].Metric2);
 			}
 			else if (project.SelectedImportanceMeasure == ChartPlotter.ImportanceMeasure.Option2)
 			{
-				sorter.SetValue(i, slot, cache.Children[i].ThirdMeasure);
+				sorter.SetValue(i, slot, cache.Children[i].Metric3);
 			}
 			else if (project.SelectedImportanceMeasure == ChartPlotter.ImportanceMeasure.Option3)
 			{
-				sorter.SetValue(i, slot, cache.Children[i].FourthMeasure);
+				sorter.SetValue(i, slot, cache.Children[i].Metric4);
 			}
 		}
 		sorter.SortValues();

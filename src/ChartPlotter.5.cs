@@ -291,16 +291,16 @@ internal partial class ChartPlotter
                     {
                         CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_5, scopeValue);
 
-                        if (element.enum262_0 == CodeRegistry.ComponentKind.const_29)
+                        if (element.Kind == CodeRegistry.ComponentKind.const_29)
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_49, scopeValue);	// Temperature Highly Accelerated Testing
 
                         CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_537, scopeValue);	// Temperature Non Operating
 
 
-                        if (CodeRegistry.list_0[(int)element.enum262_0].MinIndex == (int)CodeRegistry.CatalogKind.const_2)
+                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_2)
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_256, scopeValue);
 
-                        if (CodeRegistry.list_0[(int)element.enum262_0].MinIndex == (int)CodeRegistry.CatalogKind.const_5)
+                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_5)
                         {
                             RankedEntry param3 = CodeRegistry.smethod_25(element, CodeRegistry.ParameterId.const_721);	// Temperature start 
                             RankedEntry param4 = CodeRegistry.smethod_25(element, CodeRegistry.ParameterId.const_720);	// Temperature operate				
@@ -317,7 +317,7 @@ internal partial class ChartPlotter
                             }
                         }
 
-                        if (CodeRegistry.list_0[(int)element.enum262_0].MinIndex == (int)CodeRegistry.CatalogKind.const_3)
+                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_3)
                         {
                             // Each of the five phase slots is shifted only when its phase
                             // temperature is set. The end time and the phase temperature keep
@@ -396,7 +396,7 @@ internal partial class ChartPlotter
                         // temperature environment parameter depends on the catalog kind: const_4
                         // blocks take the converted value from smethod_62.
                         CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_45, allEnvironments[j]);
-                        if (CodeRegistry.list_0[(int)element.enum262_0].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
+                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
                             CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.smethod_62((CodeRegistry.DurationKind)allEnvironments[j]));
                         else
                             CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_763, allEnvironments[j]);
@@ -444,7 +444,7 @@ internal partial class ChartPlotter
                 CodeRegistry.CatalogKind expression_high_type = project.RegistryCatalogKind;
                 if (selected != null)
                 {
-                    ScenarioData info = CodeRegistry.list_0[(int)selected.enum262_0];
+                    ScenarioData info = CodeRegistry.list_0[(int)selected.Kind];
                     expression_high_type = (CodeRegistry.CatalogKind)info.MinIndex;
                 }
                 double result = 0;
@@ -463,13 +463,13 @@ internal partial class ChartPlotter
                             CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_11, (int)project.DurationKinds[i]);
                             CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_45, (int)project.DurationKinds2[i]);
                             // temperature environment
-                            if (CodeRegistry.list_0[(int)element.enum262_0].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
+                            if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
                                 CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.smethod_62(project.DurationKinds3[i]));
                             else
                                 CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_763, (int)project.DurationKinds3[i]);
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_5, project.ReportRowHeights[i]);	// internal temperature
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_256, project.ReportRowHeights[i]);	// ambient temperature
-                            if (element.enum262_0 == CodeRegistry.ComponentKind.const_29)
+                            if (element.Kind == CodeRegistry.ComponentKind.const_29)
                                 CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_49, project.ReportRowHeights[i]);	// Temperature Highly Accelerated Testing
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_537, project.ReportRowHeights[i]);		// Temperature Non Operating
                             CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_720, project.ReportRowHeights[i]);		// Temperature operation

@@ -209,16 +209,16 @@ partial class ChartPlotter {
             ObjectSlot rItem = new ObjectSlot(objectType, project, filtered.Children[i].Index, 0, 0);
 
             if (project.EventImportanceMeasure == ImportanceMeasure.Option0) {
-                sorter.SetValue(i, rItem, filtered.Children[i].FirstMeasure);
+                sorter.SetValue(i, rItem, filtered.Children[i].Metric1);
             }
             else if (project.EventImportanceMeasure == ImportanceMeasure.Option1) {
-                sorter.SetValue(i, rItem, filtered.Children[i].SecondMeasure);
+                sorter.SetValue(i, rItem, filtered.Children[i].Metric2);
             }
             else if (project.EventImportanceMeasure == ImportanceMeasure.Option2) {
-                sorter.SetValue(i, rItem, filtered.Children[i].ThirdMeasure);
+                sorter.SetValue(i, rItem, filtered.Children[i].Metric3);
             }
             else if (project.EventImportanceMeasure == ImportanceMeasure.Option3) {
-                sorter.SetValue(i, rItem, filtered.Children[i].FourthMeasure);
+                sorter.SetValue(i, rItem, filtered.Children[i].Metric4);
             }
         }
 
@@ -771,16 +771,16 @@ partial class ChartPlotter {
             ObjectSlot rItem = new ObjectSlot(FaultTreeModel.ObjectType.RBDPSEUDOEVENT, project, group.Children[i].Index, 0, 0);
 
             if (project.BlockImportanceMeasure == ImportanceMeasure.Option0) {
-                sorter.SetValue(i, rItem, group.Children[i].FirstMeasure);
+                sorter.SetValue(i, rItem, group.Children[i].Metric1);
             }
             else if (project.BlockImportanceMeasure == ImportanceMeasure.Option1) {
-                sorter.SetValue(i, rItem, group.Children[i].SecondMeasure);
+                sorter.SetValue(i, rItem, group.Children[i].Metric2);
             }
             else if (project.BlockImportanceMeasure == ImportanceMeasure.Option2) {
-                sorter.SetValue(i, rItem, group.Children[i].ThirdMeasure);
+                sorter.SetValue(i, rItem, group.Children[i].Metric3);
             }
             else if (project.BlockImportanceMeasure == ImportanceMeasure.Option3) {
-                sorter.SetValue(i, rItem, group.Children[i].FourthMeasure);
+                sorter.SetValue(i, rItem, group.Children[i].Metric4);
             }
         }
 

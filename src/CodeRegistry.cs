@@ -606,11 +606,11 @@ internal partial class CodeRegistry
 
 	private static int IndexOfParameter(RbdBlock block, int parameterId)
 	{
-		if (block == null || list_0 == null || (int)block.enum262_0 < 0 || (int)block.enum262_0 >= list_0.Count)
+		if (block == null || list_0 == null || (int)block.Kind < 0 || (int)block.Kind >= list_0.Count)
 		{
 			return -1;
 		}
-		List<int> indices = list_0[(int)block.enum262_0].Indices;
+		List<int> indices = list_0[(int)block.Kind].Indices;
 		for (int i = 0; i < indices.Count && i < block.Entries.Length; i++)
 		{
 			if (indices[i] == parameterId)
@@ -799,7 +799,7 @@ internal partial class CodeRegistry
 		for (int i = 0; i < project.PdDeratingCount(); i++)
 		{
 			StressItem derating = project.GetPdDerating(i);
-			if (derating.ComponentKind == block.enum262_0)
+			if (derating.ComponentKind == block.Kind)
 			{
 				result.Add(i);
 			}
@@ -829,7 +829,7 @@ internal partial class CodeRegistry
 		for (int i = 0; i < model.PdBlockCount(); i++)
 		{
 			RbdBlock block = model.GetPdBlock(i);
-			if (!IsNonPdComponent(block.enum262_0) && list_0[(int)block.enum262_0].MinIndex == (int)catalog)
+			if (!IsNonPdComponent(block.Kind) && list_0[(int)block.Kind].MinIndex == (int)catalog)
 			{
 				return true;
 			}
@@ -847,9 +847,9 @@ internal partial class CodeRegistry
 			for (int j = 0; j < target.PdBlockCount(); j++)
 			{
 				RbdBlock b = target.GetPdBlock(j);
-				if (string.Compare(a.Name, b.Name, true) == 0 && a.enum262_0 != b.enum262_0)
+				if (string.Compare(a.Name, b.Name, true) == 0 && a.Kind != b.Kind)
 				{
-					result.Add(new TextTriple(a.Name, list_0[(int)b.enum262_0].Notes, list_0[(int)a.enum262_0].Notes));
+					result.Add(new TextTriple(a.Name, list_0[(int)b.Kind].Notes, list_0[(int)a.Kind].Notes));
 				}
 			}
 		}
@@ -860,7 +860,7 @@ internal partial class CodeRegistry
 
 	private static void GetInputs(RbdBlock block, out int[] codes, out Reading[] readings)
 	{
-		List<int> indices = list_0[(int)block.enum262_0].Indices;
+		List<int> indices = list_0[(int)block.Kind].Indices;
 		int n = Math.Min(indices.Count, block.Entries.Length);
 		codes = new int[n];
 		readings = new Reading[n];
@@ -878,11 +878,11 @@ internal partial class CodeRegistry
 	/// </summary>
 	private static void CalculateBlock(FaultTreeModel project, RbdBlock block)
 	{
-		if (IsNonPdComponent(block.enum262_0))
+		if (IsNonPdComponent(block.Kind))
 		{
 			return;
 		}
-		int kind = (int)block.enum262_0;
+		int kind = (int)block.Kind;
 		int[] codes;
 		Reading[] readings;
 		GetInputs(block, out codes, out readings);
@@ -891,7 +891,7 @@ internal partial class CodeRegistry
 		if (block.SourceIndex != -1 && block.SourceIndex < project.PdBlockCount())
 		{
 			RbdBlock parent = project.GetPdBlock(block.SourceIndex);
-			if (!IsNonPdComponent(parent.enum262_0))
+			if (!IsNonPdComponent(parent.Kind))
 			{
 				GetInputs(parent, out parentCodes, out parentReadings);
 			}

@@ -133,8 +133,8 @@ internal partial class DiagramRenderer
 				{
 					str += " ";
 				}
-				str = str + constantLeafEvent.Settings.GetParameterText();
-				// Trim removes any trailing space left when GetParameterText returns an empty
+				str = str + constantLeafEvent.Settings.FormatRepairSummary();
+				// Trim removes any trailing space left when FormatRepairSummary returns an empty
 				// string.
 				str = str.Trim();
 			}
@@ -213,39 +213,39 @@ internal partial class DiagramRenderer
 				if (index < lProject.TerminalCount())
 				{
 					EventTreeBranch eventTreeNodeResult = lProject.GetTerminal(index);
-					if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Initiating)
+					if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Initiating)
 					{
 						str = "I";
 					}
-					else if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Enabling)
+					else if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Enabling)
 					{
 						str = "E";
 					}
-					else if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Category1)
+					else if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Category1)
 					{
 						str = "1";
 					}
-					else if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Category2)
+					else if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Category2)
 					{
 						str = "2";
 					}
-					else if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Category3)
+					else if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Category3)
 					{
 						str = "3";
 					}
-					else if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Category4)
+					else if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Category4)
 					{
 						str = "4";
 					}
-					else if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Category5)
+					else if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Category5)
 					{
 						str = "5";
 					}
-					else if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Latent)
+					else if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Latent)
 					{
 						str = "L";
 					}
-					else if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Excluded)
+					else if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Excluded)
 					{
 						str = "X";
 					}
@@ -342,7 +342,7 @@ internal partial class DiagramRenderer
 				// forces Q for an Enabling terminal under Value3, Value4 or Value5. When a flag is
 				// set, the first two branches decide the output, so the measure-specific branches
 				// below are skipped.
-				if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Initiating)
+				if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Initiating)
 				{
 					if (lProject.GateMeasure == DiagramRenderer.GridMode.Value1 || 
                         lProject.GateMeasure == DiagramRenderer.GridMode.Value4 || 
@@ -355,7 +355,7 @@ internal partial class DiagramRenderer
 						flag2 = true;
 					}
 				}
-				if (eventTreeNodeResult.ClampMode == AnalysisState.ClampMode.Enabling)
+				if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Enabling)
 				{
 					if (lProject.GateMeasure == DiagramRenderer.GridMode.Value3 || lProject.GateMeasure == DiagramRenderer.GridMode.Value4 || lProject.GateMeasure == DiagramRenderer.GridMode.Value5)
 					{
@@ -535,13 +535,13 @@ internal partial class DiagramRenderer
 			}
 			// The hardware fault tolerance tag is appended on the same line with a space, and is
 			// omitted when the level is None.
-			if (lProject.AllowSplit && lProject.IsIndexed && eventTreeNode.FaultTolerance != AnalysisState.FaultToleranceLevel.None)
+			if (lProject.AllowSplit && lProject.IsIndexed && eventTreeNode.ClassCount != AnalysisState.FaultToleranceLevel.None)
 			{
 				if (str.Length > 0)
 				{
 					str += " ";
 				}
-				str = str + Translator.Translate("HFT") + "=" + AnalysisState.ClassCountLabel(eventTreeNode.FaultTolerance);
+				str = str + Translator.Translate("HFT") + "=" + AnalysisState.ClassCountLabel(eventTreeNode.ClassCount);
 			}
 			return str;
 		}
@@ -874,7 +874,7 @@ internal partial class DiagramRenderer
 							ReliabilityParameter genericParameter = lProject.GetGenericParameter(TreeViewBuilder.CurrentTarget.Index);
 							if (!constantLeafEvent.IsUnconditional)
 							{
-								if (RuleGroup.IsRuleApplicable(constantLeafEvent.Settings.Kind, genericParameter.ParameterKind))
+								if (RuleGroup.IsRuleApplicable(constantLeafEvent.Settings.Kind, genericParameter.Measure))
 								{
 									dragEventArgs.Effect = System.Windows.Forms.DragDropEffects.Move;
 								}
@@ -984,7 +984,7 @@ internal partial class DiagramRenderer
 				{
 					RuleGroup constantLeafEvent = (RuleGroup) lProject.GetFailureModel(eventTreeEvent.ParentIndex);
 					ReliabilityParameter genericParameter = lProject.GetGenericParameter(TreeViewBuilder.CurrentTarget.Index);
-					if (!constantLeafEvent.IsUnconditional && RuleGroup.IsRuleApplicable(constantLeafEvent.Settings.Kind, genericParameter.ParameterKind))
+					if (!constantLeafEvent.IsUnconditional && RuleGroup.IsRuleApplicable(constantLeafEvent.Settings.Kind, genericParameter.Measure))
 					{
 						lProject.RecordUndoStep(UndoAction.UndoKind.DragAndDrop, Translator.Translate("Generic Parameter"));
 						bool found = false;
@@ -995,7 +995,7 @@ internal partial class DiagramRenderer
 						{
 							RuleReference variable = constantLeafEvent.GetEntry(i);
 							ReliabilityParameter genericParameter2 = lProject.GetGenericParameter(variable.Index);
-							if (genericParameter2.ParameterKind == genericParameter.ParameterKind)
+							if (genericParameter2.Measure == genericParameter.Measure)
 							{
 								variable.Index = TreeViewBuilder.CurrentTarget.Index;
 								found = true;

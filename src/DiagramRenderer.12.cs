@@ -12,21 +12,21 @@ internal partial class DiagramRenderer
     {
         string message = "";
         int inputCount = gate.GetEntryCount();
-        if (gate.GateType == LogicGate.LogicType.Or)
+        if (gate.Logic == LogicGate.LogicType.Or)
         {
             if (inputCount < 2)
             {
                 message = Translator.Translate("OR gate must have 2 or more inputs");
             }
         }
-        if (gate.GateType == LogicGate.LogicType.And)
+        if (gate.Logic == LogicGate.LogicType.And)
         {
             if (inputCount < 2)
             {
                 message = Translator.Translate("AND gate must have 2 or more inputs");
             }
         }
-        if (gate.GateType == LogicGate.LogicType.Vote)
+        if (gate.Logic == LogicGate.LogicType.Vote)
         {
             // A vote gate needs more inputs than its vote number, InputCount. For example, a vote
             // number of 2 needs at least 3 inputs. The 3-input minimum is checked only when the
@@ -40,28 +40,28 @@ internal partial class DiagramRenderer
                 message = Translator.Translate("VOTE gate must have 3 or more inputs");
             }
         }
-        if (gate.GateType == LogicGate.LogicType.Null)
+        if (gate.Logic == LogicGate.LogicType.Null)
         {
             if (inputCount != 1)
             {
                 message = Translator.Translate("NULL gate must have 1 input");
             }
         }
-        if (gate.GateType == LogicGate.LogicType.Not)
+        if (gate.Logic == LogicGate.LogicType.Not)
         {
             if (inputCount != 1)
             {
                 message = Translator.Translate("NOT gate must have 1 input");
             }
         }
-        if (gate.GateType == LogicGate.LogicType.Transfer)
+        if (gate.Logic == LogicGate.LogicType.Transfer)
         {
             if (inputCount != 0)
             {
                 message = Translator.Translate("TRANSFER gate must have zero inputs");
             }
         }
-        if (gate.GateType == LogicGate.LogicType.Xor)
+        if (gate.Logic == LogicGate.LogicType.Xor)
         {
             if (inputCount < 2)
             {
@@ -90,17 +90,17 @@ internal partial class DiagramRenderer
         int inputCount = gate.GetEntryCount();
         if (inputCount == 0)
         {
-            gate.GateType = LogicGate.LogicType.Transfer;
+            gate.Logic = LogicGate.LogicType.Transfer;
         }
-        else if (inputCount == 1 && gate.GateType != LogicGate.LogicType.Not)
+        else if (inputCount == 1 && gate.Logic != LogicGate.LogicType.Not)
         {
-            gate.GateType = LogicGate.LogicType.Null;
+            gate.Logic = LogicGate.LogicType.Null;
         }
-        else if (inputCount > 1 && (gate.GateType == LogicGate.LogicType.Transfer || gate.GateType == LogicGate.LogicType.Null))
+        else if (inputCount > 1 && (gate.Logic == LogicGate.LogicType.Transfer || gate.Logic == LogicGate.LogicType.Null))
         {
-            if (gate.GateType == LogicGate.LogicType.Transfer || gate.GateType == LogicGate.LogicType.Null)
+            if (gate.Logic == LogicGate.LogicType.Transfer || gate.Logic == LogicGate.LogicType.Null)
             {
-                gate.GateType = LogicGate.LogicType.Or;
+                gate.Logic = LogicGate.LogicType.Or;
             }
         }
     }
@@ -943,7 +943,7 @@ internal partial class DiagramRenderer
             FaultTreeModel model = StartupManager.GetCurrentProject();
             for (int parameterIndex = 0; parameterIndex < model.GenericParameterCount(); parameterIndex++)
             {
-                model.GetGenericParameter(parameterIndex).UsageMark = 0;
+                model.GetGenericParameter(parameterIndex).Precision = 0;
             }
             for (int modelIndex = 0; modelIndex < model.FailureModelCount(); modelIndex++)
             {
@@ -957,7 +957,7 @@ internal partial class DiagramRenderer
             }
             for (int parameterIndex = 0; parameterIndex < model.GenericParameterCount(); parameterIndex++)
             {
-                if (model.GetGenericParameter(parameterIndex).UsageMark == 0)
+                if (model.GetGenericParameter(parameterIndex).Precision == 0)
                 {
                     result.Add(new ObjectSlot(FaultTreeModel.ObjectType.GENERICPARAMETER, model, parameterIndex, -1, -1));
                 }

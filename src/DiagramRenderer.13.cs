@@ -466,15 +466,15 @@ internal partial class DiagramRenderer
 							}
 							// Standby state shows a probability of 0 and Parallel shows 1. Any
 							// other state besides Normal adds nothing after the ":Q=".
-							if (switchNode.State == AnalysisState.EventState.Normal)
+							if (switchNode.EventState == AnalysisState.EventState.Normal)
 							{
 								text += ValueConverter.FormatNumberWithSettings(switchNode.FirstParameter, true);
 							}
-							else if (switchNode.State == AnalysisState.EventState.Standby)
+							else if (switchNode.EventState == AnalysisState.EventState.Standby)
 							{
 								text += "0";
 							}
-							else if (switchNode.State == AnalysisState.EventState.Parallel)
+							else if (switchNode.EventState == AnalysisState.EventState.Parallel)
 							{
 								text += "1";
 							}

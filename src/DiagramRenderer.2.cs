@@ -696,7 +696,7 @@ internal partial class DiagramRenderer
 				{
 					text += "\n";
 				}
-				text += failureModel.Settings.GetParameterText(false);
+				text += failureModel.Settings.FormatParameters(false);
 			}
 			else if (markovModel != null)
 			{
@@ -910,13 +910,13 @@ internal partial class DiagramRenderer
 		}
 		// The hardware fault tolerance line appears only for hidden blocks whose tolerance is not
 		// None, and only when both ExportImages and ShowSplash are set.
-		if (!block.IsVisible && block.FaultTolerance != AnalysisState.HardwareFaultTolerance.None && project.ExportImages && project.ShowSplash)
+		if (!block.IsVisible && block.CountClass != AnalysisState.HardwareFaultTolerance.None && project.ExportImages && project.ShowSplash)
 		{
 			if (text.Length > 0)
 			{
 				text += "\n";
 			}
-			text = text + Translator.Translate("HFT") + "=" + AnalysisState.ClassCountLabel(block.FaultTolerance);
+			text = text + Translator.Translate("HFT") + "=" + AnalysisState.ClassCountLabel(block.CountClass);
 		}
 		return text;
 	}

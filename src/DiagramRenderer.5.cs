@@ -819,11 +819,11 @@ internal partial class DiagramRenderer
 					// A generic parameter is accepted only on a block linked to a failure model
 					// whose rules apply to the parameter's kind; otherwise the effect is left
 					// unchanged.
-					if (targetBlock.ModelLink == AnalysisState.LinkKind.FailureModel && targetBlock.Index != -1)
+					if (targetBlock.LinkType == AnalysisState.LinkKind.FailureModel && targetBlock.Index != -1)
 					{
 						RuleGroup group = slot.Target.GetFailureModel(targetBlock.Index);
 						ReliabilityParameter parameter = slot.Target.GetGenericParameter(TreeViewBuilder.CurrentTarget.Index);
-						if (!group.IsUnconditional && RuleGroup.IsRuleApplicable(group.Settings.Kind, parameter.ParameterKind))
+						if (!group.IsUnconditional && RuleGroup.IsRuleApplicable(group.Settings.Kind, parameter.Measure))
 						{
 							e.Effect = DragDropEffects.Move;
 							return;
@@ -889,14 +889,14 @@ internal partial class DiagramRenderer
 			if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.FAILUREMODEL)
 			{
 				block.Index = TreeViewBuilder.CurrentTarget.Index;
-				block.ModelLink = AnalysisState.LinkKind.FailureModel;
+				block.LinkType = AnalysisState.LinkKind.FailureModel;
 				model.ResetState(AnalysisState.SearchMode.Partial);
 				RefreshDiagram();
 			}
 			else if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.MARKOVMODEL)
 			{
 				block.ParentIndex = TreeViewBuilder.CurrentTarget.Index;
-				block.ModelLink = AnalysisState.LinkKind.MarkovModel;
+				block.LinkType = AnalysisState.LinkKind.MarkovModel;
 				model.ResetState(AnalysisState.SearchMode.Partial);
 				RefreshDiagram();
 			}
@@ -913,13 +913,13 @@ internal partial class DiagramRenderer
 			}
 			else
 			{
-				if (TreeViewBuilder.CurrentTarget.Kind != FaultTreeModel.ObjectType.GENERICPARAMETER || block.ModelLink != AnalysisState.LinkKind.FailureModel || block.Index == -1)
+				if (TreeViewBuilder.CurrentTarget.Kind != FaultTreeModel.ObjectType.GENERICPARAMETER || block.LinkType != AnalysisState.LinkKind.FailureModel || block.Index == -1)
 				{
 					return;
 				}
 				RuleGroup group = model.GetFailureModel(block.Index);
 				ReliabilityParameter parameter = model.GetGenericParameter(TreeViewBuilder.CurrentTarget.Index);
-				if (!group.IsUnconditional && RuleGroup.IsRuleApplicable(group.Settings.Kind, parameter.ParameterKind))
+				if (!group.IsUnconditional && RuleGroup.IsRuleApplicable(group.Settings.Kind, parameter.Measure))
 				{
 					model.RecordUndoStep(UndoAction.UndoKind.DragAndDrop, Translator.Translate("Generic Parameter"));
 					int i = 0;
@@ -930,7 +930,7 @@ internal partial class DiagramRenderer
 					{
 						entry = group.GetEntry(i);
 						ReliabilityParameter existing = model.GetGenericParameter(entry.Index);
-						if (existing.ParameterKind == parameter.ParameterKind)
+						if (existing.Measure == parameter.Measure)
 						{
 							break;
 						}

@@ -599,7 +599,7 @@ internal partial class DiagramRenderer
 		}
 		Point2D position = new Point2D(root.Parameters.X, root.Parameters.Y);
 		// In Auto mode the root counts as referenced only if some gate lists it as a child entry.
-		if (root.Mode == LogicGate.ModeSetting.Auto)
+		if (root.Mode == LogicGate.ModeSetting.Automatic)
 		{
 			for (int i = 0; i < model.GateCount() && !isReferenced; i++)
 			{
@@ -676,7 +676,7 @@ internal partial class DiagramRenderer
 						{
 							isReferenced = false;
 						}
-						if (child.Weight == parentIndex && child.Mode == LogicGate.ModeSetting.Auto && child.Order > 1)
+						if (child.Weight == parentIndex && child.Mode == LogicGate.ModeSetting.Automatic && child.Order > 1)
 						{
 							isReferenced = true;
 						}
@@ -745,7 +745,7 @@ internal partial class DiagramRenderer
 						{
 							isReferenced = false;
 						}
-						if (child.Weight == parentIndex && child.Mode == LogicGate.ModeSetting.Auto && child.Order > 1)
+						if (child.Weight == parentIndex && child.Mode == LogicGate.ModeSetting.Automatic && child.Order > 1)
 						{
 							isReferenced = true;
 						}

@@ -56,7 +56,7 @@ internal partial class DiagramRenderer
             {
                 fillBrush = new System.Drawing.SolidBrush(System.Drawing.Color.White);
             }
-            else if (!isPrinting && StartupManager.hasPendingStartup && (int)gate.enum174_0 != 0 && model == StartupManager.clipboard.method_5())
+            else if (!isPrinting && StartupManager.hasPendingStartup && (int)gate.ItemKind != 0 && model == StartupManager.clipboard.method_5())
             {
                 fillBrush = new System.Drawing.SolidBrush(System.Drawing.Color.LightGray);
             }
@@ -64,35 +64,35 @@ internal partial class DiagramRenderer
             {
                 fillBrush = new System.Drawing.SolidBrush(ValueConverter.ColorFromArgb(gate.ParentIndex));
             }
-            else if (gate.enum301_0 == LogicGate.LogicType.And)
+            else if (gate.Logic == LogicGate.LogicType.And)
             {
                 fillBrush = new System.Drawing.SolidBrush(ValueConverter.ColorFromArgb(model.ImportCountTotal));
             }
-            else if (gate.enum301_0 == LogicGate.LogicType.Not)
+            else if (gate.Logic == LogicGate.LogicType.Not)
             {
                 fillBrush = new System.Drawing.SolidBrush(ValueConverter.ColorFromArgb(model.ResourceCount));
             }
-            else if (gate.enum301_0 == LogicGate.LogicType.Xor)
+            else if (gate.Logic == LogicGate.LogicType.Xor)
             {
                 fillBrush = new System.Drawing.SolidBrush(ValueConverter.ColorFromArgb(model.AssetCount));
             }
-            else if (gate.enum301_0 == LogicGate.LogicType.Inhibit)
+            else if (gate.Logic == LogicGate.LogicType.Inhibit)
             {
                 fillBrush = new System.Drawing.SolidBrush(ValueConverter.ColorFromArgb(model.ModuleCount));
             }
-            else if (gate.enum301_0 == LogicGate.LogicType.Priority)
+            else if (gate.Logic == LogicGate.LogicType.Priority)
             {
                 fillBrush = new System.Drawing.SolidBrush(ValueConverter.ColorFromArgb(model.ScriptCount));
             }
-            else if (gate.enum301_0 == LogicGate.LogicType.Null)
+            else if (gate.Logic == LogicGate.LogicType.Null)
             {
                 fillBrush = new System.Drawing.SolidBrush(ValueConverter.ColorFromArgb(model.TagCount));
             }
-            else if (gate.enum301_0 == LogicGate.LogicType.Transfer)
+            else if (gate.Logic == LogicGate.LogicType.Transfer)
             {
                 fillBrush = new System.Drawing.SolidBrush(ValueConverter.ColorFromArgb(model.PackageCount));
             }
-            else if (gate.enum301_0 == LogicGate.LogicType.Vote)
+            else if (gate.Logic == LogicGate.LogicType.Vote)
             {
                 fillBrush = new System.Drawing.SolidBrush(ValueConverter.ColorFromArgb(model.ExportCountTotal));
             }
@@ -108,23 +108,23 @@ internal partial class DiagramRenderer
         System.Drawing.Pen outlinePen;
         // A monochrome print with state const_0 gets a black outline even though print fill is
         // white. Other states fall through to the later branches.
-        if (isPrinting && !StartupSettings.Settings.diagramReportColorDiagrams && gate.enum167_0 == AnalysisState.EventState2.const_0)
+        if (isPrinting && !StartupSettings.Settings.diagramReportColorDiagrams && gate.State == AnalysisState.EventState2.const_0)
         {
             outlinePen = CreatePen(System.Drawing.Color.Black, lineWidth);
         }
-        else if (!isMarked && gate.enum167_0 == AnalysisState.EventState2.const_0)
+        else if (!isMarked && gate.State == AnalysisState.EventState2.const_0)
         {
             outlinePen = CreatePen(System.Drawing.Color.Black, lineWidth);
         }
-        else if (!isMarked && gate.enum167_0 == AnalysisState.EventState2.const_1)
+        else if (!isMarked && gate.State == AnalysisState.EventState2.const_1)
         {
             outlinePen = CreatePen(System.Drawing.Color.Red, lineWidth);
         }
-        else if (!isMarked && gate.enum167_0 == AnalysisState.EventState2.const_2)
+        else if (!isMarked && gate.State == AnalysisState.EventState2.const_2)
         {
             outlinePen = CreatePen(System.Drawing.Color.Red, lineWidth);
         }
-        else if (!isMarked && gate.enum167_0 == AnalysisState.EventState2.const_3)
+        else if (!isMarked && gate.State == AnalysisState.EventState2.const_3)
         {
             outlinePen = CreatePen(System.Drawing.Color.LightGreen, lineWidth);
         }
@@ -132,7 +132,7 @@ internal partial class DiagramRenderer
         {
             outlinePen = CreatePen(System.Drawing.Color.White, lineWidth);
         }
-        if (!isPrinting && StartupManager.hasPendingStartup && (int)gate.enum174_0 != 0 && model == StartupManager.clipboard.method_5())
+        if (!isPrinting && StartupManager.hasPendingStartup && (int)gate.ItemKind != 0 && model == StartupManager.clipboard.method_5())
         {
             outlinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
         }
@@ -140,7 +140,7 @@ internal partial class DiagramRenderer
         // The node box is drawn first so that the gate box and shapes paint over it. The same
         // three-part test guards the backing rectangles drawn behind the page text and the error
         // message below.
-        if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.enum301_0 == logicType)
+        if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.Logic == logicType)
         {
             DrawNodeBox(offsetX, offsetY, graphics, gate.TextFormat, isMarked, position);
         }
@@ -591,7 +591,7 @@ internal partial class DiagramRenderer
                     System.Drawing.RectangleF rect = new System.Drawing.RectangleF(corners[0].X, corners[0].Y, WorldLengthToScreen(50.0), WorldLengthToScreen(20.0));
                     System.Drawing.SizeF size = new System.Drawing.SizeF(WorldLengthToScreen(50.0), WorldLengthToScreen(20.0));
                     System.Drawing.Font pageFont = TextFitter.FitFontToSize(graphics, defaultFont, size, stringFormat, pageText, 1f);
-                    if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.enum301_0 == logicType)
+                    if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.Logic == logicType)
                     {
                         // The backing rectangle is measured from the fitted font, so it matches
                         // the drawn text rather than the full 50×20 slot.
@@ -636,7 +636,7 @@ internal partial class DiagramRenderer
                 System.Drawing.RectangleF linkRect = new System.Drawing.RectangleF(corners[0].X, corners[0].Y, WorldLengthToScreen(100.0), WorldLengthToScreen(20.0));
                 System.Drawing.SizeF linkSize = new System.Drawing.SizeF(WorldLengthToScreen(100.0), WorldLengthToScreen(20.0));
                 System.Drawing.Font linkFont = TextFitter.FitFontToSize(graphics, defaultFont, linkSize, stringFormat, pageText, 1f);
-                if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.enum301_0 == logicType)
+                if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.Logic == logicType)
                 {
                     System.Drawing.SizeF textSize = graphics.MeasureString(pageText, linkFont, (int)linkSize.Width, pageFormat);
                     graphics.FillRectangle(fillBrush, corners[0].X, corners[0].Y, textSize.Width, textSize.Height);
@@ -760,7 +760,7 @@ internal partial class DiagramRenderer
 
         // The analysis message appears only for state const_1 and only when the message is
         // non-empty. It goes in a 200×60 area right of the gate, in red.
-        if (gate.enum167_0 == AnalysisState.EventState2.const_1 && AnalysisState.LastMessage.Length > 0)
+        if (gate.State == AnalysisState.EventState2.const_1 && AnalysisState.LastMessage.Length > 0)
         {
             PointF2D messageTopLeft = WorldToScreen(left + 102.0, top + 2.0);
             // WorldToScreen is given the screen-space corner plus 200 and 60, so the bottom-right
@@ -774,7 +774,7 @@ internal partial class DiagramRenderer
             stringFormat.Trimming = System.Drawing.StringTrimming.None;
             System.Drawing.Font messageFont = TextFitter.FitFontToSize(graphics, defaultFont, sizeF, stringFormat, AnalysisState.LastMessage, 1f);
             System.Drawing.SolidBrush messageBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Red);
-            if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.enum301_0 == logicType)
+            if (model.DockLocked && gate.TextFormat.FontFamily.Length > 0 && gate.Logic == logicType)
             {
                 System.Drawing.SizeF messageSize = graphics.MeasureString(AnalysisState.LastMessage, messageFont, (int)sizeF.Width, stringFormat);
                 // The message background is always white, whatever the gate fill, so the red text

@@ -672,7 +672,7 @@ internal partial class DiagramRenderer
             AnalysisState.EventState2 status = AnalysisState.EventState2.Normal;
             if (input.Kind == LogicGate.EntryKind.Gate)
             {
-                status = model.GetGate(input.Index).Status;
+                status = model.GetGate(input.Index).State;
             }
             else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
             {

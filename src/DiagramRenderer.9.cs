@@ -670,7 +670,7 @@ internal partial class DiagramRenderer
 						string gateCode = model.GetObjectCode(FaultTreeModel.ObjectType.GATE);
 						int gateIndex = model.AddGate(gateCode);
 						LogicGate newGate = model.GetGate(gateIndex);
-						newGate.GateLogic = LogicGate.LogicType.Transfer;
+						newGate.Logic = LogicGate.LogicType.Transfer;
 						gate.AddEntry(LogicGate.EntryKind.Gate, gateIndex);
 					}
 				}

@@ -578,10 +578,10 @@ internal partial class DiagramRenderer
 					// The marker above the block is "M" plus "k/n" for voting blocks, or just
 					// "k/n" when Step is above 1. When the plus icon is shown, the marker is kept
 					// to 88% of the block width so the two do not overlap.
-					if ((block.IsVisible && block.EventKind == AnalysisState.EventKind.Voting) || (!block.IsVisible && block.Step > 1))
+					if ((block.IsVisible && block.EventType == AnalysisState.EventKind.Voting) || (!block.IsVisible && block.Step > 1))
 					{
 						string text = "";
-						if (block.IsVisible && block.EventKind == AnalysisState.EventKind.Voting)
+						if (block.IsVisible && block.EventType == AnalysisState.EventKind.Voting)
 						{
 							text = Translator.Translate("M");
 						}

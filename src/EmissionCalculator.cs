@@ -281,7 +281,7 @@ internal class EmissionCalculator
 		}
 		// The rate multiplier depends on the block's own kind. Code 1169 selects the row, and an
 		// unset -1 falls back to 1.0.
-		double num26 = GetRateMultiplier(block.enum262_0, num2);
+		double num26 = GetRateMultiplier(block.Kind, num2);
 		double num27 = CalculateTemperatureCorrection(model);
 		double double_4 = model.SyncRateX;
 		double num28 = GetTechnologyFactor(num7);
@@ -1248,8 +1248,8 @@ internal class EmissionCalculator
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
 			// The scenario layout gives the order of the source entries. Entries[i] is matched to
 			// Indices[i], so both must have the same length.
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -1388,7 +1388,7 @@ internal class EmissionCalculator
 		}
 		double num25 = CalculateAnnualScalingFactor(model);
 		double num26 = 0.0;
-		double num27 = GetRateMultiplier(block.enum262_0, num11);
+		double num27 = GetRateMultiplier(block.Kind, num11);
 		if (flag)
 		{
 			// With a const_316 source, the rate multiplier uses that kind's table instead of the
@@ -1665,8 +1665,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -1783,7 +1783,7 @@ internal class EmissionCalculator
 		}
 		double num26 = CalculateAnnualScalingFactor(model);
 		double num27 = 0.0;
-		double num28 = GetRateMultiplier(block.enum262_0, num10);
+		double num28 = GetRateMultiplier(block.Kind, num10);
 		if (flag)
 		{
 			num28 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num10);
@@ -1996,8 +1996,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -2104,7 +2104,7 @@ internal class EmissionCalculator
 		}
 		double num20 = CalculateAnnualScalingFactor(model);
 		double num21 = 0.0;
-		double num22 = GetRateMultiplier(block.enum262_0, num8);
+		double num22 = GetRateMultiplier(block.Kind, num8);
 		if (flag)
 		{
 			num22 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num8);
@@ -2433,8 +2433,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -2537,7 +2537,7 @@ internal class EmissionCalculator
 		}
 		double num18 = CalculateAnnualScalingFactor(model);
 		double num19 = 0.0;
-		double num20 = GetRateMultiplier(block.enum262_0, num8);
+		double num20 = GetRateMultiplier(block.Kind, num8);
 		if (flag)
 		{
 			num20 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num8);
@@ -2879,8 +2879,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -2964,7 +2964,7 @@ internal class EmissionCalculator
 		}
 		double num16 = CalculateAnnualScalingFactor(model);
 		double num17 = 0.0;
-		double num18 = GetRateMultiplier(block.enum262_0, num8);
+		double num18 = GetRateMultiplier(block.Kind, num8);
 		if (flag)
 		{
 			num18 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num8);
@@ -3153,8 +3153,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -3256,7 +3256,7 @@ internal class EmissionCalculator
 		}
 		double num19 = CalculateAnnualScalingFactor(model);
 		double num20 = 0.0;
-		double num21 = GetRateMultiplier(block.enum262_0, num10);
+		double num21 = GetRateMultiplier(block.Kind, num10);
 		if (flag)
 		{
 			num21 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num10);
@@ -3396,8 +3396,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -3499,7 +3499,7 @@ internal class EmissionCalculator
 		}
 		double num20 = CalculateAnnualScalingFactor(model);
 		double num21 = 0.0;
-		double num22 = GetRateMultiplier(block.enum262_0, num10);
+		double num22 = GetRateMultiplier(block.Kind, num10);
 		if (flag)
 		{
 			num22 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num10);
@@ -3710,7 +3710,7 @@ internal class EmissionCalculator
 		}
 		else
 		{
-			num18 = GetRateMultiplier(block.enum262_0, num3);
+			num18 = GetRateMultiplier(block.Kind, num3);
 		}
 		double num19 = CalculateTemperatureCorrection(model);
 		double num20 = 0.0;
@@ -4004,8 +4004,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -4092,7 +4092,7 @@ internal class EmissionCalculator
 		}
 		double num16 = CalculateAnnualScalingFactor(model);
 		double num17 = 0.0;
-		double num18 = GetRateMultiplier(block.enum262_0, num8);
+		double num18 = GetRateMultiplier(block.Kind, num8);
 		if (flag)
 		{
 			num18 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num8);
@@ -4246,8 +4246,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -4465,8 +4465,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -4608,7 +4608,7 @@ internal class EmissionCalculator
 		}
 		double num27 = CalculateAnnualScalingFactor(model);
 		double num28 = 0.0;
-		double num29 = GetRateMultiplier(block.enum262_0, num12);
+		double num29 = GetRateMultiplier(block.Kind, num12);
 		if (flag)
 		{
 			num29 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num12);
@@ -4994,8 +4994,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -5084,7 +5084,7 @@ internal class EmissionCalculator
 		}
 		double num17 = CalculateAnnualScalingFactor(model);
 		double num18 = 0.0;
-		double num19 = GetRateMultiplier(block.enum262_0, num8);
+		double num19 = GetRateMultiplier(block.Kind, num8);
 		if (flag)
 		{
 			num19 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num8);
@@ -5251,8 +5251,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.enum262_0];
-			if (class2.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
@@ -5331,7 +5331,7 @@ internal class EmissionCalculator
 		}
 		double num15 = CalculateAnnualScalingFactor(model);
 		double num16 = 0.0;
-		double num17 = GetRateMultiplier(block.enum262_0, num8);
+		double num17 = GetRateMultiplier(block.Kind, num8);
 		if (flag)
 		{
 			num17 = GetRateMultiplier(CodeRegistry.ComponentKind.const_316, num8);
@@ -6101,8 +6101,8 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock sourceBlock = model.GetPdBlock(block.SourceIndex);
-			ScenarioData scenario = CodeRegistry.list_0[(int)sourceBlock.enum262_0];
-			if (sourceBlock.enum262_0 == CodeRegistry.ComponentKind.const_316)
+			ScenarioData scenario = CodeRegistry.list_0[(int)sourceBlock.Kind];
+			if (sourceBlock.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < scenario.Indices.Count; i++)
@@ -6310,7 +6310,7 @@ internal class EmissionCalculator
 			}
 		}
 		// The remaining checks depend on the block's own kind, not on the source block.
-		if (block.enum262_0 == CodeRegistry.ComponentKind.const_315 && typeCode != 2911)
+		if (block.Kind == CodeRegistry.ComponentKind.const_315 && typeCode != 2911)
 		{
 			if (index365 != -1)
 			{
@@ -6329,7 +6329,7 @@ internal class EmissionCalculator
 				list.Add(index367);
 			}
 		}
-		if (block.enum262_0 == CodeRegistry.ComponentKind.const_315 && typeCode != 3147 && typeCode != 3149 && typeCode != 3148 && typeCode != 3152 && typeCode != 3151 && typeCode != 3150)
+		if (block.Kind == CodeRegistry.ComponentKind.const_315 && typeCode != 3147 && typeCode != 3149 && typeCode != 3148 && typeCode != 3152 && typeCode != 3151 && typeCode != 3150)
 		{
 			if (index363 != -1)
 			{
@@ -6340,7 +6340,7 @@ internal class EmissionCalculator
 				list.Add(index1229);
 			}
 		}
-		if (block.enum262_0 == CodeRegistry.ComponentKind.const_320 && typeCode != 3142 && typeCode != 3143 && typeCode != 3144 && typeCode != 3145 && typeCode != 3146)
+		if (block.Kind == CodeRegistry.ComponentKind.const_320 && typeCode != 3142 && typeCode != 3143 && typeCode != 3144 && typeCode != 3145 && typeCode != 3146)
 		{
 			if (index363 != -1)
 			{
@@ -6351,7 +6351,7 @@ internal class EmissionCalculator
 				list.Add(index1229);
 			}
 		}
-		if (block.enum262_0 == CodeRegistry.ComponentKind.const_317 && typeCode != 3153)
+		if (block.Kind == CodeRegistry.ComponentKind.const_317 && typeCode != 3153)
 		{
 			if (index363 != -1)
 			{
@@ -6362,7 +6362,7 @@ internal class EmissionCalculator
 				list.Add(index1229);
 			}
 		}
-		if (block.enum262_0 == CodeRegistry.ComponentKind.const_319 && typeCode != 3157)
+		if (block.Kind == CodeRegistry.ComponentKind.const_319 && typeCode != 3157)
 		{
 			if (index363 != -1)
 			{
@@ -6373,7 +6373,7 @@ internal class EmissionCalculator
 				list.Add(index1229);
 			}
 		}
-		if (block.enum262_0 == CodeRegistry.ComponentKind.const_318 && typeCode != 3154 && typeCode != 3155 && typeCode != 3156)
+		if (block.Kind == CodeRegistry.ComponentKind.const_318 && typeCode != 3154 && typeCode != 3155 && typeCode != 3156)
 		{
 			if (index363 != -1)
 			{
@@ -6544,7 +6544,7 @@ internal class EmissionCalculator
 	public static double GetDeviceExponent(RbdBlock block, int code)
 	{
 		double result = 0.0;
-		if (block.enum262_0 == CodeRegistry.ComponentKind.const_320)
+		if (block.Kind == CodeRegistry.ComponentKind.const_320)
 		{
 			if (code == 2939)
 			{

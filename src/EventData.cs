@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Windows.Forms;
 
-internal class EventData
+internal partial class EventData
 {
 	public enum EventType
 	{

@@ -229,17 +229,17 @@ class EventSequence
 				}
 				result.Value = faultNode.SecondParameter;
 			}
-			else if (faultNode.State == AnalysisState.EventState.Normal)
+			else if (faultNode.EventState == AnalysisState.EventState.Normal)
 			{
 				result.Text = "Q=" + ValueConverter.FormatNumberWithSettings(faultNode.FirstParameter, true);
 				result.Value = faultNode.FirstParameter;
 			}
-			else if (faultNode.State == AnalysisState.EventState.Standby)
+			else if (faultNode.EventState == AnalysisState.EventState.Standby)
 			{
 				result.Text = "Q=0";
 				result.Value = 0.0;
 			}
-			else if (faultNode.State == AnalysisState.EventState.Parallel)
+			else if (faultNode.EventState == AnalysisState.EventState.Parallel)
 			{
 				result.Text = "Q=1";
 				result.Value = 1.0;

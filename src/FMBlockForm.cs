@@ -439,7 +439,7 @@ internal class FMBlockForm : Form
 				FieldDescriptor field = FmeaFileTransfer.GetFieldDefinition(this.project, FaultTreeModel.ObjectType.FMBLOCK, level, i);
 				for (int j = 0; j < list.Count; j++)
 				{
-					if (string.Compare(list[j], field.GroupName, true, CultureInfo.CurrentCulture) == 0)
+					if (string.Compare(list[j], field.Description, true, CultureInfo.CurrentCulture) == 0)
 					{
 						int num = 480;
 						int num2 = 4;
@@ -471,7 +471,7 @@ internal class FMBlockForm : Form
 						row.TextBox.Tag = i;
 						row.TextBox.MaxLength = ProjectDataManager.MaxStringLength;
 						row.TextBox.Text = this.block.Labels[i];
-						if (field.IsReadOnly)
+						if (field.IsVisible)
 						{
 							row.TextBox.Enabled = false;
 						}

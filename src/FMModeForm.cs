@@ -234,7 +234,7 @@ class FMModeForm : Form
 
                 if (model.SearchExact)
                 {
-                    detectabilityCalculated.Text = Translator.Translate("Detectable") + ": " + FmMode.DetectabilityName(mode.Channel);
+                    detectabilityCalculated.Text = Translator.Translate("Detectable") + ": " + FmMode.GetResponseLabel(mode.Channel);
                 }
                 else
                 {
@@ -294,7 +294,7 @@ class FMModeForm : Form
 
                     for (int j = 0; j < groupNames.Count; j++)
                     {
-                        if (String.Compare(groupNames[j], field.Group, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+                        if (String.Compare(groupNames[j], field.Description, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                         {
                             int textWidth = 20 * 24;
                             int left = 4;
@@ -327,7 +327,7 @@ class FMModeForm : Form
                             row.TextBox.Tag = i;
                             row.TextBox.MaxLength = ProjectDataManager.MaxStringLength;
                             row.TextBox.Text = mode.Notes[i];
-                            if (field.IsReadOnly)
+                            if (field.IsVisible)
                             {
                                 row.TextBox.Enabled = false;
                             }
@@ -621,7 +621,7 @@ class FMModeForm : Form
                 {
                     // Each Tag holds the index of the linked mode in the wire list. The go-to
                     // buttons pass it to Save as the next page.
-                    FmMode effect = model.GetWire(mode.Items[i].ModeIndex);
+                    FmMode effect = model.GetWire(mode.Items[i].Index);
 
                     ListViewItem item = this.immediateEffects.Items.Add(effect.Name);
                     item.SubItems.Add(effect.Label);
@@ -629,10 +629,10 @@ class FMModeForm : Form
                     {
                         // This third sub-item exists only when the Beta column was added on page
                         // 10. Both depend on the same SearchFuzzy test.
-                        item.SubItems.Add(ValueConverter.FormatNumber(mode.Items[i].Beta));
+                        item.SubItems.Add(ValueConverter.FormatNumber(mode.Items[i].Value));
                     }
 
-                    item.Tag = mode.Items[i].ModeIndex;
+                    item.Tag = mode.Items[i].Index;
                 }
 
                 if (this.immediateEffects.SelectedItems.Count > 0)
@@ -754,7 +754,7 @@ class FMModeForm : Form
                     this.generalCommercialTab.Controls.Add(row.ComboBox);
                     // Free-text fields accept typed values. Other fields only allow picking from
                     // the list.
-                    if (field.AllowFreeText)
+                    if (field.IsEnabled)
                     {
                         row.ComboBox.DropDownStyle = ComboBoxStyle.DropDown;
                     }
@@ -798,7 +798,7 @@ class FMModeForm : Form
                         }
                     }
 
-                    if (field.AllowFreeText == false)
+                    if (field.IsEnabled == false)
                     {
                         int selected = -1;
                         // An empty stored value selects nothing. A stored value missing from the
@@ -913,7 +913,7 @@ class FMModeForm : Form
                 if (mode.Items.Count > 0
                     && level != 4)
                 {
-                    FmMode effect = model.GetWire(mode.Items[0].ModeIndex);
+                    FmMode effect = model.GetWire(mode.Items[0].Index);
 
                     int j = -1;
                     j = this.caEffectCombo.FindStringExact(effect.Label);
@@ -928,7 +928,7 @@ class FMModeForm : Form
                 else if (mode.Items.Count > 0
                     && level == 4)
                 {
-                    string effectText = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].ModeIndex, 2);
+                    string effectText = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].Index, 2);
                     int j = -1;
 
                     j = this.caEffectCombo.FindStringExact(effectText);
@@ -976,7 +976,7 @@ class FMModeForm : Form
                     }
                     if (mode.Items.Count > 0)
                     {
-                        string functionText = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].ModeIndex, 1);
+                        string functionText = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].Index, 1);
                         int j = -1;
 
                         j = this.caFunctionCombo.FindStringExact(functionText);
@@ -1797,7 +1797,7 @@ class FMModeForm : Form
             // effect in order.
             if (this.immediateEffects.SelectedIndices[i] >= 0 && this.immediateEffects.SelectedIndices[i] < mode.Items.Count)
             {
-                mode.Items[this.immediateEffects.SelectedIndices[i]].Beta = prompt.ResultDouble;
+                mode.Items[this.immediateEffects.SelectedIndices[i]].Value = prompt.ResultDouble;
             }
         }
         this.UpdateControls(11);

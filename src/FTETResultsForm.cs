@@ -1266,12 +1266,12 @@ class FTETResultsForm : Form
 							if (AnalysisState.MatchesNameFilter(this.model, single, this.eventFilter, false, AnalysisState.SearchMode.Default))
 							{
 								ListViewItem row = this.resultsList.Items.Add(AnalysisState.FormatOperandLabel(this.model, shown.Children[i].Index, false));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Birnbaum, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Criticality, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].FussellVesely, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].BarlowProschan, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].RiskReduction, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].RiskAchievement, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric2, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric5, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric1, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric3, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric7, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric8, true));
 								// The Tag holds an event index, as in the Appearance view, so
 								// Details can open it.
 								row.Tag = shown.Children[i].Index;
@@ -1310,12 +1310,12 @@ class FTETResultsForm : Form
 							if (AnalysisState.MatchesNameFilter(this.model, single, this.eventFilter, false, AnalysisState.SearchMode.Default))
 							{
 								ListViewItem row = this.resultsList.Items.Add(AnalysisState.FormatOperandLabel(this.model, shown.Children[i].Index, false));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Birnbaum, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Criticality, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].FussellVesely, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].BarlowProschan, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].RiskReduction, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].RiskAchievement, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric2, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric5, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric1, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric3, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric7, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(shown.Children[i].Metric8, true));
 								row.Tag = shown.Children[i].Index;
 							}
 						}
@@ -1388,12 +1388,12 @@ class FTETResultsForm : Form
 						{
 							TreeItem2 group = this.model.GetPrimaryEventGroup(importances.Children[i].Index);
 							ListViewItem row = this.resultsList.Items.Add(group.Name);
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Birnbaum, true));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Criticality, true));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].FussellVesely, true));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].BarlowProschan, true));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].RiskReduction, true));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].RiskAchievement, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric2, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric5, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric1, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric3, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric7, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric8, true));
 							row.Tag = importances.Children[i].Index;
 						}
 					}
@@ -1421,10 +1421,10 @@ class FTETResultsForm : Form
 						{
 							TreeItem2 group = this.model.GetPrimaryEventGroup(importances.Children[i].Index);
 							ListViewItem row = this.resultsList.Items.Add(group.Name);
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Birnbaum, true));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Criticality, true));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].RiskReduction, true));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].RiskAchievement, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric2, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric5, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric7, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(importances.Children[i].Metric8, true));
 							row.Tag = importances.Children[i].Index;
 						}
 					}

@@ -701,7 +701,7 @@ internal partial class FTETTableForm : Form
 						for (int n = 0; n < gate.GetEntryCount(); n++)
 						{
 							GateNode input = gate.GetEntry(n);
-							if (input.Kind != LogicGate.GateKind.Gate)
+							if (input.Kind != LogicGate.EntryKind.Gate)
 							{
 								continue;
 							}
@@ -777,7 +777,7 @@ internal partial class FTETTableForm : Form
 						for (int n = 0; n < gate.GetEntryCount(); n++)
 						{
 							GateNode input = gate.GetEntry(n);
-							if (input.Kind == LogicGate.GateKind.Gate)
+							if (input.Kind == LogicGate.EntryKind.Gate)
 							{
 								LogicGate child = model.GetGate(input.Index);
 								if (!child.IsActive && child.Offset == 0)

@@ -2100,7 +2100,7 @@ class FailureModelForm : Form
                         {
                             ReliabilityParameter parameter = project.GetGenericParameter(j);
 
-                            if (parameter.Kind == slotKinds[i])
+                            if (parameter.Measure == slotKinds[i])
                             {
                                 comboBox.Items.Add(parameter.Name);
                             }
@@ -2115,7 +2115,7 @@ class FailureModelForm : Form
                         {
                             ReliabilityParameter parameter = project.GetGenericParameter(failureModel.GetEntry(i2).ParameterIndex);
 
-                            if (parameter.Kind == slotKinds[i])
+                            if (parameter.Measure == slotKinds[i])
                             {
                                 text = parameter.Name;
                             }
@@ -3533,7 +3533,7 @@ class FailureModelForm : Form
                     {
                         ReliabilityParameter parameter = project.GetGenericParameter(failureModel.GetEntry(index).ParameterIndex);
 
-                        if (parameter.Kind == slotKinds[i])
+                        if (parameter.Measure == slotKinds[i])
                         {
                             break;
                         }

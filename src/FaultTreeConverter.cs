@@ -138,8 +138,8 @@ internal class FaultTreeConverter
 				eventData.StartRow = block.Left;
 				eventData.ParentIndex = block.Index;
 				eventData.TreeIndex = block.ParentIndex;
-				eventData.Method = block.Method;
-				eventData.Model = block.Model;
+				eventData.LinkMode = block.Method;
+				eventData.Clamp = block.Model;
 				eventData.Position = block.Level;
 				eventData.Source = block.Caption;
 				eventData.Tag = block.Header;

@@ -659,7 +659,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = pdBlock.Node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = pdBlock.Kind;
+                    val.Kind = pdBlock.ItemType;
                 else if ( mode == AccessMode.Step7 )
                 {
                     // Step7 reports Minimum divided by the multiplicity whenever the multiplicity
@@ -723,7 +723,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     pdBlock.Node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    pdBlock.Kind = val.Kind;
+                    pdBlock.ItemType = val.Kind;
                 else if ( mode == AccessMode.Step8 )
                     CodeRegistry.SetDoubleValue( pdBlock, CodeRegistry.ParameterId.Unavailability, val.Amount );
             }
@@ -999,13 +999,13 @@ internal partial class FaultTreeModel
                 if ( mode == AccessMode.Step0 )
                     val.Name = gate.Name;
                 else if ( mode == AccessMode.Step1 )
-                    val.Name = gate.UniqueId;
+                    val.Name = gate.Id;
                 else if ( mode == AccessMode.Step2 )
                     val.Name = gate.Description;
                 else if ( mode == AccessMode.Step3 )
                     val.Order = gate.Offset;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = gate.Kind;
+                    val.Kind = gate.EventKind;
             }
             else
             {
@@ -1016,7 +1016,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     gate.Offset = val.Order;
                 else if ( mode == AccessMode.Step5 )
-                    gate.Kind = val.Kind;
+                    gate.EventKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.PRIMARYEVENT )

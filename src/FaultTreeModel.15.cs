@@ -515,7 +515,7 @@ internal partial class FaultTreeModel
 			{
 				treeNode.OwnerIndex = indexMap[treeNode.OwnerIndex];
 			}
-			if (objectType == ObjectType.PRIMARYEVENT && treeNode.Kind == FaultTreeNode.NodeKind.PrimaryEvent)
+			if (objectType == ObjectType.PRIMARYEVENT && treeNode.Kind == FaultTreeNode.NodeKind.Event)
 			{
 				treeNode.OwnerIndex = indexMap[treeNode.OwnerIndex];
 			}

@@ -126,7 +126,7 @@ partial class FaultTreeModel {
 		}
 		for(int ti=0; ti<RbdBlocks.Count; ti++) {
 			ComponentRecord object1=GetRbdBlock(ti);
-			if(object1.ItemState!=ItemKind.Empty) {
+			if(object1.Kind!=ItemKind.Empty) {
 				if(object1.LinkType==AnalysisState.LinkKind.FailureModel && object1.Index!=-1) {
 					RuleGroup object2=GetFailureModel(object1.Index);
 					if(object2.ItemState==ItemKind.Empty) {
@@ -274,15 +274,15 @@ partial class FaultTreeModel {
 				for(int tj=0; tj < object1.EntryCount(); tj++) {
 					RuleReference object2=object1.GetEntry(tj);
 					ReliabilityParameter object3=GetGenericParameter(object2.Index);
-					if(object3.ItemState==ItemKind.Empty) {
-						object3.ItemState=ItemKind.Group;
+					if(object3.Kind==ItemKind.Empty) {
+						object3.Kind=ItemKind.Group;
 					}
 				}
 			}
 		}
 		for(int ti=0; ti<Collection10.Count; ti++) {
 			RbdBlock object1=GetPdBlock(ti);
-			if(object1.ItemState!=ItemKind.Empty) {
+			if(object1.ItemType!=ItemKind.Empty) {
 				for(int tj=0; tj < object1.Links.Count; tj++) {
 					Link object2=object1.Links[tj];
 					PdTask object3=GetPdTask(object2.Index);
@@ -383,7 +383,7 @@ partial class FaultTreeModel {
 			}
 			for(int ti=0; ti<GenericParameters.Count; ti++) {
 				ReliabilityParameter object1=GetGenericParameter(ti);
-				if(object1.ItemState==ItemKind.Group && object1.Index!=-1) {
+				if(object1.Kind==ItemKind.Group && object1.Index!=-1) {
 					TreeEntry object2=GetGenericDataGroup(object1.Index);
 					if(object2.ItemState==ItemKind.Empty) {
 						object2.ItemState=ItemKind.Group;

@@ -319,7 +319,7 @@ internal partial class FaultTreeModel
 			{
 				for (int j = 0; j < this.GateCount(); j++)
 				{
-					this.GetGate(j).SelectionKind = FaultTreeModel.ItemKind.Empty;
+					this.GetGate(j).ItemKind = FaultTreeModel.ItemKind.Empty;
 				}
 				for (int k = 0; k < this.MemoryCount(); k++)
 				{
@@ -918,14 +918,14 @@ internal partial class FaultTreeModel
 								item.ItemIndex = target.Index;
 							}
 						}
-						for (int m = item.Causes.Count - 1; m >= 0; m--)
+						for (int m = item.Alternatives.Count - 1; m >= 0; m--)
 						{
-							ItemValue cause = item.Causes[m];
+							ItemValue cause = item.Alternatives[m];
 							FmMode sourceCause = sourceModel.GetWire(cause.Index);
 							cause.Index = sourceCause.MappedIndex;
 							if (cause.Index == -1)
 							{
-								item.Causes.RemoveAt(m);
+								item.Alternatives.RemoveAt(m);
 							}
 						}
 						if (item.ReportIndex != -1)
@@ -1452,14 +1452,14 @@ internal partial class FaultTreeModel
 								ModelData sourceParent = sourceModel.GetLayer(item.ItemIndex);
 								item.ItemIndex = sourceParent.Group;
 							}
-							for (int l = item.Causes.Count - 1; l >= 0; l--)
+							for (int l = item.Alternatives.Count - 1; l >= 0; l--)
 							{
-								ItemValue cause = item.Causes[l];
+								ItemValue cause = item.Alternatives[l];
 								FmMode sourceCause = sourceModel.GetWire(cause.Index);
 								cause.Index = sourceCause.MappedIndex;
 								if (cause.Index == -1)
 								{
-									item.Causes.RemoveAt(l);
+									item.Alternatives.RemoveAt(l);
 								}
 							}
 							if (item.ReportIndex != -1)
@@ -2103,12 +2103,12 @@ internal partial class FaultTreeModel
 				for (int j = startCounts[36]; j < this.WireCount(); j++)
 				{
 					FmMode mode = this.GetWire(j);
-					for (int c = 0; c < mode.Causes.Count; c++)
+					for (int c = 0; c < mode.Alternatives.Count; c++)
 					{
-						FmMode causeMode = this.GetWire(mode.Causes[c].Index);
+						FmMode causeMode = this.GetWire(mode.Alternatives[c].Index);
 						if (causeMode.ItemIndex == target.Index && causeMode.MatchIndex != -1)
 						{
-							mode.Causes[c].Index = causeMode.MatchIndex;
+							mode.Alternatives[c].Index = causeMode.MatchIndex;
 						}
 					}
 				}

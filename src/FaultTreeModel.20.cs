@@ -88,7 +88,7 @@ partial class FaultTreeModel
 		for (int l = 0; l < source.RbdBlockCount(); l++)
 		{
 			ComponentRecord sourceBlock = source.GetRbdBlock(l);
-			if (sourceBlock.State == FaultTreeModel.ItemKind.Element)
+			if (sourceBlock.Kind == FaultTreeModel.ItemKind.Element)
 			{
 				sourceBlock.Margin = this.AddRbdBlock("");
 				ComponentRecord newBlock = this.GetRbdBlock(sourceBlock.Margin);

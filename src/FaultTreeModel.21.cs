@@ -623,7 +623,7 @@ internal partial class FaultTreeModel
 				{
 					isStale = true;
 				}
-				if (block.ItemKind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
+				if (block.Kind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
 				{
 					isStale = true;
 				}
@@ -659,7 +659,7 @@ internal partial class FaultTreeModel
 				{
 					isStale = true;
 				}
-				if (block.ItemKind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
+				if (block.Kind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
 				{
 					isStale = true;
 				}

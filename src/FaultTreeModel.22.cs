@@ -65,7 +65,7 @@ internal partial class FaultTreeModel
                         LogicGate existingGate = target.GetGate(itemIndex);
                         // A matching transfer gate in the target is not treated as reused, because
                         // it is replaced by the copied gate further down.
-                        if (existingGate.GateType != LogicGate.LogicType.Transfer)
+                        if (existingGate.Logic != LogicGate.LogicType.Transfer)
                         {
                             sourceGate.IsExpanded = true;
                         }
@@ -232,13 +232,13 @@ internal partial class FaultTreeModel
                 // On a paste from another model, a source gate whose name matches an existing
                 // transfer gate replaces that transfer in place. This keeps the existing index, so
                 // references to the transfer gate now reach the real logic.
-                if (!ReferenceEquals(target, source) && (sourceGate.GateType != LogicGate.LogicType.Transfer))
+                if (!ReferenceEquals(target, source) && (sourceGate.Logic != LogicGate.LogicType.Transfer))
                 {
                     int existingIndex = gateNames.GetNameIndex(sourceGate.Name);
                     if (existingIndex != -1)
                     {
                         LogicGate existingGate = target.GetGate(existingIndex);
-                        if (existingGate.GateType == LogicGate.LogicType.Transfer)
+                        if (existingGate.Logic == LogicGate.LogicType.Transfer)
                         {
                             existingGate.CopyFrom(sourceGate);
                             copiedGates[existingIndex] = true;

@@ -93,7 +93,7 @@ internal partial class FaultTreeModel
 						// A target gate of Transfer type is kept false here so it can be filled in
 						// later from the source gate, rather than being treated as an existing
 						// gate to keep.
-						if (existingGate.GateType != LogicGate.LogicType.Transfer)
+						if (existingGate.Logic != LogicGate.LogicType.Transfer)
 						{
 							gate.IsExpanded = true;
 						}
@@ -322,13 +322,13 @@ internal partial class FaultTreeModel
 			LogicGate gate = source.GetGate(i);
 			if (gate.Value == 1.0)
 			{
-				if (targetModel != source && gate.GateType != LogicGate.LogicType.Transfer)
+				if (targetModel != source && gate.Logic != LogicGate.LogicType.Transfer)
 				{
 					int existingIndex = gateNames.GetNameIndex(gate.Name);
 					if (existingIndex != -1)
 					{
 						LogicGate existingGate = targetModel.GetGate(existingIndex);
-						if (existingGate.GateType == LogicGate.LogicType.Transfer)
+						if (existingGate.Logic == LogicGate.LogicType.Transfer)
 						{
 							// A same-named Transfer gate in the target is overwritten in place
 							// instead of adding a duplicate. The source gate then maps to that

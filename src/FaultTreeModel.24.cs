@@ -207,7 +207,7 @@ internal partial class FaultTreeModel
 				model.Settings.StandbyRate = ValueConverter.RoundToDigits(model.Settings.StandbyRate * rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.MeanLife = ValueConverter.RoundToDigits(model.Settings.MeanLife / rateFactor, ValueConverter.DigitPrecision.Digits6);
 				model.Settings.ScaleParameter = ValueConverter.RoundToDigits(model.Settings.ScaleParameter / rateFactor, ValueConverter.DigitPrecision.Digits6);
-				model.Settings.Gamma = ValueConverter.RoundToDigits(model.Settings.Gamma / rateFactor, ValueConverter.DigitPrecision.Digits6);
+				model.Settings.ShapeDeviation = ValueConverter.RoundToDigits(model.Settings.ShapeDeviation / rateFactor, ValueConverter.DigitPrecision.Digits6);
 				for (int i = 0; i < model.Settings.PhaseRates.Length; i++)
 				{
 					model.Settings.PhaseRates[i] = ValueConverter.RoundToDigits(model.Settings.PhaseRates[i] * rateFactor, ValueConverter.DigitPrecision.Digits6);
@@ -403,7 +403,7 @@ internal partial class FaultTreeModel
 		for (int i = 0; i < sourceModel.PdBlockCount(); i++)
 		{
 			RbdBlock pdBlock = sourceModel.GetPdBlock(i);
-			if (pdBlock.Kind == FaultTreeModel.ItemKind.Element && (this.IncludePdEntries || CodeRegistry.IsNonPdComponent(pdBlock.ComponentKinds)))
+			if (pdBlock.ItemType == FaultTreeModel.ItemKind.Element && (this.IncludePdEntries || CodeRegistry.IsNonPdComponent(pdBlock.Kind)))
 			{
 				string name = pdBlock.Name;
 				int newIndex = this.AddLayer(name);
@@ -438,7 +438,7 @@ internal partial class FaultTreeModel
 				fmBlock.Name = tempName;
 				// Only entries that are not non-prediction components get a link back to their
 				// source prediction block.
-				if (sourceModel == this && !CodeRegistry.IsNonPdComponent(pdBlock.ComponentKinds))
+				if (sourceModel == this && !CodeRegistry.IsNonPdComponent(pdBlock.Kind))
 				{
 					fmBlock.Options.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
 					fmBlock.Options.IsLinked = true;
@@ -522,7 +522,7 @@ internal partial class FaultTreeModel
 			// Every mapping is cleared first, so a block excluded by the filters never leaves a
 			// stale index behind from an earlier run.
 			pdBlock.Index = -1;
-			if ((this.IncludePdEntries || CodeRegistry.IsNonPdComponent(pdBlock.ComponentKinds)) && (this.IncludeNonPdEntries || !CodeRegistry.IsNonPdComponent(pdBlock.ComponentKinds)))
+			if ((this.IncludePdEntries || CodeRegistry.IsNonPdComponent(pdBlock.Kind)) && (this.IncludeNonPdEntries || !CodeRegistry.IsNonPdComponent(pdBlock.Kind)))
 			{
 				string name = pdBlock.Name;
 				int fmIndex = this.FindLayerIndex(name);
@@ -650,7 +650,7 @@ internal partial class FaultTreeModel
 		for (int i = 0; i < sourceModel.PdBlockCount(); i++)
 		{
 			RbdBlock pdBlock = sourceModel.GetPdBlock(i);
-			if (pdBlock.Kind == FaultTreeModel.ItemKind.Element && (this.IncludeAllocationEntries || CodeRegistry.IsNonPdComponent(pdBlock.ComponentKinds)))
+			if (pdBlock.ItemType == FaultTreeModel.ItemKind.Element && (this.IncludeAllocationEntries || CodeRegistry.IsNonPdComponent(pdBlock.Kind)))
 			{
 				string name = pdBlock.Name;
 				int newIndex = this.AddAllocationBlock(name);
@@ -741,7 +741,7 @@ internal partial class FaultTreeModel
 		{
 			RbdBlock pdBlock = sourceModel.GetPdBlock(i);
 			pdBlock.Index = -1;
-			if ((this.IncludeAllocationEntries || CodeRegistry.IsNonPdComponent(pdBlock.ComponentKinds)) && (this.IncludeFmEntries || !CodeRegistry.IsNonPdComponent(pdBlock.ComponentKinds)))
+			if ((this.IncludeAllocationEntries || CodeRegistry.IsNonPdComponent(pdBlock.Kind)) && (this.IncludeFmEntries || !CodeRegistry.IsNonPdComponent(pdBlock.Kind)))
 			{
 				string name = pdBlock.Name;
 				int allocationIndex = this.FindAllocationBlock(name);

@@ -153,7 +153,7 @@ using System;
                             // Step and Divisor both take the layer Scale. A Scale above 1 turns
                             // the block into a voting block.
                             block.Divisor = layer.Scale;  
-                            if (block.Step > 1) block.EventKind = AnalysisState.EventKind.Voting;
+                            if (block.Step > 1) block.EventType = AnalysisState.EventKind.Voting;
                             block.Tag = layer.Source;
  
                             // Each new block starts with no laid-out children, and -1 marks it as
@@ -216,13 +216,13 @@ using System;
                     failureModelNames.Register(modelName, modelIndex);
  
                     RuleGroup failureModel = this.GetFailureModel(modelIndex);
-                    block.LinkKind = AnalysisState.LinkKind.FailureModel;
+                    block.LinkType = AnalysisState.LinkKind.FailureModel;
                     // The block stores the failure model index in Index once its link kind is
                     // FailureModel.
                     block.Index = modelIndex;
                     failureModel.IsUnconditional = false;
                     failureModel.Comment = block.Title;
-                    failureModel.Settings.ModelType = ModelType;
+                    failureModel.Settings.Kind = ModelType;
                     if (source == this)
                     {
                         failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
@@ -509,7 +509,7 @@ using System;
                             }
                             block.Title = mode.Label;
 
-                            if (block.Step > 1) block.EventKind = AnalysisState.EventKind.Voting;
+                            if (block.Step > 1) block.EventType = AnalysisState.EventKind.Voting;
  
                             block.Margin = 0;
                             block.Padding = -1; 
@@ -533,11 +533,11 @@ using System;
                     failureModelNames.Register(modelName, modelIndex);
 
                     RuleGroup failureModel = this.GetFailureModel(modelIndex);
-                    block.LinkKind = AnalysisState.LinkKind.FailureModel;
+                    block.LinkType = AnalysisState.LinkKind.FailureModel;
                     block.Index = modelIndex;
                     failureModel.IsUnconditional = false;
                     failureModel.Comment = block.Title;
-                    failureModel.Settings.ModelType = ModelType;
+                    failureModel.Settings.Kind = ModelType;
                     // An empty Source means the block came from no wire. Such blocks get a failure
                     // model but no same-project link.
                     if (source == this && block.Source.Length > 0) // Same file connection due to available data so not the reversed from root decomposition
@@ -757,7 +757,7 @@ using System;
                             // "B", or a wire index with "M". They are used when the failure model
                             // is linked.
                             gate.Span = layerIndex;
-                            gate.Origin = "B";
+                            gate.Source = "B";
                         } 
                     }
                 }
@@ -799,7 +799,7 @@ using System;
                             
                             gate.Value = mode.Factor;
                             gate.Span = wireIndex;
-                            gate.Origin = "M";
+                            gate.Source = "M";
                         }
                     }
                 }
@@ -862,14 +862,14 @@ using System;
 
                             failureModel.IsUnconditional = false;
                             failureModel.Comment = childGate.Description;
-                            failureModel.Settings.ModelType = ModelType;
+                            failureModel.Settings.Kind = ModelType;
                             if (source == this)
                             {
                                 failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
                                 failureModel.Bounds.IsLinked = true;
                                 // Origin "M" links to an FM mode. Anything else, including an
                                 // empty Origin, links to an FM block. Span supplies the index.
-                                if (childGate.Origin.Length > 0 && childGate.Origin.Substring(0, 1) == "M") failureModel.Bounds.ObjectKind = FaultTreeModel.ObjectType.FMMODE;
+                                if (childGate.Source.Length > 0 && childGate.Source.Substring(0, 1) == "M") failureModel.Bounds.ObjectKind = FaultTreeModel.ObjectType.FMMODE;
                                 else failureModel.Bounds.ObjectKind = FaultTreeModel.ObjectType.FMBLOCK;
                                 failureModel.Bounds.Index = childGate.Span;
                             }
@@ -1112,7 +1112,7 @@ using System;
 
                             failureModel.IsUnconditional = false;
                             failureModel.Comment = childGate.Description;
-                            failureModel.Settings.ModelType = ModelType;
+                            failureModel.Settings.Kind = ModelType;
                             if (source == this)
                             {
                                 failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;

@@ -399,7 +399,7 @@ internal partial class FaultTreeModel
 			{
 				RbdBlock sourceBlock = sourceModel.GetPdBlock(source.Index);
 				RbdBlock destinationBlock = destinationModel.GetPdBlock(destination.Index);
-				string text = CodeRegistry.CompareComponentKinds(destinationBlock.ComponentKinds, sourceBlock.ComponentKinds);
+				string text = CodeRegistry.CompareComponentKinds(destinationBlock.Kind, sourceBlock.Kind);
 				// A non-empty comparison result is an incompatibility message. It is shown to the
 				// user before the drop is refused.
 				if (text.Length > 0)

@@ -142,7 +142,7 @@ internal partial class FaultTreeModel
 					RuleGroup failureModel = GetFailureModel(primaryEvent.ParentIndex);
 					// A Weibull set counts only when the failure model uses the Weibull
 					// distribution, even if SourceIndex is set.
-					if (failureModel.Settings.DistributionType == ReliabilityModel.ModelType.Weibull && failureModel.SourceIndex != -1)
+					if (failureModel.Settings.Kind == ReliabilityModel.ModelType.Weibull && failureModel.SourceIndex != -1)
 					{
 						WeibullAnalysis weibullSet = GetWeibullSet(failureModel.SourceIndex);
 						if (weibullSet.Sequence == 1)

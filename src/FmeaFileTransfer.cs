@@ -1396,7 +1396,7 @@ internal class FmeaFileTransfer
 					if (ValueConverter.CompareIgnoreCase(values[column], descriptor.Name) == 0)
 					{
 						modeTextColumns[j] = column;
-						isFreeText[j] = descriptor.IsFreeText;
+						isFreeText[j] = descriptor.IsEnabled;
 						recognised = true;
 					}
 				}
@@ -2086,9 +2086,9 @@ internal class FmeaFileTransfer
 				bool truncated = false;
 				// Only level-3 causes, the unit modes, are listed as tags. Rows with none are left
 				// out.
-				for (int n = 0; n < systemMode.Causes.Count; n++)
+				for (int n = 0; n < systemMode.Alternatives.Count; n++)
 				{
-					FmMode cause = model.GetWire(systemMode.Causes[n].Index);
+					FmMode cause = model.GetWire(systemMode.Alternatives[n].Index);
 					if (cause.Level == 3)
 					{
 						int length = tags.Length;
@@ -2136,9 +2136,9 @@ internal class FmeaFileTransfer
 			{
 				string tags = "";
 				bool truncated = false;
-				for (int n = 0; n < engineMode.Causes.Count; n++)
+				for (int n = 0; n < engineMode.Alternatives.Count; n++)
 				{
-					FmMode cause = model.GetWire(engineMode.Causes[n].Index);
+					FmMode cause = model.GetWire(engineMode.Alternatives[n].Index);
 					if (cause.Level == 3)
 					{
 						int length = tags.Length;
@@ -2948,38 +2948,38 @@ internal class FmeaFileTransfer
 					{
 						FmMode effect = model.GetWire(mode.Items[m].Index);
 						int n;
-						for (n = 0; n < effect.Causes.Count; n++)
+						for (n = 0; n < effect.Alternatives.Count; n++)
 						{
-							if (effect.Causes[n].Index == l)
+							if (effect.Alternatives[n].Index == l)
 							{
 								break;
 							}
 						}
-						if (n == effect.Causes.Count)
+						if (n == effect.Alternatives.Count)
 						{
-							effect.AddAlternativeItem(l, mode.Probability * mode.Items[m].Weight * multiplier);
+							effect.AddAlternativeItem(l, mode.Probability * mode.Items[m].Value * multiplier);
 						}
 						else
 						{
-							effect.Causes[n].Weight = effect.Causes[n].Weight + mode.Probability * mode.Items[m].Weight * multiplier;
+							effect.Alternatives[n].Value = effect.Alternatives[n].Value + mode.Probability * mode.Items[m].Value * multiplier;
 						}
-						for (int c = 0; c < mode.Causes.Count; c++)
+						for (int c = 0; c < mode.Alternatives.Count; c++)
 						{
 							int r;
-							for (r = 0; r < effect.Causes.Count; r++)
+							for (r = 0; r < effect.Alternatives.Count; r++)
 							{
-								if (effect.Causes[r].Index == mode.Causes[c].Index)
+								if (effect.Alternatives[r].Index == mode.Alternatives[c].Index)
 								{
 									break;
 								}
 							}
-							if (r == effect.Causes.Count)
+							if (r == effect.Alternatives.Count)
 							{
-								effect.AddAlternativeItem(mode.Causes[c].Index, mode.Causes[c].Weight * mode.Probability * mode.Items[m].Weight * multiplier);
+								effect.AddAlternativeItem(mode.Alternatives[c].Index, mode.Alternatives[c].Value * mode.Probability * mode.Items[m].Value * multiplier);
 							}
-							else if (effect.Causes[r].Index != l)
+							else if (effect.Alternatives[r].Index != l)
 							{
-								effect.Causes[r].Weight = effect.Causes[r].Weight + mode.Causes[c].Weight * mode.Probability * mode.Items[m].Weight * multiplier;
+								effect.Alternatives[r].Value = effect.Alternatives[r].Value + mode.Alternatives[c].Value * mode.Probability * mode.Items[m].Value * multiplier;
 							}
 						}
 					}
@@ -2999,7 +2999,7 @@ internal class FmeaFileTransfer
 				{
 					if (severity.Items[w].Index == s)
 					{
-						severity.Items[w].Weight = severity.Items[w].Weight + mode.Probability;
+						severity.Items[w].Value = severity.Items[w].Value + mode.Probability;
 						found = true;
 					}
 				}
@@ -3007,23 +3007,23 @@ internal class FmeaFileTransfer
 				{
 					severity.AddItemWithValue(s, mode.Probability);
 				}
-				for (int x = 0; x < mode.Causes.Count; x++)
+				for (int x = 0; x < mode.Alternatives.Count; x++)
 				{
 					int y;
 					for (y = 0; y < severity.Items.Count; y++)
 					{
-						if (severity.Items[y].Index == mode.Causes[x].Index)
+						if (severity.Items[y].Index == mode.Alternatives[x].Index)
 						{
 							break;
 						}
 					}
 					if (y == severity.Items.Count)
 					{
-						severity.AddItemWithValue(mode.Causes[x].Index, mode.Causes[x].Weight * mode.Probability);
+						severity.AddItemWithValue(mode.Alternatives[x].Index, mode.Alternatives[x].Value * mode.Probability);
 					}
 					else
 					{
-						severity.Items[y].Weight = severity.Items[y].Weight + mode.Causes[x].Weight * mode.Probability;
+						severity.Items[y].Value = severity.Items[y].Value + mode.Alternatives[x].Value * mode.Probability;
 					}
 				}
 			}
@@ -3048,36 +3048,36 @@ internal class FmeaFileTransfer
 				{
 					block.AddIndex(z);
 				}
-				for (int c = 0; c < mode.Causes.Count; c++)
+				for (int c = 0; c < mode.Alternatives.Count; c++)
 				{
 					for (k = 0; k < block.Indices.Count; k++)
 					{
-						if (block.Indices[k] == mode.Causes[c].Index)
+						if (block.Indices[k] == mode.Alternatives[c].Index)
 						{
 							break;
 						}
 					}
 					if (k == block.Indices.Count)
 					{
-						block.AddIndex(mode.Causes[c].Index);
+						block.AddIndex(mode.Alternatives[c].Index);
 					}
 				}
 			}
 			if (FmeaFileTransfer.IsEndEffect(model, mode))
 			{
-				for (int c = 0; c < mode.Causes.Count; c++)
+				for (int c = 0; c < mode.Alternatives.Count; c++)
 				{
 					int k;
 					for (k = 0; k < model.Counters.Count; k++)
 					{
-						if (model.Counters[k] == mode.Causes[c].Index)
+						if (model.Counters[k] == mode.Alternatives[c].Index)
 						{
 							break;
 						}
 					}
 					if (k == model.Counters.Count)
 					{
-						model.Counters.Add(mode.Causes[c].Index);
+						model.Counters.Add(mode.Alternatives[c].Index);
 					}
 				}
 			}
@@ -3351,7 +3351,7 @@ internal class FmeaFileTransfer
 						// block with a 25% mode gives 2.5.
 						mode.Offset = block.Baseline * 0.01 * mode.Maximum;
 					}
-					if (mode.Channel > FmMode.ChannelKind.None)
+					if (mode.Channel > FmMode.ChannelKind.No)
 					{
 						mode.ChannelRate = mode.Offset;
 					}
@@ -3366,7 +3366,7 @@ internal class FmeaFileTransfer
 					mode.DangerousRate = mode.Offset * 0.01 * mode.DangerousPercent;
 					// Diagnostic coverage applies only to channel modes. With no channel, nothing
 					// is detected.
-					if (mode.Channel > FmMode.ChannelKind.None)
+					if (mode.Channel > FmMode.ChannelKind.No)
 					{
 						mode.SafeDetectedRate = mode.SafeRate * 0.01 * mode.SafeCoveragePercent;
 						mode.SafeUndetectedRate = mode.SafeRate * (1.0 - 0.01 * mode.SafeCoveragePercent);
@@ -3380,7 +3380,7 @@ internal class FmeaFileTransfer
 						mode.SafeDetectedRate = 0.0;
 						mode.SafeUndetectedRate = mode.SafeRate;
 					}
-					if (mode.Channel > FmMode.ChannelKind.None)
+					if (mode.Channel > FmMode.ChannelKind.No)
 					{
 						mode.DangerousDetectedRate = mode.DangerousRate * 0.01 * mode.DangerousCoveragePercent;
 						mode.DangerousUndetectedRate = mode.DangerousRate * (1.0 - 0.01 * mode.DangerousCoveragePercent);
@@ -3463,9 +3463,9 @@ internal class FmeaFileTransfer
 				{
 					ownQuantity = (double)block.Mode;
 				}
-				for (int j = 0; j < mode.Causes.Count; j++)
+				for (int j = 0; j < mode.Alternatives.Count; j++)
 				{
-					int causeIndex = mode.Causes[j].Index;
+					int causeIndex = mode.Alternatives[j].Index;
 					FmMode cause = model.GetWire(causeIndex);
 					if (cause.ItemIndex != -1)
 					{
@@ -3489,7 +3489,7 @@ internal class FmeaFileTransfer
 							}
 							else
 							{
-								weight = mode.Causes[j].Weight;
+								weight = mode.Alternatives[j].Value;
 							}
 							mode.Offset = mode.Offset + ratio * weight * cause.Offset;
 							mode.ChannelRate = mode.ChannelRate + ratio * weight * cause.ChannelRate;
@@ -4100,9 +4100,9 @@ internal class FmeaFileTransfer
 		for (int l = 0; l < list.Count; l++)
 		{
 			FmMode endEffect = model.GetWire(list[l]);
-			for (int m = 0; m < endEffect.Causes.Count; m++)
+			for (int m = 0; m < endEffect.Alternatives.Count; m++)
 			{
-				int causeIndex = endEffect.Causes[m].Index;
+				int causeIndex = endEffect.Alternatives[m].Index;
 				FmMode cause = model.GetWire(causeIndex);
 				if (cause.ItemIndex != -1)
 				{
@@ -4153,7 +4153,7 @@ internal class FmeaFileTransfer
 				double probability;
 				if (model.SearchFuzzy)
 				{
-					probability = severity.Items[m].Weight;
+					probability = severity.Items[m].Value;
 				}
 				else
 				{
@@ -4315,14 +4315,14 @@ internal class FmeaFileTransfer
 			{
 				int componentCount = 0;
 				int channelCount = 0;
-				for (int j = 0; j < mode.Causes.Count; j++)
+				for (int j = 0; j < mode.Alternatives.Count; j++)
 				{
-					int causeIndex = mode.Causes[j].Index;
+					int causeIndex = mode.Alternatives[j].Index;
 					FmMode cause = model.GetWire(causeIndex);
 					if (cause.ItemIndex != -1 && model.GetLayer(cause.ItemIndex).IsEnabled)
 					{
 						componentCount++;
-						if (cause.Channel != FmMode.ChannelKind.None)
+						if (cause.Channel != FmMode.ChannelKind.No)
 						{
 							channelCount++;
 						}
@@ -4330,11 +4330,11 @@ internal class FmeaFileTransfer
 				}
 				if (channelCount == 0)
 				{
-					mode.Channel = FmMode.ChannelKind.None;
+					mode.Channel = FmMode.ChannelKind.No;
 				}
 				else if (componentCount == channelCount)
 				{
-					mode.Channel = FmMode.ChannelKind.Full;
+					mode.Channel = FmMode.ChannelKind.Yes;
 				}
 				else
 				{
@@ -4420,9 +4420,9 @@ internal class FmeaFileTransfer
 				{
 					ownQuantity = (double)block.Mode;
 				}
-				for (int j = 0; j < mode.Causes.Count; j++)
+				for (int j = 0; j < mode.Alternatives.Count; j++)
 				{
-					int causeIndex = mode.Causes[j].Index;
+					int causeIndex = mode.Alternatives[j].Index;
 					FmMode cause = model.GetWire(causeIndex);
 					if (cause.ItemIndex != -1)
 					{
@@ -4446,7 +4446,7 @@ internal class FmeaFileTransfer
 							}
 							else
 							{
-								weight = mode.Causes[j].Weight;
+								weight = mode.Alternatives[j].Value;
 							}
 							mode.OccurrenceValue = mode.OccurrenceValue + ratio * weight * cause.OccurrenceValue;
 							mode.DetectionValue = mode.DetectionValue + ratio * weight * cause.OccurrenceValue * cause.DetectionValue;
@@ -4628,9 +4628,9 @@ internal class FmeaFileTransfer
 			FmMode endEffect = model.GetWire(j);
 			if (FmeaFileTransfer.IsEndEffect(model, endEffect))
 			{
-				for (int k = 0; k < endEffect.Causes.Count; k++)
+				for (int k = 0; k < endEffect.Alternatives.Count; k++)
 				{
-					FmMode cause = model.GetWire(endEffect.Causes[k].Index);
+					FmMode cause = model.GetWire(endEffect.Alternatives[k].Index);
 					if (cause.Multiplier < endEffect.Multiplier)
 					{
 						cause.Multiplier = endEffect.Multiplier;
@@ -5056,7 +5056,7 @@ internal class FmeaFileTransfer
 		for (int field = 0; field < 60; field++)
 		{
 			FieldDescriptor descriptor = FmeaFileTransfer.GetFieldDefinition(model, FaultTreeModel.ObjectType.PROJECT, 0, field);
-			if (descriptor.IsMandatory && model.SearchTerms[field].Length == 0)
+			if (descriptor.IsDefault && model.SearchTerms[field].Length == 0)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.PROJECT, model, -1, -1, -1);
 				result.Add(slot, false, Translator.Translate("No data entered in system text field") + " " + model.PackageNames[field]);
@@ -5069,7 +5069,7 @@ internal class FmeaFileTransfer
 			for (int field = 0; field < 60; field++)
 			{
 				FieldDescriptor descriptor = FmeaFileTransfer.GetFieldDefinition(model, FaultTreeModel.ObjectType.FMBLOCK, level, field);
-				if (descriptor.IsMandatory && block.Labels[field].Length == 0)
+				if (descriptor.IsDefault && block.Labels[field].Length == 0)
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, i, -1, -1);
 					result.Add(slot, false, Translator.Translate("No data entered in text field") + " " + model.PackagePaths[field]);
@@ -5083,7 +5083,7 @@ internal class FmeaFileTransfer
 			for (int field = 0; field < 60; field++)
 			{
 				FieldDescriptor descriptor = FmeaFileTransfer.GetFieldDefinition(model, FaultTreeModel.ObjectType.FMMODE, level, field);
-				if (descriptor.IsMandatory && mode.Notes[field].Length == 0)
+				if (descriptor.IsDefault && mode.Notes[field].Length == 0)
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1);
 					result.Add(slot, false, Translator.Translate("No data entered in text field") + " " + model.TagNames[field]);
@@ -5490,12 +5490,12 @@ internal class FmeaFileTransfer
 		for (int i = 0; i < 60; i++)
 		{
 			FieldDescriptor descriptor = FmeaFileTransfer.GetFieldDefinition(model, objectType, level, i);
-			if (descriptor.Group.Length != 0)
+			if (descriptor.Description.Length != 0)
 			{
 				bool exists = false;
 				for (int j = 0; j < list.Count; j++)
 				{
-					if (string.Compare(list[j], descriptor.Group, true, CultureInfo.CurrentCulture) == 0)
+					if (string.Compare(list[j], descriptor.Description, true, CultureInfo.CurrentCulture) == 0)
 					{
 						exists = true;
 						break;
@@ -5503,7 +5503,7 @@ internal class FmeaFileTransfer
 				}
 				if (!exists)
 				{
-					list.Add(descriptor.Group);
+					list.Add(descriptor.Description);
 				}
 			}
 		}
@@ -5521,13 +5521,13 @@ internal class FmeaFileTransfer
 		FieldDescriptor descriptor = new FieldDescriptor();
 		if (model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 		{
-			descriptor.IsFreeText = false;
+			descriptor.IsEnabled = false;
 		}
 		else
 		{
-			descriptor.IsFreeText = true;
+			descriptor.IsEnabled = true;
 		}
-		descriptor.Group = Translator.Translate("General");
+		descriptor.Description = Translator.Translate("General");
 		string text = "";
 		if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
 		{
@@ -5580,7 +5580,7 @@ internal class FmeaFileTransfer
 		{
 			if (descriptor.Name.Length > 0 && descriptor.Name.Substring(0, 1) == "*")
 			{
-				descriptor.IsFreeText = true;
+				descriptor.IsEnabled = true;
 			}
 		}
 		else
@@ -5601,31 +5601,31 @@ internal class FmeaFileTransfer
 			}
 			if (openIndex != -1 && closeIndex - openIndex == 1)
 			{
-				descriptor.Group = "";
+				descriptor.Description = "";
 			}
 			if (openIndex != -1 && closeIndex != -1 && closeIndex - openIndex > 1)
 			{
-				descriptor.Group = descriptor.Name.Substring(openIndex + 1, closeIndex - openIndex - 1);
+				descriptor.Description = descriptor.Name.Substring(openIndex + 1, closeIndex - openIndex - 1);
 				descriptor.Name = descriptor.Name.Remove(openIndex, closeIndex - openIndex + 1);
 			}
 			if (descriptor.Name.Length > 0 && descriptor.Name.Substring(0, 1) == "~")
 			{
-				descriptor.IsMarked = true;
+				descriptor.IsVisible = true;
 				descriptor.Name = descriptor.Name.Remove(0, 1);
 			}
 			if (descriptor.Name.Length > 1 && descriptor.Name.Substring(1, 1) == "~")
 			{
-				descriptor.IsMarked = true;
+				descriptor.IsVisible = true;
 				descriptor.Name = descriptor.Name.Remove(1, 1);
 			}
 			if (descriptor.Name.Length > 0 && descriptor.Name.Substring(0, 1) == "^")
 			{
-				descriptor.IsMandatory = true;
+				descriptor.IsDefault = true;
 				descriptor.Name = descriptor.Name.Remove(0, 1);
 			}
 			if (descriptor.Name.Length > 1 && descriptor.Name.Substring(1, 1) == "^")
 			{
-				descriptor.IsMandatory = true;
+				descriptor.IsDefault = true;
 				descriptor.Name = descriptor.Name.Remove(1, 1);
 			}
 		}

@@ -1130,7 +1130,7 @@ internal class GateForm : Form
 		{
 			// The quantity fields are shown only for Voting modularization, and ok_Click checks
 			// their relation only in that mode.
-			if (gate.Modularization == AnalysisState.EventKind.Voting)
+			if (gate.EventKind == AnalysisState.EventKind.Voting)
 			{
 				quantity.Visible = true;
 				quantityLabel.Visible = true;
@@ -1248,7 +1248,7 @@ internal class GateForm : Form
 			{
 				silRequirement.Items.Add(AnalysisState.SafetyLevelLabel((AnalysisState.ProbabilityBand)k));
 			}
-			silRequirement.SelectedIndex = (int)gate.SilRequirement;
+			silRequirement.SelectedIndex = (int)gate.Band;
 			silRequirement.EndUpdate();
 		}
 		if (section == 0 || section == 17)
@@ -1329,7 +1329,7 @@ internal class GateForm : Form
 			{
 				modularization.Items.Add(AnalysisState.OverrideModeLabel((AnalysisState.EventKind)l));
 			}
-			modularization.SelectedIndex = (int)gate.Modularization;
+			modularization.SelectedIndex = (int)gate.EventKind;
 			modularization.EndUpdate();
 		}
 		if (section == 0 || section == 23)
@@ -1417,7 +1417,7 @@ internal class GateForm : Form
 			{
 				MessageHelper.ShowMessage(Translator.Translate("Invalid vote number"), Translator.Translate("Error Message"), MessageBoxButtons.OK);
 			}
-			else if (gate.Modularization == AnalysisState.EventKind.Voting && gate.Multiplicity > gate.Priority)
+			else if (gate.EventKind == AnalysisState.EventKind.Voting && gate.Multiplicity > gate.Priority)
 			{
 				MessageHelper.ShowMessage(Translator.Translate("Quantity vote number must be <= quantity"), Translator.Translate("Error Message"), MessageBoxButtons.OK);
 			}
@@ -1461,9 +1461,9 @@ internal class GateForm : Form
 	{
 		// The value is written only on a real change, so the event raised while the list is filled
 		// leaves the gate as it is.
-		if (silRequirement.SelectedIndex >= 0 && (int)gate.SilRequirement != silRequirement.SelectedIndex)
+		if (silRequirement.SelectedIndex >= 0 && (int)gate.Band != silRequirement.SelectedIndex)
 		{
-			gate.SilRequirement = (AnalysisState.ProbabilityBand)silRequirement.SelectedIndex;
+			gate.Band = (AnalysisState.ProbabilityBand)silRequirement.SelectedIndex;
 		}
 	}
 
@@ -1633,7 +1633,7 @@ internal class GateForm : Form
 	{
 		if (modularization.SelectedIndex >= 0)
 		{
-			gate.Modularization = (AnalysisState.EventKind)modularization.SelectedIndex;
+			gate.EventKind = (AnalysisState.EventKind)modularization.SelectedIndex;
 		}
 		// This refresh runs even when the index is -1, so the visibility of the quantity fields
 		// always follows the gate's current mode.

@@ -574,31 +574,31 @@ internal class GenericParameterForm : Form
 		if (part == 0 || part == 2)
 		{
 			ProjectDataManager.FindTableByKind(TableDefinition.TableKind.GenericParameters);
-			parameter1Label.Text = ReliabilityParameter.GetMeasureLabel(parameter.Type) + ":";
-			parameter2Label.Text = ReliabilityParameter.GetMeasureLabel(parameter.Type) + " " + Translator.Translate("Std") + ":";
-			if (parameter.Type == ReliabilityParameter.MeasureType.FailureRate || parameter.Type == ReliabilityParameter.MeasureType.Frequency || parameter.Type == ReliabilityParameter.MeasureType.StandbyFailureRate)
+			parameter1Label.Text = ReliabilityParameter.GetMeasureLabel(parameter.Measure) + ":";
+			parameter2Label.Text = ReliabilityParameter.GetMeasureLabel(parameter.Measure) + " " + Translator.Translate("Std") + ":";
+			if (parameter.Measure == ReliabilityParameter.MeasureType.FailureRate || parameter.Measure == ReliabilityParameter.MeasureType.Frequency || parameter.Measure == ReliabilityParameter.MeasureType.StandbyFailureRate)
 			{
 				parameter1Unit.Text = AnalysisState.RateUnitLabel(model.RateUnit);
 				parameter2Unit.Text = AnalysisState.RateUnitLabel(model.RateUnit);
 			}
-			else if (parameter.Type == ReliabilityParameter.MeasureType.RepairRate)
+			else if (parameter.Measure == ReliabilityParameter.MeasureType.RepairRate)
 			{
 				parameter1Unit.Text = AnalysisState.ReliabilityRateLabel(model.RateUnit);
 				parameter2Unit.Text = AnalysisState.ReliabilityRateLabel(model.RateUnit);
 			}
-			else if (parameter.Type == ReliabilityParameter.MeasureType.CharacteristicLifetime || parameter.Type == ReliabilityParameter.MeasureType.TestInterval || parameter.Type == ReliabilityParameter.MeasureType.MeanTimeToFailure || parameter.Type == ReliabilityParameter.MeasureType.TimeAtRisk)
+			else if (parameter.Measure == ReliabilityParameter.MeasureType.CharacteristicLifetime || parameter.Measure == ReliabilityParameter.MeasureType.TestInterval || parameter.Measure == ReliabilityParameter.MeasureType.MeanTimeToFailure || parameter.Measure == ReliabilityParameter.MeasureType.TimeAtRisk)
 			{
 				parameter1Unit.Text = AnalysisState.TimeBaseLabel(model.RateUnit);
 				parameter2Unit.Text = AnalysisState.TimeBaseLabel(model.RateUnit);
 			}
-			else if (parameter.Type == ReliabilityParameter.MeasureType.MeanTimeToRepair)
+			else if (parameter.Measure == ReliabilityParameter.MeasureType.MeanTimeToRepair)
 			{
 				parameter1Unit.Text = AnalysisState.TimeUnitLabel(model.TimeUnit);
 				parameter2Unit.Text = AnalysisState.TimeUnitLabel(model.TimeUnit);
 			}
 			// The first unit label is hidden for unavailability, and whenever model.SnapToGuides
 			// is set, whatever the type.
-			if (!model.SnapToGuides && parameter.Type != ReliabilityParameter.MeasureType.Unavailability)
+			if (!model.SnapToGuides && parameter.Measure != ReliabilityParameter.MeasureType.Unavailability)
 			{
 				parameter1Unit.Visible = true;
 			}
@@ -608,7 +608,7 @@ internal class GenericParameterForm : Form
 			}
 			// The second unit label also stays hidden for test interval and time at risk, which
 			// have no second value.
-			if (!model.SnapToGuides && parameter.Type != ReliabilityParameter.MeasureType.Unavailability && parameter.Type != ReliabilityParameter.MeasureType.TestInterval && parameter.Type != ReliabilityParameter.MeasureType.TimeAtRisk)
+			if (!model.SnapToGuides && parameter.Measure != ReliabilityParameter.MeasureType.Unavailability && parameter.Measure != ReliabilityParameter.MeasureType.TestInterval && parameter.Measure != ReliabilityParameter.MeasureType.TimeAtRisk)
 			{
 				parameter2Unit.Visible = true;
 			}
@@ -618,7 +618,7 @@ internal class GenericParameterForm : Form
 			}
 			// Test interval and time at risk have no second value or distribution, so these three
 			// controls are hidden rather than disabled.
-			if (parameter.Type == ReliabilityParameter.MeasureType.TestInterval || parameter.Type == ReliabilityParameter.MeasureType.TimeAtRisk)
+			if (parameter.Measure == ReliabilityParameter.MeasureType.TestInterval || parameter.Measure == ReliabilityParameter.MeasureType.TimeAtRisk)
 			{
 				parameter2.Visible = false;
 				parameter2Label.Visible = false;
@@ -695,7 +695,7 @@ internal class GenericParameterForm : Form
 			// The list is filled in enum order, so the item position equals the numeric
 			// MeasureType value; reordering the items would break this cast and the one in
 			// type_SelectedIndexChanged.
-			type.SelectedIndex = (int)parameter.Type;
+			type.SelectedIndex = (int)parameter.Measure;
 			type.EndUpdate();
 		}
 		if (part == 0 || part == 6)
@@ -774,7 +774,7 @@ internal class GenericParameterForm : Form
 			// the dependent controls are still refreshed.
 			if (type.SelectedIndex >= 0)
 			{
-				parameter.Type = (ReliabilityParameter.MeasureType)type.SelectedIndex;
+				parameter.Measure = (ReliabilityParameter.MeasureType)type.SelectedIndex;
 			}
 			// A new type changes the labels, units and visibility, so those sections are refreshed
 			// along with the values, the distribution and the enabled state.

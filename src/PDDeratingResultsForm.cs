@@ -70,12 +70,12 @@ internal class PDDeratingResultsForm : Form
 			for (int i = 0; i < this.project.PdBlockCount(); i++)
 			{
 				RbdBlock block = this.project.GetPdBlock(i);
-				ScenarioData category = CodeRegistry.list_0[(int)block.enum262_0];
+				ScenarioData category = CodeRegistry.list_0[(int)block.Kind];
 				// Only categories whose MinIndex equals the project's enum261_0 are listed, the
 				// same test used for the combo entries.
 				if ((int)this.project.RegistryCatalogKind == category.MinIndex)
 				{
-					if (this.categoryFilter == -1 || this.categoryFilter == (int)block.enum262_0)
+					if (this.categoryFilter == -1 || this.categoryFilter == (int)block.Kind)
 					{
 						if (block.IsVisible)
 						{
@@ -83,7 +83,7 @@ internal class PDDeratingResultsForm : Form
 							// The block's index in the project is kept here and read back when
 							// Edit is clicked.
 							listViewItem.Tag = i;
-							int num = CodeRegistry.smethod_57(block.enum262_0);
+							int num = CodeRegistry.smethod_57(block.Kind);
 							int count = category.Indices.Count;
 							// Stays -1 when no index matches, which shows as "All". If several
 							// indices match, the last match wins.

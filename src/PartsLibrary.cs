@@ -915,51 +915,51 @@ internal class PartsLibrary
         string text = "";
         if (catalog == CodeRegistry.CatalogKind.Telcordia)
         {
-            block.Component = CodeRegistry.ComponentKind.TelcordiaDefault;
+            block.Kind = CodeRegistry.ComponentKind.TelcordiaDefault;
             text = part.Prefix;
         }
         else if (catalog == CodeRegistry.CatalogKind.Gjb299B)
         {
-            block.Component = CodeRegistry.ComponentKind.Gjb299BDefault;
+            block.Kind = CodeRegistry.ComponentKind.Gjb299BDefault;
             text = part.Code;
         }
         else if (catalog == CodeRegistry.CatalogKind.Gjb299C)
         {
-            block.Component = CodeRegistry.ComponentKind.Gjb299CDefault;
+            block.Kind = CodeRegistry.ComponentKind.Gjb299CDefault;
             text = part.Code;
         }
         else if (catalog == CodeRegistry.CatalogKind.Gjb299D)
         {
-            block.Component = CodeRegistry.ComponentKind.Gjb299DDefault;
+            block.Kind = CodeRegistry.ComponentKind.Gjb299DDefault;
             text = part.Code;
         }
         else if (catalog == CodeRegistry.CatalogKind.Nswc)
         {
-            block.Component = CodeRegistry.ComponentKind.NswcDefault;
+            block.Kind = CodeRegistry.ComponentKind.NswcDefault;
         }
         else if (catalog == CodeRegistry.CatalogKind.Plus217)
         {
-            block.Component = CodeRegistry.ComponentKind.Plus217Default;
+            block.Kind = CodeRegistry.ComponentKind.Plus217Default;
             text = part.Format;
         }
         else if (catalog == CodeRegistry.CatalogKind.Mil217)
         {
-            block.Component = CodeRegistry.ComponentKind.Mil217Default;
+            block.Kind = CodeRegistry.ComponentKind.Mil217Default;
             text = part.ModifiedDate;
         }
         else if (catalog == CodeRegistry.CatalogKind.Rdf2000)
         {
-            block.Component = CodeRegistry.ComponentKind.Rdf2000Default;
+            block.Kind = CodeRegistry.ComponentKind.Rdf2000Default;
             text = part.Label;
         }
         else if (catalog == CodeRegistry.CatalogKind.Fides)
         {
-            block.Component = CodeRegistry.ComponentKind.FidesDefault;
+            block.Kind = CodeRegistry.ComponentKind.FidesDefault;
             text = part.Summary;
         }
         else if (catalog == CodeRegistry.CatalogKind.Sn29500)
         {
-            block.Component = CodeRegistry.ComponentKind.Sn29500Default;
+            block.Kind = CodeRegistry.ComponentKind.Sn29500Default;
             text = part.Remark;
         }
         // The loop index is cast straight to ComponentKind, so the order of ComponentTypes must
@@ -969,7 +969,7 @@ internal class PartsLibrary
             ScenarioData componentType = CodeRegistry.ComponentTypes[i];
             if ((catalog == CodeRegistry.CatalogKind.Gjb299B && ValueConverter.CompareIgnoreCase(componentType.Name, part.Tag) == 0) || (catalog == CodeRegistry.CatalogKind.Gjb299C && ValueConverter.CompareIgnoreCase(componentType.Name, part.Tag) == 0) || (catalog == CodeRegistry.CatalogKind.Gjb299D && ValueConverter.CompareIgnoreCase(componentType.Name, part.Tag) == 0) || (catalog == CodeRegistry.CatalogKind.Plus217 && ValueConverter.CompareIgnoreCase(componentType.Name, part.Symbol) == 0) || (catalog == CodeRegistry.CatalogKind.Rdf2000 && ValueConverter.CompareIgnoreCase(componentType.Name, part.Suffix) == 0) || (catalog == CodeRegistry.CatalogKind.Telcordia && ValueConverter.CompareIgnoreCase(componentType.Name, part.Title) == 0) || (catalog == CodeRegistry.CatalogKind.Mil217 && ValueConverter.CompareIgnoreCase(componentType.Name, part.CreatedDate) == 0) || (catalog == CodeRegistry.CatalogKind.Fides && ValueConverter.CompareIgnoreCase(componentType.Name, part.Annotation) == 0) || ((catalog == CodeRegistry.CatalogKind.Sn29500 && ValueConverter.CompareIgnoreCase(componentType.Name, part.Comment) == 0)))
             {
-                block.Component = (CodeRegistry.ComponentKind)i;
+                block.Kind = (CodeRegistry.ComponentKind)i;
             }
         }
         // The template is loaded before any parameter is set, so values written earlier would be
@@ -994,7 +994,7 @@ internal class PartsLibrary
         }
         // The component is read back as an index into ComponentTypes, and block.Entries is indexed
         // in the same order as that type's Indices.
-        ScenarioData selectedType = CodeRegistry.ComponentTypes[(int)block.Component];
+        ScenarioData selectedType = CodeRegistry.ComponentTypes[(int)block.Kind];
         // text is a comma-separated list of name=value pairs; for example "Quality=2,
         // Style=Plastic" gives Quality→"2" and Style→"Plastic". j runs one past the end so that
         // the last pair is handled too. A pair without '=' gives an empty value.

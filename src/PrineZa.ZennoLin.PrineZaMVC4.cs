@@ -356,7 +356,7 @@ internal partial class FaultTreeModel
                 for (int i = 0; i < source.PdBlockCount(); i++)
                 {
                     RbdBlock pdBlock = source.GetPdBlock(i);
-                    if (pdBlock.Kind == FaultTreeModel.ItemKind.Element && pdBlock.Rank == rank && (this.IncludeAll || CodeRegistry.MatchesKinds(pdBlock.ComponentKinds)))
+                    if (pdBlock.ItemType == FaultTreeModel.ItemKind.Element && pdBlock.Rank == rank && (this.IncludeAll || CodeRegistry.MatchesKinds(pdBlock.Kind)))
                     {
                         string name = pdBlock.Name;
                         if (blockNames.GetNameIndex(name) != -1)
@@ -620,7 +620,7 @@ internal partial class FaultTreeModel
                 while (blockIndex < source.PdBlockCount())
                 {
                     RbdBlock pdBlock = source.GetPdBlock(blockIndex);
-                    if (((pdBlock.Kind == FaultTreeModel.ItemKind.Element) && (pdBlock.Rank == rank)) && (this.IncludeAll || CodeRegistry.MatchesKinds(pdBlock.ComponentKinds)))
+                    if (((pdBlock.ItemType == FaultTreeModel.ItemKind.Element) && (pdBlock.Rank == rank)) && (this.IncludeAll || CodeRegistry.MatchesKinds(pdBlock.Kind)))
                     {
                         string name = pdBlock.Name;
                         if (gateNames.GetNameIndex(name) != -1)
@@ -642,7 +642,7 @@ internal partial class FaultTreeModel
                             gate.Priority = quantity.Rank;
                             if (gate.Priority > 1)
                             {
-                                gate.EventType = AnalysisState.EventKind.Voting;
+                                gate.EventKind = AnalysisState.EventKind.Voting;
                             }
                         }
                         gate.Value = pdBlock.Minimum;

@@ -1322,7 +1322,7 @@ internal class RBDBlockForm : Form
 		{
 			this.id.Text = this.block.Name;
 			this.description.Text = this.block.Title;
-			if (this.block.ModelKind == AnalysisState.LinkKind.MarkovModel)
+			if (this.block.LinkType == AnalysisState.LinkKind.MarkovModel)
 			{
 				this.useMarkovModel.Checked = true;
 			}
@@ -1338,7 +1338,7 @@ internal class RBDBlockForm : Form
 		}
 		if (section == 0 || section == 2)
 		{
-			if (this.block.ModelKind == AnalysisState.LinkKind.FailureModel)
+			if (this.block.LinkType == AnalysisState.LinkKind.FailureModel)
 			{
 				this.genericMarkovLabel.Text = Translator.Translate("Failure model") + ":";
 				if (this.block.Index == -1)
@@ -1369,7 +1369,7 @@ internal class RBDBlockForm : Form
 					}
 				}
 			}
-			else if (this.block.ModelKind == AnalysisState.LinkKind.MarkovModel)
+			else if (this.block.LinkType == AnalysisState.LinkKind.MarkovModel)
 			{
 				this.genericMarkovLabel.Text = Translator.Translate("Markov model") + ":";
 				if (this.block.ParentIndex == -1)
@@ -1498,7 +1498,7 @@ internal class RBDBlockForm : Form
 			}
 			// The enum value is used directly as the list index, so the band order must match the
 			// order in which SafetyLevelLabel lists the labels.
-			this.silRequirement.SelectedIndex = (int)this.block.SilRequirement;
+			this.silRequirement.SelectedIndex = (int)this.block.Band;
 			this.silRequirement.EndUpdate();
 		}
 		if (section == 0 || section == 17)
@@ -1532,7 +1532,7 @@ internal class RBDBlockForm : Form
 			}
 			// The EventState value is the combo index. Items are added in enum order starting from
 			// 0.
-			this.logicMode.SelectedIndex = (int)this.block.LogicMode;
+			this.logicMode.SelectedIndex = (int)this.block.State;
 			this.logicMode.EndUpdate();
 		}
 		if (section == 0 || section == 20)
@@ -1564,15 +1564,15 @@ internal class RBDBlockForm : Form
 		{
 			// Stride -1 means no own colour, so the project's default for the current logic mode
 			// is shown. Any other logic mode with Stride -1 falls through to ColorFromArgb(-1).
-			if (this.block.Stride == -1 && this.block.LogicMode == AnalysisState.EventState.Normal)
+			if (this.block.Stride == -1 && this.block.State == AnalysisState.EventState.Normal)
 			{
 				this.backgroundColor.BackColor = ValueConverter.ColorFromArgb(this.project.CheckedCount);
 			}
-			else if (this.block.Stride == -1 && this.block.LogicMode == AnalysisState.EventState.Parallel)
+			else if (this.block.Stride == -1 && this.block.State == AnalysisState.EventState.Parallel)
 			{
 				this.backgroundColor.BackColor = ValueConverter.ColorFromArgb(this.project.ModifiedCount);
 			}
-			else if (this.block.Stride == -1 && this.block.LogicMode == AnalysisState.EventState.Standby)
+			else if (this.block.Stride == -1 && this.block.State == AnalysisState.EventState.Standby)
 			{
 				this.backgroundColor.BackColor = ValueConverter.ColorFromArgb(this.project.ErrorCount);
 			}
@@ -1591,7 +1591,7 @@ internal class RBDBlockForm : Form
 			// The condition reduces to IsVisible && Modularization != Voting, so quantity and vote
 			// number show for non-visible blocks and for visible blocks set to Voting. ok_Click
 			// checks the vote number under the same condition.
-			if (this.block.IsVisible && (!this.block.IsVisible || this.block.Modularization != AnalysisState.EventKind.Voting))
+			if (this.block.IsVisible && (!this.block.IsVisible || this.block.EventType != AnalysisState.EventKind.Voting))
 			{
 				this.quantity.Visible = false;
 				this.voteNo.Visible = false;
@@ -1658,7 +1658,7 @@ internal class RBDBlockForm : Form
 		if (section == 0 || section == 25)
 		{
 			// Local models exist only for failure models, so the button is hidden in Markov mode.
-			if (this.block.ModelKind == AnalysisState.LinkKind.FailureModel)
+			if (this.block.LinkType == AnalysisState.LinkKind.FailureModel)
 			{
 				this.newLocalModelButton.Visible = true;
 			}
@@ -1666,7 +1666,7 @@ internal class RBDBlockForm : Form
 			{
 				this.newLocalModelButton.Visible = false;
 			}
-			if (this.block.ModelKind == AnalysisState.LinkKind.FailureModel)
+			if (this.block.LinkType == AnalysisState.LinkKind.FailureModel)
 			{
 				if (this.block.Index != -1)
 				{
@@ -1701,7 +1701,7 @@ internal class RBDBlockForm : Form
 				this.clearGenericMarkovButton.Enabled = false;
 				this.editGenericButton.Enabled = false;
 			}
-			if (this.block.ModelKind == AnalysisState.LinkKind.FailureModel)
+			if (this.block.LinkType == AnalysisState.LinkKind.FailureModel)
 			{
 				this.toolTip.SetToolTip(this.selectGenericMarkovlButton, Translator.Translate("Select an existing generic failure model"));
 				this.toolTip.SetToolTip(this.newLocalModelButton, Translator.Translate("Create a new local failure model"));
@@ -1725,7 +1725,7 @@ internal class RBDBlockForm : Form
 			{
 				this.modularization.Items.Add(AnalysisState.OverrideModeLabel((AnalysisState.EventKind)l));
 			}
-			this.modularization.SelectedIndex = (int)this.block.Modularization;
+			this.modularization.SelectedIndex = (int)this.block.EventType;
 			this.modularization.EndUpdate();
 		}
 		if (section == 0 || section == 27)
@@ -1771,7 +1771,7 @@ internal class RBDBlockForm : Form
 			{
 				this.dalRequirement.Items.Add(AnalysisHelpers.GetLevelName((AnalysisHelpers.SafetyIntegrityLevel)m));
 			}
-			this.dalRequirement.SelectedIndex = (int)this.block.DalRequirement;
+			this.dalRequirement.SelectedIndex = (int)this.block.IntegrityLevel;
 			this.dalRequirement.EndUpdate();
 		}
 		this.updating = false;
@@ -1805,7 +1805,7 @@ internal class RBDBlockForm : Form
 		// The vote number is checked only when the quantity and vote fields are shown. For
 		// example, quantity 3 with vote number 4 is rejected, while quantity 3 with vote number 2
 		// passes. Returning here leaves DialogResult unset, so the dialog stays open.
-		if (!this.block.IsVisible || (this.block.IsVisible && this.block.Modularization == AnalysisState.EventKind.Voting))
+		if (!this.block.IsVisible || (this.block.IsVisible && this.block.EventType == AnalysisState.EventKind.Voting))
 		{
 			if (this.block.Divisor > this.block.Step)
 			{
@@ -1848,9 +1848,9 @@ internal class RBDBlockForm : Form
 
 	private void logicMode_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		if (this.logicMode.SelectedIndex >= 0 && this.block.LogicMode != (AnalysisState.EventState)this.logicMode.SelectedIndex)
+		if (this.logicMode.SelectedIndex >= 0 && this.block.State != (AnalysisState.EventState)this.logicMode.SelectedIndex)
 		{
-			this.block.LogicMode = (AnalysisState.EventState)this.logicMode.SelectedIndex;
+			this.block.State = (AnalysisState.EventState)this.logicMode.SelectedIndex;
 		}
 		// Section 21 is refreshed even when the mode is unchanged, because the default background
 		// colour depends on the logic mode.
@@ -1859,17 +1859,17 @@ internal class RBDBlockForm : Form
 
 	private void silRequirement_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		if (this.silRequirement.SelectedIndex >= 0 && this.block.SilRequirement != (AnalysisState.ProbabilityBand)this.silRequirement.SelectedIndex)
+		if (this.silRequirement.SelectedIndex >= 0 && this.block.Band != (AnalysisState.ProbabilityBand)this.silRequirement.SelectedIndex)
 		{
-			this.block.SilRequirement = (AnalysisState.ProbabilityBand)this.silRequirement.SelectedIndex;
+			this.block.Band = (AnalysisState.ProbabilityBand)this.silRequirement.SelectedIndex;
 		}
 	}
 
 	private void dalRequirement_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		if (this.dalRequirement.SelectedIndex >= 0 && this.block.DalRequirement != (AnalysisHelpers.SafetyIntegrityLevel)this.dalRequirement.SelectedIndex)
+		if (this.dalRequirement.SelectedIndex >= 0 && this.block.IntegrityLevel != (AnalysisHelpers.SafetyIntegrityLevel)this.dalRequirement.SelectedIndex)
 		{
-			this.block.DalRequirement = (AnalysisHelpers.SafetyIntegrityLevel)this.dalRequirement.SelectedIndex;
+			this.block.IntegrityLevel = (AnalysisHelpers.SafetyIntegrityLevel)this.dalRequirement.SelectedIndex;
 		}
 	}
 
@@ -1916,7 +1916,7 @@ internal class RBDBlockForm : Form
 
 	private void newGenericModelButton_Click(object sender, EventArgs e)
 	{
-		if (this.block.ModelKind == AnalysisState.LinkKind.FailureModel)
+		if (this.block.LinkType == AnalysisState.LinkKind.FailureModel)
 		{
 			FaultTreeModel currentProject = StartupManager.GetCurrentProject();
 			string text = currentProject.GetObjectCode(FaultTreeModel.ObjectType.FAILUREMODEL);
@@ -1985,7 +1985,7 @@ internal class RBDBlockForm : Form
 
 	private void editGenericButton_Click(object sender, EventArgs e)
 	{
-		if (this.block.ModelKind == AnalysisState.LinkKind.FailureModel)
+		if (this.block.LinkType == AnalysisState.LinkKind.FailureModel)
 		{
 			if (this.block.Index == -1)
 			{
@@ -2195,7 +2195,7 @@ internal class RBDBlockForm : Form
 
 	private void selectGenericMarkovlButton_Click(object sender, EventArgs e)
 	{
-		if (this.block.ModelKind == AnalysisState.LinkKind.FailureModel)
+		if (this.block.LinkType == AnalysisState.LinkKind.FailureModel)
 		{
 			ObjectSlot selected = this.project.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FAILUREMODEL, this.project, this.block.Index, -1, -1));
 			// The model is reassigned only when the picker returns a failure model that differs
@@ -2246,9 +2246,9 @@ internal class RBDBlockForm : Form
 		{
 			kind = AnalysisState.LinkKind.MarkovModel;
 		}
-		if (kind != this.block.ModelKind)
+		if (kind != this.block.LinkType)
 		{
-			this.block.ModelKind = kind;
+			this.block.LinkType = kind;
 			this.UpdateControls(2);
 			this.UpdateControls(25);
 		}
@@ -2335,7 +2335,7 @@ internal class RBDBlockForm : Form
 
 	private void newLocalModelButton_Click(object sender, EventArgs e)
 	{
-		if (this.block.ModelKind == AnalysisState.LinkKind.FailureModel)
+		if (this.block.LinkType == AnalysisState.LinkKind.FailureModel)
 		{
 			FaultTreeModel currentProject = StartupManager.GetCurrentProject();
 			string text = "";
@@ -2377,11 +2377,11 @@ internal class RBDBlockForm : Form
 	{
 		// Only the link for the active model kind is cleared. The other kind's index stays, so
 		// switching back restores it.
-		if (this.block.ModelKind == AnalysisState.LinkKind.FailureModel)
+		if (this.block.LinkType == AnalysisState.LinkKind.FailureModel)
 		{
 			this.block.Index = -1;
 		}
-		else if (this.block.ModelKind == AnalysisState.LinkKind.MarkovModel)
+		else if (this.block.LinkType == AnalysisState.LinkKind.MarkovModel)
 		{
 			this.block.ParentIndex = -1;
 		}
@@ -2395,7 +2395,7 @@ internal class RBDBlockForm : Form
 		// ignored.
 		if (this.modularization.SelectedIndex >= 0)
 		{
-			this.block.Modularization = (AnalysisState.EventKind)this.modularization.SelectedIndex;
+			this.block.EventType = (AnalysisState.EventKind)this.modularization.SelectedIndex;
 			this.UpdateControls(23);
 		}
 	}

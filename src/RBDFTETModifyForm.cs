@@ -269,7 +269,7 @@ internal class RBDFTETModifyForm : System.Windows.Forms.Form
 				// parameter.
 				if (parameter.Decimals == 1 && this.mode == RBDFTETModifyForm.ModifyMode.TestInterval)
 				{
-					if (parameter.Kind == ReliabilityParameter.MeasureType.TestInterval)
+					if (parameter.Measure == ReliabilityParameter.MeasureType.TestInterval)
 					{
 						System.Windows.Forms.ListViewItem listViewItem5 = this.list.Items.Add(parameter.Name);
 						listViewItem5.SubItems.Add(parameter.Title);
@@ -278,7 +278,7 @@ internal class RBDFTETModifyForm : System.Windows.Forms.Form
 						listViewItem5.Tag = itemSlot5;
 					}
 				}
-				else if (parameter.Decimals == 1 && this.mode == RBDFTETModifyForm.ModifyMode.TimeAtRisk && parameter.Kind == ReliabilityParameter.MeasureType.TimeAtRisk)
+				else if (parameter.Decimals == 1 && this.mode == RBDFTETModifyForm.ModifyMode.TimeAtRisk && parameter.Measure == ReliabilityParameter.MeasureType.TimeAtRisk)
 				{
 					System.Windows.Forms.ListViewItem listViewItem6 = this.list.Items.Add(parameter.Name);
 					listViewItem6.SubItems.Add(parameter.Title);

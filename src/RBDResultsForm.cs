@@ -801,17 +801,17 @@ class RBDResultsForm : Form
 						for (int n = 0; n < cache.Children.Count; n++)
 						{
 							GroupItem single = new GroupItem();
-							single.Indices.Add(cache.Children[n].EventIndex);
+							single.Indices.Add(cache.Children[n].Index);
 							if (AnalysisState.MatchesNameFilter(this.model, single, this.eventFilter, false, AnalysisState.SearchMode.Rbd))
 							{
-								ListViewItem listViewItem5 = this.resultsList.Items.Add(AnalysisState.FormatAlternateOperandLabel(this.model, cache.Children[n].EventIndex, false));
-								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].Birnbaum, true));
-								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].Criticality, true));
-								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].FussellVesely, true));
-								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].BarlowProschan, true));
-								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].RiskAchievement, true));
-								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].RiskReduction, true));
-								listViewItem5.Tag = cache.Children[n].EventIndex;
+								ListViewItem listViewItem5 = this.resultsList.Items.Add(AnalysisState.FormatAlternateOperandLabel(this.model, cache.Children[n].Index, false));
+								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].Metric2, true));
+								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].Metric5, true));
+								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].Metric1, true));
+								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].Metric3, true));
+								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].Metric8, true));
+								listViewItem5.SubItems.Add(ValueConverter.FormatNumberWithSettings(cache.Children[n].Metric7, true));
+								listViewItem5.Tag = cache.Children[n].Index;
 							}
 						}
 					}

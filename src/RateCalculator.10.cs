@@ -284,7 +284,7 @@ internal partial class RateCalculator
 			// A source block of kind const_29 suppresses the extra parameter added below.
 			if (block.SourceIndex != -1) {
 				RbdBlock source = model.GetPdBlock(block.SourceIndex);
-				if (source.enum262_0 == CodeRegistry.ComponentKind.const_29) {
+				if (source.Kind == CodeRegistry.ComponentKind.const_29) {
 					sourceExcluded = true;
 				}
 			}
@@ -381,7 +381,7 @@ internal partial class RateCalculator
 				}
 			}
 			if (extraIndex != -1 && !sourceExcluded) {
-				if (block.enum262_0 != CodeRegistry.ComponentKind.const_59) {
+				if (block.Kind != CodeRegistry.ComponentKind.const_59) {
 					list.Add(extraIndex);
 				}
 			}

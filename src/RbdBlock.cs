@@ -101,7 +101,7 @@ class RbdBlock
 		for (int i = 0; i < source.Links.Count; i++)
 		{
 			Link link = new Link();
-			link.CopyFrom(source.Links[i],flag);
+			link.CopyFromWithNode(source.Links[i],flag);
 			Links.Add(link);
 		}
 		this.Connections.Clear();

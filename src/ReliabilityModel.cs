@@ -5,7 +5,7 @@ using System;
 /// a deviation and an uncertainty distribution, plus ten coefficient slots, each with a minimum and
 /// a maximum.
 /// </summary>
-internal class ReliabilityModel
+internal partial class ReliabilityModel
 {
   public ReliabilityModel.ModelType Kind;
   public double FailureRate;

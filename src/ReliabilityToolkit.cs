@@ -3630,7 +3630,7 @@ internal class ReliabilityToolkit
 		int differences = 0;
 		for (int l = 0; l < project.TerminalCount(); l++)
 		{
-			if (project.GetTerminal(l).AutoState != library.GetTerminal(l).AutoState)
+			if (project.GetTerminal(l).State != library.GetTerminal(l).State)
 			{
 				differences++;
 			}

@@ -1541,7 +1541,7 @@ internal class ReportDatabaseBuilder
                         for (int k = 0; k < gate.GetEntryCount(); k++)
                         {
                             GateNode input = gate.GetEntry(k);
-                            if (input.Kind == LogicGate.InputKind.Gate)
+                            if (input.Kind == LogicGate.EntryKind.Gate)
                             {
                                 model.GetGate(input.Index);
                                 bool found = false;
@@ -1883,7 +1883,7 @@ internal class ReportDatabaseBuilder
                             for (int e = 0; e < gate.GetEntryCount(); e++)
                             {
                                 GateNode input = gate.GetEntry(e);
-                                if (input.Kind == LogicGate.InputKind.Gate && !assigned[input.Index])
+                                if (input.Kind == LogicGate.EntryKind.Gate && !assigned[input.Index])
                                 {
                                     assigned[input.Index] = true;
                                     changed = true;
@@ -2360,7 +2360,7 @@ internal class ReportDatabaseBuilder
                         for (int e = 0; e < gate.GetEntryCount(); e++)
                         {
                             GateNode input = gate.GetEntry(e);
-                            if (input.Kind == LogicGate.InputKind.Gate)
+                            if (input.Kind == LogicGate.EntryKind.Gate)
                             {
                                 LogicGate child = model.GetGate(input.Index);
                                 if (!child.IsSelected)

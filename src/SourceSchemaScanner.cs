@@ -487,9 +487,9 @@ class SourceSchemaScanner
       List<int> components = new List<int>();
       for (int i = 0; i < group.Entries.Count; i++)
       {
-         for (int j = 0; j < group.Entries[i].Items.Count; j++)
+         for (int j = 0; j < group.Entries[i].Indices.Count; j++)
          {
-            FaultTreeNode componentSet = mainSet.GetSwitch(group.Entries[i].Items[j]);
+            FaultTreeNode componentSet = mainSet.GetSwitch(group.Entries[i].Indices[j]);
             if (componentSet.Kind == FaultTreeNode.NodeKind.Event)
             {
                // Several group entries may name the same owning event; it is added only once so
@@ -689,9 +689,9 @@ class SourceSchemaScanner
       for (int i = 0; i < group.Entries.Count; i++)
       {
          bool mismatch = false;
-         for (int j = 0; j < group.Entries[i].Items.Count; j++)
+         for (int j = 0; j < group.Entries[i].Indices.Count; j++)
          {
-            FaultTreeNode componentSet = mainSet.GetSwitch(group.Entries[i].Items[j]);
+            FaultTreeNode componentSet = mainSet.GetSwitch(group.Entries[i].Indices[j]);
             if (componentSet.Kind == FaultTreeNode.NodeKind.Event)
             {
                int ownerIndex = componentSet.OwnerIndex;

@@ -732,7 +732,7 @@ internal partial class TreeViewBuilder
     public static string BuildComponentLabel(string label, FaultTreeModel model, RbdBlock block)
     {
         string text = label;
-        ScenarioData scenario = CodeRegistry.list_0[(int)block.enum262_0];
+        ScenarioData scenario = CodeRegistry.list_0[(int)block.Kind];
         if (model.SearchCaseSensitive)
         {
             if (text.Length > 0)
@@ -785,7 +785,7 @@ internal partial class TreeViewBuilder
         }
         // Ordinary kinds show n only when their parameter entry is selected. const_1 blocks borrow
         // n from a matching block instead.
-        if (model.SearchInNames && block.enum262_0 != CodeRegistry.ComponentKind.const_1)
+        if (model.SearchInNames && block.Kind != CodeRegistry.ComponentKind.const_1)
         {
             RankedEntry entry = CodeRegistry.smethod_25(block, CodeRegistry.ParameterId.const_0);
             if (entry.IsSelected)
@@ -797,7 +797,7 @@ internal partial class TreeViewBuilder
                 text = text + Translator.Translate("n=") + ValueConverter.FormatInteger(entry.Rank);
             }
         }
-        else if (model.SearchInNames && block.enum262_0 == CodeRegistry.ComponentKind.const_1)
+        else if (model.SearchInNames && block.Kind == CodeRegistry.ComponentKind.const_1)
         {
             // Defaults to 1 when no match is found. The search stops at the first block with the
             // same notes (case-insensitive, current culture) whose scenario MaxIndex is 0 and
@@ -806,7 +806,7 @@ internal partial class TreeViewBuilder
             for (int i = 0; i < model.PdBlockCount(); i++)
             {
                 RbdBlock other = model.GetPdBlock(i);
-                if (CodeRegistry.list_0[(int)other.enum262_0].MaxIndex == 0 && other.enum262_0 != CodeRegistry.ComponentKind.const_1 && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+                if (CodeRegistry.list_0[(int)other.Kind].MaxIndex == 0 && other.Kind != CodeRegistry.ComponentKind.const_1 && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 {
                     RankedEntry otherEntry = CodeRegistry.smethod_25(other, CodeRegistry.ParameterId.const_0);
                     if (otherEntry.IsSelected)
@@ -829,12 +829,12 @@ internal partial class TreeViewBuilder
                 text += ":";
             }
             text = text + Translator.Translate("FR=") + ValueConverter.FormatNumberWithSettings(block.Minimum, true);
-            if (block.enum262_0 == CodeRegistry.ComponentKind.const_28 || block.enum262_0 == CodeRegistry.ComponentKind.const_30 || block.enum262_0 == CodeRegistry.ComponentKind.const_31)
+            if (block.Kind == CodeRegistry.ComponentKind.const_28 || block.Kind == CodeRegistry.ComponentKind.const_30 || block.Kind == CodeRegistry.ComponentKind.const_31)
             {
                 // Derived figure: Threshold times the failure rate. Example: 0.5 × 2e-6 = 1e-6. It
                 // is shown as CR for const_28 and as IR for const_30 and const_31.
                 double num2 = block.Threshold * block.Minimum;
-                if (block.enum262_0 == CodeRegistry.ComponentKind.const_28)
+                if (block.Kind == CodeRegistry.ComponentKind.const_28)
                 {
                     text = text + Translator.Translate("(CR=") + ValueConverter.FormatNumberWithSettings(num2, true) + ")";
                 }
@@ -871,7 +871,7 @@ internal partial class TreeViewBuilder
                 num3 = block.Bias;
             }
             // A zero MTTR is still shown for kinds that smethod_81 accepts.
-            if (CodeRegistry.smethod_81(block.enum262_0) || num3 > 0.0)
+            if (CodeRegistry.smethod_81(block.Kind) || num3 > 0.0)
             {
                 if (text.Length > 0)
                 {

@@ -135,7 +135,7 @@ internal partial class TreeViewBuilder
                     for (int iEvent = 0; iEvent < model.NodeCount2(); iEvent++)
                     {
                         ReportNode node = model.GetNode(iEvent);
-                        if (mode.GetNodeValue(iEvent) > 0)
+                        if (mode.GetSample(iEvent) > 0)
                         {
                             if (iCount == 0)
                             {

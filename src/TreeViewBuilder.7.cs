@@ -73,7 +73,7 @@ internal partial class TreeViewBuilder
 				ComponentRecord parentBlock = model.GetRbdBlock(block.Depth);
 				parentNode = parentBlock.Node;
 			}
-			itemKind = block.ItemKind;
+			itemKind = block.Kind;
 			imageIndex = 39;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.GENERICDATAGROUP)
@@ -133,7 +133,7 @@ internal partial class TreeViewBuilder
 				TreeEntry group = model.GetGenericDataGroup(parameter.Index);
 				parentNode = group.Node;
 			}
-			itemKind = parameter.ItemKind;
+			itemKind = parameter.Kind;
 			// Picks the icon from the measure type. Any measure not listed keeps index 0.
 			if (parameter.Measure == ReliabilityParameter.MeasureType.FailureRate)
 			{
@@ -228,16 +228,16 @@ internal partial class TreeViewBuilder
 				RbdBlock parentBlock = model.GetPdBlock(pdBlock.SourceIndex);
 				parentNode = parentBlock.Node;
 			}
-			itemKind = pdBlock.ItemKind;
-			if (pdBlock.ComponentKind == CodeRegistry.ComponentKind.Generic)
+			itemKind = pdBlock.ItemType;
+			if (pdBlock.Kind == CodeRegistry.ComponentKind.Generic)
 			{
 				imageIndex = 67;
 			}
-			else if (CodeRegistry.Components[(int)pdBlock.ComponentKind].Category == 1 && pdBlock.IsVisible && model.ReportLandscape)
+			else if (CodeRegistry.Components[(int)pdBlock.Kind].Category == 1 && pdBlock.IsVisible && model.ReportLandscape)
 			{
 				imageIndex = 4;
 			}
-			else if (CodeRegistry.Components[(int)pdBlock.ComponentKind].Category == 1)
+			else if (CodeRegistry.Components[(int)pdBlock.Kind].Category == 1)
 			{
 				imageIndex = 3;
 			}
@@ -342,7 +342,7 @@ internal partial class TreeViewBuilder
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && slot.IsEnabled && slot.Column == -1)
 		{
 			FmMode mode = model.GetWire(index);
-			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].ModeIndex);
+			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].Index);
 			existingNode = mode.Node;
 			text = mode.Name;
 			description = mode.Label;
@@ -370,7 +370,7 @@ internal partial class TreeViewBuilder
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && slot.IsEnabled && slot.Column == -2)
 		{
 			FmMode mode = model.GetWire(index);
-			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].ModeIndex);
+			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].Index);
 			existingNode = mode.Links[slot.Row].Node;
 			text = linkedMode.Name;
 			description = linkedMode.Label;
@@ -1203,7 +1203,7 @@ internal partial class TreeViewBuilder
 			// Links[slot.Row] without any check.
 			if (slot.Row > -1 && slot.Row < mode.Links.Count)
 			{
-				FmMode linkedMode = model.GetWire(mode.Links[slot.Row].ModeIndex);
+				FmMode linkedMode = model.GetWire(mode.Links[slot.Row].Index);
 				node.Text = TreeViewBuilder.BuildRowLabel(node.Text, model, linkedMode);
 				mode.Links[slot.Row].Node = node;
 			}

@@ -746,7 +746,7 @@ namespace ReliabilityWorkbench
 		{
 			FaultTreeModel model = slot.Target;
 			ModelNodeData function = model.GetInput(slot.Index);
-			function.Name = model.BuildObjectName(FaultTreeModel.ObjectType.SSAFUNCTION, function.ParentIndex);
+			model.SetLabel(FaultTreeModel.ObjectType.SSAFUNCTION, slot.Index, model.BuildObjectName(FaultTreeModel.ObjectType.SSAFUNCTION, function.ParentIndex));
 			for (int i = 0; failures && i < model.ModuleCount2(); i++)
 			{
 				if (model.GetModule(i).Index == slot.Index)
@@ -767,7 +767,7 @@ namespace ReliabilityWorkbench
 		{
 			FaultTreeModel model = slot.Target;
 			EventNode2 failure = model.GetModule(slot.Index);
-			failure.Name = model.BuildObjectName(FaultTreeModel.ObjectType.SSAFAILURE, failure.Index);
+			model.SetLabel(FaultTreeModel.ObjectType.SSAFAILURE, slot.Index, model.BuildObjectName(FaultTreeModel.ObjectType.SSAFAILURE, failure.Index));
 		}
 
 		internal void RenameSsaFailureHierarchy(ObjectSlot slot)

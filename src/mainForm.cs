@@ -24,6 +24,9 @@ namespace ReliabilityWorkbench
 			ChartPlotter.Attach(this.plotPictureBox, this.plotHScrollBar, this.plotVScrollBar, this.plotPrintDocument);
 			WorkspaceLayout.Attach(this.outerSplitter, this.innerSplitter, this.reportDesigner, this.menuStrip, this.mainToolStrip, this.secondaryToolStrip);
 			ReportDatabaseBuilder.ConfigureDesigner(this.reportDesigner);
+			this.reportDesigner.DesignerHelpRequested += (sender, e) => ReportDatabaseBuilder.OnDesignerHelpRequested(e);
+			this.reportDesigner.DesignerDataRefresh += (sender, e) => ReportDatabaseBuilder.OnDesignerDataRefresh(e);
+			this.reportDesigner.WriteDatabase += (sender, e) => ReportDatabaseBuilder.OnWriteDatabase(e);
 			StatusDisplay.Attach(this.statusStrip, this.statusLabel);
 			ProgressIndicator.Attach(this.statusStrip, this.progressBar, this.progressSeparator);
 			ChangeNotifier.PrimaryGrid = this.primaryDataGridView;
