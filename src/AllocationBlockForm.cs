@@ -590,9 +590,9 @@ class AllocationBlockForm : Form
 		}
 		if (part == 0 || part == 8)
 		{
-			// bool_0 on Distribution marks the data link as active. It also controls whether
+			// IsEnabled on Distribution marks the data link as active. It also controls whether
 			// verification values and status are shown in part 9.
-			if (this.block.Distribution.bool_0)
+			if (this.block.Distribution.IsEnabled)
 			{
 				this.dataLinkLabel.Text = Translator.Translate("Active");
 				this.dataLinkLabel.ForeColor = System.Drawing.Color.DarkGreen;
@@ -607,7 +607,7 @@ class AllocationBlockForm : Form
 		{
 			this.verificationMethod.Text = AnalysisHelpers2.GetAnalysisTypeName(this.block.Distribution);
 			this.verificationObject.Text = AnalysisHelpers2.GetObjectIdentifier(this.project, this.block.Distribution);
-			if (this.block.Distribution.bool_0)
+			if (this.block.Distribution.IsEnabled)
 			{
 				this.reliabilityVerificationLabel.Enabled = true;
 				this.verificationMethodLabel.Enabled = true;
@@ -627,7 +627,7 @@ class AllocationBlockForm : Form
 			if (this.project.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.Reliability)
 			{
 				this.reliabilityAllocation.Text = ValueConverter.FormatNumberWithSettings(this.block.Shift, true);
-				if (this.block.Distribution.bool_0)
+				if (this.block.Distribution.IsEnabled)
 				{
 					this.reliabilityVerification.Text = ValueConverter.FormatNumberWithSettings(this.block.Mean, true);
 				}
@@ -643,7 +643,7 @@ class AllocationBlockForm : Form
 			else if (this.project.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.FailureRate)
 			{
 				this.reliabilityAllocation.Text = ValueConverter.FormatNumberWithSettings(this.block.Bias, true) + " " + AnalysisState.RateUnitLabel(this.project.RateUnit4);
-				if (this.block.Distribution.bool_0)
+				if (this.block.Distribution.IsEnabled)
 				{
 					this.reliabilityVerification.Text = ValueConverter.FormatNumberWithSettings(this.block.Deviation, true) + " " + AnalysisState.RateUnitLabel(this.project.RateUnit4);
 				}
@@ -657,7 +657,7 @@ class AllocationBlockForm : Form
 			else if (this.project.ReliabilityMeasure == AnalysisHelpers2.ReliabilityMeasure.Mttf)
 			{
 				this.reliabilityAllocation.Text = ValueConverter.FormatNumberWithSettings(this.block.Multiplier, true) + " " + AnalysisState.TimeBaseLabel(this.project.RateUnit4);
-				if (this.block.Distribution.bool_0)
+				if (this.block.Distribution.IsEnabled)
 				{
 					this.reliabilityVerification.Text = ValueConverter.FormatNumberWithSettings(this.block.Variance, true) + " " + AnalysisState.TimeBaseLabel(this.project.RateUnit4);
 				}
@@ -668,7 +668,7 @@ class AllocationBlockForm : Form
 				this.reliabilityAllocationLabel.Text = Translator.Translate("MTTF allocation") + ":";
 				this.reliabilityVerificationLabel.Text = Translator.Translate("MTTF verification") + ":";
 			}
-			if (this.block.Distribution.bool_0)
+			if (this.block.Distribution.IsEnabled)
 			{
 				this.verificationStatus.Text = ModelSolver.GetStatusText(ModelSolver.GetStatus(this.project, this.block));
 			}
@@ -808,7 +808,7 @@ class AllocationBlockForm : Form
 		dataLinkDefinitionForm.LoadSourceProject();
 		if (dataLinkDefinitionForm.ShowDialog() == DialogResult.OK)
 		{
-			this.block.Distribution.method_0(dataLinkDefinitionForm.sourceLink);
+			this.block.Distribution.CopyFrom(dataLinkDefinitionForm.sourceLink);
 			// The linked object's description is copied only when the user has left the
 			// description empty, so typed text is never overwritten.
 			if (this.description.Text.Length == 0)
@@ -818,15 +818,15 @@ class AllocationBlockForm : Form
 			// How values are refreshed depends on the link scope. An external project is used only
 			// if the editor loaded one. The parts library is read only after a login or connection
 			// succeeds.
-			if (this.block.Distribution.enum311_0 == ProjectSourceHelper.ProjectScope.ThisProject)
+			if (this.block.Distribution.Scope == ProjectSourceHelper.ProjectScope.ThisProject)
 			{
 				ProjectSourceHelper.UpdateAllocationBlockValues(this.project, this.block, true);
 			}
-			else if (this.block.Distribution.enum311_0 == ProjectSourceHelper.ProjectScope.ExternalProject && dataLinkDefinitionForm.sourceProject != null)
+			else if (this.block.Distribution.Scope == ProjectSourceHelper.ProjectScope.ExternalProject && dataLinkDefinitionForm.sourceProject != null)
 			{
 				ProjectSourceHelper.UpdateAllocationBlockFromProject(dataLinkDefinitionForm.sourceProject, this.project, this.block, true, false);
 			}
-			else if (this.block.Distribution.enum311_0 == ProjectSourceHelper.ProjectScope.PartsLibrary)
+			else if (this.block.Distribution.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary)
 			{
 				bool flag = false;
 				// The enterprise login path is taken when the license level is above NotActivated and

@@ -528,7 +528,7 @@ internal class AnalysisHelpers
         {
           for (int i = 0; i < failure.ChildRefs.Count; ++i)
           {
-            ProjectTreeItem detectionMethod = model.GetPin(failure.ChildRefs[i].ItemIndex);
+            ProjectTreeItem detectionMethod = model.GetPin(failure.ChildRefs[i].Index);
             if (str.Length > 0)
               str += "\n";
             if (useDescription)
@@ -541,7 +541,7 @@ internal class AnalysisHelpers
         {
           for (int i = 0; i < failure.ConditionRefs.Count; ++i)
           {
-            ScalarItem environment = model.GetSource(failure.ConditionRefs[i].ItemIndex);
+            ScalarItem environment = model.GetSource(failure.ConditionRefs[i].Index);
             if (str.Length > 0)
               str += "\n";
             if (useDescription)
@@ -554,7 +554,7 @@ internal class AnalysisHelpers
         {
           for (int i = 0; i < failure.ComponentRefs.Count; ++i)
           {
-            ReportItem phase = model.GetOutput(failure.ComponentRefs[i].ItemIndex);
+            ReportItem phase = model.GetOutput(failure.ComponentRefs[i].Index);
             if (str.Length > 0)
               str += "\n";
             if (useDescription)
@@ -567,7 +567,7 @@ internal class AnalysisHelpers
         {
           for (int i = 0; i < failure.Outputs.Count; ++i)
           {
-            FolderItem document = model.GetCaption(failure.Outputs[i].ItemIndex);
+            FolderItem document = model.GetCaption(failure.Outputs[i].Index);
             if (str.Length > 0)
               str += "\n";
             if (useDescription)
@@ -585,7 +585,7 @@ internal class AnalysisHelpers
       {
         for (int i = 0; i < function.Entries.Count; ++i)
         {
-          FolderItem document = model.GetCaption(function.Entries[i].ItemIndex);
+          FolderItem document = model.GetCaption(function.Entries[i].Index);
           if (str.Length > 0)
             str += "\n";
           if (useDescription)
@@ -654,7 +654,7 @@ internal class AnalysisHelpers
       if (model.IsIndexed && gate.IsRepairable && index < model.TerminalCount())
       {
         EventTreeBranch branch = model.GetTerminal(index);
-        yearly = !model.SyncLocalOnly ? branch.Calculation.Value : branch.Calculation.AlternateValue;
+        yearly = !model.SyncLocalOnly ? branch.Calculation.FailureFrequency : branch.Calculation.UnavailabilityPerTime;
       }
     }
     else if (objectType == FaultTreeModel.ObjectType.RBDBLOCK)
@@ -671,7 +671,7 @@ internal class AnalysisHelpers
       if (!record.IsVisible && model.ShowSplash && index < model.ButtonCount())
         blockGroup = model.GetButton(index);
       if (block != null)
-        yearly = !model.SyncLocalOnly ? block.Layout.Value : block.Layout.AlternateValue;
+        yearly = !model.SyncLocalOnly ? block.Layout.FailureFrequency : block.Layout.UnavailabilityPerTime;
       else if (blockGroup != null)
         yearly = blockGroup.Value;
     }

@@ -347,7 +347,7 @@ class AnalysisHelpers2
          if ((db.IsIndexed == true) && (myGate.IsRepairable) && (parentID < db.TerminalCount()))
          {
             EventTreeBranch myGateResult = db.GetTerminal(parentID);
-            value1 = myGateResult.Calculation.FailureRate;
+            value1 = myGateResult.Calculation.Intensity;
          }
       }
       else if (parentType == FaultTreeModel.ObjectType.RBDBLOCK)
@@ -368,7 +368,7 @@ class AnalysisHelpers2
 
          if (blockResult != null)
          {
-            value1 = blockResult.Layout.FailureRate;
+            value1 = blockResult.Layout.ConditionalFailureIntensity;
          }
          else if (failureResult != null)
          {

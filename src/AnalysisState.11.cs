@@ -52,7 +52,7 @@ partial class AnalysisState
 						continue;
 					}
 					ComponentRecord oNodeCurrentGroup = model.GetRbdBlock(oNodeTempEvent.Index);
-					if (oNodeCurrentGroup.Kind == EventKind.Voting)
+					if (oNodeCurrentGroup.EventType == EventKind.Voting)
 					{
 						continue;
 					}
@@ -541,12 +541,12 @@ partial class AnalysisState
 		// returned count
 		int iTempCutsNodesCount2 = 0;
 
-		result.Status = RunBoundedSearch(dataForConstraints, cutSet1, cutSet1Ids, ref tempCutsNodes, struct2_0, buffer, ref iTempCutsNodesCount2);
+		result.Status = RunBoundedSearch(dataForConstraints, cutSet1, cutSet1Ids, ref tempCutsNodes, CutSetRows, buffer, ref iTempCutsNodesCount2);
 		if (result.Status != SolveStatus.Success)
 		{
 			return result;
 		}
-		UnflattenGroups(iTempCutsNodesCount2, tempCutsNodes, result.Data);
+		FillGroup(iTempCutsNodesCount2, tempCutsNodes, result.Data);
 
 		return result;
 	}
@@ -730,12 +730,12 @@ partial class AnalysisState
 		// returned count
 		int iTempCutsNodesCount2 = 0;
 
-		result.Status = RunBoundedSearch(dataForConstraints, cutSet1, cutSet1Ids, ref tempCutsNodes, struct2_0, buffer, ref iTempCutsNodesCount2);
+		result.Status = RunBoundedSearch(dataForConstraints, cutSet1, cutSet1Ids, ref tempCutsNodes, CutSetRows, buffer, ref iTempCutsNodesCount2);
 		if (result.Status != SolveStatus.Success)
 		{
 			return result;
 		}
-		UnflattenGroups(iTempCutsNodesCount2, tempCutsNodes, result.Data);
+		FillGroup(iTempCutsNodesCount2, tempCutsNodes, result.Data);
 
 		return result;
 	}
@@ -925,9 +925,9 @@ partial class AnalysisState
 					}
 					if (i == 0)
 					{
-						oCurrentNode.Calculation.LowerMean = runProbabilityResult.Mean;
-						oCurrentNode.Calculation.LowerVariance = runProbabilityResult.Variance;
-						oCurrentNode.Calculation.LowerDeviation = runProbabilityResult.Deviation;
+						oCurrentNode.Calculation.UnavailabilityLower = runProbabilityResult.Mean;
+						oCurrentNode.Calculation.FrequencyLower = runProbabilityResult.Variance;
+						oCurrentNode.Calculation.IntensityLower = runProbabilityResult.Deviation;
 						if (oTempCurrent != null)
 						{
 							// The totals are accumulated with += and never reset here, so they
@@ -938,9 +938,9 @@ partial class AnalysisState
 					}
 					else
 					{
-						oCurrentNode.Calculation.UpperMean = runProbabilityResult.Mean;
-						oCurrentNode.Calculation.UpperVariance = runProbabilityResult.Variance;
-						oCurrentNode.Calculation.UpperDeviation = runProbabilityResult.Deviation;
+						oCurrentNode.Calculation.UnavailabilityUpper = runProbabilityResult.Mean;
+						oCurrentNode.Calculation.FrequencyUpper = runProbabilityResult.Variance;
+						oCurrentNode.Calculation.IntensityUpper = runProbabilityResult.Deviation;
 						if (oTempCurrent != null)
 						{
 							model.NodeCatalogValue.UpperTotals[oTempCurrent.Index] += (runProbabilityResult.Variance * oTempCurrent.Weight);

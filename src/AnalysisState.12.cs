@@ -73,17 +73,17 @@ internal partial class AnalysisState
                consequence = fta.GetConsequence(ft.Target);
 
             // The result fields are reused here: Mean carries unavailability, Variance carries
-            // frequency and Deviation carries expected failures. These lines add each value to a
-            // running sum.
+            // frequency and Deviation carries the conditional failure intensity. These lines add each
+            // value to a running sum.
             ft.Calculation.UnavailabilityMean = ft.Calculation.UnavailabilityMean + result.Mean;
             ft.Calculation.FrequencyMean = ft.Calculation.FrequencyMean + result.Variance;
-            ft.Calculation.FailuresMean = ft.Calculation.FailuresMean + result.Deviation;
+            ft.Calculation.IntensityMean = ft.Calculation.IntensityMean + result.Deviation;
 
             // The StdDev fields collect sums of squares at this stage. The pass after the loop
             // turns them into standard deviations.
             ft.Calculation.UnavailabilityStdDev = ft.Calculation.UnavailabilityStdDev + result.Mean * result.Mean;
             ft.Calculation.FrequencyStdDev = ft.Calculation.FrequencyStdDev + result.Variance * result.Variance;
-            ft.Calculation.FailuresStdDev = ft.Calculation.FailuresStdDev + result.Deviation * result.Deviation;
+            ft.Calculation.IntensityStdDev = ft.Calculation.IntensityStdDev + result.Deviation * result.Deviation;
 
             // Adds this branch's frequency, scaled by the consequence weight, into the total for
             // that consequence's slot.
@@ -93,11 +93,11 @@ internal partial class AnalysisState
             // A sample is stored only when the list was sized to exactly one entry per sample.
             // Otherwise writing at index i could fall outside the list, and the percentile pass
             // then skips or uses whatever the list already holds.
-            if (ft.Calculation.Samples.Count == fta.SelectedIndex)
+            if (ft.Calculation.Points.Count == fta.SelectedIndex)
             {
-               ft.Calculation.Samples[i].Unavailability = result.Mean;
-               ft.Calculation.Samples[i].Frequency = result.Variance;
-               ft.Calculation.Samples[i].Failures = result.Deviation;
+               ft.Calculation.Points[i].X = result.Mean;
+               ft.Calculation.Points[i].Y = result.Variance;
+               ft.Calculation.Points[i].Z = result.Deviation;
             }
          }
 
@@ -128,8 +128,8 @@ internal partial class AnalysisState
             fta.NodeCatalogValue.Mean[k] = fta.NodeCatalogValue.Mean[k] + deviationTopEventsLineages[k];
             fta.NodeCatalogValue.StdDev[k] = fta.NodeCatalogValue.StdDev[k] + deviationTopEventsLineages[k] * deviationTopEventsLineages[k];
 
-            if(fta.NodeCatalogValue.Totals[k].Samples.Count == fta.SelectedIndex)
-               fta.NodeCatalogValue.Totals[k].Samples[i] = deviationTopEventsLineages[k];
+            if(fta.NodeCatalogValue.Histograms[k].Values.Count == fta.SelectedIndex)
+               fta.NodeCatalogValue.Histograms[k].Values[i] = deviationTopEventsLineages[k];
          }
       }
 
@@ -159,12 +159,12 @@ internal partial class AnalysisState
             variance = 0.0;
          ft.Calculation.FrequencyStdDev = Math.Sqrt(variance); 
       
-         ft.Calculation.FailuresMean = ft.Calculation.FailuresMean / fta.SelectedIndex;
+         ft.Calculation.IntensityMean = ft.Calculation.IntensityMean / fta.SelectedIndex;
 
-         variance = ft.Calculation.FailuresStdDev / fta.SelectedIndex - ft.Calculation.FailuresMean * ft.Calculation.FailuresMean;
+         variance = ft.Calculation.IntensityStdDev / fta.SelectedIndex - ft.Calculation.IntensityMean * ft.Calculation.IntensityMean;
          if (variance < 0.0)
             variance = 0.0;
-         ft.Calculation.FailuresStdDev = Math.Sqrt(variance);
+         ft.Calculation.IntensityStdDev = Math.Sqrt(variance);
 
       }
 
@@ -223,9 +223,9 @@ internal partial class AnalysisState
             ft.Calculation.FrequencyUpper95 = ft.Calculation.FrequencyMean + ft.Calculation.FrequencyStdDev * fPctVal2;
             ft.Calculation.FrequencyUpper99 = ft.Calculation.FrequencyMean + ft.Calculation.FrequencyStdDev * fPctVal3;
 
-            ft.Calculation.FailuresUpper90 = ft.Calculation.FailuresMean + ft.Calculation.FailuresStdDev * fPctVal;
-            ft.Calculation.FailuresUpper95 = ft.Calculation.FailuresMean + ft.Calculation.FailuresStdDev * fPctVal2;
-            ft.Calculation.FailuresUpper99 = ft.Calculation.FailuresMean + ft.Calculation.FailuresStdDev * fPctVal3;
+            ft.Calculation.IntensityUpper90 = ft.Calculation.IntensityMean + ft.Calculation.IntensityStdDev * fPctVal;
+            ft.Calculation.IntensityUpper95 = ft.Calculation.IntensityMean + ft.Calculation.IntensityStdDev * fPctVal2;
+            ft.Calculation.IntensityUpper99 = ft.Calculation.IntensityMean + ft.Calculation.IntensityStdDev * fPctVal3;
 
             // Unavailability is a probability, so its bounds are capped at 1. Frequency and
             // failure bounds have no upper cap.
@@ -239,9 +239,9 @@ internal partial class AnalysisState
             ft.Calculation.FrequencyTwoSidedLower90 = ft.Calculation.FrequencyMean - ft.Calculation.FrequencyStdDev * fPctVal4;
             ft.Calculation.FrequencyTwoSidedLower95 = ft.Calculation.FrequencyMean - ft.Calculation.FrequencyStdDev * fPctVal5;
             ft.Calculation.FrequencyTwoSidedLower99 = ft.Calculation.FrequencyMean - ft.Calculation.FrequencyStdDev * fPctVal6;
-            ft.Calculation.FailuresTwoSidedLower90 = ft.Calculation.FailuresMean - ft.Calculation.FailuresStdDev * fPctVal4;
-            ft.Calculation.FailuresTwoSidedLower95 = ft.Calculation.FailuresMean - ft.Calculation.FailuresStdDev * fPctVal5;
-            ft.Calculation.FailuresTwoSidedLower99 = ft.Calculation.FailuresMean - ft.Calculation.FailuresStdDev * fPctVal6;
+            ft.Calculation.IntensityTwoSidedLower90 = ft.Calculation.IntensityMean - ft.Calculation.IntensityStdDev * fPctVal4;
+            ft.Calculation.IntensityTwoSidedLower95 = ft.Calculation.IntensityMean - ft.Calculation.IntensityStdDev * fPctVal5;
+            ft.Calculation.IntensityTwoSidedLower99 = ft.Calculation.IntensityMean - ft.Calculation.IntensityStdDev * fPctVal6;
 
             // A normal approximation can give negative lower bounds, which these measures cannot
             // have, so the lower bounds are floored at zero.
@@ -251,9 +251,9 @@ internal partial class AnalysisState
             if (ft.Calculation.FrequencyTwoSidedLower90 < 0.0) ft.Calculation.FrequencyTwoSidedLower90 = 0.0;
             if (ft.Calculation.FrequencyTwoSidedLower95 < 0.0) ft.Calculation.FrequencyTwoSidedLower95 = 0.0;
             if (ft.Calculation.FrequencyTwoSidedLower99 < 0.0) ft.Calculation.FrequencyTwoSidedLower99 = 0.0;
-            if (ft.Calculation.FailuresTwoSidedLower90 < 0.0) ft.Calculation.FailuresTwoSidedLower90 = 0.0;
-            if (ft.Calculation.FailuresTwoSidedLower95 < 0.0) ft.Calculation.FailuresTwoSidedLower95 = 0.0;
-            if (ft.Calculation.FailuresTwoSidedLower99 < 0.0) ft.Calculation.FailuresTwoSidedLower99 = 0.0;
+            if (ft.Calculation.IntensityTwoSidedLower90 < 0.0) ft.Calculation.IntensityTwoSidedLower90 = 0.0;
+            if (ft.Calculation.IntensityTwoSidedLower95 < 0.0) ft.Calculation.IntensityTwoSidedLower95 = 0.0;
+            if (ft.Calculation.IntensityTwoSidedLower99 < 0.0) ft.Calculation.IntensityTwoSidedLower99 = 0.0;
 
             ft.Calculation.UnavailabilityTwoSidedUpper90 = ft.Calculation.UnavailabilityMean + ft.Calculation.UnavailabilityStdDev * fPctVal4;
             ft.Calculation.UnavailabilityTwoSidedUpper95 = ft.Calculation.UnavailabilityMean + ft.Calculation.UnavailabilityStdDev * fPctVal5;
@@ -263,9 +263,9 @@ internal partial class AnalysisState
             ft.Calculation.FrequencyTwoSidedUpper95 = ft.Calculation.FrequencyMean + ft.Calculation.FrequencyStdDev * fPctVal5;
             ft.Calculation.FrequencyTwoSidedUpper99 = ft.Calculation.FrequencyMean + ft.Calculation.FrequencyStdDev * fPctVal6;
 
-            ft.Calculation.FailuresTwoSidedUpper90 = ft.Calculation.FailuresMean + ft.Calculation.FailuresStdDev * fPctVal4;
-            ft.Calculation.FailuresTwoSidedUpper95 = ft.Calculation.FailuresMean + ft.Calculation.FailuresStdDev * fPctVal5;
-            ft.Calculation.FailuresTwoSidedUpper99 = ft.Calculation.FailuresMean + ft.Calculation.FailuresStdDev * fPctVal6;
+            ft.Calculation.IntensityTwoSidedUpper90 = ft.Calculation.IntensityMean + ft.Calculation.IntensityStdDev * fPctVal4;
+            ft.Calculation.IntensityTwoSidedUpper95 = ft.Calculation.IntensityMean + ft.Calculation.IntensityStdDev * fPctVal5;
+            ft.Calculation.IntensityTwoSidedUpper99 = ft.Calculation.IntensityMean + ft.Calculation.IntensityStdDev * fPctVal6;
             if (ft.Calculation.UnavailabilityTwoSidedUpper90 > 1.0) ft.Calculation.UnavailabilityTwoSidedUpper90 = 1.0;
             if (ft.Calculation.UnavailabilityTwoSidedUpper95 > 1.0) ft.Calculation.UnavailabilityTwoSidedUpper95 = 1.0;
             if (ft.Calculation.UnavailabilityTwoSidedUpper99 > 1.0) ft.Calculation.UnavailabilityTwoSidedUpper99 = 1.0;
@@ -299,177 +299,177 @@ internal partial class AnalysisState
 
             // A branch with no stored samples has nothing to rank, so its bounds keep their
             // earlier values.
-            if (ft.Calculation.Samples.Count == 0) continue;
+            if (ft.Calculation.Points.Count == 0) continue;
 
             // A fresh sorter is used for each measure, so unavailability, frequency and failures
             // are each ranked on their own.
-            Sorter sorter = new Sorter(Sorter.SortCriteria.DOUBLE, Sorter.SortMethod.ASCENDING, ft.Calculation.Samples.Count);
+            Sorter sorter = new Sorter(Sorter.SortCriteria.DOUBLE, Sorter.SortMethod.ASCENDING, ft.Calculation.Points.Count);
 
-            for (int k = 0; k < ft.Calculation.Samples.Count; k++)
+            for (int k = 0; k < ft.Calculation.Points.Count; k++)
             {
                // The slot is only a placeholder carrying the sample index. The sort key is the
                // double value passed alongside it.
                ObjectSlot dummyValue = new ObjectSlot(FaultTreeModel.ObjectType.NULLOBJECT, null, k, -1, -1);
-               sorter.SetValue(k, dummyValue, ft.Calculation.Samples[k].Unavailability);
+               sorter.SetValue(k, dummyValue, ft.Calculation.Points[k].X);
             }
             sorter.SortValues();
             int l = 0;
             // The percentile index is the truncated fraction of the count. With 20 samples, 0.9 *
             // 20 = 18, which is the 19th smallest value. With a single sample every bound becomes
             // that one value.
-            l = (int)(0.9 * ft.Calculation.Samples.Count);
+            l = (int)(0.9 * ft.Calculation.Points.Count);
             // Keeps the index within the sorted values whenever the product reaches the count.
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.UnavailabilityUpper90 = sorter.GetDouble(l);
-            l = (int)(0.95 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.95 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.UnavailabilityUpper95 = sorter.GetDouble(l);
-            l = (int)(0.99 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.99 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.UnavailabilityUpper99 = sorter.GetDouble(l);
 
             // A two-sided 90 percent interval runs from the 5th to the 95th percentile, and the 95
             // and 99 percent intervals use 2.5/97.5 and 0.5/99.5 in the same way. So the two-sided
             // upper 90 bound reuses the 0.95 point of the one-sided upper 95 bound.
-            l = (int)(0.95 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.95 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.UnavailabilityTwoSidedUpper90 = sorter.GetDouble(l);
-            l = (int)(0.975 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.975 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.UnavailabilityTwoSidedUpper95 = sorter.GetDouble(l);
-            l = (int)(0.995 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.995 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.UnavailabilityTwoSidedUpper99 = sorter.GetDouble(l);
 
-            l = (int)(0.05 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.05 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.UnavailabilityTwoSidedLower90 = sorter.GetDouble(l);
-            l = (int)(0.025 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.025 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.UnavailabilityTwoSidedLower95 = sorter.GetDouble(l);
-            l = (int)(0.005 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.005 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.UnavailabilityTwoSidedLower99 = sorter.GetDouble(l);
 
-            sorter = new Sorter(Sorter.SortCriteria.DOUBLE, Sorter.SortMethod.ASCENDING, ft.Calculation.Samples.Count);
-            for (int k = 0; k < ft.Calculation.Samples.Count; k++)
+            sorter = new Sorter(Sorter.SortCriteria.DOUBLE, Sorter.SortMethod.ASCENDING, ft.Calculation.Points.Count);
+            for (int k = 0; k < ft.Calculation.Points.Count; k++)
             {
                ObjectSlot dummyValue = new ObjectSlot(FaultTreeModel.ObjectType.NULLOBJECT, null, k, -1, -1);
-               sorter.SetValue(k, dummyValue, ft.Calculation.Samples[k].Frequency);
+               sorter.SetValue(k, dummyValue, ft.Calculation.Points[k].Y);
             }
             sorter.SortValues();
-            l = (int)(0.9 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.9 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.FrequencyUpper90 = sorter.GetDouble(l);
-            l = (int)(0.95 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.95 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.FrequencyUpper95 = sorter.GetDouble(l);
-            l = (int)(0.99 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.99 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.FrequencyUpper99 = sorter.GetDouble(l);
 
-            l = (int)(0.95 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.95 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.FrequencyTwoSidedUpper90 = sorter.GetDouble(l);
-            l = (int)(0.975 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.975 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.FrequencyTwoSidedUpper95 = sorter.GetDouble(l);
-            l = (int)(0.995 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.995 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.FrequencyTwoSidedUpper99 = sorter.GetDouble(l);
 
-            l = (int)(0.05 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.05 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.FrequencyTwoSidedLower90 = sorter.GetDouble(l);
-            l = (int)(0.025 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.025 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.FrequencyTwoSidedLower95 = sorter.GetDouble(l);
-            l = (int)(0.005 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
+            l = (int)(0.005 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
             ft.Calculation.FrequencyTwoSidedLower99 = sorter.GetDouble(l);
 
 
-            sorter = new Sorter(Sorter.SortCriteria.DOUBLE, Sorter.SortMethod.ASCENDING, ft.Calculation.Samples.Count);
-            for (int k = 0; k < ft.Calculation.Samples.Count; k++)
+            sorter = new Sorter(Sorter.SortCriteria.DOUBLE, Sorter.SortMethod.ASCENDING, ft.Calculation.Points.Count);
+            for (int k = 0; k < ft.Calculation.Points.Count; k++)
             {
                ObjectSlot dummyValue = new ObjectSlot(FaultTreeModel.ObjectType.NULLOBJECT, null, k, -1, -1);
-               sorter.SetValue(k, dummyValue, ft.Calculation.Samples[k].Failures);
+               sorter.SetValue(k, dummyValue, ft.Calculation.Points[k].Z);
             }
             sorter.SortValues();
-            l = (int)(0.9 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
-            ft.Calculation.FailuresUpper90 = sorter.GetDouble(l);
-            l = (int)(0.95 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
-            ft.Calculation.FailuresUpper95 = sorter.GetDouble(l);
-            l = (int)(0.99 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
-            ft.Calculation.FailuresUpper99 = sorter.GetDouble(l);
+            l = (int)(0.9 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
+            ft.Calculation.IntensityUpper90 = sorter.GetDouble(l);
+            l = (int)(0.95 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
+            ft.Calculation.IntensityUpper95 = sorter.GetDouble(l);
+            l = (int)(0.99 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
+            ft.Calculation.IntensityUpper99 = sorter.GetDouble(l);
 
-            l = (int)(0.95 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
-            ft.Calculation.FailuresTwoSidedUpper90 = sorter.GetDouble(l);
-            l = (int)(0.975 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
-            ft.Calculation.FailuresTwoSidedUpper95 = sorter.GetDouble(l);
-            l = (int)(0.995 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
-            ft.Calculation.FailuresTwoSidedUpper99 = sorter.GetDouble(l);
+            l = (int)(0.95 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
+            ft.Calculation.IntensityTwoSidedUpper90 = sorter.GetDouble(l);
+            l = (int)(0.975 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
+            ft.Calculation.IntensityTwoSidedUpper95 = sorter.GetDouble(l);
+            l = (int)(0.995 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
+            ft.Calculation.IntensityTwoSidedUpper99 = sorter.GetDouble(l);
 
-            l = (int)(0.05 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
-            ft.Calculation.FailuresTwoSidedLower90 = sorter.GetDouble(l);
-            l = (int)(0.025 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
-            ft.Calculation.FailuresTwoSidedLower95 = sorter.GetDouble(l);
-            l = (int)(0.005 * ft.Calculation.Samples.Count);
-            if (l >= ft.Calculation.Samples.Count) l = ft.Calculation.Samples.Count - 1;
-            ft.Calculation.FailuresTwoSidedLower99 = sorter.GetDouble(l);
+            l = (int)(0.05 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
+            ft.Calculation.IntensityTwoSidedLower90 = sorter.GetDouble(l);
+            l = (int)(0.025 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
+            ft.Calculation.IntensityTwoSidedLower95 = sorter.GetDouble(l);
+            l = (int)(0.005 * ft.Calculation.Points.Count);
+            if (l >= ft.Calculation.Points.Count) l = ft.Calculation.Points.Count - 1;
+            ft.Calculation.IntensityTwoSidedLower99 = sorter.GetDouble(l);
          }
 
          // The consequence totals get the same percentile treatment, using the per-sample totals
          // stored in the sample loop.
          for (int k = 0; k < StartupManager.DefaultPrecision; k++)
          {
-            if (fta.NodeCatalogValue.Totals[k].Samples.Count == 0) continue;
+            if (fta.NodeCatalogValue.Histograms[k].Values.Count == 0) continue;
 
-            Sorter sorter = new Sorter(Sorter.SortCriteria.DOUBLE, Sorter.SortMethod.ASCENDING, fta.NodeCatalogValue.Totals[k].Samples.Count);
+            Sorter sorter = new Sorter(Sorter.SortCriteria.DOUBLE, Sorter.SortMethod.ASCENDING, fta.NodeCatalogValue.Histograms[k].Values.Count);
 
-            for (int kk = 0; kk < fta.NodeCatalogValue.Totals[k].Samples.Count; kk++)
+            for (int kk = 0; kk < fta.NodeCatalogValue.Histograms[k].Values.Count; kk++)
             {
                ObjectSlot dummyValue = new ObjectSlot(FaultTreeModel.ObjectType.NULLOBJECT, null, kk, -1, -1);
-               sorter.SetValue(kk, dummyValue, fta.NodeCatalogValue.Totals[k].Samples[kk]);
+               sorter.SetValue(kk, dummyValue, fta.NodeCatalogValue.Histograms[k].Values[kk]);
             }
             sorter.SortValues();
             int l = 0;
-            l = (int)(0.9 * fta.NodeCatalogValue.Totals[k].Samples.Count);
-            if (l >= fta.NodeCatalogValue.Totals[k].Samples.Count) l = fta.NodeCatalogValue.Totals[k].Samples.Count - 1;
+            l = (int)(0.9 * fta.NodeCatalogValue.Histograms[k].Values.Count);
+            if (l >= fta.NodeCatalogValue.Histograms[k].Values.Count) l = fta.NodeCatalogValue.Histograms[k].Values.Count - 1;
             fta.NodeCatalogValue.Upper90[k] = sorter.GetDouble(l);
-            l = (int)(0.95 * fta.NodeCatalogValue.Totals[k].Samples.Count);
-            if (l >= fta.NodeCatalogValue.Totals[k].Samples.Count) l = fta.NodeCatalogValue.Totals[k].Samples.Count - 1;
+            l = (int)(0.95 * fta.NodeCatalogValue.Histograms[k].Values.Count);
+            if (l >= fta.NodeCatalogValue.Histograms[k].Values.Count) l = fta.NodeCatalogValue.Histograms[k].Values.Count - 1;
             fta.NodeCatalogValue.Upper95[k] = sorter.GetDouble(l);
-            l = (int)(0.99 * fta.NodeCatalogValue.Totals[k].Samples.Count);
-            if (l >= fta.NodeCatalogValue.Totals[k].Samples.Count) l = fta.NodeCatalogValue.Totals[k].Samples.Count - 1;
+            l = (int)(0.99 * fta.NodeCatalogValue.Histograms[k].Values.Count);
+            if (l >= fta.NodeCatalogValue.Histograms[k].Values.Count) l = fta.NodeCatalogValue.Histograms[k].Values.Count - 1;
             fta.NodeCatalogValue.Upper99[k] = sorter.GetDouble(l);
 
-            l = (int)(0.95 * fta.NodeCatalogValue.Totals[k].Samples.Count);
-            if (l >= fta.NodeCatalogValue.Totals[k].Samples.Count) l = fta.NodeCatalogValue.Totals[k].Samples.Count - 1;
+            l = (int)(0.95 * fta.NodeCatalogValue.Histograms[k].Values.Count);
+            if (l >= fta.NodeCatalogValue.Histograms[k].Values.Count) l = fta.NodeCatalogValue.Histograms[k].Values.Count - 1;
             fta.NodeCatalogValue.TwoSidedUpper90[k] = sorter.GetDouble(l);
-            l = (int)(0.975 * fta.NodeCatalogValue.Totals[k].Samples.Count);
-            if (l >= fta.NodeCatalogValue.Totals[k].Samples.Count) l = fta.NodeCatalogValue.Totals[k].Samples.Count - 1;
+            l = (int)(0.975 * fta.NodeCatalogValue.Histograms[k].Values.Count);
+            if (l >= fta.NodeCatalogValue.Histograms[k].Values.Count) l = fta.NodeCatalogValue.Histograms[k].Values.Count - 1;
             fta.NodeCatalogValue.TwoSidedUpper95[k] = sorter.GetDouble(l);
-            l = (int)(0.995 * fta.NodeCatalogValue.Totals[k].Samples.Count);
-            if (l >= fta.NodeCatalogValue.Totals[k].Samples.Count) l = fta.NodeCatalogValue.Totals[k].Samples.Count - 1;
+            l = (int)(0.995 * fta.NodeCatalogValue.Histograms[k].Values.Count);
+            if (l >= fta.NodeCatalogValue.Histograms[k].Values.Count) l = fta.NodeCatalogValue.Histograms[k].Values.Count - 1;
             fta.NodeCatalogValue.TwoSidedUpper99[k] = sorter.GetDouble(l);
 
-            l = (int)(0.05 * fta.NodeCatalogValue.Totals[k].Samples.Count);
-            if (l >= fta.NodeCatalogValue.Totals[k].Samples.Count) l = fta.NodeCatalogValue.Totals[k].Samples.Count - 1;
+            l = (int)(0.05 * fta.NodeCatalogValue.Histograms[k].Values.Count);
+            if (l >= fta.NodeCatalogValue.Histograms[k].Values.Count) l = fta.NodeCatalogValue.Histograms[k].Values.Count - 1;
             fta.NodeCatalogValue.TwoSidedLower90[k] = sorter.GetDouble(l);
-            l = (int)(0.025 * fta.NodeCatalogValue.Totals[k].Samples.Count);
-            if (l >= fta.NodeCatalogValue.Totals[k].Samples.Count) l = fta.NodeCatalogValue.Totals[k].Samples.Count - 1;
+            l = (int)(0.025 * fta.NodeCatalogValue.Histograms[k].Values.Count);
+            if (l >= fta.NodeCatalogValue.Histograms[k].Values.Count) l = fta.NodeCatalogValue.Histograms[k].Values.Count - 1;
             fta.NodeCatalogValue.TwoSidedLower95[k] = sorter.GetDouble(l);
-            l = (int)(0.005 * fta.NodeCatalogValue.Totals[k].Samples.Count);
-            if (l >= fta.NodeCatalogValue.Totals[k].Samples.Count) l = fta.NodeCatalogValue.Totals[k].Samples.Count - 1;
+            l = (int)(0.005 * fta.NodeCatalogValue.Histograms[k].Values.Count);
+            if (l >= fta.NodeCatalogValue.Histograms[k].Values.Count) l = fta.NodeCatalogValue.Histograms[k].Values.Count - 1;
             fta.NodeCatalogValue.TwoSidedLower99[k] = sorter.GetDouble(l);
          }
          
@@ -710,14 +710,14 @@ internal partial class AnalysisState
          // The integral of the occurrence rate over the mission time gives the expected number of
          // failures.
          ft.Calculation.ExpectedFailures = availability;
-         ft.Calculation.IntegratedUnavailability = unavailability;
+         ft.Calculation.ExpectedDowntime = unavailability;
          // Integrated unavailability divided by the mission time gives the time-averaged
          // unavailability. The original time is used because fta.Height was changed by the loop.
-         ft.Calculation.AverageUnavailability = unavailability/fOriginalMissionTime;
-         ft.Calculation.InverseAverageUnavailability = 0.0;
+         ft.Calculation.MeanUnavailability = unavailability/fOriginalMissionTime;
+         ft.Calculation.UnavailabilityReciprocal = 0.0;
          // A zero average leaves the inverse at 0 instead of dividing by zero.
-         if (ft.Calculation.AverageUnavailability != 0.0)
-            ft.Calculation.InverseAverageUnavailability = 1.0 / ft.Calculation.AverageUnavailability;
+         if (ft.Calculation.MeanUnavailability != 0.0)
+            ft.Calculation.UnavailabilityReciprocal = 1.0 / ft.Calculation.MeanUnavailability;
 
       }
       // Restores the mission time before solving nominally again, so the model is left at its full

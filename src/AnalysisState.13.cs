@@ -885,37 +885,37 @@ internal partial class AnalysisState
 				{
 					branch.Calculation.UnavailabilityMean = branch.Calculation.Unavailability;
 					branch.Calculation.UnavailabilityStdDev = 0.0;
-					branch.Calculation.UnavailabilityPercentile1 = branch.Calculation.Unavailability;
-					branch.Calculation.UnavailabilityPercentile2 = branch.Calculation.Unavailability;
-					branch.Calculation.UnavailabilityPercentile3 = branch.Calculation.Unavailability;
-					branch.Calculation.UnavailabilityPercentile7 = branch.Calculation.Unavailability;
-					branch.Calculation.UnavailabilityPercentile8 = branch.Calculation.Unavailability;
-					branch.Calculation.UnavailabilityPercentile9 = branch.Calculation.Unavailability;
-					branch.Calculation.UnavailabilityPercentile4 = branch.Calculation.Unavailability;
-					branch.Calculation.UnavailabilityPercentile5 = branch.Calculation.Unavailability;
-					branch.Calculation.UnavailabilityPercentile6 = branch.Calculation.Unavailability;
+					branch.Calculation.UnavailabilityUpper90 = branch.Calculation.Unavailability;
+					branch.Calculation.UnavailabilityUpper95 = branch.Calculation.Unavailability;
+					branch.Calculation.UnavailabilityUpper99 = branch.Calculation.Unavailability;
+					branch.Calculation.UnavailabilityTwoSidedUpper90 = branch.Calculation.Unavailability;
+					branch.Calculation.UnavailabilityTwoSidedUpper95 = branch.Calculation.Unavailability;
+					branch.Calculation.UnavailabilityTwoSidedUpper99 = branch.Calculation.Unavailability;
+					branch.Calculation.UnavailabilityTwoSidedLower90 = branch.Calculation.Unavailability;
+					branch.Calculation.UnavailabilityTwoSidedLower95 = branch.Calculation.Unavailability;
+					branch.Calculation.UnavailabilityTwoSidedLower99 = branch.Calculation.Unavailability;
 					branch.Calculation.FrequencyMean = branch.Calculation.FailureFrequency;
 					branch.Calculation.FrequencyStdDev = 0.0;
-					branch.Calculation.FrequencyPercentile1 = branch.Calculation.FailureFrequency;
-					branch.Calculation.FrequencyPercentile2 = branch.Calculation.FailureFrequency;
-					branch.Calculation.FrequencyPercentile3 = branch.Calculation.FailureFrequency;
-					branch.Calculation.FrequencyPercentile7 = branch.Calculation.FailureFrequency;
-					branch.Calculation.FrequencyPercentile8 = branch.Calculation.FailureFrequency;
-					branch.Calculation.FrequencyPercentile9 = branch.Calculation.FailureFrequency;
-					branch.Calculation.FrequencyPercentile4 = branch.Calculation.FailureFrequency;
-					branch.Calculation.FrequencyPercentile5 = branch.Calculation.FailureFrequency;
-					branch.Calculation.FrequencyPercentile6 = branch.Calculation.FailureFrequency;
+					branch.Calculation.FrequencyUpper90 = branch.Calculation.FailureFrequency;
+					branch.Calculation.FrequencyUpper95 = branch.Calculation.FailureFrequency;
+					branch.Calculation.FrequencyUpper99 = branch.Calculation.FailureFrequency;
+					branch.Calculation.FrequencyTwoSidedUpper90 = branch.Calculation.FailureFrequency;
+					branch.Calculation.FrequencyTwoSidedUpper95 = branch.Calculation.FailureFrequency;
+					branch.Calculation.FrequencyTwoSidedUpper99 = branch.Calculation.FailureFrequency;
+					branch.Calculation.FrequencyTwoSidedLower90 = branch.Calculation.FailureFrequency;
+					branch.Calculation.FrequencyTwoSidedLower95 = branch.Calculation.FailureFrequency;
+					branch.Calculation.FrequencyTwoSidedLower99 = branch.Calculation.FailureFrequency;
 					branch.Calculation.IntensityMean = branch.Calculation.Intensity;
 					branch.Calculation.IntensityStdDev = 0.0;
-					branch.Calculation.IntensityPercentile1 = branch.Calculation.Intensity;
-					branch.Calculation.IntensityPercentile2 = branch.Calculation.Intensity;
-					branch.Calculation.IntensityPercentile3 = branch.Calculation.Intensity;
-					branch.Calculation.IntensityPercentile7 = branch.Calculation.Intensity;
-					branch.Calculation.IntensityPercentile8 = branch.Calculation.Intensity;
-					branch.Calculation.IntensityPercentile9 = branch.Calculation.Intensity;
-					branch.Calculation.IntensityPercentile4 = branch.Calculation.Intensity;
-					branch.Calculation.IntensityPercentile5 = branch.Calculation.Intensity;
-					branch.Calculation.IntensityPercentile6 = branch.Calculation.Intensity;
+					branch.Calculation.IntensityUpper90 = branch.Calculation.Intensity;
+					branch.Calculation.IntensityUpper95 = branch.Calculation.Intensity;
+					branch.Calculation.IntensityUpper99 = branch.Calculation.Intensity;
+					branch.Calculation.IntensityTwoSidedUpper90 = branch.Calculation.Intensity;
+					branch.Calculation.IntensityTwoSidedUpper95 = branch.Calculation.Intensity;
+					branch.Calculation.IntensityTwoSidedUpper99 = branch.Calculation.Intensity;
+					branch.Calculation.IntensityTwoSidedLower90 = branch.Calculation.Intensity;
+					branch.Calculation.IntensityTwoSidedLower95 = branch.Calculation.Intensity;
+					branch.Calculation.IntensityTwoSidedLower99 = branch.Calculation.Intensity;
 				}
 			}
 		}
@@ -959,7 +959,7 @@ internal partial class AnalysisState
 				block.Layout.Shape = result.Shape;
 				block.Layout.UnavailabilityPerTime = result.Mean / model.Height;
 				block.Layout.FailureFrequency = result.Variance;
-				block.Layout.Intensity = result.Deviation;
+				block.Layout.ConditionalFailureIntensity = result.Deviation;
 				AnalysisState.SetEventProbability(model, block.Column, result.Mean, result.Variance);
 				if (model.OptionMu)
 				{

@@ -19,14 +19,14 @@ internal partial class AnalysisState
 				for (int j = 0; j < block.GetChildCount(); j++)
 				{
 					Extent extent = block.GetChild(j);
-					extent.Left = block.Layout.Fraction;
-					extent.Top = block.Layout.Rate;
-					double remainder = 1.0 - block.Layout.Fraction;
+					extent.Left = block.Layout.Unavailability;
+					extent.Top = block.Layout.FailureFrequency;
+					double remainder = 1.0 - block.Layout.Unavailability;
 					// If Fraction is 1, the division is skipped and Bottom keeps its earlier
 					// value.
 					if (remainder != 0.0)
 					{
-						extent.Bottom = block.Layout.Rate / remainder;
+						extent.Bottom = block.Layout.FailureFrequency / remainder;
 					}
 					if (block.GetChildCount() > 1)
 					{
@@ -44,26 +44,26 @@ internal partial class AnalysisState
 			Block current = model.GetLamp(blockIndex);
 			if (current.IsCollapsed)
 			{
-				double scaledRate = current.Layout.Rate * model.Height;
-				double scaledFraction = current.Layout.Fraction * model.Height;
-				if (current.Layout.Fraction != 1.0)
+				double scaledRate = current.Layout.FailureFrequency * model.Height;
+				double scaledFraction = current.Layout.Unavailability * model.Height;
+				if (current.Layout.Unavailability != 1.0)
 				{
 					// P = 1 - exp(-Rate*Height/(1-Fraction)). A Fraction of 1 is treated as
 					// certain failure, which avoids dividing by zero.
-					double exponent = current.Layout.Rate * model.Height / (1.0 - current.Layout.Fraction);
-					current.Layout.Probability = ValueConverter.OneMinusExp(-exponent);
+					double exponent = current.Layout.FailureFrequency * model.Height / (1.0 - current.Layout.Unavailability);
+					current.Layout.Unreliability = ValueConverter.OneMinusExp(-exponent);
 				}
 				else
 				{
-					current.Layout.Probability = 1.0;
+					current.Layout.Unreliability = 1.0;
 				}
-				current.Layout.ScaledRate = scaledRate;
-				current.Layout.ScaledFraction = scaledFraction;
-				current.Layout.BaseFraction = current.Layout.Fraction;
-				current.Layout.Reciprocal = 0.0;
-				if (current.Layout.BaseFraction != 0.0)
+				current.Layout.ExpectedFailures = scaledRate;
+				current.Layout.ExpectedDowntime = scaledFraction;
+				current.Layout.MeanUnavailability = current.Layout.Unavailability;
+				current.Layout.UnavailabilityReciprocal = 0.0;
+				if (current.Layout.MeanUnavailability != 0.0)
 				{
-					current.Layout.Reciprocal = 1.0 / current.Layout.BaseFraction;
+					current.Layout.UnavailabilityReciprocal = 1.0 / current.Layout.MeanUnavailability;
 				}
 			}
 		}
@@ -88,7 +88,7 @@ internal partial class AnalysisState
 				ItemSettings settings = model.GetConsequence(branch.Target);
 				if (settings.Index > -1 && settings.Index < StartupManager.DefaultPrecision)
 				{
-					model.NodeCatalogValue.Totals[settings.Index] = model.NodeCatalogValue.Totals[settings.Index] + branch.Calculation.Frequency * settings.Weight;
+					model.NodeCatalogValue.Totals[settings.Index] = model.NodeCatalogValue.Totals[settings.Index] + branch.Calculation.FailureFrequency * settings.Weight;
 				}
 			}
 		}

@@ -22,7 +22,7 @@ internal partial class AnalysisState
 			for (int entryIndex = 0; entryIndex < gate.GetEntryCount(); entryIndex++)
 			{
 				GateNode entry = gate.GetEntry(entryIndex);
-				if (entry.Kind == GateNode.InputKind.Gate)
+				if (entry.Kind == LogicGate.EntryKind.Gate)
 				{
 					terminal.Sources.Add(entry.Index);
 				}
@@ -288,7 +288,7 @@ internal partial class AnalysisState
 		// The graph snapshot is taken after the sort and before modularization.
 		AnalysisState.SnapshotGraph(model, AnalysisState.SearchMode.Default, true, true);
 		StatusDisplay.SetStatusSafe(Translator.Translate("Performing modularization"));
-		AnalysisState.SolveStatus status = AnalysisState.PerformModularization(model);
+		AnalysisState.SolveStatus status = AnalysisState.MarkBranchStates(model);
 		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
@@ -399,7 +399,7 @@ internal partial class AnalysisState
 		{
 			if (model.ReferenceResolved && model.SelectedIndex > 0)
 			{
-				model.NodeCatalogValue.Series[seriesIndex].SetPointCount(model.SelectedIndex);
+				model.NodeCatalogValue.Histograms[seriesIndex].Resize(model.SelectedIndex);
 			}
 		}
 		if (model.ReferenceBroken && model.SelectedIndex > 0 && model.ReferenceResolved && !model.NodeEditOnDoubleClick)

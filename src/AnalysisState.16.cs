@@ -599,7 +599,7 @@ internal partial class AnalysisState
                         trueCount++;
                         continue;
                     }
-                    if (eventData.SecondaryState != AnalysisState.ClampMode.AlwaysFalse)
+                    if (eventData.Clamp != AnalysisState.ClampMode.AlwaysFalse)
                         continue;
                     falseCount++;
                 }

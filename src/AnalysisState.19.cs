@@ -83,7 +83,7 @@ internal partial class AnalysisState
 		}
 		result.Ratio1 = total;
 		result.Offset2 = partial;
-		result.enum156_0 = AnalysisState.DependenceMethod.const_0;
+		result.Dependence = AnalysisState.DependenceMethod.const_0;
 		return result;
 	}
 
@@ -239,7 +239,7 @@ internal partial class AnalysisState
 						{
 							result.Items[target].Metric1 += rate.Numerator;
 						}
-						bool isFirst = affected[a].enum237_0 == KindedValue.RecordKind.First;
+						bool isFirst = affected[a].Kind == KindedValue.RecordKind.First;
 						if (isFirst)
 						{
 							if (useValue)
@@ -253,7 +253,7 @@ internal partial class AnalysisState
 						}
 						else
 						{
-							bool isSecond = affected[a].enum237_0 == KindedValue.RecordKind.Second;
+							bool isSecond = affected[a].Kind == KindedValue.RecordKind.Second;
 							if (isSecond)
 							{
 								if (useValue)
@@ -297,7 +297,7 @@ internal partial class AnalysisState
 							r++;
 						}
 						rate = AnalysisState.ComputeGroupedTotals(model, remaining);
-						bool isFirst = affected[m].enum237_0 == KindedValue.RecordKind.First;
+						bool isFirst = affected[m].Kind == KindedValue.RecordKind.First;
 						if (isFirst)
 						{
 							if (useValue)
@@ -311,7 +311,7 @@ internal partial class AnalysisState
 						}
 						else
 						{
-							bool isSecond = affected[m].enum237_0 == KindedValue.RecordKind.Second;
+							bool isSecond = affected[m].Kind == KindedValue.RecordKind.Second;
 							if (isSecond)
 							{
 								if (useValue)
@@ -598,7 +598,7 @@ internal partial class AnalysisState
 							break;
 						}
 						BlockGroup other = model.GetButton(otherIndex);
-						bool excluded = other.Index == block.Index && other.enum304_0 == BlockGroup.BlockKind.Ccf && block.enum304_0 == BlockGroup.BlockKind.Ccf;
+						bool excluded = other.Index == block.Index && other.Kind == BlockGroup.BlockKind.Ccf && block.Kind == BlockGroup.BlockKind.Ccf;
 						if (excluded)
 						{
 							conflict = true;
@@ -872,10 +872,10 @@ internal partial class AnalysisState
 							bool matches = list[k].Value == link.Index;
 							if (matches)
 							{
-								bool mixed = (list[k].enum237_0 == KindedValue.RecordKind.First && node.Outcome == FaultTreeNode.OutcomeKind.Success) || (list[k].enum237_0 == KindedValue.RecordKind.Second && node.Outcome == FaultTreeNode.OutcomeKind.Failure);
+								bool mixed = (list[k].Kind == KindedValue.RecordKind.First && node.Outcome == FaultTreeNode.OutcomeKind.Success) || (list[k].Kind == KindedValue.RecordKind.Second && node.Outcome == FaultTreeNode.OutcomeKind.Failure);
 								if (mixed)
 								{
-									list[k].enum237_0 = KindedValue.RecordKind.Third;
+									list[k].Kind = KindedValue.RecordKind.Third;
 								}
 								break;
 							}
@@ -978,44 +978,44 @@ internal partial class AnalysisState
 		{
 			if (includeBranches)
 			{
-				AnalysisState.struct3_0 = new AnalysisState.GroupSnapshot[model.TerminalCount()];
+				AnalysisState.GroupSnapshots = new AnalysisState.GroupSnapshot[model.TerminalCount()];
 				for (int i = 0; i < model.TerminalCount(); i++)
 				{
 					EventTreeBranch branch = model.GetTerminal(i);
-					AnalysisState.struct3_0[i] = default(AnalysisState.GroupSnapshot);
-					AnalysisState.struct3_0[i].enum305_0 = branch.Kind;
-					AnalysisState.struct3_0[i].enum301_0 = branch.Logic;
-					AnalysisState.struct3_0[i].int_0 = new int[branch.Sources.Count];
+					AnalysisState.GroupSnapshots[i] = default(AnalysisState.GroupSnapshot);
+					AnalysisState.GroupSnapshots[i].BranchKind = branch.Kind;
+					AnalysisState.GroupSnapshots[i].GateLogic = branch.Logic;
+					AnalysisState.GroupSnapshots[i].Indices = new int[branch.Sources.Count];
 					for (int j = 0; j < branch.Sources.Count; j++)
 					{
-						AnalysisState.struct3_0[i].int_0[j] = branch.Sources[j];
+						AnalysisState.GroupSnapshots[i].Indices[j] = branch.Sources[j];
 					}
-					AnalysisState.struct3_0[i].int_1 = new int[branch.Targets.Count];
+					AnalysisState.GroupSnapshots[i].Counts = new int[branch.Targets.Count];
 					for (int k = 0; k < branch.Targets.Count; k++)
 					{
-						AnalysisState.struct3_0[i].int_1[k] = branch.Targets[k];
+						AnalysisState.GroupSnapshots[i].Counts[k] = branch.Targets[k];
 					}
 				}
 			}
 			if (includeRows)
 			{
-				AnalysisState.struct2_0 = new AnalysisState.CutSetRow[model.SwitchCount()];
+				AnalysisState.CutSetRows = new AnalysisState.CutSetRow[model.SwitchCount()];
 				for (int l = 0; l < model.SwitchCount(); l++)
 				{
 					FaultTreeNode node = model.GetSwitch(l);
-					AnalysisState.struct2_0[l] = default(AnalysisState.CutSetRow);
+					AnalysisState.CutSetRows[l] = default(AnalysisState.CutSetRow);
 					bool failure = node.Outcome == FaultTreeNode.OutcomeKind.Failure;
 					if (failure)
 					{
 						// -1 marks a failure row. RunBoundedSearch counts failures by this value.
-						AnalysisState.struct2_0[l].int_0 = -1;
+						AnalysisState.CutSetRows[l].Index = -1;
 					}
 					else
 					{
-						AnalysisState.struct2_0[l].int_0 = 0;
+						AnalysisState.CutSetRows[l].Index = 0;
 					}
-					AnalysisState.struct2_0[l].double_0 = node.FirstParameter;
-					AnalysisState.struct2_0[l].double_1 = node.SecondParameter;
+					AnalysisState.CutSetRows[l].Probability = node.FirstParameter;
+					AnalysisState.CutSetRows[l].Frequency = node.SecondParameter;
 					// The score is a fixed-point log10 of the probability times 100000. For 1e-3,
 					// that gives -300000. A probability of zero gets -3000000, which equals log10
 					// of 1e-30, so it still ranks lowest without calling Log10(0).
@@ -1025,10 +1025,10 @@ internal partial class AnalysisState
 					{
 						logScore = (int)(100000.0 * Math.Log10(node.FirstParameter));
 					}
-					AnalysisState.struct2_0[l].int_1 = logScore;
-					AnalysisState.struct2_0[l].enum281_0 = node.Kind;
-					AnalysisState.struct2_0[l].int_2 = node.OwnerIndex;
-					AnalysisState.struct2_0[l].int_3 = node.LeftIndex;
+					AnalysisState.CutSetRows[l].Order = logScore;
+					AnalysisState.CutSetRows[l].NodeType = node.Kind;
+					AnalysisState.CutSetRows[l].Group = node.OwnerIndex;
+					AnalysisState.CutSetRows[l].Position = node.LeftIndex;
 				}
 			}
 		}
@@ -1036,22 +1036,22 @@ internal partial class AnalysisState
 		{
 			if (includeRows)
 			{
-				AnalysisState.struct2_0 = new AnalysisState.CutSetRow[model.ButtonCount()];
+				AnalysisState.CutSetRows = new AnalysisState.CutSetRow[model.ButtonCount()];
 				for (int m = 0; m < model.ButtonCount(); m++)
 				{
 					BlockGroup block = model.GetButton(m);
-					AnalysisState.struct2_0[m] = default(AnalysisState.CutSetRow);
-					AnalysisState.struct2_0[m].int_0 = -1;
-					AnalysisState.struct2_0[m].double_0 = block.Probability;
-					AnalysisState.struct2_0[m].double_1 = block.Value;
+					AnalysisState.CutSetRows[m] = default(AnalysisState.CutSetRow);
+					AnalysisState.CutSetRows[m].Index = -1;
+					AnalysisState.CutSetRows[m].Probability = block.Probability;
+					AnalysisState.CutSetRows[m].Frequency = block.Value;
 					int logScore = -3000000;
 					bool nonZero = block.Probability != 0.0;
 					if (nonZero)
 					{
 						logScore = (int)(100000.0 * Math.Log10(block.Probability));
 					}
-					AnalysisState.struct2_0[m].int_1 = logScore;
-					AnalysisState.struct2_0[m].int_3 = -1;
+					AnalysisState.CutSetRows[m].Order = logScore;
+					AnalysisState.CutSetRows[m].Position = -1;
 				}
 			}
 		}
@@ -1109,10 +1109,10 @@ internal partial class AnalysisState
 		int[] leftCount = new int[1];
 		int[] rightCount = new int[1];
 		int[] mergedCount = new int[1];
-		int eventCount = settings.int_0;
-		int minimumScore = settings.int_3;
-		int leftTotal = settings.int_1;
-		int rightTotal = settings.int_2;
+		int eventCount = settings.EventCount;
+		int minimumScore = settings.LogThreshold;
+		int leftTotal = settings.FirstSetCount;
+		int rightTotal = settings.SecondSetCount;
 		int capacity = AnalysisState.BlockCount;
 		int margin = 20;
 		bool hasBoth = leftTotal != 0 && rightTotal != 0;
@@ -1122,7 +1122,7 @@ internal partial class AnalysisState
 			bool leftUnbounded = leftTotal == -1;
 			if (leftUnbounded)
 			{
-				AnalysisState.smethod_253(rightTotal, rightRows, output);
+				AnalysisState.CopyRows(rightTotal, rightRows, output);
 				rowCount = rightTotal;
 				result = AnalysisState.SolveStatus.const_0;
 			}
@@ -1132,7 +1132,7 @@ internal partial class AnalysisState
 				if (rightUnbounded)
 				{
 					rowCount = leftTotal;
-					AnalysisState.smethod_253(leftTotal, leftRows, output);
+					AnalysisState.CopyRows(leftTotal, leftRows, output);
 					result = AnalysisState.SolveStatus.const_0;
 				}
 				else
@@ -1148,8 +1148,8 @@ internal partial class AnalysisState
 							rightCopy = new int[rightRows.Length];
 							leftCount[0] = leftTotal;
 							rightCount[0] = rightTotal;
-							AnalysisState.smethod_253(leftTotal, leftRows, leftCopy);
-							AnalysisState.smethod_253(rightTotal, rightRows, rightCopy);
+							AnalysisState.CopyRows(leftTotal, leftRows, leftCopy);
+							AnalysisState.CopyRows(rightTotal, rightRows, rightCopy);
 							int needed = leftRows.Length + rightRows.Length;
 							bool larger = needed > capacity;
 							if (larger)
@@ -1163,18 +1163,18 @@ internal partial class AnalysisState
 							result = AnalysisState.SolveStatus.const_2;
 							return result;
 						}
-						// smethod_254 runs first and consumes rows from the copies. Its output
+						// AbsorbRows runs first and consumes rows from the copies. Its output
 						// count is added to the total only after the block merge has succeeded.
-						AnalysisState.smethod_254(settings.int_3, leftCount, leftCopy, rightCount, rightCopy, mergedCount, output, settings, marks, rows);
+						AnalysisState.AbsorbRows(settings.LogThreshold, leftCount, leftCopy, rightCount, rightCopy, mergedCount, output, settings, marks, rows);
 						bool nothingLeft = leftCount[0] == 0 || rightCount[0] == 0;
 						if (nothingLeft)
 						{
 							rowCount = mergedCount[0];
 							return AnalysisState.SolveStatus.const_0;
 						}
-						// The block merge appends after the rows smethod_254 already wrote.
-						// smethod_256 returns that start position.
-						int position = AnalysisState.smethod_256(mergedCount[0], output);
+						// The block merge appends after the rows AbsorbRows already wrote.
+						// GetRowsLength returns that start position.
+						int position = AnalysisState.GetRowsLength(mergedCount[0], output);
 						int lowestScore = -3000000;
 						int leftRowsCount = leftCount[0];
 						int[] leftData = leftCopy;
@@ -1216,25 +1216,25 @@ internal partial class AnalysisState
 								{
 									int ev = leftData[leftOffset + k + 1];
 									marks[ev] = AnalysisState.scratchIndices[row] | marks[ev];
-									score += rows[ev].int_1;
-									bool failed = rows[ev].int_0 == -1;
+									score += rows[ev].Order;
+									bool failed = rows[ev].Index == -1;
 									if (failed)
 									{
 										failures++;
 									}
 								}
-								// minimumSize starts at 5000 and keeps the smallest width (int_5
-								// == 0) or the smallest failure count (int_5 == 1) in the block.
+								// minimumSize starts at 5000 and keeps the smallest width (VirtualMode
+								// == 0) or the smallest failure count (VirtualMode == 1) in the block.
 								// That gives a lower bound on any merged row, so a whole right row
 								// can be rejected before the per-row loop.
-								bool smallerWidth = settings.int_5 == 0 && width < minimumSize;
+								bool smallerWidth = settings.VirtualMode == 0 && width < minimumSize;
 								if (smallerWidth)
 								{
 									minimumSize = width;
 								}
 								else
 								{
-									bool fewerFailures = settings.int_5 == 1 && failures < minimumSize;
+									bool fewerFailures = settings.VirtualMode == 1 && failures < minimumSize;
 									if (fewerFailures)
 									{
 										minimumSize = failures;
@@ -1262,8 +1262,8 @@ internal partial class AnalysisState
 								{
 									int ev = rightData[rightOffset + k + 1];
 									overlap |= marks[ev];
-									rightScore += rows[ev].int_1;
-									bool failed = rows[ev].int_0 == -1;
+									rightScore += rows[ev].Order;
+									bool failed = rows[ev].Index == -1;
 									if (failed)
 									{
 										rightFailures++;
@@ -1278,11 +1278,11 @@ internal partial class AnalysisState
 									// block can reach. If that is below the limit, every pair in
 									// the block is below it too.
 									int bestScore = maximumScore + rightScore;
-									bool scoreAllowed = settings.bool_0 || settings.int_4 != 1 || bestScore >= minimumScore;
+									bool scoreAllowed = settings.UseCutoff || settings.UseProbabilityLimit != 1 || bestScore >= minimumScore;
 									if (scoreAllowed)
 									{
 										int smallest;
-										if (settings.int_5 == 0)
+										if (settings.VirtualMode == 0)
 										{
 											smallest = minimumSize + rightWidth;
 										}
@@ -1290,18 +1290,18 @@ internal partial class AnalysisState
 										{
 											smallest = minimumSize + rightFailures;
 										}
-										bool sizeAllowed = settings.int_6 != 1 || smallest <= settings.int_7;
+										bool sizeAllowed = settings.UseOrderLimit != 1 || smallest <= settings.MaxOrder;
 										if (sizeAllowed)
 										{
 											for (int row = 0; row < blockSize; row++)
 											{
 												int combinedScore = rightScore + scores[row];
-												bool rowScoreAllowed = settings.bool_0 || settings.int_4 != 1 || combinedScore >= minimumScore;
+												bool rowScoreAllowed = settings.UseCutoff || settings.UseProbabilityLimit != 1 || combinedScore >= minimumScore;
 												if (rowScoreAllowed)
 												{
 													int combinedWidth = rightWidth + widths[row];
 													int combinedFailures = rightFailures + failureCounts[row];
-													bool rowSizeAllowed = (settings.int_6 != 1 || settings.int_5 != 0 || combinedWidth <= settings.int_7) && (settings.int_6 != 1 || settings.int_5 != 1 || combinedFailures <= settings.int_7);
+													bool rowSizeAllowed = (settings.UseOrderLimit != 1 || settings.VirtualMode != 0 || combinedWidth <= settings.MaxOrder) && (settings.UseOrderLimit != 1 || settings.VirtualMode != 1 || combinedFailures <= settings.MaxOrder);
 													if (rowSizeAllowed)
 													{
 														// margin keeps 20 spare slots past the estimated
@@ -1345,12 +1345,12 @@ internal partial class AnalysisState
 										if (noShared)
 										{
 											int combinedScore = rightScore + scores[row];
-											bool rowScoreAllowed = settings.bool_0 || settings.int_4 != 1 || combinedScore >= minimumScore;
+											bool rowScoreAllowed = settings.UseCutoff || settings.UseProbabilityLimit != 1 || combinedScore >= minimumScore;
 											if (rowScoreAllowed)
 											{
 												int combinedWidth = rightWidth + widths[row];
 												int combinedFailures = rightFailures + failureCounts[row];
-												bool rowSizeAllowed = (settings.int_6 != 1 || settings.int_5 != 0 || combinedWidth <= settings.int_7) && (settings.int_6 != 1 || settings.int_5 != 1 || combinedFailures <= settings.int_7);
+												bool rowSizeAllowed = (settings.UseOrderLimit != 1 || settings.VirtualMode != 0 || combinedWidth <= settings.MaxOrder) && (settings.UseOrderLimit != 1 || settings.VirtualMode != 1 || combinedFailures <= settings.MaxOrder);
 												if (rowSizeAllowed)
 												{
 													bool full = position + widths[row] + rightWidth + margin >= capacity;
@@ -1397,20 +1397,20 @@ internal partial class AnalysisState
 												bool unmarked = (marks[ev] & AnalysisState.scratchIndices[row]) == 0;
 												if (unmarked)
 												{
-													mergedScore += rows[ev].int_1;
-													bool tooUnlikely = !settings.bool_0 && settings.int_4 == 1 && mergedScore < minimumScore;
+													mergedScore += rows[ev].Order;
+													bool tooUnlikely = !settings.UseCutoff && settings.UseProbabilityLimit == 1 && mergedScore < minimumScore;
 													if (tooUnlikely)
 													{
 														rejected = true;
 														break;
 													}
 													mergedWidth++;
-													bool failed = rows[ev].int_0 == -1;
+													bool failed = rows[ev].Index == -1;
 													if (failed)
 													{
 														mergedFailures++;
 													}
-													bool tooLarge = (settings.int_6 == 1 && settings.int_5 == 0 && mergedWidth > settings.int_7) || (settings.int_6 == 1 && settings.int_5 == 1 && mergedFailures > settings.int_7);
+													bool tooLarge = (settings.UseOrderLimit == 1 && settings.VirtualMode == 0 && mergedWidth > settings.MaxOrder) || (settings.UseOrderLimit == 1 && settings.VirtualMode == 1 && mergedFailures > settings.MaxOrder);
 													if (tooLarge)
 													{
 														rejected = true;
@@ -1447,10 +1447,10 @@ internal partial class AnalysisState
 						capacity *= 2;
 					}
 					written += mergedCount[0];
-					// The post-filter keeps a row unless it fails both tests. With bool_0 and
-					// int_4 == 1, a row is dropped only when its score is below int_3 and its
-					// probability is below double_0.
-					bool filterBoth = settings.bool_0 && settings.int_4 == 1;
+					// The post-filter keeps a row unless it fails both tests. With UseCutoff and
+					// UseProbabilityLimit == 1, a row is dropped only when its score is below LogThreshold and its
+					// probability is below Cutoff.
+					bool filterBoth = settings.UseCutoff && settings.UseProbabilityLimit == 1;
 					if (filterBoth)
 					{
 						int kept = 0;
@@ -1461,9 +1461,9 @@ internal partial class AnalysisState
 						for (int r = 0; r < written; r++)
 						{
 							int width = output[offset];
-							int score = AnalysisState.smethod_252(output, offset);
+							int score = AnalysisState.SumRowWeights(output, offset);
 							double probability = AnalysisState.SumLeaveOneOutProducts(output, offset);
-							bool dropped = score < settings.int_3 && probability < settings.double_0;
+							bool dropped = score < settings.LogThreshold && probability < settings.Cutoff;
 							if (!dropped)
 							{
 								for (int k = 0; k < width + 1; k++)
@@ -1479,7 +1479,7 @@ internal partial class AnalysisState
 					}
 					else
 					{
-						bool filterProbability = settings.bool_0;
+						bool filterProbability = settings.UseCutoff;
 						if (filterProbability)
 						{
 							int kept = 0;
@@ -1489,7 +1489,7 @@ internal partial class AnalysisState
 							{
 								int width = output[offset];
 								double probability = AnalysisState.SumLeaveOneOutProducts(output, offset);
-								bool dropped = probability < settings.double_0;
+								bool dropped = probability < settings.Cutoff;
 								if (!dropped)
 								{
 									for (int k = 0; k < width + 1; k++)
@@ -1505,13 +1505,13 @@ internal partial class AnalysisState
 						}
 					}
 					AnalysisState.SearchState searchState = default(AnalysisState.SearchState);
-					searchState.int_2 = 0;
-					searchState.int_3 = 0;
-					searchState.int_1 = written;
-					searchState.int_0 = settings.int_0;
-					// smethod_249 may shrink written further, and the final row count is taken
+					searchState.Count = 0;
+					searchState.Position = 0;
+					searchState.Depth = written;
+					searchState.Index = settings.EventCount;
+					// RemoveNonMinimalRows may shrink written further, and the final row count is taken
 					// from it.
-					AnalysisState.SolveStatus status = AnalysisState.smethod_249(searchState, output, marks, ref written);
+					AnalysisState.SolveStatus status = AnalysisState.RemoveNonMinimalRows(searchState, output, marks, ref written);
 					bool failedStatus = status != AnalysisState.SolveStatus.const_0;
 					if (failedStatus)
 					{
@@ -1532,9 +1532,9 @@ internal partial class AnalysisState
 	}
 
 	/// <summary>
-	/// For each member of a row, this multiplies that member's double_1 by the double_0 of the
-	/// other members, then adds up the results. For a row {a,b}, that gives a.double_1*b.double_0 +
-	/// b.double_1*a.double_0. It reads struct2_0, so SnapshotGraph must have filled the rows first.
+	/// For each member of a row, this multiplies that member's Frequency by the Probability of the
+	/// other members, then adds up the results. For a row {a,b}, that gives a.Frequency*b.Probability +
+	/// b.Frequency*a.Probability. It reads CutSetRows, so SnapshotGraph must have filled the rows first.
 	/// </summary>
 	public static double SumLeaveOneOutProducts(int[] rows, int offset)
 	{
@@ -1549,11 +1549,11 @@ internal partial class AnalysisState
 				bool isLeftOut = j == i;
 				if (isLeftOut)
 				{
-					product *= AnalysisState.struct2_0[index].double_1;
+					product *= AnalysisState.CutSetRows[index].Frequency;
 				}
 				else
 				{
-					product *= AnalysisState.struct2_0[index].double_0;
+					product *= AnalysisState.CutSetRows[index].Probability;
 				}
 			}
 			sum += product;

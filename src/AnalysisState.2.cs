@@ -70,7 +70,7 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			SlotList loopGates = DiagramRenderer.smethod_100(model);
+			SlotList loopGates = DiagramRenderer.FindCyclicGates(model);
 			for (int i = 0; i < loopGates.GetCount(); i++)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.GATE, model, loopGates.GetAt(i).Index, -1, -1);
@@ -211,7 +211,7 @@ internal partial class AnalysisState
 				int disjointCount = 0;
 				for (int j = 0; j < eventData.ChildCount(); j++)
 				{
-					if (model.GetPrimaryEventGroup(eventData.GetChild(j).int_0).bool_0)
+					if (model.GetPrimaryEventGroup(eventData.GetChild(j).Index).IsChecked)
 					{
 						disjointCount++;
 					}
@@ -275,11 +275,11 @@ internal partial class AnalysisState
 					for (int j = 0; j < gate.GetEntryCount(); j++)
 					{
 						GateNode entry = gate.GetEntry(j);
-						if (entry.enum302_0 == LogicGate.EntryKind.Gate)
+						if (entry.Kind == LogicGate.EntryKind.Gate)
 						{
 							sequencePosition++;
 						}
-						else if (entry.enum302_0 == LogicGate.EntryKind.PrimaryEvent && sequencePosition < 6)
+						else if (entry.Kind == LogicGate.EntryKind.PrimaryEvent && sequencePosition < 6)
 						{
 							EventData eventData = model.GetMemory(entry.Index);
 							// An event in const_9 does not take part in the ordering and does not
@@ -380,7 +380,7 @@ internal partial class AnalysisState
 				EventNode branch = model.GetEtBranch(i);
 				// Only initiators may be secondary event trees. Any branch with a parent is
 				// rejected.
-				if (branch.ParentIndex != -1 && branch.enum317_0 == EventNode.EventKind.SecondaryEventTree)
+				if (branch.ParentIndex != -1 && branch.Kind == EventNode.EventKind.SecondaryEventTree)
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.ETBRANCH, model, i, -1, -1);
 					result.Add(slot, true, Translator.Translate("Branch specified as a secondary event tree but is not an initiator"));
@@ -392,7 +392,7 @@ internal partial class AnalysisState
 		if (mode == AnalysisState.SearchMode.const_0 && model.ShowNodeIcons && model.ScrollStep != -1)
 		{
 			EventNode displayedBranch = model.GetEtBranch(model.ScrollStep);
-			if (displayedBranch.enum317_0 == EventNode.EventKind.SecondaryEventTree)
+			if (displayedBranch.Kind == EventNode.EventKind.SecondaryEventTree)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.ETBRANCH, model, model.ScrollStep, -1, -1);
 				result.Add(slot, true, Translator.Translate("Visible ET consequences flag set with a secondary event tree displayed"));
@@ -410,7 +410,7 @@ internal partial class AnalysisState
 					if (header.GetItemCount() > 0)
 					{
 						SequenceItem firstItem = header.GetItem(0);
-						if (firstItem.enum291_0 == SequenceItem.NodeKind.Gate && model.ShowRowNumbers && !model.NodeLazyLoad)
+						if (firstItem.Kind == SequenceItem.NodeKind.Gate && model.ShowRowNumbers && !model.NodeLazyLoad)
 						{
 							ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.ETBRANCH, model, model.ScrollStep, -1, -1);
 							result.Add(slot, true, Translator.Translate("Always modularize initiator gates flag must be set on if visible ET consequences flag is set on"));
@@ -434,26 +434,26 @@ internal partial class AnalysisState
 					{
 						EventSequence header = model.GetEtColumnHeader(headerIndex);
 						SequenceItem firstItem = header.GetItem(0);
-						SequenceItem.NodeKind firstKind = firstItem.enum291_0;
+						SequenceItem.NodeKind firstKind = firstItem.Kind;
 						int firstEvent = firstItem.EventIndex;
-						if (branch.enum317_0 == EventNode.EventKind.PartialGateFailure)
+						if (branch.Kind == EventNode.EventKind.PartialGateFailure)
 						{
 							ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.ETBRANCH, model, i, -1, -1);
 							result.Add(slot, true, Translator.Translate("Partial failure not permitted for initiator"));
 						}
-						else if (branch.enum317_0 == EventNode.EventKind.Null)
+						else if (branch.Kind == EventNode.EventKind.Null)
 						{
 							ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.ETBRANCH, model, i, -1, -1);
 							result.Add(slot, true, Translator.Translate("NULL type not permitted for initiator"));
 						}
-						else if (branch.enum317_0 == EventNode.EventKind.Success)
+						else if (branch.Kind == EventNode.EventKind.Success)
 						{
 							ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.ETBRANCH, model, i, -1, -1);
 							result.Add(slot, true, Translator.Translate("SUCCESS type not permitted for initiator"));
 						}
 						// This is a separate if, not an else-if. The kinds are distinct, so at
 						// most one of these initiator messages fires anyway.
-						if (branch.enum317_0 == EventNode.EventKind.PartialEventFailure)
+						if (branch.Kind == EventNode.EventKind.PartialEventFailure)
 						{
 							ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.ETBRANCH, model, i, -1, -1);
 							result.Add(slot, true, Translator.Translate("Partial failure not permitted for initiator"));
@@ -495,14 +495,14 @@ internal partial class AnalysisState
 				{
 					SequenceItem item = header.GetItem(j);
 					// A column whose item is not linked to a gate or an event counts as empty.
-					if ((item.enum291_0 == SequenceItem.NodeKind.Gate && item.GateIndex == -1) || (item.enum291_0 == SequenceItem.NodeKind.Event && item.EventIndex == -1))
+					if ((item.Kind == SequenceItem.NodeKind.Gate && item.GateIndex == -1) || (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex == -1))
 					{
 						if (header.Index != -1)
 						{
 							EventNode branch = model.GetEtBranch(header.Index);
 							// The first column of a secondary event tree may be empty. Every other
 							// column must name an event.
-							if (j != 0 || branch.enum317_0 != EventNode.EventKind.SecondaryEventTree)
+							if (j != 0 || branch.Kind != EventNode.EventKind.SecondaryEventTree)
 							{
 								// Columns are shown to the user numbered from 1.
 								int column = j + 1;
@@ -596,7 +596,7 @@ internal partial class AnalysisState
 					for (int j = 0; j < inputCount; j++)
 					{
 						GateNode entry = gate.GetEntry(j);
-						if (entry.enum302_0 == LogicGate.EntryKind.Gate)
+						if (entry.Kind == LogicGate.EntryKind.Gate)
 						{
 							if (gateStates[entry.Index] == -1)
 							{
@@ -612,7 +612,7 @@ internal partial class AnalysisState
 								initiatorCount++;
 							}
 						}
-						else if (entry.enum302_0 == LogicGate.EntryKind.PrimaryEvent)
+						else if (entry.Kind == LogicGate.EntryKind.PrimaryEvent)
 						{
 							EventData eventData = model.GetMemory(entry.Index);
 							if (eventData.Clamp == AnalysisState.ClampMode.const_2)
@@ -801,7 +801,7 @@ internal partial class AnalysisState
 						for (int j = 0; j < gate.GetEntryCount(); j++)
 						{
 							GateNode entry = gate.GetEntry(j);
-							if (entry.enum302_0 == LogicGate.EntryKind.Gate)
+							if (entry.Kind == LogicGate.EntryKind.Gate)
 							{
 								LogicGate childGate = model.GetGate(entry.Index);
 								// A child takes the parent's band when it has not been reached
@@ -855,7 +855,7 @@ internal partial class AnalysisState
 					for (int j = 0; j < gate.GetEntryCount(); j++)
 					{
 						GateNode entry = gate.GetEntry(j);
-						if (entry.enum302_0 == LogicGate.EntryKind.Gate)
+						if (entry.Kind == LogicGate.EntryKind.Gate)
 						{
 							LogicGate childGate = model.GetGate(entry.Index);
 							// Classes rise from child to parent through every input except AND and

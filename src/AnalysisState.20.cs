@@ -3,7 +3,7 @@ using System;
 internal partial class AnalysisState
 {
     /// <summary>
-    /// Sums int_1 of struct2_0 over one row stored as [length, e1..eN] starting at offset. For
+    /// Sums Order of CutSetRows over one row stored as [length, e1..eN] starting at offset. For
     /// example rows = {2, 4, 7} and offset 0 add the weights of elements 4 and 7.
     /// </summary>
     public static int SumRowWeights(int[] rows, int offset)
@@ -13,7 +13,7 @@ internal partial class AnalysisState
         for (int i = 0; i < length; i++)
         {
             int element = rows[(offset + i) + 1];
-            total += struct2_0[element].int_1;
+            total += CutSetRows[element].Order;
         }
         return total;
     }
@@ -53,7 +53,7 @@ internal partial class AnalysisState
         int[] blockOffsets = new int[32];
         int[] maxWeights = new int[2];
         int common = 0;
-        int elementCount = settings.int_0;
+        int elementCount = settings.EventCount;
         // If either set is empty nothing can absorb anything, so the row data is left untouched
         // and no removals are reported.
         if ((firstCount[0] < 1) || (secondCount[0] < 1))
@@ -103,7 +103,7 @@ internal partial class AnalysisState
                 {
                     blockSize = candidateCount - (block * 0x20);
                 }
-                // Masks must be cleared for every element index below settings.int_0 before each
+                // Masks must be cleared for every element index below settings.EventCount before each
                 // block, or flags from the previous block's slots would leak in.
                 for (int k = 0; k < elementCount; k++)
                 {
@@ -122,9 +122,9 @@ internal partial class AnalysisState
                             // After this loop masks[e] has the flag of every candidate slot in the
                             // block whose row contains element e.
                             masks[element] = scratchIndices[m] | masks[element];
-                            if (elements[element].int_1 > maxWeights[pass])
+                            if (elements[element].Order > maxWeights[pass])
                             {
-                                maxWeights[pass] = elements[element].int_1;
+                                maxWeights[pass] = elements[element].Order;
                             }
                         }
                     }
@@ -210,9 +210,9 @@ internal partial class AnalysisState
             for (int row = 0; row < rowCount; row++)
             {
                 int length = firstRows[readPosition];
-                // Under int_6 == 1 with int_5 == 0, rows of length int_7 or more are dropped.
+                // Under UseOrderLimit == 1 with VirtualMode == 0, rows of length MaxOrder or more are dropped.
                 // Negated rows (length <= 0) are always dropped here.
-                if ((length > 0) && ((settings.int_6 != 1) || (settings.int_5 != 0) || (length < settings.int_7)))
+                if ((length > 0) && ((settings.UseOrderLimit != 1) || (settings.VirtualMode != 0) || (length < settings.MaxOrder)))
                 {
                     // Weight is estimated as this row's own log weights plus the largest single
                     // element weight seen in the other set.
@@ -225,19 +225,19 @@ internal partial class AnalysisState
                         firstRows[writePosition + j] = firstRows[readPosition + j];
                         if (j > 0)
                         {
-                            weight += elements[firstRows[readPosition + j]].int_1;
+                            weight += elements[firstRows[readPosition + j]].Order;
                         }
-                        if ((j > 0) && (elements[firstRows[readPosition + j]].int_0 == -1))
+                        if ((j > 0) && (elements[firstRows[readPosition + j]].Index == -1))
                         {
                             negatedCount++;
                         }
                     }
-                    // The weight threshold applies only when bool_0 is false and int_4 == 1.
-                    if ((settings.bool_0 || (settings.int_4 != 1)) || (weight >= threshold))
+                    // The weight threshold applies only when UseCutoff is false and UseProbabilityLimit == 1.
+                    if ((settings.UseCutoff || (settings.UseProbabilityLimit != 1)) || (weight >= threshold))
                     {
-                        // Under int_6 == 1 with int_5 == 1, the limit int_7 applies to the number
-                        // of elements whose int_0 is -1 rather than to the row length.
-                        if ((settings.int_6 != 1) || (settings.int_5 != 1) || (negatedCount < settings.int_7))
+                        // Under UseOrderLimit == 1 with VirtualMode == 1, the limit MaxOrder applies to the number
+                        // of elements whose Index is -1 rather than to the row length.
+                        if ((settings.UseOrderLimit != 1) || (settings.VirtualMode != 1) || (negatedCount < settings.MaxOrder))
                         {
                             writePosition += length + 1;
                             kept++;
@@ -254,7 +254,7 @@ internal partial class AnalysisState
             for (int row = 0; row < rowCount; row++)
             {
                 int length = secondRows[readPosition];
-                if ((length > 0) && ((settings.int_6 != 1) || (settings.int_5 != 0) || (length < settings.int_7)))
+                if ((length > 0) && ((settings.UseOrderLimit != 1) || (settings.VirtualMode != 0) || (length < settings.MaxOrder)))
                 {
                     // The second set uses the maximum taken from first-set rows (pass 0),
                     // mirroring the loop above.
@@ -265,16 +265,16 @@ internal partial class AnalysisState
                         secondRows[writePosition + j] = secondRows[readPosition + j];
                         if (j > 0)
                         {
-                            weight += elements[secondRows[readPosition + j]].int_1;
+                            weight += elements[secondRows[readPosition + j]].Order;
                         }
-                        if ((j > 0) && (elements[secondRows[readPosition + j]].int_0 == -1))
+                        if ((j > 0) && (elements[secondRows[readPosition + j]].Index == -1))
                         {
                             negatedCount++;
                         }
                     }
-                    if ((settings.bool_0 || (settings.int_4 != 1)) || (weight >= threshold))
+                    if ((settings.UseCutoff || (settings.UseProbabilityLimit != 1)) || (weight >= threshold))
                     {
-                        if ((settings.int_6 != 1) || (settings.int_5 != 1) || (negatedCount < settings.int_7))
+                        if ((settings.UseOrderLimit != 1) || (settings.VirtualMode != 1) || (negatedCount < settings.MaxOrder))
                         {
                             writePosition += length + 1;
                             kept++;
@@ -351,24 +351,24 @@ internal partial class AnalysisState
         }
         // Event-tree branches, consequences, common-cause entries and Not gates are excluded from
         // the per-branch pass below.
-        for (int index = 0; index < struct3_0.Length; index++)
+        for (int index = 0; index < GroupSnapshots.Length; index++)
         {
-            struct3_0[index].bool_0 = false;
-            if (struct3_0[index].enum305_0 == EventTreeBranch.EventKind.EtBranch)
+            GroupSnapshots[index].IsValid = false;
+            if (GroupSnapshots[index].BranchKind == EventTreeBranch.EventKind.EtBranch)
             {
-                struct3_0[index].bool_0 = true;
+                GroupSnapshots[index].IsValid = true;
             }
-            if (struct3_0[index].enum305_0 == EventTreeBranch.EventKind.Consequence)
+            if (GroupSnapshots[index].BranchKind == EventTreeBranch.EventKind.Consequence)
             {
-                struct3_0[index].bool_0 = true;
+                GroupSnapshots[index].IsValid = true;
             }
-            if (struct3_0[index].enum305_0 == EventTreeBranch.EventKind.Ccf)
+            if (GroupSnapshots[index].BranchKind == EventTreeBranch.EventKind.Ccf)
             {
-                struct3_0[index].bool_0 = true;
+                GroupSnapshots[index].IsValid = true;
             }
-            if (struct3_0[index].enum301_0 == LogicGate.LogicType.Not)
+            if (GroupSnapshots[index].GateLogic == LogicGate.LogicType.Not)
             {
-                struct3_0[index].bool_0 = true;
+                GroupSnapshots[index].IsValid = true;
             }
         }
         int[] states = new int[model.TerminalCount()];
@@ -376,14 +376,14 @@ internal partial class AnalysisState
         // add a Failure/Success pair.
         int[] switchMarks = new int[model.SwitchCount() + (2 * model.TerminalCount())];
         int[] groupMarks = new int[model.PrimaryEventGroupCount()];
-        for (int i = 0; i < struct3_0.Length; i++)
+        for (int i = 0; i < GroupSnapshots.Length; i++)
         {
             int current = model.Children[i];
-            if (struct3_0[current].bool_0)
+            if (GroupSnapshots[current].IsValid)
             {
                 continue;
             }
-            for (int j = 0; j < struct3_0.Length; j++)
+            for (int j = 0; j < GroupSnapshots.Length; j++)
             {
                 states[j] = 0;
             }
@@ -408,17 +408,17 @@ internal partial class AnalysisState
                 int source = model.Children[j];
                 if (states[source] == 1)
                 {
-                    for (int k = 0; k < struct3_0[source].int_0.Length; k++)
+                    for (int k = 0; k < GroupSnapshots[source].Indices.Length; k++)
                     {
-                        states[struct3_0[source].int_0[k]] = 1;
+                        states[GroupSnapshots[source].Indices[k]] = 1;
                     }
-                    for (int k = 0; k < struct3_0[source].int_1.Length; k++)
+                    for (int k = 0; k < GroupSnapshots[source].Counts.Length; k++)
                     {
-                        switchMarks[struct3_0[source].int_1[k]] = 1;
-                        CutSetRow row = struct2_0[struct3_0[source].int_1[k]];
-                        if (hasCheckedGroups && (row.enum281_0 == FaultTreeNode.NodeKind.Event))
+                        switchMarks[GroupSnapshots[source].Counts[k]] = 1;
+                        CutSetRow row = CutSetRows[GroupSnapshots[source].Counts[k]];
+                        if (hasCheckedGroups && (row.NodeType == FaultTreeNode.NodeKind.Event))
                         {
-                            EventData data = model.GetMemory(row.int_2);
+                            EventData data = model.GetMemory(row.Group);
                             for (int n = 0; n < data.ChildCount(); n++)
                             {
                                 EventLink link = data.GetChild(n);
@@ -432,17 +432,17 @@ internal partial class AnalysisState
                     }
                 }
             }
-            for (int j = 0; j < struct3_0.Length; j++)
+            for (int j = 0; j < GroupSnapshots.Length; j++)
             {
                 int candidate = model.Children[j];
                 // A non-consequence branch that shares an already marked input, switch or checked
                 // primary event group with current is counted as linked to it.
-                if ((struct3_0[candidate].enum305_0 != EventTreeBranch.EventKind.Consequence) && (states[candidate] == 0))
+                if ((GroupSnapshots[candidate].BranchKind != EventTreeBranch.EventKind.Consequence) && (states[candidate] == 0))
                 {
                     bool linked = false;
-                    for (int k = 0; (k < struct3_0[candidate].int_0.Length) && !linked; k++)
+                    for (int k = 0; (k < GroupSnapshots[candidate].Indices.Length) && !linked; k++)
                     {
-                        int target = struct3_0[candidate].int_0[k];
+                        int target = GroupSnapshots[candidate].Indices[k];
                         // current itself is skipped so that a branch is not linked through the
                         // mark placed on its own root.
                         if ((states[target] == 1) && (target != current))
@@ -450,19 +450,19 @@ internal partial class AnalysisState
                             linked = true;
                         }
                     }
-                    for (int k = 0; (k < struct3_0[candidate].int_1.Length) && !linked; k++)
+                    for (int k = 0; (k < GroupSnapshots[candidate].Counts.Length) && !linked; k++)
                     {
-                        int switchIndex = struct3_0[candidate].int_1[k];
+                        int switchIndex = GroupSnapshots[candidate].Counts[k];
                         if (switchMarks[switchIndex] == 1)
                         {
                             linked = true;
                         }
                         else
                         {
-                            CutSetRow row = struct2_0[switchIndex];
-                            if (hasCheckedGroups && (row.enum281_0 == FaultTreeNode.NodeKind.Event))
+                            CutSetRow row = CutSetRows[switchIndex];
+                            if (hasCheckedGroups && (row.NodeType == FaultTreeNode.NodeKind.Event))
                             {
-                                EventData data = model.GetMemory(row.int_2);
+                                EventData data = model.GetMemory(row.Group);
                                 for (int n = 0; (n < data.ChildCount()) && !linked; n++)
                                 {
                                     EventLink link = data.GetChild(n);
@@ -485,15 +485,15 @@ internal partial class AnalysisState
             // makes the pair inconsistent and stops the switch creation.
             states[current] = 2;
             bool blocked = false;
-            for (int j = i + 1; j < struct3_0.Length; j++)
+            for (int j = i + 1; j < GroupSnapshots.Length; j++)
             {
                 int follower = model.Children[j];
-                if (struct3_0[follower].enum305_0 != EventTreeBranch.EventKind.Consequence)
+                if (GroupSnapshots[follower].BranchKind != EventTreeBranch.EventKind.Consequence)
                 {
                     bool follows = false;
-                    for (int k = 0; k < struct3_0[follower].int_0.Length; k++)
+                    for (int k = 0; k < GroupSnapshots[follower].Indices.Length; k++)
                     {
-                        if (states[struct3_0[follower].int_0[k]] == 2)
+                        if (states[GroupSnapshots[follower].Indices[k]] == 2)
                         {
                             follows = true;
                             break;
@@ -547,7 +547,7 @@ internal partial class AnalysisState
                 if ((branch.Kind == EventTreeBranch.EventKind.EtBranch) && (branch.Target != -1))
                 {
                     EventNode node = model.GetEtBranch(branch.Target);
-                    if ((node.ParentIndex == -1) && ((node.enum317_0 != EventNode.EventKind.SecondaryEventTree) && (branch.Sources.Count != 0)))
+                    if ((node.ParentIndex == -1) && ((node.Kind != EventNode.EventKind.SecondaryEventTree) && (branch.Sources.Count != 0)))
                     {
                         int sourceIndex = branch.Sources[0];
                         EventTreeBranch source = model.GetTerminal(sourceIndex);
@@ -693,7 +693,7 @@ internal partial class AnalysisState
                 for (int k = 0; k < gate.GetEntryCount(); k++)
                 {
                     GateNode entry = gate.GetEntry(k);
-                    if (entry.enum302_0 == LogicGate.EntryKind.Gate)
+                    if (entry.Kind == LogicGate.EntryKind.Gate)
                     {
                         if (states[entry.Index] == -1)
                         {
@@ -718,7 +718,7 @@ internal partial class AnalysisState
                 for (int k = 0; k < gate.GetEntryCount(); k++)
                 {
                     GateNode entry = gate.GetEntry(k);
-                    if (entry.enum302_0 == LogicGate.EntryKind.PrimaryEvent)
+                    if (entry.Kind == LogicGate.EntryKind.PrimaryEvent)
                     {
                         inputs++;
                         EventData data = model.GetMemory(entry.Index);
@@ -839,7 +839,7 @@ internal partial class AnalysisState
                 }
                 for (k = 0; k < length; k++)
                 {
-                    switchIndex = struct2_0[rows[(position + k) + 1]].int_3;
+                    switchIndex = CutSetRows[rows[(position + k) + 1]].Position;
                     if (switchIndex != -1)
                     {
                         // Each mapped element becomes its own row of length 1, so pairs holds
@@ -864,37 +864,37 @@ internal partial class AnalysisState
                 else
                 {
                     FilterSettings settings = new FilterSettings();
-                    settings.int_5 = 0;
+                    settings.VirtualMode = 0;
                     if (model.NodeVirtualized)
                     {
-                        settings.int_5 = 1;
+                        settings.VirtualMode = 1;
                     }
-                    settings.int_7 = interval.Index;
-                    settings.int_1 = pairCount;
-                    settings.int_2 = resultCount;
-                    settings.int_0 = model.SwitchCount();
-                    settings.int_6 = 0;
+                    settings.MaxOrder = interval.Index;
+                    settings.FirstSetCount = pairCount;
+                    settings.SecondSetCount = resultCount;
+                    settings.EventCount = model.SwitchCount();
+                    settings.UseOrderLimit = 0;
                     if (interval.IsLocked)
                     {
-                        settings.int_6 = 1;
+                        settings.UseOrderLimit = 1;
                     }
-                    settings.int_4 = 0;
+                    settings.UseProbabilityLimit = 0;
                     if (interval.IsFirst)
                     {
-                        settings.int_4 = 1;
+                        settings.UseProbabilityLimit = 1;
                     }
-                    settings.int_3 = -3000000;
+                    settings.LogThreshold = -3000000;
                     if (interval.Start != 0.0)
                     {
                         // Scaled log weight. For example Start 1e-3 gives 100000 * -3 = -300000.
                         // Start 0 keeps the -3000000 floor, because the log of 0 is undefined.
-                        settings.int_3 = (int) (100000.0 * Math.Log10(interval.Start));
+                        settings.LogThreshold = (int) (100000.0 * Math.Log10(interval.Start));
                     }
-                    settings.bool_0 = interval.IsLast;
-                    settings.double_0 = interval.End;
+                    settings.UseCutoff = interval.IsLast;
+                    settings.Cutoff = interval.End;
                     foundCount = 0;
 
-                    SolveStatus status = RunBoundedSearch(settings, pairs, resultRows, ref found, struct2_0, marks, ref foundCount);
+                    SolveStatus status = RunBoundedSearch(settings, pairs, resultRows, ref found, CutSetRows, marks, ref foundCount);
                     if (status == SolveStatus.const_0)
                     {
                         if (resultRows.Length < found.Length)
@@ -943,15 +943,15 @@ internal partial class AnalysisState
                 for (int j = 0; (j < (length - 1)) && !conflict; j++)
                 {
                     int first = rows[(position + j) + 1];
-                    FaultTreeNode.NodeKind firstKind = struct2_0[first].enum281_0;
-                    int firstEvent = struct2_0[first].int_2;
-                    int firstState = struct2_0[first].int_0;
+                    FaultTreeNode.NodeKind firstKind = CutSetRows[first].NodeType;
+                    int firstEvent = CutSetRows[first].Group;
+                    int firstState = CutSetRows[first].Index;
                     for (int k = j + 1; k < length; k++)
                     {
                         int second = rows[(position + k) + 1];
-                        FaultTreeNode.NodeKind secondKind = struct2_0[second].enum281_0;
-                        int secondEvent = struct2_0[second].int_2;
-                        int secondState = struct2_0[second].int_0;
+                        FaultTreeNode.NodeKind secondKind = CutSetRows[second].NodeType;
+                        int secondEvent = CutSetRows[second].Group;
+                        int secondState = CutSetRows[second].Index;
                         if ((firstState != secondState) && (firstEvent == secondEvent) && (firstKind == secondKind))
                         {
                             conflict = true;
@@ -979,9 +979,9 @@ internal partial class AnalysisState
                         for (int j = 0; (j < (length - 1)) && !duplicate; j++)
                         {
                             int first = rows[(position + j) + 1];
-                            FaultTreeNode.NodeKind firstKind = struct2_0[first].enum281_0;
-                            int firstEvent = struct2_0[first].int_2;
-                            int firstState = struct2_0[first].int_0;
+                            FaultTreeNode.NodeKind firstKind = CutSetRows[first].NodeType;
+                            int firstEvent = CutSetRows[first].Group;
+                            int firstState = CutSetRows[first].Index;
                             // A common-cause entry with non-zero state must not share its event
                             // with any later entry of the same kind, whatever that entry's state.
                             if ((firstKind == FaultTreeNode.NodeKind.CommonCauseFailure) && (firstState != 0))
@@ -989,8 +989,8 @@ internal partial class AnalysisState
                                 for (int k = j + 1; k < length; k++)
                                 {
                                     int second = rows[(position + k) + 1];
-                                    FaultTreeNode.NodeKind secondKind = struct2_0[second].enum281_0;
-                                    int secondEvent = struct2_0[second].int_2;
+                                    FaultTreeNode.NodeKind secondKind = CutSetRows[second].NodeType;
+                                    int secondEvent = CutSetRows[second].Group;
                                     if ((firstEvent == secondEvent) && (firstKind == secondKind))
                                     {
                                         duplicate = true;

@@ -17,11 +17,11 @@ internal partial class AnalysisState
 		}
 		// Unavailability and Frequency are applied straight to the stored node values without
 		// looking at the linked model, so no recomputation follows for these two measures.
-		if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.Unavailability)
+		if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.Unavailability)
 		{
 			node.FirstParameter *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.Frequency)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.Frequency)
 		{
 			node.SecondParameter *= model.Coefficients[factorIndex];
 		}
@@ -49,13 +49,13 @@ internal partial class AnalysisState
 			}
 			if (reliability.Kind == ReliabilityModel.ModelType.Fixed)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.Unavailability)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.Unavailability)
 				{
 					reliability.Unavailability *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.Frequency)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.Frequency)
 					{
 						return false;
 					}
@@ -66,13 +66,13 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Rate)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.RepairRate)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.RepairRate)
 					{
 						return false;
 					}
@@ -101,13 +101,13 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Mttf)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToFailure)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.MeanTimeToFailure)
 				{
 					reliability.Mttf *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.MeanTimeToRepair)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.MeanTimeToRepair)
 					{
 						return false;
 					}
@@ -152,17 +152,17 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Dormant)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
-				else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToRepair)
+				else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.MeanTimeToRepair)
 				{
 					reliability.Mttr *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.TestInterval)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.TestInterval)
 					{
 						return false;
 					}
@@ -183,7 +183,7 @@ internal partial class AnalysisState
 				double unavailability;
 				// Peak approximation uses the unavailability at the end of the test interval, 1 -
 				// e^-λτ.
-				if (model.Approximation == AnalysisState.ApproximationMethod2.Peak)
+				if (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Peak)
 				{
 					unavailability = ValueConverter.OneMinusExp(-failureRate * testInterval);
 				}
@@ -203,17 +203,17 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Iec61508)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
-				else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToRepair)
+				else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.MeanTimeToRepair)
 				{
 					reliability.Mttr *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.TestInterval)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.TestInterval)
 					{
 						return false;
 					}
@@ -227,17 +227,17 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Iec61508Ft)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
-				else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToRepair)
+				else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.MeanTimeToRepair)
 				{
 					reliability.Mttr *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.TestInterval)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.TestInterval)
 					{
 						return false;
 					}
@@ -249,13 +249,13 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Sequential)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.TestInterval)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.TestInterval)
 					{
 						return false;
 					}
@@ -275,7 +275,7 @@ internal partial class AnalysisState
 					double factor;
 					// Peak counts the whole test interval and the mean approximation half of it.
 					// Example: λ=1e-4, τ=1000, Height=500, mean gives 0.05 + 0.05 = 0.1.
-					if (model.Approximation == AnalysisState.ApproximationMethod2.Peak)
+					if (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Peak)
 					{
 						factor = 1.0;
 					}
@@ -297,7 +297,7 @@ internal partial class AnalysisState
 			{
 				// An initiator has a frequency only; its probability is always zero and Frequency
 				// is the only measure accepted.
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.Frequency)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.Frequency)
 				{
 					reliability.WeightFactor *= model.Coefficients[factorIndex];
 					node.FirstParameter = 0.0;
@@ -310,17 +310,17 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Standby)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
-				else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.StandbyFailureRate)
+				else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.StandbyFailureRate)
 				{
 					reliability.Sigma *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.RepairRate)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.RepairRate)
 					{
 						return false;
 					}
@@ -332,7 +332,7 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Lognormal)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToFailure)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.MeanTimeToFailure)
 				{
 					reliability.Mttf *= model.Coefficients[factorIndex];
 					MarkovRate result = CalculateLognormal(reliability, model.Height);
@@ -346,13 +346,13 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.TimeAtRisk)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.TimeAtRisk)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.TimeAtRisk)
 					{
 						return false;
 					}
@@ -372,13 +372,13 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Binomial)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.RepairRate)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.RepairRate)
 					{
 						return false;
 					}
@@ -390,7 +390,7 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Poisson)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 					MarkovRate result = CalculatePoisson(reliability, model.Height);
@@ -404,13 +404,13 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.RateMttr)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.MeanTimeToRepair)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.MeanTimeToRepair)
 					{
 						return false;
 					}
@@ -453,13 +453,13 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.SteadyState)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.MeanTimeToRepair)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.MeanTimeToRepair)
 					{
 						return false;
 					}
@@ -476,17 +476,17 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.Weibull)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.CharacteristicLifetime)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.CharacteristicLifetime)
 				{
 					reliability.ScaleParameter *= model.Coefficients[factorIndex];
 				}
-				else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToRepair)
+				else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.MeanTimeToRepair)
 				{
 					reliability.Mttr *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.TestInterval)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.TestInterval)
 					{
 						return false;
 					}
@@ -498,13 +498,13 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.FixedPhased)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.Unavailability)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.Unavailability)
 				{
 					reliability.Unavailability *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.Frequency)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.Frequency)
 					{
 						return false;
 					}
@@ -516,13 +516,13 @@ internal partial class AnalysisState
 			}
 			else if (reliability.Kind == ReliabilityModel.ModelType.RatePhased)
 			{
-				if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+				if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 				{
 					reliability.FailureRate *= model.Coefficients[factorIndex];
 				}
 				else
 				{
-					if (model.SensitivityMeasure != ReliabilityParameter.MeasureType.RepairRate)
+					if (model.ParameterMeasureType != ReliabilityParameter.MeasureType.RepairRate)
 					{
 						return false;
 					}
@@ -559,45 +559,45 @@ internal partial class AnalysisState
 	public static bool ScaleParameter(ReliabilityModel reliabilityModel, int factorIndex)
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.Unavailability)
+		if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.Unavailability)
 		{
 			reliabilityModel.Unavailability *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.Frequency)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.Frequency)
 		{
 			reliabilityModel.WeightFactor *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.FailureRate)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.FailureRate)
 		{
 			reliabilityModel.FailureRate *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.RepairRate)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.RepairRate)
 		{
 			reliabilityModel.RepairRate *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToFailure)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.MeanTimeToFailure)
 		{
 			reliabilityModel.Mttf *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.MeanTimeToRepair)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.MeanTimeToRepair)
 		{
 			reliabilityModel.Mttr *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.TestInterval)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.TestInterval)
 		{
 			reliabilityModel.Tau *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.StandbyFailureRate)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.StandbyFailureRate)
 		{
 			reliabilityModel.Sigma *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.TimeAtRisk)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.TimeAtRisk)
 		{
 			// The TimeAtRisk measure is held in the TestInterval field, matching the TimeAtRisk
 			// branch of ApplyScaling, not in Tau.
 			reliabilityModel.TestInterval *= model.Coefficients[factorIndex];
 		}
-		else if (model.SensitivityMeasure == ReliabilityParameter.MeasureType.CharacteristicLifetime)
+		else if (model.ParameterMeasureType == ReliabilityParameter.MeasureType.CharacteristicLifetime)
 		{
 			reliabilityModel.ScaleParameter *= model.Coefficients[factorIndex];
 		}

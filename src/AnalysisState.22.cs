@@ -40,43 +40,42 @@ internal partial class AnalysisState
 
 	public enum EventKind
 	{
-		Basic = 0,
-		Voting = 1,
-		House = 2,
-		const_2 = 2,
-		Excluded = 3,
-		Normal = 4,
-		None = 5,
-		Automatic = 6,
-		ForcedOff = 7
+		Automatic = 0,
+		ForcedOff = 1,
+		Voting = 2,
+		Basic = Automatic,
+		Normal = Automatic,
+		None = Automatic,
+		Excluded = ForcedOff,
+		const_2 = Voting
 	}
 
 	public enum SearchMode
 	{
-		Primary = 0,
-		Alternate = 1,
-		const_0 = 0,
-		const_1 = 1,
-		Value0 = 0,
-		Value1 = 1,
-		Leaf = 2,
-		Node = 3,
-		Gates = 4,
-		Blocks = 5,
-		FaultTree = 6,
-		Full = 7,
-		All = 8,
-		Branches = 9,
-		Block = 10,
-		Gate = 11,
-		Rbd = 12,
-		Default = 13,
-		Standard = 14,
-		Basic = 15,
-		BlockDiagram = 16,
-		Secondary = 17,
-		TopEvent = 18,
-		Partial = 19
+		FaultTree = 0,
+		BlockDiagram = 1,
+		Primary = FaultTree,
+		Secondary = BlockDiagram,
+		Alternate = BlockDiagram,
+		const_0 = FaultTree,
+		const_1 = BlockDiagram,
+		Value0 = FaultTree,
+		Value1 = BlockDiagram,
+		Rbd = BlockDiagram,
+		Node = FaultTree,
+		Leaf = BlockDiagram,
+		Gates = FaultTree,
+		Blocks = BlockDiagram,
+		Gate = FaultTree,
+		Block = BlockDiagram,
+		Branches = FaultTree,
+		TopEvent = FaultTree,
+		Basic = FaultTree,
+		Standard = FaultTree,
+		Default = FaultTree,
+		Full = FaultTree,
+		All = FaultTree,
+		Partial = BlockDiagram
 	}
 
 	public enum LinkKind
@@ -90,152 +89,130 @@ internal partial class AnalysisState
 		Independent = 0,
 		Parallel = 1,
 		Standby = 2,
-		const_0 = 0,
+		const_0 = Independent,
 		Normal = Independent,
-		Probabilistic = 4
+		Probabilistic = Independent
 	}
 
 	public enum ProbabilityBand
 	{
-		Low = 0,
-		Medium = 1,
-		High = 2,
-		VeryHigh = 3,
-		const_0 = 0,
-		const_1 = 1,
-		const_2 = 2,
-		const_3 = 3,
-		Level1 = 4,
-		Level2 = 5,
-		Level3 = 6,
-		Level4 = 7
+		Level1 = 0,
+		Level2 = 1,
+		Level3 = 2,
+		Level4 = 3,
+		Low = Level1,
+		Medium = Level2,
+		High = Level3,
+		VeryHigh = Level4,
+		const_0 = Level1,
+		const_1 = Level2,
+		const_2 = Level3,
+		const_3 = Level4
 	}
 
 	public enum ApproximationMethod
 	{
-		Exact = 0,
-		Approximate = 1,
-		const_0 = 0,
-		const_1 = 1,
-		TypeA = 2,
-		TypeB = 3
+		TypeA = 0,
+		TypeB = 1,
+		Exact = TypeA,
+		Approximate = TypeB,
+		const_0 = TypeA,
+		const_1 = TypeB
 	}
 
 	public enum ClassCount
 	{
-		One = 0,
-		Two = 1,
-		Three = 2,
-		Four = 3,
-		Five = 4,
-		Six = 5,
-		const_0 = 0,
-		const_1 = 1,
-		const_2 = 2,
-		const_3 = 3,
-		const_4 = 4,
-		const_5 = 5,
-		NotSet = 6,
-		Zero = 7
+		NotSet = 0,
+		Zero = 1,
+		One = 2,
+		Two = 3,
+		Three = 4,
+		Four = 5,
+		const_0 = NotSet,
+		const_1 = Zero,
+		const_2 = One,
+		const_3 = Two,
+		const_4 = Three,
+		const_5 = Four
 	}
 
 	public enum RateUnit
 	{
 		PerHour = 0,
-		PerDay = 1,
-		PerMonth = 2,
+		Fits = 1,
+		PerMillionHours = 2,
 		PerYear = 3,
-		Value3 = 3,
-		PerMillionHours = 4,
-		PerBillionHours = 5,
-		Fits = 6,
-		ENARY = 7
+		PerBillionHours = Fits,
+		Value3 = PerYear,
+		ENARY = 4
 	}
 
 	public enum RateMode
 	{
-		Constant = 0,
-		Variable = 1,
-		Value0 = 0,
-		Hours = 2,
-		Minutes = 3,
+		Hours = 0,
+		Minutes = 1,
+		Constant = Hours,
+		Variable = Minutes,
+		Value0 = Hours,
 		Ungrouped = 4
 	}
 
 	public enum AverageType
 	{
-		Arithmetic = 0,
-		Geometric = 1,
-		Harmonic = 2,
-		Mode = 3,
-		Mean = 4,
-		Median = 5
+		Mean = 0,
+		Median = 1,
+		Mode = 2
 	}
 
 	public enum ExpansionLevel
 	{
-		None = 0,
-		First = 1,
-		Second = 2,
-		Full = 3,
-		Extended = 4,
-		Reduced = 5,
-		Order = 6,
-		Probability = 7,
-		NoSort = 8,
-		Frequency = 9
+		NoSort = 0,
+		Order = 1,
+		Probability = 2,
+		Frequency = 3,
+		None = NoSort,
+		Reduced = Probability,
+		Extended = Frequency
 	}
 
 	public enum ApproximationMethod2
 	{
-		RareEvent = 0,
-		MinCutUpperBound = 1,
-		EsaryProschan = 2,
-		CrossProduct = 3,
-		Peak = 4,
-		Option2 = 5,
-		Option3 = 6,
-		TimeAveraged = 7,
-		FullInterval = 8,
-		Simple = 9,
-		Maximum = 10,
-		Mean = 11,
-		Iec61508 = 12,
-		Iec61508Extended = 13
+		Mean = 0,
+		Maximum = 1,
+		Iec61508 = 2,
+		Iec61508Extended = 3,
+		TimeAveraged = Mean,
+		Peak = Maximum,
+		FullInterval = Maximum,
+		Option2 = Iec61508,
+		Option3 = Iec61508Extended,
+		Simple = 4
 	}
 
 	public enum ApproximationMode
 	{
-		Lower = 0,
-		Upper = 1,
-		Extended = 2,
-		Detailed = 3,
-		Option1 = 4,
-		Exact = 5,
-		Standard = 6
+		Standard = 0,
+		Extended = 1,
+		Detailed = Extended,
+		Option1 = Extended,
+		Exact = 2
 	}
 
 	public enum BoundMethod
 	{
-		None = 0,
-		Lower = 1,
-		Upper = 2,
-		Value2 = 2,
-		RareEvent = 3,
-		EsaryProschan = 4,
-		CrossProduct = 5,
+		Rare = 0,
+		EsaryProschan = 1,
+		OptimumUpperBound = 2,
+		RareEvent = Rare,
+		LowerBound = Rare,
+		Simple = Rare,
 		Esary = EsaryProschan,
-		LowerBound = Lower,
-		UpperBound = Upper,
-		Exact = 9,
-		Shapley = 10,
-		Multiplicative = 11,
-		Marginal = 12,
-		Simple = 13,
-		Standard = 14,
-		Extended = 15,
-		Rare = RareEvent,
-		OptimumUpperBound = 17
+		UpperBound = EsaryProschan,
+		Standard = EsaryProschan,
+		CrossProduct = OptimumUpperBound,
+		Exact = OptimumUpperBound,
+		Extended = OptimumUpperBound,
+		Value2 = OptimumUpperBound
 	}
 
 	public enum DependenceMethod
@@ -256,34 +233,27 @@ internal partial class AnalysisState
 
 	public enum ConfidenceLevel
 	{
-		Level90 = 0,
-		Level95 = 1,
-		Level99 = 2,
-		Level999 = 3,
-		Percent90 = Level90,
-		Percent95 = Level95,
-		Percent99 = Level99,
-		None = 7,
-		StandardDeviation = 8,
-		Percent84 = 9
+		Percent84 = 0,
+		Percent90 = 1,
+		Percent95 = 2,
+		Percent99 = 3,
+		None = Percent84,
+		StandardDeviation = Percent84
 	}
 
 	public enum UncertaintyLevel
 	{
-		Low = 0,
-		Medium = 1,
-		High = 2,
-		Percent90 = 3,
-		Percent95 = 4,
-		Percent99 = 5
+		Percent90 = 0,
+		Percent95 = 1,
+		Percent99 = 2
 	}
 
 	public enum SidedMode
 	{
-		OneSided = 0,
-		TwoSided = 1,
-		SingleSided = 2,
-		DoubleSided = 3
+		SingleSided = 0,
+		DoubleSided = 1,
+		OneSided = SingleSided,
+		TwoSided = DoubleSided
 	}
 
 	public enum CorrelationKind
@@ -309,144 +279,134 @@ internal partial class AnalysisState
 
 	public enum AggregationMethod
 	{
-		Sum = 0,
-		Mean = 1,
-		Maximum = 2,
-		Minimum = 3,
-		Custom = 4,
-		GeometricMean = 5,
-		ArithmeticMean = 6,
-		MinimumQ = 7,
-		MaximumQ = 8,
-		MeanQ = 9,
-		GeometricMeanQ = 10
+		MinimumQ = 0,
+		MaximumQ = 1,
+		MeanQ = 2,
+		GeometricMeanQ = 3,
+		Minimum = MinimumQ,
+		Maximum = MaximumQ,
+		Mean = MeanQ,
+		ArithmeticMean = MeanQ,
+		GeometricMean = GeometricMeanQ,
+		Sum = 4,
+		Custom = 5
 	}
 
 	public enum ClampMode
 	{
-		None = 0,
-		Lower = 1,
-		Upper = 2,
-		Both = 3,
-		Absolute = 4,
-		Relative = 5,
-		Percent = 6,
-		Logarithmic = 7,
-		Step = 8,
-		Custom = 9,
-		const_9 = 9,
-		const_0 = 0,
-		const_4 = 4,
-		const_5 = 5,
-		const_6 = 6,
-		const_7 = 7,
-		const_8 = 8,
-		const_3 = 3,
-		const_2 = 2,
-		const_1 = 1,
-		IgnoreFirst = 10,
-		IgnoreSecond = 11,
-		Linear = 12,
-		Spline = 13,
-		Exponential = 14,
-		Disabled = 15,
-		ClearSecond = 16,
-		ClearFirst = 17,
-		Priority1 = 18,
-		Priority2 = 19,
-		Priority3 = 20,
-		Priority4 = 21,
-		Priority5 = 22,
-		Priority6 = 23,
-		AlwaysTrue = 24,
-		AlwaysFalse = 25,
-		FrequencyOnly = 26,
-		UnavailabilityOnly = 27,
-		Reverse = 28,
-		Level1 = 29,
-		Level2 = 30,
-		Level3 = 31,
-		Level4 = 32,
-		Level5 = 33,
-		Initiating = 34,
-		Enabling = 35,
-		Category1 = 36,
-		Category2 = 37,
-		Category3 = 38,
-		Category4 = 39,
-		Category5 = 40,
-		Latent = 41,
-		Excluded = 42,
-		ZeroFrequency = 43,
-		ZeroProbability = 44,
-		Constant = 45,
-		OrderFirst = 46,
-		OrderSecond = 47,
-		OrderThird = 48,
-		OrderFourth = 49,
-		OrderFifth = 50,
-		OrderLater = 51,
-		Option1 = 52,
-		Option2 = 53,
-		EnablerOnly = 54,
-		Fifth = 55,
-		First = 56,
-		Fourth = 57,
-		InitiatorOnly = 58,
-		Last = 59,
-		Off = 60,
-		Second = 61,
-		Third = 62,
-		Exclude = 63
+		Off = 0,
+		InitiatorOnly = 1,
+		EnablerOnly = 2,
+		Last = 3,
+		First = 4,
+		Second = 5,
+		Third = 6,
+		Fourth = 7,
+		Fifth = 8,
+		Exclude = 9,
+		const_0 = Off,
+		const_1 = InitiatorOnly,
+		const_2 = EnablerOnly,
+		const_3 = Last,
+		const_4 = First,
+		const_5 = Second,
+		const_6 = Third,
+		const_7 = Fourth,
+		const_8 = Fifth,
+		const_9 = Exclude,
+		None = Off,
+		AlwaysFalse = InitiatorOnly,
+		AlwaysTrue = EnablerOnly,
+		Initiating = InitiatorOnly,
+		Enabling = EnablerOnly,
+		Lower = InitiatorOnly,
+		Upper = EnablerOnly,
+		Option1 = InitiatorOnly,
+		Option2 = EnablerOnly,
+		ClearFirst = InitiatorOnly,
+		ClearSecond = EnablerOnly,
+		IgnoreFirst = InitiatorOnly,
+		IgnoreSecond = EnablerOnly,
+		ZeroProbability = InitiatorOnly,
+		ZeroFrequency = EnablerOnly,
+		FrequencyOnly = InitiatorOnly,
+		UnavailabilityOnly = EnablerOnly,
+		Priority1 = First,
+		Priority2 = Second,
+		Priority3 = Third,
+		Priority4 = Fourth,
+		Priority5 = Fifth,
+		Priority6 = Last,
+		Category1 = First,
+		Category2 = Second,
+		Category3 = Third,
+		Category4 = Fourth,
+		Category5 = Fifth,
+		Latent = Last,
+		OrderFirst = First,
+		OrderSecond = Second,
+		OrderThird = Third,
+		OrderFourth = Fourth,
+		OrderFifth = Fifth,
+		OrderLater = Last,
+		Level1 = First,
+		Level2 = Second,
+		Level3 = Third,
+		Level4 = Fourth,
+		Level5 = Fifth,
+		Linear = First,
+		Step = Second,
+		Spline = Third,
+		Exponential = Fourth,
+		Logarithmic = Fifth,
+		Disabled = Exclude,
+		Excluded = Exclude,
+		Reverse = Exclude,
+		Constant = Exclude
 	}
 
 	public enum RepairMode
 	{
-		None = 0,
-		Immediate = 1,
-		Scheduled = 2,
-		Unrepairable = 3,
-		Repairable = 4,
-		Revealed = 5,
-		Off = 6,
-		Standard = 7,
-		MissionRepairable = 8
+		Off = 0,
+		Standard = 1,
+		MissionRepairable = 2,
+		None = Off,
+		Unrepairable = Off,
+		Immediate = Standard,
+		Revealed = Standard,
+		Scheduled = MissionRepairable,
+		Repairable = MissionRepairable
 	}
 
 	public enum NodeKind
 	{
-		Event = 0,
-		Gate = 1,
-		Transfer = 2,
-		Value0 = 0,
-		Value1 = 1,
-		Value2 = 2,
-		Consequence = 3,
-		RiskCategory = 4,
-		Risk = 5
+		Gate = 0,
+		Consequence = 1,
+		Risk = 2,
+		RiskCategory = Risk,
+		Value0 = Gate,
+		Value1 = Consequence,
+		Value2 = Risk
 	}
 
 	public enum SystemLevel
 	{
-		Component = 0,
-		Subsystem = 1,
-		Value0 = 0,
-		System = 2,
-		SubSystem = Subsystem
+		System = 0,
+		SubSystem = 1,
+		Value0 = System,
+		Subsystem = SubSystem
 	}
 
 	public enum ReportSection
 	{
 		Summary = 0,
-		Events = 1,
-		Gates = 2,
-		CutSets = 3,
-		Importance = 4,
-		Value2 = 2,
-		Value1 = 1,
-		Value4 = 4,
-		Appearance = 5,
-		Correlation = 6
+		Importance = 1,
+		CutSets = 2,
+		Appearance = 3,
+		Correlation = 4,
+		Value1 = Importance,
+		Value2 = CutSets,
+		Value4 = Correlation
 	}
 
 	public enum EventState2
@@ -507,55 +467,51 @@ internal partial class AnalysisState
 
 	public enum MeasureKind
 	{
-		Primary = 0,
-		Secondary = 1,
-		Tertiary = 2,
-		Ratio = 3,
-		Reciprocal = 4,
-		Unavailability = 5,
-		Frequency = 6,
-		Zendelor = 7,
-		QOverT = 8,
-		Rrf = 9
+		Unavailability = 0,
+		Frequency = 1,
+		Zendelor = 2,
+		QOverT = 3,
+		Rrf = 4,
+		Primary = Unavailability,
+		Secondary = Frequency,
+		Tertiary = Zendelor,
+		Ratio = QOverT,
+		Reciprocal = Rrf
 	}
 
 	public enum CutSetLimit
 	{
-		None = 0,
-		ByOrder = 1,
-		ByProbability = 2,
-		ByCount = 3,
-		Value2 = 2,
-		Top1000 = 4,
-		Top10000 = 5,
-		Top100000 = 6,
+		All = 0,
+		Top1000 = 1,
+		Top10000 = 2,
+		Top100000 = 3,
 		Max1000 = Top1000,
 		Max10000 = Top10000,
 		Max100000 = Top100000,
-		All = 10
+		Value2 = Top10000
 	}
 
 	public struct FilterSettings
 	{
-		public int MinOrder;
+		public int EventCount;
 
 		public int MaxOrder;
 
-		public int MaxCount;
+		public int FirstSetCount;
 
-		public int StartIndex;
+		public int SecondSetCount;
 
-		public int EndIndex;
+		public int LogThreshold;
 
 		public double Cutoff;
 
-		public bool Enabled;
+		public bool UseCutoff;
 
-		public int Mode;
+		public int VirtualMode;
 
-		public int Level;
+		public int UseOrderLimit;
 
-		public int Limit;
+		public int UseProbabilityLimit;
 	}
 
 	public struct SearchState

@@ -451,7 +451,7 @@ internal partial class AnalysisState
         }
         // Under these approximation choices the basket result replaces the simple product, but
         // only when it reports IsSet. If it does not, the product rule result stays.
-        if ((model.Approximation == AnalysisState.ApproximationMethod2.Option2) || (model.Approximation == AnalysisState.ApproximationMethod2.Option3))
+        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option2) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option3))
         {
             MinMaxRange basket = PriceBasket(model, group, AnalysisState.SearchMode.FaultTree);
             if (basket.IsSet)
@@ -709,7 +709,7 @@ internal partial class AnalysisState
             previous = result.Numerator;
             result.Numerator = previous * block.Probability;
         }
-        if ((model.Approximation == AnalysisState.ApproximationMethod2.Option2) || (model.Approximation == AnalysisState.ApproximationMethod2.Option3))
+        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option2) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option3))
         {
             MinMaxRange basket = PriceBasket(model, group, AnalysisState.SearchMode.BlockDiagram);
             if (basket.IsSet)

@@ -245,7 +245,7 @@ internal partial class AnalysisState {
 			frequency /= steps;
 		}
 
-		if (model.Approximation == AnalysisState.ApproximationMethod2.TimeAveraged && unavailability > 0.0000000001) {
+		if (model.ApproximationMethod == AnalysisState.ApproximationMethod2.TimeAveraged && unavailability > 0.0000000001) {
 			unavailability = 0;
 			double[] weights = new double[timedCount];
 			double[] decays = new double[timedCount];
@@ -438,7 +438,7 @@ internal partial class AnalysisState {
 
 		double unavailability = 0;
 		double revealedUnavailability = 0;
-		if (model.Approximation == AnalysisState.ApproximationMethod2.TimeAveraged) {
+		if (model.ApproximationMethod == AnalysisState.ApproximationMethod2.TimeAveraged) {
 			double shortest = ValueConverter.GetLargeDouble();
 			double longest = 0;
 			if (tauRate > 0 && tau < shortest) {
@@ -492,7 +492,7 @@ internal partial class AnalysisState {
 			}
 
 			average /= steps;
-			if (model.Approximation == AnalysisState.ApproximationMethod2.TimeAveraged && average > 0.0000000001) {
+			if (model.ApproximationMethod == AnalysisState.ApproximationMethod2.TimeAveraged && average > 0.0000000001) {
 				average = 0;
 				int exactStep = 0;
 				while (exactStep < steps) {

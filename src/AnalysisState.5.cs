@@ -201,14 +201,14 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			rejected = (firstButton.State != BlockGroup.GroupState.Normal || firstButton.IsSelected);
+			rejected = (firstButton.State != AnalysisState.EventState.Normal || firstButton.IsSelected);
 			if (rejected)
 			{
 				result = range;
 				return result;
 			}
 			firstIndex = firstButton.Index;
-			rejected = (secondButton.State != BlockGroup.GroupState.Normal || secondButton.IsSelected);
+			rejected = (secondButton.State != AnalysisState.EventState.Normal || secondButton.IsSelected);
 			if (rejected)
 			{
 				result = range;
@@ -218,7 +218,7 @@ internal partial class AnalysisState
 			bool isTriple = eventCount == 3;
 			if (isTriple)
 			{
-				rejected = (thirdButton.State != BlockGroup.GroupState.Normal || thirdButton.IsSelected);
+				rejected = (thirdButton.State != AnalysisState.EventState.Normal || thirdButton.IsSelected);
 				if (rejected)
 				{
 					result = range;
@@ -240,14 +240,14 @@ internal partial class AnalysisState
 		// The factor applied to each component's Tau in the "half" probabilities. It defaults to
 		// 0.5 and becomes 1.0 when the FullInterval approximation is selected, in either mode.
 		double tauFactor = 0.5;
-		bool faultTreeFullInterval = mode == AnalysisState.SearchMode.FaultTree && model.Approximation == AnalysisState.ApproximationMethod2.FullInterval;
+		bool faultTreeFullInterval = mode == AnalysisState.SearchMode.FaultTree && model.ApproximationMethod == AnalysisState.ApproximationMethod2.FullInterval;
 		if (faultTreeFullInterval)
 		{
 			tauFactor = 1.0;
 		}
 		else
 		{
-			bool blockFullInterval = mode == AnalysisState.SearchMode.BlockDiagram && model.Approximation == AnalysisState.ApproximationMethod2.FullInterval;
+			bool blockFullInterval = mode == AnalysisState.SearchMode.BlockDiagram && model.ApproximationMethod == AnalysisState.ApproximationMethod2.FullInterval;
 			if (blockFullInterval)
 			{
 				tauFactor = 1.0;
@@ -1052,7 +1052,7 @@ internal partial class AnalysisState
 			while (i < 2)
 			{
 				BlockGroup button = model.GetButton(basket.Indices[i]);
-				bool usable = button.State == BlockGroup.GroupState.Normal;
+				bool usable = button.State == AnalysisState.EventState.Normal;
 				if (usable)
 				{
 					ComponentRecord block = model.GetRbdBlock(button.Index);

@@ -132,7 +132,7 @@ internal partial class AnalysisState
             for (blockIndex = 0; blockIndex < 3; blockIndex++)
             {
                 block = model.GetButton(basket.Indices[blockIndex]);
-                if (block.enum304_0 == 0)
+                if (block.Kind == 0)
                 {
                     rbdBlock = model.GetRbdBlock(block.Index);
                     if (rbdBlock.Index != -1)

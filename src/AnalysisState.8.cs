@@ -401,7 +401,7 @@ internal partial class AnalysisState
 			// below 1e-6, it uses the linear form (λτ/2 + λ·MTTR)/(1 + λ·MTTR), where the exact
 			// expression would lose precision. For example, λ = 1e-8, τ = 10 and MTTR = 0 give
 			// 5e-8.
-			double unavailability = ((project.UnavailabilityApproximation != ApproximationMethod2.Maximum) ? ((!(failureRate * tau >= 1E-06)) ? ((0.5 * failureRate * tau + failureRate * repairTime) / (1.0 + failureRate * repairTime)) : ((tau - ValueConverter.OneMinusExp(0.0 - failureRate * tau) / failureRate + repairTime * ValueConverter.OneMinusExp(0.0 - failureRate * tau)) / (tau + repairTime * ValueConverter.OneMinusExp(0.0 - failureRate * tau)))) : ValueConverter.OneMinusExp(0.0 - failureRate * tau));
+			double unavailability = ((project.ApproximationMethod != ApproximationMethod2.Maximum) ? ((!(failureRate * tau >= 1E-06)) ? ((0.5 * failureRate * tau + failureRate * repairTime) / (1.0 + failureRate * repairTime)) : ((tau - ValueConverter.OneMinusExp(0.0 - failureRate * tau) / failureRate + repairTime * ValueConverter.OneMinusExp(0.0 - failureRate * tau)) / (tau + repairTime * ValueConverter.OneMinusExp(0.0 - failureRate * tau)))) : ValueConverter.OneMinusExp(0.0 - failureRate * tau));
 			if (outcome == FaultTreeNode.OutcomeKind.Failure)
 			{
 				result.Numerator = unavailability;
@@ -474,7 +474,7 @@ internal partial class AnalysisState
 			double failureRate = model.FailureRate;
 			double tau = model.Tau;
 			// The factor is 0.5 for the mean over the test interval and 1 for the Maximum option.
-			double factor = ((project.UnavailabilityApproximation != ApproximationMethod2.Maximum) ? 0.5 : 1.0);
+			double factor = ((project.ApproximationMethod != ApproximationMethod2.Maximum) ? 0.5 : 1.0);
 			if (outcome == FaultTreeNode.OutcomeKind.Failure)
 			{
 				result.Numerator = factor * failureRate * tau + failureRate * time;
@@ -736,7 +736,7 @@ internal partial class AnalysisState
 				sigma /= zValue;
 			}
 			double median;
-			if (project.LognormalAverage == AverageType.Mode)
+			if (project.AverageType == AverageType.Mode)
 			{
 				double logValue = Math.Log(value);
 				// Converts the given mode to the median: median = mode·e^σ².
@@ -746,7 +746,7 @@ internal partial class AnalysisState
 			{
 				// Converts the given mean to the median: median = mean·e^-σ²/2. Any other average
 				// type is taken as the median itself.
-				median = ((project.LognormalAverage != AverageType.Mean) ? value : Math.Exp(Math.Log(value) - 0.5 * sigma * sigma));
+				median = ((project.AverageType != AverageType.Mean) ? value : Math.Exp(Math.Log(value) - 0.5 * sigma * sigma));
 			}
 			double sum = 0.0;
 			for (int k = 0; k < 12; k++)
@@ -875,7 +875,7 @@ internal partial class AnalysisState
 			result.Mean = 0.0;
 			return result;
 		}
-		if ((!sample && (project.TopEventBound == BoundMethod.CrossProduct || project.TopEventBound == BoundMethod.EsaryProschan)) || (sample && (project.SimulationBound == BoundMethod.CrossProduct || project.SimulationBound == BoundMethod.EsaryProschan)))
+		if ((!sample && (project.FaultTreeCalculationMethod == BoundMethod.CrossProduct || project.FaultTreeCalculationMethod == BoundMethod.EsaryProschan)) || (sample && (project.EventTreeCalculationMethod == BoundMethod.CrossProduct || project.EventTreeCalculationMethod == BoundMethod.EsaryProschan)))
 		{
 			// Cut sets are reduced on a copy only when a fixed failure event is present. The
 			// original group is left intact for the unreduced bounds.
@@ -890,7 +890,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if ((!sample && project.TopEventBound == BoundMethod.CrossProduct) || (sample && project.SimulationBound == BoundMethod.CrossProduct))
+		if ((!sample && project.FaultTreeCalculationMethod == BoundMethod.CrossProduct) || (sample && project.EventTreeCalculationMethod == BoundMethod.CrossProduct))
 		{
 			crossProduct = EvaluateCutSetProbability(project, SearchMode.TopEvent, group);
 			if (reduced != null)
@@ -898,11 +898,11 @@ internal partial class AnalysisState
 				reducedCrossProduct = EvaluateCutSetProbability(project, SearchMode.TopEvent, reduced);
 			}
 		}
-		if ((!sample && (project.TopEventBound == BoundMethod.CrossProduct || project.TopEventBound == BoundMethod.EsaryProschan)) || (sample && (project.SimulationBound == BoundMethod.CrossProduct || project.SimulationBound == BoundMethod.EsaryProschan)))
+		if ((!sample && (project.FaultTreeCalculationMethod == BoundMethod.CrossProduct || project.FaultTreeCalculationMethod == BoundMethod.EsaryProschan)) || (sample && (project.EventTreeCalculationMethod == BoundMethod.CrossProduct || project.EventTreeCalculationMethod == BoundMethod.EsaryProschan)))
 		{
 			// When a reduced set exists under the cross-product option, only the reduced
 			// Esary-Proschan bound is computed. Under Esary-Proschan both are computed.
-			if (reduced == null || (!sample && project.TopEventBound == BoundMethod.EsaryProschan) || (sample && project.SimulationBound == BoundMethod.EsaryProschan))
+			if (reduced == null || (!sample && project.FaultTreeCalculationMethod == BoundMethod.EsaryProschan) || (sample && project.EventTreeCalculationMethod == BoundMethod.EsaryProschan))
 			{
 				upperBound = EvaluateMinCutUpperBound(project, SearchMode.TopEvent, group);
 			}
@@ -911,7 +911,7 @@ internal partial class AnalysisState
 				reducedUpperBound = EvaluateMinCutUpperBound(project, SearchMode.TopEvent, reduced);
 			}
 		}
-		if ((!sample && (project.TopEventBound == BoundMethod.CrossProduct || project.TopEventBound == BoundMethod.RareEvent)) || (sample && (project.SimulationBound == BoundMethod.CrossProduct || project.SimulationBound == BoundMethod.RareEvent)))
+		if ((!sample && (project.FaultTreeCalculationMethod == BoundMethod.CrossProduct || project.FaultTreeCalculationMethod == BoundMethod.RareEvent)) || (sample && (project.EventTreeCalculationMethod == BoundMethod.CrossProduct || project.EventTreeCalculationMethod == BoundMethod.RareEvent)))
 		{
 			rareEvent = EvaluateRareEventApproximation(project, SearchMode.TopEvent, group);
 			result.UpperBound = rareEvent.Mean;
@@ -1004,7 +1004,7 @@ internal partial class AnalysisState
 	}
 
 	/// <summary>
-	/// Gate-level counterpart of ComputeCombinedResult. It uses GateBound, does no cut-set
+	/// Gate-level counterpart of ComputeCombinedResult. It uses CalculationMethod, does no cut-set
 	/// reduction, and applies the same smallest-mean choice and clamping.
 	/// </summary>
 	public static DistributionParameters ComputeBasicResult(FaultTreeModel project, ElementGroup group)
@@ -1023,15 +1023,15 @@ internal partial class AnalysisState
 			result.Mean = 0.0;
 			return result;
 		}
-		if (project.GateBound == BoundMethod.CrossProduct)
+		if (project.CalculationMethod == BoundMethod.CrossProduct)
 		{
 			crossProduct = EvaluateCutSetProbability(project, SearchMode.Gate, group);
 		}
-		if (project.GateBound == BoundMethod.CrossProduct || project.GateBound == BoundMethod.EsaryProschan)
+		if (project.CalculationMethod == BoundMethod.CrossProduct || project.CalculationMethod == BoundMethod.EsaryProschan)
 		{
 			upperBound = EvaluateMinCutUpperBound(project, SearchMode.Gate, group);
 		}
-		if (project.GateBound == BoundMethod.CrossProduct || project.GateBound == BoundMethod.RareEvent)
+		if (project.CalculationMethod == BoundMethod.CrossProduct || project.CalculationMethod == BoundMethod.RareEvent)
 		{
 			rareEvent = EvaluateRareEventApproximation(project, SearchMode.Gate, group);
 			result.UpperBound = rareEvent.Mean;

@@ -589,7 +589,7 @@ internal partial class AnalysisState
 							break;
 						}
 						BlockGroup other = model.GetButton(otherIndex);
-						if (other.Index == block.Index && other.enum304_0 == BlockGroup.BlockKind.Ccf && block.enum304_0 == BlockGroup.BlockKind.Ccf)
+						if (other.Index == block.Index && other.Kind == BlockGroup.BlockKind.Ccf && block.Kind == BlockGroup.BlockKind.Ccf)
 						{
 							consistent = false;
 							break;
@@ -669,7 +669,7 @@ internal partial class AnalysisState
 		{
 			result.Value = 0.0;
 		}
-		result.enum140_0 = parameters.Status;
+		result.Status = parameters.Status;
 		return result;
 	}
 
@@ -712,7 +712,7 @@ internal partial class AnalysisState
 			for (int j = 0; j < cutSets.Entries[i].Indices.Count; j++)
 			{
 				BlockGroup block = model.GetButton(cutSets.Entries[i].Indices[j]);
-				if (block.enum304_0 == BlockGroup.BlockKind.Ccf)
+				if (block.Kind == BlockGroup.BlockKind.Ccf)
 				{
 					return true;
 				}
@@ -855,17 +855,17 @@ internal partial class AnalysisState
 		}
 		int[] workspace = ((mode != AnalysisState.SearchMode.const_0) ? new int[model.ButtonCount()] : new int[model.SwitchCount()]);
 		AnalysisState.SearchState state = default(AnalysisState.SearchState);
-		state.int_1 = cutSets.Entries.Count;
-		state.int_0 = ((mode != AnalysisState.SearchMode.const_0) ? model.ButtonCount() : model.SwitchCount());
-		state.int_3 = limit;
-		state.int_2 = 0;
+		state.Depth = cutSets.Entries.Count;
+		state.Index = ((mode != AnalysisState.SearchMode.const_0) ? model.ButtonCount() : model.SwitchCount());
+		state.Position = limit;
+		state.Count = 0;
 		int resultCount = 0;
-		status = smethod_249(state, flattened, workspace, ref resultCount);
+		status = RemoveNonMinimalRows(state, flattened, workspace, ref resultCount);
 		if (status != AnalysisState.SolveStatus.const_0)
 		{
 			return status;
 		}
-		smethod_255(resultCount, flattened, cutSets);
+		FillGroup(resultCount, flattened, cutSets);
 		return AnalysisState.SolveStatus.const_0;
 	}
 
@@ -890,9 +890,9 @@ internal partial class AnalysisState
 				node.FirstParameter = probability;
 				node.SecondParameter = frequency;
 			}
-			if (struct2_0 != null)
+			if (CutSetRows != null)
 			{
-				struct2_0[failureIndex].double_0 = node.FirstParameter;
+				CutSetRows[failureIndex].Probability = node.FirstParameter;
 			}
 			// The cached log is 100000*log10(p), rounded toward zero; the fixed negative value
 			// stands in for p = 0, where log10 has no finite value.
@@ -901,13 +901,13 @@ internal partial class AnalysisState
 			{
 				logValue = (int)(100000.0 * Math.Log10(node.FirstParameter));
 			}
-			if (struct2_0 != null)
+			if (CutSetRows != null)
 			{
-				struct2_0[failureIndex].int_1 = logValue;
+				CutSetRows[failureIndex].Order = logValue;
 			}
-			if (struct2_0 != null)
+			if (CutSetRows != null)
 			{
-				struct2_0[failureIndex].double_1 = node.SecondParameter;
+				CutSetRows[failureIndex].Frequency = node.SecondParameter;
 			}
 		}
 		if (successIndex == -1)
@@ -927,22 +927,22 @@ internal partial class AnalysisState
 			successNode.FirstParameter = 1.0 - probability;
 			successNode.SecondParameter = frequency;
 		}
-		if (struct2_0 != null)
+		if (CutSetRows != null)
 		{
-			struct2_0[successIndex].double_0 = successNode.FirstParameter;
+			CutSetRows[successIndex].Probability = successNode.FirstParameter;
 		}
 		int successLogValue = -3000000;
 		if (successNode.FirstParameter != 0.0)
 		{
 			successLogValue = (int)(100000.0 * Math.Log10(successNode.FirstParameter));
 		}
-		if (struct2_0 != null)
+		if (CutSetRows != null)
 		{
-			struct2_0[successIndex].int_1 = successLogValue;
+			CutSetRows[successIndex].Order = successLogValue;
 		}
-		if (struct2_0 != null)
+		if (CutSetRows != null)
 		{
-			struct2_0[successIndex].double_1 = successNode.SecondParameter;
+			CutSetRows[successIndex].Frequency = successNode.SecondParameter;
 		}
 	}
 
@@ -951,7 +951,7 @@ internal partial class AnalysisState
 		if (index != -1)
 		{
 			BlockGroup block = model.GetButton(index);
-			if (block.enum304_0 == BlockGroup.BlockKind.Block)
+			if (block.Kind == BlockGroup.BlockKind.Block)
 			{
 				ComponentRecord component = model.GetRbdBlock(block.Index);
 				if (component.EventType == AnalysisState.EventKind.Voting)
@@ -971,22 +971,22 @@ internal partial class AnalysisState
 				block.Probability = probability;
 				block.Value = frequency;
 			}
-			if (struct2_0 != null)
+			if (CutSetRows != null)
 			{
-				struct2_0[index].double_0 = block.Probability;
+				CutSetRows[index].Probability = block.Probability;
 			}
 			int logValue = -3000000;
 			if (block.Probability != 0.0)
 			{
 				logValue = (int)(100000.0 * Math.Log10(block.Probability));
 			}
-			if (struct2_0 != null)
+			if (CutSetRows != null)
 			{
-				struct2_0[index].int_1 = logValue;
+				CutSetRows[index].Order = logValue;
 			}
-			if (struct2_0 != null)
+			if (CutSetRows != null)
 			{
-				struct2_0[index].double_1 = block.Value;
+				CutSetRows[index].Frequency = block.Value;
 			}
 		}
 	}
@@ -1064,7 +1064,7 @@ internal partial class AnalysisState
 		{
 			TimeInterval bounds = CreateNodeBounds(model, index);
 			UndoState built = BuildSetsFromFamily(model, bounds, branch.TrueBranch);
-			status = built.enum140_0;
+			status = built.Status;
 			if (status != AnalysisState.SolveStatus.const_0)
 			{
 				return status;
@@ -1113,19 +1113,19 @@ internal partial class AnalysisState
 		Block block = model.GetLamp(index);
 		TimeInterval bounds = CreateLeafBounds(model, index);
 		block.Start.Entries.Clear();
-		if (block.enum312_0 == Block.BlockKind.Block)
+		if (block.Kind == Block.BlockKind.Block)
 		{
 			ComponentRecord component = model.GetRbdBlock(block.Depth);
 			BlockGroup blockGroup = model.GetButton(block.Depth);
 			// A hidden standby block can never fail (no cut sets); a hidden parallel block always
 			// fails (IsEnabled).
-			if (!component.IsVisible && blockGroup.enum145_0 == AnalysisState.EventState.Standby)
+			if (!component.IsVisible && blockGroup.State == AnalysisState.EventState.Standby)
 			{
 				block.Start.IsEnabled = false;
 			}
 			else
 			{
-				if (!component.IsVisible && blockGroup.enum145_0 == AnalysisState.EventState.Parallel)
+				if (!component.IsVisible && blockGroup.State == AnalysisState.EventState.Parallel)
 				{
 					block.Start.IsEnabled = true;
 				}
@@ -1153,18 +1153,18 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		else if (block.enum312_0 == Block.BlockKind.RepeatBlock)
+		else if (block.Kind == Block.BlockKind.RepeatBlock)
 		{
 			SeriesItem repeat = model.GetRbdRepeatBlock(block.Depth);
 			ComponentRecord component = model.GetRbdBlock(repeat.ParentId);
 			BlockGroup blockGroup = model.GetButton(repeat.ParentId);
-			if (!component.IsVisible && blockGroup.enum145_0 == AnalysisState.EventState.Standby)
+			if (!component.IsVisible && blockGroup.State == AnalysisState.EventState.Standby)
 			{
 				block.Start.IsEnabled = false;
 			}
 			else
 			{
-				if (!component.IsVisible && blockGroup.enum145_0 == AnalysisState.EventState.Parallel)
+				if (!component.IsVisible && blockGroup.State == AnalysisState.EventState.Parallel)
 				{
 					block.Start.IsEnabled = true;
 				}
@@ -1217,9 +1217,9 @@ internal partial class AnalysisState
 		{
 			Block next = model.GetLamp(block.Indices[k]);
 			product = MultiplySetsExact(model, bounds, product.Data, next.Start);
-			if (product.enum140_0 != AnalysisState.SolveStatus.const_0)
+			if (product.Status != AnalysisState.SolveStatus.const_0)
 			{
-				return product.enum140_0;
+				return product.Status;
 			}
 			AnalysisState.SolveStatus status;
 			if (!model.FilterRegex)

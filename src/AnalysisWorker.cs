@@ -38,11 +38,11 @@ internal class AnalysisWorker
 			}
 			if (this.Mode == AnalysisState.SearchMode.const_0)
 			{
-				this.Model.NodeCatalogValue.method_1();
+				this.Model.NodeCatalogValue.Reset();
 			}
 			else
 			{
-				this.Model.NodeTemplatesValue.method_1();
+				this.Model.NodeTemplatesValue.Reset();
 			}
 			StatusDisplay.SetStatusSafe(Translator.Translate("Creating pseudo objects"));
 			AnalysisState.SolveStatus status;
@@ -202,12 +202,12 @@ internal class AnalysisWorker
 				if (sequence.GetItemCount() > 0)
 				{
 					SequenceItem first = sequence.GetItem(0);
-					if (first.enum291_0 == SequenceItem.NodeKind.Event)
+					if (first.Kind == SequenceItem.NodeKind.Event)
 					{
 						this.TargetIndex = first.EventIndex;
 						return;
 					}
-					if (first.enum291_0 == SequenceItem.NodeKind.Gate)
+					if (first.Kind == SequenceItem.NodeKind.Gate)
 					{
 						for (int i = 0; i < this.Model.TerminalCount(); i++)
 						{
@@ -426,7 +426,7 @@ internal class AnalysisWorker
 					if (cleared[index])
 					{
 						EventTreeBranch branch = this.Model.GetTerminal(index);
-						branch.TrueBranch.list_0.Clear();
+						branch.TrueBranch.Entries.Clear();
 					}
 				}
 			}
@@ -720,7 +720,7 @@ internal class AnalysisWorker
 					if (cleared[index])
 					{
 						Block block = this.Model.GetLamp(index);
-						block.Start.list_0.Clear();
+						block.Start.Entries.Clear();
 					}
 				}
 			}
@@ -940,7 +940,7 @@ internal class AnalysisWorker
 				for (int v = 0; v < gateCount; v++)
 				{
 					EventTreeBranch member = this.Model.GetTerminal(gates[v]);
-					member.TrueBranch.method_1();
+					member.TrueBranch.Reset();
 				}
 				int limit = maxOrder;
 				if (eventCount < maxOrder)
@@ -1428,7 +1428,7 @@ internal class AnalysisWorker
 		for (int j = 0; j < eventCount; j++)
 		{
 			FaultTreeNode node = this.Model.GetSwitch(events[j]);
-			if (node.Kind == FaultTreeNode.NodeKind.Gate && this.Model.GetTerminal(node.OwnerIndex).TrueBranch.bool_0)
+			if (node.Kind == FaultTreeNode.NodeKind.Gate && this.Model.GetTerminal(node.OwnerIndex).TrueBranch.IsEnabled)
 			{
 				eventStates[events[j]] = -1;
 			}
@@ -1586,17 +1586,17 @@ internal class AnalysisWorker
 				// combinations are evaluated.
 				if (order == 0)
 				{
-					branch.TrueBranch.bool_0 = true;
+					branch.TrueBranch.IsEnabled = true;
 				}
-				if (!branch.TrueBranch.bool_0)
+				if (!branch.TrueBranch.IsEnabled)
 				{
 					bool covered = false;
 					// Minimality check. Cut sets are appended in increasing order, so the list is
 					// sorted by size. The scan stops at the first set of the current size, because
 					// only smaller sets can be subsets of this one.
-					for (int y = 0; y < branch.TrueBranch.list_0.Count; y++)
+					for (int y = 0; y < branch.TrueBranch.Entries.Count; y++)
 					{
-						int size = branch.TrueBranch.list_0[y].Indices.Count;
+						int size = branch.TrueBranch.Entries[y].Indices.Count;
 						if (size == order)
 						{
 							break;
@@ -1607,7 +1607,7 @@ internal class AnalysisWorker
 							bool found = false;
 							for (int c = 0; c < order; c++)
 							{
-								if (branch.TrueBranch.list_0[y].Indices[e] == events[combination[c]])
+								if (branch.TrueBranch.Entries[y].Indices[e] == events[combination[c]])
 								{
 									found = true;
 									break;
@@ -1636,7 +1636,7 @@ internal class AnalysisWorker
 						{
 							cutSet.Indices.Add(events[combination[c]]);
 						}
-						branch.TrueBranch.list_0.Add(cutSet);
+						branch.TrueBranch.Entries.Add(cutSet);
 					}
 				}
 			}

@@ -54,7 +54,7 @@ class AssignEffectForm : System.Windows.Forms.Form
 			ModelData block = this.model.GetLayer(this.mode.ItemIndex);
 			if (block.Links.Count > 0)
 			{
-				this.blockIndex = block.Links[0].Index;
+				this.blockIndex = block.Links[0].TargetIndex;
 			}
 			if (this.blockIndex == -1 && block.Index != -1)
 			{
@@ -161,7 +161,7 @@ class AssignEffectForm : System.Windows.Forms.Form
 							}
 							for (int k = 0; k < modeBlock.Links.Count; k++)
 							{
-								if (modeBlock.Links[k].Index == j)
+								if (modeBlock.Links[k].TargetIndex == j)
 								{
 									flag = true;
 								}

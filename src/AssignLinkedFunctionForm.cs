@@ -172,7 +172,7 @@ internal class AssignLinkedFunctionForm : Form
 			// keeps scanning after a match, which has no effect on the result.
 			for (int j = 0; j < block.Links.Count; j++)
 			{
-				if (block.Links[j].Index == functionIndex)
+				if (block.Links[j].TargetIndex == functionIndex)
 				{
 					found = true;
 				}

@@ -878,7 +878,7 @@ internal partial class BinaryDiagramReader
 		{
 			Annotation3 register = model.GetRegister(j);
 			// Only text registers are written. Other kinds get no record and use no label number.
-			if (register.Kind == Annotation3.LabelKind.Text)
+			if (register.Kind == Annotation3.AnnotationKind.Text)
 			{
 				labelIndex++;
 				BinaryDiagramReader.WriteFixedString(writer, 33, "LABEL" + labelIndex.ToString());
@@ -919,7 +919,7 @@ internal partial class BinaryDiagramReader
 		for (int j = 0; j < model.ClockCount(); j++)
 		{
 			Annotation clock = model.GetClock(j);
-			if (clock.kind == Annotation.LabelKind.Text)
+			if (clock.kind == Annotation.AnnotationKind.Text)
 			{
 				labelIndex++;
 				BinaryDiagramReader.WriteFixedString(writer, 33, "LABEL" + labelIndex.ToString());

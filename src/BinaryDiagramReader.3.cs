@@ -118,11 +118,11 @@ partial class BinaryDiagramReader
 
 	private static int GetPhaseCode(AnalysisState.ClampMode mode)
 	{
-		if (mode == AnalysisState.ClampMode.Upper)
+		if (mode == AnalysisState.ClampMode.Lower)
 		{
 			return 1;
 		}
-		if (mode == AnalysisState.ClampMode.Lower)
+		if (mode == AnalysisState.ClampMode.Upper)
 		{
 			return 2;
 		}

@@ -94,8 +94,8 @@ internal partial class BinaryDiagramReader
 			{
 				if (j < 50)
 				{
-					entryCodes[j] = block.Entries[j].Code;
-					entryValues[j] = block.Entries[j].Value;
+					entryCodes[j] = block.Entries[j].Level;
+					entryValues[j] = block.Entries[j].Weight;
 				}
 			}
 			for (j = 0; j < 50; j++)
@@ -124,19 +124,19 @@ internal partial class BinaryDiagramReader
 			CodeRegistry.CatalogKind kind = (CodeRegistry.CatalogKind)scenario.MinIndex;
 			if (kind == default(CodeRegistry.CatalogKind))
 			{
-				BinaryDiagramReader.WriteInt32(writer, (int)block.Options.Distribution);
-				BinaryDiagramReader.WriteSingle(writer, block.Options.Parameter1);
-				BinaryDiagramReader.WriteSingle(writer, block.Options.Parameter2);
-				BinaryDiagramReader.WriteSingle(writer, block.Options.Parameter3);
-				BinaryDiagramReader.WriteSingle(writer, block.Options.Parameter4);
-				BinaryDiagramReader.WriteInt32(writer, block.Options.IntParameter1);
-				BinaryDiagramReader.WriteInt32(writer, block.Options.IntParameter2);
-				BinaryDiagramReader.WriteSingle(writer, block.Options.Parameter5);
-				BinaryDiagramReader.WriteSingle(writer, block.Options.Parameter6);
-				BinaryDiagramReader.WriteSingle(writer, block.Options.Parameter7);
-				BinaryDiagramReader.WriteSingle(writer, block.Options.Parameter8);
-				BinaryDiagramReader.WriteInt32(writer, block.Options.IntParameter3);
-				BinaryDiagramReader.WriteSingle(writer, block.Options.Parameter9);
+				BinaryDiagramReader.WriteInt32(writer, (int)block.Options.Kind);
+				BinaryDiagramReader.WriteSingle(writer, block.Options.Mean);
+				BinaryDiagramReader.WriteSingle(writer, block.Options.StandardDeviation);
+				BinaryDiagramReader.WriteSingle(writer, block.Options.LowerLimit);
+				BinaryDiagramReader.WriteSingle(writer, block.Options.UpperLimit);
+				BinaryDiagramReader.WriteInt32(writer, block.Options.SampleCount);
+				BinaryDiagramReader.WriteInt32(writer, block.Options.Seed);
+				BinaryDiagramReader.WriteSingle(writer, block.Options.Shape);
+				BinaryDiagramReader.WriteSingle(writer, block.Options.Scale);
+				BinaryDiagramReader.WriteSingle(writer, block.Options.Location);
+				BinaryDiagramReader.WriteSingle(writer, block.Options.Rate);
+				BinaryDiagramReader.WriteInt32(writer, block.Options.Order);
+				BinaryDiagramReader.WriteSingle(writer, block.Options.Time);
 			}
 			else
 			{
@@ -238,8 +238,8 @@ internal partial class BinaryDiagramReader
 			{
 				Link link = block.Links[i];
 				BinaryDiagramReader.WriteInt32(writer, k);
-				BinaryDiagramReader.WriteInt32(writer, link.TargetIndex);
-				BinaryDiagramReader.WriteSingle(writer, link.Weight);
+				BinaryDiagramReader.WriteInt32(writer, link.TaskIndex);
+				BinaryDiagramReader.WriteSingle(writer, link.Quantity);
 				BinaryDiagramReader.WriteInt32(writer, 0);
 				BinaryDiagramReader.WriteInt32(writer, 0);
 				BinaryDiagramReader.WriteInt32(writer, 0);
@@ -326,7 +326,7 @@ internal partial class BinaryDiagramReader
 		int[] recordIds = new int[100];
 		for (j = 0; j < recordCount; j++)
 		{
-			recordIds[j] = model.ItemRecords[j].Id;
+			recordIds[j] = model.ItemRecords[j].RpnValue;
 		}
 		for (j = 0; j < 100; j++)
 		{
@@ -335,7 +335,7 @@ internal partial class BinaryDiagramReader
 		int[] recordValues = new int[100];
 		for (j = 0; j < recordCount; j++)
 		{
-			recordValues[j] = model.ItemRecords[j].Value;
+			recordValues[j] = model.ItemRecords[j].RpnrValue;
 		}
 		for (j = 0; j < 100; j++)
 		{
@@ -459,7 +459,7 @@ internal partial class BinaryDiagramReader
 			{
 				BinaryDiagramReader.WriteInt32(writer, 0);
 			}
-			BinaryDiagramReader.WriteFixedString(writer, 256, mode.Notes);
+			BinaryDiagramReader.WriteFixedString(writer, 256, mode.Note);
 			BinaryDiagramReader.WriteInt32(writer, mode.ItemIndex);
 			BinaryDiagramReader.WriteInt32(writer, mode.ParentIndex);
 			// Only the first 16 links of a mode are kept. Targets and weights are stored in
@@ -651,7 +651,7 @@ internal partial class BinaryDiagramReader
 				BinaryDiagramReader.WriteFixedString(writer, 7, "A" + itemNumber.ToString());
 				BinaryDiagramReader.WriteFixedString(writer, 256, group.Name);
 				BinaryDiagramReader.WriteFixedString(writer, 31, group.Notes);
-				BinaryDiagramReader.WriteFixedString(writer, 256, group.Items[i].Name);
+				BinaryDiagramReader.WriteFixedString(writer, 256, group.Items[i].Label);
 				BinaryDiagramReader.WriteSingle(writer, group.Items[i].Value);
 			}
 		}

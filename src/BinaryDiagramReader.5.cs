@@ -96,7 +96,7 @@ internal partial class BinaryDiagramReader
 			}
 			BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.BoolToInt(block.IsVisible));
 			// The stored probability mode is shifted down by 2, so enum value 2 is written as 0.
-			BinaryDiagramReader.WriteInt32(writer, (int)block.ProbabilityMode - 2);
+			BinaryDiagramReader.WriteInt32(writer, (int)block.State - 2);
 			// Blocks with depth -1 have no stored position. They are stacked down a column at x =
 			// 20, starting at y = 20 and moving 100 units per block: 20, 120, 220 and so on.
 			if (block.Depth == -1)
@@ -120,7 +120,7 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteInt32(writer, block.Repeat);
 			BinaryDiagramReader.WriteSingle(writer, 0.0);
 			BinaryDiagramReader.WriteSingle(writer, 0.0);
-			int overrideMode = (int)block.OverrideMode;
+			int overrideMode = (int)block.EventType;
 			// Override mode 2 has no slot in this layout and is written as 0.
 			if (overrideMode == 2)
 			{
@@ -197,7 +197,7 @@ internal partial class BinaryDiagramReader
 		for (int i = 0; i < model.RbdConnectionCount(); i++)
 		{
 			SectionLayout connection = model.GetRbdConnection(i);
-			BinaryDiagramReader.WriteInt32(writer, (int)connection.LineStyle);
+			BinaryDiagramReader.WriteInt32(writer, (int)connection.Orientation);
 			int sourceKind = 0;
 			// Any reference kind other than block, repeat block or node is written as 0, the same
 			// as a block.
@@ -264,7 +264,7 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.BoolToInt(label.ShowBorder));
 			BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.BoolToInt(label.IsLocked));
 			BinaryDiagramReader.WriteInt32(writer, label.GroupId);
-			BinaryDiagramReader.WriteInt32(writer, (int)label.FrameStyle);
+			BinaryDiagramReader.WriteInt32(writer, (int)label.Kind);
 			BinaryDiagramReader.WriteInt32(writer, 0);
 			for (int j = 0; j < 8; j++)
 			{

@@ -344,7 +344,7 @@ internal partial class BinaryDiagramReader
 			if (linkType == 0)
 			{
 				Frame frame = new Frame();
-				frame.Model = modelType;
+				frame.Type = modelType;
 				frame.Index = key;
 				for (int index = 0; index < 24; ++index)
 					frame.Buffer[index] = parameters[index];
@@ -1093,7 +1093,7 @@ internal partial class BinaryDiagramReader
 			int key = model.AddFailureModel(modelName);
 			RuleGroup failureModel = model.GetFailureModel(key);
 			failureModel.IsUnconditional = false;
-			failureModel.Settings.Kind = frame.Model;
+			failureModel.Settings.Kind = frame.Type;
 			BinaryDiagramReader.ApplyToneParameters(failureModel, frame.Buffer, frame.Dimensions, frame.Markers);
 			eventData.ParentIndex = key;
 		}

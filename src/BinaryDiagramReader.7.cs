@@ -897,8 +897,8 @@ internal partial class BinaryDiagramReader
 			}
 			for (int i = 0; i < 50; i++)
 			{
-				block.Entries[i].Code = entryCodes[i];
-				block.Entries[i].Value = entryValues[i];
+				block.Entries[i].Level = entryCodes[i];
+				block.Entries[i].Weight = entryValues[i];
 			}
 			double[] values = new double[20];
 			for (int i = 0; i < 20; i++)
@@ -915,7 +915,7 @@ internal partial class BinaryDiagramReader
 			CodeRegistry.CatalogKind catalogKind = (CodeRegistry.CatalogKind)definition.MinIndex;
 			if (catalogKind == CodeRegistry.CatalogKind.NotSet)
 			{
-				block.Options.Duration = (CodeRegistry.DurationKind)reader.ReadInt32();
+				block.Options.Kind = (CodeRegistry.DurationKind)reader.ReadInt32();
 				block.Options.Mean = ReadSingleValue(reader);
 				block.Options.StandardDeviation = ReadSingleValue(reader);
 				block.Options.LowerLimit = ReadSingleValue(reader);
@@ -1049,8 +1049,8 @@ internal partial class BinaryDiagramReader
 			RbdBlock block = project.GetPdBlock(blockIndex);
 			int linkIndex = block.AddLink();
 			Link link = block.Links[linkIndex];
-			link.TargetIndex = reader.ReadInt32();
-			link.Weight = ReadSingleValue(reader);
+			link.TaskIndex = reader.ReadInt32();
+			link.Quantity = ReadSingleValue(reader);
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();

@@ -224,7 +224,7 @@ internal partial class BinaryDiagramReader
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
-			mode.Multiplier = ReadSingleValue(reader);
+			mode.Parameter0 = ReadSingleValue(reader);
 			mode.Baseline = ReadSingleValue(reader);
 			mode.Tolerance = ReadSingleValue(reader);
 			double[] modeValues = new double[100];

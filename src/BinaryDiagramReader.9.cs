@@ -176,7 +176,7 @@ internal partial class BinaryDiagramReader
             int voting = reader.ReadInt32();
             if (voting == 1)
             {
-                block.Kind = AnalysisState.EventKind.Voting;
+                block.EventType = AnalysisState.EventKind.Voting;
             }
 
             block.Step = reader.ReadInt32();

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 /// <summary>
-/// Calculation settings for a branch: a list of points, an uncertainty switch, a dependence method
-/// and 57 numeric fields.
+/// Calculation results of a branch: the sample points (X unavailability, Y frequency, Z intensity),
+/// the point values, the sample statistics and bounds, the importance and the dependence method.
 /// </summary>
 internal class CalculationSettings
 {
@@ -19,67 +19,67 @@ internal class CalculationSettings
 			point.CopyFrom(other.Points[i]);
 			this.Points.Add(point);
 		}
-		// Every ErrorFactor field from 0 to 56 must appear here; a new field left out of this list
-		// is silently not copied.
-		this.ErrorFactor4 = other.ErrorFactor4;
-		this.UseUncertainty = other.UseUncertainty;
+		// Every double field must appear here; a new field left out of this list is silently not
+		// copied.
+		this.Shape = other.Shape;
+		this.HasImportance = other.HasImportance;
 		this.Method = other.Method;
-		this.ErrorFactor5 = other.ErrorFactor5;
-		this.ErrorFactor7 = other.ErrorFactor7;
-		this.ErrorFactor6 = other.ErrorFactor6;
-		this.ErrorFactor8 = other.ErrorFactor8;
-		this.ErrorFactor0 = other.ErrorFactor0;
-		this.ErrorFactor55 = other.ErrorFactor55;
-		this.ErrorFactor56 = other.ErrorFactor56;
-		this.ErrorFactor24 = other.ErrorFactor24;
-		this.ErrorFactor33 = other.ErrorFactor33;
-		this.ErrorFactor42 = other.ErrorFactor42;
-		this.ErrorFactor25 = other.ErrorFactor25;
-		this.ErrorFactor34 = other.ErrorFactor34;
-		this.ErrorFactor43 = other.ErrorFactor43;
-		this.ErrorFactor26 = other.ErrorFactor26;
-		this.ErrorFactor35 = other.ErrorFactor35;
-		this.ErrorFactor44 = other.ErrorFactor44;
-		this.ErrorFactor10 = other.ErrorFactor10;
-		this.ErrorFactor13 = other.ErrorFactor13;
-		this.ErrorFactor14 = other.ErrorFactor14;
-		this.ErrorFactor15 = other.ErrorFactor15;
-		this.ErrorFactor12 = other.ErrorFactor12;
-		this.ErrorFactor2 = other.ErrorFactor2;
-		this.ErrorFactor30 = other.ErrorFactor30;
-		this.ErrorFactor39 = other.ErrorFactor39;
-		this.ErrorFactor48 = other.ErrorFactor48;
-		this.ErrorFactor31 = other.ErrorFactor31;
-		this.ErrorFactor40 = other.ErrorFactor40;
-		this.ErrorFactor49 = other.ErrorFactor49;
-		this.ErrorFactor32 = other.ErrorFactor32;
-		this.ErrorFactor41 = other.ErrorFactor41;
-		this.ErrorFactor50 = other.ErrorFactor50;
-		this.ErrorFactor21 = other.ErrorFactor21;
-		this.ErrorFactor22 = other.ErrorFactor22;
-		this.ErrorFactor23 = other.ErrorFactor23;
+		this.UnavailabilityPerTime = other.UnavailabilityPerTime;
+		this.Unreliability = other.Unreliability;
+		this.ImportanceValue = other.ImportanceValue;
+		this.ExpectedFailures = other.ExpectedFailures;
+		this.Unavailability = other.Unavailability;
+		this.IntensityLower = other.IntensityLower;
+		this.IntensityUpper = other.IntensityUpper;
+		this.UnavailabilityUpper90 = other.UnavailabilityUpper90;
+		this.FrequencyUpper90 = other.FrequencyUpper90;
+		this.IntensityUpper90 = other.IntensityUpper90;
+		this.UnavailabilityUpper95 = other.UnavailabilityUpper95;
+		this.FrequencyUpper95 = other.FrequencyUpper95;
+		this.IntensityUpper95 = other.IntensityUpper95;
+		this.UnavailabilityUpper99 = other.UnavailabilityUpper99;
+		this.FrequencyUpper99 = other.FrequencyUpper99;
+		this.IntensityUpper99 = other.IntensityUpper99;
+		this.MeanUnavailability = other.MeanUnavailability;
+		this.Mtbf = other.Mtbf;
+		this.Mttr = other.Mttr;
+		this.CumulativeFrequency = other.CumulativeFrequency;
+		this.Mttf = other.Mttf;
+		this.Intensity = other.Intensity;
+		this.UnavailabilityTwoSidedUpper90 = other.UnavailabilityTwoSidedUpper90;
+		this.FrequencyTwoSidedUpper90 = other.FrequencyTwoSidedUpper90;
+		this.IntensityTwoSidedUpper90 = other.IntensityTwoSidedUpper90;
+		this.UnavailabilityTwoSidedUpper95 = other.UnavailabilityTwoSidedUpper95;
+		this.FrequencyTwoSidedUpper95 = other.FrequencyTwoSidedUpper95;
+		this.IntensityTwoSidedUpper95 = other.IntensityTwoSidedUpper95;
+		this.UnavailabilityTwoSidedUpper99 = other.UnavailabilityTwoSidedUpper99;
+		this.FrequencyTwoSidedUpper99 = other.FrequencyTwoSidedUpper99;
+		this.IntensityTwoSidedUpper99 = other.IntensityTwoSidedUpper99;
+		this.UnavailabilityStdDev = other.UnavailabilityStdDev;
+		this.FrequencyStdDev = other.FrequencyStdDev;
+		this.IntensityStdDev = other.IntensityStdDev;
 		this.ErrorFactor20 = other.ErrorFactor20;
-		this.ErrorFactor9 = other.ErrorFactor9;
-		this.ErrorFactor1 = other.ErrorFactor1;
-		this.ErrorFactor3 = other.ErrorFactor3;
-		this.ErrorFactor27 = other.ErrorFactor27;
-		this.ErrorFactor36 = other.ErrorFactor36;
-		this.ErrorFactor45 = other.ErrorFactor45;
-		this.ErrorFactor28 = other.ErrorFactor28;
-		this.ErrorFactor37 = other.ErrorFactor37;
-		this.ErrorFactor46 = other.ErrorFactor46;
-		this.ErrorFactor29 = other.ErrorFactor29;
-		this.ErrorFactor38 = other.ErrorFactor38;
-		this.ErrorFactor47 = other.ErrorFactor47;
-		this.ErrorFactor51 = other.ErrorFactor51;
-		this.ErrorFactor11 = other.ErrorFactor11;
-		this.ErrorFactor54 = other.ErrorFactor54;
-		this.ErrorFactor17 = other.ErrorFactor17;
-		this.ErrorFactor18 = other.ErrorFactor18;
-		this.ErrorFactor19 = other.ErrorFactor19;
-		this.ErrorFactor16 = other.ErrorFactor16;
-		this.ErrorFactor52 = other.ErrorFactor52;
-		this.ErrorFactor53 = other.ErrorFactor53;
+		this.ExpectedDowntime = other.ExpectedDowntime;
+		this.FailureFrequency = other.FailureFrequency;
+		this.UpperBound = other.UpperBound;
+		this.UnavailabilityTwoSidedLower90 = other.UnavailabilityTwoSidedLower90;
+		this.FrequencyTwoSidedLower90 = other.FrequencyTwoSidedLower90;
+		this.IntensityTwoSidedLower90 = other.IntensityTwoSidedLower90;
+		this.UnavailabilityTwoSidedLower95 = other.UnavailabilityTwoSidedLower95;
+		this.FrequencyTwoSidedLower95 = other.FrequencyTwoSidedLower95;
+		this.IntensityTwoSidedLower95 = other.IntensityTwoSidedLower95;
+		this.UnavailabilityTwoSidedLower99 = other.UnavailabilityTwoSidedLower99;
+		this.FrequencyTwoSidedLower99 = other.FrequencyTwoSidedLower99;
+		this.IntensityTwoSidedLower99 = other.IntensityTwoSidedLower99;
+		this.UnavailabilityLower = other.UnavailabilityLower;
+		this.UnavailabilityReciprocal = other.UnavailabilityReciprocal;
+		this.FrequencyUpper = other.FrequencyUpper;
+		this.UnavailabilityMean = other.UnavailabilityMean;
+		this.FrequencyMean = other.FrequencyMean;
+		this.IntensityMean = other.IntensityMean;
+		this.Risk = other.Risk;
+		this.UnavailabilityUpper = other.UnavailabilityUpper;
+		this.FrequencyLower = other.FrequencyLower;
 	}
 
 	public CalculationSettings()
@@ -88,121 +88,121 @@ internal class CalculationSettings
 
 	public List<Point3D> Points = new List<Point3D>();
 
-	public double ErrorFactor0;
+	public double Unavailability;
 
-	public double ErrorFactor1;
+	public double FailureFrequency;
 
-	public double ErrorFactor2;
+	public double Intensity;
 
-	public double ErrorFactor3;
+	public double UpperBound;
 
-	public double ErrorFactor4;
+	public double Shape;
 
-	public double ErrorFactor5;
+	public double UnavailabilityPerTime;
 
-	public double ErrorFactor6;
+	public double ImportanceValue;
 
-	public double ErrorFactor7;
+	public double Unreliability;
 
-	public double ErrorFactor8;
+	public double ExpectedFailures;
 
-	public double ErrorFactor9;
+	public double ExpectedDowntime;
 
-	public bool UseUncertainty;
+	public bool HasImportance;
 
-	public double ErrorFactor10;
+	public double MeanUnavailability;
 
-	public double ErrorFactor11;
+	public double UnavailabilityReciprocal;
 
 	public AnalysisState.DependenceMethod Method;
 
-	public double ErrorFactor12;
+	public double Mttf;
 
-	public double ErrorFactor13;
+	public double Mtbf;
 
-	public double ErrorFactor14;
+	public double Mttr;
 
-	public double ErrorFactor15;
+	public double CumulativeFrequency;
 
-	public double ErrorFactor16;
+	public double Risk;
 
-	public double ErrorFactor17;
+	public double UnavailabilityMean;
 
-	public double ErrorFactor18;
+	public double FrequencyMean;
 
-	public double ErrorFactor19;
+	public double IntensityMean;
 
 	public double ErrorFactor20;
 
-	public double ErrorFactor21;
+	public double UnavailabilityStdDev;
 
-	public double ErrorFactor22;
+	public double FrequencyStdDev;
 
-	public double ErrorFactor23;
+	public double IntensityStdDev;
 
-	public double ErrorFactor24;
+	public double UnavailabilityUpper90;
 
-	public double ErrorFactor25;
+	public double UnavailabilityUpper95;
 
-	public double ErrorFactor26;
+	public double UnavailabilityUpper99;
 
-	public double ErrorFactor27;
+	public double UnavailabilityTwoSidedLower90;
 
-	public double ErrorFactor28;
+	public double UnavailabilityTwoSidedLower95;
 
-	public double ErrorFactor29;
+	public double UnavailabilityTwoSidedLower99;
 
-	public double ErrorFactor30;
+	public double UnavailabilityTwoSidedUpper90;
 
-	public double ErrorFactor31;
+	public double UnavailabilityTwoSidedUpper95;
 
-	public double ErrorFactor32;
+	public double UnavailabilityTwoSidedUpper99;
 
-	public double ErrorFactor33;
+	public double FrequencyUpper90;
 
-	public double ErrorFactor34;
+	public double FrequencyUpper95;
 
-	public double ErrorFactor35;
+	public double FrequencyUpper99;
 
-	public double ErrorFactor36;
+	public double FrequencyTwoSidedLower90;
 
-	public double ErrorFactor37;
+	public double FrequencyTwoSidedLower95;
 
-	public double ErrorFactor38;
+	public double FrequencyTwoSidedLower99;
 
-	public double ErrorFactor39;
+	public double FrequencyTwoSidedUpper90;
 
-	public double ErrorFactor40;
+	public double FrequencyTwoSidedUpper95;
 
-	public double ErrorFactor41;
+	public double FrequencyTwoSidedUpper99;
 
-	public double ErrorFactor42;
+	public double IntensityUpper90;
 
-	public double ErrorFactor43;
+	public double IntensityUpper95;
 
-	public double ErrorFactor44;
+	public double IntensityUpper99;
 
-	public double ErrorFactor45;
+	public double IntensityTwoSidedLower90;
 
-	public double ErrorFactor46;
+	public double IntensityTwoSidedLower95;
 
-	public double ErrorFactor47;
+	public double IntensityTwoSidedLower99;
 
-	public double ErrorFactor48;
+	public double IntensityTwoSidedUpper90;
 
-	public double ErrorFactor49;
+	public double IntensityTwoSidedUpper95;
 
-	public double ErrorFactor50;
+	public double IntensityTwoSidedUpper99;
 
-	public double ErrorFactor51;
+	public double UnavailabilityLower;
 
-	public double ErrorFactor52;
+	public double UnavailabilityUpper;
 
-	public double ErrorFactor53;
+	public double FrequencyLower;
 
-	public double ErrorFactor54;
+	public double FrequencyUpper;
 
-	public double ErrorFactor55;
+	public double IntensityLower;
 
-	public double ErrorFactor56;
+	public double IntensityUpper;
 }

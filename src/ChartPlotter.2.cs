@@ -25,11 +25,11 @@ internal partial class ChartPlotter
 		// in that mode.
 		if (project.OptionSix)
 		{
-			ChartPlotter.InitializeGraph(ChartPlotter.PlotKind.Option2, false, true, false, false);
+			ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Option2, false, true, false, false);
 		}
 		else
 		{
-			ChartPlotter.InitializeGraph(ChartPlotter.PlotKind.Option2, true, false, false, false);
+			ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Option2, true, false, false, false);
 		}
 		if (project.OptionSix)
 		{
@@ -125,11 +125,11 @@ internal partial class ChartPlotter
 			EventTreeBranch terminal = project.GetTerminal(project.OptionNine);
 			if (project.OptionFive)
 			{
-				cache = project.NodeCatalogValue.GroupImportanceCache;
+				cache = project.NodeCatalogValue.GateGroupImportance;
 			}
 			else
 			{
-				cache = project.NodeCatalogValue.EventImportanceCache;
+				cache = project.NodeCatalogValue.GateImportance;
 			}
 			// The cache remembers which terminal it was built for. Measures are recomputed only
 			// when OptionNine names a different terminal, so repeat redraws of the same terminal
@@ -348,7 +348,7 @@ internal partial class ChartPlotter
 			ChartPlotter.StatusMessage = Translator.Translate("Confidence generalised distribution flag set off in project options");
 		}
 		ChartPlotter.PlotKind plotKind = project.PdfPlotKind;
-		ChartPlotter.InitializeGraph(plotKind, false, false, false, false);
+		ChartPlotter.InitialiseGraph(plotKind, false, false, false, false);
 		ChartPlotter.PlotGraph.Design.XaxisBottom.Title.Text = ChartPlotter.GetZendelorMeasureName(project.ZendelorMeasureType);
 		ChartPlotter.PlotGraph.Design.YaxisLeft.Title.Text = Translator.Translate("Pdf");
 		if (project.OptionEleven)
@@ -396,8 +396,8 @@ internal partial class ChartPlotter
 				// The X range is the mean plus or minus three standard deviations. For mean 0.2
 				// and standard deviation 0.05 this gives 0.05 to 0.35. Only this measure is capped
 				// at 1, and all three are floored at 0 below.
-				minimum = terminal.Calculation.FirstMean - 3.0 * terminal.Calculation.FirstStandardDeviation;
-				maximum = terminal.Calculation.FirstMean + 3.0 * terminal.Calculation.FirstStandardDeviation;
+				minimum = terminal.Calculation.UnavailabilityMean - 3.0 * terminal.Calculation.UnavailabilityStdDev;
+				maximum = terminal.Calculation.UnavailabilityMean + 3.0 * terminal.Calculation.UnavailabilityStdDev;
 				if (maximum > 1.0)
 				{
 					maximum = 1.0;
@@ -405,13 +405,13 @@ internal partial class ChartPlotter
 			}
 			else if (project.ZendelorMeasureType == ChartPlotter.ZendelorMeasureType.Option1)
 			{
-				minimum = terminal.Calculation.SecondMean - 3.0 * terminal.Calculation.SecondStandardDeviation;
-				maximum = terminal.Calculation.SecondMean + 3.0 * terminal.Calculation.SecondStandardDeviation;
+				minimum = terminal.Calculation.FrequencyMean - 3.0 * terminal.Calculation.FrequencyStdDev;
+				maximum = terminal.Calculation.FrequencyMean + 3.0 * terminal.Calculation.FrequencyStdDev;
 			}
 			else if (project.ZendelorMeasureType == ChartPlotter.ZendelorMeasureType.Option2)
 			{
-				minimum = terminal.Calculation.ThirdMean - 3.0 * terminal.Calculation.ThirdStandardDeviation;
-				maximum = terminal.Calculation.ThirdMean + 3.0 * terminal.Calculation.ThirdStandardDeviation;
+				minimum = terminal.Calculation.IntensityMean - 3.0 * terminal.Calculation.IntensityStdDev;
+				maximum = terminal.Calculation.IntensityMean + 3.0 * terminal.Calculation.IntensityStdDev;
 			}
 			if (minimum < 0.0)
 			{
@@ -461,9 +461,9 @@ internal partial class ChartPlotter
 				ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[0].Appearance.Symbol.ForeColor.FromColor(Color.Black);
 				LogicGate plottedGate = project.GetGate(project.OptionTwelve);
 				ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[0].Appearance.Title = plottedGate.Name;
-				for (int j = 0; j < terminal.Calculation.Samples.Count; j++)
+				for (int j = 0; j < terminal.Calculation.Points.Count; j++)
 				{
-					Point3D sample = terminal.Calculation.Samples[j];
+					Point3D sample = terminal.Calculation.Points[j];
 					double sampleValue = 0.0;
 					if (project.ZendelorMeasureType == ChartPlotter.ZendelorMeasureType.Option2)
 					{
@@ -488,7 +488,7 @@ internal partial class ChartPlotter
 						// Each sample adds 1 / (binWidth * sampleCount), so the bins sum to about
 						// 1 / binWidth over all in-range samples. With 1000 samples and binWidth
 						// 0.0001, each hit adds 10.
-						density[bin] += 1.0 / (binWidth * (double)terminal.Calculation.Samples.Count);
+						density[bin] += 1.0 / (binWidth * (double)terminal.Calculation.Points.Count);
 					}
 				}
 			}
@@ -521,7 +521,7 @@ internal partial class ChartPlotter
 		{
 			plotKind = ChartPlotter.PlotKind.Option3;
 		}
-		ChartPlotter.InitializeGraph(plotKind, false, false, false, false);
+		ChartPlotter.InitialiseGraph(plotKind, false, false, false, false);
 		ChartPlotter.PlotGraph.Design.XaxisBottom.Title.Text = project.Descriptions[project.OptionFourteen];
 		ChartPlotter.PlotGraph.Design.YaxisLeft.Title.Text = ChartPlotter.GetFrequencyMeasureName(project.ChoiceSet190);
 		if (project.OptionThirteen)
@@ -592,7 +592,7 @@ internal partial class ChartPlotter
 					}
 					else if (project.ChoiceSet190 == ChartPlotter.ChoiceSet190.Option1)
 					{
-						frequency = terminal.Calculation.Frequency;
+						frequency = terminal.Calculation.FailureFrequency;
 					}
 					// Points with zero or negative weight or frequency are skipped. Both axes are
 					// set to the Time type above, and these values could not be placed there.
@@ -636,7 +636,7 @@ internal partial class ChartPlotter
 			ChartPlotter.StatusMessage = Translator.Translate("Results out-of-date");
 		}
 		ChartPlotter.PlotKind plotKind = project.TimePlotKind;
-		ChartPlotter.InitializeGraph(plotKind, false, false, false, false);
+		ChartPlotter.InitialiseGraph(plotKind, false, false, false, false);
 		ChartPlotter.PlotGraph.Design.XaxisBottom.Title.Text = Translator.Translate("Time");
 		ChartPlotter.PlotGraph.Design.YaxisLeft.Title.Text = Translator.Translate("Frequency");
 		if (project.OptionFifteen)

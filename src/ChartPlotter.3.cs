@@ -10,22 +10,22 @@ internal partial class ChartPlotter
 {
 	public static string PlotTypeName(ChartPlotter.ChoiceSet191 plotType) 
 	{
-		if (plotType == ChartPlotter.ChoiceSet191.CumulativeFailures)
+		if (plotType == ChartPlotter.ChoiceSet191.Option0)
 		{
 			return Translator.Translate("Cumulative Number of Failures");
 		}
 
-		if (plotType == ChartPlotter.ChoiceSet191.FailureIntensity)
+		if (plotType == ChartPlotter.ChoiceSet191.Option1)
 		{
 			return Translator.Translate("Failure Intensity");
 		}
 
-		if (plotType == ChartPlotter.ChoiceSet191.MeanTimeToFailure)
+		if (plotType == ChartPlotter.ChoiceSet191.Option2)
 		{
 			return Translator.Translate("Mean Time to Failure");
 		}
 
-		if (plotType == ChartPlotter.ChoiceSet191.Unreliability)
+		if (plotType == ChartPlotter.ChoiceSet191.Option3)
 		{
 			return Translator.Translate("Unreliability");
 		}
@@ -40,7 +40,7 @@ internal partial class ChartPlotter
 	public static void ShowFailurePlot(ChartPlotter.ChoiceSet191 plotType) 
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
-		ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Full, false, false, false, true);
+		ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Option6, false, false, false, true);
 		if (project.SyncGeneration == -1)
 		{
 			ChartPlotter.ShowMessage = true;
@@ -54,9 +54,9 @@ internal partial class ChartPlotter
 			ReliabilityAnalysis growthSet = project.GetGrowthSet(project.SyncGeneration);
 			// Power-law models have no unreliability values to plot, so the plot is refused before
 			// any axis or data set-up.
-			if (growthSet.ModelType == ReliabilityAnalysis.ModelKind.PowerLaw || growthSet.ModelType == ReliabilityAnalysis.ModelKind.GroupedPowerLaw)
+			if (growthSet.Model == ReliabilityAnalysis.ModelKind.PowerLaw || growthSet.Model == ReliabilityAnalysis.ModelKind.GroupedPowerLaw)
 			{
-				if (plotType == ChartPlotter.ChoiceSet191.Unreliability)
+				if (plotType == ChartPlotter.ChoiceSet191.Option3)
 				{
 					ChartPlotter.ShowMessage = true;
 					ChartPlotter.StatusMessage = Translator.Translate("Invalid plot type for selected method");
@@ -66,7 +66,7 @@ internal partial class ChartPlotter
 				}
 			}
 
-			if (plotType == ChartPlotter.ChoiceSet191.CumulativeFailures)
+			if (plotType == ChartPlotter.ChoiceSet191.Option0)
 			{
 				ChartPlotter.PlotGraph.Design.XaxisBottom.Title.Text = Translator.Translate("Time/Trials");
 				ChartPlotter.PlotGraph.Design.YaxisLeft.Title.Text = Translator.Translate("Number of Failures");
@@ -80,13 +80,13 @@ internal partial class ChartPlotter
 			ChartPlotter.PlotGraph.Design.YaxisLeft.Type = Axis.AxisType.UserDefined;
 			ChartPlotter.PlotGraph.Design.YaxisLeft.MajorGrid.GridOn = true;
 			ChartPlotter.PlotGraph.Design.XaxisBottom.MajorGrid.GridOn = false;
-			if (plotType == ChartPlotter.ChoiceSet191.CumulativeFailures)
+			if (plotType == ChartPlotter.ChoiceSet191.Option0)
 			{
-				ChartPlotter.PlotGraph.Design.TitleTop.Text = growthSet.Name + " " + ChartPlotter.PlotTypeName(ChartPlotter.ChoiceSet191.CumulativeFailures);
+				ChartPlotter.PlotGraph.Design.TitleTop.Text = growthSet.Name + " " + ChartPlotter.PlotTypeName(ChartPlotter.ChoiceSet191.Option0);
 			}
 			else
 			{
-				ChartPlotter.PlotGraph.Design.TitleTop.Text = growthSet.Name + " " + ChartPlotter.PlotTypeName(ChartPlotter.ChoiceSet191.Unreliability);
+				ChartPlotter.PlotGraph.Design.TitleTop.Text = growthSet.Name + " " + ChartPlotter.PlotTypeName(ChartPlotter.ChoiceSet191.Option3);
 			}
 
 			SizeF sizeF = new SizeF(0.6f, 0f);
@@ -178,7 +178,7 @@ internal partial class ChartPlotter
 				ApportionmentState entry = growthSet.GetPoint(slot.Row);
 				point.X = sorter.GetDouble(j);
 				string valuePopupLabel;
-				if (plotType == ChartPlotter.ChoiceSet191.CumulativeFailures)
+				if (plotType == ChartPlotter.ChoiceSet191.Option0)
 				{
 					point.Y = Math.Log(entry.Weight);
 					valuePopupLabel = Translator.Translate("t=") + entry.MaxValue.ToString() + ", " + Translator.Translate("N(t)=") + entry.Weight.ToString();
@@ -213,9 +213,9 @@ internal partial class ChartPlotter
 			// last sorted log times.
 			if (growthSet.IsValid && pointCount >= 2)
 			{
-				if (growthSet.ModelType == ReliabilityAnalysis.ModelKind.PowerLaw || growthSet.ModelType == ReliabilityAnalysis.ModelKind.GroupedPowerLaw || growthSet.ModelType == ReliabilityAnalysis.ModelKind.CrowDiscrete)
+				if (growthSet.Model == ReliabilityAnalysis.ModelKind.PowerLaw || growthSet.Model == ReliabilityAnalysis.ModelKind.GroupedPowerLaw || growthSet.Model == ReliabilityAnalysis.ModelKind.CrowDiscrete)
 				{
-					if (plotType == ChartPlotter.ChoiceSet191.CumulativeFailures)
+					if (plotType == ChartPlotter.ChoiceSet191.Option0)
 					{
 						// Under log-log axes the power law N(t) = Scale * t^Shape is a straight
 						// line, so two end points are enough. For example, Scale 0.5, Shape 0.8
@@ -241,7 +241,7 @@ internal partial class ChartPlotter
 					{
 						// The unreliability fit is drawn through each point's own Limit at that
 						// point's log time. It uses no model formula.
-						if (plotType == ChartPlotter.ChoiceSet191.Unreliability)
+						if (plotType == ChartPlotter.ChoiceSet191.Option3)
 						{
 							for (int l = 0; l < sorter.ItemCount; l++)
 							{
@@ -335,7 +335,7 @@ internal partial class ChartPlotter
 	public static void ShowIntensityPlot(ChartPlotter.ChoiceSet191 plotType) 
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
-		ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Partial, false, false, false, false);
+		ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Option0, false, false, false, false);
 		if (project.SyncGeneration == -1)
 		{
 			ChartPlotter.ShowMessage = true;
@@ -346,7 +346,7 @@ internal partial class ChartPlotter
 		}
 
 		ReliabilityAnalysis growthSet = project.GetGrowthSet(project.SyncGeneration);
-		if (growthSet.ModelType == ReliabilityAnalysis.ModelKind.CrowDiscrete)
+		if (growthSet.Model == ReliabilityAnalysis.ModelKind.CrowDiscrete)
 		{
 			ChartPlotter.ShowMessage = true;
 			ChartPlotter.StatusMessage = Translator.Translate("Invalid plot type for selected method");
@@ -356,7 +356,7 @@ internal partial class ChartPlotter
 		}
 
 		ChartPlotter.PlotGraph.Design.XaxisBottom.Title.Text = Translator.Translate("Time");
-		if (plotType == ChartPlotter.ChoiceSet191.FailureIntensity)
+		if (plotType == ChartPlotter.ChoiceSet191.Option1)
 		{
 			ChartPlotter.PlotGraph.Design.YaxisLeft.Title.Text = Translator.Translate("Failure Intensity");
 		}
@@ -431,7 +431,7 @@ internal partial class ChartPlotter
 			}
 		}
 
-		if (growthSet.IsValid && pointCount > 0 && (growthSet.ModelType == ReliabilityAnalysis.ModelKind.PowerLaw || growthSet.ModelType == ReliabilityAnalysis.ModelKind.GroupedPowerLaw))
+		if (growthSet.IsValid && pointCount > 0 && (growthSet.Model == ReliabilityAnalysis.ModelKind.PowerLaw || growthSet.Model == ReliabilityAnalysis.ModelKind.GroupedPowerLaw))
 		{
 			// There are 101 samples at 1% steps across [minX, maxX], with both ends included.
 			for (int j = 0; j < 101; j++)
@@ -449,7 +449,7 @@ internal partial class ChartPlotter
 				// Scale 0.5, Shape 0.8 and t = 100 give 0.5 * 0.8 * 100^-0.2 ≈ 0.159, and MTTF is
 				// its reciprocal, about 6.3.
 				double intensity = growthSet.Scale * growthSet.Shape * Math.Pow(time, growthSet.Shape - 1.0);
-				if (plotType == ChartPlotter.ChoiceSet191.MeanTimeToFailure)
+				if (plotType == ChartPlotter.ChoiceSet191.Option2)
 				{
 					intensity = 1.0 / intensity;
 				}
@@ -464,7 +464,7 @@ internal partial class ChartPlotter
 					maxY = point.Y;
 				}
 				string valuePopupLabel = "";
-				if (plotType == ChartPlotter.ChoiceSet191.FailureIntensity)
+				if (plotType == ChartPlotter.ChoiceSet191.Option1)
 				{
 					valuePopupLabel = Translator.Translate("t=") + ValueConverter.FormatNumberWithSettings(time, true) + ", " + Translator.Translate("z(t)=") + ValueConverter.FormatNumberWithSettings(point.Y, true);
 				}
@@ -518,14 +518,14 @@ internal partial class ChartPlotter
 		}
 		// Each plot type has its own user Y limits, taken when its flag is false: OffsetX and
 		// ScaleX for intensity, and OffsetY and ScaleY for MTTF.
-		if (plotType == ChartPlotter.ChoiceSet191.FailureIntensity && !growthSet.ShowTrends)
+		if (plotType == ChartPlotter.ChoiceSet191.Option1 && !growthSet.ShowTrends)
 		{
 			minY = growthSet.OffsetX;
 			maxY = growthSet.ScaleX;
 		}
 		else
 		{
-			if (plotType == ChartPlotter.ChoiceSet191.MeanTimeToFailure && !growthSet.ShowBounds)
+			if (plotType == ChartPlotter.ChoiceSet191.Option2 && !growthSet.ShowBounds)
 			{
 				minY = growthSet.OffsetY;
 				maxY = growthSet.ScaleY;
@@ -565,7 +565,7 @@ internal partial class ChartPlotter
 	public static void WriteParameterInfo(ReliabilityAnalysis growthSet) 
 	{
 		ChartPlotter.IsLayoutDirty = true;
-		string modelName = ReliabilityAnalysis.GetModelName(growthSet.ModelType);
+		string modelName = ReliabilityAnalysis.GetModelName(growthSet.Model);
 		Calbezo.Reporting.Drawing.Color black = new Calbezo.Reporting.Drawing.Color(System.Drawing.Color.Black);
 		// In the Symbol font, "l", "b" and "e" show as Greek letters, and this is why those lines
 		// switch to this font.
@@ -578,7 +578,7 @@ internal partial class ChartPlotter
 			return;
 		}
         
-		if (growthSet.ModelType == ReliabilityAnalysis.ModelKind.PowerLaw)
+		if (growthSet.Model == ReliabilityAnalysis.ModelKind.PowerLaw)
 		{
 			ChartPlotter.AllocateLegend(18);
 			ChartPlotter.PlotLabels[0] = modelName;
@@ -631,7 +631,7 @@ internal partial class ChartPlotter
 			return;
 		}
 
-		if (growthSet.ModelType == ReliabilityAnalysis.ModelKind.GroupedPowerLaw)
+		if (growthSet.Model == ReliabilityAnalysis.ModelKind.GroupedPowerLaw)
 		{
 			ChartPlotter.AllocateLegend(16);
 			ChartPlotter.PlotLabels[0] = modelName;
@@ -671,7 +671,7 @@ internal partial class ChartPlotter
 			return;
 		}
 
-		if (growthSet.ModelType == ReliabilityAnalysis.ModelKind.CrowDiscrete)
+		if (growthSet.Model == ReliabilityAnalysis.ModelKind.CrowDiscrete)
 		{
 			ChartPlotter.AllocateLegend(8);
 			ChartPlotter.PlotLabels[0] = modelName;
@@ -692,13 +692,13 @@ internal partial class ChartPlotter
 	public static void RefreshPlot2() 
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
-		if (project.ChoiceSet192 == ChartPlotter.ChoiceSet192.CumulativeProbability)
+		if (project.ChoiceSet192 == ChartPlotter.ChoiceSet192.Option0)
 		{
 			ChartPlotter.ShowWeibullPlot();
 		}
 		else
 		{
-			if (project.ChoiceSet192 == ChartPlotter.ChoiceSet192.FailureRate || project.ChoiceSet192 == ChartPlotter.ChoiceSet192.ProbabilityDensity)
+			if (project.ChoiceSet192 == ChartPlotter.ChoiceSet192.Option1 || project.ChoiceSet192 == ChartPlotter.ChoiceSet192.Option2)
 			{
 				ChartPlotter.ShowReliabilityPlot(project.ChoiceSet192);
 			}
@@ -718,17 +718,17 @@ internal partial class ChartPlotter
 
 	public static string ProbabilityPlotTypeName(ChartPlotter.ChoiceSet192 plotType) 
 	{
-		if (plotType == ChartPlotter.ChoiceSet192.CumulativeProbability)
+		if (plotType == ChartPlotter.ChoiceSet192.Option0)
 		{
 			return Translator.Translate("Cumulative Probability");
 		}
 
-		if (plotType == ChartPlotter.ChoiceSet192.FailureRate)
+		if (plotType == ChartPlotter.ChoiceSet192.Option1)
 		{
 			return Translator.Translate("Failure Rate");
 		}
 
-		if (plotType == ChartPlotter.ChoiceSet192.ProbabilityDensity)
+		if (plotType == ChartPlotter.ChoiceSet192.Option2)
 		{
 			return Translator.Translate("Probability Density Function");
 		}

@@ -21,7 +21,7 @@ internal partial class ChartPlotter
         FaultTreeModel compCollection = StartupManager.GetCurrentProject();
 		// The graph is reset before any early return, so the message path starts from a clean
 		// chart.
-		PrepareGraph(PlotKind.Reliability, false, false, false, true); 
+		InitialiseGraph(PlotKind.Reliability, false, false, false, true); 
 		// A revision of -1 means no Weibull set is selected; only a message is shown.
 		if (compCollection.TemplateRevision == -1)
 		{
@@ -394,7 +394,7 @@ internal partial class ChartPlotter
 	public static void ShowReliabilityPlot(ChartPlotter.ChoiceSet192 plotType)
 	{
         FaultTreeModel compCollection = StartupManager.GetCurrentProject();
-		PrepareGraph(PlotKind.Option0, false, false, false, false); 
+		InitialiseGraph(PlotKind.Option0, false, false, false, false); 
 		if (compCollection.TemplateRevision == -1)
 		{
 			ShowMessage = true;
@@ -485,7 +485,7 @@ internal partial class ChartPlotter
 			ShowMessage = true;
             StatusMessage = Translator.Translate("Calculation out-of-date");
 		}
-		else if (num6 == 0 && weibullSet.FitMethod == WeibullAnalysis.FitMethodType.RankRegression)
+		else if (num6 == 0 && weibullSet.BetaMode == WeibullAnalysis.BetaSelectionMode.Automatic)
 		{
 			ShowMessage = true;
             StatusMessage = Translator.Translate("No data");
@@ -745,7 +745,7 @@ internal partial class ChartPlotter
 			legendFonts[4] = item;
 			PlotLabels[5] = "g: " + ValueConverter.FormatNumberWithSettings(weibullSet.LocationParameter, true);
 			legendFonts[5] = item;
-			if (weibullSet.FitMethod == WeibullAnalysis.FitMethodType.RankRegression )
+			if (weibullSet.BetaMode == WeibullAnalysis.BetaSelectionMode.Automatic )
 			{
 				if (weibullSet.Distribution == WeibullAnalysis.DistributionType.TwoParameterWeibull || weibullSet.Distribution == WeibullAnalysis.DistributionType.ThreeParameterWeibull)
 				{

@@ -151,7 +151,7 @@ internal partial class ChartPlotter
 
 
         // Setup specifics
-        Setup(graphType, isPlotWithLegend, isPieChart, false, false);
+        InitialiseGraph(graphType, isPlotWithLegend, isPieChart, false, false);
         if (isPieChart)
         {
             // Option3 and Option2 choose the label orientation. Every other value is
@@ -368,7 +368,7 @@ internal partial class ChartPlotter
             }
 
             // Finished
-            builder.method_0();
+            builder.Restore();
             CodeRegistry.smethod_15();
         }
         else if ((project.ChoiceSet194 == ChoiceSet194.Option1) && (project.ChoiceSet197 == ChoiceSet197.Option0))
@@ -415,7 +415,7 @@ internal partial class ChartPlotter
                     popups.Add(_project.Description + " " + GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
                 }
                 // Finished
-                builder.method_0();
+                builder.Restore();
                 CodeRegistry.smethod_15();
             }
         }
@@ -527,7 +527,7 @@ internal partial class ChartPlotter
 
                 // Finished
                 CodeRegistry.smethod_15();
-                builder.method_0();
+                builder.Restore();
             }
         }
         else if (project.ChoiceSet194 == ChoiceSet194.Option2)
@@ -620,7 +620,7 @@ internal partial class ChartPlotter
         // calc
         PlotKind graphType = PlotKind.Option0;
         string axisXlabe = Translator.Translate("Temperature");
-        string axisYlabel = StressItem.GetStressTypeLabel(derating.enum314_0);
+        string axisYlabel = StressItem.GetStressTypeLabel(derating.Stress);
         string topTitle = Translator.Translate("Derating Curve");
         if (derating.Name.Length > 0)
         {
@@ -634,7 +634,7 @@ internal partial class ChartPlotter
         bool isYaxisWithGrid = project.SyncSecure;
 
         // Setup specifics
-        Setup(graphType, false, false, false, false);
+        InitialiseGraph(graphType, false, false, false, false);
         PlotGraph.Design.Legend.Visible = false;
         PlotGraph.Design.XaxisBottom.Title.Text = axisXlabe;
         PlotGraph.Design.YaxisLeft.Title.Text = axisYlabel;
@@ -758,11 +758,11 @@ internal partial class ChartPlotter
                             double y = 0;
                             // Any stress type other than power, voltage or current leaves Y at
                             // zero.
-                            if (derating.enum314_0 == StressItem.StressType.Power)
+                            if (derating.Stress == StressItem.StressType.Power)
                                 y = element.Gain;
-                            else if (derating.enum314_0 == StressItem.StressType.Voltage)
+                            else if (derating.Stress == StressItem.StressType.Voltage)
                                 y = element.Loss;
-                            else if (derating.enum314_0 == StressItem.StressType.Current)
+                            else if (derating.Stress == StressItem.StressType.Current)
                                 y = element.Margin;
                             RankedEntry param2 = CodeRegistry.smethod_25(element, (CodeRegistry.ParameterId)derating.ParentIndex);
                             if (param2.IsSelected)

@@ -287,7 +287,7 @@ partial class ChartPlotter
 
         // The base setup must run first, since the code below reads DataGroups[0] and appends to
         // it.
-        smethod_79(PlotKind.Option6, false, false, false, false);
+        InitialiseGraph(PlotKind.Option6, false, false, false, false);
 
         PlotGraph.Design.XaxisBottom.Title.Text = Translator.Translate("Severity Classification");
 
@@ -659,7 +659,7 @@ partial class ChartPlotter
             StatusMessage = Translator.Translate("Results out-of-date");
         }
 
-        smethod_79(PlotKind.Option2, true, false, false, false);
+        InitialiseGraph(PlotKind.Option2, true, false, false, false);
 
         PlotGraph.Design.DataGroups[0].Style.Type = GraphType.Bar;
         PlotGraph.Design.Legend.Visible = false;

@@ -29,7 +29,7 @@ internal partial class ChartPlotter
 			ChartPlotter.ShowMessage = true;
 			ChartPlotter.StatusMessage = Translator.Translate("Results out-of-date");
 		}
-		ChartPlotter.InitializeGraph(ChartPlotter.PlotKind.Option2, false, true, false, false);
+		ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Option2, false, true, false, false);
 		ChartPlotter.PlotGraph.Design.YaxisLeft.Visible = false;
 		ChartPlotter.PlotGraph.Design.YaxisRight.Visible = false;
 		ChartPlotter.PlotGraph.Design.XaxisBottom.Visible = false;
@@ -313,7 +313,7 @@ internal partial class ChartPlotter
 			ChartPlotter.ShowMessage = true;
 			ChartPlotter.StatusMessage = Translator.Translate("Results out-of-date");
 		}
-		ChartPlotter.InitializeGraph(ChartPlotter.PlotKind.Option2, true, false, false, false);
+		ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Option2, true, false, false, false);
 		ChartPlotter.PlotGraph.Design.DataGroups[0].Style.Type = GraphType.Bar;
 		if (model.DisplayOutlined)
 		{

@@ -43,7 +43,7 @@ internal partial class ChartPlotter
 		{
 			ChartPlotter.PlotGraph.Design.DataGroups[0].PieChart.Labels.Orientation = Calbezo.Reporting.Graphs.PieChart.Label.OrientationType.Horizontal;
 		}
-		if (project.PieLabelPosition == ChartPlotter.LabelPosition.Off)
+		if (project.PieLabelPosition == ChartPlotter.LabelPosition.Option0)
 		{
 			ChartPlotter.PlotGraph.Design.DataGroups[0].PieChart.Labels.Visible = false;
 		}
@@ -138,7 +138,7 @@ internal partial class ChartPlotter
 		}
 		// Validation runs before the counting passes, so any change it makes to Group values is
 		// seen by the compact filters below.
-		if (project.DisplayCompact && project.BlockGrouping == ChartPlotter.BlockGrouping.Default)
+		if (project.DisplayCompact && project.BlockGrouping == ChartPlotter.BlockGrouping.Option0)
 		{
 			project.ValidateItem(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, project, project.DisplayRows, -1, -1));
 		}
@@ -183,14 +183,14 @@ internal partial class ChartPlotter
 				}
 				// Under Default grouping a failure mode is shown only when its parent block exists
 				// and is enabled; other groupings skip the parent check.
-				if (mode == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Default || (parent != null && parent.IsEnabled))
+				if (mode == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || (parent != null && parent.IsEnabled))
 				{
-					if (block == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Default || block.IsEnabled)
+					if (block == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || block.IsEnabled)
 					{
 						// Compact display under Default grouping hides items whose Group is 0.
-						if (mode == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Default || !project.DisplayCompact || mode.Group != 0)
+						if (mode == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || !project.DisplayCompact || mode.Group != 0)
 						{
-							if (block == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Default || !project.DisplayCompact || block.Group != 0)
+							if (block == null || project.BlockGrouping != ChartPlotter.BlockGrouping.Option0 || !project.DisplayCompact || block.Group != 0)
 							{
 								// Compact display under Option2 grouping keeps only items whose
 								// Index equals the selected DisplayRows.
@@ -463,11 +463,11 @@ internal partial class ChartPlotter
 					point.X = (double)k;
 					if (j == 0)
 					{
-						point.Y = (double)project.ItemRecords[k].Rpn;
+						point.Y = (double)project.ItemRecords[k].RpnValue;
 					}
 					else
 					{
-						point.Y = (double)project.ItemRecords[k].RpnResult;
+						point.Y = (double)project.ItemRecords[k].RpnrValue;
 					}
 					string label = Translator.Translate("RPN index") + " " + k.ToString();
 					if (j == 1)
@@ -495,7 +495,7 @@ internal partial class ChartPlotter
 					}
 					else if (l == -1)
 					{
-						point.Y = (double)project.ItemRecords[project.ItemRecords.Count - 1].Rpn;
+						point.Y = (double)project.ItemRecords[project.ItemRecords.Count - 1].RpnValue;
 					}
 					else
 					{
@@ -905,7 +905,7 @@ internal partial class ChartPlotter
 		{
 			return Translator.Translate("Curve");
 		}
-		if (plotKind == ChartPlotter.PlotKind.Partial)
+		if (plotKind == ChartPlotter.PlotKind.Option0)
 		{
 			return Translator.Translate("Line");
 		}
@@ -939,7 +939,7 @@ internal partial class ChartPlotter
 
 	public static string GetLabelPlacementName(ChartPlotter.LabelPosition position)
 	{
-		if (position == ChartPlotter.LabelPosition.Off)
+		if (position == ChartPlotter.LabelPosition.Option0)
 		{
 			return Translator.Translate("Off");
 		}

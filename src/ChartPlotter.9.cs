@@ -241,7 +241,7 @@ internal partial class ChartPlotter
 		PlotKind plotKind = project.MarkovPlotKind;
 		// The chart must be initialized before any axis, title or data group on PlotGraph is set,
 		// because those settings are written onto the object it prepares.
-		InitializeGraph(plotKind, false, false, false, false);
+		InitialiseGraph(plotKind, false, false, false, false);
 		PlotGraph.Design.XaxisBottom.Title.Text = Translator.Translate("Time");
 		PlotGraph.Design.YaxisLeft.Title.Text = GetMeasureTitle(project.ChartMeasureKind);
 		if (project.FeatureEnabled)

@@ -109,7 +109,7 @@ internal partial class ChartPlotter
 	public static void DrawCriticalityMatrix()
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
-		ChartPlotter.PrepareGraph(ChartPlotter.PlotKind.Option6, false, false, false, false);
+		ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Option6, false, false, false, false);
 		((TextFrameless)((Axis)ChartPlotter.PlotGraph.Design.XaxisBottom).Title).Text = Translator.Translate("Classification");
 		((TextFrameless)((Axis)ChartPlotter.PlotGraph.Design.YaxisLeft).Title).Text = Translator.Translate("Probability");
 		if (project.SyncHasConflicts)
@@ -121,7 +121,7 @@ internal partial class ChartPlotter
 		((Location)ChartPlotter.PlotGraph.Design.Legend).Visible = false;
 		DataGroup dataGroup = new DataGroup();
 		dataGroup.Style.Type = GraphType.Scatter;
-		// This symbol is copied from group 0, so the group is added only after PrepareGraph has
+		// This symbol is copied from group 0, so the group is added only after InitialiseGraph has
 		// created group 0.
 		dataGroup.Style.Symbol = ChartPlotter.PlotGraph.Design.DataGroups[0].Style.Symbol;
 		dataGroup.Data.Type = DataValues.XValueType.Other;
@@ -341,7 +341,7 @@ internal partial class ChartPlotter
 	public static void DrawContributionPlot()
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
-		ChartPlotter.PrepareGraph(ChartPlotter.PlotKind.Option2, true, false, false, false);
+		ChartPlotter.InitialiseGraph(ChartPlotter.PlotKind.Option2, true, false, false, false);
 		ChartPlotter.PlotGraph.Design.DataGroups[0].Style.Type = GraphType.Flipped;
 		((Location)ChartPlotter.PlotGraph.Design.Legend).Visible = false;
 		((TextFrameless)((Axis)ChartPlotter.PlotGraph.Design.XaxisBottom).Title).Text = Translator.Translate("Failure");
@@ -776,9 +776,9 @@ internal partial class ChartPlotter
 			ChartPlotter.StatusMessage = Translator.Translate("Results out-of-date");
 		}
 		ChartPlotter.PlotKind plotKind = project.TimePlotKind;
-		ChartPlotter.PrepareGraph(plotKind, false, false, false, false);
+		ChartPlotter.InitialiseGraph(plotKind, false, false, false, false);
 		((TextFrameless)((Axis)ChartPlotter.PlotGraph.Design.XaxisBottom).Title).Text = Translator.Translate("Time");
-		((TextFrameless)((Axis)ChartPlotter.PlotGraph.Design.YaxisLeft).Title).Text = ChartPlotter.GetMeasureName(project.TimeMeasureSelection);
+		((TextFrameless)((Axis)ChartPlotter.PlotGraph.Design.YaxisLeft).Title).Text = ChartPlotter.GetMeasureName(project.ChartMeasureType);
 		if (project.OptionOne)
 		{
 			((Axis)ChartPlotter.PlotGraph.Design.YaxisLeft).MajorGrid.GridOn = true;
@@ -865,19 +865,19 @@ internal partial class ChartPlotter
 					// X is the timing's Maximum. Y takes the field chosen by the measure, and for
 					// any measure not handled here Y keeps the point's default value.
 					point.X = timing.Maximum;
-					if (project.TimeMeasureSelection == ChartPlotter.MeasureType.Option0)
+					if (project.ChartMeasureType == ChartPlotter.MeasureType.Option0)
 					{
 						point.Y = timing.Start;
 					}
-					else if (project.TimeMeasureSelection == ChartPlotter.MeasureType.Option1)
+					else if (project.ChartMeasureType == ChartPlotter.MeasureType.Option1)
 					{
 						point.Y = timing.End;
 					}
-					else if (project.TimeMeasureSelection == ChartPlotter.MeasureType.Option2)
+					else if (project.ChartMeasureType == ChartPlotter.MeasureType.Option2)
 					{
 						point.Y = timing.Duration;
 					}
-					else if (project.TimeMeasureSelection == ChartPlotter.MeasureType.Option3)
+					else if (project.ChartMeasureType == ChartPlotter.MeasureType.Option3)
 					{
 						point.Y = timing.Minimum;
 					}

@@ -120,11 +120,11 @@ partial class ChartPlotter {
 
                 if (project.OptionTwentyOne) // groups
                 {
-                    group = project.NodeCatalogValue.GroupImportanceByPlot;
+                    group = project.NodeCatalogValue.ConsequenceGroupImportance;
                 }
                 else // events
                 {
-                    group = project.NodeCatalogValue.EventImportanceByPlot;
+                    group = project.NodeCatalogValue.ConsequenceImportance;
                 }
 
                 if (group.Index != project.OptionTwentySix) {
@@ -156,10 +156,10 @@ partial class ChartPlotter {
         else if (project.IsIndexed && project.OptionTwentySix == -1) {
             if (project.OptionTwentyOne) // groups
             {
-                group = project.NodeCatalogValue.GroupImportance;
+                group = project.NodeCatalogValue.GateGroupImportance;
             }
             else {
-                group = project.NodeCatalogValue.EventImportance;
+                group = project.NodeCatalogValue.GateImportance;
             }
 
             if (group.Index != project.OptionTwentyFive) {
@@ -268,7 +268,7 @@ partial class ChartPlotter {
             string temp = "";
             if (project.OptionTwentyOne) // groups
             {
-                temp = project.GetPrimaryEventGroup(itemClass.Index).Title;
+                temp = project.GetPrimaryEventGroup(itemClass.Index).Description;
             }
             else {
                 temp = AnalysisState.FormatOperandLabel(project, itemClass.Index, true);
@@ -358,15 +358,15 @@ partial class ChartPlotter {
         double min = 0;
         double max = 0;
         if (project.IsIndexed && specFile != null) {
-            min = specFile.Calculation.Mean - 3 * specFile.Calculation.StandardDeviation;
-            max = specFile.Calculation.Mean + 3 * specFile.Calculation.StandardDeviation;
+            min = specFile.Calculation.FrequencyMean - 3 * specFile.Calculation.FrequencyStdDev;
+            max = specFile.Calculation.FrequencyMean + 3 * specFile.Calculation.FrequencyStdDev;
             if (min < 0) {
                 min = 0;
             }
         }
         else if (project.IsIndexed && specFile == null) {
-            min = project.NodeCatalogValue.RiskMeans[project.OptionTwentyNine] - 3 * project.NodeCatalogValue.RiskDeviations[project.OptionTwentyNine];
-            max = project.NodeCatalogValue.RiskMeans[project.OptionTwentyNine] + 3 * project.NodeCatalogValue.RiskDeviations[project.OptionTwentyNine];
+            min = project.NodeCatalogValue.Mean[project.OptionTwentyNine] - 3 * project.NodeCatalogValue.StdDev[project.OptionTwentyNine];
+            max = project.NodeCatalogValue.Mean[project.OptionTwentyNine] + 3 * project.NodeCatalogValue.StdDev[project.OptionTwentyNine];
             if (min < 0) {
                 min = 0;
             }
@@ -416,8 +416,8 @@ partial class ChartPlotter {
 
             ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[0].Appearance.Title = plot.Name; // line title
 
-            for (int i = 0; i < specFile.Calculation.Samples.Count; i++) {
-                Point3D sample = specFile.Calculation.Samples[i];
+            for (int i = 0; i < specFile.Calculation.Points.Count; i++) {
+                Point3D sample = specFile.Calculation.Points[i];
 
                 double plotValue = 0;
 
@@ -426,20 +426,20 @@ partial class ChartPlotter {
                 int j = (int)(0.5 + (steps - 1) * (plotValue - min) / (max - min));
 
                 if (j >= 0 && j < steps) {
-                    width[j] = width[j] + (1 / (stepWidth * specFile.Calculation.Samples.Count));
+                    width[j] = width[j] + (1 / (stepWidth * specFile.Calculation.Points.Count));
                 }
             }
         }
         else if (project.IsIndexed && specFile == null && min != max) {
             ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[0].Appearance.Title = project.Names[project.OptionTwentyNine];
 
-            for (int i = 0; i < project.NodeCatalogValue.RiskSamples[project.OptionTwentyNine].Values.Count; i++) {
-                double plotValue = project.NodeCatalogValue.RiskSamples[project.OptionTwentyNine].Values[i];
+            for (int i = 0; i < project.NodeCatalogValue.Histograms[project.OptionTwentyNine].Values.Count; i++) {
+                double plotValue = project.NodeCatalogValue.Histograms[project.OptionTwentyNine].Values[i];
 
                 int j = (int)(0.5 + (steps - 1) * (plotValue - min) / (max - min));
 
                 if (j >= 0 && j < steps) {
-                    width[j] = width[j] + (1 / (stepWidth * project.NodeCatalogValue.RiskSamples[project.OptionTwentyNine].Values.Count));
+                    width[j] = width[j] + (1 / (stepWidth * project.NodeCatalogValue.Histograms[project.OptionTwentyNine].Values.Count));
                 }
             }
         }

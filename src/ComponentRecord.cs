@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// A diagram component record with layout, range and classification fields, where -1 marks an unset
 /// index or value.
 /// </summary>
-internal class ComponentRecord
+internal partial class ComponentRecord
 {
 	public ComponentRecord(string name)
 	{

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// One common cause failure (CCF) model: its type and factors, the IEC checklist answers, and the
 /// note fields shown on the CCF model form. Index is the CCF model group, -1 when there is none.
 /// </summary>
-internal class ComponentSpec
+internal partial class ComponentSpec
 {
 	public enum ItemKind
 	{

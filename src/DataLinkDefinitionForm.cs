@@ -614,7 +614,7 @@ internal class DataLinkDefinitionForm : Form
         // target is fixed, a This-project source has an object index, and an external source has
         // both a project and an object label. The parts library scope adds no check here, so it
         // can pass with no part picked.
-        if (targetLink.Kind != FaultTreeModel.ObjectType.None && (targetFixed || targetLink.Index != -1) && (sourceLink.Scope != ProjectSourceHelper.ProjectScope.ThisProject || sourceLink.Index != -1) && (sourceLink.Scope != ProjectSourceHelper.ProjectScope.ExternalProject || sourceLink.Text.Length != 0) && (sourceLink.Scope != ProjectSourceHelper.ProjectScope.ExternalProject || sourceLink.Pattern.Length != 0))
+        if (targetLink.Kind != FaultTreeModel.ObjectType.NULLOBJECT && (targetFixed || targetLink.Index != -1) && (sourceLink.Scope != ProjectSourceHelper.ProjectScope.ThisProject || sourceLink.Index != -1) && (sourceLink.Scope != ProjectSourceHelper.ProjectScope.ExternalProject || sourceLink.Text.Length != 0) && (sourceLink.Scope != ProjectSourceHelper.ProjectScope.ExternalProject || sourceLink.Pattern.Length != 0))
         {
             // A link inside one project may not join two objects of the same type; this check runs
             // only after the parameter check has passed.
@@ -770,7 +770,7 @@ internal class DataLinkDefinitionForm : Form
         if (targetLink.Target != null)
         {
             FaultTreeModel.ObjectType objectType = targetLink.Kind;
-            if (objectType != FaultTreeModel.ObjectType.None)
+            if (objectType != FaultTreeModel.ObjectType.NULLOBJECT)
             {
                 int index = targetLink.Index;
                 // The -1 arguments fill the slot's extra fields; only a result of the same kind
@@ -790,7 +790,7 @@ internal class DataLinkDefinitionForm : Form
         if (sourceProject != null)
         {
             FaultTreeModel.ObjectType objectType = sourceLink.Target;
-            if (objectType != FaultTreeModel.ObjectType.None)
+            if (objectType != FaultTreeModel.ObjectType.NULLOBJECT)
             {
                 int index = -1;
                 // External sources keep a label, so it is turned back into an index to preselect

@@ -218,9 +218,9 @@ internal class DataLinksForm : Form
 				// an external project or parts library is reported before a broken link, and a
 				// broken link before the consistent/inconsistent test. A link to this project can
 				// never show a broken connection.
-				if ( sourceLink.sourceType == ProjectSourceHelper.ProjectScope.ExternalProject && !sourceLink.IsWrapping )
+				if ( sourceLink.Scope == ProjectSourceHelper.ProjectScope.ExternalProject && !sourceLink.IsWrapping )
 					_rows[ i ].Cells[ 0 ].Value = brokenConnection;
-				else if ( sourceLink.sourceType == ProjectSourceHelper.ProjectScope.PartsLibrary && !sourceLink.IsBackward )
+				else if ( sourceLink.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary && !sourceLink.IsBackward )
 					_rows[ i ].Cells[ 0 ].Value = brokenConnection;
 				else if ( sourceLink.IsWholeWord )
 					_rows[ i ].Cells[ 0 ].Value = brokenLink;
@@ -228,9 +228,9 @@ internal class DataLinksForm : Form
 					_rows[ i ].Cells[ 0 ].Value = intactConsistent;
 				else
 					_rows[ i ].Cells[ 0 ].Value = intactInconsistent;
-				if ( sourceLink.sourceType == ProjectSourceHelper.ProjectScope.ExternalProject )
+				if ( sourceLink.Scope == ProjectSourceHelper.ProjectScope.ExternalProject )
 					_rows[ i ].Cells[ 1 ].Value = sourceLink.Text;
-				else if ( sourceLink.sourceType == ProjectSourceHelper.ProjectScope.PartsLibrary )
+				else if ( sourceLink.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary )
 				{
 					string _folderName = Translator.Translate( "Parts Library" );
 					// With an empty Suffix the cell reads just "Parts Library"; otherwise the
@@ -243,15 +243,15 @@ internal class DataLinksForm : Form
 					_rows[ i ].Cells[ 1 ].Value = Translator.Translate( "This project" );
 				// Parts library sources have no object kind, so the Source Type column is left
 				// blank for them.
-				if ( sourceLink.sourceType == ProjectSourceHelper.ProjectScope.PartsLibrary )
+				if ( sourceLink.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary )
 					_rows[ i ].Cells[ 2 ].Value = "";
 				else
 					_rows[ i ].Cells[ 2 ].Value = FaultTreeModel.GetObjectKindName( sourceLink.Target );
-				if ( sourceLink.sourceType == ProjectSourceHelper.ProjectScope.ThisProject )
+				if ( sourceLink.Scope == ProjectSourceHelper.ProjectScope.ThisProject )
 					_rows[ i ].Cells[ 3 ].Value = activeProject.GetLabel( sourceLink.Target , sourceLink.Index );
-				else if ( sourceLink.sourceType == ProjectSourceHelper.ProjectScope.ExternalProject )
+				else if ( sourceLink.Scope == ProjectSourceHelper.ProjectScope.ExternalProject )
 					_rows[ i ].Cells[ 3 ].Value = sourceLink.Pattern;
-				else if ( sourceLink.sourceType == ProjectSourceHelper.ProjectScope.PartsLibrary )
+				else if ( sourceLink.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary )
 					_rows[ i ].Cells[ 3 ].Value = sourceLink.Prefix + " " + sourceLink.Replacement;
 				else
 					_rows[ i ].Cells[ 3 ].Value = "";
@@ -360,7 +360,7 @@ internal class DataLinksForm : Form
 				_fmeaTable = activeProject.GetFailureModel( form.targetLink.Index );
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.SSAFAILURE )
 				_fmecaTable = activeProject.GetModule( form.targetLink.Index );
-			if ( form.sourceLink.sourceType == ProjectSourceHelper.ProjectScope.ThisProject )
+			if ( form.sourceLink.Scope == ProjectSourceHelper.ProjectScope.ThisProject )
 			{
 				if ( _faultTree != null )
 					ProjectSourceHelper.UpdateFmBlockValues( activeProject , _faultTree , true );
@@ -369,7 +369,7 @@ internal class DataLinksForm : Form
 				if ( _fmecaTable != null )
 					ProjectSourceHelper.UpdateSsaFailureValues( activeProject , _fmecaTable , true );
 			}
-			else if ( form.sourceLink.sourceType == ProjectSourceHelper.ProjectScope.ExternalProject && form.sourceProject != null )
+			else if ( form.sourceLink.Scope == ProjectSourceHelper.ProjectScope.ExternalProject && form.sourceProject != null )
 			{
 				if ( _faultTree != null )
 					ProjectSourceHelper.UpdateFmBlockFromProject( form.sourceProject , activeProject , _faultTree , true , false );
@@ -378,7 +378,7 @@ internal class DataLinksForm : Form
 				if ( _fmecaTable != null )
 					ProjectSourceHelper.UpdateSsaFailureFromProject( form.sourceProject , activeProject , _fmecaTable , true , false );
 			}
-			else if ( form.sourceLink.sourceType == ProjectSourceHelper.ProjectScope.PartsLibrary )
+			else if ( form.sourceLink.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary )
 			{
 				bool _connected = false;
 				// With a nonzero licence level and no local-library setting, the enterprise login
@@ -431,7 +431,7 @@ internal class DataLinksForm : Form
 				_fmeaTable = project.GetFailureModel( form.targetLink.Index );
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.SSAFAILURE )
 				_fmecaTable = project.GetModule( form.targetLink.Index );
-			if ( form.sourceLink.sourceType == ProjectSourceHelper.ProjectScope.ThisProject )
+			if ( form.sourceLink.Scope == ProjectSourceHelper.ProjectScope.ThisProject )
 			{
 				if ( _faultTree != null )
 					ProjectSourceHelper.UpdateFmBlockValues( project , _faultTree , true );
@@ -440,7 +440,7 @@ internal class DataLinksForm : Form
 				if ( _fmecaTable != null )
 					ProjectSourceHelper.UpdateSsaFailureValues( project , _fmecaTable , true );
 			}
-			else if ( form.sourceLink.sourceType == ProjectSourceHelper.ProjectScope.ExternalProject && form.sourceProject != null )
+			else if ( form.sourceLink.Scope == ProjectSourceHelper.ProjectScope.ExternalProject && form.sourceProject != null )
 			{
 				if ( _faultTree != null )
 					ProjectSourceHelper.UpdateFmBlockFromProject( form.sourceProject , project , _faultTree , true , false );
@@ -449,7 +449,7 @@ internal class DataLinksForm : Form
 				if ( _fmecaTable != null )
 					ProjectSourceHelper.UpdateSsaFailureFromProject( form.sourceProject , project , _fmecaTable , true , false );
 			}
-			else if ( form.sourceLink.sourceType == ProjectSourceHelper.ProjectScope.PartsLibrary )
+			else if ( form.sourceLink.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary )
 			{
 				bool _connected = false;
 				if ( ModuleLicense.GetLicenseLevel1() != 0 && !StartupSettings.Settings.enterpriseUseLocalPartsLibrary )
@@ -497,7 +497,7 @@ internal class DataLinksForm : Form
 		}
 		ObjectSlot link = ( ObjectSlot ) dataLinksGrid.SelectedRows[ 0 ].Tag;
 		SearchState projectLink = project.GetValueSet( link.Kind , link.Index );
-		if ( projectLink.sourceType != ProjectSourceHelper.ProjectScope.ExternalProject )
+		if ( projectLink.Scope != ProjectSourceHelper.ProjectScope.ExternalProject )
 		{
 			MessageHelper.ShowMessage( Translator.Translate( "First select a single external data link associated with the source project you wish to change" ) );
 			return;
@@ -545,7 +545,7 @@ internal class DataLinksForm : Form
 			SearchState matchProjectLink = project.GetValueSet( matchLink.Kind , matchLink.Index );
 			// Links are matched by comparing the source name without regard to case, so
 			// differently cased paths to the same project are repointed together.
-			if ( matchProjectLink.sourceType == ProjectSourceHelper.ProjectScope.ExternalProject &&
+			if ( matchProjectLink.Scope == ProjectSourceHelper.ProjectScope.ExternalProject &&
 				ValueConverter.CompareIgnoreCase( matchProjectLink.Text , projectLink.Text ) == 0 )
 			{
 				// The state is changed and written back with SetValueSet before the external links
@@ -605,7 +605,7 @@ internal class DataLinksForm : Form
 				// sources.
 				SearchState sourceLink = new SearchState();
 				sourceLink.IsEnabled    = true;
-				sourceLink.sourceType   = ProjectSourceHelper.ProjectScope.ThisProject;
+				sourceLink.Scope   = ProjectSourceHelper.ProjectScope.ThisProject;
 				sourceLink.Index        = _link.Index;
 				sourceLink.Target       = _link.Kind;
 				ProjectSourceHelper.NavigateToItem( sourceLink );

@@ -275,16 +275,16 @@ internal class DemonstrationForm : Form
             ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, project.ViewKind9);
             ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, project.ViewKind7);
             ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, project.ViewKind10);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Prediction, project.PredictionOption);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.FMECA, project.FmecaOption);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.RBD, project.RbdOption);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Fault_Tree, project.FaultTreeOption);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Event_Tree, project.EventTreeOption);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Markov, project.MarkovOption);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Weibull, project.WeibullOption);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Reliability_Growth, project.GrowthOption);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Reliability_Allocation, project.AllocationOption);
-            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Safety_Assessment, project.SafetyOption);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Prediction, project.TableKind);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.FMECA, project.TableKind2);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.RBD, project.TableKind3);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Fault_Tree, project.TableKind4);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Event_Tree, project.TableKind5);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Markov, project.TableKind6);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Weibull, project.TableKind8);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Reliability_Growth, project.TableKind9);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Reliability_Allocation, project.TableKind7);
+            ChangeNotifier.SetModuleOption(ModuleLicense.ModuleKind.Safety_Assessment, project.TableKind10);
         }
         // The trees, charts, diagrams and main window are refreshed even after a failed open,
         // since the open may already have changed the project.

@@ -197,7 +197,7 @@ internal class DependenciesForm : Form
 		{
 			// Until a row is picked, selected is the empty slot from the constructor and all three
 			// buttons stay disabled.
-			if (this.selected.Kind != ObjectType.None && this.selected.Index != -1)
+			if (this.selected.Kind != FaultTreeModel.ObjectType.NULLOBJECT && this.selected.Index != -1)
 			{
 				if (FaultTreeModel.IsReferenceableObjectType(this.selected.Kind))
 				{
@@ -249,7 +249,7 @@ internal class DependenciesForm : Form
 		// reuses whatever indices the last call left.
 		this.navigationIndices.FirstIndex = -1;
 		this.navigationIndices.SecondIndex = -1;
-		if (FTETTableForm.smethod_0(this.selected, this.navigationIndices))
+		if (FTETTableForm.ShowInDiagram(this.selected, this.navigationIndices))
 		{
 			this.changesMade = true;
 		}
@@ -257,7 +257,7 @@ internal class DependenciesForm : Form
 
 	private void showNextButton_Click(object sender, EventArgs e)
 	{
-		if (FTETTableForm.smethod_0(this.selected, this.navigationIndices))
+		if (FTETTableForm.ShowInDiagram(this.selected, this.navigationIndices))
 		{
 			this.changesMade = true;
 		}

@@ -232,7 +232,7 @@ internal partial class DiagramRenderer
 				{
 					// During a drag the cursor changes only for a handle drag, so a body drag
 					// keeps its move cursor.
-					if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.enum226_1 != DiagramRenderer.DragMode.None && DiagramRenderer.enum226_1 != DiagramRenderer.DragMode.Body))
+					if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.focusDragMode != DiagramRenderer.DragMode.None && DiagramRenderer.focusDragMode != DiagramRenderer.DragMode.Body))
 					{
 						switch (i)
 						{
@@ -283,7 +283,7 @@ internal partial class DiagramRenderer
 			// so handles win at the corners.
 			if (e.X >= DiagramRenderer.gridCells[0].X && e.X <= DiagramRenderer.gridCells[4].X && e.Y >= DiagramRenderer.gridCells[0].Y && e.Y <= DiagramRenderer.gridCells[4].Y)
 			{
-				if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Body))
+				if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Body))
 				{
 					DiagramRenderer.Canvas.Cursor = Cursors.SizeAll;
 				}
@@ -293,7 +293,7 @@ internal partial class DiagramRenderer
 		}
 		else if (DiagramRenderer.IsInitialized && e.X >= DiagramRenderer.focusRect.X - 7f && e.X <= DiagramRenderer.focusRect.X + 7f && e.Y >= DiagramRenderer.focusRect.Y - 7f && e.Y <= DiagramRenderer.focusRect.Y + 7f)
 		{
-			if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Body))
+			if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Body))
 			{
 				DiagramRenderer.Canvas.Cursor = Cursors.SizeAll;
 			}
@@ -341,7 +341,7 @@ internal partial class DiagramRenderer
 		{
 			// Offsets for nodes are stored as a GateInput keyed by the root gate, so each tree
 			// view keeps its own placement.
-			if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Body)
+			if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Body)
 			{
 				// The undo step is recorded before any change, so undo restores the state before
 				// the move.
@@ -398,61 +398,61 @@ internal partial class DiagramRenderer
 					label.Style.Y = snapped.Y;
 				}
 			}
-			else if (DiagramRenderer.enum226_1 != DiagramRenderer.DragMode.None)
+			else if (DiagramRenderer.focusDragMode != DiagramRenderer.DragMode.None)
 			{
 				Point2D topLeft = new Point2D();
 				Point2D bottomRight = new Point2D();
 				// dragBounds keeps width and height in Right and Bottom, so Left+Right and
 				// Top+Bottom are the far edges. Each handle moves only its own edges.
-				if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle0)
+				if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle0)
 				{
 					topLeft.CopyFrom(DiagramRenderer.dragCurrentWorld);
 					bottomRight.X = DiagramRenderer.dragBounds.Left + DiagramRenderer.dragBounds.Right;
 					bottomRight.Y = DiagramRenderer.dragBounds.Top + DiagramRenderer.dragBounds.Bottom;
 				}
-				else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle1)
+				else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle1)
 				{
 					topLeft.X = DiagramRenderer.dragBounds.Left;
 					topLeft.Y = DiagramRenderer.dragCurrentWorld.Y;
 					bottomRight.X = DiagramRenderer.dragBounds.Left + DiagramRenderer.dragBounds.Right;
 					bottomRight.Y = DiagramRenderer.dragBounds.Top + DiagramRenderer.dragBounds.Bottom;
 				}
-				else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle2)
+				else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle2)
 				{
 					topLeft.X = DiagramRenderer.dragBounds.Left;
 					topLeft.Y = DiagramRenderer.dragCurrentWorld.Y;
 					bottomRight.X = DiagramRenderer.dragCurrentWorld.X;
 					bottomRight.Y = DiagramRenderer.dragBounds.Top + DiagramRenderer.dragBounds.Bottom;
 				}
-				else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle3)
+				else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle3)
 				{
 					topLeft.X = DiagramRenderer.dragBounds.Left;
 					topLeft.Y = DiagramRenderer.dragBounds.Top;
 					bottomRight.X = DiagramRenderer.dragCurrentWorld.X;
 					bottomRight.Y = DiagramRenderer.dragBounds.Top + DiagramRenderer.dragBounds.Bottom;
 				}
-				else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle4)
+				else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle4)
 				{
 					topLeft.X = DiagramRenderer.dragBounds.Left;
 					topLeft.Y = DiagramRenderer.dragBounds.Top;
 					bottomRight.X = DiagramRenderer.dragCurrentWorld.X;
 					bottomRight.Y = DiagramRenderer.dragCurrentWorld.Y;
 				}
-				else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle5)
+				else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle5)
 				{
 					topLeft.X = DiagramRenderer.dragBounds.Left;
 					topLeft.Y = DiagramRenderer.dragBounds.Top;
 					bottomRight.X = DiagramRenderer.dragBounds.Left + DiagramRenderer.dragBounds.Right;
 					bottomRight.Y = DiagramRenderer.dragCurrentWorld.Y;
 				}
-				else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle6)
+				else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle6)
 				{
 					topLeft.X = DiagramRenderer.dragCurrentWorld.X;
 					topLeft.Y = DiagramRenderer.dragBounds.Top;
 					bottomRight.X = DiagramRenderer.dragBounds.Left + DiagramRenderer.dragBounds.Right;
 					bottomRight.Y = DiagramRenderer.dragCurrentWorld.Y;
 				}
-				else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle7)
+				else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle7)
 				{
 					topLeft.X = DiagramRenderer.dragCurrentWorld.X;
 					topLeft.Y = DiagramRenderer.dragBounds.Top;

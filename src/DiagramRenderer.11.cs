@@ -393,7 +393,7 @@ internal partial class DiagramRenderer
 					{
 						str = str + "\n";
 					}
-					str = str + Translator.Translate("ZENDELOR") + "=" + ValueConverter.FormatNumberWithSettings(eventTreeNodeResult.Calculation.ConditionalFailureIntensity, true);
+					str = str + Translator.Translate("ZENDELOR") + "=" + ValueConverter.FormatNumberWithSettings(eventTreeNodeResult.Calculation.Intensity, true);
 					if (lProject.AutoFormat)
 					{
 						if (!lProject.SnapToGuides)
@@ -423,7 +423,7 @@ internal partial class DiagramRenderer
 					{
 						str = str + "\n";
 					}
-					str = str + Translator.Translate("Q/T") + "=" + ValueConverter.FormatNumberWithSettings(eventTreeNodeResult.Calculation.MeanUnavailability, true);
+					str = str + Translator.Translate("Q/T") + "=" + ValueConverter.FormatNumberWithSettings(eventTreeNodeResult.Calculation.UnavailabilityPerTime, true);
 				}
                 else if (lProject.GateMeasure == DiagramRenderer.GridMode.Value12)
                 {
@@ -431,7 +431,7 @@ internal partial class DiagramRenderer
                     {
                         str = str + "\n";
                     }
-                    str = str + Translator.Translate("Qm") + "=" + ValueConverter.FormatNumberWithSettings(eventTreeNodeResult.Calculation.MaxUnavailability, true);
+                    str = str + Translator.Translate("Qm") + "=" + ValueConverter.FormatNumberWithSettings(eventTreeNodeResult.Calculation.MeanUnavailability, true);
                 }
                 else if (lProject.GateMeasure == DiagramRenderer.GridMode.Value13)
                 {
@@ -447,7 +447,7 @@ internal partial class DiagramRenderer
 					{
 						str = str + "\n";
 					}
-					str = str + Translator.Translate("RRF") + "=" + ValueConverter.FormatNumberWithSettings(eventTreeNodeResult.Calculation.RiskReductionFactor, true);
+					str = str + Translator.Translate("RRF") + "=" + ValueConverter.FormatNumberWithSettings(eventTreeNodeResult.Calculation.UnavailabilityReciprocal, true);
 				}
 				else if (lProject.GateMeasure == DiagramRenderer.GridMode.Value7)
 				{
@@ -535,7 +535,7 @@ internal partial class DiagramRenderer
 			}
 			// The hardware fault tolerance tag is appended on the same line with a space, and is
 			// omitted when the level is None.
-			if (lProject.AllowSplit && lProject.IsIndexed && eventTreeNode.ClassCount != AnalysisState.FaultToleranceLevel.None)
+			if (lProject.AllowSplit && lProject.IsIndexed && eventTreeNode.ClassCount != AnalysisState.ClassCount.NotSet)
 			{
 				if (str.Length > 0)
 				{
@@ -774,7 +774,7 @@ internal partial class DiagramRenderer
 				if (label.ZOrder != -1)
 				{
 					ImageItem t_ojbject = lProject.GetLibraryBitmap(label.ZOrder);
-					if (t_ojbject.Source == ImageItem.ImageSource.Embedded)
+					if (t_ojbject.IsStoredInline)
 					{
 						Size imageSize = t_ojbject.GetImageSize();
 						if (imageSize.Width > 0)

@@ -182,8 +182,8 @@ internal partial class DiagramRenderer
         second.CopyFrom(temp);
         if (compress)
         {
-            CompressPage(true);
-            RecalculatePageSize();
+            ResetNodeOffsets(true);
+            SpreadOverlappingNodes();
         }
         // Ranks, search state and layout are rebuilt after the change and before the redraw, so
         // the diagram shows the new input order.
@@ -248,8 +248,8 @@ internal partial class DiagramRenderer
         NormalizeGateType(parent);
         if (compress)
         {
-            CompressPage(true);
-            RecalculatePageSize();
+            ResetNodeOffsets(true);
+            SpreadOverlappingNodes();
         }
         AnalysisState.AssignGroupRanks(model);
         model.ResetState(AnalysisState.SearchMode.Default);
@@ -951,8 +951,8 @@ internal partial class DiagramRenderer
                 for (int entryIndex = 0; entryIndex < failureModel.EntryCount(); entryIndex++)
                 {
                     // Every entry of every failure model marks its parameter. No -1 check is made
-                    // here, so each ParameterIndex must be a valid index.
-                    model.GetGenericParameter(failureModel.GetEntry(entryIndex).ParameterIndex).UsageMark = 1;
+                    // here, so each entry Index must be a valid index.
+                    model.GetGenericParameter(failureModel.GetEntry(entryIndex).Index).Precision = 1;
                 }
             }
             for (int parameterIndex = 0; parameterIndex < model.GenericParameterCount(); parameterIndex++)
@@ -968,7 +968,7 @@ internal partial class DiagramRenderer
             FaultTreeModel model = StartupManager.GetCurrentProject();
             for (int consequenceIndex = 0; consequenceIndex < model.ConsequenceCount(); consequenceIndex++)
             {
-                model.GetConsequence(consequenceIndex).UsageMark = 0;
+                model.GetConsequence(consequenceIndex).Count = 0;
             }
             for (int branchIndex = 0; branchIndex < model.EtBranchCount(); branchIndex++)
             {
@@ -978,13 +978,13 @@ internal partial class DiagramRenderer
                     // Each state value that is not -1 is taken as a consequence index.
                     if (branch.StateValues[stateIndex] != -1)
                     {
-                        model.GetConsequence(branch.StateValues[stateIndex]).UsageMark = 1;
+                        model.GetConsequence(branch.StateValues[stateIndex]).Count = 1;
                     }
                 }
             }
             for (int consequenceIndex = 0; consequenceIndex < model.ConsequenceCount(); consequenceIndex++)
             {
-                if (model.GetConsequence(consequenceIndex).UsageMark == 0)
+                if (model.GetConsequence(consequenceIndex).Count == 0)
                 {
                     result.Add(new ObjectSlot(FaultTreeModel.ObjectType.CONSEQUENCE, model, consequenceIndex, -1, -1));
                 }
@@ -1061,7 +1061,7 @@ internal partial class DiagramRenderer
             FaultTreeModel model = StartupManager.GetCurrentProject();
             for (int setIndex = 0; setIndex < model.WeibullSetCount(); setIndex++)
             {
-                model.GetWeibullSet(setIndex).UsageMark = 0;
+                model.GetWeibullSet(setIndex).Sequence = 0;
             }
             for (int modelIndex = 0; modelIndex < model.FailureModelCount(); modelIndex++)
             {
@@ -1069,12 +1069,12 @@ internal partial class DiagramRenderer
                 // A failure model with a SourceIndex other than -1 marks that Weibull set as used.
                 if (failureModel.SourceIndex != -1)
                 {
-                    model.GetWeibullSet(failureModel.SourceIndex).UsageMark = 1;
+                    model.GetWeibullSet(failureModel.SourceIndex).Sequence = 1;
                 }
             }
             for (int setIndex = 0; setIndex < model.WeibullSetCount(); setIndex++)
             {
-                if (model.GetWeibullSet(setIndex).UsageMark == 0)
+                if (model.GetWeibullSet(setIndex).Sequence == 0)
                 {
                     result.Add(new ObjectSlot(FaultTreeModel.ObjectType.WEIBULLSET, model, setIndex, -1, -1));
                 }

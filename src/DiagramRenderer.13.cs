@@ -454,7 +454,7 @@ internal partial class DiagramRenderer
 							}
 							if (terminal.IsActive)
 							{
-								text += ValueConverter.FormatNumberWithSettings(terminal.Calculation.Value, true);
+								text += ValueConverter.FormatNumberWithSettings(terminal.Calculation.Unavailability, true);
 							}
 						}
 						else if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.SwitchCount())
@@ -794,7 +794,7 @@ internal partial class DiagramRenderer
 			{
 				highlighted = true;
 			}
-			if (annotation.parentIndex == model.CharSpacing && annotation.kind == Annotation.AnnotationKind.Label)
+			if (annotation.parentIndex == model.CharSpacing && annotation.kind == Annotation.AnnotationKind.Text)
 			{
 				// A locked label with a library index is drawn as its bitmap. A locked label
 				// without one falls back to a text box reading "<Bitmap>".

@@ -459,7 +459,7 @@ partial class DiagramRenderer {
                 // needs the report setting, and the hyperlink style (Value1) is never printed. The
                 // same rule applies in the gate branch and in the pop-up pass.
                 if ((((eventIndex != -1) 
-                            && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.None)) 
+                            && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.Value0)) 
                             && ((isPrinting == false) 
                             || ((isPrinting 
                             && StartupSettings.Settings.diagramReportShowNoteSymbols) 
@@ -525,7 +525,7 @@ partial class DiagramRenderer {
                     }
                 }
                 if ((((gateIndex != -1) 
-                            && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.None)) 
+                            && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.Value0)) 
                             && ((isPrinting == false) 
                             || ((isPrinting 
                             && StartupSettings.Settings.diagramReportShowNoteSymbols) 
@@ -612,7 +612,7 @@ partial class DiagramRenderer {
                     }
                 }
                 if ((((noteEventIndex != -1) 
-                            && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.None)) 
+                            && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.Value0)) 
                             && ((isPrinting == false) 
                             || ((isPrinting 
                             && StartupSettings.Settings.diagramReportShowNoteSymbols) 
@@ -669,7 +669,7 @@ partial class DiagramRenderer {
                     }
                 }
                 if ((((noteGateIndex != -1) 
-                            && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.None)) 
+                            && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.Value0)) 
                             && ((isPrinting == false) 
                             || ((isPrinting 
                             && StartupSettings.Settings.diagramReportShowNoteSymbols) 
@@ -920,7 +920,7 @@ partial class DiagramRenderer {
             annotation = model.GetClock(i);
             if ((annotation.groupIndex != -1)) {
                 image = model.GetLibraryBitmap(annotation.groupIndex);
-                if ((image.Mode == ImageItem.ImageMode.ActualSize)) {
+                if ((image.Mode == ImageItem.DisplayMode.Resize)) {
                     Size size;
                     size = image.GetImageSize();
                     if (((size.Width > 0) 

@@ -165,7 +165,7 @@ internal partial class DiagramRenderer
 			{
 				EventSequence sequence = model.GetEtColumnHeader(groupIndex);
 				SequenceItem item = sequence.GetItem(i);
-				if (item.enum291_0 == SequenceItem.NodeKind.Event && item.EventIndex != -1)
+				if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 				{
 					EventData eventData = model.GetMemory(item.EventIndex);
 					if (model.DashStyle == DiagramRenderer.DashStyle2.Value1 && eventData.Code.Length > 0)
@@ -173,7 +173,7 @@ internal partial class DiagramRenderer
 						slot.Column = 2;
 					}
 				}
-				else if (item.enum291_0 == SequenceItem.NodeKind.Gate && item.GateIndex != -1)
+				else if (item.Kind == SequenceItem.NodeKind.Gate && item.GateIndex != -1)
 				{
 					LogicGate gate = model.GetGate(item.GateIndex);
 					if (model.DashStyle == DiagramRenderer.DashStyle2.Value1 && gate.Caption.Length > 0)
@@ -196,7 +196,7 @@ internal partial class DiagramRenderer
 			// Text annotations hit-test against their own scaled size. Notes and hyperlinks use a
 			// fixed 16x16 pixel icon. Only annotations belonging to the current tree (CharSpacing)
 			// count.
-			if (model.CharSpacing == annotation.parentIndex && annotation.enum292_0 == Annotation.AnnotationKind.Text)
+			if (model.CharSpacing == annotation.parentIndex && annotation.kind == Annotation.AnnotationKind.Text)
 			{
 				if (x >= corner.X && x <= corner.X + DiagramRenderer.ToFloat(DiagramRenderer.ToScreenX(annotation.lineWidth)) && y >= corner.Y && y <= corner.Y + DiagramRenderer.ToFloat(DiagramRenderer.ToScreenY(annotation.lineSpacing)))
 				{
@@ -206,14 +206,14 @@ internal partial class DiagramRenderer
 					return slot;
 				}
 			}
-			if (model.CharSpacing == annotation.parentIndex && annotation.enum292_0 != Annotation.AnnotationKind.Text)
+			if (model.CharSpacing == annotation.parentIndex && annotation.kind != Annotation.AnnotationKind.Text)
 			{
 				if (x >= corner.X && x <= corner.X + 16f && y >= corner.Y && y <= corner.Y + 16f)
 				{
 					slot.Index = j;
 					// The Column value encodes the icon action: 1 for a note, 0 for a link in
 					// read-only mode, and 2 for a link that can be opened by clicking.
-					if (annotation.enum292_0 == Annotation.AnnotationKind.Note)
+					if (annotation.kind == Annotation.AnnotationKind.Note)
 					{
 						slot.Column = 1;
 					}
@@ -316,13 +316,13 @@ internal partial class DiagramRenderer
 		// hyperlink icon, then a header link icon. Only after those does the click change the
 		// selection. A click on an enabled header icon while enum228_0 is not Value1 leaves the
 		// selection as it was.
-		if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
 		{
 			ObjectSlot hit = DiagramRenderer.HitTest(e.X, e.Y);
 			DiagramRenderer.DragMode dragMode = DiagramRenderer.GetHandleAt(e);
 			if (dragMode != DiagramRenderer.DragMode.None)
 			{
-				DiagramRenderer.enum226_2 = dragMode;
+				DiagramRenderer.anchorDragMode = dragMode;
 				PointF2D point = new PointF2D((float)e.X, (float)e.Y);
 				// The drag start and the selection bounds are captured here. dragOffset3 keeps the
 				// grab point relative to the top-left corner, so a body move does not jump to the
@@ -335,7 +335,7 @@ internal partial class DiagramRenderer
 			else if (!DiagramRenderer.IsReadOnly && DiagramRenderer.ActiveSelection.Column == 2 && DiagramRenderer.ActiveSelection.Kind == FaultTreeModel.ObjectType.ETLABEL)
 			{
 				Annotation annotation = model.GetClock(DiagramRenderer.ActiveSelection.Index);
-				if (annotation.enum292_0 == Annotation.AnnotationKind.Hyperlink && annotation.comment.Length > 0)
+				if (annotation.kind == Annotation.AnnotationKind.Hyperlink && annotation.comment.Length > 0)
 				{
 					DiagramRenderer.OpenHyperlink(annotation.comment);
 				}
@@ -347,7 +347,7 @@ internal partial class DiagramRenderer
 				if (DiagramRenderer.ActiveSelection.Row > -1 && DiagramRenderer.ActiveSelection.Row < itemCount)
 				{
 					SequenceItem item = sequence.GetItem(DiagramRenderer.ActiveSelection.Row);
-					if (item.enum291_0 == SequenceItem.NodeKind.Event && item.EventIndex != -1)
+					if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 					{
 						EventData eventData = model.GetMemory(item.EventIndex);
 						if (eventData.Code.Length > 0)
@@ -355,7 +355,7 @@ internal partial class DiagramRenderer
 							DiagramRenderer.OpenHyperlink(eventData.Code);
 						}
 					}
-					else if (item.enum291_0 == SequenceItem.NodeKind.Gate && item.GateIndex != -1)
+					else if (item.Kind == SequenceItem.NodeKind.Gate && item.GateIndex != -1)
 					{
 						LogicGate gate = model.GetGate(item.GateIndex);
 						if (gate.Caption.Length > 0)
@@ -377,7 +377,7 @@ internal partial class DiagramRenderer
 		}
 		// Only the three add-annotation modes (label, note, hyperlink) go past this point, and
 		// only in the event tree module.
-		if (DiagramRenderer.enum225_0 != DiagramRenderer.CursorMode.Value7 && DiagramRenderer.enum225_0 != DiagramRenderer.CursorMode.Value8 && DiagramRenderer.enum225_0 != DiagramRenderer.CursorMode.Value9)
+		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value7 && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value8 && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value9)
 		{
 			return;
 		}
@@ -393,11 +393,11 @@ internal partial class DiagramRenderer
 			return;
 		}
 		// The undo step is recorded before the annotation is added, so undo removes it.
-		if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value8)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
 		{
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Note"));
 		}
-		else if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value9)
+		else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
 		{
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Hyperlink"));
 		}
@@ -417,17 +417,17 @@ internal partial class DiagramRenderer
 			// position then stays valid when the view scrolls or zooms.
 			position = DiagramRenderer.NormalizePoint(position);
 			label.format = DiagramRenderer.ScreenToModel(position);
-			if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value7)
+			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7)
 			{
-				label.enum292_0 = Annotation.AnnotationKind.Text;
+				label.kind = Annotation.AnnotationKind.Text;
 			}
-			else if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value8)
+			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
 			{
-				label.enum292_0 = Annotation.AnnotationKind.Note;
+				label.kind = Annotation.AnnotationKind.Note;
 			}
-			else if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value9)
+			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
 			{
-				label.enum292_0 = Annotation.AnnotationKind.Hyperlink;
+				label.kind = Annotation.AnnotationKind.Hyperlink;
 			}
 			ChangeNotifier.smethod_19(FaultTreeModel.ObjectType.ETLABEL);
 			DiagramRenderer.RefreshDiagram();
@@ -438,10 +438,10 @@ internal partial class DiagramRenderer
 	{
 		// A drag is applied only on mouse up. Leaving the canvas clears the drag mode without
 		// calling CommitDrag, so that drag is discarded.
-		if (DiagramRenderer.enum226_2 != DiagramRenderer.DragMode.None)
+		if (DiagramRenderer.anchorDragMode != DiagramRenderer.DragMode.None)
 		{
 			DiagramRenderer.CommitDrag();
-			DiagramRenderer.enum226_2 = DiagramRenderer.DragMode.None;
+			DiagramRenderer.anchorDragMode = DiagramRenderer.DragMode.None;
 			DiagramRenderer.RefreshDiagram();
 		}
 	}
@@ -452,7 +452,7 @@ internal partial class DiagramRenderer
 		{
 			return;
 		}
-		if (DiagramRenderer.enum226_2 != DiagramRenderer.DragMode.None)
+		if (DiagramRenderer.anchorDragMode != DiagramRenderer.DragMode.None)
 		{
 			PointF2D point = new PointF2D((float)e.X, (float)e.Y);
 			DiagramRenderer.dragPoint2 = DiagramRenderer.FromFloatPoint(point);
@@ -462,7 +462,7 @@ internal partial class DiagramRenderer
 			DiagramRenderer.RefreshDiagram();
 			return;
 		}
-		if (DiagramRenderer.enum225_0 != DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value0)
 		{
 			return;
 		}
@@ -476,9 +476,9 @@ internal partial class DiagramRenderer
 
 	public static void HandleMouseLeave(EventArgs e)
 	{
-		if (DiagramRenderer.enum226_2 != DiagramRenderer.DragMode.None)
+		if (DiagramRenderer.anchorDragMode != DiagramRenderer.DragMode.None)
 		{
-			DiagramRenderer.enum226_2 = DiagramRenderer.DragMode.None;
+			DiagramRenderer.anchorDragMode = DiagramRenderer.DragMode.None;
 			DiagramRenderer.RefreshDiagram();
 		}
 	}
@@ -498,7 +498,7 @@ internal partial class DiagramRenderer
 				// The ±3 pixel test matches the 6x6 squares drawn in DrawSelection.
 				if ((float)e.X >= DiagramRenderer.dragPorts[i].X - 3f && (float)e.X <= DiagramRenderer.dragPorts[i].X + 3f && (float)e.Y >= DiagramRenderer.dragPorts[i].Y - 3f && (float)e.Y <= DiagramRenderer.dragPorts[i].Y + 3f)
 				{
-					if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.enum226_2 != DiagramRenderer.DragMode.None && DiagramRenderer.enum226_2 != DiagramRenderer.DragMode.Body))
+					if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.anchorDragMode != DiagramRenderer.DragMode.None && DiagramRenderer.anchorDragMode != DiagramRenderer.DragMode.Body))
 					{
 						if (i == 0 || i == 4)
 						{
@@ -555,7 +555,7 @@ internal partial class DiagramRenderer
 			// corners resize rather than move.
 			if ((float)e.X >= DiagramRenderer.dragPorts[0].X && (float)e.X <= DiagramRenderer.dragPorts[4].X && (float)e.Y >= DiagramRenderer.dragPorts[0].Y && (float)e.Y <= DiagramRenderer.dragPorts[4].Y)
 			{
-				if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Body))
+				if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Body))
 				{
 					DiagramRenderer.Canvas.Cursor = Cursors.SizeAll;
 				}
@@ -569,7 +569,7 @@ internal partial class DiagramRenderer
 			// the corner.
 			if ((float)e.X >= DiagramRenderer.anchorRect.X - 7f && (float)e.X <= DiagramRenderer.anchorRect.X + 7f && (float)e.Y >= DiagramRenderer.anchorRect.Y - 7f && (float)e.Y <= DiagramRenderer.anchorRect.Y + 7f)
 			{
-				if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Body))
+				if (!DiagramRenderer.IsDragInProgress || (DiagramRenderer.IsDragInProgress && DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Body))
 				{
 					DiagramRenderer.Canvas.Cursor = Cursors.SizeAll;
 				}
@@ -613,7 +613,7 @@ internal partial class DiagramRenderer
 			Annotation annotation = model.GetClock(i);
 			double width = DiagramRenderer.ToScreenX(annotation.lineWidth);
 			double height = DiagramRenderer.ToScreenY(annotation.lineSpacing);
-			if (annotation.enum292_0 == Annotation.AnnotationKind.Note || annotation.enum292_0 == Annotation.AnnotationKind.Hyperlink)
+			if (annotation.kind == Annotation.AnnotationKind.Note || annotation.kind == Annotation.AnnotationKind.Hyperlink)
 			{
 				width = 16.0;
 				height = 16.0;
@@ -654,7 +654,7 @@ internal partial class DiagramRenderer
 		{
 			return;
 		}
-		if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Body)
+		if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Body)
 		{
 			Point2D offset = new Point2D();
 			// The body move is the pointer travel minus the original grab offset. It is converted
@@ -671,59 +671,59 @@ internal partial class DiagramRenderer
 				return;
 			}
 		}
-		else if (DiagramRenderer.enum226_2 != DiagramRenderer.DragMode.None)
+		else if (DiagramRenderer.anchorDragMode != DiagramRenderer.DragMode.None)
 		{
 			Point2D topLeft = new Point2D();
 			Point2D bottomRight = new Point2D();
-			if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle0)
+			if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle0)
 			{
 				topLeft.CopyFrom(DiagramRenderer.dragPoint2);
 				bottomRight.X = DiagramRenderer.dragBounds2.Left + DiagramRenderer.dragBounds2.Right;
 				bottomRight.Y = DiagramRenderer.dragBounds2.Top + DiagramRenderer.dragBounds2.Bottom;
 			}
-			else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle1)
+			else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle1)
 			{
 				topLeft.X = DiagramRenderer.dragBounds2.Left;
 				topLeft.Y = DiagramRenderer.dragPoint2.Y;
 				bottomRight.X = DiagramRenderer.dragBounds2.Left + DiagramRenderer.dragBounds2.Right;
 				bottomRight.Y = DiagramRenderer.dragBounds2.Top + DiagramRenderer.dragBounds2.Bottom;
 			}
-			else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle2)
+			else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle2)
 			{
 				topLeft.X = DiagramRenderer.dragBounds2.Left;
 				topLeft.Y = DiagramRenderer.dragPoint2.Y;
 				bottomRight.X = DiagramRenderer.dragPoint2.X;
 				bottomRight.Y = DiagramRenderer.dragBounds2.Top + DiagramRenderer.dragBounds2.Bottom;
 			}
-			else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle3)
+			else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle3)
 			{
 				topLeft.X = DiagramRenderer.dragBounds2.Left;
 				topLeft.Y = DiagramRenderer.dragBounds2.Top;
 				bottomRight.X = DiagramRenderer.dragPoint2.X;
 				bottomRight.Y = DiagramRenderer.dragBounds2.Top + DiagramRenderer.dragBounds2.Bottom;
 			}
-			else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle4)
+			else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle4)
 			{
 				topLeft.X = DiagramRenderer.dragBounds2.Left;
 				topLeft.Y = DiagramRenderer.dragBounds2.Top;
 				bottomRight.X = DiagramRenderer.dragPoint2.X;
 				bottomRight.Y = DiagramRenderer.dragPoint2.Y;
 			}
-			else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle5)
+			else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle5)
 			{
 				topLeft.X = DiagramRenderer.dragBounds2.Left;
 				topLeft.Y = DiagramRenderer.dragBounds2.Top;
 				bottomRight.X = DiagramRenderer.dragBounds2.Left + DiagramRenderer.dragBounds2.Right;
 				bottomRight.Y = DiagramRenderer.dragPoint2.Y;
 			}
-			else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle6)
+			else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle6)
 			{
 				topLeft.X = DiagramRenderer.dragPoint2.X;
 				topLeft.Y = DiagramRenderer.dragBounds2.Top;
 				bottomRight.X = DiagramRenderer.dragBounds2.Left + DiagramRenderer.dragBounds2.Right;
 				bottomRight.Y = DiagramRenderer.dragPoint2.Y;
 			}
-			else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle7)
+			else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle7)
 			{
 				topLeft.X = DiagramRenderer.dragPoint2.X;
 				topLeft.Y = DiagramRenderer.dragBounds2.Top;
@@ -852,7 +852,7 @@ internal partial class DiagramRenderer
 		if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL && DiagramRenderer.DragCount != -1)
 		{
 			Annotation selected = model.GetClock(DiagramRenderer.DragCount);
-			if (selected.enum292_0 == Annotation.AnnotationKind.Text)
+			if (selected.kind == Annotation.AnnotationKind.Text)
 			{
 				showHandles = true;
 			}
@@ -889,7 +889,7 @@ internal partial class DiagramRenderer
 		if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL)
 		{
 			Annotation annotation = model.GetClock(DiagramRenderer.DragCount);
-			if (annotation.enum292_0 == Annotation.AnnotationKind.Note || annotation.enum292_0 == Annotation.AnnotationKind.Hyperlink)
+			if (annotation.kind == Annotation.AnnotationKind.Note || annotation.kind == Annotation.AnnotationKind.Hyperlink)
 			{
 				DiagramRenderer.autoCompressEnabled = true;
 			}
@@ -908,7 +908,7 @@ internal partial class DiagramRenderer
 	/// </summary>
 	public static void DrawDragFeedback(Graphics graphics)
 	{
-		if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.None)
+		if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.None)
 		{
 			return;
 		}
@@ -919,7 +919,7 @@ internal partial class DiagramRenderer
 		point.Y = DiagramRenderer.dragBounds2.Top;
 		PointF2D start = new PointF2D();
 		PointF2D end = new PointF2D();
-		if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Body)
+		if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Body)
 		{
 			point.X = DiagramRenderer.dragPoint2.X - DiagramRenderer.dragOffset3.X;
 			point.Y = DiagramRenderer.dragPoint2.Y - DiagramRenderer.dragOffset3.Y;
@@ -927,14 +927,14 @@ internal partial class DiagramRenderer
 			end.X = start.X + DiagramRenderer.ToFloat(DiagramRenderer.dragBounds2.Right);
 			end.Y = start.Y + DiagramRenderer.ToFloat(DiagramRenderer.dragBounds2.Bottom);
 		}
-		else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle0)
+		else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle0)
 		{
 			start = DiagramRenderer.ToFloatPoint(DiagramRenderer.dragPoint2);
 			point.X = DiagramRenderer.dragBounds2.Left + DiagramRenderer.dragBounds2.Right;
 			point.Y = DiagramRenderer.dragBounds2.Top + DiagramRenderer.dragBounds2.Bottom;
 			end = DiagramRenderer.ToFloatPoint(point);
 		}
-		else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle1)
+		else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle1)
 		{
 			point.X = DiagramRenderer.dragBounds2.Left;
 			point.Y = DiagramRenderer.dragPoint2.Y;
@@ -943,7 +943,7 @@ internal partial class DiagramRenderer
 			point.Y = DiagramRenderer.dragBounds2.Top + DiagramRenderer.dragBounds2.Bottom;
 			end = DiagramRenderer.ToFloatPoint(point);
 		}
-		else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle2)
+		else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle2)
 		{
 			point.X = DiagramRenderer.dragBounds2.Left;
 			point.Y = DiagramRenderer.dragPoint2.Y;
@@ -952,7 +952,7 @@ internal partial class DiagramRenderer
 			point.Y = DiagramRenderer.dragBounds2.Top + DiagramRenderer.dragBounds2.Bottom;
 			end = DiagramRenderer.ToFloatPoint(point);
 		}
-		else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle3)
+		else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle3)
 		{
 			point.X = DiagramRenderer.dragBounds2.Left;
 			point.Y = DiagramRenderer.dragBounds2.Top;
@@ -961,7 +961,7 @@ internal partial class DiagramRenderer
 			point.Y = DiagramRenderer.dragBounds2.Top + DiagramRenderer.dragBounds2.Bottom;
 			end = DiagramRenderer.ToFloatPoint(point);
 		}
-		else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle4)
+		else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle4)
 		{
 			point.X = DiagramRenderer.dragBounds2.Left;
 			point.Y = DiagramRenderer.dragBounds2.Top;
@@ -970,7 +970,7 @@ internal partial class DiagramRenderer
 			point.Y = DiagramRenderer.dragPoint2.Y;
 			end = DiagramRenderer.ToFloatPoint(point);
 		}
-		else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle5)
+		else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle5)
 		{
 			point.X = DiagramRenderer.dragBounds2.Left;
 			point.Y = DiagramRenderer.dragBounds2.Top;
@@ -979,7 +979,7 @@ internal partial class DiagramRenderer
 			point.Y = DiagramRenderer.dragPoint2.Y;
 			end = DiagramRenderer.ToFloatPoint(point);
 		}
-		else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle6)
+		else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle6)
 		{
 			point.X = DiagramRenderer.dragPoint2.X;
 			point.Y = DiagramRenderer.dragBounds2.Top;
@@ -988,7 +988,7 @@ internal partial class DiagramRenderer
 			point.Y = DiagramRenderer.dragPoint2.Y;
 			end = DiagramRenderer.ToFloatPoint(point);
 		}
-		else if (DiagramRenderer.enum226_2 == DiagramRenderer.DragMode.Handle7)
+		else if (DiagramRenderer.anchorDragMode == DiagramRenderer.DragMode.Handle7)
 		{
 			point.X = DiagramRenderer.dragPoint2.X;
 			point.Y = DiagramRenderer.dragBounds2.Top;

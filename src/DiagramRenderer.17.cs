@@ -48,38 +48,37 @@ internal partial class DiagramRenderer
         graphics.ReleaseHdc();
         graphics.Dispose();
         Graphics metafileGraphics = Graphics.FromImage(xmetaFile.Metafile);
-        MetafileHeader metafileHeader = xmetaFile.Metafile.GetMetafileHeader();
-        // This maps the drawing units to the metafile's own resolution. For example, a header DpiX
+        // This maps the drawing units to the picture's own resolution. For example, a resolution
         // of 96 on a graphics with DpiX 120 scales x by 0.8, which keeps the diagram inside the
         // frame.
-        metafileGraphics.ScaleTransform(metafileHeader.DpiX / metafileGraphics.DpiX, metafileHeader.DpiY / metafileGraphics.DpiY);
+        metafileGraphics.ScaleTransform(xmetaFile.Metafile.HorizontalResolution / metafileGraphics.DpiX, xmetaFile.Metafile.VerticalResolution / metafileGraphics.DpiY);
         // When rotated, the transform is given height and width in swapped order because the
         // content is laid out on the turned page.
-        if (StartupSettings.Settings.diagramReportRotationSetting != DiagramReportOptions.Rotation.None)
+        if (StartupSettings.Settings.diagramReportRotationSetting != ReliabilityWorkbench.ApplicationSettings.ReportRotationSetting.NOROTATION)
         {
             ReportDatabaseBuilder.ApplyRotation(metafileGraphics, (float)StartupSettings.Settings.metafilePageHeight, (float)StartupSettings.Settings.metafilePageWidth);
         }
         DiagramPage page = null;
         if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)
         {
-            page = new DiagramPage(DiagramPage.DiagramCategory.Rbd, project.RootBlockIndex, -1);
+            page = new DiagramPage(DiagramPage.DiagramCategory.Rbds, project.RootBlockIndex, -1);
         }
         else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
         {
-            page = new DiagramPage(DiagramPage.DiagramCategory.FaultTree, project.RootGateIndex, -1);
+            page = new DiagramPage(DiagramPage.DiagramCategory.FaultTrees, project.RootGateIndex, -1);
         }
         else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Event_Tree)
         {
-            page = new DiagramPage(DiagramPage.DiagramCategory.EventTree, project.CharSpacing, -1);
+            page = new DiagramPage(DiagramPage.DiagramCategory.EventTrees, project.CharSpacing, -1);
         }
         else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Markov)
         {
-            page = new DiagramPage(DiagramPage.DiagramCategory.Markov, project.BlockCount, -1);
+            page = new DiagramPage(DiagramPage.DiagramCategory.MarkovModels, project.BlockCount, -1);
         }
         // AutoFit is on only while this page is drawn and is switched off again afterwards. If it
         // were left set, later on-screen drawing would also be fitted.
         DiagramRenderer.AutoFit = true;
-        if (StartupSettings.Settings.diagramReportRotationSetting == DiagramReportOptions.Rotation.None)
+        if (StartupSettings.Settings.diagramReportRotationSetting == ReliabilityWorkbench.ApplicationSettings.ReportRotationSetting.NOROTATION)
         {
             ReportDatabaseBuilder.DrawDiagramPage(metafileGraphics, page, -1);
         }
@@ -138,29 +137,29 @@ internal partial class DiagramRenderer
         metafileGraphics.Clear(Color.White);
         MetafileHeader metafileHeader = metafile.GetMetafileHeader();
         metafileGraphics.ScaleTransform(metafileHeader.DpiX / metafileGraphics.DpiX, metafileHeader.DpiY / metafileGraphics.DpiY);
-        if (StartupSettings.Settings.diagramReportRotationSetting != DiagramReportOptions.Rotation.None)
+        if (StartupSettings.Settings.diagramReportRotationSetting != ReliabilityWorkbench.ApplicationSettings.ReportRotationSetting.NOROTATION)
         {
             ReportDatabaseBuilder.ApplyRotation(metafileGraphics, (float)StartupSettings.Settings.metafilePageHeight, (float)StartupSettings.Settings.metafilePageWidth);
         }
         DiagramPage page = null;
         if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)
         {
-            page = new DiagramPage(DiagramPage.DiagramCategory.Rbd, project.RootBlockIndex, -1);
+            page = new DiagramPage(DiagramPage.DiagramCategory.Rbds, project.RootBlockIndex, -1);
         }
         else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
         {
-            page = new DiagramPage(DiagramPage.DiagramCategory.FaultTree, project.RootGateIndex, -1);
+            page = new DiagramPage(DiagramPage.DiagramCategory.FaultTrees, project.RootGateIndex, -1);
         }
         else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Event_Tree)
         {
-            page = new DiagramPage(DiagramPage.DiagramCategory.EventTree, project.CharSpacing, -1);
+            page = new DiagramPage(DiagramPage.DiagramCategory.EventTrees, project.CharSpacing, -1);
         }
         else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Markov)
         {
-            page = new DiagramPage(DiagramPage.DiagramCategory.Markov, project.BlockCount, -1);
+            page = new DiagramPage(DiagramPage.DiagramCategory.MarkovModels, project.BlockCount, -1);
         }
         DiagramRenderer.AutoFit = true;
-        if (StartupSettings.Settings.diagramReportRotationSetting == DiagramReportOptions.Rotation.None)
+        if (StartupSettings.Settings.diagramReportRotationSetting == ReliabilityWorkbench.ApplicationSettings.ReportRotationSetting.NOROTATION)
         {
             ReportDatabaseBuilder.DrawDiagramPage(metafileGraphics, page, -1);
         }
@@ -235,13 +234,13 @@ internal partial class DiagramRenderer
 			metafileGraphics.Clear(Color.White);
 			MetafileHeader metafileHeader = metafile.GetMetafileHeader();
 			metafileGraphics.ScaleTransform(metafileHeader.DpiX / metafileGraphics.DpiX, metafileHeader.DpiY / metafileGraphics.DpiY);
-			if (StartupSettings.Settings.diagramReportRotationSetting != DiagramReportOptions.Rotation.None)
+			if (StartupSettings.Settings.diagramReportRotationSetting != ReliabilityWorkbench.ApplicationSettings.ReportRotationSetting.NOROTATION)
 			{
 				ReportDatabaseBuilder.ApplyRotation(metafileGraphics, (float)StartupSettings.Settings.metafilePageHeight, (float)StartupSettings.Settings.metafilePageWidth);
 			}
 			DiagramPage page = pages[i];
 			DiagramRenderer.AutoFit = true;
-			if (StartupSettings.Settings.diagramReportRotationSetting == DiagramReportOptions.Rotation.None)
+			if (StartupSettings.Settings.diagramReportRotationSetting == ReliabilityWorkbench.ApplicationSettings.ReportRotationSetting.NOROTATION)
 			{
 				ReportDatabaseBuilder.DrawDiagramPage(metafileGraphics, page, -1);
 			}
@@ -268,7 +267,7 @@ internal partial class DiagramRenderer
 	public static void ResetReportState()
 	{
 		DiagramRenderer.ResetSelectionFlags();
-		DiagramRenderer.ResetDragState();
+		DiagramRenderer.ClearMarkovSelection();
 		DiagramRenderer.ResetSelection();
 		DiagramRenderer.ClearSelection();
 	}
@@ -339,7 +338,7 @@ internal partial class DiagramRenderer
 		{
 			return Translator.Translate("Unreliability");
 		}
-		if (mode == DiagramRenderer.GridMode.Off)
+		if (mode == DiagramRenderer.GridMode.Value0)
 		{
 			return Translator.Translate("Off");
 		}
@@ -371,7 +370,7 @@ internal partial class DiagramRenderer
 			return Translator.Translate("Unavailability and frequency");
 		}
 		
-		if (measure == DiagramRenderer.ImportanceMeasure.Off)
+		if (measure == DiagramRenderer.ImportanceMeasure.Value0)
 		{
 			return Translator.Translate("Off");
 		}

@@ -52,7 +52,7 @@ internal partial class DiagramRenderer
 			}
 			// A dashed outline marks a node waiting on the clipboard, but only in the project the
 			// clipboard took it from.
-			if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && node.ClipState != ClipboardState.None && project == StartupManager.clipboard.GetSourceProject())
+			if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && node.State != FaultTreeModel.ItemKind.Empty && project == StartupManager.clipboard.GetFirstTarget())
 			{
 				pen.DashStyle = DashStyle.Dash;
 			}
@@ -70,7 +70,7 @@ internal partial class DiagramRenderer
 			{
 				solidBrush = new SolidBrush(System.Drawing.Color.Red);
 			}
-			else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && node.ClipState != ClipboardState.None && project == StartupManager.clipboard.GetSourceProject())
+			else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && node.State != FaultTreeModel.ItemKind.Empty && project == StartupManager.clipboard.GetFirstTarget())
 			{
 				solidBrush = new SolidBrush(System.Drawing.Color.LightGray);
 			}
@@ -223,7 +223,7 @@ internal partial class DiagramRenderer
 			{
 				pen = DiagramRenderer.CreatePen(System.Drawing.Color.Red, 1f);
 			}
-			else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && connection.ClipState != ClipboardState.None && project == StartupManager.clipboard.GetSourceProject())
+			else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && connection.Kind != FaultTreeModel.ItemKind.Empty && project == StartupManager.clipboard.GetFirstTarget())
 			{
 				pen = DiagramRenderer.CreatePen(System.Drawing.Color.LightGray, 1f);
 			}
@@ -235,7 +235,7 @@ internal partial class DiagramRenderer
 			{
 				pen = DiagramRenderer.CreatePen(System.Drawing.Color.DarkBlue, 1f);
 			}
-			if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && connection.ClipState != ClipboardState.None && project == StartupManager.clipboard.GetSourceProject())
+			if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && connection.Kind != FaultTreeModel.ItemKind.Empty && project == StartupManager.clipboard.GetFirstTarget())
 			{
 				pen.DashStyle = DashStyle.Dash;
 			}
@@ -248,7 +248,7 @@ internal partial class DiagramRenderer
 			{
 				solidBrush = new SolidBrush(System.Drawing.Color.Red);
 			}
-			else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && connection.ClipState != ClipboardState.None && project == StartupManager.clipboard.GetSourceProject())
+			else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && connection.Kind != FaultTreeModel.ItemKind.Empty && project == StartupManager.clipboard.GetFirstTarget())
 			{
 				solidBrush = new SolidBrush(System.Drawing.Color.LightGray);
 			}
@@ -806,7 +806,7 @@ internal partial class DiagramRenderer
 				{
 					text += "\n";
 				}
-				text = text + Translator.Translate("ZENDELOR") + "=" + ValueConverter.FormatNumberWithSettings(resultBlock.Layout.Zendelor, true);
+				text = text + Translator.Translate("ZENDELOR") + "=" + ValueConverter.FormatNumberWithSettings(resultBlock.Layout.ConditionalFailureIntensity, true);
 			}
 			else if (project.ResultDisplay == DiagramRenderer.GridMode.Value4)
 			{
@@ -822,7 +822,7 @@ internal partial class DiagramRenderer
 				{
 					text += "\n";
 				}
-				text = text + Translator.Translate("RRF") + "=" + ValueConverter.FormatNumberWithSettings(resultBlock.Layout.Rrf, true);
+				text = text + Translator.Translate("RRF") + "=" + ValueConverter.FormatNumberWithSettings(resultBlock.Layout.UnavailabilityReciprocal, true);
 			}
 			else if (project.ResultDisplay == DiagramRenderer.GridMode.Value7)
 			{
@@ -910,7 +910,7 @@ internal partial class DiagramRenderer
 		}
 		// The hardware fault tolerance line appears only for hidden blocks whose tolerance is not
 		// None, and only when both ExportImages and ShowSplash are set.
-		if (!block.IsVisible && block.CountClass != AnalysisState.HardwareFaultTolerance.None && project.ExportImages && project.ShowSplash)
+		if (!block.IsVisible && block.CountClass != AnalysisState.ClassCount.NotSet && project.ExportImages && project.ShowSplash)
 		{
 			if (text.Length > 0)
 			{

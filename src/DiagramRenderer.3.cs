@@ -36,7 +36,7 @@ internal partial class DiagramRenderer
         if (selection.GetCount() == 1 && selection.GetAt(0).Kind == FaultTreeModel.ObjectType.RBDLABEL)
         {
             TextAnnotation label = project.GetRbdLabel(selection.GetAt(0).Index);
-            if (label.DisplayMode != 0)
+            if (label.Kind != 0)
             {
                 resizable = false;
             }
@@ -253,7 +253,7 @@ internal partial class DiagramRenderer
             double labelHeight = label.Height;
             // A label with a non-zero DisplayMode takes a fixed 16 by 16 area for the containment
             // test.
-            if (label.DisplayMode != 0)
+            if (label.Kind != 0)
             {
                 labelWidth = 16d;
                 labelHeight = 16d;
@@ -273,7 +273,7 @@ internal partial class DiagramRenderer
             {
                 continue;
             }
-            bool orthogonal = connection.Routing == 0;
+            bool orthogonal = connection.Orientation == 0;
             double startX;
             double startY;
             double endX;

@@ -160,7 +160,7 @@ internal partial class DiagramRenderer
 					continue;
 				}
 				// Only connections with the standard route count toward the bounds.
-				if (!connection.Route.Equals(SectionLayout.RouteKind.Standard))
+				if (!connection.Orientation.Equals(SectionLayout.Orientation2.Horizontal))
 				{
 					continue;
 				}
@@ -391,7 +391,7 @@ internal partial class DiagramRenderer
 			if (block.Repeat != -1)
 			{
 				ImageItem image = model.GetLibraryBitmap(block.Repeat);
-				if (image.Kind == ImageItem.ImageKind.Bitmap)
+				if (image.Mode == ImageItem.DisplayMode.Resize)
 				{
 					Size size = image.GetImageSize();
 					if (size.Width > 0 && size.Height > 0)
@@ -408,7 +408,7 @@ internal partial class DiagramRenderer
 			if (label.GroupId != -1)
 			{
 				ImageItem labelImage = model.GetLibraryBitmap(label.GroupId);
-				if (labelImage.Kind == ImageItem.ImageKind.Bitmap)
+				if (labelImage.Mode == ImageItem.DisplayMode.Resize)
 				{
 					Size labelSize = labelImage.GetImageSize();
 					if (labelSize.Width > 0 && labelSize.Height > 0)

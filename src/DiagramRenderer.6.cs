@@ -505,7 +505,7 @@ internal partial class DiagramRenderer
 				}
 			}
 		}
-		if (refreshKind != DiagramRenderer.RefreshKind.None)
+		if (refreshKind != DiagramRenderer.RefreshKind.Value0)
 		{
 			BoundsD viewBounds = DiagramRenderer.GetViewBounds();
 			BoundsD diagramBounds = DiagramRenderer.GetDiagramBounds(false);
@@ -814,7 +814,7 @@ internal partial class DiagramRenderer
 				{
 					isSelected = true;
 				}
-				if (annotation.Index == model.RootGateIndex && annotation.Kind == Annotation3.AnnotationKind.Label)
+				if (annotation.Index == model.RootGateIndex && annotation.Kind == Annotation3.AnnotationKind.Text)
 				{
 					// A pinned label with no bitmap (ZOrder -1) is drawn as a box with a
 					// "<Bitmap>" placeholder.
@@ -831,7 +831,7 @@ internal partial class DiagramRenderer
 						}
 						// Dashed borders and gray fill mark edited labels, but only on screen and
 						// only for the model held by the clipboard.
-						if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && annotation.EditState != Annotation3.EditStatus.Unchanged && model == StartupManager.clipboard.GetModel())
+						if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && annotation.ItemType != FaultTreeModel.ItemKind.Empty && model == StartupManager.clipboard.GetFirstTarget())
 						{
 							borderPen.DashStyle = DashStyle.Dash;
 						}
@@ -844,7 +844,7 @@ internal partial class DiagramRenderer
 						{
 							fillBrush = new SolidBrush(Color.White);
 						}
-						else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && annotation.EditState != Annotation3.EditStatus.Unchanged && model == StartupManager.clipboard.GetModel())
+						else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && annotation.ItemType != FaultTreeModel.ItemKind.Empty && model == StartupManager.clipboard.GetFirstTarget())
 						{
 							fillBrush = new SolidBrush(Color.LightGray);
 						}
@@ -915,7 +915,7 @@ internal partial class DiagramRenderer
 						continue;
 					}
 				}
-				if (annotation.Index == model.RootGateIndex && annotation.Kind == Annotation3.AnnotationKind.Label && annotation.Pinned && annotation.ZOrder != -1)
+				if (annotation.Index == model.RootGateIndex && annotation.Kind == Annotation3.AnnotationKind.Text && annotation.Pinned && annotation.ZOrder != -1)
 				{
 					PointF2D imagePoint = DiagramRenderer.WorldToScreen(annotation.Style);
 					float imageWidth = DiagramRenderer.WorldLengthToScreen(annotation.Width);

@@ -56,7 +56,7 @@ internal partial class DiagramRenderer
             {
                 fillBrush = new System.Drawing.SolidBrush(System.Drawing.Color.White);
             }
-            else if (!isPrinting && StartupManager.hasPendingStartup && (int)gate.ItemKind != 0 && model == StartupManager.clipboard.method_5())
+            else if (!isPrinting && StartupManager.hasPendingStartup && (int)gate.ItemKind != 0 && model == StartupManager.clipboard.GetFirstTarget())
             {
                 fillBrush = new System.Drawing.SolidBrush(System.Drawing.Color.LightGray);
             }
@@ -132,7 +132,7 @@ internal partial class DiagramRenderer
         {
             outlinePen = CreatePen(System.Drawing.Color.White, lineWidth);
         }
-        if (!isPrinting && StartupManager.hasPendingStartup && (int)gate.ItemKind != 0 && model == StartupManager.clipboard.method_5())
+        if (!isPrinting && StartupManager.hasPendingStartup && (int)gate.ItemKind != 0 && model == StartupManager.clipboard.GetFirstTarget())
         {
             outlinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
         }

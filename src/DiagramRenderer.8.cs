@@ -134,7 +134,7 @@ internal partial class DiagramRenderer
             {
                 fillBrush = new SolidBrush(Color.White);
             }
-            else if ((!isPrinting && StartupManager.hasPendingStartup && (eventData.CutState != ClipboardState.None) && (model == StartupManager.clipboard.GetSourceModel())))
+            else if ((!isPrinting && StartupManager.hasPendingStartup && (eventData.CutState != ClipboardState.None) && (model == StartupManager.clipboard.GetFirstTarget())))
             {
                 fillBrush = new SolidBrush(Color.LightGray);
             }
@@ -192,7 +192,7 @@ internal partial class DiagramRenderer
             outlinePen = CreatePen(Color.White, lineWidth);
         }
         // An event cut to the clipboard from this model gets a dashed outline on screen only.
-        if ((!isPrinting && StartupManager.hasPendingStartup && (eventData.CutState != ClipboardState.None) && (model == StartupManager.clipboard.GetSourceModel())))
+        if ((!isPrinting && StartupManager.hasPendingStartup && (eventData.CutState != ClipboardState.None) && (model == StartupManager.clipboard.GetFirstTarget())))
         {
             outlinePen.DashStyle = DashStyle.Dash;
         }

@@ -123,7 +123,7 @@ internal partial class DiagramRenderer
 	/// </summary>
 	public static void DrawDragRectangle(Graphics graphics)
 	{
-		if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.None)
+		if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.None)
 		{
 			return;
 		}
@@ -136,7 +136,7 @@ internal partial class DiagramRenderer
 		PointF2D bottomRight = new PointF2D();
 		// In a body drag the size stays fixed. The top-left follows the mouse, less the grab
 		// offset recorded at mouse-down.
-		if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Body)
+		if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Body)
 		{
 			corner.X = DiagramRenderer.dragCurrentWorld.X - DiagramRenderer.dragOffset2.X;
 			corner.Y = DiagramRenderer.dragCurrentWorld.Y - DiagramRenderer.dragOffset2.Y;
@@ -144,7 +144,7 @@ internal partial class DiagramRenderer
 			bottomRight.X = topLeft.X + DiagramRenderer.WorldLengthToScreen(DiagramRenderer.dragBounds.Right);
 			bottomRight.Y = topLeft.Y + DiagramRenderer.WorldLengthToScreen(DiagramRenderer.dragBounds.Bottom);
 		}
-		else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle0)
+		else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle0)
 		{
 			topLeft = DiagramRenderer.WorldToScreen(DiagramRenderer.dragCurrentWorld);
 			// Left+Right and Top+Bottom give the bottom-right corner of the original bounds,
@@ -154,7 +154,7 @@ internal partial class DiagramRenderer
 			corner.Y = DiagramRenderer.dragBounds.Top + DiagramRenderer.dragBounds.Bottom;
 			bottomRight = DiagramRenderer.WorldToScreen(corner);
 		}
-		else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle1)
+		else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle1)
 		{
 			corner.X = DiagramRenderer.dragBounds.Left;
 			corner.Y = DiagramRenderer.dragCurrentWorld.Y;
@@ -163,7 +163,7 @@ internal partial class DiagramRenderer
 			corner.Y = DiagramRenderer.dragBounds.Top + DiagramRenderer.dragBounds.Bottom;
 			bottomRight = DiagramRenderer.WorldToScreen(corner);
 		}
-		else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle2)
+		else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle2)
 		{
 			corner.X = DiagramRenderer.dragBounds.Left;
 			corner.Y = DiagramRenderer.dragCurrentWorld.Y;
@@ -172,7 +172,7 @@ internal partial class DiagramRenderer
 			corner.Y = DiagramRenderer.dragBounds.Top + DiagramRenderer.dragBounds.Bottom;
 			bottomRight = DiagramRenderer.WorldToScreen(corner);
 		}
-		else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle3)
+		else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle3)
 		{
 			corner.X = DiagramRenderer.dragBounds.Left;
 			corner.Y = DiagramRenderer.dragBounds.Top;
@@ -181,7 +181,7 @@ internal partial class DiagramRenderer
 			corner.Y = DiagramRenderer.dragBounds.Top + DiagramRenderer.dragBounds.Bottom;
 			bottomRight = DiagramRenderer.WorldToScreen(corner);
 		}
-		else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle4)
+		else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle4)
 		{
 			corner.X = DiagramRenderer.dragBounds.Left;
 			corner.Y = DiagramRenderer.dragBounds.Top;
@@ -190,7 +190,7 @@ internal partial class DiagramRenderer
 			corner.Y = DiagramRenderer.dragCurrentWorld.Y;
 			bottomRight = DiagramRenderer.WorldToScreen(corner);
 		}
-		else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle5)
+		else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle5)
 		{
 			corner.X = DiagramRenderer.dragBounds.Left;
 			corner.Y = DiagramRenderer.dragBounds.Top;
@@ -199,7 +199,7 @@ internal partial class DiagramRenderer
 			corner.Y = DiagramRenderer.dragCurrentWorld.Y;
 			bottomRight = DiagramRenderer.WorldToScreen(corner);
 		}
-		else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle6)
+		else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle6)
 		{
 			corner.X = DiagramRenderer.dragCurrentWorld.X;
 			corner.Y = DiagramRenderer.dragBounds.Top;
@@ -208,7 +208,7 @@ internal partial class DiagramRenderer
 			corner.Y = DiagramRenderer.dragCurrentWorld.Y;
 			bottomRight = DiagramRenderer.WorldToScreen(corner);
 		}
-		else if (DiagramRenderer.enum226_1 == DiagramRenderer.DragMode.Handle7)
+		else if (DiagramRenderer.focusDragMode == DiagramRenderer.DragMode.Handle7)
 		{
 			corner.X = DiagramRenderer.dragCurrentWorld.X;
 			corner.Y = DiagramRenderer.dragBounds.Top;
@@ -551,13 +551,13 @@ internal partial class DiagramRenderer
 			return;
 		}
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
 		{
 			ObjectSlot hit = DiagramRenderer.HitTest4(e.X, e.Y);
-			DiagramRenderer.DragMode dragMode = DiagramRenderer.GetDragHandle(e);
+			DiagramRenderer.DragMode dragMode = DiagramRenderer.HitTestHandles(e);
 			if (dragMode != DiagramRenderer.DragMode.None)
 			{
-				DiagramRenderer.enum226_1 = dragMode;
+				DiagramRenderer.focusDragMode = dragMode;
 				PointF2D point = new PointF2D((float)e.X, (float)e.Y);
 				// The grab point's offset from the selection's top-left is kept, so a body drag
 				// moves the outline without making it jump.
@@ -627,7 +627,7 @@ internal partial class DiagramRenderer
 			DiagramRenderer.ParentForm.RefreshToolbar();
 			return;
 		}
-		if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value5 || DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value6)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value5 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value6)
 		{
 			// Adding gates or events needs a top gate to attach them to. Without one, the mode
 			// reverts to the plain cursor.
@@ -648,7 +648,7 @@ internal partial class DiagramRenderer
 				{
 					return;
 				}
-				if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value5)
+				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value5)
 				{
 					// A right-click links an existing gate that the user picks. A left-click
 					// creates a new Transfer gate and adds it as an input of the clicked gate.
@@ -706,7 +706,7 @@ internal partial class DiagramRenderer
 				DiagramRenderer.RefreshDiagram();
 			}
 		}
-		else if ((DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value7 || DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value8 || DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value9) && ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
+		else if ((DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9) && ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
 		{
 			if (model.RootGateIndex == -1)
 			{
@@ -715,11 +715,11 @@ internal partial class DiagramRenderer
 				StatusDisplay.SetStatus("");
 				return;
 			}
-			if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value8)
+			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
 			{
 				model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Note"));
 			}
-			else if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value9)
+			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
 			{
 				model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Hyperlink"));
 			}
@@ -738,15 +738,15 @@ internal partial class DiagramRenderer
 				label.Index = model.RootGateIndex;
 				PointF2D labelPoint = new PointF2D((float)e.X, (float)e.Y);
 				label.Style = DiagramRenderer.ScreenToSnappedWorld(labelPoint);
-				if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value7)
+				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7)
 				{
 					label.Kind = Annotation3.AnnotationKind.Text;
 				}
-				else if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value8)
+				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
 				{
 					label.Kind = Annotation3.AnnotationKind.Note;
 				}
-				else if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value9)
+				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
 				{
 					label.Kind = Annotation3.AnnotationKind.Hyperlink;
 				}
@@ -762,10 +762,10 @@ internal partial class DiagramRenderer
 	/// </summary>
 	public static void HandleMouseUp4(MouseEventArgs e)
 	{
-		if (DiagramRenderer.enum226_1 != DiagramRenderer.DragMode.None)
+		if (DiagramRenderer.focusDragMode != DiagramRenderer.DragMode.None)
 		{
 			bool changed = DiagramRenderer.ApplyDrag();
-			DiagramRenderer.enum226_1 = DiagramRenderer.DragMode.None;
+			DiagramRenderer.focusDragMode = DiagramRenderer.DragMode.None;
 			if (changed)
 			{
 				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
@@ -790,7 +790,7 @@ internal partial class DiagramRenderer
 		}
 		// dragStartHit.Kind is reset during a drag, so the next hover test counts as a change and
 		// repaints.
-		if (DiagramRenderer.enum226_1 != DiagramRenderer.DragMode.None)
+		if (DiagramRenderer.focusDragMode != DiagramRenderer.DragMode.None)
 		{
 			PointF2D dragPoint = new PointF2D((float)e.X, (float)e.Y);
 			DiagramRenderer.dragCurrentWorld = DiagramRenderer.ScreenToWorld(dragPoint);
@@ -798,9 +798,9 @@ internal partial class DiagramRenderer
 			DiagramRenderer.RefreshDiagram();
 			return;
 		}
-		if (DiagramRenderer.enum225_0 == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
 		{
-			DiagramRenderer.GetDragHandle(e);
+			DiagramRenderer.HitTestHandles(e);
 			if (!DiagramRenderer.IsDragInProgress)
 			{
 				if (DiagramRenderer.UpdateHoverState(e))
@@ -816,9 +816,9 @@ internal partial class DiagramRenderer
 	/// </summary>
 	public static void HandleMouseLeave3(EventArgs e)
 	{
-		if (DiagramRenderer.enum226_1 != DiagramRenderer.DragMode.None)
+		if (DiagramRenderer.focusDragMode != DiagramRenderer.DragMode.None)
 		{
-			DiagramRenderer.enum226_1 = DiagramRenderer.DragMode.None;
+			DiagramRenderer.focusDragMode = DiagramRenderer.DragMode.None;
 			DiagramRenderer.RefreshDiagram();
 		}
 	}

@@ -356,7 +356,7 @@ internal partial class DiagramRenderer
 				{
 					selected = repeatBlock.IsEnabled;
 				}
-				kind = repeatBlock.Kind;
+				kind = repeatBlock.State;
 				// blockIndex is set to ParentId, so the text under a repeat block is looked up
 				// from its parent block.
 				block = model.GetRbdBlock(repeatBlock.ParentId);
@@ -378,12 +378,12 @@ internal partial class DiagramRenderer
 				if (!DiagramRenderer.isPrinting)
 				{
 					// While a clipboard operation is pending, items from the source model with a
-					// non-None kind get dashed outlines on screen.
+					// non-Empty kind get dashed outlines on screen.
 					if (StartupManager.hasPendingStartup)
 					{
-						if (kind != FaultTreeModel.ItemKind.None)
+						if (kind != FaultTreeModel.ItemKind.Empty)
 						{
-							if (model == StartupManager.clipboard.GetSourceModel())
+							if (model == StartupManager.clipboard.GetFirstTarget())
 							{
 								pen.DashStyle = DashStyle.Dash;
 							}
@@ -405,7 +405,7 @@ internal partial class DiagramRenderer
 				{
 					fillBrush = new SolidBrush(Color.Red);
 				}
-				else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && kind != FaultTreeModel.ItemKind.None && model == StartupManager.clipboard.GetSourceModel())
+				else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && kind != FaultTreeModel.ItemKind.Empty && model == StartupManager.clipboard.GetFirstTarget())
 				{
 					fillBrush = new SolidBrush(Color.LightGray);
 				}
@@ -776,7 +776,7 @@ internal partial class DiagramRenderer
 			TextAnnotation label = model.GetRbdLabel(i);
 			// This first branch covers text labels drawn as a box. A label with IsLocked but no
 			// image (GroupId of -1) still gets a box, showing the "<Bitmap>" placeholder text.
-			if (label.Index == model.RootBlockIndex && label.LabelKind == TextAnnotation.AnnotationKind.Text && (!label.IsLocked || label.GroupId == -1))
+			if (label.Index == model.RootBlockIndex && label.Kind == TextAnnotation.AnnotationKind.Text && (!label.IsLocked || label.GroupId == -1))
 			{
 				Pen borderPen;
 				if (label.IsVisible && !DiagramRenderer.isPrinting)
@@ -787,7 +787,7 @@ internal partial class DiagramRenderer
 				{
 					borderPen = DiagramRenderer.CreatePen(Color.Black, 1f);
 				}
-				if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && label.Kind != FaultTreeModel.ItemKind.None && model == StartupManager.clipboard.GetSourceModel())
+				if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && label.ItemKind != FaultTreeModel.ItemKind.Empty && model == StartupManager.clipboard.GetFirstTarget())
 				{
 					borderPen.DashStyle = DashStyle.Dash;
 				}
@@ -800,7 +800,7 @@ internal partial class DiagramRenderer
 				{
 					fillBrush = new SolidBrush(Color.Red);
 				}
-				else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && label.Kind != FaultTreeModel.ItemKind.None && model == StartupManager.clipboard.GetSourceModel())
+				else if (!DiagramRenderer.isPrinting && StartupManager.hasPendingStartup && label.ItemKind != FaultTreeModel.ItemKind.Empty && model == StartupManager.clipboard.GetFirstTarget())
 				{
 					fillBrush = new SolidBrush(Color.LightGray);
 				}
@@ -870,7 +870,7 @@ internal partial class DiagramRenderer
 				continue;
 			}
 			// IsLocked together with a GroupId draws the library image in place of the label.
-			if (label.Index == model.RootBlockIndex && label.LabelKind == TextAnnotation.AnnotationKind.Text && label.IsLocked && label.GroupId != -1)
+			if (label.Index == model.RootBlockIndex && label.Kind == TextAnnotation.AnnotationKind.Text && label.IsLocked && label.GroupId != -1)
 			{
 				PointF2D imageCorner = DiagramRenderer.ToScreenPoint(label.Format);
 				float imageWidth = DiagramRenderer.ToScreenLength(label.Width);
@@ -884,11 +884,11 @@ internal partial class DiagramRenderer
 				float symbolSize = DiagramRenderer.ToScreenLength(16.0);
 				// When printing, note and hyperlink symbols are left out unless their report
 				// settings are on. On screen they are always shown.
-				if (!DiagramRenderer.isPrinting || StartupSettings.Settings.diagramReportShowNoteSymbols || label.LabelKind != TextAnnotation.AnnotationKind.Note)
+				if (!DiagramRenderer.isPrinting || StartupSettings.Settings.diagramReportShowNoteSymbols || label.Kind != TextAnnotation.AnnotationKind.Note)
 				{
-					if (!DiagramRenderer.isPrinting || StartupSettings.Settings.diagramReportShowHyperlinkSymbols || label.LabelKind != TextAnnotation.AnnotationKind.Hyperlink)
+					if (!DiagramRenderer.isPrinting || StartupSettings.Settings.diagramReportShowHyperlinkSymbols || label.Kind != TextAnnotation.AnnotationKind.Hyperlink)
 					{
-						if (label.LabelKind == TextAnnotation.AnnotationKind.Note)
+						if (label.Kind == TextAnnotation.AnnotationKind.Note)
 						{
 							DiagramRenderer.DrawNote(graphics, symbolCorner.X, symbolCorner.Y, symbolSize, label.IsVisible);
 						}
@@ -900,15 +900,15 @@ internal partial class DiagramRenderer
 						{
 							string text = label.Content;
 							bool isHyperlink = false;
-							if (label.LabelKind == TextAnnotation.AnnotationKind.Hyperlink)
+							if (label.Kind == TextAnnotation.AnnotationKind.Hyperlink)
 							{
 								isHyperlink = true;
 							}
-							if (label.Content.Length == 0 && label.LabelKind == TextAnnotation.AnnotationKind.Note)
+							if (label.Content.Length == 0 && label.Kind == TextAnnotation.AnnotationKind.Note)
 							{
 								text = Translator.Translate("<Note>");
 							}
-							else if (label.Content.Length == 0 && label.LabelKind == TextAnnotation.AnnotationKind.Hyperlink)
+							else if (label.Content.Length == 0 && label.Kind == TextAnnotation.AnnotationKind.Hyperlink)
 							{
 								text = Translator.Translate("<Hyperlink>");
 							}

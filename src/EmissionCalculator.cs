@@ -120,7 +120,7 @@ internal class EmissionCalculator
 	/// <summary>
 	/// Has three separate contributions, each summed over every component record. The first is
 	/// driven by size and technology, the second by the configuration rows, the third by the flow
-	/// and geometry inputs. partInputs.double_6 is added after all scaling.
+	/// and geometry inputs. partInputs.Tolerance is added after all scaling.
 	/// </summary>
 	private static int CalculateForCode316(int processCode, int optionCount, int[] optionCodes, Reading[] optionReadings, int globalCount, int[] globalCodes, Reading[] globalReadings, int outputCount, int[] outputCodes, ref double result, double[] outputs, ref double secondary, RbdBlock block, PartInputs partInputs)
 	{
@@ -587,7 +587,7 @@ internal class EmissionCalculator
 		}
 		// num16 (the 1188 weight) multiplies everything. It defaults to 0, so the total is 0
 		// unless 1188 is supplied, apart from the partInputs offset.
-		result = BaseScalingFactor * (double)num * (num46 + num47 + num48) * num16 * double_4 + partInputs.double_6;
+		result = BaseScalingFactor * (double)num * (num46 + num47 + num48) * num16 * double_4 + partInputs.Tolerance;
 		// Only the listed output codes are written. Other slots keep whatever the caller put
 		// there, and this applies to every output loop in the class.
 		for (int j = 0; j < outputCount; j++)
@@ -763,8 +763,8 @@ internal class EmissionCalculator
 			double value7 = Math.Pow(num13 * value6 * num14, 0.511 * Math.Log(num18));
 			num19 += num17 * (value / 8760.0) * (value2 + value3 + value4 + value5) * value7;
 		}
-		// Adds partInputs.double_6 after scaling, like code 316.
-		result = BaseScalingFactor * (double)num * num19 * num12 * double_4 + partInputs.double_6;
+		// Adds partInputs.Tolerance after scaling, like code 316.
+		result = BaseScalingFactor * (double)num * num19 * num12 * double_4 + partInputs.Tolerance;
 		for (int j = 0; j < outputCount; j++)
 		{
 			if (outputCodes[j] == 300)

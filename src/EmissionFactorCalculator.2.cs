@@ -259,23 +259,23 @@ internal partial class EmissionFactorCalculator
     {
         if (style == 2307 || style == 2308 || style == 2320)
         {
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_1.GetLength(0), ref EmissionFactorCalculator.struct18_1, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve1.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve1, temperature);
         }
         if (style == 2309 || style == 2312 || style == 2313 || style == 2319)
         {
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_2.GetLength(0), ref EmissionFactorCalculator.struct18_2, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve2.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve2, temperature);
         }
         if (style == 2310 || style == 2311 || style == 2315 || style == 2316)
         {
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_3.GetLength(0), ref EmissionFactorCalculator.struct18_3, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve3.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve3, temperature);
         }
         if (style == 2314)
         {
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_4.GetLength(0), ref EmissionFactorCalculator.struct18_4, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve4.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve4, temperature);
         }
         if (style == 2317 || style == 2318)
         {
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_5.GetLength(0), ref EmissionFactorCalculator.struct18_5, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve5.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve5, temperature);
         }
         return 0.0;
     }
@@ -993,7 +993,7 @@ internal partial class EmissionFactorCalculator
     }
     private static double GetHarmonicFactor(double temperature)
     {
-        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_6.GetLength(0), ref EmissionFactorCalculator.struct18_6, temperature);
+        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve6.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve6, temperature);
     }
     /// <summary>
     /// In parts-count mode this returns the child indices of 267 keyed by type 971. Otherwise the
@@ -1263,7 +1263,7 @@ internal partial class EmissionFactorCalculator
     }
     private static double GetVoltageFactor(double temperature)
     {
-        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_7.GetLength(0), ref EmissionFactorCalculator.struct18_7, temperature);
+        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve7.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve7, temperature);
     }
     /// <summary>
     /// Temperature and speed are listed only when the reference tables are in use.

@@ -86,11 +86,11 @@ internal partial class EmissionFactorCalculator
 		double result;
 		if (technology == 2486)
 		{
-			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_8.GetLength(0), ref EmissionFactorCalculator.struct18_8, value);
+			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve8.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve8, value);
 		}
 		else
 		{
-			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_9.GetLength(0), ref EmissionFactorCalculator.struct18_9, value);
+			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve9.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve9, value);
 		}
 		return result;
 	}
@@ -1569,19 +1569,19 @@ internal partial class EmissionFactorCalculator
 		double result;
 		if (deviceType == 2458)
 		{
-			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_10.GetLength(0), ref EmissionFactorCalculator.struct18_10, temperature);
+			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve10.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve10, temperature);
 		}
 		else if (deviceType == 2459)
 		{
-			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_11.GetLength(0), ref EmissionFactorCalculator.struct18_11, temperature);
+			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve11.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve11, temperature);
 		}
 		else if (deviceType == 2463 || deviceType == 2464)
 		{
-			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_12.GetLength(0), ref EmissionFactorCalculator.struct18_12, temperature);
+			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve12.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve12, temperature);
 		}
 		else if (deviceType == 2460 || deviceType == 2461 || deviceType == 2462 || deviceType == 2465 || deviceType == 2466 || deviceType == 2467 || deviceType == 2468 || deviceType == 2469 || deviceType == 2470)
 		{
-			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_13.GetLength(0), ref EmissionFactorCalculator.struct18_13, temperature);
+			result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve13.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve13, temperature);
 		}
 		else
 		{

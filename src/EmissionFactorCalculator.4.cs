@@ -319,9 +319,9 @@ internal partial class EmissionFactorCalculator
 
     private static double GetThermalFactor(double temperature)
     {
-        // The curve length is read from the first dimension, so every row of struct18_14 counts as
+        // The curve length is read from the first dimension, so every row of TemperatureCurve14 counts as
         // one curve point.
-        return InterpolateCurve(struct18_14.GetLength(0), ref struct18_14, temperature);
+        return InterpolateCurve(TemperatureCurve14.GetLength(0), ref TemperatureCurve14, temperature);
     }
 
     private static double GetPackageFactor(int code)
@@ -550,9 +550,9 @@ internal partial class EmissionFactorCalculator
         double dieTemperature = FindDoubleParameter(primaryCount, primaryKeys, primaryReadings, secondaryCount, secondaryKeys, secondaryReadings, 0x388);
         double maxInternalTemperature = FindDoubleParameter(primaryCount, primaryKeys, primaryReadings, secondaryCount, secondaryKeys, secondaryReadings, 0x389);
         // Base = (reading 0x382 x transition factor + gates x 0.0002 + gate factor) x ScaleFactor
-        // + adjustment.Offset. Example: 100 gates add 0.02 before scaling. The offset is added
+        // + adjustment.Step. Example: 100 gates add 0.02 before scaling. The offset is added
         // after scaling, so it is not multiplied by ScaleFactor.
-        double baseRate = ((((FindDoubleParameter(primaryCount, primaryKeys, primaryReadings, secondaryCount, secondaryKeys, secondaryReadings, 0x382) * GetTransitionFactor(transitionCode)) + (gateCount * 0.0002)) + GetGateFactor(gateCode)) * ScaleFactor) + adjustment.Offset;
+        double baseRate = ((((FindDoubleParameter(primaryCount, primaryKeys, primaryReadings, secondaryCount, secondaryKeys, secondaryReadings, 0x382) * GetTransitionFactor(transitionCode)) + (gateCount * 0.0002)) + GetGateFactor(gateCode)) * ScaleFactor) + adjustment.Step;
         double categoryFactor = GetScaleFactor(partCategory);
         double multiplier = GetMultiplier(multiplierCode);
         double temperatureFactor = GetTemperatureFactor(temperatureMode, dieTemperature, maxInternalTemperature);
@@ -643,11 +643,11 @@ internal partial class EmissionFactorCalculator
         {
             if (code == 0x833)
             {
-                return InterpolateCurve(struct18_16.GetLength(0), ref struct18_16, maxInternalTemperature);
+                return InterpolateCurve(TemperatureCurve16.GetLength(0), ref TemperatureCurve16, maxInternalTemperature);
             }
             return 0.0;
         }
-        return InterpolateCurve(struct18_15.GetLength(0), ref struct18_15, dieTemperature);
+        return InterpolateCurve(TemperatureCurve15.GetLength(0), ref TemperatureCurve15, dieTemperature);
     }
 
     private static double GetCurrentFactor(int code)
@@ -700,11 +700,11 @@ internal partial class EmissionFactorCalculator
         {
             // The message is passed by value, so any text GetRangeError sets does not reach the
             // caller's ref string.
-            return GetRangeError(struct18_15.GetLength(0), ref struct18_15, dieTemperature, "Die Temperature", message);
+            return GetRangeError(TemperatureCurve15.GetLength(0), ref TemperatureCurve15, dieTemperature, "Die Temperature", message);
         }
         if (temperatureMode == 0x833)
         {
-            return GetRangeError(struct18_16.GetLength(0), ref struct18_16, maxInternalTemperature, "Max Internal Temperature", message);
+            return GetRangeError(TemperatureCurve16.GetLength(0), ref TemperatureCurve16, maxInternalTemperature, "Max Internal Temperature", message);
         }
         return SuccessCode;
     }
@@ -778,8 +778,8 @@ internal partial class EmissionFactorCalculator
 
     private static double GetSwitchingCurve(int curveType, double temperature)
     {
-        // Curve type 0x9ba and the even codes from 0x9be to 0x9c8 use struct18_27. Every other
-        // value, including unknown codes, falls to struct18_28, so this never returns 0.0 on its
+        // Curve type 0x9ba and the even codes from 0x9be to 0x9c8 use TemperatureCurve27. Every other
+        // value, including unknown codes, falls to TemperatureCurve28, so this never returns 0.0 on its
         // own.
         switch (curveType)
         {
@@ -790,10 +790,10 @@ internal partial class EmissionFactorCalculator
             case 0x9c4:
             case 0x9c6:
             case 0x9c8:
-                return InterpolateCurve(struct18_27.GetLength(0), ref struct18_27, temperature);
+                return InterpolateCurve(TemperatureCurve27.GetLength(0), ref TemperatureCurve27, temperature);
 
             default:
-                return InterpolateCurve(struct18_28.GetLength(0), ref struct18_28, temperature);
+                return InterpolateCurve(TemperatureCurve28.GetLength(0), ref TemperatureCurve28, temperature);
         }
     }
 

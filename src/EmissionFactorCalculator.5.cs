@@ -779,9 +779,9 @@ internal partial class EmissionFactorCalculator
 	{
 		if (technology == 2488)
 		{
-			return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.BipolarTemperatureCurve.GetLength(0), ref EmissionFactorCalculator.BipolarTemperatureCurve, temperature);
+			return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve29.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve29, temperature);
 		}
-		return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.MosTemperatureCurve.GetLength(0), ref EmissionFactorCalculator.MosTemperatureCurve, temperature);
+		return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve30.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve30, temperature);
 	}
 
 	/// <summary>

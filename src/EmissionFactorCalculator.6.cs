@@ -1249,35 +1249,35 @@ internal partial class EmissionFactorCalculator
         int code = deviceType;
         if (code == 2408)
         {
-            // Device types 2408, 2417 and 2414 share the curve struct18_31. 2415 has its own
+            // Device types 2408, 2417 and 2414 share the curve TemperatureCurve31. 2415 has its own
             // curve, so it takes a different temperature factor even though it has the same base
             // rate as 2414.
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_31.GetLength(0), ref EmissionFactorCalculator.struct18_31, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve31.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve31, temperature);
         }
 
         if (code == 2417)
         {
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_31.GetLength(0), ref EmissionFactorCalculator.struct18_31, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve31.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve31, temperature);
         }
 
         if (code == 2414)
         {
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_31.GetLength(0), ref EmissionFactorCalculator.struct18_31, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve31.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve31, temperature);
         }
 
         if (code == 2415)
         {
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_32.GetLength(0), ref EmissionFactorCalculator.struct18_32, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve32.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve32, temperature);
         }
 
         if (code != 2416)
         {
             // Every device type not matched above, other than 2416, ends up here. That includes
             // the display type 2420 and types with no curve of their own.
-            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_33.GetLength(0), ref EmissionFactorCalculator.struct18_34, temperature);
+            return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve33.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve34, temperature);
         }
 
-        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_33.GetLength(0), ref EmissionFactorCalculator.struct18_33, temperature);
+        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve33.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve33, temperature);
     }
 
     /// <summary>

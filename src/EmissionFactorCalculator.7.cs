@@ -225,15 +225,15 @@ internal partial class EmissionFactorCalculator
         // count from GetLength(0), so a curve can change length without touching this code.
         if (styleKey == 2289 || styleKey == 2290 || styleKey == 2297 || styleKey == 2298 || styleKey == 2299 || styleKey == 2300 || styleKey == 2301 || styleKey == 2302 || styleKey == 2303)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_35.GetLength(0), ref EmissionFactorCalculator.struct18_35, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve35.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve35, temperature);
         }
         else if (styleKey == 2291 || styleKey == 2292 || styleKey == 2293 || styleKey == 2294 || styleKey == 2304 || styleKey == 2305)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_36.GetLength(0), ref EmissionFactorCalculator.struct18_36, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve36.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve36, temperature);
         }
         else if (styleKey == 2295 || styleKey == 2296 || styleKey == 2306)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_37.GetLength(0), ref EmissionFactorCalculator.struct18_37, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve37.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve37, temperature);
         }
         else
         {
@@ -471,7 +471,7 @@ internal partial class EmissionFactorCalculator
     private static double GetStressFactorD(double temperature)
     {
         // There is a single temperature curve for every special style.
-        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_38.GetLength(0), ref EmissionFactorCalculator.struct18_38, temperature);
+        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve38.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve38, temperature);
     }
 
     /// <summary>
@@ -979,28 +979,28 @@ internal partial class EmissionFactorCalculator
         {
             if (constructionKey == 2281.0)
             {
-                result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_39.GetLength(0), ref EmissionFactorCalculator.struct18_39, temperature);
+                result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve39.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve39, temperature);
             }
             else
             {
-                result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_40.GetLength(0), ref EmissionFactorCalculator.struct18_40, temperature);
+                result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve40.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve40, temperature);
             }
         }
         else if (resistorType == 2265)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_41.GetLength(0), ref EmissionFactorCalculator.struct18_41, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve41.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve41, temperature);
         }
         else if (resistorType == 2266)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_42.GetLength(0), ref EmissionFactorCalculator.struct18_42, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve42.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve42, temperature);
         }
         else if (resistorType == 2269 || resistorType == 2270)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_43.GetLength(0), ref EmissionFactorCalculator.struct18_43, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve43.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve43, temperature);
         }
         else if (resistorType == 2271)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_44.GetLength(0), ref EmissionFactorCalculator.struct18_44, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve44.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve44, temperature);
         }
         else if (resistorType == 2272 && variantKey == 2288)
         {
@@ -1008,15 +1008,15 @@ internal partial class EmissionFactorCalculator
         }
         else if (resistorType == 2272 || resistorType == 2267 || resistorType == 2268)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_45.GetLength(0), ref EmissionFactorCalculator.struct18_45, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve45.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve45, temperature);
         }
         else if (resistorType == 2273)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_46.GetLength(0), ref EmissionFactorCalculator.struct18_46, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve46.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve46, temperature);
         }
         else if (resistorType == 2274)
         {
-            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.struct18_47.GetLength(0), ref EmissionFactorCalculator.struct18_47, temperature);
+            result = EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve47.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve47, temperature);
         }
         else
         {

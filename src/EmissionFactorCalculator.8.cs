@@ -1078,7 +1078,7 @@ internal partial class EmissionFactorCalculator
 	}
 	private static double GetCurveFactor(double value)
 	{
-		return InterpolateCurve(EmissionFactorCalculator.struct18_48.GetLength(0), ref EmissionFactorCalculator.struct18_48, value);
+		return InterpolateCurve(EmissionFactorCalculator.TemperatureCurve48.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve48, value);
 	}
 	private static double GetLoadFactorLookup(double value)
 	{
@@ -1304,7 +1304,7 @@ internal partial class EmissionFactorCalculator
 	}
 	private static double GetExcessAirFactor(double value)
 	{
-		return InterpolateCurve(EmissionFactorCalculator.struct18_49.GetLength(0), ref EmissionFactorCalculator.struct18_49, value);
+		return InterpolateCurve(EmissionFactorCalculator.TemperatureCurve49.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve49, value);
 	}
 	private static List<int> CollectAshDependencies(int count, int[] keys, Reading[] readings)
 	{

@@ -15,10 +15,10 @@ internal partial class EmissionFactorCalculator
             case 2448:
             case 2449:
             case 2452:
-                return InterpolateCurve(struct18_50.GetLength(0), ref struct18_50, value);
+                return InterpolateCurve(TemperatureCurve50.GetLength(0), ref TemperatureCurve50, value);
             case 2450:
             case 2451:
-                return InterpolateCurve(struct18_51.GetLength(0), ref struct18_51, value);
+                return InterpolateCurve(TemperatureCurve51.GetLength(0), ref TemperatureCurve51, value);
             default:
                 return 0d;
         }

@@ -198,9 +198,9 @@ internal partial class EmissionFactorCalculator
         if (partType == 311)
         {
             Adjustment adjustment = new Adjustment();
-            adjustment.double_0 = inputs.double_6;
-            adjustment.int_1 = inputs.int_3;
-            adjustment.int_0 = inputs.int_2;
+            adjustment.Step = inputs.Tolerance;
+            adjustment.MaxIndex = inputs.Group;
+            adjustment.MinIndex = inputs.ModeCode;
             return EmissionFactorCalculator.CalculateOutputPower(mode, partType, secondaryCount, secondaryKeys, secondaryReadings, primaryCount, primaryKeys, primaryReadings, outputCount, outputKeys, ref result, outputValues, ref adjustment);
         }
         return 1;
@@ -712,23 +712,23 @@ internal partial class EmissionFactorCalculator
         switch (packageType)
         {
             case 2477:
-                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinFactorCurves, 1.0, (double)pinCount);
+                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinCountCurves, 1.0, (double)pinCount);
             case 2478:
-                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinFactorCurves, 2.0, (double)pinCount);
+                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinCountCurves, 2.0, (double)pinCount);
             case 2479:
-                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinFactorCurves, 3.0, (double)pinCount);
+                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinCountCurves, 3.0, (double)pinCount);
             case 2480:
-                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinFactorCurves, 4.0, (double)pinCount);
+                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinCountCurves, 4.0, (double)pinCount);
             case 2481:
-                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinFactorCurves, 5.0, (double)pinCount);
+                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinCountCurves, 5.0, (double)pinCount);
             case 2482:
-                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinFactorCurves, 6.0, (double)pinCount);
+                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinCountCurves, 6.0, (double)pinCount);
             case 2483:
-                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinFactorCurves, 7.0, (double)pinCount);
+                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinCountCurves, 7.0, (double)pinCount);
             case 2484:
-                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinFactorCurves, 8.0, (double)pinCount);
+                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinCountCurves, 8.0, (double)pinCount);
             case 2485:
-                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinFactorCurves, 9.0, (double)pinCount);
+                return EmissionFactorCalculator.InterpolateLevelCurve(9, EmissionFactorCalculator.LevelAxis, EmissionFactorCalculator.GroupSizes, EmissionFactorCalculator.PinCountCurves, 9.0, (double)pinCount);
             default:
                 return 0.0;
         }
@@ -859,7 +859,7 @@ internal partial class EmissionFactorCalculator
     /// </summary>
     private static double GetTemperatureFactor(double temperature)
     {
-        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve, temperature);
+        return EmissionFactorCalculator.InterpolateCurve(EmissionFactorCalculator.TemperatureCurve0.GetLength(0), ref EmissionFactorCalculator.TemperatureCurve0, temperature);
     }
 
     /// <summary>

@@ -423,16 +423,16 @@ internal class EnterpriseProjectService
         ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, model.ViewKind9);
         ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, model.ViewKind7);
         ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, model.ViewKind10);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Prediction, model.PredictionMode);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.FMECA, model.FmecaMode);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.RBD, model.RbdMode);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Fault_Tree, model.FaultTreeMode);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Event_Tree, model.EventTreeMode);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Markov, model.MarkovMode);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Weibull, model.WeibullMode);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Reliability_Growth, model.GrowthMode);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Reliability_Allocation, model.AllocationMode);
-        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Safety_Assessment, model.SafetyMode);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Prediction, model.TableKind);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.FMECA, model.TableKind2);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.RBD, model.TableKind3);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Fault_Tree, model.TableKind4);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Event_Tree, model.TableKind5);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Markov, model.TableKind6);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Weibull, model.TableKind8);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Reliability_Growth, model.TableKind9);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Reliability_Allocation, model.TableKind7);
+        ChangeNotifier.SetModuleMode(ModuleLicense.ModuleKind.Safety_Assessment, model.TableKind10);
     }
 
     private static void RefreshAfterOpen()

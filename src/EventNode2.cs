@@ -101,7 +101,7 @@ internal class EventNode2
 			if (this.ComponentRefs[i].Index != -1)
 			{
 				ReportItem item = model.GetOutput(this.ComponentRefs[i].Index);
-				num += item.value;
+				num += item.weight;
 				flag = true;
 			}
 		}

@@ -193,12 +193,12 @@ class EventSequence
 			// Row 0 shows a frequency (w=); later rows show an unavailability (Q=).
 			if (branch.IsActive && index == 0)
 			{
-				result.Text = "w=" + ValueConverter.FormatNumberWithSettings(branch.Calculation.Frequency, true);
+				result.Text = "w=" + ValueConverter.FormatNumberWithSettings(branch.Calculation.FailureFrequency, true);
 				if (model.SpellCheck && !model.SnapToGuides)
 				{
 					result.Text = result.Text + " " + AnalysisState.RateUnitLabel(model.RateUnit);
 				}
-				result.Value = branch.Calculation.Frequency;
+				result.Value = branch.Calculation.FailureFrequency;
 			}
 			else if (branch.IsActive)
 			{

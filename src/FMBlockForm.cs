@@ -529,7 +529,7 @@ internal class FMBlockForm : Form
 			// further condition holds. The block must be enabled or visible, and either
 			// SearchCached is set or the block is neither enabled nor visible. Given the first
 			// clause, that last alternative can never hold, so SearchCached decides.
-			if ((this.block.IsEnabled || this.block.IsVisible) && !this.block.Options.IsActive && (this.project.SearchCached || (!this.block.IsEnabled && !this.block.IsVisible)))
+			if ((this.block.IsEnabled || this.block.IsVisible) && !this.block.Options.IsEnabled && (this.project.SearchCached || (!this.block.IsEnabled && !this.block.IsVisible)))
 			{
 				this.failureRate.ReadOnly = false;
 				this.functionFailureRate.ReadOnly = false;
@@ -565,7 +565,7 @@ internal class FMBlockForm : Form
 		}
 		if (section == 0 || section == 8)
 		{
-			if (this.block.Options.IsActive)
+			if (this.block.Options.IsEnabled)
 			{
 				this.dataLinkLabel.Text = Translator.Translate("Active");
 				this.dataLinkLabel.ForeColor = Color.DarkGreen;
@@ -601,10 +601,10 @@ internal class FMBlockForm : Form
 				// Each link is resolved through the project by its BlockIndex. The index is stored
 				// in the item's Tag, and the list order follows block.Links so that deletion can
 				// map selections back by position.
-				ModelData linkedBlock = this.project.GetLayer(this.block.Links[i].BlockIndex);
+				ModelData linkedBlock = this.project.GetLayer(this.block.Links[i].TargetIndex);
 				ListViewItem listViewItem = this.functionLinks.Items.Add(linkedBlock.Name);
 				listViewItem.SubItems.Add(linkedBlock.Label);
-				listViewItem.Tag = this.block.Links[i].BlockIndex;
+				listViewItem.Tag = this.block.Links[i].TargetIndex;
 			}
 			if (this.functionLinks.SelectedItems.Count > 0)
 			{

@@ -707,7 +707,7 @@ internal class FTETAppendForm : System.Windows.Forms.Form
 									targetBlock.Title = sourceBlock.Title;
 									targetBlock.Group = sourceBlock.Group;
 									targetBlock.Code = sourceBlock.Code;
-									targetBlock.OverrideMode = sourceBlock.OverrideMode;
+									targetBlock.EventType = sourceBlock.EventType;
 									targetBlock.Caption = sourceBlock.Caption;
 									targetBlock.Header = sourceBlock.Header;
 									targetBlock.Footer = sourceBlock.Footer;
@@ -720,7 +720,7 @@ internal class FTETAppendForm : System.Windows.Forms.Form
 									targetBlock.Note = sourceBlock.Note;
 									targetBlock.Tag = sourceBlock.Tag;
 									targetBlock.Scale = sourceBlock.Scale;
-									targetBlock.BlockKind = sourceBlock.BlockKind;
+									targetBlock.State = sourceBlock.State;
 									// An item belongs to source block j when its Depth, ParentId,
 									// GroupId or Index equals j. These four loops collect that
 									// block's child blocks, nodes, connections and labels.
@@ -852,7 +852,7 @@ internal class FTETAppendForm : System.Windows.Forms.Form
 									targetBlock.Title = sourceBlock.Title;
 									targetBlock.Group = sourceBlock.Group;
 									targetBlock.Code = sourceBlock.Code;
-									targetBlock.OverrideMode = sourceBlock.OverrideMode;
+									targetBlock.EventType = sourceBlock.EventType;
 									targetBlock.Caption = sourceBlock.Caption;
 									targetBlock.Header = sourceBlock.Header;
 									targetBlock.Footer = sourceBlock.Footer;
@@ -865,7 +865,7 @@ internal class FTETAppendForm : System.Windows.Forms.Form
 									targetBlock.Note = sourceBlock.Note;
 									targetBlock.Tag = sourceBlock.Tag;
 									targetBlock.Scale = sourceBlock.Scale;
-									targetBlock.BlockKind = sourceBlock.BlockKind;
+									targetBlock.State = sourceBlock.State;
 									for (int k = 0; k < sourceModel.RbdBlockCount(); k++)
 									{
 										ComponentRecord childBlock = sourceModel.GetRbdBlock(k);
@@ -1259,7 +1259,7 @@ internal class FTETAppendForm : System.Windows.Forms.Form
 						targetBlock.Title = sourceBlock.Title;
 						targetBlock.Group = sourceBlock.Group;
 						targetBlock.Code = sourceBlock.Code;
-						targetBlock.OverrideMode = sourceBlock.OverrideMode;
+						targetBlock.EventType = sourceBlock.EventType;
 						targetBlock.Caption = sourceBlock.Caption;
 						targetBlock.Header = sourceBlock.Header;
 						targetBlock.Footer = sourceBlock.Footer;
@@ -1272,7 +1272,7 @@ internal class FTETAppendForm : System.Windows.Forms.Form
 						targetBlock.Note = sourceBlock.Note;
 						targetBlock.Tag = sourceBlock.Tag;
 						targetBlock.Scale = sourceBlock.Scale;
-						targetBlock.BlockKind = sourceBlock.BlockKind;
+						targetBlock.State = sourceBlock.State;
 						for (int j = 0; j < sourceModel.RbdBlockCount(); j++)
 						{
 							ComponentRecord childBlock = sourceModel.GetRbdBlock(j);

@@ -202,11 +202,11 @@ class FTETResultsForm : Form
 			// number. When SnapToGuides is set they stay empty and values show no unit.
 			if (!this.model.SnapToGuides)
 			{
-				rateUnit = " " + AnalysisState.RateUnitLabel(this.model.RateUnits);
-				timeBaseUnit = " " + AnalysisState.TimeBaseLabel(this.model.RateUnits);
+				rateUnit = " " + AnalysisState.RateUnitLabel(this.model.RateUnit);
+				timeBaseUnit = " " + AnalysisState.TimeBaseLabel(this.model.RateUnit);
 				timeUnit = " " + AnalysisState.TimeUnitLabel(this.model.TimeUnits);
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.Summary)
+			if (this.model.ReportSection == AnalysisState.ReportSection.Summary)
 			{
 				this.resultsList.Columns.Clear();
 				// ActiveIndex is range-checked before GetTerminal. With no valid gate the list
@@ -233,29 +233,29 @@ class FTETResultsForm : Form
 						string header = "";
 						if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 						{
-							if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+							if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 							{
 								header = Translator.Translate("Confidence(-) 90%");
 							}
-							else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+							else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 							{
 								header = Translator.Translate("Confidence(-) 95%");
 							}
-							else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+							else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 							{
 								header = Translator.Translate("Confidence(-) 99%");
 							}
 							this.resultsList.Columns.Add(header, 120);
 						}
-						if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+						if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 						{
 							header = Translator.Translate("Confidence(+) 90%");
 						}
-						else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+						else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 						{
 							header = Translator.Translate("Confidence(+) 95%");
 						}
-						else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+						else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 						{
 							header = Translator.Translate("Confidence(+) 99%");
 						}
@@ -275,8 +275,8 @@ class FTETResultsForm : Form
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.Unavailability, true));
 							if (this.model.LinkScale > 0.0)
 							{
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.UnavailabilitySensitivityMinus, true));
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.UnavailabilitySensitivityPlus, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.UnavailabilityLower, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.UnavailabilityUpper, true));
 							}
 							if (this.model.SelectedIndex > 0)
 							{
@@ -284,17 +284,17 @@ class FTETResultsForm : Form
 								double value = 0.0;
 								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
-									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+									if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
-										value = branch.Calculation.UnavailabilityLower90;
+										value = branch.Calculation.UnavailabilityTwoSidedLower90;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 									{
-										value = branch.Calculation.UnavailabilityLower95;
+										value = branch.Calculation.UnavailabilityTwoSidedLower95;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 									{
-										value = branch.Calculation.UnavailabilityLower99;
+										value = branch.Calculation.UnavailabilityTwoSidedLower99;
 									}
 									row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true));
 								}
@@ -303,30 +303,30 @@ class FTETResultsForm : Form
 								// already written for the lower cell.
 								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
-									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+									if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
-										value = branch.Calculation.UnavailabilityUpper90;
+										value = branch.Calculation.UnavailabilityTwoSidedUpper90;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 									{
-										value = branch.Calculation.UnavailabilityUpper95;
+										value = branch.Calculation.UnavailabilityTwoSidedUpper95;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 									{
-										value = branch.Calculation.UnavailabilityUpper99;
+										value = branch.Calculation.UnavailabilityTwoSidedUpper99;
 									}
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 								{
-									value = branch.Calculation.UnavailabilityBound90;
+									value = branch.Calculation.UnavailabilityUpper90;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 								{
-									value = branch.Calculation.UnavailabilityBound95;
+									value = branch.Calculation.UnavailabilityUpper95;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 								{
-									value = branch.Calculation.UnavailabilityBound99;
+									value = branch.Calculation.UnavailabilityUpper99;
 								}
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true));
 							}
@@ -334,11 +334,11 @@ class FTETResultsForm : Form
 						if (branch.Clamp != AnalysisState.ClampMode.UnavailabilityOnly)
 						{
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(13));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.Frequency, true) + rateUnit);
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FailureFrequency, true) + rateUnit);
 							if (this.model.LinkScale > 0.0)
 							{
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencySensitivityMinus, true) + rateUnit);
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencySensitivityPlus, true) + rateUnit);
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencyLower, true) + rateUnit);
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencyUpper, true) + rateUnit);
 							}
 							if (this.model.SelectedIndex > 0)
 							{
@@ -346,46 +346,46 @@ class FTETResultsForm : Form
 								double value = 0.0;
 								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
-									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+									if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
-										value = branch.Calculation.FrequencyLower90;
+										value = branch.Calculation.FrequencyTwoSidedLower90;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 									{
-										value = branch.Calculation.FrequencyLower95;
+										value = branch.Calculation.FrequencyTwoSidedLower95;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 									{
-										value = branch.Calculation.FrequencyLower99;
+										value = branch.Calculation.FrequencyTwoSidedLower99;
 									}
 									row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true) + rateUnit);
 								}
 								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
-									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+									if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
-										value = branch.Calculation.FrequencyUpper90;
+										value = branch.Calculation.FrequencyTwoSidedUpper90;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 									{
-										value = branch.Calculation.FrequencyUpper95;
+										value = branch.Calculation.FrequencyTwoSidedUpper95;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 									{
-										value = branch.Calculation.FrequencyUpper99;
+										value = branch.Calculation.FrequencyTwoSidedUpper99;
 									}
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 								{
-									value = branch.Calculation.FrequencyBound90;
+									value = branch.Calculation.FrequencyUpper90;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 								{
-									value = branch.Calculation.FrequencyBound95;
+									value = branch.Calculation.FrequencyUpper95;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 								{
-									value = branch.Calculation.FrequencyBound99;
+									value = branch.Calculation.FrequencyUpper99;
 								}
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true) + rateUnit);
 							}
@@ -393,8 +393,8 @@ class FTETResultsForm : Form
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.Intensity, true) + rateUnit);
 							if (this.model.LinkScale > 0.0)
 							{
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.IntensitySensitivityMinus, true) + rateUnit);
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.IntensitySensitivityPlus, true) + rateUnit);
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.IntensityLower, true) + rateUnit);
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.IntensityUpper, true) + rateUnit);
 							}
 							if (this.model.SelectedIndex > 0)
 							{
@@ -402,46 +402,46 @@ class FTETResultsForm : Form
 								double value = 0.0;
 								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
-									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+									if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
-										value = branch.Calculation.IntensityLower90;
+										value = branch.Calculation.IntensityTwoSidedLower90;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 									{
-										value = branch.Calculation.IntensityLower95;
+										value = branch.Calculation.IntensityTwoSidedLower95;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 									{
-										value = branch.Calculation.IntensityLower99;
+										value = branch.Calculation.IntensityTwoSidedLower99;
 									}
 									row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true) + rateUnit);
 								}
 								if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 								{
-									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+									if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
-										value = branch.Calculation.IntensityUpper90;
+										value = branch.Calculation.IntensityTwoSidedUpper90;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 									{
-										value = branch.Calculation.IntensityUpper95;
+										value = branch.Calculation.IntensityTwoSidedUpper95;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 									{
-										value = branch.Calculation.IntensityUpper99;
+										value = branch.Calculation.IntensityTwoSidedUpper99;
 									}
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 								{
-									value = branch.Calculation.IntensityBound90;
+									value = branch.Calculation.IntensityUpper90;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 								{
-									value = branch.Calculation.IntensityBound95;
+									value = branch.Calculation.IntensityUpper95;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 								{
-									value = branch.Calculation.IntensityBound99;
+									value = branch.Calculation.IntensityUpper99;
 								}
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true) + rateUnit);
 							}
@@ -452,18 +452,18 @@ class FTETResultsForm : Form
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(22));
 							// A non-positive mean time is shown as "Not calculated" instead of a
 							// number.
-							if (branch.Calculation.MeanTimeToFailure > 0.0)
+							if (branch.Calculation.Mttf > 0.0)
 							{
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.MeanTimeToFailure, true) + timeBaseUnit);
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.Mttf, true) + timeBaseUnit);
 							}
 							else
 							{
 								row.SubItems.Add(Translator.Translate("Not calculated"));
 							}
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(20));
-							if (branch.Calculation.MeanTimeBetweenFailures > 0.0)
+							if (branch.Calculation.Mtbf > 0.0)
 							{
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.MeanTimeBetweenFailures, true) + timeBaseUnit);
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.Mtbf, true) + timeBaseUnit);
 							}
 							else
 							{
@@ -473,27 +473,27 @@ class FTETResultsForm : Form
 						if (branch.Clamp != AnalysisState.ClampMode.FrequencyOnly)
 						{
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(21));
-							if (branch.Calculation.MeanTimeToRepair > 0.0)
+							if (branch.Calculation.Mttr > 0.0)
 							{
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.MeanTimeToRepair, true) + timeUnit);
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.Mttr, true) + timeUnit);
 							}
 							else
 							{
 								row.SubItems.Add(Translator.Translate("Not calculated"));
 							}
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(23));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.MeanDownTime, true) + timeBaseUnit);
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.ExpectedDowntime, true) + timeBaseUnit);
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(72));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.Availability, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.UnavailabilityReciprocal, true));
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(19));
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.MeanUnavailability, true));
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(71));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.AverageFrequency, true) + rateUnit);
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.UnavailabilityPerTime, true) + rateUnit);
 						}
-						if (branch.Calculation.HasBoundEstimate)
+						if (branch.Calculation.HasImportance)
 						{
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(25));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.BoundEstimate, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.ImportanceValue, true));
 						}
 						row = this.resultsList.Items.Add(Translator.Translate("Used method"));
 						row.SubItems.Add(AnalysisState.GetMethodLabel(branch.Calculation.Method));
@@ -543,29 +543,29 @@ class FTETResultsForm : Form
 						string header = "";
 						if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 						{
-							if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+							if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 							{
 								header = Translator.Translate("Confidence(-) 90%");
 							}
-							else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+							else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 							{
 								header = Translator.Translate("Confidence(-) 95%");
 							}
-							else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+							else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 							{
 								header = Translator.Translate("Confidence(-) 99%");
 							}
 							this.resultsList.Columns.Add(header, 120);
 						}
-						if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+						if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 						{
 							header = Translator.Translate("Confidence(+) 90%");
 						}
-						else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+						else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 						{
 							header = Translator.Translate("Confidence(+) 95%");
 						}
-						else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+						else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 						{
 							header = Translator.Translate("Confidence(+) 99%");
 						}
@@ -576,11 +576,11 @@ class FTETResultsForm : Form
 						TableDefinition labels = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.ResultLabels);
 						this.model.GetConsequence(branch.Target);
 						ListViewItem row = this.resultsList.Items.Add(labels.GetFieldLabel(13));
-						row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.Frequency, true) + rateUnit);
+						row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FailureFrequency, true) + rateUnit);
 						if (this.model.LinkScale > 0.0)
 						{
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencySensitivityMinus, true) + rateUnit);
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencySensitivityPlus, true) + rateUnit);
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencyLower, true) + rateUnit);
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FrequencyUpper, true) + rateUnit);
 						}
 						if (this.model.SelectedIndex > 0)
 						{
@@ -588,56 +588,56 @@ class FTETResultsForm : Form
 							double value = 0.0;
 							if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 							{
-								if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+								if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 								{
-									value = branch.Calculation.FrequencyLower90;
+									value = branch.Calculation.FrequencyTwoSidedLower90;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 								{
-									value = branch.Calculation.FrequencyLower95;
+									value = branch.Calculation.FrequencyTwoSidedLower95;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 								{
-									value = branch.Calculation.FrequencyLower99;
+									value = branch.Calculation.FrequencyTwoSidedLower99;
 								}
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true) + rateUnit);
 							}
 							if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 							{
-								if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+								if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 								{
-									value = branch.Calculation.FrequencyUpper90;
+									value = branch.Calculation.FrequencyTwoSidedUpper90;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 								{
-									value = branch.Calculation.FrequencyUpper95;
+									value = branch.Calculation.FrequencyTwoSidedUpper95;
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 								{
-									value = branch.Calculation.FrequencyUpper99;
+									value = branch.Calculation.FrequencyTwoSidedUpper99;
 								}
 							}
-							else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+							else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 							{
-								value = branch.Calculation.FrequencyBound90;
+								value = branch.Calculation.FrequencyUpper90;
 							}
-							else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+							else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 							{
-								value = branch.Calculation.FrequencyBound95;
+								value = branch.Calculation.FrequencyUpper95;
 							}
-							else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+							else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 							{
-								value = branch.Calculation.FrequencyBound99;
+								value = branch.Calculation.FrequencyUpper99;
 							}
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true) + rateUnit);
 						}
-						if (branch.Calculation.HasBoundEstimate)
+						if (branch.Calculation.HasImportance)
 						{
 							row = this.resultsList.Items.Add(labels.GetFieldLabel(26));
-							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.ConsequenceBoundEstimate, true));
+							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.ImportanceValue, true));
 						}
 						row = this.resultsList.Items.Add(labels.GetFieldLabel(69));
-						row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.ConsequenceFrequencyTotal, true) + rateUnit);
+						row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.CumulativeFrequency, true) + rateUnit);
 						row = this.resultsList.Items.Add(Translator.Translate("Used method"));
 						row.SubItems.Add(AnalysisState.GetMethodLabel(branch.Calculation.Method));
 						row = this.resultsList.Items.Add(Translator.Translate("Number of compact sets"));
@@ -689,29 +689,29 @@ class FTETResultsForm : Form
 						string header = "";
 						if (this.model.SidedMode == AnalysisState.SidedMode.TwoSided)
 						{
-							if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+							if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 							{
 								header = Translator.Translate("Confidence(-) 90%");
 							}
-							else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+							else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 							{
 								header = Translator.Translate("Confidence(-) 95%");
 							}
-							else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+							else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 							{
 								header = Translator.Translate("Confidence(-) 99%");
 							}
 							this.resultsList.Columns.Add(header, 120);
 						}
-						if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+						if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 						{
 							header = Translator.Translate("Confidence(+) 90%");
 						}
-						else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+						else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 						{
 							header = Translator.Translate("Confidence(+) 95%");
 						}
-						else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+						else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 						{
 							header = Translator.Translate("Confidence(+) 99%");
 						}
@@ -747,7 +747,7 @@ class FTETResultsForm : Form
 							}
 							if (branch != null)
 							{
-								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.Frequency, true));
+								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(branch.Calculation.FailureFrequency, true));
 							}
 							else
 							{
@@ -764,33 +764,33 @@ class FTETResultsForm : Form
 							// Starts from the category total, which is what the "All" row shows.
 							// For consequence rows it is replaced by frequency times weight; for
 							// example 2e-4 × 50 gives 1e-2.
-							double value = this.model.NodeCatalogValue.RiskPoint[this.model.CachedCount3];
+							double value = this.model.NodeCatalogValue.Totals[this.model.CachedCount3];
 							if (branch != null)
 							{
 								// Sensitivity, mean and confidence values for a consequence row
 								// are scaled by the same weight, so each one is in the same risk
 								// units as Point Risk.
-								value = branch.Calculation.Frequency * consequence.Weight;
+								value = branch.Calculation.FailureFrequency * consequence.Weight;
 							}
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value, true));
 							if (this.model.LinkScale > 0.0)
 							{
-								double value2 = this.model.NodeCatalogValue.RiskSensitivityMinus[this.model.CachedCount3];
+								double value2 = this.model.NodeCatalogValue.LowerTotals[this.model.CachedCount3];
 								if (branch != null)
 								{
-									value2 = branch.Calculation.FrequencySensitivityMinus * consequence.Weight;
+									value2 = branch.Calculation.FrequencyLower * consequence.Weight;
 								}
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value2, true));
-								double value3 = this.model.NodeCatalogValue.RiskSensitivityPlus[this.model.CachedCount3];
+								double value3 = this.model.NodeCatalogValue.UpperTotals[this.model.CachedCount3];
 								if (branch != null)
 								{
-									value3 = branch.Calculation.FrequencySensitivityPlus * consequence.Weight;
+									value3 = branch.Calculation.FrequencyUpper * consequence.Weight;
 								}
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value3, true));
 							}
 							if (this.model.SelectedIndex > 0)
 							{
-								double value4 = this.model.NodeCatalogValue.RiskMean[this.model.CachedCount3];
+								double value4 = this.model.NodeCatalogValue.Mean[this.model.CachedCount3];
 								if (branch != null)
 								{
 									value4 = branch.Calculation.FrequencyMean * consequence.Weight;
@@ -801,30 +801,30 @@ class FTETResultsForm : Form
 								{
 									if (branch != null)
 									{
-										if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+										if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 										{
-											value5 = branch.Calculation.FrequencyLower90 * consequence.Weight;
+											value5 = branch.Calculation.FrequencyTwoSidedLower90 * consequence.Weight;
 										}
-										else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+										else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 										{
-											value5 = branch.Calculation.FrequencyLower95 * consequence.Weight;
+											value5 = branch.Calculation.FrequencyTwoSidedLower95 * consequence.Weight;
 										}
-										else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+										else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 										{
-											value5 = branch.Calculation.FrequencyLower99 * consequence.Weight;
+											value5 = branch.Calculation.FrequencyTwoSidedLower99 * consequence.Weight;
 										}
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
-										value5 = this.model.NodeCatalogValue.RiskLower90[this.model.CachedCount3];
+										value5 = this.model.NodeCatalogValue.TwoSidedLower90[this.model.CachedCount3];
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 									{
-										value5 = this.model.NodeCatalogValue.RiskLower95[this.model.CachedCount3];
+										value5 = this.model.NodeCatalogValue.TwoSidedLower95[this.model.CachedCount3];
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 									{
-										value5 = this.model.NodeCatalogValue.RiskLower99[this.model.CachedCount3];
+										value5 = this.model.NodeCatalogValue.TwoSidedLower99[this.model.CachedCount3];
 									}
 									row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value5, true));
 								}
@@ -832,58 +832,58 @@ class FTETResultsForm : Form
 								{
 									if (branch != null)
 									{
-										if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+										if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 										{
-											value5 = branch.Calculation.FrequencyUpper90 * consequence.Weight;
+											value5 = branch.Calculation.FrequencyTwoSidedUpper90 * consequence.Weight;
 										}
-										else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+										else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 										{
-											value5 = branch.Calculation.FrequencyUpper95 * consequence.Weight;
+											value5 = branch.Calculation.FrequencyTwoSidedUpper95 * consequence.Weight;
 										}
-										else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+										else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 										{
-											value5 = branch.Calculation.FrequencyUpper99 * consequence.Weight;
+											value5 = branch.Calculation.FrequencyTwoSidedUpper99 * consequence.Weight;
 										}
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
-										value5 = this.model.NodeCatalogValue.RiskUpper90[this.model.CachedCount3];
+										value5 = this.model.NodeCatalogValue.TwoSidedUpper90[this.model.CachedCount3];
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 									{
-										value5 = this.model.NodeCatalogValue.RiskUpper95[this.model.CachedCount3];
+										value5 = this.model.NodeCatalogValue.TwoSidedUpper95[this.model.CachedCount3];
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 									{
-										value5 = this.model.NodeCatalogValue.RiskUpper99[this.model.CachedCount3];
+										value5 = this.model.NodeCatalogValue.TwoSidedUpper99[this.model.CachedCount3];
 									}
 								}
 								else if (branch != null)
 								{
-									if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+									if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 									{
-										value5 = branch.Calculation.FrequencyBound90 * consequence.Weight;
+										value5 = branch.Calculation.FrequencyUpper90 * consequence.Weight;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 									{
-										value5 = branch.Calculation.FrequencyBound95 * consequence.Weight;
+										value5 = branch.Calculation.FrequencyUpper95 * consequence.Weight;
 									}
-									else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+									else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 									{
-										value5 = branch.Calculation.FrequencyBound99 * consequence.Weight;
+										value5 = branch.Calculation.FrequencyUpper99 * consequence.Weight;
 									}
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent90)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent90)
 								{
-									value5 = this.model.NodeCatalogValue.RiskBound90[this.model.CachedCount3];
+									value5 = this.model.NodeCatalogValue.Upper90[this.model.CachedCount3];
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent95)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent95)
 								{
-									value5 = this.model.NodeCatalogValue.RiskBound95[this.model.CachedCount3];
+									value5 = this.model.NodeCatalogValue.Upper95[this.model.CachedCount3];
 								}
-								else if (this.model.ConfidenceLevel == AnalysisState.UncertaintyLevel.Percent99)
+								else if (this.model.UncertaintyLevel == AnalysisState.UncertaintyLevel.Percent99)
 								{
-									value5 = this.model.NodeCatalogValue.RiskBound99[this.model.CachedCount3];
+									value5 = this.model.NodeCatalogValue.Upper99[this.model.CachedCount3];
 								}
 								row.SubItems.Add(ValueConverter.FormatNumberWithSettings(value5, true));
 							}
@@ -891,7 +891,7 @@ class FTETResultsForm : Form
 					}
 				}
 			}
-			else if (this.model.ResultsView == AnalysisState.ReportSection.CutSets)
+			else if (this.model.ReportSection == AnalysisState.ReportSection.CutSets)
 			{
 				// The default of 10,000,000 covers every limit choice not matched below. The limit
 				// counts rows actually added after filtering, and each row keeps its original set
@@ -948,8 +948,8 @@ class FTETResultsForm : Form
 						{
 							sets = branch.TrueBranch;
 						}
-						double unavailabilitySum = branch.Calculation.CutSetUnavailabilitySum;
-						double frequencySum = branch.Calculation.CutSetFrequencySum;
+						double unavailabilitySum = branch.Calculation.UpperBound;
+						double frequencySum = branch.Calculation.Shape;
 						for (int i = 0; i < sets.Entries.Count; i++)
 						{
 							int number = i + 1;
@@ -1025,7 +1025,7 @@ class FTETResultsForm : Form
 						{
 							sets = branch.TrueBranch;
 						}
-						double frequencySum = branch.Calculation.CutSetFrequencySum;
+						double frequencySum = branch.Calculation.Shape;
 						for (int i = 0; i < sets.Entries.Count; i++)
 						{
 							int number = i + 1;
@@ -1086,7 +1086,7 @@ class FTETResultsForm : Form
 								// Importance here is the set's risk (set frequency × consequence
 								// weight) divided by the category's total point risk. For example
 								// 1e-3 / 4e-3 = 0.25. A zero total gives 0.
-								double totalRisk = this.model.NodeCatalogValue.RiskPoint[consequence.Index];
+								double totalRisk = this.model.NodeCatalogValue.Totals[consequence.Index];
 								for (int i = 0; i < sets.Entries.Count; i++)
 								{
 									int number = i + 1;
@@ -1119,7 +1119,7 @@ class FTETResultsForm : Form
 					}
 				}
 			}
-			else if (this.model.ResultsView == AnalysisState.ReportSection.Appearance)
+			else if (this.model.ReportSection == AnalysisState.ReportSection.Appearance)
 			{
 				this.resultsList.Columns.Clear();
 				if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
@@ -1180,7 +1180,7 @@ class FTETResultsForm : Form
 					}
 				}
 			}
-			else if (this.model.ResultsView == AnalysisState.ReportSection.Importance)
+			else if (this.model.ReportSection == AnalysisState.ReportSection.Importance)
 			{
 				if (!this.model.EnableTracing)
 				{
@@ -1430,7 +1430,7 @@ class FTETResultsForm : Form
 					}
 				}
 			}
-			else if (this.model.ResultsView == AnalysisState.ReportSection.Correlation)
+			else if (this.model.ReportSection == AnalysisState.ReportSection.Correlation)
 			{
 				this.resultsList.Columns.Clear();
 				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
@@ -1451,22 +1451,22 @@ class FTETResultsForm : Form
 					{
 						// One sample buffer is reused for the three measures. Each pass overwrites
 						// every element before ComputeCorrelation is called.
-						double[] samples = new double[branch.Calculation.Samples.Count];
-						for (int i = 0; i < branch.Calculation.Samples.Count; i++)
+						double[] samples = new double[branch.Calculation.Points.Count];
+						for (int i = 0; i < branch.Calculation.Points.Count; i++)
 						{
-							samples[i] = branch.Calculation.Samples[i].Unavailability;
+							samples[i] = branch.Calculation.Points[i].X;
 						}
-						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.GateUnavailability, branch.Calculation.Samples.Count, samples, branch.Calculation.UnavailabilityMean);
-						for (int i = 0; i < branch.Calculation.Samples.Count; i++)
+						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.GateUnavailability, branch.Calculation.Points.Count, samples, branch.Calculation.UnavailabilityMean);
+						for (int i = 0; i < branch.Calculation.Points.Count; i++)
 						{
-							samples[i] = branch.Calculation.Samples[i].Frequency;
+							samples[i] = branch.Calculation.Points[i].Y;
 						}
-						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.GateFrequency, branch.Calculation.Samples.Count, samples, branch.Calculation.FrequencyMean);
-						for (int i = 0; i < branch.Calculation.Samples.Count; i++)
+						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.GateFrequency, branch.Calculation.Points.Count, samples, branch.Calculation.FrequencyMean);
+						for (int i = 0; i < branch.Calculation.Points.Count; i++)
 						{
-							samples[i] = branch.Calculation.Samples[i].Intensity;
+							samples[i] = branch.Calculation.Points[i].Z;
 						}
-						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.GateIntensity, branch.Calculation.Samples.Count, samples, branch.Calculation.IntensityMean);
+						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.GateIntensity, branch.Calculation.Points.Count, samples, branch.Calculation.IntensityMean);
 						this.model.CachedCount4 = this.model.ActiveIndex;
 					}
 					for (int i = 0; i < this.model.FailureModelCount(); i++)
@@ -1498,12 +1498,12 @@ class FTETResultsForm : Form
 					this.resultsList.Columns.Add(AnalysisState.MeasureKindLabel(AnalysisState.CorrelationKind.ConsequenceFrequency), 120);
 					if (!cached)
 					{
-						double[] samples = new double[branch.Calculation.Samples.Count];
-						for (int i = 0; i < branch.Calculation.Samples.Count; i++)
+						double[] samples = new double[branch.Calculation.Points.Count];
+						for (int i = 0; i < branch.Calculation.Points.Count; i++)
 						{
-							samples[i] = branch.Calculation.Samples[i].Unavailability;
+							samples[i] = branch.Calculation.Points[i].Y;
 						}
-						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.ConsequenceFrequency, branch.Calculation.Samples.Count, samples, branch.Calculation.FrequencyMean);
+						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.ConsequenceFrequency, branch.Calculation.Points.Count, samples, branch.Calculation.FrequencyMean);
 						this.model.ParentIndex = this.model.CachedCount2;
 					}
 					for (int i = 0; i < this.model.FailureModelCount(); i++)
@@ -1531,12 +1531,12 @@ class FTETResultsForm : Form
 					this.resultsList.Columns.Add(AnalysisState.MeasureKindLabel(AnalysisState.CorrelationKind.Risk), 120);
 					if (!cached)
 					{
-						double[] samples = new double[this.model.NodeCatalogValue.RiskSamples[this.model.CachedCount3].Values.Count];
-						for (int i = 0; i < this.model.NodeCatalogValue.RiskSamples[this.model.CachedCount3].Values.Count; i++)
+						double[] samples = new double[this.model.NodeCatalogValue.Histograms[this.model.CachedCount3].Values.Count];
+						for (int i = 0; i < this.model.NodeCatalogValue.Histograms[this.model.CachedCount3].Values.Count; i++)
 						{
-							samples[i] = this.model.NodeCatalogValue.RiskSamples[this.model.CachedCount3].Values[i];
+							samples[i] = this.model.NodeCatalogValue.Histograms[this.model.CachedCount3].Values[i];
 						}
-						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.Risk, this.model.NodeCatalogValue.RiskSamples[this.model.CachedCount3].Values.Count, samples, this.model.NodeCatalogValue.RiskMean[this.model.CachedCount3]);
+						AnalysisState.ComputeCorrelation(AnalysisState.CorrelationKind.Risk, this.model.NodeCatalogValue.Histograms[this.model.CachedCount3].Values.Count, samples, this.model.NodeCatalogValue.Mean[this.model.CachedCount3]);
 						this.model.CachedCount6 = this.model.CachedCount3;
 					}
 					for (int i = 0; i < this.model.FailureModelCount(); i++)
@@ -1560,7 +1560,7 @@ class FTETResultsForm : Form
 		}
 		if (section == 0 || section == 3)
 		{
-			if (this.model.ResultsView == AnalysisState.ReportSection.CutSets)
+			if (this.model.ReportSection == AnalysisState.ReportSection.CutSets)
 			{
 				this.traceSetButton.Enabled = true;
 			}
@@ -1577,7 +1577,7 @@ class FTETResultsForm : Form
 			{
 				this.clearTraceButton.Enabled = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.Summary)
+			if (this.model.ReportSection == AnalysisState.ReportSection.Summary)
 			{
 				this.detailsButton.Enabled = false;
 			}
@@ -1593,7 +1593,7 @@ class FTETResultsForm : Form
 			{
 				this.appearanceResults.Visible = true;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.Summary)
+			if (this.model.ReportSection == AnalysisState.ReportSection.Summary)
 			{
 				this.filter.Enabled = false;
 				this.filterLabel.Enabled = false;
@@ -1603,7 +1603,7 @@ class FTETResultsForm : Form
 				this.filter.Enabled = true;
 				this.filterLabel.Enabled = true;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.Importance && !this.model.EnableTracing && (this.model.NodeKind == AnalysisState.NodeKind.Consequence || this.model.NodeKind == AnalysisState.NodeKind.RiskCategory))
+			if (this.model.ReportSection == AnalysisState.ReportSection.Importance && !this.model.EnableTracing && (this.model.NodeKind == AnalysisState.NodeKind.Consequence || this.model.NodeKind == AnalysisState.NodeKind.RiskCategory))
 			{
 				this.showInitiators.Visible = true;
 			}
@@ -1611,7 +1611,7 @@ class FTETResultsForm : Form
 			{
 				this.showInitiators.Visible = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.Importance)
+			if (this.model.ReportSection == AnalysisState.ReportSection.Importance)
 			{
 				this.groupImportance.Visible = true;
 			}
@@ -1619,7 +1619,7 @@ class FTETResultsForm : Form
 			{
 				this.groupImportance.Visible = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.CutSets)
+			if (this.model.ReportSection == AnalysisState.ReportSection.CutSets)
 			{
 				this.showCutSetImportance.Visible = true;
 				this.displayedSetsCombo.Visible = true;
@@ -1629,7 +1629,7 @@ class FTETResultsForm : Form
 				this.showCutSetImportance.Visible = false;
 				this.displayedSetsCombo.Visible = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.CutSets && this.model.NodeKind == AnalysisState.NodeKind.Gate)
+			if (this.model.ReportSection == AnalysisState.ReportSection.CutSets && this.model.NodeKind == AnalysisState.NodeKind.Gate)
 			{
 				// For a frequency-only gate the cut set column already shows frequency, so the
 				// toggle is hidden.
@@ -1646,7 +1646,7 @@ class FTETResultsForm : Form
 			{
 				this.showFrequency.Visible = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.CutSets)
+			if (this.model.ReportSection == AnalysisState.ReportSection.CutSets)
 			{
 				this.showExpandedSets.Visible = true;
 			}
@@ -1693,7 +1693,7 @@ class FTETResultsForm : Form
 		}
 		if (section == 0 || section == 5)
 		{
-			if (this.model.ResultsView == AnalysisState.ReportSection.Summary)
+			if (this.model.ReportSection == AnalysisState.ReportSection.Summary)
 			{
 				this.summaryResults.Checked = true;
 			}
@@ -1701,7 +1701,7 @@ class FTETResultsForm : Form
 			{
 				this.summaryResults.Checked = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.Importance)
+			if (this.model.ReportSection == AnalysisState.ReportSection.Importance)
 			{
 				this.importanceResults.Checked = true;
 			}
@@ -1709,7 +1709,7 @@ class FTETResultsForm : Form
 			{
 				this.importanceResults.Checked = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.CutSets)
+			if (this.model.ReportSection == AnalysisState.ReportSection.CutSets)
 			{
 				this.cutSetsResults.Checked = true;
 			}
@@ -1717,7 +1717,7 @@ class FTETResultsForm : Form
 			{
 				this.cutSetsResults.Checked = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.Appearance)
+			if (this.model.ReportSection == AnalysisState.ReportSection.Appearance)
 			{
 				this.appearanceResults.Checked = true;
 			}
@@ -1725,7 +1725,7 @@ class FTETResultsForm : Form
 			{
 				this.appearanceResults.Checked = false;
 			}
-			if (this.model.ResultsView == AnalysisState.ReportSection.Correlation)
+			if (this.model.ReportSection == AnalysisState.ReportSection.Correlation)
 			{
 				this.correlationResults.Checked = true;
 			}
@@ -1828,9 +1828,9 @@ class FTETResultsForm : Form
 			// The Appearance radio button is hidden for risk categories (section 3). So when Risk
 			// is chosen while Appearance is the current view, the view falls back to Summary, and
 			// the view radios are synced before the lists are rebuilt.
-			if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.model.ResultsView == AnalysisState.ReportSection.Appearance)
+			if (this.model.NodeKind == AnalysisState.NodeKind.RiskCategory && this.model.ReportSection == AnalysisState.ReportSection.Appearance)
 			{
-				this.model.ResultsView = AnalysisState.ReportSection.Summary;
+				this.model.ReportSection = AnalysisState.ReportSection.Summary;
 				this.RefreshPanels(5);
 			}
 			this.RefreshPanels(1);
@@ -1874,9 +1874,9 @@ class FTETResultsForm : Form
 			}
 			view = AnalysisState.ReportSection.Correlation;
 		}
-		if (view != this.model.ResultsView)
+		if (view != this.model.ReportSection)
 		{
-			this.model.ResultsView = view;
+			this.model.ReportSection = view;
 			// Section 3 is rebuilt too, because button and option visibility depend on the view.
 			this.RefreshPanels(2);
 			this.RefreshPanels(3);
@@ -1971,7 +1971,7 @@ class FTETResultsForm : Form
 		{
 			return;
 		}
-		if (this.model.ResultsView == AnalysisState.ReportSection.CutSets)
+		if (this.model.ReportSection == AnalysisState.ReportSection.CutSets)
 		{
 			if (this.resultsList.SelectedItems.Count == 1 && this.resultsList.SelectedItems[0].Tag != null)
 			{
@@ -1981,7 +1981,7 @@ class FTETResultsForm : Form
 				return;
 			}
 		}
-		else if (this.model.ResultsView == AnalysisState.ReportSection.Appearance || (this.model.ResultsView == AnalysisState.ReportSection.Importance && !this.model.EnableTracing))
+		else if (this.model.ReportSection == AnalysisState.ReportSection.Appearance || (this.model.ReportSection == AnalysisState.ReportSection.Importance && !this.model.EnableTracing))
 		{
 			if (this.resultsList.SelectedItems.Count == 1 && this.resultsList.SelectedItems[0].Tag != null)
 			{
@@ -2000,7 +2000,7 @@ class FTETResultsForm : Form
 		{
 			return;
 		}
-		if (this.model.ResultsView != AnalysisState.ReportSection.CutSets)
+		if (this.model.ReportSection != AnalysisState.ReportSection.CutSets)
 		{
 			return;
 		}
@@ -2083,23 +2083,23 @@ class FTETResultsForm : Form
 				// spreadsheet tools read non-ASCII names correctly.
 				StreamWriter streamWriter = new StreamWriter(fileName, false, Encoding.UTF8);
 				string text = "";
-				if (this.model.ResultsView == AnalysisState.ReportSection.Summary)
+				if (this.model.ReportSection == AnalysisState.ReportSection.Summary)
 				{
 					text = Translator.Translate("Summary results for") + " ";
 				}
-				else if (this.model.ResultsView == AnalysisState.ReportSection.CutSets)
+				else if (this.model.ReportSection == AnalysisState.ReportSection.CutSets)
 				{
 					text = Translator.Translate("Cut set results for") + " ";
 				}
-				else if (this.model.ResultsView == AnalysisState.ReportSection.Importance)
+				else if (this.model.ReportSection == AnalysisState.ReportSection.Importance)
 				{
 					text = Translator.Translate("Importance results for") + " ";
 				}
-				else if (this.model.ResultsView == AnalysisState.ReportSection.Correlation)
+				else if (this.model.ReportSection == AnalysisState.ReportSection.Correlation)
 				{
 					text = Translator.Translate("Correlation results for") + " ";
 				}
-				else if (this.model.ResultsView == AnalysisState.ReportSection.Appearance)
+				else if (this.model.ReportSection == AnalysisState.ReportSection.Appearance)
 				{
 					text = Translator.Translate("Appearance results for") + " ";
 				}

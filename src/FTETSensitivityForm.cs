@@ -933,7 +933,7 @@ internal class FTETSensitivityForm : Form
       resultsParameterCombo.Items.Clear();
       for (int i = 0; i < AnalysisState.GetMeasureCount(); i++)
         resultsParameterCombo.Items.Add(AnalysisState.GetMeasureLabel((AnalysisState.MeasureKind) i));
-      resultsParameterCombo.SelectedIndex = (int) model.SensitivityMeasure;
+      resultsParameterCombo.SelectedIndex = (int) model.AnalysisMeasureKind;
       resultsParameterCombo.EndUpdate();
     }
 
@@ -943,7 +943,7 @@ internal class FTETSensitivityForm : Form
       genericParameterCombo.Items.Clear();
       for (int i = 0; i < ReliabilityParameter.GetTypeCount(); i++)
         genericParameterCombo.Items.Add(ReliabilityParameter.GetMeasureLabel((ReliabilityParameter.MeasureType) i));
-      genericParameterCombo.SelectedIndex = (int) model.SensitivityParameter;
+      genericParameterCombo.SelectedIndex = (int) model.ParameterMeasureType;
       genericParameterCombo.EndUpdate();
     }
 
@@ -1239,8 +1239,8 @@ internal class FTETSensitivityForm : Form
     if (updating)
       return;
 
-    if (resultsParameterCombo.SelectedIndex >= 0 && model.SensitivityMeasure != (AnalysisState.MeasureKind) resultsParameterCombo.SelectedIndex)
-      model.SensitivityMeasure = (AnalysisState.MeasureKind) resultsParameterCombo.SelectedIndex;
+    if (resultsParameterCombo.SelectedIndex >= 0 && model.AnalysisMeasureKind != (AnalysisState.MeasureKind) resultsParameterCombo.SelectedIndex)
+      model.AnalysisMeasureKind = (AnalysisState.MeasureKind) resultsParameterCombo.SelectedIndex;
   }
 
   private void genericParameterCombo_SelectedIndexChanged(object sender, EventArgs e)
@@ -1248,8 +1248,8 @@ internal class FTETSensitivityForm : Form
     if (updating)
       return;
 
-    if (genericParameterCombo.SelectedIndex >= 0 && model.SensitivityParameter != (ReliabilityParameter.MeasureType) genericParameterCombo.SelectedIndex)
-      model.SensitivityParameter = (ReliabilityParameter.MeasureType) genericParameterCombo.SelectedIndex;
+    if (genericParameterCombo.SelectedIndex >= 0 && model.ParameterMeasureType != (ReliabilityParameter.MeasureType) genericParameterCombo.SelectedIndex)
+      model.ParameterMeasureType = (ReliabilityParameter.MeasureType) genericParameterCombo.SelectedIndex;
   }
 
   private void eventsInclude_CheckedChanged(object sender, EventArgs e)
@@ -1565,7 +1565,7 @@ internal class FTETSensitivityForm : Form
 
     try
     {
-      resultEntries = AnalysisState.RunSensitivityAnalysis();
+      resultEntries = AnalysisState.CalculateSensitivityParameters();
     }
     catch (Exception ex)
     {
@@ -1603,8 +1603,8 @@ internal class FTETSensitivityForm : Form
       string fileName = saveFileDialog.FileName;
       StreamWriter streamWriter = new StreamWriter(fileName, false, Encoding.UTF8);
       string line = "";
-      string str1 = AnalysisState.GetMeasureLabel(model.SensitivityMeasure);
-      string str2 = ReliabilityParameter.GetMeasureLabel(model.SensitivityParameter);
+      string str1 = AnalysisState.GetMeasureLabel(model.AnalysisMeasureKind);
+      string str2 = ReliabilityParameter.GetMeasureLabel(model.ParameterMeasureType);
 
       if (model.NodeCategory == AnalysisState.NodeCategory.Gates)
         line = Translator.Translate("Gate sensitivity results for parameter") + " " + str1 + " " + Translator.Translate("and sensitivity parameter") + " " + str2;

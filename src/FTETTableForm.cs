@@ -915,7 +915,7 @@ internal partial class FTETTableForm : Form
 			{
 				ModuleLicense.SetActiveView(ModuleLicense.ViewKind.Diagram);
 			}
-			DiagramRenderer.ResetFaultTreeSelection();
+			DiagramRenderer.ClearSelection();
 			DiagramRenderer.selectedObjectType = FaultTreeModel.ObjectType.GATE;
 			DiagramRenderer.SelectedIndex = state.FirstIndex;
 			DiagramRenderer.HoverIndex = state.ThirdIndex;
@@ -944,7 +944,7 @@ internal partial class FTETTableForm : Form
 			{
 				ModuleLicense.SetActiveView(ModuleLicense.ViewKind.Diagram);
 			}
-			DiagramRenderer.ResetFaultTreeSelection();
+			DiagramRenderer.ClearSelection();
 			DiagramRenderer.selectedObjectType = FaultTreeModel.ObjectType.PRIMARYEVENT;
 			DiagramRenderer.SelectedIndex = state.FirstIndex;
 			DiagramRenderer.HoverIndex = state.ThirdIndex;
@@ -971,7 +971,7 @@ internal partial class FTETTableForm : Form
 			{
 				ModuleLicense.SetActiveView(ModuleLicense.ViewKind.Diagram);
 			}
-			DiagramRenderer.ResetFaultTreeSelection();
+			DiagramRenderer.ClearSelection();
 			DiagramRenderer.selectedObjectType = FaultTreeModel.ObjectType.FTLABEL;
 			DiagramRenderer.SelectedIndex = state.FirstIndex;
 			DiagramRenderer.HoverIndex = state.ThirdIndex;

@@ -212,20 +212,20 @@ class FailureModelForm : Form
 
         // The flags below depend only on the data link (Bounds). They are recomputed on every
         // call, whichever section is asked for.
-        if (failureModel.Bounds.IsActive)
+        if (failureModel.Bounds.IsEnabled)
         {
             // flag1: any active data link. It locks the failure-rate field and the failure-rate
             // generic parameter in most models.
             flag1 = true;
 
-            if (project.SyncUpgrading && failureModel.Bounds.ObjectKind != FaultTreeModel.ObjectType.FMBLOCK && failureModel.Bounds.ObjectKind != FaultTreeModel.ObjectType.FMMODE)
+            if (project.SyncUpgrading && failureModel.Bounds.Target != FaultTreeModel.ObjectType.FMBLOCK && failureModel.Bounds.Target != FaultTreeModel.ObjectType.FMMODE)
             {
                 // flag2: the project is sync-upgrading and the link is to an object other than a
                 // block or mode. It locks the MTTR field and the MTTR generic parameter.
                 flag2 = true;
             }
-            if (failureModel.Bounds.ObjectKind == FaultTreeModel.ObjectType.FMMODE ||
-                failureModel.Bounds.ObjectKind == FaultTreeModel.ObjectType.FMBLOCK)
+            if (failureModel.Bounds.Target == FaultTreeModel.ObjectType.FMMODE ||
+                failureModel.Bounds.Target == FaultTreeModel.ObjectType.FMBLOCK)
             {
                 // flag3: the link is to a block or mode. For the IEC models it locks parameter6 to
                 // parameter8.
@@ -233,7 +233,7 @@ class FailureModelForm : Form
             }
 
             if (failureModel.Bounds.Scope == ProjectSourceHelper.ProjectScope.ExternalProject &&
-                failureModel.Bounds.ObjectKind == FaultTreeModel.ObjectType.FAILUREMODEL)
+                failureModel.Bounds.Target == FaultTreeModel.ObjectType.FAILUREMODEL)
             {
                 // flag4: linked to a failure model in an external project. Every value field,
                 // distribution, the Weibull set, the IEC subsystem type and the model type become
@@ -2113,7 +2113,7 @@ class FailureModelForm : Form
 
                         for (int i2 = 0; i2 < failureModel.EntryCount(); i2++)
                         {
-                            ReliabilityParameter parameter = project.GetGenericParameter(failureModel.GetEntry(i2).ParameterIndex);
+                            ReliabilityParameter parameter = project.GetGenericParameter(failureModel.GetEntry(i2).Index);
 
                             if (parameter.Measure == slotKinds[i])
                             {
@@ -2212,7 +2212,7 @@ class FailureModelForm : Form
 
         if (section == 0 || section == 16)
         {
-            if (failureModel.Bounds.IsActive)
+            if (failureModel.Bounds.IsEnabled)
             {
                 dataLinkLabel.Text = Translator.Translate("Active");
                 dataLinkLabel.ForeColor = Color.DarkGreen;
@@ -3531,7 +3531,7 @@ class FailureModelForm : Form
                     int index;
                     for (index = 0; index < failureModel.EntryCount(); index++)
                     {
-                        ReliabilityParameter parameter = project.GetGenericParameter(failureModel.GetEntry(index).ParameterIndex);
+                        ReliabilityParameter parameter = project.GetGenericParameter(failureModel.GetEntry(index).Index);
 
                         if (parameter.Measure == slotKinds[i])
                         {
@@ -3555,7 +3555,7 @@ class FailureModelForm : Form
                     }
                     else
                     {
-                        failureModel.GetEntry(index).ParameterIndex = num;
+                        failureModel.GetEntry(index).Index = num;
                     }
                 }
             }

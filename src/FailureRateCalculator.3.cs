@@ -275,7 +275,7 @@ internal partial class FailureRateCalculator
         // and type 1479 gives 0.26 + 0.006 + 0.005 + 0.18 = 0.451.
         double baseRate = sizeValue * FailureRateCalculator.GetCoefficientA(materialCode) + firstCount * 0.003 + secondCount * 0.005 + FailureRateCalculator.GetCoefficientB(typeCode);
         // Scaling happens before the adjustment is added, and quantity multiplies both of them.
-        baseRate = baseRate * FailureRateCalculator.ScaleFactor + adjustment.double_0;
+        baseRate = baseRate * FailureRateCalculator.ScaleFactor + adjustment.Step;
         baseRate *= quantity;
         double environmentFactor = FailureRateCalculator.GetPrimaryRate(environmentCode);
         double qualityFactor = FailureRateCalculator.GetSecondaryFactor2(qualityCode);

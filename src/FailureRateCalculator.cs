@@ -317,9 +317,9 @@ internal partial class FailureRateCalculator
 			// Adjustment. The adjustment is passed by ref, but nothing written to it is copied
 			// back into partInputs.
 			Adjustment adjustment = new Adjustment();
-			adjustment.double_0 = partInputs.double_6;
-			adjustment.int_1 = partInputs.int_3;
-			adjustment.int_0 = partInputs.int_2;
+			adjustment.Step = partInputs.Tolerance;
+			adjustment.MaxIndex = partInputs.Group;
+			adjustment.MinIndex = partInputs.ModeCode;
 			result = FailureRateCalculator.ComputeMainRate(mode, partType, parentCount, parentCodes, parentReadings, count, codes, readings, resultCount, resultCodes, ref failureRate, results, ref adjustment);
 		}
 		else if (partType == 201)
@@ -675,7 +675,7 @@ internal partial class FailureRateCalculator
 		{
 			// Indexes the registry directly by part type, so the registry must have an entry at
 			// every part-type value.
-			message = CodeRegistry.list_0[partType].string_1 + " not allowed as the child of a hybrid.";
+			message = CodeRegistry.list_0[partType].Notes + " not allowed as the child of a hybrid.";
 		}
 		return allowed;
 	}

@@ -138,7 +138,7 @@ internal class FaultTreeConverter
 				eventData.StartRow = block.Left;
 				eventData.ParentIndex = block.Index;
 				eventData.TreeIndex = block.ParentIndex;
-				eventData.LinkMode = block.Method;
+				eventData.LinkMode = block.LinkType;
 				eventData.Clamp = block.Model;
 				eventData.Position = block.Level;
 				eventData.Source = block.Caption;
@@ -471,7 +471,7 @@ internal class FaultTreeConverter
 			}
 		}
 		model.RepairOrphanedFailureModes();
-		DiagramRenderer.RefreshLayout();
+		DiagramRenderer.CleanupGateInputs();
 		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
 		AnalysisState.UpdateEventSelection(model, AnalysisState.MarkMode.None);
 		// Restores display and search settings from the saved option values after layout has been
@@ -833,7 +833,7 @@ internal class FaultTreeConverter
 				backup.CopyFrom(entry);
 				entry.Kind = LogicGate.EntryKind.Gate;
 				entry.Index = gateIndex;
-				SlotList loops = DiagramRenderer.FindCircularReferences(model);
+				SlotList loops = DiagramRenderer.FindCyclicGates(model);
 				if (loops.GetCount() > 0)
 				{
 					string text7 = Translator.Translate("Conversion operation abandoned - circular logic detected");
@@ -869,7 +869,7 @@ internal class FaultTreeConverter
 					entry.Index = gateIndex;
 					// In change-all mode a replacement that would form a loop is reverted for that
 					// gate only, and the rest of the conversion carries on.
-					SlotList loops = DiagramRenderer.FindCircularReferences(model);
+					SlotList loops = DiagramRenderer.FindCyclicGates(model);
 					if (loops.GetCount() > 0)
 					{
 						entry.CopyFrom(backup);

@@ -74,7 +74,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = eventGroup.Node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = eventGroup.Kind;
+                    val.Kind = eventGroup.ItemKind;
             }
             else
             {
@@ -89,7 +89,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     eventGroup.Node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    eventGroup.Kind = val.Kind;
+                    eventGroup.ItemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.CCFMODELGROUP )
@@ -202,7 +202,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = branch.TreeNode;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = branch.Kind;
+                    val.Kind = branch.ItemKind;
             }
             else
             {
@@ -215,7 +215,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     branch.TreeNode = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    branch.Kind = val.Kind;
+                    branch.ItemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.CONSEQUENCE )
@@ -346,9 +346,9 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step8 )
                     val.Amount = failureModel.Settings.SecondaryValue;
                 else if ( mode == AccessMode.Step9 )
-                    val.Order = (int)FailureModelPrimaryMode;
+                    val.Order = (int)RateUnit;
                 else if ( mode == AccessMode.Step10 )
-                    val.Order = (int)FailureModelSecondaryMode;
+                    val.Order = (int)RateMode;
             }
             else
             {
@@ -487,7 +487,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     val.Order = repeatBlock.Flags;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = repeatBlock.Kind;
+                    val.Kind = repeatBlock.State;
             }
             else
             {
@@ -496,7 +496,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     repeatBlock.Flags = val.Order;
                 else if ( mode == AccessMode.Step5 )
-                    repeatBlock.Kind = val.Kind;
+                    repeatBlock.State = val.Kind;
             }
         }
         else if ( objectType == ObjectType.RBDNODE )
@@ -512,7 +512,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     val.Order = rbdNode.Rank;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = rbdNode.Kind;
+                    val.Kind = rbdNode.State;
             }
             else
             {
@@ -521,7 +521,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     rbdNode.Rank = val.Order;
                 else if ( mode == AccessMode.Step5 )
-                    rbdNode.Kind = val.Kind;
+                    rbdNode.State = val.Kind;
             }
         }
         else if ( objectType == ObjectType.RBDCONNECTION )
@@ -562,7 +562,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     val.Order = rbdLabel.Priority;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = rbdLabel.Kind;
+                    val.Kind = rbdLabel.ItemKind;
             }
             else
             {
@@ -571,7 +571,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     rbdLabel.Priority = val.Order;
                 else if ( mode == AccessMode.Step5 )
-                    rbdLabel.Kind = val.Kind;
+                    rbdLabel.ItemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.LIBRARYBITMAP )
@@ -707,9 +707,9 @@ internal partial class FaultTreeModel
                     }
                 }
                 else if ( mode == AccessMode.Step9 )
-                    val.Order = (int)PdBlockPrimaryMode;
+                    val.Order = (int)RateUnit2;
                 else if ( mode == AccessMode.Step10 )
-                    val.Order = (int)PdBlockSecondaryMode;
+                    val.Order = (int)RateMode2;
             }
             else
             {
@@ -839,7 +839,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step7 )
                     val.Amount = fmBlock.Baseline;
                 else if ( mode == AccessMode.Step9 )
-                    val.Order = (int)FmPrimaryMode;
+                    val.Order = (int)RateUnit3;
             }
             else
             {
@@ -880,7 +880,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step7 )
                     val.Amount = fmMode.Value;
                 else if ( mode == AccessMode.Step9 )
-                    val.Order = (int)FmPrimaryMode;
+                    val.Order = (int)RateUnit3;
             }
             else
             {
@@ -1005,7 +1005,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     val.Order = gate.Offset;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = gate.EventKind;
+                    val.Kind = gate.ItemKind;
             }
             else
             {
@@ -1016,7 +1016,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     gate.Offset = val.Order;
                 else if ( mode == AccessMode.Step5 )
-                    gate.EventKind = val.Kind;
+                    gate.ItemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.PRIMARYEVENT )
@@ -1069,7 +1069,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     val.Order = ftLabel.Layer;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = ftLabel.Kind;
+                    val.Kind = ftLabel.ItemType;
             }
             else
             {
@@ -1080,7 +1080,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     ftLabel.Layer = val.Order;
                 else if ( mode == AccessMode.Step5 )
-                    ftLabel.Kind = val.Kind;
+                    ftLabel.ItemType = val.Kind;
             }
         }
         else if ( objectType == ObjectType.ETLABEL )
@@ -1099,7 +1099,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     val.Order = etLabel.sortIndex;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = etLabel.Kind;
+                    val.Kind = etLabel.itemKind;
             }
             else
             {
@@ -1110,7 +1110,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step3 )
                     etLabel.sortIndex = val.Order;
                 else if ( mode == AccessMode.Step5 )
-                    etLabel.Kind = val.Kind;
+                    etLabel.itemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.WEIBULLSET )
@@ -1163,7 +1163,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = weibullSetType.node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = weibullSetType.Kind;
+                    val.Kind = weibullSetType.itemKind;
             }
             else
             {
@@ -1176,7 +1176,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     weibullSetType.node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    weibullSetType.Kind = val.Kind;
+                    weibullSetType.itemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.GROWTHSET )
@@ -1261,11 +1261,11 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = allocationBlock.TreeNode;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = allocationBlock.Kind;
+                    val.Kind = allocationBlock.ItemKind;
                 else if ( mode == AccessMode.Step6 )
                     val.Details.CopyFrom( allocationBlock.Distribution );
                 else if ( mode == AccessMode.Step9 )
-                    val.Order = (int)AllocationPrimaryMode;
+                    val.Order = (int)RateUnit4;
             }
             else
             {
@@ -1278,7 +1278,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     allocationBlock.TreeNode = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    allocationBlock.Kind = val.Kind;
+                    allocationBlock.ItemKind = val.Kind;
                 else if ( mode == AccessMode.Step6 )
                     allocationBlock.Distribution.CopyFrom( val.Details );
             }
@@ -1397,7 +1397,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = documentGroup.Node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = documentGroup.Kind;
+                    val.Kind = documentGroup.ItemKind;
             }
             else
             {
@@ -1410,7 +1410,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     documentGroup.Node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    documentGroup.Kind = val.Kind;
+                    documentGroup.ItemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.SSADETECTIONMETHODTYPE )
@@ -1492,11 +1492,11 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step2 )
                     val.Name = phraseType.Note;
                 else if ( mode == AccessMode.Step3 )
-                    val.Order = phraseType.Order;
+                    val.Order = phraseType.Depth;
                 else if ( mode == AccessMode.Step4 )
                     val.Node = phraseType.Node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = phraseType.Kind;
+                    val.Kind = phraseType.ItemKind;
             }
             else
             {
@@ -1505,11 +1505,11 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step2 )
                     phraseType.Note = val.Name;
                 else if ( mode == AccessMode.Step3 )
-                    phraseType.Order = val.Order;
+                    phraseType.Depth = val.Order;
                 else if ( mode == AccessMode.Step4 )
                     phraseType.Node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    phraseType.Kind = val.Kind;
+                    phraseType.ItemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.SSADOCUMENT )
@@ -1595,7 +1595,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = effect.Node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = effect.Kind;
+                    val.Kind = effect.State;
             }
             else
             {
@@ -1608,7 +1608,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     effect.Node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    effect.Kind = val.Kind;
+                    effect.State = val.Kind;
             }
         }
         else if ( objectType == ObjectType.SSACLASSIFICATION )
@@ -1631,7 +1631,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step5 )
                     val.Kind = classification.Kind;
                 else if ( mode == AccessMode.Step9 )
-                    val.Order = (int)SsaPrimaryMode;
+                    val.Order = (int)RateUnit5;
             }
             else
             {
@@ -1664,7 +1664,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = environment.Node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = environment.Kind;
+                    val.Kind = environment.State;
             }
             else
             {
@@ -1677,7 +1677,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     environment.Node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    environment.Kind = val.Kind;
+                    environment.State = val.Kind;
             }
         }
         else if ( objectType == ObjectType.SSAFAILURE )
@@ -1702,7 +1702,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step6 )
                     val.Details.CopyFrom( failure.Attributes );
                 else if ( mode == AccessMode.Step9 )
-                    val.Order = (int)SsaPrimaryMode;
+                    val.Order = (int)RateUnit5;
             }
             else
             {
@@ -1772,7 +1772,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = phase.node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = phase.Kind;
+                    val.Kind = phase.itemKind;
             }
             else
             {
@@ -1785,7 +1785,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     phase.node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    phase.Kind = val.Kind;
+                    phase.itemKind = val.Kind;
             }
         }
         else if ( objectType == ObjectType.SSAPHRASE )
@@ -1806,7 +1806,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     val.Node = ssaPhrase.Node;
                 else if ( mode == AccessMode.Step5 )
-                    val.Kind = ssaPhrase.Kind;
+                    val.Kind = ssaPhrase.State;
             }
             else
             {
@@ -1819,7 +1819,7 @@ internal partial class FaultTreeModel
                 else if ( mode == AccessMode.Step4 )
                     ssaPhrase.Node = val.Node;
                 else if ( mode == AccessMode.Step5 )
-                    ssaPhrase.Kind = val.Kind;
+                    ssaPhrase.State = val.Kind;
             }
         }
     }

@@ -1007,7 +1007,7 @@ internal partial class FaultTreeModel
 				for (int l = 0; l < gate2.GetEntryCount(); l++)
 				{
 					GateNode input = gate2.GetEntry(l);
-					if (input.InputKind != GateNode.InputType.Gate)
+					if (input.Kind != LogicGate.EntryKind.Gate)
 					{
 						continue;
 					}
@@ -1063,7 +1063,7 @@ internal partial class FaultTreeModel
 			for (int k = 0; k < gate2.GetEntryCount(); k++)
 			{
 				GateNode input = gate2.GetEntry(k);
-				if (input.InputKind == GateNode.InputType.Gate)
+				if (input.Kind == LogicGate.EntryKind.Gate)
 				{
 					LogicGate inputGate = GetGate(input.Index);
 					inputGate.IsCollapsed = false;

@@ -236,8 +236,6 @@ internal partial class FaultTreeModel
 			PdTask task = GetPdTask(i);
 			task.Description = "";
 			task.Procedure = "";
-			task.Interval = "";
-			task.Duration = "";
 			task.Personnel = "";
 			task.Equipment = "";
 			task.Skills = "";
@@ -419,7 +417,7 @@ internal partial class FaultTreeModel
 		{
 			return Translator.Translate("Phrase");
 		}
-		if (objectType == FaultTreeModel.ObjectType.NULL_OBJECT)
+		if (objectType == FaultTreeModel.ObjectType.NULLOBJECT)
 		{
 			return Translator.Translate("Null");
 		}
@@ -628,20 +626,20 @@ internal partial class FaultTreeModel
 		// value of -1 marks a cache as not valid.
 		if (model.LinkInternal != other.LinkInternal)
 		{
-			model.NodeCatalogValue.GateCache.CacheId = -1;
-			model.NodeCatalogValue.EventCache.CacheId = -1;
-			model.NodeCatalogValue.MainCache.CacheId = -1;
-			model.NodeCatalogValue.ImportanceCache.CacheId = -1;
-			model.NodeCatalogValue.UncertaintyCache.CacheId = -1;
-			model.NodeCatalogValue.CutsetCache.CacheId = -1;
-			model.NodeTemplatesValue.MainCache.CacheId = -1;
-			other.NodeCatalogValue.GateCache.CacheId = -1;
-			other.NodeCatalogValue.EventCache.CacheId = -1;
-			other.NodeCatalogValue.MainCache.CacheId = -1;
-			other.NodeCatalogValue.ImportanceCache.CacheId = -1;
-			other.NodeCatalogValue.UncertaintyCache.CacheId = -1;
-			other.NodeCatalogValue.CutsetCache.CacheId = -1;
-			other.NodeTemplatesValue.MainCache.CacheId = -1;
+			model.NodeCatalogValue.GateImportance.Index = -1;
+			model.NodeCatalogValue.ConsequenceImportance.Index = -1;
+			model.NodeCatalogValue.RiskImportance.Index = -1;
+			model.NodeCatalogValue.GateGroupImportance.Index = -1;
+			model.NodeCatalogValue.ConsequenceGroupImportance.Index = -1;
+			model.NodeCatalogValue.RiskGroupImportance.Index = -1;
+			model.NodeTemplatesValue.BlockImportance.Index = -1;
+			other.NodeCatalogValue.GateImportance.Index = -1;
+			other.NodeCatalogValue.ConsequenceImportance.Index = -1;
+			other.NodeCatalogValue.RiskImportance.Index = -1;
+			other.NodeCatalogValue.GateGroupImportance.Index = -1;
+			other.NodeCatalogValue.ConsequenceGroupImportance.Index = -1;
+			other.NodeCatalogValue.RiskGroupImportance.Index = -1;
+			other.NodeTemplatesValue.BlockImportance.Index = -1;
 		}
 		// A change in Height recalculates only Markov models that were already calculated, each
 		// against its own model.
@@ -873,7 +871,7 @@ internal partial class FaultTreeModel
 		{
 			this.ShowSplash = false;
 			ResetSecondaryCaches();
-			this.NodeTemplatesValue.MainCache.CacheId = -1;
+			this.NodeTemplatesValue.BlockImportance.Index = -1;
 			return;
 		}
 		if (mode == AnalysisState.SearchMode.Primary)
@@ -881,12 +879,12 @@ internal partial class FaultTreeModel
 			this.IsIndexed = false;
 			AnalysisState.ResetStates(this);
 			ResetCaches();
-			this.NodeCatalogValue.GateCache.CacheId = -1;
-			this.NodeCatalogValue.EventCache.CacheId = -1;
-			this.NodeCatalogValue.MainCache.CacheId = -1;
-			this.NodeCatalogValue.ImportanceCache.CacheId = -1;
-			this.NodeCatalogValue.UncertaintyCache.CacheId = -1;
-			this.NodeCatalogValue.CutsetCache.CacheId = -1;
+			this.NodeCatalogValue.GateImportance.Index = -1;
+			this.NodeCatalogValue.ConsequenceImportance.Index = -1;
+			this.NodeCatalogValue.RiskImportance.Index = -1;
+			this.NodeCatalogValue.GateGroupImportance.Index = -1;
+			this.NodeCatalogValue.ConsequenceGroupImportance.Index = -1;
+			this.NodeCatalogValue.RiskGroupImportance.Index = -1;
 			this.CachedCount4 = -1;
 			this.ParentIndex = -1;
 			this.CachedCount6 = -1;

@@ -263,14 +263,14 @@ internal partial class FaultTreeModel
 			}
 			// The link's own kind decides whether it follows this remap, so one field can refer to
 			// several object types.
-			if (objectType == failureModel.Bounds.ObjectKind && failureModel.Bounds.Index != -1)
+			if (objectType == failureModel.Bounds.Target && failureModel.Bounds.Index != -1)
 			{
 				failureModel.Bounds.Index = indexMap[failureModel.Bounds.Index];
 				// A linked reference whose target was deleted is switched off instead of being
 				// left at -1 while active.
-				if (failureModel.Bounds.IsActive && failureModel.Bounds.Index == -1)
+				if (failureModel.Bounds.IsEnabled && failureModel.Bounds.Index == -1)
 				{
-					failureModel.Bounds.IsActive = false;
+					failureModel.Bounds.IsEnabled = false;
 				}
 			}
 			// Every entry is remapped without a -1 guard, so stored entry indices must always be
@@ -381,13 +381,13 @@ internal partial class FaultTreeModel
 				// and never stored as -1.
 				for (int j = pdBlock.Links.Count - 1; j >= 0; j--)
 				{
-					if (indexMap[pdBlock.Links[j].Index] == -1)
+					if (indexMap[pdBlock.Links[j].TaskIndex] == -1)
 					{
 						pdBlock.Links.RemoveAt(j);
 					}
 					else
 					{
-						pdBlock.Links[j].Index = indexMap[pdBlock.Links[j].Index];
+						pdBlock.Links[j].TaskIndex = indexMap[pdBlock.Links[j].TaskIndex];
 					}
 				}
 			}
@@ -413,24 +413,24 @@ internal partial class FaultTreeModel
 			{
 				for (int j = fmBlock.Links.Count - 1; j >= 0; j--)
 				{
-					if (indexMap[fmBlock.Links[j].Index] == -1)
+					if (indexMap[fmBlock.Links[j].TargetIndex] == -1)
 					{
 						fmBlock.Links.RemoveAt(j);
 					}
 					else
 					{
-						fmBlock.Links[j].Index = indexMap[fmBlock.Links[j].Index];
+						fmBlock.Links[j].TargetIndex = indexMap[fmBlock.Links[j].TargetIndex];
 					}
 				}
 			}
 			// Same rule as for failure model bounds: a linked option whose target is gone is made
 			// inactive.
-			if (objectType == fmBlock.Options.ObjectKind && fmBlock.Options.Index != -1)
+			if (objectType == fmBlock.Options.Target && fmBlock.Options.Index != -1)
 			{
 				fmBlock.Options.Index = indexMap[fmBlock.Options.Index];
-				if (fmBlock.Options.Index == -1 && fmBlock.Options.IsActive)
+				if (fmBlock.Options.Index == -1 && fmBlock.Options.IsEnabled)
 				{
-					fmBlock.Options.IsActive = false;
+					fmBlock.Options.IsEnabled = false;
 				}
 			}
 		}
@@ -529,7 +529,7 @@ internal partial class FaultTreeModel
 			Block diagramItem = this.GetLamp(i);
 			// Depth holds the index of whichever kind the item has, so only the matching kind is
 			// remapped.
-			if (objectType == ObjectType.RBDBLOCK && diagramItem.Kind == Block.BlockKind.RbdBlock)
+			if (objectType == ObjectType.RBDBLOCK && diagramItem.Kind == Block.BlockKind.Block)
 			{
 				diagramItem.Depth = indexMap[diagramItem.Depth];
 			}
@@ -545,7 +545,7 @@ internal partial class FaultTreeModel
 		for (int i = 0; i < Collection37.Count; i++)
 		{
 			BlockGroup blockGroup = this.GetButton(i);
-			if (objectType == ObjectType.RBDBLOCK && blockGroup.Kind == BlockGroup.BlockKind.RbdBlock)
+			if (objectType == ObjectType.RBDBLOCK && blockGroup.Kind == BlockGroup.BlockKind.Block)
 			{
 				blockGroup.Index = indexMap[blockGroup.Index];
 			}
@@ -578,12 +578,12 @@ internal partial class FaultTreeModel
 				allocationBlock.Index = indexMap[allocationBlock.Index];
 			}
 			// A distribution link whose linked target was deleted is turned off.
-			if (objectType == allocationBlock.Distribution.ObjectKind && allocationBlock.Distribution.Index != -1)
+			if (objectType == allocationBlock.Distribution.Target && allocationBlock.Distribution.Index != -1)
 			{
 				allocationBlock.Distribution.Index = indexMap[allocationBlock.Distribution.Index];
-				if (allocationBlock.Distribution.Index == -1 && allocationBlock.Distribution.IsActive)
+				if (allocationBlock.Distribution.Index == -1 && allocationBlock.Distribution.IsEnabled)
 				{
-					allocationBlock.Distribution.IsActive = false;
+					allocationBlock.Distribution.IsEnabled = false;
 				}
 			}
 		}
@@ -676,12 +676,12 @@ internal partial class FaultTreeModel
 			{
 				failure.Index = indexMap[failure.Index];
 			}
-			if (objectType == failure.Attributes.ObjectKind && failure.Attributes.Index != -1)
+			if (objectType == failure.Attributes.Target && failure.Attributes.Index != -1)
 			{
 				failure.Attributes.Index = indexMap[failure.Attributes.Index];
-				if (failure.Attributes.Index == -1 && failure.Attributes.IsActive)
+				if (failure.Attributes.Index == -1 && failure.Attributes.IsEnabled)
 				{
-					failure.Attributes.IsActive = false;
+					failure.Attributes.IsEnabled = false;
 				}
 			}
 			// Output, child, condition and component reference lists are each tied to their own
@@ -811,29 +811,29 @@ internal partial class FaultTreeModel
 		{
 			this.ParentIndex = indexMap[this.ParentIndex];
 		}
-		if (objectType == ObjectType.GATE && this.NodeCatalogValue.Reference1.Index != -1)
+		if (objectType == ObjectType.GATE && this.NodeCatalogValue.GateImportance.Index != -1)
 		{
-			this.NodeCatalogValue.Reference1.Index = indexMap[this.NodeCatalogValue.Reference1.Index];
+			this.NodeCatalogValue.GateImportance.Index = indexMap[this.NodeCatalogValue.GateImportance.Index];
 		}
-		if (objectType == ObjectType.CONSEQUENCE && this.NodeCatalogValue.Reference2.Index != -1)
+		if (objectType == ObjectType.CONSEQUENCE && this.NodeCatalogValue.ConsequenceImportance.Index != -1)
 		{
-			this.NodeCatalogValue.Reference2.Index = indexMap[this.NodeCatalogValue.Reference2.Index];
+			this.NodeCatalogValue.ConsequenceImportance.Index = indexMap[this.NodeCatalogValue.ConsequenceImportance.Index];
 		}
-		if (objectType == ObjectType.GATE && this.NodeCatalogValue.Reference4.Index != -1)
+		if (objectType == ObjectType.GATE && this.NodeCatalogValue.GateGroupImportance.Index != -1)
 		{
-			this.NodeCatalogValue.Reference4.Index = indexMap[this.NodeCatalogValue.Reference4.Index];
+			this.NodeCatalogValue.GateGroupImportance.Index = indexMap[this.NodeCatalogValue.GateGroupImportance.Index];
 		}
-		if (objectType == ObjectType.CONSEQUENCE && this.NodeCatalogValue.Reference5.Index != -1)
+		if (objectType == ObjectType.CONSEQUENCE && this.NodeCatalogValue.ConsequenceGroupImportance.Index != -1)
 		{
-			this.NodeCatalogValue.Reference5.Index = indexMap[this.NodeCatalogValue.Reference5.Index];
+			this.NodeCatalogValue.ConsequenceGroupImportance.Index = indexMap[this.NodeCatalogValue.ConsequenceGroupImportance.Index];
 		}
 		if (objectType == ObjectType.RBDBLOCK && this.MaxItems != -1)
 		{
 			this.MaxItems = indexMap[this.MaxItems];
 		}
-		if (objectType == ObjectType.RBDBLOCK && this.NodeTemplatesValue.Reference0.Index != -1)
+		if (objectType == ObjectType.RBDBLOCK && this.NodeTemplatesValue.BlockImportance.Index != -1)
 		{
-			this.NodeTemplatesValue.Reference0.Index = indexMap[this.NodeTemplatesValue.Reference0.Index];
+			this.NodeTemplatesValue.BlockImportance.Index = indexMap[this.NodeTemplatesValue.BlockImportance.Index];
 		}
 		if (objectType == ObjectType.PRIMARYEVENTGROUP && this.CachedCount7 != -1)
 		{

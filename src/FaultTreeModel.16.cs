@@ -88,41 +88,41 @@ partial class FaultTreeModel
         for (int modelIndex = 0; (modelIndex < this.FailureModels.Count); modelIndex++)
         {
             RuleGroup failureModel = this.GetFailureModel(modelIndex);
-            // A link is invalid when its LinkedIndex is below -1 or at or beyond the count of the
-            // table chosen by LinkedType. Exactly -1 passes, since it means no link, and a
-            // LinkedType outside these seven is never checked. The same test is repeated for FM
+            // A link is invalid when its Index is below -1 or at or beyond the count of the
+            // table chosen by Target. Exactly -1 passes, since it means no link, and a
+            // Target outside these seven is never checked. The same test is repeated for FM
             // blocks, allocation blocks and modules below, so a new linkable type must be added in
             // all four places.
-            if ((((failureModel.Bounds.LinkedType == FaultTreeModel.ObjectType.PDBLOCK)
-                            && ((failureModel.Bounds.LinkedIndex < -1)
-                                || (failureModel.Bounds.LinkedIndex >= this.Collection10.Count)))
-                        || (((failureModel.Bounds.LinkedType == FaultTreeModel.ObjectType.FMMODE)
-                                && ((failureModel.Bounds.LinkedIndex < -1)
-                                    || (failureModel.Bounds.LinkedIndex >= this.FmModes.Count)))
-                            || (((failureModel.Bounds.LinkedType == FaultTreeModel.ObjectType.FMBLOCK)
-                                    && ((failureModel.Bounds.LinkedIndex < -1)
-                                        || (failureModel.Bounds.LinkedIndex >= this.FmBlocks.Count)))
-                                || (((failureModel.Bounds.LinkedType == FaultTreeModel.ObjectType.GATE)
-                                        && ((failureModel.Bounds.LinkedIndex < -1)
-                                            || (failureModel.Bounds.LinkedIndex >= this.Gates.Count)))
-                                    || (((failureModel.Bounds.LinkedType == FaultTreeModel.ObjectType.RBDBLOCK)
-                                            && ((failureModel.Bounds.LinkedIndex < -1)
-                                                || (failureModel.Bounds.LinkedIndex >= this.RbdBlocks.Count)))
-                                        || (((failureModel.Bounds.LinkedType == FaultTreeModel.ObjectType.MARKOVMODEL)
-                                                && ((failureModel.Bounds.LinkedIndex < -1)
-                                                    || (failureModel.Bounds.LinkedIndex >= this.MarkovModels.Count)))
-                                            || ((failureModel.Bounds.LinkedType == FaultTreeModel.ObjectType.FAILUREMODEL)
-                                                && ((failureModel.Bounds.LinkedIndex < -1)
-                                                    || (failureModel.Bounds.LinkedIndex >= this.FailureModels.Count))))))))))
+            if ((((failureModel.Bounds.Target == FaultTreeModel.ObjectType.PDBLOCK)
+                            && ((failureModel.Bounds.Index < -1)
+                                || (failureModel.Bounds.Index >= this.Collection10.Count)))
+                        || (((failureModel.Bounds.Target == FaultTreeModel.ObjectType.FMMODE)
+                                && ((failureModel.Bounds.Index < -1)
+                                    || (failureModel.Bounds.Index >= this.FmModes.Count)))
+                            || (((failureModel.Bounds.Target == FaultTreeModel.ObjectType.FMBLOCK)
+                                    && ((failureModel.Bounds.Index < -1)
+                                        || (failureModel.Bounds.Index >= this.FmBlocks.Count)))
+                                || (((failureModel.Bounds.Target == FaultTreeModel.ObjectType.GATE)
+                                        && ((failureModel.Bounds.Index < -1)
+                                            || (failureModel.Bounds.Index >= this.Gates.Count)))
+                                    || (((failureModel.Bounds.Target == FaultTreeModel.ObjectType.RBDBLOCK)
+                                            && ((failureModel.Bounds.Index < -1)
+                                                || (failureModel.Bounds.Index >= this.RbdBlocks.Count)))
+                                        || (((failureModel.Bounds.Target == FaultTreeModel.ObjectType.MARKOVMODEL)
+                                                && ((failureModel.Bounds.Index < -1)
+                                                    || (failureModel.Bounds.Index >= this.MarkovModels.Count)))
+                                            || ((failureModel.Bounds.Target == FaultTreeModel.ObjectType.FAILUREMODEL)
+                                                && ((failureModel.Bounds.Index < -1)
+                                                    || (failureModel.Bounds.Index >= this.FailureModels.Count))))))))))
             {
-                failureModel.Bounds.LinkedIndex = -1;
-                // LinkedIndex was just set to -1, so the second half of this test always holds and
-                // only LinkMode decides. With a nonzero LinkMode IsLinked keeps its value while
+                failureModel.Bounds.Index = -1;
+                // Index was just set to -1, so the second half of this test always holds and
+                // only Scope decides. With a nonzero Scope IsEnabled keeps its value while
                 // the index is cleared.
-                if (((failureModel.Bounds.LinkMode == 0)
-                            && (failureModel.Bounds.LinkedIndex == -1)))
+                if (((failureModel.Bounds.Scope == 0)
+                            && (failureModel.Bounds.Index == -1)))
                 {
-                    failureModel.Bounds.IsLinked = false;
+                    failureModel.Bounds.IsEnabled = false;
                 }
                 RecentFile linkMessage = new RecentFile();
                 linkMessage.Name = Translator.Translate("Invalid data link removed");
@@ -178,8 +178,8 @@ partial class FaultTreeModel
             RbdBlock block = this.GetPdBlock(blockIndex);
             for (int linkIndex = (block.Links.Count - 1); (linkIndex >= 0); linkIndex--)
             {
-                if (((block.Links[linkIndex].Index <= -1)
-                            || (block.Links[linkIndex].Index >= this.Collection13.Count)))
+                if (((block.Links[linkIndex].TaskIndex <= -1)
+                            || (block.Links[linkIndex].TaskIndex >= this.Collection13.Count)))
                 {
                     block.Links.RemoveAt(linkIndex);
                     RecentFile taskMessage = new RecentFile();
@@ -196,33 +196,33 @@ partial class FaultTreeModel
         for (int fmBlockIndex = 0; (fmBlockIndex < this.FmBlocks.Count); fmBlockIndex++)
         {
             ModelData fmBlock = this.GetLayer(fmBlockIndex);
-            if ((((fmBlock.Options.LinkedType == FaultTreeModel.ObjectType.PDBLOCK)
-                            && ((fmBlock.Options.LinkedIndex < -1)
-                                || (fmBlock.Options.LinkedIndex >= this.Collection10.Count)))
-                        || (((fmBlock.Options.LinkedType == FaultTreeModel.ObjectType.FMMODE)
-                                && ((fmBlock.Options.LinkedIndex < -1)
-                                    || (fmBlock.Options.LinkedIndex >= this.FmModes.Count)))
-                            || (((fmBlock.Options.LinkedType == FaultTreeModel.ObjectType.FMBLOCK)
-                                    && ((fmBlock.Options.LinkedIndex < -1)
-                                        || (fmBlock.Options.LinkedIndex >= this.FmBlocks.Count)))
-                                || (((fmBlock.Options.LinkedType == FaultTreeModel.ObjectType.GATE)
-                                        && ((fmBlock.Options.LinkedIndex < -1)
-                                            || (fmBlock.Options.LinkedIndex >= this.Gates.Count)))
-                                    || (((fmBlock.Options.LinkedType == FaultTreeModel.ObjectType.RBDBLOCK)
-                                            && ((fmBlock.Options.LinkedIndex < -1)
-                                                || (fmBlock.Options.LinkedIndex >= this.RbdBlocks.Count)))
-                                        || (((fmBlock.Options.LinkedType == FaultTreeModel.ObjectType.MARKOVMODEL)
-                                                && ((fmBlock.Options.LinkedIndex < -1)
-                                                    || (fmBlock.Options.LinkedIndex >= this.MarkovModels.Count)))
-                                            || ((fmBlock.Options.LinkedType == FaultTreeModel.ObjectType.FAILUREMODEL)
-                                                && ((fmBlock.Options.LinkedIndex < -1)
-                                                    || (fmBlock.Options.LinkedIndex >= this.FailureModels.Count))))))))))
+            if ((((fmBlock.Options.Target == FaultTreeModel.ObjectType.PDBLOCK)
+                            && ((fmBlock.Options.Index < -1)
+                                || (fmBlock.Options.Index >= this.Collection10.Count)))
+                        || (((fmBlock.Options.Target == FaultTreeModel.ObjectType.FMMODE)
+                                && ((fmBlock.Options.Index < -1)
+                                    || (fmBlock.Options.Index >= this.FmModes.Count)))
+                            || (((fmBlock.Options.Target == FaultTreeModel.ObjectType.FMBLOCK)
+                                    && ((fmBlock.Options.Index < -1)
+                                        || (fmBlock.Options.Index >= this.FmBlocks.Count)))
+                                || (((fmBlock.Options.Target == FaultTreeModel.ObjectType.GATE)
+                                        && ((fmBlock.Options.Index < -1)
+                                            || (fmBlock.Options.Index >= this.Gates.Count)))
+                                    || (((fmBlock.Options.Target == FaultTreeModel.ObjectType.RBDBLOCK)
+                                            && ((fmBlock.Options.Index < -1)
+                                                || (fmBlock.Options.Index >= this.RbdBlocks.Count)))
+                                        || (((fmBlock.Options.Target == FaultTreeModel.ObjectType.MARKOVMODEL)
+                                                && ((fmBlock.Options.Index < -1)
+                                                    || (fmBlock.Options.Index >= this.MarkovModels.Count)))
+                                            || ((fmBlock.Options.Target == FaultTreeModel.ObjectType.FAILUREMODEL)
+                                                && ((fmBlock.Options.Index < -1)
+                                                    || (fmBlock.Options.Index >= this.FailureModels.Count))))))))))
             {
-                fmBlock.Options.LinkedIndex = -1;
-                if (((fmBlock.Options.LinkMode == 0)
-                            && (fmBlock.Options.LinkedIndex == -1)))
+                fmBlock.Options.Index = -1;
+                if (((fmBlock.Options.Scope == 0)
+                            && (fmBlock.Options.Index == -1)))
                 {
-                    fmBlock.Options.IsLinked = false;
+                    fmBlock.Options.IsEnabled = false;
                 }
                 RecentFile fmBlockMessage = new RecentFile();
                 fmBlockMessage.Name = Translator.Translate("Invalid data link removed");
@@ -235,33 +235,33 @@ partial class FaultTreeModel
         for (int allocationIndex = 0; (allocationIndex < this.AllocationBlocks.Count); allocationIndex++)
         {
             EventParameters allocation = this.GetAllocationBlock(allocationIndex);
-            if ((((allocation.Distribution.LinkedType == FaultTreeModel.ObjectType.PDBLOCK)
-                            && ((allocation.Distribution.LinkedIndex < -1)
-                                || (allocation.Distribution.LinkedIndex >= this.Collection10.Count)))
-                        || (((allocation.Distribution.LinkedType == FaultTreeModel.ObjectType.FMMODE)
-                                && ((allocation.Distribution.LinkedIndex < -1)
-                                    || (allocation.Distribution.LinkedIndex >= this.FmModes.Count)))
-                            || (((allocation.Distribution.LinkedType == FaultTreeModel.ObjectType.FMBLOCK)
-                                    && ((allocation.Distribution.LinkedIndex < -1)
-                                        || (allocation.Distribution.LinkedIndex >= this.FmBlocks.Count)))
-                                || (((allocation.Distribution.LinkedType == FaultTreeModel.ObjectType.GATE)
-                                        && ((allocation.Distribution.LinkedIndex < -1)
-                                            || (allocation.Distribution.LinkedIndex >= this.Gates.Count)))
-                                    || (((allocation.Distribution.LinkedType == FaultTreeModel.ObjectType.RBDBLOCK)
-                                            && ((allocation.Distribution.LinkedIndex < -1)
-                                                || (allocation.Distribution.LinkedIndex >= this.RbdBlocks.Count)))
-                                        || (((allocation.Distribution.LinkedType == FaultTreeModel.ObjectType.MARKOVMODEL)
-                                                && ((allocation.Distribution.LinkedIndex < -1)
-                                                    || (allocation.Distribution.LinkedIndex >= this.MarkovModels.Count)))
-                                            || ((allocation.Distribution.LinkedType == FaultTreeModel.ObjectType.FAILUREMODEL)
-                                                && ((allocation.Distribution.LinkedIndex < -1)
-                                                    || (allocation.Distribution.LinkedIndex >= this.FailureModels.Count))))))))))
+            if ((((allocation.Distribution.Target == FaultTreeModel.ObjectType.PDBLOCK)
+                            && ((allocation.Distribution.Index < -1)
+                                || (allocation.Distribution.Index >= this.Collection10.Count)))
+                        || (((allocation.Distribution.Target == FaultTreeModel.ObjectType.FMMODE)
+                                && ((allocation.Distribution.Index < -1)
+                                    || (allocation.Distribution.Index >= this.FmModes.Count)))
+                            || (((allocation.Distribution.Target == FaultTreeModel.ObjectType.FMBLOCK)
+                                    && ((allocation.Distribution.Index < -1)
+                                        || (allocation.Distribution.Index >= this.FmBlocks.Count)))
+                                || (((allocation.Distribution.Target == FaultTreeModel.ObjectType.GATE)
+                                        && ((allocation.Distribution.Index < -1)
+                                            || (allocation.Distribution.Index >= this.Gates.Count)))
+                                    || (((allocation.Distribution.Target == FaultTreeModel.ObjectType.RBDBLOCK)
+                                            && ((allocation.Distribution.Index < -1)
+                                                || (allocation.Distribution.Index >= this.RbdBlocks.Count)))
+                                        || (((allocation.Distribution.Target == FaultTreeModel.ObjectType.MARKOVMODEL)
+                                                && ((allocation.Distribution.Index < -1)
+                                                    || (allocation.Distribution.Index >= this.MarkovModels.Count)))
+                                            || ((allocation.Distribution.Target == FaultTreeModel.ObjectType.FAILUREMODEL)
+                                                && ((allocation.Distribution.Index < -1)
+                                                    || (allocation.Distribution.Index >= this.FailureModels.Count))))))))))
             {
-                allocation.Distribution.LinkedIndex = -1;
-                if (((allocation.Distribution.LinkMode == 0)
-                            && (allocation.Distribution.LinkedIndex == -1)))
+                allocation.Distribution.Index = -1;
+                if (((allocation.Distribution.Scope == 0)
+                            && (allocation.Distribution.Index == -1)))
                 {
-                    allocation.Distribution.IsLinked = false;
+                    allocation.Distribution.IsEnabled = false;
                 }
                 RecentFile allocationMessage = new RecentFile();
                 allocationMessage.Name = Translator.Translate("Invalid data link removed");
@@ -274,33 +274,33 @@ partial class FaultTreeModel
         for (int moduleIndex = 0; (moduleIndex < this.Collection49.Count); moduleIndex++)
         {
             EventNode2 module = this.GetModule(moduleIndex);
-            if ((((module.Attributes.LinkedType == FaultTreeModel.ObjectType.PDBLOCK)
-                            && ((module.Attributes.LinkedIndex < -1)
-                                || (module.Attributes.LinkedIndex >= this.Collection10.Count)))
-                        || (((module.Attributes.LinkedType == FaultTreeModel.ObjectType.FMMODE)
-                                && ((module.Attributes.LinkedIndex < -1)
-                                    || (module.Attributes.LinkedIndex >= this.FmModes.Count)))
-                            || (((module.Attributes.LinkedType == FaultTreeModel.ObjectType.FMBLOCK)
-                                    && ((module.Attributes.LinkedIndex < -1)
-                                        || (module.Attributes.LinkedIndex >= this.FmBlocks.Count)))
-                                || (((module.Attributes.LinkedType == FaultTreeModel.ObjectType.GATE)
-                                        && ((module.Attributes.LinkedIndex < -1)
-                                            || (module.Attributes.LinkedIndex >= this.Gates.Count)))
-                                    || (((module.Attributes.LinkedType == FaultTreeModel.ObjectType.RBDBLOCK)
-                                            && ((module.Attributes.LinkedIndex < -1)
-                                                || (module.Attributes.LinkedIndex >= this.RbdBlocks.Count)))
-                                        || (((module.Attributes.LinkedType == FaultTreeModel.ObjectType.MARKOVMODEL)
-                                                && ((module.Attributes.LinkedIndex < -1)
-                                                    || (module.Attributes.LinkedIndex >= this.MarkovModels.Count)))
-                                            || ((module.Attributes.LinkedType == FaultTreeModel.ObjectType.FAILUREMODEL)
-                                                && ((module.Attributes.LinkedIndex < -1)
-                                                    || (module.Attributes.LinkedIndex >= this.FailureModels.Count))))))))))
+            if ((((module.Attributes.Target == FaultTreeModel.ObjectType.PDBLOCK)
+                            && ((module.Attributes.Index < -1)
+                                || (module.Attributes.Index >= this.Collection10.Count)))
+                        || (((module.Attributes.Target == FaultTreeModel.ObjectType.FMMODE)
+                                && ((module.Attributes.Index < -1)
+                                    || (module.Attributes.Index >= this.FmModes.Count)))
+                            || (((module.Attributes.Target == FaultTreeModel.ObjectType.FMBLOCK)
+                                    && ((module.Attributes.Index < -1)
+                                        || (module.Attributes.Index >= this.FmBlocks.Count)))
+                                || (((module.Attributes.Target == FaultTreeModel.ObjectType.GATE)
+                                        && ((module.Attributes.Index < -1)
+                                            || (module.Attributes.Index >= this.Gates.Count)))
+                                    || (((module.Attributes.Target == FaultTreeModel.ObjectType.RBDBLOCK)
+                                            && ((module.Attributes.Index < -1)
+                                                || (module.Attributes.Index >= this.RbdBlocks.Count)))
+                                        || (((module.Attributes.Target == FaultTreeModel.ObjectType.MARKOVMODEL)
+                                                && ((module.Attributes.Index < -1)
+                                                    || (module.Attributes.Index >= this.MarkovModels.Count)))
+                                            || ((module.Attributes.Target == FaultTreeModel.ObjectType.FAILUREMODEL)
+                                                && ((module.Attributes.Index < -1)
+                                                    || (module.Attributes.Index >= this.FailureModels.Count))))))))))
             {
-                module.Attributes.LinkedIndex = -1;
-                if (((module.Attributes.LinkMode == 0)
-                            && (module.Attributes.LinkedIndex == -1)))
+                module.Attributes.Index = -1;
+                if (((module.Attributes.Scope == 0)
+                            && (module.Attributes.Index == -1)))
                 {
-                    module.Attributes.IsLinked = false;
+                    module.Attributes.IsEnabled = false;
                 }
                 RecentFile moduleMessage = new RecentFile();
                 moduleMessage.Name = Translator.Translate("Invalid data link removed");
@@ -317,8 +317,8 @@ partial class FaultTreeModel
             ModelData function = this.GetLayer(functionIndex);
             for (int linkIndex = (function.Links.Count - 1); (linkIndex >= 0); linkIndex--)
             {
-                if (((function.Links[linkIndex].Index <= -1)
-                            || (function.Links[linkIndex].Index >= this.FmBlocks.Count)))
+                if (((function.Links[linkIndex].TargetIndex <= -1)
+                            || (function.Links[linkIndex].TargetIndex >= this.FmBlocks.Count)))
                 {
                     function.Links.RemoveAt(linkIndex);
                     RecentFile functionMessage = new RecentFile();

@@ -22,7 +22,7 @@ internal partial class FaultTreeModel
 		else
 		{
 			SlotList references = new SlotList();
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.RBDBLOCK)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.RBDBLOCK)
 			{
 				for (int i = 0; i < this.RbdBlocks.Count; i++)
 				{
@@ -61,7 +61,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 			{
 				for (int i = 0; i < this.CategoryLinkRecords.Count; i++)
 				{
@@ -81,7 +81,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.RBDNODE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.RBDNODE)
 			{
 				for (int i = 0; i < this.Collection5.Count; i++)
 				{
@@ -97,7 +97,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.RBDLABEL)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.RBDLABEL)
 			{
 				for (int i = 0; i < this.Collection7.Count; i++)
 				{
@@ -117,7 +117,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.GATE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.GATE)
 			{
 				for (int i = 0; i < this.Gates.Count; i++)
 				{
@@ -145,7 +145,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.PRIMARYEVENTGROUP)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.PRIMARYEVENTGROUP)
 			{
 				for (int i = 0; i < this.BranchRecords.Count; i++)
 				{
@@ -161,7 +161,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.CCFMODELGROUP)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.CCFMODELGROUP)
 			{
 				for (int i = 0; i < this.CcfModelGroups.Count; i++)
 				{
@@ -177,7 +177,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.CCFMODEL)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.CCFMODEL)
 			{
 				for (int i = 0; i < this.CcfModels.Count; i++)
 				{
@@ -193,7 +193,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.ETCOLUMNHEADER)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.ETCOLUMNHEADER)
 			{
 				for (int i = 0; i < this.Collection28.Count; i++)
 				{
@@ -229,7 +229,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.ETBRANCH)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.ETBRANCH)
 			{
 				for (int i = 0; i < this.Blocks.Count; i++)
 				{
@@ -270,7 +270,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.CONSEQUENCE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.CONSEQUENCE)
 			{
 				for (int i = 0; i < this.Collection30.Count; i++)
 				{
@@ -280,7 +280,7 @@ internal partial class FaultTreeModel
 					this.GetConsequence(i);
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.MARKOVMODELGROUP)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.MARKOVMODELGROUP)
 			{
 				for (int i = 0; i < this.Collection31.Count; i++)
 				{
@@ -296,7 +296,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.MARKOVMODEL)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.MARKOVMODEL)
 			{
 				for (int i = 0; i < this.MarkovModels.Count; i++)
 				{
@@ -312,7 +312,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.FAILUREMODEL)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.FAILUREMODEL)
 			{
 				for (int i = 0; i < this.FailureModels.Count; i++)
 				{
@@ -345,7 +345,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.GENERICPARAMETER)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.GENERICPARAMETER)
 			{
 				for (int i = 0; i < this.GenericParameters.Count; i++)
 				{
@@ -361,7 +361,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.PRIMARYEVENT)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.PRIMARYEVENT)
 			{
 				for (int i = 0; i < this.Cells.Count; i++)
 				{
@@ -385,7 +385,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.FTLABEL)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.FTLABEL)
 			{
 				for (int i = 0; i < this.Collection21.Count; i++)
 				{
@@ -405,7 +405,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.ETLABEL)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.ETLABEL)
 			{
 				for (int i = 0; i < this.Anchors.Count; i++)
 				{
@@ -425,7 +425,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.LIBRARYBITMAP)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.LIBRARYBITMAP)
 			{
 				for (int i = 0; i < this.Collection8.Count; i++)
 				{
@@ -441,7 +441,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE)
 			{
 				for (int i = 0; i < this.Collection9.Count; i++)
 				{
@@ -457,7 +457,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.PDBLOCK)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.PDBLOCK)
 			{
 				for (int i = 0; i < this.Collection10.Count; i++)
 				{
@@ -473,7 +473,7 @@ internal partial class FaultTreeModel
 					{
 						for (int j = 0; j < item.Links.Count; j++)
 						{
-							if (item.Links[j].Index == slot.Index)
+							if (item.Links[j].TaskIndex == slot.Index)
 							{
 								found = true;
 							}
@@ -485,7 +485,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.PDTASK)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.PDTASK)
 			{
 				for (int i = 0; i < this.Collection13.Count; i++)
 				{
@@ -501,7 +501,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.FMBLOCK)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.FMBLOCK)
 			{
 				for (int i = 0; i < this.FmBlocks.Count; i++)
 				{
@@ -518,7 +518,7 @@ internal partial class FaultTreeModel
 					{
 						for (int j = item.Links.Count - 1; j >= 0; j--)
 						{
-							if (item.Links[j].Index == slot.Index)
+							if (item.Links[j].TargetIndex == slot.Index)
 							{
 								found = true;
 							}
@@ -530,7 +530,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.FMMODE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.FMMODE)
 			{
 				for (int i = 0; i < this.FmModes.Count; i++)
 				{
@@ -579,7 +579,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.GROWTHSET)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.GROWTHSET)
 			{
 				for (int i = 0; i < this.Collection38.Count; i++)
 				{
@@ -595,7 +595,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.GROWTHSETTYPE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.GROWTHSETTYPE)
 			{
 				for (int i = 0; i < this.Collection39.Count; i++)
 				{
@@ -611,7 +611,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
 			{
 				for (int i = 0; i < this.AllocationBlocks.Count; i++)
 				{
@@ -627,7 +627,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.WEIBULLSET)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.WEIBULLSET)
 			{
 				for (int i = 0; i < this.Collection23.Count; i++)
 				{
@@ -643,7 +643,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
 			{
 				for (int i = 0; i < this.Bundles.Count; i++)
 				{
@@ -659,7 +659,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 			{
 				for (int i = 0; i < this.Collection45.Count; i++)
 				{
@@ -675,7 +675,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSADOCUMENT)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSADOCUMENT)
 			{
 				for (int i = 0; i < this.Collection44.Count; i++)
 				{
@@ -691,7 +691,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 			{
 				for (int i = 0; i < this.Collection43.Count; i++)
 				{
@@ -707,7 +707,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 			{
 				for (int i = 0; i < this.Bridges.Count; i++)
 				{
@@ -723,7 +723,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSAFAILURE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSAFAILURE)
 			{
 				for (int i = 0; i < this.Collection49.Count; i++)
 				{
@@ -779,7 +779,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSAFUNCTION)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSAFUNCTION)
 			{
 				for (int i = 0; i < this.Collection50.Count; i++)
 				{
@@ -802,7 +802,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 			{
 				for (int i = 0; i < this.Collection47.Count; i++)
 				{
@@ -818,7 +818,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSAEFFECT)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSAEFFECT)
 			{
 				for (int i = 0; i < this.Branches.Count; i++)
 				{
@@ -838,7 +838,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSAPHRASETYPE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 			{
 				for (int i = 0; i < this.Collection53.Count; i++)
 				{
@@ -854,7 +854,7 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (filter == FaultTreeModel.ObjectType.STANDARD || filter == FaultTreeModel.ObjectType.SSAPHRASE)
+			if (filter == FaultTreeModel.ObjectType.NULLOBJECT || filter == FaultTreeModel.ObjectType.SSAPHRASE)
 			{
 				for (int i = 0; i < this.Collection52.Count; i++)
 				{

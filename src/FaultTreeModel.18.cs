@@ -52,7 +52,7 @@ partial class FaultTreeModel {
 			for(int tj=0; tj<object2.ChildCount(); tj++) {
 				EventLink object3=object2.GetChild(tj);
 				TreeItem2 object4=GetPrimaryEventGroup(object3.Index);
-				if(object4.ItemState==ItemKind.Element) {
+				if(object4.ItemKind==ItemKind.Element) {
 					object2.ItemKind=ItemKind.Element;
 				}
 			}
@@ -100,21 +100,21 @@ partial class FaultTreeModel {
 					}
 				}
 				if(bool12) {
-					object2.ItemState=ItemKind.Empty;
+					object2.Kind=ItemKind.Empty;
 				} 
 				else {
-					object2.ItemState=ItemKind.Element;
+					object2.Kind=ItemKind.Element;
 				}
 			}
 			else {
-				object2.ItemState=ItemKind.Empty;
+				object2.Kind=ItemKind.Empty;
 			}
 		}
 		// Delete connections whose input or output block is not selected
 		for(int ti=selection.GetCount()-1; ti>=0; ti--) {
 			if(selection.GetAt(ti).Kind==ObjectType.RBDCONNECTION) {
 				SectionLayout object2=GetRbdConnection(selection.GetAt(ti).Index);
-				if(object2.ItemState==ItemKind.Empty) {
+				if(object2.Kind==ItemKind.Empty) {
 					selection.RemoveAt(ti);
 				}
 			}
@@ -129,8 +129,8 @@ partial class FaultTreeModel {
 			if(object1.Kind!=ItemKind.Empty) {
 				if(object1.LinkType==AnalysisState.LinkKind.FailureModel && object1.Index!=-1) {
 					RuleGroup object2=GetFailureModel(object1.Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 				if(object1.LinkType==AnalysisState.LinkKind.MarkovModel && object1.ParentIndex!=-1) {
@@ -147,8 +147,8 @@ partial class FaultTreeModel {
 				}
 				if(object1.Repeat!=-1) {
 					ImageItem object2=GetLibraryBitmap(object1.Repeat);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 			}
@@ -158,11 +158,11 @@ partial class FaultTreeModel {
 		for(int ti=0; ti<CategoryLinkRecords.Count; ti++) {
 			SeriesItem object1=GetRbdRepeatBlock(ti);
 			ComponentRecord object2=GetRbdBlock(object1.ParentId);
-			if(object1.ItemState!=ItemKind.Empty) {
+			if(object1.State!=ItemKind.Empty) {
 				if(object2.LinkType==AnalysisState.LinkKind.FailureModel && object2.Index!=-1) {
 					RuleGroup object3=GetFailureModel(object2.Index);
-					if(object3.ItemState==ItemKind.Empty) {
-						object3.ItemState=ItemKind.Group;
+					if(object3.Kind==ItemKind.Empty) {
+						object3.Kind=ItemKind.Group;
 					}
 				}
 				if(object2.LinkType==AnalysisState.LinkKind.MarkovModel && object2.ParentIndex!=-1) {
@@ -179,22 +179,22 @@ partial class FaultTreeModel {
 				}
 				if(object2.Repeat!=-1) {
 					ImageItem object3=GetLibraryBitmap(object2.Repeat);
-					if(object3.ItemState==ItemKind.Empty) {
-						object3.ItemState=ItemKind.Group;
+					if(object3.Kind==ItemKind.Empty) {
+						object3.Kind=ItemKind.Group;
 					}
 				}
 			}
 		}
 		for(int ti=0; ti < Blocks.Count; ti++) {
 			EventNode object1=GetEtBranch(ti);
-			if(object1.ItemState!=ItemKind.Empty) {
+			if(object1.ItemKind!=ItemKind.Empty) {
 				// Each branch has a fixed number of consequence slots, and -1 marks an unused
 				// slot.
 				for(int tj=0; tj < StartupManager.DefaultPrecision; tj++) {
 					if(object1.StateValues[tj]!=-1) {
 						ItemSettings object2=GetConsequence(object1.StateValues[tj]);
-						if(object2.ItemState==ItemKind.Empty) {
-							object2.ItemState=ItemKind.Group;
+						if(object2.Kind==ItemKind.Empty) {
+							object2.Kind=ItemKind.Group;
 						}
 					}
 				}
@@ -205,8 +205,8 @@ partial class FaultTreeModel {
 			if(object1.ItemKind!=ItemKind.Empty) {
 				if(object1.LinkMode==AnalysisState.LinkKind.FailureModel && object1.ParentIndex!=-1) {
 					RuleGroup object2=GetFailureModel(object1.ParentIndex);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 				if(object1.LinkMode==AnalysisState.LinkKind.MarkovModel && object1.TreeIndex!=-1) {
@@ -228,8 +228,8 @@ partial class FaultTreeModel {
 					for(int tj=0; tj < object1.ChildCount(); tj++) {
 						EventLink object2=object1.GetChild(tj);
 						TreeItem2 object3=GetPrimaryEventGroup(object2.Index);
-						if(object3.ItemState==ItemKind.Empty) {
-							object3.ItemState=ItemKind.Group;
+						if(object3.ItemKind==ItemKind.Empty) {
+							object3.ItemKind=ItemKind.Group;
 						}
 					}
 				}
@@ -237,38 +237,38 @@ partial class FaultTreeModel {
 		}
 		for(int ti=0; ti<Collection7.Count; ti++) {
 			TextAnnotation object1=GetRbdLabel(ti);
-			if(object1.ItemState!=ItemKind.Empty && object1.GroupId!=-1) {
+			if(object1.ItemKind!=ItemKind.Empty && object1.GroupId!=-1) {
 				ImageItem object2=GetLibraryBitmap(object1.GroupId);
-				if(object2.ItemState==ItemKind.Empty) {
-					object2.ItemState=ItemKind.Group;
+				if(object2.Kind==ItemKind.Empty) {
+					object2.Kind=ItemKind.Group;
 				}
 			}
 		}
 		for(int ti=0; ti<Collection21.Count; ti++) {
 			Annotation3 object1=GetRegister(ti);
-			if(object1.ItemState!=ItemKind.Empty && object1.ZOrder!=-1) {
+			if(object1.ItemType!=ItemKind.Empty && object1.ZOrder!=-1) {
 				ImageItem object2=GetLibraryBitmap(object1.ZOrder);
-				if(object2.ItemState==ItemKind.Empty) {
-					object2.ItemState=ItemKind.Group;
+				if(object2.Kind==ItemKind.Empty) {
+					object2.Kind=ItemKind.Group;
 				}
 			}
 		}
 		for(int ti=0; ti<Anchors.Count; ti++) {
 			Annotation object1=GetClock(ti);
-			if(object1.ItemState!=ItemKind.Empty && object1.groupIndex!=-1) {
+			if(object1.itemKind!=ItemKind.Empty && object1.groupIndex!=-1) {
 				ImageItem object2=GetLibraryBitmap(object1.groupIndex);
-				if(object2.ItemState==ItemKind.Empty) {
-					object2.ItemState=ItemKind.Group;
+				if(object2.Kind==ItemKind.Empty) {
+					object2.Kind=ItemKind.Group;
 				}
 			}
 		}
 		for(int ti=0; ti<FailureModels.Count; ti++) {
 			RuleGroup object1=GetFailureModel(ti);
-			if(object1.ItemState!=ItemKind.Empty) {
+			if(object1.Kind!=ItemKind.Empty) {
 				if(object1.SourceIndex!=-1) {
 					WeibullAnalysis object2=GetWeibullSet(object1.SourceIndex);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 				for(int tj=0; tj < object1.EntryCount(); tj++) {
@@ -285,7 +285,7 @@ partial class FaultTreeModel {
 			if(object1.ItemType!=ItemKind.Empty) {
 				for(int tj=0; tj < object1.Links.Count; tj++) {
 					Link object2=object1.Links[tj];
-					PdTask object3=GetPdTask(object2.Index);
+					PdTask object3=GetPdTask(object2.TaskIndex);
 					if(object3.ItemState==ItemKind.Empty) {
 						object3.ItemState=ItemKind.Group;
 					}
@@ -299,8 +299,8 @@ partial class FaultTreeModel {
 			if(object1.ItemKind==ItemKind.Group) {
 				for(int tj=0; tj < object1.ChildCount(); tj++) {
 					TreeItem2 object2=GetPrimaryEventGroup(object1.GetChild(tj).Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.ItemKind==ItemKind.Empty) {
+						object2.ItemKind=ItemKind.Group;
 					}
 				}
 			}
@@ -315,10 +315,10 @@ partial class FaultTreeModel {
 			done=false;
 			for(int ti=0; ti<BranchRecords.Count; ti++) {
 				TreeItem2 object1=GetPrimaryEventGroup(ti);
-				if(object1.ItemState!=ItemKind.Empty && object1.Index!=-1) {
+				if(object1.ItemKind!=ItemKind.Empty && object1.Index!=-1) {
 					TreeItem2 object2=GetPrimaryEventGroup(object1.Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.ItemKind==ItemKind.Empty) {
+						object2.ItemKind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -332,17 +332,17 @@ partial class FaultTreeModel {
 				ComponentSpec object1=GetCcfModel(ti);
 				if(object1.ItemState==ItemKind.Group && object1.Index!=-1) {
 					ProjectItem object2=GetCcfModelGroup(object1.Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 			}
 			for(int ti=0; ti<CcfModelGroups.Count; ti++) {
 				ProjectItem object1=GetCcfModelGroup(ti);
-				if(object1.ItemState!=ItemKind.Empty && object1.Position!=-1) {
+				if(object1.Kind!=ItemKind.Empty && object1.Position!=-1) {
 					ProjectItem object2=GetCcfModelGroup(object1.Position);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -354,17 +354,17 @@ partial class FaultTreeModel {
 				MarkovModel object1=GetMarkovModel(ti);
 				if(object1.ItemState==ItemKind.Group && object1.GroupIndex!=-1) {
 					TreeItemData2 object2=GetMarkovModelGroup(object1.GroupIndex);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 			}
 			for(int ti=0; ti<Collection31.Count; ti++) {
 				TreeItemData2 object1=GetMarkovModelGroup(ti);
-				if(object1.ItemState!=ItemKind.Empty && object1.Position!=-1) {
+				if(object1.Kind!=ItemKind.Empty && object1.Position!=-1) {
 					TreeItemData2 object2=GetMarkovModelGroup(object1.Position);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -374,10 +374,10 @@ partial class FaultTreeModel {
 			done=false;
 			for(int ti=0; ti<FailureModels.Count; ti++) {
 				RuleGroup object1=GetFailureModel(ti);
-				if(object1.ItemState==ItemKind.Group && object1.Index!=-1) {
+				if(object1.Kind==ItemKind.Group && object1.Index!=-1) {
 					TreeEntry object2=GetGenericDataGroup(object1.Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 			}
@@ -385,17 +385,17 @@ partial class FaultTreeModel {
 				ReliabilityParameter object1=GetGenericParameter(ti);
 				if(object1.Kind==ItemKind.Group && object1.Index!=-1) {
 					TreeEntry object2=GetGenericDataGroup(object1.Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 			}
 			for(int ti=0; ti<Collection2.Count; ti++) {
 				TreeEntry object1=GetGenericDataGroup(ti);
-				if(object1.ItemState!=ItemKind.Empty && object1.Index!=-1) {
+				if(object1.Kind!=ItemKind.Empty && object1.Index!=-1) {
 					TreeEntry object2=GetGenericDataGroup(object1.Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -405,19 +405,19 @@ partial class FaultTreeModel {
 			done=false;
 			for(int ti=0; ti<Collection23.Count; ti++) {
 				WeibullAnalysis object1=GetWeibullSet(ti);
-				if(object1.ItemState==ItemKind.Group && object1.SelectedIndex!=-1) {
+				if(object1.Kind==ItemKind.Group && object1.SelectedIndex!=-1) {
 					TreeEntry2 object2=GetWeibullSetType(object1.SelectedIndex);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.itemKind==ItemKind.Empty) {
+						object2.itemKind=ItemKind.Group;
 					}
 				}
 			}
 			for(int ti=0; ti<Bundles.Count; ti++) {
 				TreeEntry2 object1=GetWeibullSetType(ti);
-				if(object1.ItemState==ItemKind.Group && object1.index!=-1) {
+				if(object1.itemKind==ItemKind.Group && object1.index!=-1) {
 					TreeEntry2 object2=GetWeibullSetType(object1.index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.itemKind==ItemKind.Empty) {
+						object2.itemKind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -427,19 +427,19 @@ partial class FaultTreeModel {
 			done=false;
 			for(int ti=0; ti<Collection38.Count; ti++) {
 				ReliabilityAnalysis object1=GetGrowthSet(ti);
-				if(object1.ItemState==ItemKind.Group && object1.SelectedRow!=-1) {
+				if(object1.Kind==ItemKind.Group && object1.SelectedRow!=-1) {
 					LabelItem object2=GetGrowthSetType(object1.SelectedRow);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 			}
 			for(int ti=0; ti<Collection39.Count; ti++) {
 				LabelItem object1=GetGrowthSetType(ti);
-				if(object1.ItemState==ItemKind.Group && object1.SortIndex!=-1) {
+				if(object1.Kind==ItemKind.Group && object1.SortIndex!=-1) {
 					LabelItem object2=GetGrowthSetType(object1.SortIndex);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -449,19 +449,19 @@ partial class FaultTreeModel {
 			done=false;
 			for(int ti=0; ti<Collection8.Count; ti++) {
 				ImageItem object1=GetLibraryBitmap(ti);
-				if(object1.ItemState==ItemKind.Group && object1.Index!=-1) {
+				if(object1.Kind==ItemKind.Group && object1.Index!=-1) {
 					TreeItem object2=GetLibraryBitmapType(object1.Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 			}
 			for(int ti=0; ti<Collection9.Count; ti++) {
 				TreeItem object1=GetLibraryBitmapType(ti);
-				if(object1.ItemState==ItemKind.Group && object1.Depth!=-1) {
+				if(object1.Kind==ItemKind.Group && object1.Depth!=-1) {
 					TreeItem object2=GetLibraryBitmapType(object1.Depth);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -515,49 +515,49 @@ partial class FaultTreeModel {
 		}
 		for(int ti=0; ti<Collection49.Count; ti++) {
 			EventNode2 object1=GetModule(ti);
-			if(object1.ItemState!=ItemKind.Empty) {
+			if(object1.Kind!=ItemKind.Empty) {
 				// A fixed number of probe slots, where -1 marks an unused slot.
 				for(int tj=0; tj < StartupManager.DefaultRetryCount; tj++) {
 					if(object1.ColumnIndices[tj]!=-1) {
 						IntervalItem object2=GetProbe(object1.ColumnIndices[tj]);
-						if(object2.ItemState==ItemKind.Empty) {
-							object2.ItemState=ItemKind.Group;
+						if(object2.State==ItemKind.Empty) {
+							object2.State=ItemKind.Group;
 						}
 					}
 				}
 				for(int tj=0; tj < object1.ChildRefs.Count; tj++) {
 					ProjectTreeItem object2=GetPin(object1.ChildRefs[tj].Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 				for(int tj=0; tj < object1.Outputs.Count; tj++) {
 					FolderItem object2=GetCaption(object1.Outputs[tj].Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 				for(int tj=0; tj < object1.ConditionRefs.Count; tj++) {
 					ScalarItem object2=GetSource(object1.ConditionRefs[tj].Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.State==ItemKind.Empty) {
+						object2.State=ItemKind.Group;
 					}
 				}
 				for(int tj=0; tj < object1.ComponentRefs.Count; tj++) {
 					ReportItem object2=GetOutput(object1.ComponentRefs[tj].Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.itemKind==ItemKind.Empty) {
+						object2.itemKind=ItemKind.Group;
 					}
 				}
 			}
 		}
 		for(int ti=0; ti<Collection50.Count; ti++) {
 			ModelNodeData object1=GetInput(ti);
-			if(object1.ItemState!=ItemKind.Empty) {
+			if(object1.Kind!=ItemKind.Empty) {
 				for(int tj=0; tj < object1.Entries.Count; tj++) {
 					FolderItem object2=GetCaption(object1.Entries[tj].Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 					}
 				}
 			}
@@ -566,10 +566,10 @@ partial class FaultTreeModel {
 		// to its bus in this step.
 		for(int ti=0; ti<Bridges.Count; ti++) {
 			ProjectTreeItem object1=GetPin(ti);
-			if(object1.ItemState==ItemKind.Group && object1.ParentIndex!=-1) {
+			if(object1.Kind==ItemKind.Group && object1.ParentIndex!=-1) {
 				ItemRecord object2=GetBus(object1.ParentIndex);
-				if(object2.ItemState==ItemKind.Empty) {
-					object2.ItemState=ItemKind.Group;
+				if(object2.Kind==ItemKind.Empty) {
+					object2.Kind=ItemKind.Group;
 				}
 			}
 		}
@@ -577,10 +577,10 @@ partial class FaultTreeModel {
 			done=false;
 			for(int ti=0; ti<Collection43.Count; ti++) {
 				ItemRecord object1=GetBus(ti);
-				if(object1.ItemState!=ItemKind.Empty && object1.Position!=-1) {
+				if(object1.Kind!=ItemKind.Empty && object1.Position!=-1) {
 					ItemRecord object2=GetBus(object1.Position);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.Kind==ItemKind.Empty) {
+						object2.Kind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -588,10 +588,10 @@ partial class FaultTreeModel {
 		} while(done);
 		for(int ti=0; ti<Collection44.Count; ti++) {
 			FolderItem object1=GetCaption(ti);
-			if(object1.ItemState==ItemKind.Group && object1.Position!=-1) {
+			if(object1.Kind==ItemKind.Group && object1.Position!=-1) {
 				TreeItemRecord object2=GetMarker(object1.Position);
-				if(object2.ItemState==ItemKind.Empty) {
-					object2.ItemState=ItemKind.Group;
+				if(object2.ItemKind==ItemKind.Empty) {
+					object2.ItemKind=ItemKind.Group;
 				}
 			}
 		}
@@ -599,10 +599,10 @@ partial class FaultTreeModel {
 			done=false;
 			for(int ti=0; ti<Collection45.Count; ti++) {
 				TreeItemRecord object1=GetMarker(ti);
-				if(object1.ItemState!=ItemKind.Empty && object1.Index!=-1) {
+				if(object1.ItemKind!=ItemKind.Empty && object1.Index!=-1) {
 					TreeItemRecord object2=GetMarker(object1.Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.ItemKind==ItemKind.Empty) {
+						object2.ItemKind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -610,7 +610,7 @@ partial class FaultTreeModel {
 		} while(done);
 		for(int ti=0; ti<Branches.Count; ti++) {
 			IntervalItem object1=GetProbe(ti);
-			if(object1.ItemState==ItemKind.Group && object1.ParentId!=-1) {
+			if(object1.State==ItemKind.Group && object1.ParentId!=-1) {
 				SsaEffectType object2=GetSignal(object1.ParentId);
 				if(object2.Kind==ItemKind.Empty) {
 					object2.Kind=ItemKind.Group;
@@ -632,10 +632,10 @@ partial class FaultTreeModel {
 		} while(done);
 		for(int ti=0; ti<Collection52.Count; ti++) {
 			NodeData object1=GetTimer(ti);
-			if(object1.ItemState==ItemKind.Group && object1.ParentId!=-1) {
+			if(object1.State==ItemKind.Group && object1.ParentId!=-1) {
 				TreeItemData object2=GetCounter(object1.ParentId);
-				if(object2.ItemState==ItemKind.Empty) {
-					object2.ItemState=ItemKind.Group;
+				if(object2.ItemKind==ItemKind.Empty) {
+					object2.ItemKind=ItemKind.Group;
 				}
 			}
 		}
@@ -643,10 +643,10 @@ partial class FaultTreeModel {
 			done=false;
 			for(int ti=0; ti<Collection53.Count; ti++) {
 				TreeItemData object1=GetCounter(ti);
-				if(object1.ItemState!=ItemKind.Empty && object1.Index!=-1) {
+				if(object1.ItemKind!=ItemKind.Empty && object1.Index!=-1) {
 					TreeItemData object2=GetCounter(object1.Index);
-					if(object2.ItemState==ItemKind.Empty) {
-						object2.ItemState=ItemKind.Group;
+					if(object2.ItemKind==ItemKind.Empty) {
+						object2.ItemKind=ItemKind.Group;
 						done=true;
 					}
 				}
@@ -655,10 +655,10 @@ partial class FaultTreeModel {
 		// Unlike the steps above, any non-empty probe, chosen or dependency, pulls in its sheet.
 		for(int ti=0; ti<Branches.Count; ti++) {
 			IntervalItem object1=GetProbe(ti);
-			if(object1.ItemState!=ItemKind.Empty && object1.SortOrder!=-1) {
+			if(object1.State!=ItemKind.Empty && object1.SortOrder!=-1) {
 				CacheEntry object2=GetSheet(object1.SortOrder);
-				if(object2.ItemState==ItemKind.Empty) {
-					object2.ItemState=ItemKind.Group;
+				if(object2.Kind==ItemKind.Empty) {
+					object2.Kind=ItemKind.Group;
 				}
 			}
 		}

@@ -233,7 +233,7 @@ internal partial class FaultTreeModel
 			BoundsD gateBounds = new BoundsD();
 			if (target.Kind == FaultTreeModel.ObjectType.GATE)
 			{
-				gateBounds = DiagramRenderer.GetSelectedGateBounds(false);
+				gateBounds = DiagramRenderer.GetDiagramBounds(false);
 				// No gate is selected, so gate labels fall back to a fixed position of (100,100).
 				if (gateBounds.Left == 0.0 && gateBounds.Top == 0.0)
 				{
@@ -620,7 +620,7 @@ internal partial class FaultTreeModel
 						// Pasting from another model drops local data held in Bounds.
 						if (sourceModel != this)
 						{
-							item.Bounds.ClearLocalData();
+							item.Bounds.RefreshIndex();
 						}
 					}
 					else if (kind == FaultTreeModel.ObjectType.GENERICPARAMETER)
@@ -815,20 +815,20 @@ internal partial class FaultTreeModel
 						// link unchanged.
 						if (sourceModel != this)
 						{
-							if (item.Distribution.Scope == ProjectSourceHelper.ProjectScope.ThisProject && item.Distribution.IsLinked)
+							if (item.Distribution.Scope == ProjectSourceHelper.ProjectScope.ThisProject && item.Distribution.IsEnabled)
 							{
-								item.Distribution.ItemName = sourceModel.GetLabel(item.Distribution.Kind, item.Distribution.Index);
-								if (item.Distribution.ItemName.Length > 0)
+								item.Distribution.Pattern = sourceModel.GetLabel(item.Distribution.Target, item.Distribution.Index);
+								if (item.Distribution.Pattern.Length > 0)
 								{
 									if (EnterpriseProjectService.CanEditProjectDocument(sourceModel, true))
 									{
-										item.Distribution.SourceId = sourceModel.Project.ID.ToString();
-										item.Distribution.IsEnterprise = true;
+										item.Distribution.Text = sourceModel.Project.ID.ToString();
+										item.Distribution.IsCaseSensitive = true;
 									}
 									else
 									{
-										item.Distribution.SourceId = sourceModel.FileName;
-										item.Distribution.IsEnterprise = false;
+										item.Distribution.Text = sourceModel.FileName;
+										item.Distribution.IsCaseSensitive = false;
 									}
 									item.Distribution.Index = -1;
 									item.Distribution.Scope = ProjectSourceHelper.ProjectScope.ExternalProject;
@@ -836,7 +836,7 @@ internal partial class FaultTreeModel
 							}
 							// Local data is dropped in every cross-model case, whether or not the
 							// link was rewritten.
-							item.Distribution.ClearLocalData();
+							item.Distribution.RefreshIndex();
 						}
 					}
 					else if (kind == FaultTreeModel.ObjectType.PDBLOCK)
@@ -900,7 +900,7 @@ internal partial class FaultTreeModel
 						}
 						if (sourceModel != this)
 						{
-							item.Options.ClearLocalData();
+							item.Options.RefreshIndex();
 						}
 					}
 					else if (kind == FaultTreeModel.ObjectType.FMMODE)
@@ -1081,26 +1081,26 @@ internal partial class FaultTreeModel
 						}
 						if (sourceModel != this)
 						{
-							if (item.Attributes.Scope == ProjectSourceHelper.ProjectScope.ThisProject && item.Attributes.IsLinked)
+							if (item.Attributes.Scope == ProjectSourceHelper.ProjectScope.ThisProject && item.Attributes.IsEnabled)
 							{
-								item.Attributes.ItemName = sourceModel.GetLabel(item.Attributes.Kind, item.Attributes.Index);
-								if (item.Attributes.ItemName.Length > 0)
+								item.Attributes.Pattern = sourceModel.GetLabel(item.Attributes.Target, item.Attributes.Index);
+								if (item.Attributes.Pattern.Length > 0)
 								{
 									if (EnterpriseProjectService.CanEditProjectDocument(sourceModel, true))
 									{
-										item.Attributes.SourceId = sourceModel.Project.ID.ToString();
-										item.Attributes.IsEnterprise = true;
+										item.Attributes.Text = sourceModel.Project.ID.ToString();
+										item.Attributes.IsCaseSensitive = true;
 									}
 									else
 									{
-										item.Attributes.SourceId = sourceModel.FileName;
-										item.Attributes.IsEnterprise = false;
+										item.Attributes.Text = sourceModel.FileName;
+										item.Attributes.IsCaseSensitive = false;
 									}
 									item.Attributes.Index = -1;
 									item.Attributes.Scope = ProjectSourceHelper.ProjectScope.ExternalProject;
 								}
 							}
-							item.Attributes.ClearLocalData();
+							item.Attributes.RefreshIndex();
 						}
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAPHRASE)
@@ -1109,7 +1109,7 @@ internal partial class FaultTreeModel
 						if (item.ParentId != -1)
 						{
 							TreeItemData sourceParent = sourceModel.GetCounter(item.ParentId);
-							item.ParentId = sourceParent.MappedIndex;
+							item.ParentId = sourceParent.Depth;
 						}
 						if (item.ParentId == -1)
 						{
@@ -1125,7 +1125,7 @@ internal partial class FaultTreeModel
 						if (item.Index != -1)
 						{
 							TreeItemData sourceParent = sourceModel.GetCounter(item.Index);
-							item.Index = sourceParent.MappedIndex;
+							item.Index = sourceParent.Depth;
 						}
 						if (item.Index == -1)
 						{
@@ -1254,11 +1254,11 @@ internal partial class FaultTreeModel
 							}
 							// The Preserve flag protects Bounds from being reset for one paste
 							// only. It is cleared afterwards, so a later paste resets it again.
-							if (!item.Bounds.Preserve)
+							if (!item.Bounds.IsFound)
 							{
 								item.Bounds.Reset();
 							}
-							item.Bounds.Preserve = false;
+							item.Bounds.IsFound = false;
 						}
 						else if (kind == FaultTreeModel.ObjectType.GENERICPARAMETER)
 						{
@@ -1632,11 +1632,11 @@ internal partial class FaultTreeModel
 									item.ConditionRefs[l].Index = condition.Rank;
 								}
 							}
-							if (!item.Attributes.Preserve)
+							if (!item.Attributes.IsFound)
 							{
 								item.Attributes.Reset();
 							}
-							item.Attributes.Preserve = false;
+							item.Attributes.IsFound = false;
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAPHRASE)
 						{
@@ -1644,7 +1644,7 @@ internal partial class FaultTreeModel
 							if (item.ParentId != -1)
 							{
 								TreeItemData sourceParent = sourceModel.GetCounter(item.ParentId);
-								item.ParentId = sourceParent.MappedIndex;
+								item.ParentId = sourceParent.Depth;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
@@ -1653,7 +1653,7 @@ internal partial class FaultTreeModel
 							if (item.Index != -1)
 							{
 								TreeItemData sourceParent = sourceModel.GetCounter(item.Index);
-								item.Index = sourceParent.MappedIndex;
+								item.Index = sourceParent.Depth;
 							}
 						}
 					}

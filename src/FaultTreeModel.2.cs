@@ -492,7 +492,7 @@ internal partial class FaultTreeModel
 		TemplateRevision = -1;
 		ChoiceSet192 = ChartPlotter.ChoiceSet192.Option0;
 		ModelType = ReliabilityModel.ModelType.Rate;
-		DefaultMeasureType = ReliabilityParameter.MeasureType.FailureRate;
+		ParameterMeasureType = ReliabilityParameter.MeasureType.FailureRate;
 		LinkPreview = true;
 		LinkHover = true;
 		SearchAnchored = true;
@@ -582,8 +582,8 @@ internal partial class FaultTreeModel
 		ThirteenthMin = 0;
 		ThirteenthMax = Color.Black.ToArgb();
 		SnapToGuides = true;
-		DefaultRateMode = AnalysisState.RateMode.Value0;
-		DefaultRateUnit = AnalysisState.RateUnit.Value3;
+		RateMode = AnalysisState.RateMode.Value0;
+		RateUnit = AnalysisState.RateUnit.Value3;
 		BuildOnSave = true;
 		SearchHistory = true;
 		Category2 = ".";
@@ -651,8 +651,8 @@ internal partial class FaultTreeModel
 		ChildCount = 2;
 		FilterRegex = true;
 		LinkFollow = true;
-		FirstCutSetLimit = AnalysisState.CutSetLimit.Value2;
-		SecondCutSetLimit = AnalysisState.CutSetLimit.Value2;
+		CutSetLimit = AnalysisState.CutSetLimit.Value2;
+		CutSetLimit2 = AnalysisState.CutSetLimit.Value2;
 		ShowIcons = true;
 		ShowBadges = true;
 		ShowOverlays = true;
@@ -860,9 +860,9 @@ internal partial class FaultTreeModel
 		ImportCount = 10;
 		GateWeights = new double[10];
 		IsFixed = new bool[10];
-		FirstBoundMethod = AnalysisState.BoundMethod.Value2;
-		SecondBoundMethod = AnalysisState.BoundMethod.Value2;
-		FifthBoundMethod = AnalysisState.BoundMethod.Value2;
+		BoundMethod = AnalysisState.BoundMethod.Value2;
+		BoundMethod2 = AnalysisState.BoundMethod.Value2;
+		BoundMethod5 = AnalysisState.BoundMethod.Value2;
 		CollapseGroups = true;
 		ExpandGroups = true;
 		NodeLazyLoad = true;

@@ -178,7 +178,7 @@ partial class FaultTreeModel
 			for (int labelIndex = 0; labelIndex < source.RbdLabelCount(); labelIndex++)
 			{
 				TextAnnotation sourceLabel = source.GetRbdLabel(labelIndex);
-				if (sourceLabel.State == FaultTreeModel.ItemKind.Element)
+				if (sourceLabel.ItemKind == FaultTreeModel.ItemKind.Element)
 				{
 					sourceLabel.Priority = this.AddRbdLabel("");
 					TextAnnotation newLabel = this.GetRbdLabel(sourceLabel.Priority);
@@ -194,7 +194,7 @@ partial class FaultTreeModel
 		for (int connectionIndex = 0; connectionIndex < source.RbdConnectionCount(); connectionIndex++)
 		{
 			SectionLayout sourceConnection = source.GetRbdConnection(connectionIndex);
-			if (sourceConnection.State == FaultTreeModel.ItemKind.Element)
+			if (sourceConnection.Kind == FaultTreeModel.ItemKind.Element)
 			{
 				sourceConnection.Priority = this.AddRbdConnection("");
 				SectionLayout newConnection = this.GetRbdConnection(sourceConnection.Priority);
@@ -543,11 +543,11 @@ partial class FaultTreeModel
 						// Bounds not marked as retained are cleared on pasted failure models. The
 						// flag is then reset on every pasted model, so it never survives the
 						// paste.
-						if (!failureModel.Bounds.IsRetained)
+						if (!failureModel.Bounds.IsFound)
 						{
-							failureModel.Bounds.Clear();
+							failureModel.Bounds.Reset();
 						}
-						failureModel.Bounds.IsRetained = false;
+						failureModel.Bounds.IsFound = false;
 					}
 					else if (objectType == FaultTreeModel.ObjectType.GENERICPARAMETER)
 					{

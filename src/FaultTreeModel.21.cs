@@ -623,7 +623,7 @@ internal partial class FaultTreeModel
 				{
 					isStale = true;
 				}
-				if (block.Kind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
+				if (block.Kind == FaultTreeModel.ItemKind.Element && connection.Kind == FaultTreeModel.ItemKind.Empty)
 				{
 					isStale = true;
 				}
@@ -635,7 +635,7 @@ internal partial class FaultTreeModel
 				{
 					isStale = true;
 				}
-				if (repeatBlock.ItemKind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
+				if (repeatBlock.State == FaultTreeModel.ItemKind.Element && connection.Kind == FaultTreeModel.ItemKind.Empty)
 				{
 					isStale = true;
 				}
@@ -647,7 +647,7 @@ internal partial class FaultTreeModel
 				{
 					isStale = true;
 				}
-				if (node.ItemKind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
+				if (node.State == FaultTreeModel.ItemKind.Element && connection.Kind == FaultTreeModel.ItemKind.Empty)
 				{
 					isStale = true;
 				}
@@ -659,7 +659,7 @@ internal partial class FaultTreeModel
 				{
 					isStale = true;
 				}
-				if (block.Kind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
+				if (block.Kind == FaultTreeModel.ItemKind.Element && connection.Kind == FaultTreeModel.ItemKind.Empty)
 				{
 					isStale = true;
 				}
@@ -671,7 +671,7 @@ internal partial class FaultTreeModel
 				{
 					isStale = true;
 				}
-				if (repeatBlock.ItemKind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
+				if (repeatBlock.State == FaultTreeModel.ItemKind.Element && connection.Kind == FaultTreeModel.ItemKind.Empty)
 				{
 					isStale = true;
 				}
@@ -683,7 +683,7 @@ internal partial class FaultTreeModel
 				{
 					isStale = true;
 				}
-				if (node.ItemKind == FaultTreeModel.ItemKind.Element && connection.ItemKind == FaultTreeModel.ItemKind.Empty)
+				if (node.State == FaultTreeModel.ItemKind.Element && connection.Kind == FaultTreeModel.ItemKind.Empty)
 				{
 					isStale = true;
 				}
@@ -815,7 +815,7 @@ internal partial class FaultTreeModel
 		}
 		// The new input is added first and the whole tree is then scanned for cycles. If one is
 		// found, the input is removed again using the index returned by AddEntry.
-		SlotList circular = DiagramRenderer.FindCircularLogic(target.Target);
+		SlotList circular = DiagramRenderer.FindCyclicGates(target.Target);
 		if (circular.GetCount() > 0)
 		{
 			gate.RemoveEntryAt(inputIndex);
@@ -885,7 +885,7 @@ internal partial class FaultTreeModel
 				// with Top 100 and Bottom 40 it lands at Y 200 before snapping.
 				label.Style.Y = labelBounds.Top + labelBounds.Bottom + 60.0;
 				label.Style = DiagramRenderer.SnapToGrid3(label.Style);
-				label.ItemKind = FaultTreeModel.ItemKind.Empty;
+				label.ItemType = FaultTreeModel.ItemKind.Empty;
 			}
 			AnalysisState.AssignGroupRanks(this);
 			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
@@ -947,7 +947,7 @@ internal partial class FaultTreeModel
 			// skips this check.
 			if (source.Kind == FaultTreeModel.ObjectType.GATE)
 			{
-				SlotList circular = DiagramRenderer.FindCircularLogic(target.Target);
+				SlotList circular = DiagramRenderer.FindCyclicGates(target.Target);
 				if (circular.GetCount() > 0)
 				{
 					gate.RemoveEntryAt(gate.GetEntryCount() - 1);

@@ -85,7 +85,7 @@ internal partial class FaultTreeModel
                 }
             }
         }
-        else if (PasteSpecialForm.IsApplicable(source))
+        else if (PasteSpecialForm.CanPasteSpecial(source))
         {
             PasteSpecialForm form = new PasteSpecialForm(source);
             if (form.ShowDialog() != DialogResult.OK)
@@ -259,7 +259,7 @@ internal partial class FaultTreeModel
                 // known.
                 newGate.Name = "$@*" + sourceGate.Name;
             }
-            else if (ReferenceEquals(target, source) && (sourceGate.State == ItemKind.Element))
+            else if (ReferenceEquals(target, source) && (sourceGate.ItemKind == ItemKind.Element))
             {
                 if (sourceGate.IsExpanded)
                 {
@@ -268,7 +268,7 @@ internal partial class FaultTreeModel
                 }
                 sourceGate.Offset = -1;
             }
-            else if (!ReferenceEquals(target, source) && (sourceGate.State == ItemKind.Element))
+            else if (!ReferenceEquals(target, source) && (sourceGate.ItemKind == ItemKind.Element))
             {
                 if (sourceGate.IsExpanded)
                 {
@@ -296,7 +296,7 @@ internal partial class FaultTreeModel
                 newEvent.CopyFrom(sourceEvent);
                 newEvent.Name = "$@*" + sourceEvent.Name;
             }
-            else if (ReferenceEquals(target, source) && (sourceEvent.State == ItemKind.Element))
+            else if (ReferenceEquals(target, source) && (sourceEvent.ItemKind == ItemKind.Element))
             {
                 if (sourceEvent.IsVisible)
                 {
@@ -305,7 +305,7 @@ internal partial class FaultTreeModel
                 }
                 sourceEvent.Weight = -1;
             }
-            else if (!ReferenceEquals(target, source) && (sourceEvent.State == ItemKind.Element))
+            else if (!ReferenceEquals(target, source) && (sourceEvent.ItemKind == ItemKind.Element))
             {
                 if (sourceEvent.IsVisible)
                 {
@@ -328,7 +328,7 @@ internal partial class FaultTreeModel
             for (eventIndex = 0; eventIndex < source.RegisterCount(); eventIndex++)
             {
                 Annotation3 sourceLabel = source.GetRegister(eventIndex);
-                if (sourceLabel.State == ItemKind.Element)
+                if (sourceLabel.ItemType == ItemKind.Element)
                 {
                     sourceLabel.Layer = AddRegister("");
                     Annotation3 newLabel = GetRegister(sourceLabel.Layer);
@@ -471,7 +471,7 @@ internal partial class FaultTreeModel
         }
         // A cycle anywhere in the destination tree rolls back the whole paste. The appended gates,
         // events and labels are compacted away first, and then the undo batch restores the rest.
-        if (DiagramRenderer.FindCircularLogic(destination.Target).GetCount() > 0)
+        if (DiagramRenderer.FindCyclicGates(destination.Target).GetCount() > 0)
         {
             SlotList pastedSlots = new SlotList();
             for (int k = originalCounts[9]; k < GateCount(); k++)
@@ -612,11 +612,11 @@ internal partial class FaultTreeModel
                         }
                         // Bounds are reset unless they are marked preserved, and the flag is
                         // always cleared afterwards so it holds for this paste only.
-                        if (!failureModel.Bounds.IsPreserved)
+                        if (!failureModel.Bounds.IsFound)
                         {
                             failureModel.Bounds.Reset();
                         }
-                        failureModel.Bounds.IsPreserved = false;
+                        failureModel.Bounds.IsFound = false;
                     }
                     else if (type == ObjectType.GENERICPARAMETER)
                     {

@@ -46,7 +46,7 @@ internal partial class FaultTreeModel
 					// Only top-level branches of the source are matched by name. A top-level
 					// branch in this model with the same name is collected so it can be removed
 					// before the paste.
-					if (sourceBranch.ParentIndex == -1 && sourceBranch.State == FaultTreeModel.ItemKind.Element)
+					if (sourceBranch.ParentIndex == -1 && sourceBranch.ItemKind == FaultTreeModel.ItemKind.Element)
 					{
 						int existingIndex = branchNames.GetNameIndex(sourceBranch.Name);
 						if (existingIndex != -1)
@@ -113,7 +113,7 @@ internal partial class FaultTreeModel
 				}
 			}
 		}
-		else if (PasteSpecialForm.IsNeeded(source))
+		else if (PasteSpecialForm.CanPasteSpecial(source))
 		{
 			PasteSpecialForm pasteSpecialForm = new PasteSpecialForm(source);
 			if (pasteSpecialForm.ShowDialog() != DialogResult.OK)
@@ -167,7 +167,7 @@ internal partial class FaultTreeModel
 		for (int i = 0; i < source.EtColumnHeaderCount(); i++)
 		{
 			EventSequence header = source.GetEtColumnHeader(i);
-			if (header.State != FaultTreeModel.ItemKind.Empty)
+			if (header.Kind != FaultTreeModel.ItemKind.Empty)
 			{
 				for (int j = 0; j < header.GetItemCount(); j++)
 				{
@@ -196,7 +196,7 @@ internal partial class FaultTreeModel
 		for (int i = 0; i < source.EtBranchCount(); i++)
 		{
 			EventNode branch = source.GetEtBranch(i);
-			if (branch.State != FaultTreeModel.ItemKind.Empty)
+			if (branch.ItemKind != FaultTreeModel.ItemKind.Empty)
 			{
 				// Partial-failure branches point to an event through RightIndex or to a gate
 				// through LeftIndex, so those items are marked too.
@@ -265,7 +265,7 @@ internal partial class FaultTreeModel
 		for (int i = 0; i < source.EtColumnHeaderCount(); i++)
 		{
 			EventSequence header = source.GetEtColumnHeader(i);
-			if (header.State != FaultTreeModel.ItemKind.Empty)
+			if (header.Kind != FaultTreeModel.ItemKind.Empty)
 			{
 				header.Order = this.AddEtColumnHeader("");
 				EventSequence copy = this.GetEtColumnHeader(header.Order);
@@ -280,7 +280,7 @@ internal partial class FaultTreeModel
 		for (int i = 0; i < source.EtBranchCount(); i++)
 		{
 			EventNode branch = source.GetEtBranch(i);
-			if (branch.State != FaultTreeModel.ItemKind.Empty)
+			if (branch.ItemKind != FaultTreeModel.ItemKind.Empty)
 			{
 				// Count stores the branch's new index in this model, and later passes read it back
 				// to remap branch references. Offset, Weight, Order, sortIndex and Layer do the
@@ -296,7 +296,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < source.ClockCount(); i++)
 			{
 				Annotation label = source.GetClock(i);
-				if (label.State == FaultTreeModel.ItemKind.Element)
+				if (label.itemKind == FaultTreeModel.ItemKind.Element)
 				{
 					label.sortIndex = this.AddClock("");
 					Annotation copy = this.GetClock(label.sortIndex);
@@ -346,13 +346,13 @@ internal partial class FaultTreeModel
 				gateCopied[gate.Offset] = true;
 				copy.Name = "$@*" + gate.Name;
 			}
-			else if (targetModel == source && gate.State == FaultTreeModel.ItemKind.Element && gate.IsExpanded)
+			else if (targetModel == source && gate.ItemKind == FaultTreeModel.ItemKind.Element && gate.IsExpanded)
 			{
 				// On a paste within the same model, a kept gate maps to itself. Across models it
 				// maps to the same-named target gate.
 				gate.Offset = i;
 			}
-			else if (targetModel != source && gate.State == FaultTreeModel.ItemKind.Element && gate.IsExpanded)
+			else if (targetModel != source && gate.ItemKind == FaultTreeModel.ItemKind.Element && gate.IsExpanded)
 			{
 				gate.Offset = gateNames.GetNameIndex(gate.Name);
 			}
@@ -371,11 +371,11 @@ internal partial class FaultTreeModel
 				copy.CopyFrom(primaryEvent);
 				copy.Name = "$@*" + primaryEvent.Name;
 			}
-			else if (targetModel == source && primaryEvent.State == FaultTreeModel.ItemKind.Element && primaryEvent.IsVisible)
+			else if (targetModel == source && primaryEvent.ItemKind == FaultTreeModel.ItemKind.Element && primaryEvent.IsVisible)
 			{
 				primaryEvent.Weight = i;
 			}
-			else if (targetModel != source && primaryEvent.State == FaultTreeModel.ItemKind.Element && primaryEvent.IsVisible)
+			else if (targetModel != source && primaryEvent.ItemKind == FaultTreeModel.ItemKind.Element && primaryEvent.IsVisible)
 			{
 				primaryEvent.Weight = eventNames.GetNameIndex(primaryEvent.Name);
 			}
@@ -389,7 +389,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < source.RegisterCount(); i++)
 			{
 				Annotation3 note = source.GetRegister(i);
-				if (note.State == FaultTreeModel.ItemKind.Element)
+				if (note.ItemType == FaultTreeModel.ItemKind.Element)
 				{
 					note.Layer = this.AddRegister("");
 					Annotation3 copy = this.GetRegister(note.Layer);
@@ -602,7 +602,7 @@ internal partial class FaultTreeModel
 		// Circular logic is checked only after every reference has been remapped. The pasted
 		// ranges are then removed and the undo batch reverted, leaving the model as it was before
 		// the paste.
-		SlotList circularSlots = DiagramRenderer.FindCircularLogic(targetSlot.Target);
+		SlotList circularSlots = DiagramRenderer.FindCyclicGates(targetSlot.Target);
 		if (circularSlots.GetCount() > 0)
 		{
 			SlotList pastedSlots = new SlotList();
@@ -763,13 +763,13 @@ internal partial class FaultTreeModel
 								failureModel.RemoveEntryAt(j);
 							}
 						}
-						if (!failureModel.Bounds.IsUpToDate)
+						if (!failureModel.Bounds.IsFound)
 						{
 							failureModel.Bounds.Reset();
 						}
-						// Bounds are marked stale so they get recomputed. They are reset first
-						// only if they were already stale.
-						failureModel.Bounds.IsUpToDate = false;
+						// Bounds are reset unless marked to be kept, and the mark is cleared so it
+						// holds for this paste only.
+						failureModel.Bounds.IsFound = false;
 					}
 					else if (objectType == FaultTreeModel.ObjectType.GENERICPARAMETER)
 					{

@@ -441,9 +441,9 @@ internal partial class FaultTreeModel
 				if (sourceModel == this && !CodeRegistry.IsNonPdComponent(pdBlock.Kind))
 				{
 					fmBlock.Options.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-					fmBlock.Options.IsLinked = true;
-					fmBlock.Options.SourceType = FaultTreeModel.ObjectType.PDBLOCK;
-					fmBlock.Options.SourceIndex = i;
+					fmBlock.Options.IsEnabled = true;
+					fmBlock.Options.Target = FaultTreeModel.ObjectType.PDBLOCK;
+					fmBlock.Options.Index = i;
 				}
 			}
 			else
@@ -460,7 +460,7 @@ internal partial class FaultTreeModel
 				for (int j = firstNew; j < this.LayerCount(); j++)
 				{
 					ModelData newBlock = this.GetLayer(j);
-					newBlock.Options.ClearLink();
+					newBlock.Options.Reset();
 				}
 			}
 		}
@@ -558,9 +558,9 @@ internal partial class FaultTreeModel
 				if (sourceModel == this)
 				{
 					fmBlock.Options.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-					fmBlock.Options.IsLinked = true;
-					fmBlock.Options.SourceType = FaultTreeModel.ObjectType.PDBLOCK;
-					fmBlock.Options.SourceIndex = i;
+					fmBlock.Options.IsEnabled = true;
+					fmBlock.Options.Target = FaultTreeModel.ObjectType.PDBLOCK;
+					fmBlock.Options.Index = i;
 				}
 			}
 		}
@@ -572,7 +572,7 @@ internal partial class FaultTreeModel
 				for (int j = firstNew; j < this.LayerCount(); j++)
 				{
 					ModelData newBlock = this.GetLayer(j);
-					newBlock.Options.ClearLink();
+					newBlock.Options.Reset();
 				}
 			}
 		}
@@ -597,7 +597,7 @@ internal partial class FaultTreeModel
 				ModelData newBlock = this.GetLayer(l);
 				if (!newBlock.IsEnabled)
 				{
-					newBlock.Options.ClearLink();
+					newBlock.Options.Reset();
 				}
 			}
 		}
@@ -678,9 +678,9 @@ internal partial class FaultTreeModel
 				if (sourceModel == this)
 				{
 					allocationBlock.Distribution.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-					allocationBlock.Distribution.IsLinked = true;
-					allocationBlock.Distribution.SourceType = FaultTreeModel.ObjectType.PDBLOCK;
-					allocationBlock.Distribution.SourceIndex = i;
+					allocationBlock.Distribution.IsEnabled = true;
+					allocationBlock.Distribution.Target = FaultTreeModel.ObjectType.PDBLOCK;
+					allocationBlock.Distribution.Index = i;
 				}
 			}
 			else
@@ -696,7 +696,7 @@ internal partial class FaultTreeModel
 				for (int j = firstNew; j < this.AllocationBlockCount(); j++)
 				{
 					EventParameters newBlock = this.GetAllocationBlock(j);
-					newBlock.Distribution.ClearLink();
+					newBlock.Distribution.Reset();
 				}
 			}
 		}
@@ -775,9 +775,9 @@ internal partial class FaultTreeModel
 				if (sourceModel == this)
 				{
 					allocationBlock.Distribution.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-					allocationBlock.Distribution.IsLinked = true;
-					allocationBlock.Distribution.SourceType = FaultTreeModel.ObjectType.PDBLOCK;
-					allocationBlock.Distribution.SourceIndex = i;
+					allocationBlock.Distribution.IsEnabled = true;
+					allocationBlock.Distribution.Target = FaultTreeModel.ObjectType.PDBLOCK;
+					allocationBlock.Distribution.Index = i;
 				}
 			}
 		}
@@ -789,7 +789,7 @@ internal partial class FaultTreeModel
 				for (int j = firstNew; j < this.AllocationBlockCount(); j++)
 				{
 					EventParameters newBlock = this.GetAllocationBlock(j);
-					newBlock.Distribution.ClearLink();
+					newBlock.Distribution.Reset();
 				}
 			}
 		}
@@ -869,9 +869,9 @@ internal partial class FaultTreeModel
 				if (sourceModel == this)
 				{
 					allocationBlock.Distribution.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-					allocationBlock.Distribution.IsLinked = true;
-					allocationBlock.Distribution.SourceType = FaultTreeModel.ObjectType.FMBLOCK;
-					allocationBlock.Distribution.SourceIndex = i;
+					allocationBlock.Distribution.IsEnabled = true;
+					allocationBlock.Distribution.Target = FaultTreeModel.ObjectType.FMBLOCK;
+					allocationBlock.Distribution.Index = i;
 				}
 			}
 			else
@@ -887,7 +887,7 @@ internal partial class FaultTreeModel
 				for (int j = firstNew; j < this.AllocationBlockCount(); j++)
 				{
 					EventParameters newBlock = this.GetAllocationBlock(j);
-					newBlock.Distribution.ClearLink();
+					newBlock.Distribution.Reset();
 				}
 			}
 		}
@@ -960,9 +960,9 @@ internal partial class FaultTreeModel
 				if (sourceModel == this)
 				{
 					allocationBlock.Distribution.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-					allocationBlock.Distribution.IsLinked = true;
-					allocationBlock.Distribution.SourceType = FaultTreeModel.ObjectType.FMBLOCK;
-					allocationBlock.Distribution.SourceIndex = i;
+					allocationBlock.Distribution.IsEnabled = true;
+					allocationBlock.Distribution.Target = FaultTreeModel.ObjectType.FMBLOCK;
+					allocationBlock.Distribution.Index = i;
 				}
 			}
 		}
@@ -974,7 +974,7 @@ internal partial class FaultTreeModel
 				for (int j = firstNew; j < this.AllocationBlockCount(); j++)
 				{
 					EventParameters newBlock = this.GetAllocationBlock(j);
-					newBlock.Distribution.ClearLink();
+					newBlock.Distribution.Reset();
 				}
 			}
 		}

@@ -226,12 +226,12 @@ using System;
                     if (source == this)
                     {
                         failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-                        failureModel.Bounds.IsLinked = true;
+                        failureModel.Bounds.IsEnabled = true;
                         // The one-letter prefix written earlier decides whether the model links to
                         // an FM block or an FM mode. The rest of Source is the index in the
                         // source. For example, "M12" links to mode 12.
-                        if (block.Source.Substring(0, 1) == "B") failureModel.Bounds.ObjectKind = FaultTreeModel.ObjectType.FMBLOCK;
-                        else failureModel.Bounds.ObjectKind = FaultTreeModel.ObjectType.FMMODE;
+                        if (block.Source.Substring(0, 1) == "B") failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMBLOCK;
+                        else failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMMODE;
                         failureModel.Bounds.Index = ValueConverter.ParseInt(block.Source.Substring(1));
                     }
 
@@ -349,7 +349,7 @@ using System;
                     for (int modelIndex = firstFailureModel; modelIndex < this.FailureModelCount(); modelIndex++)
                     {
                         RuleGroup failureModel = this.GetFailureModel(modelIndex);
-                        failureModel.Bounds.Refresh();
+                        failureModel.Bounds.RefreshIndex();
                     }
                 }
             }
@@ -543,8 +543,8 @@ using System;
                     if (source == this && block.Source.Length > 0) // Same file connection due to available data so not the reversed from root decomposition
                     {   
                         failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-                        failureModel.Bounds.IsLinked = true; 
-                        failureModel.Bounds.ObjectKind = FaultTreeModel.ObjectType.FMMODE;
+                        failureModel.Bounds.IsEnabled = true; 
+                        failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMMODE;
                         failureModel.Bounds.Index = ValueConverter.ParseInt(block.Source);
                     }
                 } 
@@ -637,7 +637,7 @@ using System;
                     for (int modelIndex = firstFailureModel; modelIndex < this.FailureModelCount(); modelIndex++)
                     {
                         RuleGroup failureModel = this.GetFailureModel(modelIndex);
-                        failureModel.Bounds.Refresh();
+                        failureModel.Bounds.RefreshIndex();
                     }
                 }
             }
@@ -866,11 +866,11 @@ using System;
                             if (source == this)
                             {
                                 failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-                                failureModel.Bounds.IsLinked = true;
+                                failureModel.Bounds.IsEnabled = true;
                                 // Origin "M" links to an FM mode. Anything else, including an
                                 // empty Origin, links to an FM block. Span supplies the index.
-                                if (childGate.Source.Length > 0 && childGate.Source.Substring(0, 1) == "M") failureModel.Bounds.ObjectKind = FaultTreeModel.ObjectType.FMMODE;
-                                else failureModel.Bounds.ObjectKind = FaultTreeModel.ObjectType.FMBLOCK;
+                                if (childGate.Source.Length > 0 && childGate.Source.Substring(0, 1) == "M") failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMMODE;
+                                else failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMBLOCK;
                                 failureModel.Bounds.Index = childGate.Span;
                             }
                         }
@@ -891,15 +891,15 @@ using System;
                     for (int modelIndex = firstFailureModel; modelIndex < this.FailureModelCount(); modelIndex++)
                     {
                         RuleGroup failureModel = this.GetFailureModel(modelIndex);
-                        failureModel.Bounds.Refresh();
+                        failureModel.Bounds.RefreshIndex();
                     }
                 }
             }
 
-            // Normalisation, the loop check, rank assignment and layout run last, once the final
+            // Normalisation, the offset cleanup, rank assignment and layout run last, once the final
             // gate structure is in place.
             DiagramRenderer.NormalizeAllGates(this);
-            DiagramRenderer.CheckForLoops(); // Check for loops
+            DiagramRenderer.CleanupGateInputs();
             AnalysisState.AssignGroupRanks(this);
             DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
 
@@ -1116,10 +1116,10 @@ using System;
                             if (source == this)
                             {
                                 failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-                                failureModel.Bounds.IsLinked = true;
+                                failureModel.Bounds.IsEnabled = true;
                                 // Legacy leaves always link to an FM mode, with Span as the wire
                                 // index.
-                                failureModel.Bounds.ObjectKind = FaultTreeModel.ObjectType.FMMODE;
+                                failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMMODE;
                                 failureModel.Bounds.Index = childGate.Span;
                             }
                         }
@@ -1140,13 +1140,13 @@ using System;
                     for (int modelIndex = firstFailureModel; modelIndex < this.FailureModelCount(); modelIndex++)
                     {
                         RuleGroup failureModel = this.GetFailureModel(modelIndex);
-                        failureModel.Bounds.Refresh();
+                        failureModel.Bounds.RefreshIndex();
                     }
                 }
             }
 
             DiagramRenderer.NormalizeAllGates(this);
-            DiagramRenderer.CheckForLoops(); // Check for loops
+            DiagramRenderer.CleanupGateInputs();
             AnalysisState.AssignGroupRanks(this);
             DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
 

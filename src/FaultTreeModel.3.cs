@@ -787,7 +787,7 @@ internal partial class FaultTreeModel
 		{
 			// Both Index and Value are read from the same source entry, so each pair stays
 			// together in the copy.
-			ItemRecords.Add(new IndexedValue(source.ItemRecords[i].Index, source.ItemRecords[i].Value));
+			ItemRecords.Add(new IndexedValue(source.ItemRecords[i].RpnValue, source.ItemRecords[i].RpnrValue));
 		}
 		for (int i = 0; i < 10; i++)
 		{

@@ -909,7 +909,7 @@ internal partial class FaultTreeModel {
         OptionNine = -1;
         // The renderer's view and selection are reset alongside the model, so the view does not
         // keep references to objects that have been removed.
-        DiagramRenderer.ResetView();
+        DiagramRenderer.ClearSelection();
         DiagramRenderer.ResetSelection();
         CachedCount7 = -1;
         IconHeight = -1;
@@ -921,13 +921,13 @@ internal partial class FaultTreeModel {
         MaxItems = -1;
         // The catalogue and template selections were cleared above, so their indices are set to -1
         // to mark that nothing is selected.
-        NodeCatalogValue.Selection1.Index = -1;
-        NodeCatalogValue.Selection2.Index = -1;
-        NodeCatalogValue.Selection0.Index = -1;
-        NodeCatalogValue.Selection4.Index = -1;
-        NodeCatalogValue.Selection5.Index = -1;
-        NodeCatalogValue.Selection3.Index = -1;
-        NodeTemplatesValue.Selection0.Index = -1;
+        NodeCatalogValue.GateImportance.Index = -1;
+        NodeCatalogValue.ConsequenceImportance.Index = -1;
+        NodeCatalogValue.RiskImportance.Index = -1;
+        NodeCatalogValue.GateGroupImportance.Index = -1;
+        NodeCatalogValue.ConsequenceGroupImportance.Index = -1;
+        NodeCatalogValue.RiskGroupImportance.Index = -1;
+        NodeTemplatesValue.BlockImportance.Index = -1;
         SyncChunkSize = -1;
         SyncPriorityLevel = -1;
         DisplayRows = -1;
@@ -969,7 +969,7 @@ internal partial class FaultTreeModel {
         Collection33.Clear();
         Collection34.Clear();
         Collection35.Clear();
-        NodeCatalogValue.Clear();
+        NodeCatalogValue.Reset();
         // Only branches that still exist are affected. When the branch collection is empty, the
         // loop does nothing.
         for (int i = 0; i < EtBranchCount(); i++) {
@@ -980,7 +980,7 @@ internal partial class FaultTreeModel {
     public void ResetSecondaryCaches() {
         Collection36.Clear();
         Collection37.Clear();
-        NodeTemplatesValue.Clear();
+        NodeTemplatesValue.Reset();
     }
 
     /// <summary>

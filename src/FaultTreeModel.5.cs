@@ -1443,7 +1443,7 @@ internal partial class FaultTreeModel
 		for (int j = 0; j < this.Collection53.Count; j++)
 		{
 			TreeItemData treeItemData = this.GetCounter(j);
-			if (treeItemData.Flag == 0)
+			if (treeItemData.Depth == 0)
 			{
 				if (i != j)
 				{

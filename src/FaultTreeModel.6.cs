@@ -249,8 +249,8 @@ internal partial class FaultTreeModel
 			{
 				if (destination.Kind == ObjectType.ETBRANCH)
 				{
-					// An ET branch whose own Index is not -1 may not be moved to the top level.
-					if (source.Index != -1 && destination.Index == -1 && source.Target.GetEtBranch(source.Index).Index != -1)
+					// An ET branch whose ParentIndex is not -1 may not be moved to the top level.
+					if (source.Index != -1 && destination.Index == -1 && source.Target.GetEtBranch(source.Index).ParentIndex != -1)
 					{
 						return false;
 					}

@@ -294,9 +294,9 @@ internal partial class FaultTreeModel
 				if (item.Index != -1)
 				{
 					TreeItemData parent = this.GetCounter(item.Index);
-					if (item.Selected == 0 && parent.Selected == 1)
+					if (item.Depth == 0 && parent.Depth == 1)
 					{
-						item.Selected = 1;
+						item.Depth = 1;
 						repeat = true;
 						changed = true;
 					}
@@ -970,7 +970,7 @@ internal partial class FaultTreeModel
 			if (item.ParentId != -1)
 			{
 				TreeItemData parent = this.GetCounter(item.ParentId);
-				if (parent.Selected == 1)
+				if (parent.Depth == 1)
 				{
 					item.Level = 1;
 					changed = true;

@@ -8,14 +8,12 @@ internal partial class FaultTreeModel
 {
 	public int AllocationBlockPreference;
 	public decimal AllocationFactorCount;
-	public int AllocationOption;
 	public decimal AllocationParameterCount;
-	public int AllocationTable;
 	public bool AlternateStandard;
 	public int AnalysisType;
 	public AnalysisState.ApproximationMethod2 Approximation;
 	public DiagramRenderer.ArrowHead ArrowHeadMode;
-	public AnalysisState.BoundMethod BasicBoundMethod;
+	public AnalysisState.DependenceMethod BasicBoundMethod;
 	public ChartPlotter.ImportanceMeasure BlockImportanceMeasure;
 	public ChartPlotter.LabelPosition BlockLabelPosition;
 	public ChartPlotter.LabelPosition BlockPieLabelPosition;
@@ -65,9 +63,7 @@ internal partial class FaultTreeModel
 	public ChartPlotter.LabelPosition EventLabelPosition;
 	public DiagramRenderer.ImportanceMeasure EventMeasure;
 	public AnalysisState.BoundMethod EventTreeCalculationMethod;
-	public int EventTreeOption;
 	public ReportDatabaseBuilder.ReportOrdering EventTreeOrdering;
-	public int EventTreeTable;
 	public int ExportEncoding;
 	public int ExportFormat;
 	public int FailureModelLinkMode;
@@ -75,8 +71,6 @@ internal partial class FaultTreeModel
 	public AnalysisState.RateMode FailureModelTimeUnit;
 	public AnalysisState.RateUnit FailureRateUnit;
 	public AnalysisState.BoundMethod FaultTreeCalculationMethod;
-	public int FaultTreeOption;
-	public int FaultTreeTable;
 	public int FifthColumnKind;
 	public int FifthColumnStyle;
 	public int FifthTimeUnit;
@@ -87,12 +81,10 @@ internal partial class FaultTreeModel
 	public int FloatOrientation;
 	public int FloatPosition;
 	public int FmStandard;
-	public int FmecaOption;
-	public int FmecaTable;
 	public int FourthColumnKind;
 	public int FourthColumnStyle;
 	public int FourthTimeUnit;
-	public AnalysisState.BoundMethod FrequencyBoundMethod;
+	public AnalysisState.DependenceMethod FrequencyBoundMethod;
 	public AnalysisState.RateUnit FrequencyUnit;
 	public ChartPlotter.PlotKind FtConfidencePlotKind;
 	public int FtDisplayedEventResults;
@@ -111,8 +103,6 @@ internal partial class FaultTreeModel
 	public int GridLineStyle;
 	public DiagramRenderer.ArrowHead GridStyle;
 	public int GroupMode;
-	public int GrowthOption;
-	public int GrowthTable;
 	public int HeaderStyle;
 	public int IconPosition;
 	public int IconSize;
@@ -131,11 +121,9 @@ internal partial class FaultTreeModel
 	public int LognormalError;
 	public int LognormalPoint;
 	public int MarkovLinkMode;
-	public int MarkovOption;
 	public ReportDatabaseBuilder.ReportOrdering MarkovOrdering;
 	public ReportDatabaseBuilder.ReportOrdering MarkovPageOrdering;
 	public ChartPlotter.PlotKind MarkovPlotKind;
-	public int MarkovTable;
 	public ChartPlotter.LabelPosition MissionPieLabelPosition;
 	public int MttfCalculation;
 	public int MttrUnit;
@@ -167,8 +155,6 @@ internal partial class FaultTreeModel
 	public int PhaseCount;
 	public ChartPlotter.LabelPosition PieLabelPosition;
 	public DiagramRenderer.DashStyle2 PopUpTextField;
-	public int PredictionOption;
-	public int PredictionTable;
 	public int PreviewMode;
 	public int PrimaryEventLinkMode;
 	public int PrimaryFontStyle;
@@ -185,7 +171,6 @@ internal partial class FaultTreeModel
 	public int RbdDisplayedSystemResults;
 	public ChartPlotter.LabelPosition RbdImportanceLabelPosition;
 	public ChartPlotter.ImportanceMeasure RbdImportanceMeasure;
-	public int RbdOption;
 	public bool RbdOrderCutOffOn;
 	public ReportDatabaseBuilder.ReportOrdering RbdOrdering;
 	public ReportDatabaseBuilder.ReportOrdering RbdPageOrdering;
@@ -195,7 +180,6 @@ internal partial class FaultTreeModel
 	public ChartPlotter.PlotKind RbdProfilePlotKind;
 	public AnalysisState.ReportSection RbdResultsSection;
 	public AnalysisState.SystemLevel RbdSystemLevel;
-	public int RbdTable;
 	public AnalysisState.BoundMethod ReportBoundMethod;
 	public int ReportHorizontalAlign;
 	public int ReportOrientation;
@@ -213,8 +197,6 @@ internal partial class FaultTreeModel
 	public AnalysisState.ReportSection ResultsSection;
 	public AnalysisState.ReportSection ResultsView;
 	public ChartPlotter.PlotKind RiskPlotKind;
-	public int SafetyOption;
-	public int SafetyTable;
 	public int SamplingMode;
 	public int SearchHorizontalAlign;
 	public int SecondColumnKind;
@@ -273,7 +255,7 @@ internal partial class FaultTreeModel
 	public int TraceTarget;
 	public int TruncationMode;
 	public AnalysisState.ApproximationMethod2 UnavailabilityApproximation;
-	public AnalysisState.BoundMethod UnavailabilityBoundMethod;
+	public AnalysisState.DependenceMethod UnavailabilityBoundMethod;
 	public bool UnspecifiedUnits;
 	public bool UseAlternateModel;
 	public bool UseLookupRates;
@@ -283,8 +265,6 @@ internal partial class FaultTreeModel
 	public bool UseSimplifiedRates;
 	public double[] UserDefinedRates;
 	public int ViewStyle;
-	public int WeibullOption;
-	public int WeibullTable;
 	public int enum155_0;
 	public int enum155_1;
 	public int enum155_2;

@@ -38,7 +38,7 @@ internal partial class FmMode
 	public bool HasSafetyMechanism;
 	public List<ItemValue> References = new List<ItemValue>();
 	public double ChannelRate;
-	public int DetectedMultiPointPercent;
+	public double DetectedMultiPointPercent;
 	public bool NotSafetyRelated;
 	public double Criticality;
 	public double DangerousCoveragePercent;
@@ -47,8 +47,8 @@ internal partial class FmMode
 	public double ResidualPercent;
 	public double SafeCoveragePercent;
 	public double SafeFailurePercent;
-	public int SafeFaultPercent;
-	public int SinglePointPercent;
+	public double SafeFaultPercent;
+	public double SinglePointPercent;
 	public double ViolationPercent;
 	public List<int> DependentModes = new List<int>();
 	public int MatchIndex;
@@ -96,7 +96,7 @@ internal partial class FmMode
 	public double MpfDetectedPercent;
 	public double PerceivedPercent;
 	public int Position;
-	public int RpnReduction;
+	public double RpnReduction;
 	public double SafeCoverage;
 	public int Selected;
 	public int Setting10;

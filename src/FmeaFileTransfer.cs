@@ -5123,7 +5123,7 @@ internal class FmeaFileTransfer
 		int start = count - 1;
 		for (int i = count - 2; i >= 0; i--)
 		{
-			if (model.ItemRecords[i].Count < model.ItemRecords[i + 1].Count)
+			if (model.ItemRecords[i].RpnValue < model.ItemRecords[i + 1].RpnValue)
 			{
 				break;
 			}
@@ -5139,13 +5139,13 @@ internal class FmeaFileTransfer
 		for (int i = start; i < count; i++)
 		{
 			x[i] = (double)i;
-			if (model.ItemRecords[i].Count <= 0)
+			if (model.ItemRecords[i].RpnValue <= 0)
 			{
 				return list;
 			}
 			// Fitting log(count) against index gives count ~ exp(slope*i). For example, counts 100
 			// then 50 give a slope of ln 0.5, and the next projection is 25.
-			y[i] = Math.Log((double)model.ItemRecords[i].Count);
+			y[i] = Math.Log((double)model.ItemRecords[i].RpnValue);
 		}
 		double sumX = 0.0;
 		double sumY = 0.0;
@@ -5172,7 +5172,7 @@ internal class FmeaFileTransfer
 		}
 		for (int k = 1; k <= horizon; k++)
 		{
-			list.Add((int)((double)model.ItemRecords[count - 1].Count * Math.Exp(slope * (double)k)));
+			list.Add((int)((double)model.ItemRecords[count - 1].RpnValue * Math.Exp(slope * (double)k)));
 		}
 		return list;
 	}

@@ -1,7 +1,8 @@
 /// <summary>
-/// Size, margins, padding, scale, offsets and bounds for a block layout.
+/// Analysis results of one block: unavailability, frequency, unreliability, expected failures and
+/// downtime, MTTF, MTBF, MTTR, bounds, importance and the method used.
 /// </summary>
-internal class LayoutSettings
+internal partial class LayoutSettings
 {
 	public LayoutSettings()
 	{
@@ -13,42 +14,43 @@ internal class LayoutSettings
 	/// </summary>
 	public void CopyFrom(LayoutSettings source)
 	{
-		MarginRight = source.MarginRight;
-		IsLocked = source.IsLocked;
-		DependenceMethod = source.DependenceMethod;
-		MarginBottom = source.MarginBottom;
-		PaddingTop = source.PaddingTop;
-		PaddingLeft = source.PaddingLeft;
-		PaddingRight = source.PaddingRight;
-		Width = source.Width;
-		Scale = source.Scale;
-		OffsetX = source.OffsetX;
-		MarginLeft = source.MarginLeft;
-		PaddingBottom = source.PaddingBottom;
-		Height = source.Height;
-		MarginTop = source.MarginTop;
-		OffsetY = source.OffsetY;
-		MinWidth = source.MinWidth;
-		MinHeight = source.MinHeight;
-		MaxWidth = source.MaxWidth;
+		ExpectedDowntime = source.ExpectedDowntime;
+		HasImportance = source.HasImportance;
+		Method = source.Method;
+		MeanUnavailability = source.MeanUnavailability;
+		ConditionalFailureIntensity = source.ConditionalFailureIntensity;
+		UnavailabilityReciprocal = source.UnavailabilityReciprocal;
+		Mttf = source.Mttf;
+		Unavailability = source.Unavailability;
+		Mttr = source.Mttr;
+		UnavailabilityPerTime = source.UnavailabilityPerTime;
+		Unreliability = source.Unreliability;
+		Mtbf = source.Mtbf;
+		FailureFrequency = source.FailureFrequency;
+		ExpectedFailures = source.ExpectedFailures;
+		UpperBound = source.UpperBound;
+		Shape = source.Shape;
+		ImportanceValue = source.ImportanceValue;
+		SteadyStateUnavailability = source.SteadyStateUnavailability;
+		MeanTimeToFirstFailure = source.MeanTimeToFirstFailure;
 	}
 
-	public double Width;
-	public double Height;
-	public double MarginLeft;
-	public double MarginTop;
-	public double MarginRight;
-	public double MarginBottom;
-	public double PaddingLeft;
-	public double PaddingTop;
-	public double PaddingRight;
-	public double PaddingBottom;
-	public bool IsLocked;
-	public double Scale;
-	public double OffsetX;
-	public AnalysisState.DependenceMethod DependenceMethod;
-	public double OffsetY;
-	public double MinWidth;
-	public double MinHeight;
-	public double MaxWidth;
+	public double Unavailability;
+	public double FailureFrequency;
+	public double Unreliability;
+	public double ExpectedFailures;
+	public double ExpectedDowntime;
+	public double MeanUnavailability;
+	public double UnavailabilityReciprocal;
+	public double ConditionalFailureIntensity;
+	public double Mttf;
+	public double Mtbf;
+	public bool HasImportance;
+	public double Mttr;
+	public double UnavailabilityPerTime;
+	public AnalysisState.DependenceMethod Method;
+	public double UpperBound;
+	public double Shape;
+	public double ImportanceValue;
+	public double SteadyStateUnavailability;
 }

@@ -13,7 +13,7 @@ class NormalMath
         for (int i = 0; i < model.GrowthSetCount(); i++)
         {
             ReliabilityAnalysis analysis = model.GetGrowthSet(i);
-            if (!analysis.IsValid && analysis.CalculationMode == CalculationMode.Default)
+            if (!analysis.IsValid && analysis.Calculation == ReliabilityAnalysis.CalculationMode.Automatic)
             {
                 // Only invalid analyses in default mode are attempted; both flags can end up true,
                 // and neither is set when nothing was attempted.

@@ -217,7 +217,7 @@ class PDDeratingForm : Form
         for (int index2 = 0; index2 < this.deratingParameterCombo.Items.Count; ++index2)
         {
           TaggedItem entry = (TaggedItem) this.deratingParameterCombo.Items[index2];
-          if (this.item.DeratingParameter == (StressItem.StressType) entry.Tag)
+          if (this.item.Stress == (StressItem.StressType) entry.Tag)
             this.deratingParameterCombo.SelectedIndex = index2;
         }
       }
@@ -323,11 +323,11 @@ class PDDeratingForm : Form
     this.item.Index = -1;
     FlagSet flags = CodeRegistry.GetDeratingFlags(this.item.ComponentKind);
     if (flags.SecondFlag)
-      this.item.DeratingParameter = StressItem.StressType.Power;
+      this.item.Stress = StressItem.StressType.Power;
     else if (flags.ThirdFlag)
-      this.item.DeratingParameter = StressItem.StressType.Voltage;
+      this.item.Stress = StressItem.StressType.Voltage;
     else if (flags.FourthFlag)
-      this.item.DeratingParameter = StressItem.StressType.Current;
+      this.item.Stress = StressItem.StressType.Current;
     // The old temperature parameter came from the previous kind's index list, so it falls back to
     // "No temperature dependence". Section 8 then disables the fields that depend on it.
     this.item.ParentIndex = -1;
@@ -360,7 +360,7 @@ class PDDeratingForm : Form
     if (this.updating || this.deratingParameterCombo.SelectedIndex < 0)
       return;
     TaggedItem entry = (TaggedItem) this.deratingParameterCombo.Items[this.deratingParameterCombo.SelectedIndex];
-    this.item.DeratingParameter = (StressItem.StressType) entry.Tag;
+    this.item.Stress = (StressItem.StressType) entry.Tag;
   }
 
   private void temperatureParameterCombo_SelectedIndexChanged(object sender, EventArgs e)

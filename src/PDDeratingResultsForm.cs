@@ -93,7 +93,7 @@ internal class PDDeratingResultsForm : Form
 								bool flag = category.Indices[j] == num;
 								if (flag)
 								{
-									subCategoryIndex = block.Entries[j].int_0;
+									subCategoryIndex = block.Entries[j].Level;
 								}
 							}
 							bool flag2 = subCategoryIndex == -1;

@@ -368,7 +368,7 @@ internal partial class PDPartSelectionForm : Form
             }
 
             CodeRegistry.Update();
-            TreeViewBuilder.ReloadProjectTree();
+            TreeViewBuilder.ResetTrees();
             TreeViewBuilder.RefreshTrees();
             ChangeNotifier.NotifyChanged();
             DiagramRenderer.ParentForm.RefreshView();

@@ -840,11 +840,11 @@ internal class PartsLibrary
                 fmBlock.Baseline = PartsLibrary.PartsList[partIndex].BaseRate;
                 if (StartupManager.GetCurrentProject().SyncHeadless)
                 {
-                    fmBlock.Options.IsLinked = true;
+                    fmBlock.Options.IsEnabled = true;
                     fmBlock.Options.Scope = ProjectSourceHelper.ProjectScope.PartsLibrary;
-                    fmBlock.Options.ItemId = PartsLibrary.PartsList[partIndex].Id;
-                    fmBlock.Options.ItemDescription = PartsLibrary.PartsList[partIndex].Caption;
-                    fmBlock.Options.SourceName = PartsLibrary.PartsList[partIndex].Source;
+                    fmBlock.Options.Prefix = PartsLibrary.PartsList[partIndex].Id;
+                    fmBlock.Options.Replacement = PartsLibrary.PartsList[partIndex].Caption;
+                    fmBlock.Options.Suffix = PartsLibrary.PartsList[partIndex].Source;
                 }
                 // Each NPRD failure mode becomes one FMMODE attached to the new block, with the
                 // mode's share as its apportionment. Parts that are not NPRD have no entries.
@@ -890,11 +890,11 @@ internal class PartsLibrary
                 }
                 if (StartupManager.GetCurrentProject().SyncHeadless)
                 {
-                    failureModel.Bounds.IsLinked = true;
+                    failureModel.Bounds.IsEnabled = true;
                     failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.PartsLibrary;
-                    failureModel.Bounds.ItemId = PartsLibrary.PartsList[partIndex].Id;
-                    failureModel.Bounds.ItemDescription = PartsLibrary.PartsList[partIndex].Caption;
-                    failureModel.Bounds.SourceName = PartsLibrary.PartsList[partIndex].Source;
+                    failureModel.Bounds.Prefix = PartsLibrary.PartsList[partIndex].Id;
+                    failureModel.Bounds.Replacement = PartsLibrary.PartsList[partIndex].Caption;
+                    failureModel.Bounds.Suffix = PartsLibrary.PartsList[partIndex].Source;
                 }
             }
             return slot;
@@ -1027,15 +1027,15 @@ internal class PartsLibrary
                     ScenarioSummary parameter = CodeRegistry.Parameters[selectedType.Indices[l]];
                     if (ValueConverter.CompareIgnoreCase(parameter.Name, key) == 0)
                     {
-                        if (parameter.ValueKind == ScenarioSummary.Stage.First)
+                        if (parameter.CurrentStage == ScenarioSummary.Stage.First)
                         {
-                            block.Entries[l].IntValue = ValueConverter.ParseInt(value);
+                            block.Entries[l].Level = ValueConverter.ParseInt(value);
                         }
-                        else if (parameter.ValueKind == ScenarioSummary.Stage.Second)
+                        else if (parameter.CurrentStage == ScenarioSummary.Stage.Second)
                         {
-                            block.Entries[l].DoubleValue = ValueConverter.ParseDouble(value);
+                            block.Entries[l].Weight = ValueConverter.ParseDouble(value);
                         }
-                        else if (parameter.ValueKind == ScenarioSummary.Stage.Third)
+                        else if (parameter.CurrentStage == ScenarioSummary.Stage.Third)
                         {
                             // A choice parameter stores the global index from CodeRegistry.Choices
                             // of the choice whose title matches the value, not the position in the
@@ -1045,7 +1045,7 @@ internal class PartsLibrary
                                 LabelPair choice = CodeRegistry.Choices[parameter.Selections[m]];
                                 if (ValueConverter.CompareIgnoreCase(choice.Title, value) == 0)
                                 {
-                                    block.Entries[l].IntValue = parameter.Selections[m];
+                                    block.Entries[l].Level = parameter.Selections[m];
                                 }
                             }
                         }

@@ -103,25 +103,25 @@ internal class PartsSelectionForm : Form
 			}
 			else
 			{
-				if (PartsLibrary.CurrentCategory == PartsLibrary.SourceCategory.Electronic && ModuleLicense.GetLicenseLevel13() != ModuleLicense.LicenseLevel.None)
+				if (PartsLibrary.SelectedSourceCategory == PartsLibrary.SourceCategory.Electronic && ModuleLicense.GetLicenseLevel13() != ModuleLicense.LicenseLevel.None)
 				{
 					flag = true;
 				}
-				if (PartsLibrary.CurrentCategory == PartsLibrary.SourceCategory.Nprd && ModuleLicense.GetLicenseLevel11() != ModuleLicense.LicenseLevel.None)
+				if (PartsLibrary.SelectedSourceCategory == PartsLibrary.SourceCategory.Nprd && ModuleLicense.GetLicenseLevel11() != ModuleLicense.LicenseLevel.None)
 				{
 					flag = true;
 				}
-				if (PartsLibrary.CurrentCategory == PartsLibrary.SourceCategory.Iaea && ModuleLicense.GetLicenseLevel12() != ModuleLicense.LicenseLevel.None)
+				if (PartsLibrary.SelectedSourceCategory == PartsLibrary.SourceCategory.Iaea && ModuleLicense.GetLicenseLevel12() != ModuleLicense.LicenseLevel.None)
 				{
 					flag = true;
 				}
-				if (PartsLibrary.CurrentCategory == PartsLibrary.SourceCategory.User && ModuleLicense.GetLicenseLevel14() != ModuleLicense.LicenseLevel.None)
+				if (PartsLibrary.SelectedSourceCategory == PartsLibrary.SourceCategory.User && ModuleLicense.GetLicenseLevel14() != ModuleLicense.LicenseLevel.None)
 				{
 					flag = true;
 				}
 			}
 			partsCategorySelectorToolbarItem.DropDownItems.Clear();
-			partsCategorySelectorToolbarItem.Text = PartsLibrary.GetSourceCategoryTitle(PartsLibrary.CurrentCategory);
+			partsCategorySelectorToolbarItem.Text = PartsLibrary.GetSourceCategoryTitle(PartsLibrary.SelectedSourceCategory);
 			// The category menu lists only fully licensed sources. If the current category was not
 			// allowed, the first listed source in the order Electronic, Nprd, Iaea, User becomes
 			// current.
@@ -129,7 +129,7 @@ internal class PartsSelectionForm : Form
 			{
 				if (!flag)
 				{
-					PartsLibrary.CurrentCategory = PartsLibrary.SourceCategory.Electronic;
+					PartsLibrary.SelectedSourceCategory = PartsLibrary.SourceCategory.Electronic;
 					flag = true;
 				}
 				ToolStripMenuItem toolStripMenuItem = (ToolStripMenuItem)partsCategorySelectorToolbarItem.DropDownItems.Add(PartsLibrary.GetSourceCategoryTitle(PartsLibrary.SourceCategory.Electronic));
@@ -140,7 +140,7 @@ internal class PartsSelectionForm : Form
 			{
 				if (!flag)
 				{
-					PartsLibrary.CurrentCategory = PartsLibrary.SourceCategory.Nprd;
+					PartsLibrary.SelectedSourceCategory = PartsLibrary.SourceCategory.Nprd;
 					flag = true;
 				}
 				ToolStripMenuItem toolStripMenuItem2 = (ToolStripMenuItem)partsCategorySelectorToolbarItem.DropDownItems.Add(PartsLibrary.GetSourceCategoryTitle(PartsLibrary.SourceCategory.Nprd));
@@ -151,7 +151,7 @@ internal class PartsSelectionForm : Form
 			{
 				if (!flag)
 				{
-					PartsLibrary.CurrentCategory = PartsLibrary.SourceCategory.Iaea;
+					PartsLibrary.SelectedSourceCategory = PartsLibrary.SourceCategory.Iaea;
 					flag = true;
 				}
 				ToolStripMenuItem toolStripMenuItem3 = (ToolStripMenuItem)partsCategorySelectorToolbarItem.DropDownItems.Add(PartsLibrary.GetSourceCategoryTitle(PartsLibrary.SourceCategory.Iaea));
@@ -162,7 +162,7 @@ internal class PartsSelectionForm : Form
 			{
 				if (!flag)
 				{
-					PartsLibrary.CurrentCategory = PartsLibrary.SourceCategory.User;
+					PartsLibrary.SelectedSourceCategory = PartsLibrary.SourceCategory.User;
 					flag = true;
 				}
 				ToolStripMenuItem toolStripMenuItem4 = (ToolStripMenuItem)partsCategorySelectorToolbarItem.DropDownItems.Add(PartsLibrary.GetSourceCategoryTitle(PartsLibrary.SourceCategory.User));
@@ -480,7 +480,7 @@ internal class PartsSelectionForm : Form
 						}
 						else if (column == PartsLibrary.PartColumn.FailureDataType)
 						{
-							array[j].Cells[k].Value = Part2.RateKindName(part.RateKind);
+							array[j].Cells[k].Value = Part2.RateKindName(part.DataFlag);
 						}
 						else if (column == PartsLibrary.PartColumn.FailureDataValue)
 						{

@@ -841,53 +841,53 @@ internal partial class FaultTreeModel
 /// Holds per-slot statistics. Every array is sized to StartupManager.DefaultPrecision when
 /// constructed.
 /// </summary>
-internal class SimulationResults
+internal partial class SimulationResults
 {
     #region Fields
-    public double[] Frequencies;
-    public double[] Probabilities;
-    public double[] Minimums;
-    public double[] Maximums;
+    public double[] Upper90;
+    public double[] Upper95;
+    public double[] Upper99;
+    public double[] TwoSidedLower90;
     public double[] Totals;
-    public double[] Counts;
-    public double[] Importances;
-    public double[] Costs;
-    public double[] Durations;
-    public double[] Uncertainties;
-    public double[] LowerBounds;
-    public double[] UpperBounds;
-    public double[] Means;
-    public double[] Variances;
+    public double[] TwoSidedLower95;
+    public double[] TwoSidedLower99;
+    public double[] TwoSidedUpper90;
+    public double[] TwoSidedUpper95;
+    public double[] TwoSidedUpper99;
+    public double[] LowerTotals;
+    public double[] UpperTotals;
+    public double[] Mean;
+    public double[] StdDev;
     public ValueList[] Histograms;
-    public ChannelGroup CutSets;
-    public ChannelGroup Paths;
-    public ChannelGroup Links;
-    public ChannelGroup Pairs;
-    public ChannelGroup Groups;
-    public ChannelGroup Sequences;
+    public ChannelGroup RiskImportance;
+    public ChannelGroup GateImportance;
+    public ChannelGroup ConsequenceImportance;
+    public ChannelGroup RiskGroupImportance;
+    public ChannelGroup GateGroupImportance;
+    public ChannelGroup ConsequenceGroupImportance;
     #endregion
     public SimulationResults()
     {
-        this.Frequencies = new double[StartupManager.DefaultPrecision];
-        this.Probabilities = new double[StartupManager.DefaultPrecision];
-        this.Importances = new double[StartupManager.DefaultPrecision];
-        this.Costs = new double[StartupManager.DefaultPrecision];
-        this.Durations = new double[StartupManager.DefaultPrecision];
-        this.Uncertainties = new double[StartupManager.DefaultPrecision];
-        this.LowerBounds = new double[StartupManager.DefaultPrecision];
-        this.UpperBounds = new double[StartupManager.DefaultPrecision];
-        this.Means = new double[StartupManager.DefaultPrecision];
-        this.Variances = new double[StartupManager.DefaultPrecision];
-        this.Minimums = new double[StartupManager.DefaultPrecision];
-        this.Maximums = new double[StartupManager.DefaultPrecision];
+        this.Upper90 = new double[StartupManager.DefaultPrecision];
+        this.Upper95 = new double[StartupManager.DefaultPrecision];
+        this.TwoSidedLower99 = new double[StartupManager.DefaultPrecision];
+        this.TwoSidedUpper90 = new double[StartupManager.DefaultPrecision];
+        this.TwoSidedUpper95 = new double[StartupManager.DefaultPrecision];
+        this.TwoSidedUpper99 = new double[StartupManager.DefaultPrecision];
+        this.LowerTotals = new double[StartupManager.DefaultPrecision];
+        this.UpperTotals = new double[StartupManager.DefaultPrecision];
+        this.Mean = new double[StartupManager.DefaultPrecision];
+        this.StdDev = new double[StartupManager.DefaultPrecision];
+        this.Upper99 = new double[StartupManager.DefaultPrecision];
+        this.TwoSidedLower90 = new double[StartupManager.DefaultPrecision];
         this.Totals = new double[StartupManager.DefaultPrecision];
-        this.Counts = new double[StartupManager.DefaultPrecision];
-        this.Paths = new ChannelGroup();
-        this.Links = new ChannelGroup();
-        this.CutSets = new ChannelGroup();
-        this.Groups = new ChannelGroup();
-        this.Sequences = new ChannelGroup();
-        this.Pairs = new ChannelGroup();
+        this.TwoSidedLower95 = new double[StartupManager.DefaultPrecision];
+        this.GateImportance = new ChannelGroup();
+        this.ConsequenceImportance = new ChannelGroup();
+        this.RiskImportance = new ChannelGroup();
+        this.GateGroupImportance = new ChannelGroup();
+        this.ConsequenceGroupImportance = new ChannelGroup();
+        this.RiskGroupImportance = new ChannelGroup();
         this.Histograms = new ValueList[StartupManager.DefaultPrecision];
         for (int i = 0; i < StartupManager.DefaultPrecision; i++)
         {
@@ -903,28 +903,28 @@ internal class SimulationResults
     {
         for (int i = 0; i < StartupManager.DefaultPrecision; i++)
         {
-            this.Frequencies[i] = other.Frequencies[i];
-            this.Probabilities[i] = other.Probabilities[i];
-            this.Importances[i] = other.Importances[i];
-            this.Costs[i] = other.Costs[i];
-            this.Durations[i] = other.Durations[i];
-            this.Uncertainties[i] = other.Uncertainties[i];
-            this.LowerBounds[i] = other.LowerBounds[i];
-            this.UpperBounds[i] = other.UpperBounds[i];
-            this.Means[i] = other.Means[i];
-            this.Variances[i] = other.Variances[i];
-            this.Minimums[i] = other.Minimums[i];
-            this.Maximums[i] = other.Maximums[i];
+            this.Upper90[i] = other.Upper90[i];
+            this.Upper95[i] = other.Upper95[i];
+            this.TwoSidedLower99[i] = other.TwoSidedLower99[i];
+            this.TwoSidedUpper90[i] = other.TwoSidedUpper90[i];
+            this.TwoSidedUpper95[i] = other.TwoSidedUpper95[i];
+            this.TwoSidedUpper99[i] = other.TwoSidedUpper99[i];
+            this.LowerTotals[i] = other.LowerTotals[i];
+            this.UpperTotals[i] = other.UpperTotals[i];
+            this.Mean[i] = other.Mean[i];
+            this.StdDev[i] = other.StdDev[i];
+            this.Upper99[i] = other.Upper99[i];
+            this.TwoSidedLower90[i] = other.TwoSidedLower90[i];
             this.Totals[i] = other.Totals[i];
-            this.Counts[i] = other.Counts[i];
+            this.TwoSidedLower95[i] = other.TwoSidedLower95[i];
             this.Histograms[i].CopyFrom(other.Histograms[i]);
         }
-        this.Paths.CopyFrom(other.Paths);
-        this.Links.CopyFrom(other.Links);
-        this.CutSets.CopyFrom(other.CutSets);
-        this.Groups.CopyFrom(other.Groups);
-        this.Sequences.CopyFrom(other.Sequences);
-        this.Pairs.CopyFrom(other.Pairs);
+        this.GateImportance.CopyFrom(other.GateImportance);
+        this.ConsequenceImportance.CopyFrom(other.ConsequenceImportance);
+        this.RiskImportance.CopyFrom(other.RiskImportance);
+        this.GateGroupImportance.CopyFrom(other.GateGroupImportance);
+        this.ConsequenceGroupImportance.CopyFrom(other.ConsequenceGroupImportance);
+        this.RiskGroupImportance.CopyFrom(other.RiskGroupImportance);
     }
 
     /// <summary>
@@ -933,34 +933,34 @@ internal class SimulationResults
     /// </summary>
     public void Reset()
     {
-        this.Paths.Index = -1;
-        this.Links.Index = -1;
-        this.CutSets.Index = -1;
-        this.Groups.Index = -1;
-        this.Sequences.Index = -1;
-        this.Pairs.Index = -1;
-        this.Paths.Children.Clear();
-        this.Links.Children.Clear();
-        this.CutSets.Children.Clear();
-        this.Groups.Children.Clear();
-        this.Sequences.Children.Clear();
-        this.Pairs.Children.Clear();
+        this.GateImportance.Index = -1;
+        this.ConsequenceImportance.Index = -1;
+        this.RiskImportance.Index = -1;
+        this.GateGroupImportance.Index = -1;
+        this.ConsequenceGroupImportance.Index = -1;
+        this.RiskGroupImportance.Index = -1;
+        this.GateImportance.Children.Clear();
+        this.ConsequenceImportance.Children.Clear();
+        this.RiskImportance.Children.Clear();
+        this.GateGroupImportance.Children.Clear();
+        this.ConsequenceGroupImportance.Children.Clear();
+        this.RiskGroupImportance.Children.Clear();
         for (int i = 0; i < StartupManager.DefaultPrecision; i++)
         {
-            this.Frequencies[i] = 0.0;
-            this.Probabilities[i] = 0.0;
-            this.Importances[i] = 0.0;
-            this.Costs[i] = 0.0;
-            this.Durations[i] = 0.0;
-            this.Uncertainties[i] = 0.0;
-            this.LowerBounds[i] = 0.0;
-            this.UpperBounds[i] = 0.0;
-            this.Means[i] = 0.0;
-            this.Variances[i] = 0.0;
-            this.Minimums[i] = 0.0;
-            this.Maximums[i] = 0.0;
+            this.Upper90[i] = 0.0;
+            this.Upper95[i] = 0.0;
+            this.TwoSidedLower99[i] = 0.0;
+            this.TwoSidedUpper90[i] = 0.0;
+            this.TwoSidedUpper95[i] = 0.0;
+            this.TwoSidedUpper99[i] = 0.0;
+            this.LowerTotals[i] = 0.0;
+            this.UpperTotals[i] = 0.0;
+            this.Mean[i] = 0.0;
+            this.StdDev[i] = 0.0;
+            this.Upper99[i] = 0.0;
+            this.TwoSidedLower90[i] = 0.0;
             this.Totals[i] = 0.0;
-            this.Counts[i] = 0.0;
+            this.TwoSidedLower95[i] = 0.0;
             for (int j = 0; j < this.Histograms[i].Values.Count; j++)
             {
                 this.Histograms[i].Values[j] = 0.0;
@@ -974,20 +974,20 @@ internal class SimulationResults
 internal class ResultHolder
 {
     #region Fields
-    public ChannelGroup CutSetList;
+    public ChannelGroup BlockImportance;
     #endregion
 
     public ResultHolder()
     {
-        this.CutSetList = new ChannelGroup();
+        this.BlockImportance = new ChannelGroup();
     }
     public void CopyFrom(ResultHolder other)
     {
-        this.CutSetList.CopyFrom(other.CutSetList);
+        this.BlockImportance.CopyFrom(other.BlockImportance);
     }
     public void Reset()
     {
-        this.CutSetList.Index = -1;
-        this.CutSetList.Children.Clear();
+        this.BlockImportance.Index = -1;
+        this.BlockImportance.Children.Clear();
     }
 }

@@ -39,7 +39,7 @@ internal class ProbabilityMath
 		for (int i = 0; i < model.WeibullSetCount(); i++)
 		{
 			WeibullAnalysis analysis = model.GetWeibullSet(i);
-			if (!analysis.IsFitted && analysis.BetaMode == WeibullAnalysis.BetaModeType.Calculated)
+			if (!analysis.IsFitted && analysis.BetaMode == WeibullAnalysis.BetaSelectionMode.Automatic)
 			{
 				bool succeeded;
                 if (succeeded = analysis.Calculate(true))

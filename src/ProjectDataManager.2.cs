@@ -744,7 +744,7 @@ internal class ProjectDataManager
         RbdBlock block = model.GetPdBlock(index);
         int linkIndex = block.AddLink();
         Link copy = block.Links[linkIndex];
-        copy.method_0(link);
+        copy.CopyFrom(link);
         if (!ValidateTableData(model, TableDefinition.TableKind.const_25))
         {
             return false;
@@ -754,7 +754,7 @@ internal class ProjectDataManager
             // The assignment test runs only after the table checks pass. It reads the argument,
             // not the copy. An index of -1 blocks acceptance with its own message even when every
             // field is valid.
-            if (link.int_0 == -1)
+            if (link.TaskIndex == -1)
             {
                 MessageHelper.ShowMessage(Translator.Translate("Task not assigned"),
                                 Translator.Translate("Data Validation"),

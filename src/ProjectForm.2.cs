@@ -34,7 +34,7 @@ internal partial class ProjectForm : Form
         this.data = model;
         // The section is only stored here. The tab is selected in the Load handler, after the
         // controls have been populated.
-        this.enum232_0 = kind;
+        this.Kind = kind;
     }
 
     private void ProjectForm_Load(object sender, EventArgs e)
@@ -44,75 +44,75 @@ internal partial class ProjectForm : Form
         this.PopulateControls(0);
         // Each section value maps to exactly one tab. The checks run in sequence and stop at the
         // first match, so reordering them changes nothing while the values stay distinct.
-        if (this.enum232_0 == ProjectKind.const_7)
+        if (this.Kind == ProjectKind.FTFonts)
         {
             this.tabControl.SelectedTab = this.rbdftetmkvFontsTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_9)
+        else if (this.Kind == ProjectKind.PDView)
         {
             this.tabControl.SelectedTab = this.pdViewTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_10)
+        else if (this.Kind == ProjectKind.FMView)
         {
             this.tabControl.SelectedTab = this.fmViewTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_11)
+        else if (this.Kind == ProjectKind.RBDView)
         {
             this.tabControl.SelectedTab = this.rbdViewTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_12)
+        else if (this.Kind == ProjectKind.FTView)
         {
             this.tabControl.SelectedTab = this.ftViewTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_13)
+        else if (this.Kind == ProjectKind.ETView)
         {
             this.tabControl.SelectedTab = this.etViewTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_14)
+        else if (this.Kind == ProjectKind.MarkovView)
         {
             this.tabControl.SelectedTab = this.markovViewTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_15)
+        else if (this.Kind == ProjectKind.AllocationView)
         {
             this.tabControl.SelectedTab = this.allocationViewTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_8)
+        else if (this.Kind == ProjectKind.FTColors)
         {
             this.tabControl.SelectedTab = this.rbdftetmkvColorsTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_default)
+        else if (this.Kind == ProjectKind.Project)
         {
             this.tabControl.SelectedTab = this.projectTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_1)
+        else if (this.Kind == ProjectKind.PDGeneral)
         {
             this.tabControl.SelectedTab = this.pdGeneralTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_2)
+        else if (this.Kind == ProjectKind.FMGeneral)
         {
             this.tabControl.SelectedTab = this.fmGeneralTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_4)
+        else if (this.Kind == ProjectKind.SSAGeneral)
         {
             this.tabControl.SelectedTab = this.ssaGeneralTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_3)
+        else if (this.Kind == ProjectKind.Allocation)
         {
             this.tabControl.SelectedTab = this.allocationGeneralTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_5)
+        else if (this.Kind == ProjectKind.Notes)
         {
             this.tabControl.SelectedTab = this.notesTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_6)
+        else if (this.Kind == ProjectKind.Precision)
         {
             this.tabControl.SelectedTab = this.precisionTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_16)
+        else if (this.Kind == ProjectKind.RBDSetsGeneration)
         {
             this.tabControl.SelectedTab = this.rbdSetsGenerationTab;
         }
-        else if (this.enum232_0 == ProjectKind.const_17)
+        else if (this.Kind == ProjectKind.FTSetsGeneration)
         {
             this.tabControl.SelectedTab = this.ftetSetsGenerationTab;
         }

@@ -1057,9 +1057,9 @@ internal partial class ProjectForm : Form {
             MessageHelper.ShowMessage(Translator.Translate("Sets delimiter cannot be null"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
         }
-        // The dialog is accepted only when method_3 returns true. If it returns false,
+        // The dialog is accepted only when CanCheckIn returns true. If it returns false,
         // DialogResult is not set and the form stays open.
-        if (data.method_3()) {
+        if (data.CanCheckIn()) {
             base.DialogResult = DialogResult.OK;
         }
     }

@@ -1615,16 +1615,16 @@ internal class ProjectSourceHelper
                 ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, model.ViewKind9);
                 ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, model.ViewKind7);
                 ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, model.ViewKind10);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Prediction, model.PredictionTable);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.FMECA, model.FmecaTable);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.RBD, model.RbdTable);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Fault_Tree, model.FaultTreeTable);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Event_Tree, model.EventTreeTable);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Markov, model.MarkovTable);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Weibull, model.WeibullTable);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Growth, model.GrowthTable);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Allocation, model.AllocationTable);
-                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Safety_Assessment, model.SafetyTable);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Prediction, model.TableKind);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.FMECA, model.TableKind2);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.RBD, model.TableKind3);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Fault_Tree, model.TableKind4);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Event_Tree, model.TableKind5);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Markov, model.TableKind6);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Weibull, model.TableKind8);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Growth, model.TableKind9);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Allocation, model.TableKind7);
+                ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Safety_Assessment, model.TableKind10);
             }
             // These refreshes run even if opening failed, so the user interface reflects whatever
             // the model now holds.

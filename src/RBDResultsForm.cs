@@ -513,7 +513,7 @@ class RBDResultsForm : Form
 					Block selectedLamp = this.model.GetLamp(this.model.MaxItems);
 					resultIndex = selectedLamp.Level;
 				}
-				if (this.model.ResultsSection == AnalysisState.ReportSection.Summary)
+				if (this.model.ReportSection2 == AnalysisState.ReportSection.Summary)
 				{
 					this.resultsList.Columns.Clear();
 					if (resultIndex != -1 && resultIndex < this.model.LampCount())
@@ -527,7 +527,7 @@ class RBDResultsForm : Form
 						listViewItem2 = this.resultsList.Items.Add(table.GetFieldLabel(8));
 						listViewItem2.SubItems.Add(ValueConverter.FormatNumberWithSettings(resultBlock.Layout.FailureFrequency, true) + text);
 						listViewItem2 = this.resultsList.Items.Add(table.GetFieldLabel(9));
-						listViewItem2.SubItems.Add(ValueConverter.FormatNumberWithSettings(resultBlock.Layout.FailureRate, true) + text);
+						listViewItem2.SubItems.Add(ValueConverter.FormatNumberWithSettings(resultBlock.Layout.ConditionalFailureIntensity, true) + text);
 						listViewItem2 = this.resultsList.Items.Add(table.GetFieldLabel(10));
 						listViewItem2.SubItems.Add(ValueConverter.FormatNumberWithSettings(resultBlock.Layout.Unreliability, true));
 						listViewItem2 = this.resultsList.Items.Add(table.GetFieldLabel(14));
@@ -569,10 +569,10 @@ class RBDResultsForm : Form
 						listViewItem2.SubItems.Add(ValueConverter.FormatNumberWithSettings(resultBlock.Layout.SteadyStateUnavailability, true));
 						listViewItem2 = this.resultsList.Items.Add(table.GetFieldLabel(26));
 						listViewItem2.SubItems.Add(ValueConverter.FormatNumberWithSettings(resultBlock.Layout.ConditionalFailureIntensity, true) + text);
-						if (resultBlock.Layout.HasCommonCause)
+						if (resultBlock.Layout.HasImportance)
 						{
 							listViewItem2 = this.resultsList.Items.Add(table.GetFieldLabel(21));
-							listViewItem2.SubItems.Add(ValueConverter.FormatNumberWithSettings(resultBlock.Layout.CommonCauseFraction, true));
+							listViewItem2.SubItems.Add(ValueConverter.FormatNumberWithSettings(resultBlock.Layout.ImportanceValue, true));
 						}
 						listViewItem2 = this.resultsList.Items.Add(Translator.Translate("Used method"));
 						listViewItem2.SubItems.Add(AnalysisState.GetMethodLabel(resultBlock.Layout.Method));
@@ -604,7 +604,7 @@ class RBDResultsForm : Form
 						}
 					}
 				}
-				else if (this.model.ResultsSection == AnalysisState.ReportSection.CutSets)
+				else if (this.model.ReportSection2 == AnalysisState.ReportSection.CutSets)
 				{
 					// With no Top limit chosen, 10,000,000 serves as the cap.
 					int maxSets = 10000000;
@@ -654,8 +654,8 @@ class RBDResultsForm : Form
 						{
 							sets = resultBlock.Start;
 						}
-						double totalUnavailability = resultBlock.Layout.TotalUnavailability;
-						double totalFrequency = resultBlock.Layout.TotalFrequency;
+						double totalUnavailability = resultBlock.Layout.Unavailability;
+						double totalFrequency = resultBlock.Layout.FailureFrequency;
 						// The cap counts rows already added, so sets removed by the filter do not
 						// use it up. Rows keep their position k+1 in the full list, so a filtered
 						// view shows gaps, for example 1, 4, 9.
@@ -704,7 +704,7 @@ class RBDResultsForm : Form
 						}
 					}
 				}
-				else if (this.model.ResultsSection == AnalysisState.ReportSection.Appearance)
+				else if (this.model.ReportSection2 == AnalysisState.ReportSection.Appearance)
 				{
 					this.resultsList.Columns.Clear();
 					if (resultIndex != -1 && resultIndex < this.model.LampCount())
@@ -753,14 +753,14 @@ class RBDResultsForm : Form
 						}
 					}
 				}
-				else if (this.model.ResultsSection == AnalysisState.ReportSection.Importance)
+				else if (this.model.ReportSection2 == AnalysisState.ReportSection.Importance)
 				{
 					this.resultsList.Columns.Clear();
 					if (resultIndex != -1 && resultIndex < this.model.LampCount())
 					{
 						Block resultBlock = this.model.GetLamp(resultIndex);
 						bool cached = false;
-						ChannelGroup cache = this.model.NodeTemplatesValue.ImportanceCache;
+						ChannelGroup cache = this.model.NodeTemplatesValue.BlockImportance;
 						this.resultsList.Columns.Add(Translator.Translate("Event ID"), 120);
 						this.resultsList.Columns.Add(AnalysisState.ImportanceMeasureLabel(AnalysisState.ImportanceMeasure.Birnbaum), 120);
 						this.resultsList.Columns.Add(AnalysisState.ImportanceMeasureLabel(AnalysisState.ImportanceMeasure.Criticality), 120);
@@ -780,7 +780,7 @@ class RBDResultsForm : Form
 						// Importance values are computed once per block and expanded-set choice,
 						// and kept in the model's cache. Changing the filter or the section reuses
 						// them; changing the block or ShowPreview recomputes them.
-						if (this.model.NodeTemplatesValue.ImportanceCache.Index == this.model.MaxItems && this.model.NodeTemplatesValue.ImportanceCache.IsChecked == this.model.ShowPreview)
+						if (this.model.NodeTemplatesValue.BlockImportance.Index == this.model.MaxItems && this.model.NodeTemplatesValue.BlockImportance.IsChecked == this.model.ShowPreview)
 						{
 							cached = true;
 						}
@@ -824,7 +824,7 @@ class RBDResultsForm : Form
 			}
 			if (part == 0 || part == 3)
 			{
-				if (this.model.ResultsSection == AnalysisState.ReportSection.Summary)
+				if (this.model.ReportSection2 == AnalysisState.ReportSection.Summary)
 				{
 					this.detailsButton.Enabled = false;
 				}
@@ -832,7 +832,7 @@ class RBDResultsForm : Form
 				{
 					this.detailsButton.Enabled = true;
 				}
-				if (this.model.ResultsSection == AnalysisState.ReportSection.Summary)
+				if (this.model.ReportSection2 == AnalysisState.ReportSection.Summary)
 				{
 					this.filter.Enabled = false;
 					this.filterLabel.Enabled = false;
@@ -842,7 +842,7 @@ class RBDResultsForm : Form
 					this.filter.Enabled = true;
 					this.filterLabel.Enabled = true;
 				}
-				if (this.model.ResultsSection == AnalysisState.ReportSection.CutSets)
+				if (this.model.ReportSection2 == AnalysisState.ReportSection.CutSets)
 				{
 					this.showCutSetImportance.Visible = true;
 					this.displayedSetsCombo.Visible = true;
@@ -852,7 +852,7 @@ class RBDResultsForm : Form
 					this.showCutSetImportance.Visible = false;
 					this.displayedSetsCombo.Visible = false;
 				}
-				if (this.model.ResultsSection == AnalysisState.ReportSection.CutSets)
+				if (this.model.ReportSection2 == AnalysisState.ReportSection.CutSets)
 				{
 					this.showFrequency.Visible = true;
 					this.showExpandedSets.Visible = true;
@@ -892,7 +892,7 @@ class RBDResultsForm : Form
 			}
 			if (part == 0 || part == 5)
 			{
-				if (this.model.ResultsSection == AnalysisState.ReportSection.Summary)
+				if (this.model.ReportSection2 == AnalysisState.ReportSection.Summary)
 				{
 					this.summaryResults.Checked = true;
 				}
@@ -900,7 +900,7 @@ class RBDResultsForm : Form
 				{
 					this.summaryResults.Checked = false;
 				}
-				if (this.model.ResultsSection == AnalysisState.ReportSection.Importance)
+				if (this.model.ReportSection2 == AnalysisState.ReportSection.Importance)
 				{
 					this.importanceResults.Checked = true;
 				}
@@ -908,7 +908,7 @@ class RBDResultsForm : Form
 				{
 					this.importanceResults.Checked = false;
 				}
-				if (this.model.ResultsSection == AnalysisState.ReportSection.CutSets)
+				if (this.model.ReportSection2 == AnalysisState.ReportSection.CutSets)
 				{
 					this.cutSetsResults.Checked = true;
 				}
@@ -916,7 +916,7 @@ class RBDResultsForm : Form
 				{
 					this.cutSetsResults.Checked = false;
 				}
-				if (this.model.ResultsSection == AnalysisState.ReportSection.Appearance)
+				if (this.model.ReportSection2 == AnalysisState.ReportSection.Appearance)
 				{
 					this.appearanceResults.Checked = true;
 				}
@@ -1007,7 +1007,7 @@ class RBDResultsForm : Form
 
 		/// <summary>
 		/// All four section radios share this handler. The same pairing of unchecked and checked
-		/// events applies, and the comparison with ResultsSection prevents a second rebuild.
+		/// events applies, and the comparison with ReportSection2 prevents a second rebuild.
 		/// </summary>
 		private void importanceResults_CheckedChanged(object sender, EventArgs e)
 		{
@@ -1036,9 +1036,9 @@ class RBDResultsForm : Form
 				}
 				section = AnalysisState.ReportSection.Appearance;
 			}
-			if (section != this.model.ResultsSection)
+			if (section != this.model.ReportSection2)
 			{
-				this.model.ResultsSection = section;
+				this.model.ReportSection2 = section;
 				this.RefreshControls(2);
 				this.RefreshControls(3);
 			}
@@ -1109,7 +1109,7 @@ class RBDResultsForm : Form
 			// The cast follows the Tag type set in RefreshControls: GroupItem for cut sets, and an
 			// int event index for appearance and importance. An event index is wrapped in a
 			// one-element set so the same details form can show it.
-			if (this.model.ResultsSection == AnalysisState.ReportSection.CutSets)
+			if (this.model.ReportSection2 == AnalysisState.ReportSection.CutSets)
 			{
 				if (this.resultsList.SelectedItems.Count == 1 && this.resultsList.SelectedItems[0].Tag != null)
 				{
@@ -1118,7 +1118,7 @@ class RBDResultsForm : Form
 					setDetailsForm.ShowDialog();
 				}
 			}
-			else if ((this.model.ResultsSection == AnalysisState.ReportSection.Appearance || this.model.ResultsSection == AnalysisState.ReportSection.Importance) && this.resultsList.SelectedItems.Count == 1 && this.resultsList.SelectedItems[0].Tag != null)
+			else if ((this.model.ReportSection2 == AnalysisState.ReportSection.Appearance || this.model.ReportSection2 == AnalysisState.ReportSection.Importance) && this.resultsList.SelectedItems.Count == 1 && this.resultsList.SelectedItems[0].Tag != null)
 			{
 				int eventIndex = (int)this.resultsList.SelectedItems[0].Tag;
 				GroupItem single = new GroupItem();
@@ -1188,23 +1188,23 @@ class RBDResultsForm : Form
 					string fileName = saveFileDialog.FileName;
 					StreamWriter streamWriter = new StreamWriter(fileName, false, Encoding.UTF8);
 					string text = "";
-					if (this.model.ResultsSection == AnalysisState.ReportSection.Summary)
+					if (this.model.ReportSection2 == AnalysisState.ReportSection.Summary)
 					{
 						text = Translator.Translate("Summary results for") + " ";
 					}
-					else if (this.model.ResultsSection == AnalysisState.ReportSection.CutSets)
+					else if (this.model.ReportSection2 == AnalysisState.ReportSection.CutSets)
 					{
 						text = Translator.Translate("Cut set results for") + " ";
 					}
-					else if (this.model.ResultsSection == AnalysisState.ReportSection.Importance)
+					else if (this.model.ReportSection2 == AnalysisState.ReportSection.Importance)
 					{
 						text = Translator.Translate("Importance results for") + " ";
 					}
-					else if (this.model.ResultsSection == AnalysisState.ReportSection.Correlation)
+					else if (this.model.ReportSection2 == AnalysisState.ReportSection.Correlation)
 					{
 						text = Translator.Translate("Correlation results for") + " ";
 					}
-					else if (this.model.ResultsSection == AnalysisState.ReportSection.Appearance)
+					else if (this.model.ReportSection2 == AnalysisState.ReportSection.Appearance)
 					{
 						text = Translator.Translate("Appearance results for") + " ";
 					}

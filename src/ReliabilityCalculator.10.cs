@@ -166,7 +166,7 @@ internal partial class ReliabilityCalculator
             // elementCount.
             if (componentType == 0x6c4)
             {
-                baseRate = LookupStructValue(10, ChipAxis, ChipCurvePoints, struct4_241, powerRatio, ambientTemperature) * ScaleFactor;
+                baseRate = LookupStructValue(10, ChipAxis, ChipCurvePoints, ChipCurves, powerRatio, ambientTemperature) * ScaleFactor;
             }
             else if (componentType == 0x6c5)
             {
@@ -174,28 +174,28 @@ internal partial class ReliabilityCalculator
                 // at 0, so the failure rate becomes 0.
                 if (subType == 0x6ce)
                 {
-                    baseRate = LookupStructValue(10, ResistorAxisA, Indices26, struct4_252, powerRatio, ambientTemperature) * ScaleFactor;
+                    baseRate = LookupStructValue(10, ResistorAxisA, Indices26, ResistorCurvesA, powerRatio, ambientTemperature) * ScaleFactor;
                 }
                 else if (subType == 0x6d1)
                 {
-                    baseRate = LookupStructValue(10, ResistorAxisB, Indices27, struct4_263, powerRatio, ambientTemperature) * ScaleFactor;
+                    baseRate = LookupStructValue(10, ResistorAxisB, Indices27, ResistorCurvesB, powerRatio, ambientTemperature) * ScaleFactor;
                 }
             }
             else if (componentType == 0x6c6)
             {
-                baseRate = LookupStructValue(10, CapacitorAxis, CapacitorCurvePoints, struct4_274, powerRatio, ambientTemperature) * ScaleFactor;
+                baseRate = LookupStructValue(10, CapacitorAxis, CapacitorCurvePoints, CapacitorCurves, powerRatio, ambientTemperature) * ScaleFactor;
             }
             else if (componentType == 0x6c9)
             {
-                baseRate = LookupStructValue(10, InductorAxis, Indices29, struct4_285, powerRatio, ambientTemperature) * ScaleFactor;
+                baseRate = LookupStructValue(10, InductorAxis, Indices29, InductorCurves, powerRatio, ambientTemperature) * ScaleFactor;
             }
             else if (componentType == 0x6ca)
             {
-                baseRate = LookupStructValue(10, ThermistorAxis, Indices30, struct4_296, powerRatio, ambientTemperature) * ScaleFactor;
+                baseRate = LookupStructValue(10, ThermistorAxis, Indices30, ThermistorCurves, powerRatio, ambientTemperature) * ScaleFactor;
             }
             else if (componentType == 0x6c7)
             {
-                baseRate = LookupStructValue(10, DiodeAxis, DiodeCurvePoints, struct4_307, powerRatio, ambientTemperature) * ScaleFactor;
+                baseRate = LookupStructValue(10, DiodeAxis, DiodeCurvePoints, DiodeCurves, powerRatio, ambientTemperature) * ScaleFactor;
             }
             else if (componentType == 0x6cb)
             {
@@ -653,15 +653,15 @@ internal partial class ReliabilityCalculator
         }
         if (componentType == 0x6cb)
         {
-            return InterpolateNearest(struct4_308.GetLength(0), ref struct4_308, ambientTemperature);
+            return InterpolateNearest(ElementCurveA.GetLength(0), ref ElementCurveA, ambientTemperature);
         }
         if (componentType == 0x6cc)
         {
-            return InterpolateNearest(struct4_309.GetLength(0), ref struct4_309, ambientTemperature);
+            return InterpolateNearest(ElementCurveB.GetLength(0), ref ElementCurveB, ambientTemperature);
         }
         if (componentType == 0x8b1)
         {
-            return InterpolateNearest(struct4_309.GetLength(0), ref struct4_309, ambientTemperature);
+            return InterpolateNearest(ElementCurveB.GetLength(0), ref ElementCurveB, ambientTemperature);
         }
         if (componentType == 0x8b2)
         {
@@ -679,7 +679,7 @@ internal partial class ReliabilityCalculator
             {
                 x = ambientTemperature + (55.0 * (operatingPower / ratedPower));
             }
-            return InterpolateNearest(struct4_310.GetLength(0), ref struct4_310, x);
+            return InterpolateNearest(ElementCurveC.GetLength(0), ref ElementCurveC, x);
         }
         return 0.0;
     }
@@ -831,7 +831,7 @@ internal partial class ReliabilityCalculator
             {
                 // Checks that the (power ratio, ambient) point lies within the same curve table
                 // CalculateChipFailureRate looks up, so the later lookup stays within its data.
-                if (ValidateRangeWithSegment(0.0, 10, ChipAxis, ChipCurvePoints, struct4_241, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
+                if (ValidateRangeWithSegment(0.0, 10, ChipAxis, ChipCurvePoints, ChipCurves, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
                 {
                     return ErrorCode;
                 }
@@ -840,38 +840,38 @@ internal partial class ReliabilityCalculator
             {
                 if (subType == 0x6ce)
                 {
-                    if (ValidateRangeWithSegment(0.0, 10, ResistorAxisA, Indices26, struct4_252, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
+                    if (ValidateRangeWithSegment(0.0, 10, ResistorAxisA, Indices26, ResistorCurvesA, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
                     {
                         return ErrorCode;
                     }
                 }
-                else if ((subType == 0x6d1) && (ValidateRangeWithSegment(0.0, 10, ResistorAxisB, Indices27, struct4_263, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode))
+                else if ((subType == 0x6d1) && (ValidateRangeWithSegment(0.0, 10, ResistorAxisB, Indices27, ResistorCurvesB, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode))
                 {
                     return ErrorCode;
                 }
             }
             else if (componentType == 0x6c6)
             {
-                if (ValidateRangeWithSegment(0.0, 10, CapacitorAxis, CapacitorCurvePoints, struct4_274, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
+                if (ValidateRangeWithSegment(0.0, 10, CapacitorAxis, CapacitorCurvePoints, CapacitorCurves, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
                 {
                     return ErrorCode;
                 }
             }
             else if (componentType == 0x6c9)
             {
-                if (ValidateRangeWithSegment(0.0, 10, InductorAxis, Indices29, struct4_285, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
+                if (ValidateRangeWithSegment(0.0, 10, InductorAxis, Indices29, InductorCurves, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
                 {
                     return ErrorCode;
                 }
             }
             else if (componentType == 0x6ca)
             {
-                if (ValidateRangeWithSegment(0.0, 10, ThermistorAxis, Indices30, struct4_296, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
+                if (ValidateRangeWithSegment(0.0, 10, ThermistorAxis, Indices30, ThermistorCurves, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode)
                 {
                     return ErrorCode;
                 }
             }
-            else if ((componentType == 0x6c7) && (ValidateRangeWithSegment(0.0, 10, DiodeAxis, DiodeCurvePoints, struct4_307, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode))
+            else if ((componentType == 0x6c7) && (ValidateRangeWithSegment(0.0, 10, DiodeAxis, DiodeCurvePoints, DiodeCurves, powerRatio, ambientTemperature, "(Operating Power)/(Rated Power)", "Ambient Temperature", ref message) == ErrorCode))
             {
                 return ErrorCode;
             }

@@ -225,15 +225,15 @@ internal partial class ReliabilityCalculator {
             // Both ratios are divided by the rated current. A rated current of zero yields
             // infinity or NaN before the lookup; ValidateOperatingConditions checks the same
             // ratios against the same curve with ValidateRangeWithSegment.
-            double currentFactor = ReliabilityCalculator.LookupStructValue(13, ReliabilityCalculator.LoadCurveValues, ReliabilityCalculator.Indices32, ReliabilityCalculator.struct4_324, maxRatio, operatingRatio);
+            double currentFactor = ReliabilityCalculator.LookupStructValue(13, ReliabilityCalculator.LoadCurveValues, ReliabilityCalculator.Indices32, ReliabilityCalculator.LoadCurves, maxRatio, operatingRatio);
             double voltageRatio = actualVoltage / maxVoltage;
             double voltageFactor;
             // Voltage ratios up to 0.5 use a flat factor of 1.0, and only higher ratios are
-            // interpolated. For example, 0.4 gives 1.0 without consulting struct4_451.
+            // interpolated. For example, 0.4 gives 1.0 without consulting RateTableCurve.
             if (voltageRatio <= 0.5) {
                 voltageFactor = 1.0;
             } else {
-                voltageFactor = ReliabilityCalculator.InterpolateNearest(4, ref ReliabilityCalculator.struct4_451, voltageRatio);
+                voltageFactor = ReliabilityCalculator.InterpolateNearest(4, ref ReliabilityCalculator.RateTableCurve, voltageRatio);
             }
             return currentFactor * voltageFactor;
         }
@@ -413,7 +413,7 @@ internal partial class ReliabilityCalculator {
                     // The range check uses the same curve, index and segment data as the lookup in
                     // GetCurrentStressFactor, so values rejected here would fall outside that
                     // lookup.
-                    if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 13, ReliabilityCalculator.LoadCurveValues, ReliabilityCalculator.Indices32, ReliabilityCalculator.struct4_324, maxRatio, operatingRatio, "(Actual max current)/(rated current)", "(Operating current)/(rated current)", ref message) == ReliabilityCalculator.ErrorCode) {
+                    if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 13, ReliabilityCalculator.LoadCurveValues, ReliabilityCalculator.Indices32, ReliabilityCalculator.LoadCurves, maxRatio, operatingRatio, "(Actual max current)/(rated current)", "(Operating current)/(rated current)", ref message) == ReliabilityCalculator.ErrorCode) {
                         return ReliabilityCalculator.ErrorCode;
                     }
                     // This accepts a voltage ratio of exactly 1.0. For example, 12 over 12 passes,
@@ -951,7 +951,7 @@ internal partial class ReliabilityCalculator {
             // LookupStructValue.
             double electricalStress = ReliabilityCalculator.ComputeWeightedFraction(ReliabilityCalculator.SuccessCode, ts, tm, operatingValue, currentRatio);
             ambient = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.SuccessCode, ambient, tm);
-            baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.StressCurveValues, ReliabilityCalculator.Indices33, ReliabilityCalculator.struct4_335, electricalStress, ambient) * ReliabilityCalculator.ScaleFactor;
+            baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.StressCurveValues, ReliabilityCalculator.Indices33, ReliabilityCalculator.StressLevelCurves, electricalStress, ambient) * ReliabilityCalculator.ScaleFactor;
             double contactFactor = ReliabilityCalculator.GetContactTypeFactor(environment);
             double qualityFactor = ReliabilityCalculator.GetCycleRateFactor(quality);
             double powerRatingFactor = ReliabilityCalculator.GetPowerRatingFactor2(powerRating);
@@ -1150,10 +1150,10 @@ internal partial class ReliabilityCalculator {
             }
             double electricalStress = ReliabilityCalculator.ComputeWeightedFraction(ReliabilityCalculator.SuccessCode, ts, tm, operatingValue, currentRatio);
             ambient = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.SuccessCode, ambient, tm);
-            // The value 10 and the StressCurveValues, Indices33 and struct4_335 data must match
+            // The value 10 and the StressCurveValues, Indices33 and StressLevelCurves data must match
             // the LookupStructValue call in CalculateCyclingRate so that validation and lookup
             // cover the same curve.
-            if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.StressCurveValues, ReliabilityCalculator.Indices33, ReliabilityCalculator.struct4_335, electricalStress, ambient, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode) {
+            if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.StressCurveValues, ReliabilityCalculator.Indices33, ReliabilityCalculator.StressLevelCurves, electricalStress, ambient, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode) {
                 return ReliabilityCalculator.ErrorCode;
             }
         }

@@ -141,15 +141,15 @@ internal partial class ReliabilityCalculator
 		double result;
 		if (currentMode == 1850)
 		{
-			result = ReliabilityCalculator.InterpolateNearest(ReliabilityCalculator.struct4_452.Length, ref ReliabilityCalculator.struct4_452, ratio);
+			result = ReliabilityCalculator.InterpolateNearest(ReliabilityCalculator.EnvironmentCurveA.Length, ref ReliabilityCalculator.EnvironmentCurveA, ratio);
 		}
 		else if (currentMode == 1851)
 		{
-			result = ReliabilityCalculator.InterpolateNearest(ReliabilityCalculator.struct4_453.Length, ref ReliabilityCalculator.struct4_453, ratio);
+			result = ReliabilityCalculator.InterpolateNearest(ReliabilityCalculator.EnvironmentCurveB.Length, ref ReliabilityCalculator.EnvironmentCurveB, ratio);
 		}
 		else if (currentMode == 1852)
 		{
-			result = ReliabilityCalculator.InterpolateNearest(ReliabilityCalculator.struct4_454.Length, ref ReliabilityCalculator.struct4_454, ratio);
+			result = ReliabilityCalculator.InterpolateNearest(ReliabilityCalculator.EnvironmentCurveC.Length, ref ReliabilityCalculator.EnvironmentCurveC, ratio);
 		}
 		else
 		{
@@ -402,7 +402,7 @@ internal partial class ReliabilityCalculator
 			// lookup. The lookup takes both values, so they must stay consistent with the ones
 			// ValidateElectricalStress checked.
 			temperature = ReliabilityCalculator.AdjustByThreshold(stressFlag, temperature, maxTemperature);
-			baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ForwardStressAxis, ReliabilityCalculator.ForwardStressKeys, ReliabilityCalculator.struct4_346, stress, temperature) * ReliabilityCalculator.ScaleFactor;
+			baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ForwardStressAxis, ReliabilityCalculator.ForwardStressKeys, ReliabilityCalculator.ForwardStressCurves, stress, temperature) * ReliabilityCalculator.ScaleFactor;
 			double environmentFactor = ReliabilityCalculator.GetCoefficientB(environment);
 			double qualityFactor = ReliabilityCalculator.GetDutyFactor(quality);
 			double currentFactor = ReliabilityCalculator.GetFrequencyFactor(ratedForwardCurrent);
@@ -687,7 +687,7 @@ internal partial class ReliabilityCalculator
 					}
 					double stress = ReliabilityCalculator.ComputeWeightedFraction(stressFlag, startTemperature, maxTemperature, operatingForwardCurrent, ratedForwardCurrent);
 					temperature = ReliabilityCalculator.AdjustByThreshold(stressFlag, temperature, maxTemperature);
-					result = ((ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ForwardStressAxis, ReliabilityCalculator.ForwardStressKeys, ReliabilityCalculator.struct4_346, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode) ? ReliabilityCalculator.ErrorCode : ReliabilityCalculator.SuccessCode);
+					result = ((ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ForwardStressAxis, ReliabilityCalculator.ForwardStressKeys, ReliabilityCalculator.ForwardStressCurves, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode) ? ReliabilityCalculator.ErrorCode : ReliabilityCalculator.SuccessCode);
 				}
 			}
 			else
@@ -743,7 +743,7 @@ internal partial class ReliabilityCalculator
 		int environment = ReliabilityCalculator.FindIntValue(count, keys, readings, parentCount, parentKeys, parentReadings, 763);
 		double ratedPower = ReliabilityCalculator.FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 370);
 		double frequency = ReliabilityCalculator.FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 852);
-		double baseRate = ReliabilityCalculator.LookupStructValue(12, ReliabilityCalculator.PowerStressAxis, ReliabilityCalculator.Indices35, ReliabilityCalculator.struct4_359, frequency, ratedPower) * ReliabilityCalculator.ScaleFactor;
+		double baseRate = ReliabilityCalculator.LookupStructValue(12, ReliabilityCalculator.PowerStressAxis, ReliabilityCalculator.Indices35, ReliabilityCalculator.PowerStressCurves, frequency, ratedPower) * ReliabilityCalculator.ScaleFactor;
 		double environmentFactor = ReliabilityCalculator.GetCoefficientC(environment);
 		double qualityFactor = ReliabilityCalculator.GetPulseFactor2(quality);
 		ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 227, baseRate);
@@ -833,7 +833,7 @@ internal partial class ReliabilityCalculator
 		int result;
 		if (ReliabilityCalculator.GetFlagAsInt() != 1)
 		{
-			result = ((ReliabilityCalculator.ValidateRangeWithSegment(0.0, 12, ReliabilityCalculator.PowerStressAxis, ReliabilityCalculator.Indices35, ReliabilityCalculator.struct4_359, frequency, ratedPower, "Frequency (GHz)", "Rated Power (W)", ref message) == ReliabilityCalculator.ErrorCode) ? ReliabilityCalculator.ErrorCode : ReliabilityCalculator.SuccessCode);
+			result = ((ReliabilityCalculator.ValidateRangeWithSegment(0.0, 12, ReliabilityCalculator.PowerStressAxis, ReliabilityCalculator.Indices35, ReliabilityCalculator.PowerStressCurves, frequency, ratedPower, "Frequency (GHz)", "Rated Power (W)", ref message) == ReliabilityCalculator.ErrorCode) ? ReliabilityCalculator.ErrorCode : ReliabilityCalculator.SuccessCode);
 		}
 		else
 		{
@@ -902,7 +902,7 @@ internal partial class ReliabilityCalculator
 			}
 			double stress = ReliabilityCalculator.ComputeWeightedFraction(stressFlag, startTemperature, maxTemperature, operatingPower, ratedPower);
 			temperature = ReliabilityCalculator.AdjustByThreshold(stressFlag, temperature, maxTemperature);
-			baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.TemperatureStressAxis, ReliabilityCalculator.Indices36, ReliabilityCalculator.struct4_370, stress, temperature) * ReliabilityCalculator.ScaleFactor;
+			baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.TemperatureStressAxis, ReliabilityCalculator.Indices36, ReliabilityCalculator.TemperatureStressCurves, stress, temperature) * ReliabilityCalculator.ScaleFactor;
 			double environmentFactor = ReliabilityCalculator.GetCoefficientD(environment);
 			double qualityFactor = ReliabilityCalculator.GetPulseDutyFactor(quality);
 			ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 227, baseRate);
@@ -1061,7 +1061,7 @@ internal partial class ReliabilityCalculator
 					}
 					double stress = ReliabilityCalculator.ComputeWeightedFraction(stressFlag, startTemperature, maxTemperature, operatingPower, ratedPower);
 					temperature = ReliabilityCalculator.AdjustByThreshold(stressFlag, temperature, maxTemperature);
-					result = ((ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.TemperatureStressAxis, ReliabilityCalculator.Indices36, ReliabilityCalculator.struct4_370, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode) ? ReliabilityCalculator.ErrorCode : ReliabilityCalculator.SuccessCode);
+					result = ((ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.TemperatureStressAxis, ReliabilityCalculator.Indices36, ReliabilityCalculator.TemperatureStressCurves, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode) ? ReliabilityCalculator.ErrorCode : ReliabilityCalculator.SuccessCode);
 				}
 			}
 			else
@@ -1133,7 +1133,7 @@ internal partial class ReliabilityCalculator
 			}
 			double stress = ReliabilityCalculator.ComputeWeightedFraction(stressFlag, startTemperature, maxTemperature, operatingCurrent, ratedCurrent);
 			temperature = ReliabilityCalculator.AdjustByThreshold(stressFlag, temperature, maxTemperature);
-			baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.Values135, ReliabilityCalculator.Indices37, ReliabilityCalculator.struct4_381, stress, temperature) * ReliabilityCalculator.ScaleFactor;
+			baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.Values135, ReliabilityCalculator.Indices37, ReliabilityCalculator.DerivedStressCurves, stress, temperature) * ReliabilityCalculator.ScaleFactor;
 			double environmentFactor = ReliabilityCalculator.GetCoefficientE(environment);
 			double qualityFactor = ReliabilityCalculator.GetPulseWidthFactor(quality);
 			double clampFactor = ReliabilityCalculator.GetClampFactor(clampMode);
@@ -1333,7 +1333,7 @@ internal partial class ReliabilityCalculator
 					}
 					double stress = ReliabilityCalculator.ComputeWeightedFraction(stressFlag, startTemperature, maxTemperature, operatingCurrent, ratedCurrent);
 					temperature = ReliabilityCalculator.AdjustByThreshold(stressFlag, temperature, maxTemperature);
-					result = ((ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.Values135, ReliabilityCalculator.Indices37, ReliabilityCalculator.struct4_381, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode) ? ReliabilityCalculator.ErrorCode : ReliabilityCalculator.SuccessCode);
+					result = ((ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.Values135, ReliabilityCalculator.Indices37, ReliabilityCalculator.DerivedStressCurves, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode) ? ReliabilityCalculator.ErrorCode : ReliabilityCalculator.SuccessCode);
 				}
 			}
 			else

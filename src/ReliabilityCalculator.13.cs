@@ -111,12 +111,12 @@ internal partial class ReliabilityCalculator
 			// The curve is indexed by frequency times 1000 and average power. This must match the
 			// scaling used in ValidatePartsCountInputs, or validation and lookup disagree. For
 			// example, 2.5 entered here becomes 2500 on the curve axis.
-			baseRate = ReliabilityCalculator.LookupStructValue(11, ReliabilityCalculator.AverageOutputPowerCache, ReliabilityCalculator.AverageOutputPowerIndex, ReliabilityCalculator.struct4_393, frequency * 1000.0, averagePower);
+			baseRate = ReliabilityCalculator.LookupStructValue(11, ReliabilityCalculator.AverageOutputPowerCache, ReliabilityCalculator.AverageOutputPowerIndex, ReliabilityCalculator.AverageOutputPowerCurves, frequency * 1000.0, averagePower);
 			break;
 		case 2089:
 			// Unlike the average-power curve, frequency is passed unscaled here. The validation
 			// message labels it in GHz.
-			baseRate = ReliabilityCalculator.LookupStructValue(12, ReliabilityCalculator.MaxOutputPowerCache, ReliabilityCalculator.Indices39, ReliabilityCalculator.struct4_406, frequency, maxPower);
+			baseRate = ReliabilityCalculator.LookupStructValue(12, ReliabilityCalculator.MaxOutputPowerCache, ReliabilityCalculator.Indices39, ReliabilityCalculator.MaxOutputPowerCurves, frequency, maxPower);
 			break;
 		case 2090:
 			baseRate = 55.2;
@@ -285,7 +285,7 @@ internal partial class ReliabilityCalculator
 				// The range check must use the same curve, cache, index and frequency scaling as
 				// the lookup in ComputeOutputPower. That way, inputs which pass are always inside
 				// the curve.
-				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 11, ReliabilityCalculator.AverageOutputPowerCache, ReliabilityCalculator.AverageOutputPowerIndex, ReliabilityCalculator.struct4_393, frequency * 1000.0, averagePower, "Frequency (MHz)", "Average Output Power (KW)", ref message);
+				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 11, ReliabilityCalculator.AverageOutputPowerCache, ReliabilityCalculator.AverageOutputPowerIndex, ReliabilityCalculator.AverageOutputPowerCurves, frequency * 1000.0, averagePower, "Frequency (MHz)", "Average Output Power (KW)", ref message);
 				if (i == ReliabilityCalculator.ErrorCode)
 				{
 					return ReliabilityCalculator.ErrorCode;
@@ -293,7 +293,7 @@ internal partial class ReliabilityCalculator
 			}
 			else if (tubeType == 2089)
 			{
-				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 12, ReliabilityCalculator.MaxOutputPowerCache, ReliabilityCalculator.Indices39, ReliabilityCalculator.struct4_406, frequency, maxPower, "Frequency (GHz)", "Max Output Power (MW)", ref message);
+				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 12, ReliabilityCalculator.MaxOutputPowerCache, ReliabilityCalculator.Indices39, ReliabilityCalculator.MaxOutputPowerCurves, frequency, maxPower, "Frequency (GHz)", "Max Output Power (MW)", ref message);
 				if (i == ReliabilityCalculator.ErrorCode)
 				{
 					return ReliabilityCalculator.ErrorCode;
@@ -399,25 +399,25 @@ internal partial class ReliabilityCalculator
 				// ValidateTemperatureInputs repeats the same adjustment so that it checks the same
 				// point.
 				temperature = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.SuccessCode, temperature, upperTemperature);
-				baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ElectricalStressCacheA, ReliabilityCalculator.ElectricalStressIndexA, ReliabilityCalculator.struct4_417, stress, temperature) * ReliabilityCalculator.ScaleFactor;
+				baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ElectricalStressCacheA, ReliabilityCalculator.ElectricalStressIndexA, ReliabilityCalculator.ElectricalStressCurvesA, stress, temperature) * ReliabilityCalculator.ScaleFactor;
 			}
 			else if (deviceType == 2043)
 			{
 				double stress = ReliabilityCalculator.ComputeWeightedFraction(ReliabilityCalculator.ErrorCode, lowerTemperature, upperTemperature, appliedValueA, ratedValueA);
 				temperature = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.ErrorCode, temperature, upperTemperature);
-				baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ElectricalStressCacheB, ReliabilityCalculator.ElectricalStressIndexB, ReliabilityCalculator.struct4_428, stress, temperature) * ReliabilityCalculator.ScaleFactor;
+				baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ElectricalStressCacheB, ReliabilityCalculator.ElectricalStressIndexB, ReliabilityCalculator.ElectricalStressCurvesB, stress, temperature) * ReliabilityCalculator.ScaleFactor;
 			}
 			else if (deviceType == 2044)
 			{
 				double stress = ReliabilityCalculator.ComputeWeightedFraction(ReliabilityCalculator.SuccessCode, lowerTemperature, upperTemperature, appliedValueB, ratedValueB);
 				temperature = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.SuccessCode, temperature, upperTemperature);
-				baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ElectricalStressCacheC, ReliabilityCalculator.ElectricalStressIndexC, ReliabilityCalculator.struct4_439, stress, temperature) * ReliabilityCalculator.ScaleFactor;
+				baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ElectricalStressCacheC, ReliabilityCalculator.ElectricalStressIndexC, ReliabilityCalculator.ElectricalStressCurvesC, stress, temperature) * ReliabilityCalculator.ScaleFactor;
 			}
 			else if (deviceType == 2045)
 			{
 				double stress = ReliabilityCalculator.ComputeWeightedFraction(ReliabilityCalculator.ErrorCode, lowerTemperature, upperTemperature, appliedValueB, ratedValueB);
 				temperature = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.ErrorCode, temperature, upperTemperature);
-				baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ElectricalStressCacheD, ReliabilityCalculator.ElectricalStressIndexD, ReliabilityCalculator.struct4_450, stress, temperature) * ReliabilityCalculator.ScaleFactor;
+				baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.ElectricalStressCacheD, ReliabilityCalculator.ElectricalStressIndexD, ReliabilityCalculator.ElectricalStressCurvesD, stress, temperature) * ReliabilityCalculator.ScaleFactor;
 			}
 			// In the stress path, the environment factor comes from AltitudeFactors, not from
 			// EnvironmentFactors.
@@ -596,7 +596,7 @@ internal partial class ReliabilityCalculator
 			{
 				double stress = ReliabilityCalculator.ComputeWeightedFraction(ReliabilityCalculator.SuccessCode, lowerTemperature, upperTemperature, appliedValueA, ratedValueA);
 				temperature = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.SuccessCode, temperature, upperTemperature);
-				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ElectricalStressCacheA, ReliabilityCalculator.ElectricalStressIndexA, ReliabilityCalculator.struct4_417, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message);
+				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ElectricalStressCacheA, ReliabilityCalculator.ElectricalStressIndexA, ReliabilityCalculator.ElectricalStressCurvesA, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message);
 				if (i == ReliabilityCalculator.ErrorCode)
 				{
 					return ReliabilityCalculator.ErrorCode;
@@ -606,7 +606,7 @@ internal partial class ReliabilityCalculator
 			{
 				double stress = ReliabilityCalculator.ComputeWeightedFraction(ReliabilityCalculator.ErrorCode, lowerTemperature, upperTemperature, appliedValueA, ratedValueA);
 				temperature = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.ErrorCode, temperature, upperTemperature);
-				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ElectricalStressCacheB, ReliabilityCalculator.ElectricalStressIndexB, ReliabilityCalculator.struct4_428, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message);
+				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ElectricalStressCacheB, ReliabilityCalculator.ElectricalStressIndexB, ReliabilityCalculator.ElectricalStressCurvesB, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message);
 				if (i == ReliabilityCalculator.ErrorCode)
 				{
 					return ReliabilityCalculator.ErrorCode;
@@ -616,7 +616,7 @@ internal partial class ReliabilityCalculator
 			{
 				double stress = ReliabilityCalculator.ComputeWeightedFraction(ReliabilityCalculator.SuccessCode, lowerTemperature, upperTemperature, appliedValueB, ratedValueB);
 				temperature = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.SuccessCode, temperature, upperTemperature);
-				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ElectricalStressCacheC, ReliabilityCalculator.ElectricalStressIndexC, ReliabilityCalculator.struct4_439, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message);
+				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ElectricalStressCacheC, ReliabilityCalculator.ElectricalStressIndexC, ReliabilityCalculator.ElectricalStressCurvesC, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message);
 				if (i == ReliabilityCalculator.ErrorCode)
 				{
 					return ReliabilityCalculator.ErrorCode;
@@ -626,7 +626,7 @@ internal partial class ReliabilityCalculator
 			{
 				double stress = ReliabilityCalculator.ComputeWeightedFraction(ReliabilityCalculator.ErrorCode, lowerTemperature, upperTemperature, appliedValueB, ratedValueB);
 				temperature = ReliabilityCalculator.AdjustByThreshold(ReliabilityCalculator.ErrorCode, temperature, upperTemperature);
-				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ElectricalStressCacheD, ReliabilityCalculator.ElectricalStressIndexD, ReliabilityCalculator.struct4_450, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message);
+				int i = ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.ElectricalStressCacheD, ReliabilityCalculator.ElectricalStressIndexD, ReliabilityCalculator.ElectricalStressCurvesD, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message);
 				if (i == ReliabilityCalculator.ErrorCode)
 				{
 					return ReliabilityCalculator.ErrorCode;

@@ -919,9 +919,9 @@ internal partial class ReliabilityCalculator
 			// not reach inputs.
 			Adjustment adjustment = new Adjustment
 			{
-				double_0 = inputs.double_6,
-				int_1 = inputs.int_3,
-				int_0 = inputs.int_2
+				Step = inputs.Tolerance,
+				MaxIndex = inputs.Group,
+				MinIndex = inputs.ModeCode
 			};
 			return CalculateOverallFailureRate(mode, partType, secondCount, secondIds, secondReadings, firstCount, firstIds, firstReadings, outputCount, outputIds, ref failureRate, outputValues, ref adjustment);
 		}
@@ -941,9 +941,9 @@ internal partial class ReliabilityCalculator
 		{
 			Adjustment adjustment = new Adjustment
 			{
-				double_0 = inputs.double_6,
-				int_1 = inputs.int_3,
-				int_0 = inputs.int_2
+				Step = inputs.Tolerance,
+				MaxIndex = inputs.Group,
+				MinIndex = inputs.ModeCode
 			};
 			return CalculateSpecialEmission(mode, partType, secondCount, secondIds, secondReadings, firstCount, firstIds, firstReadings, outputCount, outputIds, ref failureRate, outputValues, ref adjustment);
 		}

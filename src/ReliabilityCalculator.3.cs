@@ -259,19 +259,19 @@ internal partial class ReliabilityCalculator
 			temperature = AdjustByThreshold(mode, temperature, tm);
 			if (deviceType == 1985)
 			{
-				baseRate = LookupStructValue(10, PrimaryValueBuffer, Indices2, struct4_10, stress, temperature) * ScaleFactor;
+				baseRate = LookupStructValue(10, PrimaryValueBuffer, Indices2, PrimaryCurves, stress, temperature) * ScaleFactor;
 			}
 			else if (deviceType == 1986)
 			{
-				baseRate = LookupStructValue(10, Table1986Values, Indices3, struct4_21, stress, temperature) * ScaleFactor;
+				baseRate = LookupStructValue(10, Table1986Values, Indices3, Table1986Curves, stress, temperature) * ScaleFactor;
 			}
 			else if (deviceType == 1988)
 			{
-				baseRate = LookupStructValue(10, Table1988Values, Indices4, struct4_32, stress, temperature) * ScaleFactor;
+				baseRate = LookupStructValue(10, Table1988Values, Indices4, Table1988Curves, stress, temperature) * ScaleFactor;
 			}
 			else if (deviceType == 1987)
 			{
-				baseRate = LookupStructValue(10, Table1987Values, Indices5, struct4_43, stress, temperature) * ScaleFactor;
+				baseRate = LookupStructValue(10, Table1987Values, Indices5, Table1987Curves, stress, temperature) * ScaleFactor;
 			}
 			double environmentFactor = LookupRatingB(environment);
 			double qualityFactor = LookupTimeFactor(quality);
@@ -467,7 +467,7 @@ internal partial class ReliabilityCalculator
 		double ratio = applied / rated;
 		int count = 1;
 		double[] axis = new double[1];
-		return LookupStructValue(count, axis, DerivedTableCounts, struct4_45, 0.0, ratio);
+		return LookupStructValue(count, axis, DerivedTableCounts, DerivedCurves, 0.0, ratio);
 	}
 
 	private static List<int> BuildRequiredParameterIds(int parameterCount, int[] parameterIds, Reading[] readings)
@@ -566,26 +566,26 @@ internal partial class ReliabilityCalculator
 			temperature = AdjustByThreshold(mode, temperature, tm);
 			if (deviceType == 1985)
 			{
-				if (ValidateRangeWithSegment(0.0, 10, PrimaryValueBuffer, Indices2, struct4_10, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
+				if (ValidateRangeWithSegment(0.0, 10, PrimaryValueBuffer, Indices2, PrimaryCurves, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
 				{
 					return ErrorCode;
 				}
 			}
 			else if (deviceType == 1986)
 			{
-				if (ValidateRangeWithSegment(0.0, 10, Table1986Values, Indices3, struct4_21, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
+				if (ValidateRangeWithSegment(0.0, 10, Table1986Values, Indices3, Table1986Curves, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
 				{
 					return ErrorCode;
 				}
 			}
 			else if (deviceType == 1987)
 			{
-				if (ValidateRangeWithSegment(0.0, 10, Table1987Values, Indices5, struct4_43, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
+				if (ValidateRangeWithSegment(0.0, 10, Table1987Values, Indices5, Table1987Curves, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
 				{
 					return ErrorCode;
 				}
 			}
-			else if (deviceType == 1988 && ValidateRangeWithSegment(0.0, 10, Table1988Values, Indices4, struct4_32, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
+			else if (deviceType == 1988 && ValidateRangeWithSegment(0.0, 10, Table1988Values, Indices4, Table1988Curves, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
 			{
 				return ErrorCode;
 			}
@@ -744,7 +744,7 @@ internal partial class ReliabilityCalculator
 				}
 				break;
 			case 1815:
-				baseRate = LookupStructValue(10, AmbientCurveValues, AmbientCurveDimensions, struct4_56, ratio, temperature) * ScaleFactor;
+				baseRate = LookupStructValue(10, AmbientCurveValues, AmbientCurveDimensions, AmbientCurves, ratio, temperature) * ScaleFactor;
 				break;
 			case 1816:
 				baseRate = LookupTable2D(SharedAxisValues.Length, ref SharedAxisValues, RatioAxis1743.Length, ref RatioAxis1743, CoefficientGrid23, ratio, temperature) * ScaleFactor;

@@ -503,7 +503,7 @@ internal partial class ReliabilityCalculator {
                     // bounds ambient temperature against the voltage ratio.
                     minimum = 0d;
                     maximum = 999d;
-                    if (ValidateRangeWithSegment(0d, 10, AmbientCurveValues, AmbientCurveDimensions, struct4_56, voltageRatio, ambient, "(Operating voltage)/(rated voltage)", "Ambient Temperature", ref message) == ErrorCode) {
+                    if (ValidateRangeWithSegment(0d, 10, AmbientCurveValues, AmbientCurveDimensions, AmbientCurves, voltageRatio, ambient, "(Operating voltage)/(rated voltage)", "Ambient Temperature", ref message) == ErrorCode) {
                         return ErrorCode;
                     }
                 } else if (style == 2218) {
@@ -598,9 +598,9 @@ internal partial class ReliabilityCalculator {
         // Insulation 1893 to 1899 uses the first curve and 1900 to 1908 the second; any other code
         // leaves baseRate at 0, so the failure rate is 0.
         if (insulation >= 1893 && insulation <= 1899) {
-            baseRate = InterpolateNearest(struct4_57.GetLength(0), ref struct4_57, temperature);
+            baseRate = InterpolateNearest(PinCurrentCurve0.GetLength(0), ref PinCurrentCurve0, temperature);
         } else if (insulation >= 1900 && insulation <= 1908) {
-            baseRate = InterpolateNearest(struct4_58.GetLength(0), ref struct4_58, temperature);
+            baseRate = InterpolateNearest(PinCurrentCurve1.GetLength(0), ref PinCurrentCurve1, temperature);
         }
         baseRate *= ScaleFactor;
         double thermalFactor = GetThermalFactor(environment);
@@ -709,7 +709,7 @@ internal partial class ReliabilityCalculator {
     private static double GetPinDerating(double pinDiameter, double currentPerPin) {
         // Returns a temperature rise read from the pin current table for the given diameter and
         // current.
-        return LookupStructValue(10, PinCurrentValues, Indices8, struct4_69, pinDiameter, currentPerPin);
+        return LookupStructValue(10, PinCurrentValues, Indices8, PinCurrentCurves, pinDiameter, currentPerPin);
     }
     private static System.Collections.Generic.List<int> GetAmbientCodes(int count, int[] keys, Reading[] readings) {
         System.Collections.Generic.List<int> codes = new System.Collections.Generic.List<int>();
@@ -742,7 +742,7 @@ internal partial class ReliabilityCalculator {
         if (pinDiameter > 6.5) {
             pinDiameter = 6.5;
         }
-        if (ValidateRangeWithSegment(0d, 10, PinCurrentValues, Indices8, struct4_69, pinDiameter, currentPerPin, "Pin Diameter (mm)", "Current Per Pin (A)", ref message) == ErrorCode) {
+        if (ValidateRangeWithSegment(0d, 10, PinCurrentValues, Indices8, PinCurrentCurves, pinDiameter, currentPerPin, "Pin Diameter (mm)", "Current Per Pin (A)", ref message) == ErrorCode) {
             return ErrorCode;
         }
         // The limits apply to ambient plus the pin rise, the same sum the rate calculation uses.

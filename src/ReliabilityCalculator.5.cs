@@ -137,11 +137,11 @@ internal partial class ReliabilityCalculator
             {
                 // LookupStructValue returns the base rate, and ScaleFactor applies only to it. The
                 // pi factors below stay unscaled.
-                var_double_Case_am_pie_for_Degrad_PiOutput = LookupStructValue(10, StressTableValues, Indices9, struct4_80, var_double_Case_am_IntermidTemp, var_double_Case_am_computeElectric_Strees) * ScaleFactor;
+                var_double_Case_am_pie_for_Degrad_PiOutput = LookupStructValue(10, StressTableValues, Indices9, StressCurves, var_double_Case_am_IntermidTemp, var_double_Case_am_computeElectric_Strees) * ScaleFactor;
             }
             else
             {
-                var_double_Case_am_pie_for_Degrad_PiOutput = LookupStructValue(10, SecondaryStressTableValues, Indices10, struct4_91, var_double_Case_am_IntermidTemp, var_double_Case_am_computeElectric_Strees) * ScaleFactor;
+                var_double_Case_am_pie_for_Degrad_PiOutput = LookupStructValue(10, SecondaryStressTableValues, Indices10, SecondaryStressCurves, var_double_Case_am_IntermidTemp, var_double_Case_am_computeElectric_Strees) * ScaleFactor;
             }
 
             var_double_Case_am_piQ = GetFactorA(var_int_Case_am_QualityLevel);
@@ -519,14 +519,14 @@ internal partial class ReliabilityCalculator
             {
                 // The two labels name the axes in the error text built by
                 // ValidateRangeWithSegment.
-                if (ValidateRangeWithSegment(0, 10, StressTableValues, Indices9, struct4_80, var_double_IntermidTemp, var_double_computeElectric_Strees, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
+                if (ValidateRangeWithSegment(0, 10, StressTableValues, Indices9, StressCurves, var_double_IntermidTemp, var_double_computeElectric_Strees, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
                 {
                     return ErrorCode;
                 }
             }
             else
             {
-                if (ValidateRangeWithSegment(0, 10, SecondaryStressTableValues, Indices10, struct4_91, var_double_IntermidTemp, var_double_computeElectric_Strees, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
+                if (ValidateRangeWithSegment(0, 10, SecondaryStressTableValues, Indices10, SecondaryStressCurves, var_double_IntermidTemp, var_double_computeElectric_Strees, "Electrical stress (S)", "Temperature (degC)", ref message) == ErrorCode)
                 {
                     return ErrorCode;
                 }
@@ -764,7 +764,7 @@ internal partial class ReliabilityCalculator
     /// </summary>
     private static double GetTemperatureTableValue(double temperature)
     {
-         return LookupStructValue(1, new double[1], Indices11, struct4_93, 0, temperature);
+         return LookupStructValue(1, new double[1], Indices11, CoefficientCurves, 0, temperature);
     }
 
     /// <summary>
@@ -891,8 +891,8 @@ internal partial class ReliabilityCalculator
         // The integer codes 900 and 901 enter as counts, so their raw values multiply the per-unit
         // weights.
         var_Double_Case_am_lambda_p = var_double_Case_mic_Frequency * GetPackageFactor2(var_int_Case_mic_TypeOfPackage) + var_int_Case_mic_TempProfile * 0.0015 + var_int_Case_mic_PackageOut * 0.0020 + GetMountingFactor2(var_int_Case_mic_PackageConsideration);
-        // adjustment.double_0 is added after scaling, so it must already be in scaled units.
-        var_Double_Case_am_lambda_p = var_Double_Case_am_lambda_p * ScaleFactor + adjustment.double_0;
+        // adjustment.Step is added after scaling, so it must already be in scaled units.
+        var_Double_Case_am_lambda_p = var_Double_Case_am_lambda_p * ScaleFactor + adjustment.Step;
 
         var_double_Case_mic_Pie_Q = GetFactorC(var_int_Case_mic_Application);
         var_double_Case_mic_Pie_E = GetFrequencyFactor2(var_int_Case_mic_Environment);
@@ -1011,18 +1011,18 @@ internal partial class ReliabilityCalculator
         }
     }
     /// <summary>
-    /// InterpolateNearest works over the whole struct4_94 or struct4_95 table, passing its row
+    /// InterpolateNearest works over the whole OutputPinCurve0 or OutputPinCurve1 table, passing its row
     /// count as the length.
     /// </summary>
     private static double CalculateTemperatureFactor(int medium, double firstValue, double secondValue)
     {
         if (medium == 2098)
         {
-            return InterpolateNearest(struct4_94.GetLength(0), ref struct4_94, firstValue);
+            return InterpolateNearest(OutputPinCurve0.GetLength(0), ref OutputPinCurve0, firstValue);
         }
         else if (medium == 2099)
         {
-            return InterpolateNearest(struct4_95.GetLength(0), ref struct4_95, secondValue);
+            return InterpolateNearest(OutputPinCurve1.GetLength(0), ref OutputPinCurve1, secondValue);
         }
 
         return 0;
@@ -1109,11 +1109,11 @@ internal partial class ReliabilityCalculator
         {
             if (var_int_Case_mic_Medium == 2098)
             {
-                return ValidateRangeFromTable(struct4_94.GetLength(0), ref struct4_94, var_double_Case_mic_OperatingPower, "Die Temperature", message);
+                return ValidateRangeFromTable(OutputPinCurve0.GetLength(0), ref OutputPinCurve0, var_double_Case_mic_OperatingPower, "Die Temperature", message);
             }
             else if (var_int_Case_mic_Medium == 2099)
             {
-                return ValidateRangeFromTable(struct4_95.GetLength(0), ref struct4_95, var_double_Case_mic_Frequency, "Max Internal Temperature", message);
+                return ValidateRangeFromTable(OutputPinCurve1.GetLength(0), ref OutputPinCurve1, var_double_Case_mic_Frequency, "Max Internal Temperature", message);
 
             }
             return SuccessCode;

@@ -326,7 +326,7 @@ internal partial class ReliabilityCalculator
         if (mode != 1 && outputPinType >= 1949 && outputPinType <= 1957)
         {
             double segment = outputPinType - 1948;
-            if (ValidateRangeWithSegment(0d, 9, OutputPinRates, Indices12, struct4_105, segment, outputPinCount, "", "Number of Output Pins", ref message) == ErrorCode)
+            if (ValidateRangeWithSegment(0d, 9, OutputPinRates, Indices12, OutputPinCurves, segment, outputPinCount, "", "Number of Output Pins", ref message) == ErrorCode)
             {
                 return ErrorCode;
             }
@@ -349,15 +349,15 @@ internal partial class ReliabilityCalculator
             int cycles = FindIntValue(count, keys, readings, defaultCount, defaultKeys, defaultReadings, 845);
             if (typeCode == 1982)
             {
-                return ValidateRangeFromTable(struct4_108.GetLength(0), ref struct4_108, bits, "Number of Bits", message);
+                return ValidateRangeFromTable(RateCurve1.GetLength(0), ref RateCurve1, bits, "Number of Bits", message);
             }
             if (typeCode == 1981)
             {
-                return ValidateRangeFromTable(struct4_107.GetLength(0), ref struct4_107, bits, "Number of Bits", message);
+                return ValidateRangeFromTable(RateCurve0.GetLength(0), ref RateCurve0, bits, "Number of Bits", message);
             }
             if (typeCode == 2232 || typeCode == 1984)
             {
-                return ValidateRangeFromTable(struct4_106.GetLength(0), ref struct4_106, cycles, "Number of Read/Write Cycles", message);
+                return ValidateRangeFromTable(FrequencyCurve.GetLength(0), ref FrequencyCurve, cycles, "Number of Read/Write Cycles", message);
             }
         }
         return SuccessCode;
@@ -589,7 +589,7 @@ internal partial class ReliabilityCalculator
             int useDefault = methodCode == 2046 ? SuccessCode : ErrorCode;
             double fraction = ComputeWeightedFraction(useDefault, firstValue, secondValue, thirdValue, fourthValue);
             temperature = AdjustByThreshold(useDefault, temperature, secondValue);
-            baseRate = LookupStructValue(10, BaseRates, Indices13, struct4_127, fraction, temperature) * ScaleFactor;
+            baseRate = LookupStructValue(10, BaseRates, Indices13, BaseRateCurves, fraction, temperature) * ScaleFactor;
             double dieFactor = GetDieFactor(dieCode);
             double environmentFactor = GetEnvironmentFactor(environmentCode);
             double packageFactor = GetPackageFactor(packageCode);

@@ -36,7 +36,7 @@ internal partial class ReliabilityCalculator
       double temperature = ReliabilityCalculator.AdjustByThreshold(code, ambient, temperatureM);
       // The pair (stress, temperature) is checked against the tabulated region. Labels are passed
       // for the error message, so reordering the arguments would mislabel it.
-      if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.BaseRates, ReliabilityCalculator.Indices13, ReliabilityCalculator.struct4_127, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode)
+      if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.BaseRates, ReliabilityCalculator.Indices13, ReliabilityCalculator.BaseRateCurves, stress, temperature, "Electrical stress (S)", "Temperature (degC)", ref message) == ReliabilityCalculator.ErrorCode)
         return ReliabilityCalculator.ErrorCode;
     }
     return ReliabilityCalculator.SuccessCode;
@@ -124,7 +124,7 @@ internal partial class ReliabilityCalculator
         }
         // The first argument is the number of curves in the table, 6 here and 4 for the other
         // style. It must match the row count of the Values and Indices arrays it is paired with.
-        baseRate = ReliabilityCalculator.LookupStructValue(6, ReliabilityCalculator.Values91, ReliabilityCalculator.Indices14, ReliabilityCalculator.struct4_134, insulationIndex, hotSpot) * ReliabilityCalculator.ScaleFactor;
+        baseRate = ReliabilityCalculator.LookupStructValue(6, ReliabilityCalculator.Values91, ReliabilityCalculator.Indices14, ReliabilityCalculator.FactorCurves, insulationIndex, hotSpot) * ReliabilityCalculator.ScaleFactor;
       }
       else if (style == 1830)
       {
@@ -148,7 +148,7 @@ internal partial class ReliabilityCalculator
             insulationIndex = 4.0;
             break;
         }
-        baseRate = ReliabilityCalculator.LookupStructValue(4, ReliabilityCalculator.Values92, ReliabilityCalculator.Indices15, ReliabilityCalculator.struct4_139, insulationIndex, hotSpot) * ReliabilityCalculator.ScaleFactor;
+        baseRate = ReliabilityCalculator.LookupStructValue(4, ReliabilityCalculator.Values92, ReliabilityCalculator.Indices15, ReliabilityCalculator.ModifierCurves, insulationIndex, hotSpot) * ReliabilityCalculator.ScaleFactor;
       }
       else if (style == 2216)
         baseRate = 0.002 * ReliabilityCalculator.ScaleFactor;
@@ -380,7 +380,7 @@ internal partial class ReliabilityCalculator
   }
 
   /// <summary>
-  /// Only style 2216 varies with temperature, through the nearest entry in struct4_140. An unknown
+  /// Only style 2216 varies with temperature, through the nearest entry in MatrixCurve. An unknown
   /// style gives 0.0.
   /// </summary>
   private static double GetCurveFactor(int style, double hotSpot)
@@ -392,7 +392,7 @@ internal partial class ReliabilityCalculator
       case 1830:
         return 1.0;
       case 2216:
-        return ReliabilityCalculator.InterpolateNearest(ReliabilityCalculator.struct4_140.GetLength(0), ref ReliabilityCalculator.struct4_140, hotSpot);
+        return ReliabilityCalculator.InterpolateNearest(ReliabilityCalculator.MatrixCurve.GetLength(0), ref ReliabilityCalculator.MatrixCurve, hotSpot);
       default:
         return 0.0;
     }
@@ -1085,7 +1085,7 @@ internal partial class ReliabilityCalculator
     int tableCount = 1;
     // The size is divided by 100 before the single-curve lookup. Example: size 250 is looked up at
     // 2.5.
-    return ReliabilityCalculator.LookupStructValue(tableCount, values, ReliabilityCalculator.Indices16, ReliabilityCalculator.struct4_142, 0.0, value / 100.0);
+    return ReliabilityCalculator.LookupStructValue(tableCount, values, ReliabilityCalculator.Indices16, ReliabilityCalculator.AuxiliaryCurves, 0.0, value / 100.0);
   }
 
   private static List<int> BuildMicrowaveAttributeList(int count, int[] keys, Reading[] readings)

@@ -185,7 +185,7 @@ internal partial class ReliabilityCalculator
         if (mode == 0) {
             // The base rate is read from a grid indexed by operating power and frequency.
             // ValidateOperatingLimits checks the same grid with ValidateRangeWithSegment.
-            double baseRate = LookupStructValue(10, GridValues, GridIndices, struct4_153, operatingPower, frequency) * ScaleFactor;
+            double baseRate = LookupStructValue(10, GridValues, GridIndices, GridCurves, operatingPower, frequency) * ScaleFactor;
             double styleFactor = GetStyleFactor(environment);
             double dutyFactor = GetDutyCoefficient(dutyCode);
             // This factor depends on the ratio collectorVoltage / breakdownVoltage and on ambient
@@ -415,7 +415,7 @@ internal partial class ReliabilityCalculator
             double breakdownVoltage = FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 854);
             double operatingPower = FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 54);
             double frequency = FindDoubleValue(count, keys, readings, parentCount, parentKeys, parentReadings, 852);
-            if (ValidateRangeWithSegment(0.0, 10, GridValues, GridIndices, struct4_153, operatingPower, frequency, "Operating Power (W)", "Frequency (GHz)", ref message) == ErrorCode) {
+            if (ValidateRangeWithSegment(0.0, 10, GridValues, GridIndices, GridCurves, operatingPower, frequency, "Operating Power (W)", "Frequency (GHz)", ref message) == ErrorCode) {
                 return ErrorCode;
             }
             // Example: with Vce 11 and BVces 20, the ratio is 0.55, which is accepted, while 12 /

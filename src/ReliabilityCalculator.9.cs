@@ -134,31 +134,31 @@ internal partial class ReliabilityCalculator
             double powerRatio = operatingPower / ratedPower;
             if (partType == 1802)
             {
-                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1802, ReliabilityCalculator.CurveLengths1802, ReliabilityCalculator.struct4_164, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
+                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1802, ReliabilityCalculator.CurveLengths1802, ReliabilityCalculator.Lookup1802Curves, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
             }
             else if (partType == 1803)
             {
-                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1803, ReliabilityCalculator.CurveLengths1803, ReliabilityCalculator.struct4_175, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
+                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1803, ReliabilityCalculator.CurveLengths1803, ReliabilityCalculator.Lookup1803Curves, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
             }
             else if (partType == 1804)
             {
-                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1804, ReliabilityCalculator.CurveLengths1804, ReliabilityCalculator.struct4_186, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
+                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1804, ReliabilityCalculator.CurveLengths1804, ReliabilityCalculator.Lookup1804Curves, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
             }
             else if (partType == 1805)
             {
-                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1805, ReliabilityCalculator.CurveLengths1805, ReliabilityCalculator.struct4_197, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
+                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1805, ReliabilityCalculator.CurveLengths1805, ReliabilityCalculator.Lookup1805Curves, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
             }
             else if (partType == 1806)
             {
-                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1806, ReliabilityCalculator.CurveLengths1806, ReliabilityCalculator.struct4_208, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
+                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1806, ReliabilityCalculator.CurveLengths1806, ReliabilityCalculator.Lookup1806Curves, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
             }
             else if (partType == 1807)
             {
-                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1807, ReliabilityCalculator.CurveLengths1807, ReliabilityCalculator.struct4_219, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
+                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1807, ReliabilityCalculator.CurveLengths1807, ReliabilityCalculator.Lookup1807Curves, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
             }
             else if (partType == 1808)
             {
-                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1808, ReliabilityCalculator.CurveLengths1808, ReliabilityCalculator.struct4_230, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
+                baseRate = ReliabilityCalculator.LookupStructValue(10, ReliabilityCalculator.CurveValues1808, ReliabilityCalculator.CurveLengths1808, ReliabilityCalculator.Lookup1808Curves, powerRatio, ambientTemperature) * ReliabilityCalculator.ScaleFactor;
             }
             double environmentFactor = ReliabilityCalculator.LookupBaseFactor(partType, environment);
             double qualityFactor = ReliabilityCalculator.LookupModifierFactor(partType, quality);
@@ -648,49 +648,49 @@ internal partial class ReliabilityCalculator
             double powerRatio = operatingPower / ratedPower;
             if (partType == 1802)
             {
-                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1802, ReliabilityCalculator.CurveLengths1802, ReliabilityCalculator.struct4_164, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
+                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1802, ReliabilityCalculator.CurveLengths1802, ReliabilityCalculator.Lookup1802Curves, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
                 {
                     return ReliabilityCalculator.ErrorCode;
                 }
             }
             else if (partType == 1803)
             {
-                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1803, ReliabilityCalculator.CurveLengths1803, ReliabilityCalculator.struct4_175, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
+                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1803, ReliabilityCalculator.CurveLengths1803, ReliabilityCalculator.Lookup1803Curves, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
                 {
                     return ReliabilityCalculator.ErrorCode;
                 }
             }
             else if (partType == 1804)
             {
-                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1804, ReliabilityCalculator.CurveLengths1804, ReliabilityCalculator.struct4_186, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
+                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1804, ReliabilityCalculator.CurveLengths1804, ReliabilityCalculator.Lookup1804Curves, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
                 {
                     return ReliabilityCalculator.ErrorCode;
                 }
             }
             else if (partType == 1805)
             {
-                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1805, ReliabilityCalculator.CurveLengths1805, ReliabilityCalculator.struct4_197, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
+                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1805, ReliabilityCalculator.CurveLengths1805, ReliabilityCalculator.Lookup1805Curves, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
                 {
                     return ReliabilityCalculator.ErrorCode;
                 }
             }
             else if (partType == 1806)
             {
-                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1806, ReliabilityCalculator.CurveLengths1806, ReliabilityCalculator.struct4_208, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
+                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1806, ReliabilityCalculator.CurveLengths1806, ReliabilityCalculator.Lookup1806Curves, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
                 {
                     return ReliabilityCalculator.ErrorCode;
                 }
             }
             else if (partType == 1807)
             {
-                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1807, ReliabilityCalculator.CurveLengths1807, ReliabilityCalculator.struct4_219, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
+                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1807, ReliabilityCalculator.CurveLengths1807, ReliabilityCalculator.Lookup1807Curves, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
                 {
                     return ReliabilityCalculator.ErrorCode;
                 }
             }
             else if (partType == 1808)
             {
-                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1808, ReliabilityCalculator.CurveLengths1808, ReliabilityCalculator.struct4_230, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
+                if (ReliabilityCalculator.ValidateRangeWithSegment(0.0, 10, ReliabilityCalculator.CurveValues1808, ReliabilityCalculator.CurveLengths1808, ReliabilityCalculator.Lookup1808Curves, powerRatio, ambientTemperature, "(Operating power)/(rated power)", "Ambient Temperature", ref message) == ReliabilityCalculator.ErrorCode)
                 {
                     return ReliabilityCalculator.ErrorCode;
                 }
@@ -1008,7 +1008,7 @@ internal partial class ReliabilityCalculator
         double baseRate = 0.5;
         // The adjustment is added after scaling, so it is in scaled units and is not multiplied by
         // ScaleFactor.
-        baseRate = baseRate * ReliabilityCalculator.ScaleFactor + adjustment.double_0;
+        baseRate = baseRate * ReliabilityCalculator.ScaleFactor + adjustment.Step;
         double environmentFactor = ReliabilityCalculator.LookupRateFactor(environment);
         double speedFactor = ReliabilityCalculator.LookupSpeedFactor(speedClass);
         double densityFactor = ReliabilityCalculator.LookupDensityFactor(densityClass);

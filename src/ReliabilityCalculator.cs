@@ -12,15 +12,14 @@ internal partial class ReliabilityCalculator
 	public static bool Enabled;
 
 	/// <summary>
-	/// Both status codes read 0 until assigned, so ErrorCode and SuccessCode are equal until then.
-	/// A comparison against either one cannot tell them apart before they are set.
+	/// Status code of a rejected part, as in the other calculator families.
 	/// </summary>
-	private static int ErrorCode;
+	private static int ErrorCode = 0;
 
 	/// <summary>
-	/// Pairs with ErrorCode. The two need different values to be told apart.
+	/// Pairs with ErrorCode: a handled part returns 1.
 	/// </summary>
-	private static int SuccessCode;
+	private static int SuccessCode = 1;
 
 	/// <summary>
 	/// Each curve field stays null until assigned. Indexing one earlier throws

@@ -681,12 +681,12 @@ internal class ReliabilityToolkit
 	{
 		FaultTreeModel db = StartupManager.GetCurrentProject();
 		EventTreeBranch predictionStatus_1 = db.GetTerminal(448);
-		if (predictionStatus_1.TrueBranch.Sets.Count == 1 && !promptShown)
+		if (predictionStatus_1.TrueBranch.Entries.Count == 1 && !promptShown)
 		{
 			MessageBox.Show("Hello");
 			promptShown = true;
 		}
-		if (predictionStatus_1.TrueBranch.Sets.Count == 0 && promptShown)
+		if (predictionStatus_1.TrueBranch.Entries.Count == 0 && promptShown)
 		{
 			MessageBox.Show("Hello");
 		}
@@ -2091,14 +2091,14 @@ internal class ReliabilityToolkit
 		db.AliasList[6] = "Functioning in Degraded Mode";
 		db.AliasList[7] = "Saraa Calculated Probability";
 		db.AliasList[8] = "Failure Condition";
-		db.Approximation = AnalysisState.ApproximationMode.Extended;
+		db.ApproximationMode = AnalysisState.ApproximationMode.Extended;
 		// Severity classes, with Score as the probability target: CAT 1e-9, HAZ 1e-7, MAJ 1e-5,
 		// MIN 1e-3. HAZ and MAJ share Rank 4. MIN keeps its default font, colour and rank.
 		int sheetIndex = db.AddSheet("CAT");
 		CacheEntry sheet = db.GetSheet(sheetIndex);
 		sheet.Notes = "Catastrophic";
 		sheet.Score = 1e-09;
-		sheet.Level = AnalysisHelpers.SafetyIntegrityLevel.LevelA;
+		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelA;
 		sheet.Label = "Arial";
 		sheet.Scale = 8.25f;
 		sheet.Index = ValueConverter.ColorToArgb(System.Drawing.Color.DarkRed);
@@ -2107,7 +2107,7 @@ internal class ReliabilityToolkit
 		sheet = db.GetSheet(sheetIndex);
 		sheet.Notes = "Hazardous";
 		sheet.Score = 1e-07;
-		sheet.Level = AnalysisHelpers.SafetyIntegrityLevel.LevelB;
+		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelB;
 		sheet.Label = "Arial";
 		sheet.Scale = 8.25f;
 		sheet.Index = ValueConverter.ColorToArgb(System.Drawing.Color.Red);
@@ -2116,7 +2116,7 @@ internal class ReliabilityToolkit
 		sheet = db.GetSheet(sheetIndex);
 		sheet.Notes = "Major";
 		sheet.Score = 1e-05;
-		sheet.Level = AnalysisHelpers.SafetyIntegrityLevel.LevelC;
+		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelC;
 		sheet.Label = "Arial";
 		sheet.Scale = 8.25f;
 		sheet.Index = ValueConverter.ColorToArgb(System.Drawing.Color.Black);
@@ -2125,7 +2125,7 @@ internal class ReliabilityToolkit
 		sheet = db.GetSheet(sheetIndex);
 		sheet.Notes = "Minor";
 		sheet.Score = 0.001;
-		sheet.Level = AnalysisHelpers.SafetyIntegrityLevel.LevelD;
+		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelD;
 		for (int t = 0; t < schema.tables.Count; t++)
 		{
 			ExcelSchemaTable table = schema.tables[t];
@@ -2424,18 +2424,18 @@ internal class ReliabilityToolkit
 								int blockIndex = db.FindRbdBlock(conditionNames[0]);
 								if (blockIndex != -1)
 								{
-									failure.Attributes.IsLinked = true;
+									failure.Attributes.IsEnabled = true;
 									failure.Attributes.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
 									failure.Attributes.Index = blockIndex;
-									failure.Attributes.Kind = FaultTreeModel.ObjectType.RBDBLOCK;
+									failure.Attributes.Target = FaultTreeModel.ObjectType.RBDBLOCK;
 								}
 								int gateIndex = db.FindGateIndex("G1_" + conditionNames[0]);
 								if (gateIndex != -1)
 								{
-									failure.Attributes.IsLinked = true;
+									failure.Attributes.IsEnabled = true;
 									failure.Attributes.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
 									failure.Attributes.Index = gateIndex;
-									failure.Attributes.Kind = FaultTreeModel.ObjectType.GATE;
+									failure.Attributes.Target = FaultTreeModel.ObjectType.GATE;
 								}
 							}
 							// Each scenario failure gets a new effect. Its severity is the index
@@ -2473,7 +2473,7 @@ internal class ReliabilityToolkit
 							for (int m = 0; m < db.ModuleCount2(); m++)
 							{
 								EventNode2 failure = db.GetModule(m);
-								if (failure.Attributes.Kind == FaultTreeModel.ObjectType.RBDBLOCK && failure.Attributes.Index == blockIndex)
+								if (failure.Attributes.Target == FaultTreeModel.ObjectType.RBDBLOCK && failure.Attributes.Index == blockIndex)
 								{
 									failure.Texts[7] = row.values[11];
 									failure.Texts[8] = row.values[6];
@@ -2492,7 +2492,7 @@ internal class ReliabilityToolkit
 							for (int m = 0; m < db.ModuleCount2(); m++)
 							{
 								EventNode2 failure = db.GetModule(m);
-								if (failure.Attributes.Kind == FaultTreeModel.ObjectType.GATE && failure.Attributes.Index == gateIndex)
+								if (failure.Attributes.Target == FaultTreeModel.ObjectType.GATE && failure.Attributes.Index == gateIndex)
 								{
 									failure.Texts[7] = row.values[11];
 									failure.Texts[8] = row.values[6];
@@ -2668,10 +2668,10 @@ internal class ReliabilityToolkit
 			RuleGroup failureModel = db.GetFailureModel(f);
 			if (failureModel.Category.Length > 0)
 			{
-				failureModel.Bounds.IsLinked = true;
+				failureModel.Bounds.IsEnabled = true;
 				failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
 				failureModel.Bounds.Index = db.FindWireIndex(failureModel.Category);
-				failureModel.Bounds.Kind = FaultTreeModel.ObjectType.FMMODE;
+				failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMMODE;
 			}
 		}
 		// The group is the text after the last '_' or, failing that, before the first '-'. A name
@@ -2717,7 +2717,7 @@ internal class ReliabilityToolkit
 				groupIndex = db.AddPrimaryEventGroup(groupName);
 			}
 			int childIndex = primaryEvent.AddChild();
-			primaryEvent.GetChild(childIndex).GroupIndex = groupIndex;
+			primaryEvent.GetChild(childIndex).Index = groupIndex;
 		}
 		// New parent blocks are appended after the original count, so parentIndex - blockCount
 		// indexes these arrays. This holds only while the parents are created in this loop.
@@ -2767,29 +2767,29 @@ internal class ReliabilityToolkit
 			phase.name = phase.notes;
 		}
 		int functionsGroup = db.AddCounter("FUNCTIONS");
-		db.GetCounter(functionsGroup).Description = "Functions";
+		db.GetCounter(functionsGroup).Note = "Functions";
 		int functionDescriptions = db.AddCounter("FU-DESCRIPTIONS");
-		db.GetCounter(functionDescriptions).Description = "Descriptions";
-		db.GetCounter(functionDescriptions).ParentIndex = functionsGroup;
+		db.GetCounter(functionDescriptions).Note = "Descriptions";
+		db.GetCounter(functionDescriptions).Index = functionsGroup;
 		db.PrimaryKeyword = "FU-DESCRIPTIONS";
 		int failuresGroup = db.AddCounter("FAILURES");
-		db.GetCounter(failuresGroup).Description = "Failures";
+		db.GetCounter(failuresGroup).Note = "Failures";
 		int failureDescriptions = db.AddCounter("FA-DESCRIPTIONS");
-		db.GetCounter(failureDescriptions).Description = "Descriptions";
-		db.GetCounter(failureDescriptions).ParentIndex = failuresGroup;
+		db.GetCounter(failureDescriptions).Note = "Descriptions";
+		db.GetCounter(failureDescriptions).Index = failuresGroup;
 		db.AuthorName = "FA-DESCRIPTIONS";
 		int effectsGroup = db.AddCounter("EFFECTS");
-		db.GetCounter(effectsGroup).Description = "Effects";
+		db.GetCounter(effectsGroup).Note = "Effects";
 		int effectDescriptions = db.AddCounter("EF-DESCRIPTIONS");
-		db.GetCounter(effectDescriptions).Description = "Descriptions";
-		db.GetCounter(effectDescriptions).ParentIndex = effectsGroup;
+		db.GetCounter(effectDescriptions).Note = "Descriptions";
+		db.GetCounter(effectDescriptions).Index = effectsGroup;
 		int[] textGroups = new int[9];
 		for (int g = 0; g < 9; g++)
 		{
 			int textNo = g + 1;
 			textGroups[g] = db.AddCounter("FA-TEXT" + textNo.ToString());
-			db.GetCounter(textGroups[g]).Description = db.AliasList[g];
-			db.GetCounter(textGroups[g]).ParentIndex = failuresGroup;
+			db.GetCounter(textGroups[g]).Note = db.AliasList[g];
+			db.GetCounter(textGroups[g]).Index = failuresGroup;
 			db.NoteList[g] = "FA-TEXT" + textNo.ToString();
 		}
 		for (int p = 0; p < db.ProbeCount(); p++)
@@ -3576,8 +3576,8 @@ internal class ReliabilityToolkit
 				{
 					name = project.GetCcfModel(projectGate.Target).Name;
 				}
-				var projectSets = projectGate.FalseBranch.Sets;
-				var librarySets = libraryGate.FalseBranch.Sets;
+				var projectSets = projectGate.FalseBranch.Entries;
+				var librarySets = libraryGate.FalseBranch.Entries;
 				if (projectSets.Count != librarySets.Count)
 				{
 					MessageBox.Show("No of expanded sets differs in project and library for " + name);
@@ -3591,14 +3591,14 @@ internal class ReliabilityToolkit
 						// Sets match when sizes are equal and each project event appears in the
 						// library set. Events are compared with ==, so matching depends on that
 						// type's equality.
-						if (projectSets[s].Events.Count == librarySets[m].Events.Count)
+						if (projectSets[s].Indices.Count == librarySets[m].Indices.Count)
 						{
-							for (int e = 0; e < projectSets[s].Events.Count; e++)
+							for (int e = 0; e < projectSets[s].Indices.Count; e++)
 							{
 								bool found = false;
-								for (int k = 0; k < librarySets[m].Events.Count; k++)
+								for (int k = 0; k < librarySets[m].Indices.Count; k++)
 								{
-									if (projectSets[s].Events[e] == librarySets[m].Events[k])
+									if (projectSets[s].Indices[e] == librarySets[m].Indices[k])
 									{
 										found = true;
 										break;
@@ -3608,7 +3608,7 @@ internal class ReliabilityToolkit
 								{
 									break;
 								}
-								if (e == projectSets[s].Events.Count - 1)
+								if (e == projectSets[s].Indices.Count - 1)
 								{
 									matched = true;
 									break;
@@ -3786,7 +3786,7 @@ internal class ReliabilityToolkit
 		FmeaFileTransfer.ResetStructureFlags(db);
 		FmeaFileTransfer.SortContributorLists(db, -1);
 		TreeViewBuilder.RebuildNetTree(true, true);
-		TreeViewBuilder.RefreshFunctionTree();
+		TreeViewBuilder.RefreshFmecaNodeText();
 		TreeViewBuilder.ResetTrees();
 		ChangeNotifier.NotifyObjectTypeChanged(FaultTreeModel.ObjectType.FMBLOCK);
 		ChartPlotter.UpdateChart2();

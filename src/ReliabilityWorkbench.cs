@@ -464,7 +464,7 @@ internal class PasteSpecialForm : System.Windows.Forms.Form
                         // This is the same reset as for gates, with IsVisible as the keep-name
                         // mark for primary events.
                         primaryEvent.IsVisible = false;
-                        if (primaryEvent.State != AnalysisState.EventState2.Unused)
+                        if (primaryEvent.SecondaryState != AnalysisState.EventState2.Unused)
                         {
                             // A copied gate offers every used primary event. A copied primary
                             // event offers all used events except itself.
@@ -562,7 +562,7 @@ internal class PasteSpecialForm : System.Windows.Forms.Form
                 {
                     EventData primaryEvent = targetModel.GetMemory(j);
                     primaryEvent.IsVisible = false;
-                    if (primaryEvent.State != AnalysisState.EventState2.Unused)
+                    if (primaryEvent.SecondaryState != AnalysisState.EventState2.Unused)
                     {
                         if (copied.Kind == FaultTreeModel.ObjectType.GATE || j != copied.Index)
                         {

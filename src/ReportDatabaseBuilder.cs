@@ -136,7 +136,7 @@ internal class ReportDatabaseBuilder
         // of addressing the server's default database.
         if (ReportDatabaseBuilder.databaseName.Length == 0)
         {
-            result.Message = Translator.Translate("Invalid database name");
+            result.Label = Translator.Translate("Invalid database name");
             return result;
         }
         try
@@ -152,10 +152,10 @@ internal class ReportDatabaseBuilder
         }
         catch (Exception ex)
         {
-            result.Message = ex.Message;
+            result.Label = ex.Message;
             return result;
         }
-        result.Succeeded = true;
+        result.IsEnabled = true;
         return result;
     }
 
@@ -268,7 +268,7 @@ internal class ReportDatabaseBuilder
             {
                 for (int j = 0; j < DiagramPage.GetCategoryCount(); j++)
                 {
-                    string categoryName = DiagramPage.GetCategoryName((DiagramPage.DiagramCategory)j);
+                    string categoryName = DiagramPage.GetDisplayName((DiagramPage.DiagramCategory)j);
                     if (categoryName == e.DiagramCategories[i])
                     {
                         ReportDatabaseBuilder.diagramCategoryIndexes.Add(j);
@@ -314,8 +314,8 @@ internal class ReportDatabaseBuilder
             // forceShow, it always opens, provided there is data to analyse.
             if ((forceShow || model.ActiveIndex == -1) && model.TerminalCount() > 0 && model.IsIndexed)
             {
-                model.ResultsNodeKind = AnalysisState.NodeKind.Value0;
-                model.ResultsSection = AnalysisState.ReportSection.Value2;
+                model.NodeKind = AnalysisState.NodeKind.Value0;
+                model.ReportSection = AnalysisState.ReportSection.Value2;
                 FTETResultsForm resultsForm = new FTETResultsForm(model);
                 resultsForm.ShowDialog();
             }
@@ -324,8 +324,8 @@ internal class ReportDatabaseBuilder
         {
             if ((forceShow || model.CachedCount2 == -1) && model.TerminalCount() > 0 && model.IsIndexed)
             {
-                model.ResultsNodeKind = AnalysisState.NodeKind.Value1;
-                model.ResultsSection = AnalysisState.ReportSection.Value2;
+                model.NodeKind = AnalysisState.NodeKind.Value1;
+                model.ReportSection = AnalysisState.ReportSection.Value2;
                 FTETResultsForm resultsForm = new FTETResultsForm(model);
                 resultsForm.ShowDialog();
             }
@@ -334,8 +334,8 @@ internal class ReportDatabaseBuilder
         {
             if (forceShow && model.TerminalCount() > 0 && model.IsIndexed)
             {
-                model.ResultsNodeKind = AnalysisState.NodeKind.Value2;
-                model.ResultsSection = AnalysisState.ReportSection.Value2;
+                model.NodeKind = AnalysisState.NodeKind.Value2;
+                model.ReportSection = AnalysisState.ReportSection.Value2;
                 FTETResultsForm resultsForm = new FTETResultsForm(model);
                 resultsForm.ShowDialog();
             }
@@ -344,18 +344,18 @@ internal class ReportDatabaseBuilder
         {
             if ((forceShow || model.MaxItems == -1) && model.LampCount() > 0 && model.ShowSplash)
             {
-                model.RbdSystemLevel = AnalysisState.SystemLevel.Value0;
-                model.RbdResultsSection = AnalysisState.ReportSection.Value2;
+                model.SystemLevel = AnalysisState.SystemLevel.Value0;
+                model.ReportSection2 = AnalysisState.ReportSection.Value2;
                 RBDResultsForm resultsForm = new RBDResultsForm(model);
                 resultsForm.ShowDialog();
             }
         }
         else if (kind == TableDefinition.TableKind.Value84)
         {
-            if ((forceShow || model.NodeCatalogValue.ResultSet1.RunIndex == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.GateImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
             {
-                model.ResultsNodeKind = AnalysisState.NodeKind.Value0;
-                model.ResultsSection = AnalysisState.ReportSection.Value1;
+                model.NodeKind = AnalysisState.NodeKind.Value0;
+                model.ReportSection = AnalysisState.ReportSection.Value1;
                 model.EnableTracing = false;
                 FTETResultsForm resultsForm = new FTETResultsForm(model);
                 resultsForm.ShowDialog();
@@ -363,10 +363,10 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value85)
         {
-            if ((forceShow || model.NodeCatalogValue.ResultSet2.RunIndex == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.ConsequenceImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
             {
-                model.ResultsNodeKind = AnalysisState.NodeKind.Value1;
-                model.ResultsSection = AnalysisState.ReportSection.Value1;
+                model.NodeKind = AnalysisState.NodeKind.Value1;
+                model.ReportSection = AnalysisState.ReportSection.Value1;
                 model.EnableTracing = false;
                 FTETResultsForm resultsForm = new FTETResultsForm(model);
                 resultsForm.ShowDialog();
@@ -374,10 +374,10 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value86)
         {
-            if ((forceShow || model.NodeCatalogValue.ResultSet0.RunIndex == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.RiskImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
             {
-                model.ResultsNodeKind = AnalysisState.NodeKind.Value2;
-                model.ResultsSection = AnalysisState.ReportSection.Value1;
+                model.NodeKind = AnalysisState.NodeKind.Value2;
+                model.ReportSection = AnalysisState.ReportSection.Value1;
                 model.EnableTracing = false;
                 FTETResultsForm resultsForm = new FTETResultsForm(model);
                 resultsForm.ShowDialog();
@@ -385,10 +385,10 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value87)
         {
-            if ((forceShow || model.NodeCatalogValue.ResultSet4.RunIndex == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.GateGroupImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
             {
-                model.ResultsNodeKind = AnalysisState.NodeKind.Value0;
-                model.ResultsSection = AnalysisState.ReportSection.Value1;
+                model.NodeKind = AnalysisState.NodeKind.Value0;
+                model.ReportSection = AnalysisState.ReportSection.Value1;
                 model.EnableTracing = true;
                 FTETResultsForm resultsForm = new FTETResultsForm(model);
                 resultsForm.ShowDialog();
@@ -396,10 +396,10 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value88)
         {
-            if ((forceShow || model.NodeCatalogValue.ResultSet5.RunIndex == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.ConsequenceGroupImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
             {
-                model.ResultsNodeKind = AnalysisState.NodeKind.Value1;
-                model.ResultsSection = AnalysisState.ReportSection.Value1;
+                model.NodeKind = AnalysisState.NodeKind.Value1;
+                model.ReportSection = AnalysisState.ReportSection.Value1;
                 model.EnableTracing = true;
                 FTETResultsForm resultsForm = new FTETResultsForm(model);
                 resultsForm.ShowDialog();
@@ -407,10 +407,10 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value89)
         {
-            if ((forceShow || model.NodeCatalogValue.ResultSet3.RunIndex == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.RiskGroupImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
             {
-                model.ResultsNodeKind = AnalysisState.NodeKind.Value2;
-                model.ResultsSection = AnalysisState.ReportSection.Value1;
+                model.NodeKind = AnalysisState.NodeKind.Value2;
+                model.ReportSection = AnalysisState.ReportSection.Value1;
                 model.EnableTracing = true;
                 FTETResultsForm resultsForm = new FTETResultsForm(model);
                 resultsForm.ShowDialog();
@@ -418,10 +418,10 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value100)
         {
-            if ((forceShow || model.NodeTemplatesValue.ResultSet0.RunIndex == -1) && model.LampCount() > 0 && model.ShowSplash)
+            if ((forceShow || model.NodeTemplatesValue.BlockImportance.Index == -1) && model.LampCount() > 0 && model.ShowSplash)
             {
-                model.RbdSystemLevel = AnalysisState.SystemLevel.Value0;
-                model.RbdResultsSection = AnalysisState.ReportSection.Value1;
+                model.SystemLevel = AnalysisState.SystemLevel.Value0;
+                model.ReportSection2 = AnalysisState.ReportSection.Value1;
                 RBDResultsForm resultsForm = new RBDResultsForm(model);
                 resultsForm.ShowDialog();
             }
@@ -436,17 +436,17 @@ internal class ReportDatabaseBuilder
                 {
                     if (model.CachedCount4 == -1)
                     {
-                        model.ResultsNodeKind = AnalysisState.NodeKind.Value0;
+                        model.NodeKind = AnalysisState.NodeKind.Value0;
                     }
                     else if (model.ParentIndex == -1)
                     {
-                        model.ResultsNodeKind = AnalysisState.NodeKind.Value1;
+                        model.NodeKind = AnalysisState.NodeKind.Value1;
                     }
                     else if (model.CachedCount6 == -1)
                     {
-                        model.ResultsNodeKind = AnalysisState.NodeKind.Value2;
+                        model.NodeKind = AnalysisState.NodeKind.Value2;
                     }
-                    model.ResultsSection = AnalysisState.ReportSection.Value4;
+                    model.ReportSection = AnalysisState.ReportSection.Value4;
                     FTETResultsForm resultsForm = new FTETResultsForm(model);
                     resultsForm.ShowDialog();
                 }
@@ -502,9 +502,9 @@ internal class ReportDatabaseBuilder
         reportDesigner.Parent.Parent.Refresh();
         int tableCount = ProjectDataManager.GetTableCount();
         DatabaseResetResult resetResult = ReportDatabaseBuilder.ResetDatabase();
-        if (!resetResult.Succeeded)
+        if (!resetResult.IsEnabled)
         {
-            MessageHelper.ShowMessage(resetResult.Message, Translator.Translate("Report Database Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageHelper.ShowMessage(resetResult.Label, Translator.Translate("Report Database Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
         }
         SqlServerDatabase sqlServerDatabase = new SqlServerDatabase(LocalDbServer, ReportDatabaseBuilder.databaseName, Path.GetTempPath());
@@ -520,7 +520,7 @@ internal class ReportDatabaseBuilder
         reportDesigner.DataSource.DiagramTable = ReportDatabaseBuilder.diagramTableName;
         for (int i = 0; i < DiagramPage.GetCategoryCount(); i++)
         {
-            reportDesigner.DataSource.DiagramCategories.Add(DiagramPage.GetCategoryName((DiagramPage.DiagramCategory)i));
+            reportDesigner.DataSource.DiagramCategories.Add(DiagramPage.GetDisplayName((DiagramPage.DiagramCategory)i));
         }
         // This diagram table layout must match the one PopulateDiagrams builds for inserts.
         diagramTable.Columns.Add(new SqlServerColumn("Picture", SqlDbType.Image, false, true));         
@@ -721,7 +721,7 @@ internal class ReportDatabaseBuilder
                 // Category names are passed as parameters rather than joined into the SQL text.
                 string parameterName = "@category" + i.ToString();
                 condition = condition + "Category LIKE " + parameterName;
-                parameters.Add(new SqlParameter(parameterName, DiagramPage.GetCategoryName((DiagramPage.DiagramCategory)ReportDatabaseBuilder.diagramCategoryIndexes[i])));
+                parameters.Add(new SqlParameter(parameterName, DiagramPage.GetDisplayName((DiagramPage.DiagramCategory)ReportDatabaseBuilder.diagramCategoryIndexes[i])));
             }
             text += condition;
         }
@@ -766,12 +766,11 @@ internal class ReportDatabaseBuilder
             SqlServerRow sqlServerRow = new SqlServerRow(list);
             XMetaFile metaFile = new XMetaFile(hdc, new RectangleF(0f, 0f, ReportDatabaseBuilder.pageWidth, ReportDatabaseBuilder.pageHeight));
             Graphics graphics = Graphics.FromImage(metaFile.Metafile);
-            MetafileHeader metafileHeader = metaFile.Metafile.GetMetafileHeader();
-            // The metafile and the Graphics drawn on it can report different resolutions. Scaling
+            // The picture and the Graphics drawn on it can report different resolutions. Scaling
             // by their ratio makes inch units land at the right size in the picture; for example,
             // 96 / 120 gives a 0.8 scale.
-            graphics.ScaleTransform(metafileHeader.DpiX / graphics.DpiX, metafileHeader.DpiY / graphics.DpiY);
-            if (StartupSettings.Settings.diagramReportRotationSetting == ApplicationSettings.ReportRotationSetting.NONE)
+            graphics.ScaleTransform(metaFile.Metafile.HorizontalResolution / graphics.DpiX, metaFile.Metafile.VerticalResolution / graphics.DpiY);
+            if (StartupSettings.Settings.diagramReportRotationSetting == ApplicationSettings.ReportRotationSetting.NOROTATION)
             {
                 ReportDatabaseBuilder.DrawDiagramPage(graphics, pages[j], j);
             }
@@ -798,7 +797,7 @@ internal class ReportDatabaseBuilder
             item.DataValue = pageNumbers[(int)pages[j].Category];
             sqlServerRow.Values.Add(item);
             item = new SqlServerValue("Category");
-            item.DataValue = DiagramPage.GetCategoryName(pages[j].Category);
+            item.DataValue = DiagramPage.GetDisplayName(pages[j].Category);
             sqlServerRow.Values.Add(item);
             // The counter is advanced only after the row is built, so the first page of a category
             // gets the block's base number.
@@ -820,7 +819,7 @@ internal class ReportDatabaseBuilder
         graphics.PageUnit = GraphicsUnit.Inch;
         ReportDatabaseBuilder.screenDpiX = DiagramRenderer.Canvas.CreateGraphics().DpiX;
         FaultTreeModel model = StartupManager.GetCurrentProject();
-        if (page.Category == DiagramPage.DiagramCategory.Hierarchy)
+        if (page.Category == DiagramPage.DiagramCategory.ProjectTree)
         {
             Pen pen = new Pen(Color.SlateBlue, 0.01f);
             SolidBrush brush = new SolidBrush(Color.White);
@@ -859,7 +858,7 @@ internal class ReportDatabaseBuilder
                     }
                     node = node.NextVisibleNode;
                 }
-                int firstRow = page.ItemIndex * rowsPerPage;
+                int firstRow = page.Index * rowsPerPage;
                 int lastRow = firstRow + rowsPerPage - 1;
                 if (lastRow >= list.Count)
                 {
@@ -964,10 +963,10 @@ internal class ReportDatabaseBuilder
                 return;
             }
         }
-        else if (page.Category == DiagramPage.DiagramCategory.Rbd)
+        else if (page.Category == DiagramPage.DiagramCategory.Rbds)
         {
             int savedRootBlock = model.RootBlockIndex;
-            model.RootBlockIndex = page.ItemIndex;
+            model.RootBlockIndex = page.Index;
             BoundsD bounds = DiagramRenderer.GetGroupBounds(model, model.RootBlockIndex, false, true);
             // Empty bounds mean there is nothing to draw, so the page is left blank and the model
             // is not changed.
@@ -1140,16 +1139,16 @@ internal class ReportDatabaseBuilder
                 return;
             }
         }
-        else if (page.Category == DiagramPage.DiagramCategory.FaultTree)
+        else if (page.Category == DiagramPage.DiagramCategory.FaultTrees)
         {
             int savedRootGate = model.RootGateIndex;
-            model.RootGateIndex = page.ItemIndex;
+            model.RootGateIndex = page.Index;
             DiagramRenderer.isPrinting = true;
             // Nodes are laid out for the page's root gate before the bounds are read, because the
             // bounds come from that layout.
             DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
             DiagramRenderer.isPrinting = false;
-            BoundsD bounds = DiagramRenderer.GetFaultTreeBounds(false);
+            BoundsD bounds = DiagramRenderer.GetDiagramBounds(false);
             if (bounds.Right != 0.0 && bounds.Bottom != 0.0)
             {
                 bounds.Left -= bounds.Right * 0.01;
@@ -1181,7 +1180,7 @@ internal class ReportDatabaseBuilder
                 }
                 // The bounds are read again after the scale change, because the world-to-screen
                 // conversion depends on model.Scale. Centring needs the new bounds.
-                bounds = DiagramRenderer.GetFaultTreeBounds(false);
+                bounds = DiagramRenderer.GetDiagramBounds(false);
                 model.Layout.X = bounds.Left - ((double)ReportDatabaseBuilder.pageWidth / scale - bounds.Right) * 0.5;
                 model.Layout.Y = bounds.Top - ((double)ReportDatabaseBuilder.pageHeight / scale - bounds.Bottom) * 0.5;
                 DiagramRenderer.isPrinting = true;
@@ -1202,16 +1201,16 @@ internal class ReportDatabaseBuilder
                 return;
             }
         }
-        else if (page.Category == DiagramPage.DiagramCategory.EventTree)
+        else if (page.Category == DiagramPage.DiagramCategory.EventTrees)
         {
             int savedCharSpacing = model.CharSpacing;
             int savedScrollStep = model.ScrollStep;
-            EventNode branch = model.GetEtBranch(page.ItemIndex);
+            EventNode branch = model.GetEtBranch(page.Index);
             int savedRowHeight = branch.RowHeight;
             int savedColumnWidth = branch.ColumnWidth;
             // CharSpacing and ScrollStep select which branch and group the event tree drawing
             // uses. They are saved first and restored after drawing.
-            model.CharSpacing = page.ItemIndex;
+            model.CharSpacing = page.Index;
             model.ScrollStep = branch.GroupIndex;
             int primaryDigits = FaultTreeModel.GetPrimaryDigits(model);
             int secondaryDigits = FaultTreeModel.GetSecondaryDigits(model);
@@ -1226,19 +1225,19 @@ internal class ReportDatabaseBuilder
             branch.ColumnWidth = savedColumnWidth;
             return;
         }
-        else if (page.Category == DiagramPage.DiagramCategory.Markov)
+        else if (page.Category == DiagramPage.DiagramCategory.MarkovModels)
         {
             int savedBlockCount = model.BlockCount;
-            model.BlockCount = page.ItemIndex;
-            MarkovModel markovModel = model.GetMarkovModel(page.ItemIndex);
+            model.BlockCount = page.Index;
+            MarkovModel markovModel = model.GetMarkovModel(page.Index);
             int savedPhase = markovModel.PhaseIndex;
             // A SubIndex of -1 means the model has no phases, so its current phase is left as it
             // is.
-            if (page.SubIndex != -1)
+            if (page.Count != -1)
             {
-                markovModel.PhaseIndex = page.SubIndex;
+                markovModel.PhaseIndex = page.Count;
             }
-            BoundsD bounds = DiagramRenderer.GetBounds(model, page.ItemIndex, false);
+            BoundsD bounds = DiagramRenderer.GetBounds(model, page.Index, false);
             if (bounds.Right != 0.0 && bounds.Bottom != 0.0)
             {
                 double titleMargin = 50.0;
@@ -1438,23 +1437,23 @@ internal class ReportDatabaseBuilder
         for (int i = 0; i < ReportDatabaseBuilder.diagramCategoryIndexes.Count; i++)
         {
             DiagramPage.DiagramCategory category = (DiagramPage.DiagramCategory)ReportDatabaseBuilder.diagramCategoryIndexes[i];
-            if (category == DiagramPage.DiagramCategory.Hierarchy)
+            if (category == DiagramPage.DiagramCategory.ProjectTree)
             {
                 pageCount += hierarchyPages.Count;
             }
-            else if (category == DiagramPage.DiagramCategory.Rbd)
+            else if (category == DiagramPage.DiagramCategory.Rbds)
             {
                 pageCount += rbdPages.Count;
             }
-            else if (category == DiagramPage.DiagramCategory.FaultTree)
+            else if (category == DiagramPage.DiagramCategory.FaultTrees)
             {
                 pageCount += gatePages.Count;
             }
-            else if (category == DiagramPage.DiagramCategory.EventTree)
+            else if (category == DiagramPage.DiagramCategory.EventTrees)
             {
                 pageCount += eventTreePages.Count;
             }
-            else if (category == DiagramPage.DiagramCategory.Markov)
+            else if (category == DiagramPage.DiagramCategory.MarkovModels)
             {
                 pageCount += markovPages.Count;
             }
@@ -1464,27 +1463,27 @@ internal class ReportDatabaseBuilder
         for (int i = 0; i < ReportDatabaseBuilder.diagramCategoryIndexes.Count; i++)
         {
             DiagramPage.DiagramCategory category = (DiagramPage.DiagramCategory)ReportDatabaseBuilder.diagramCategoryIndexes[i];
-            if (category == DiagramPage.DiagramCategory.Hierarchy)
+            if (category == DiagramPage.DiagramCategory.ProjectTree)
             {
                 ReportDatabaseBuilder.AddHierarchicalPageEntries(offset, hierarchyPages, pages);
                 offset += hierarchyPages.Count;
             }
-            else if (category == DiagramPage.DiagramCategory.Rbd)
+            else if (category == DiagramPage.DiagramCategory.Rbds)
             {
                 ReportDatabaseBuilder.AddRbdPageEntries(offset, rbdPages, pages);
                 offset += rbdPages.Count;
             }
-            else if (category == DiagramPage.DiagramCategory.FaultTree)
+            else if (category == DiagramPage.DiagramCategory.FaultTrees)
             {
                 ReportDatabaseBuilder.AddGatePageEntries(offset, gatePages, pages);
                 offset += gatePages.Count;
             }
-            else if (category == DiagramPage.DiagramCategory.EventTree)
+            else if (category == DiagramPage.DiagramCategory.EventTrees)
             {
                 ReportDatabaseBuilder.AddEventTreePageEntries(offset, eventTreePages, pages);
                 offset += eventTreePages.Count;
             }
-            else if (category == DiagramPage.DiagramCategory.Markov)
+            else if (category == DiagramPage.DiagramCategory.MarkovModels)
             {
                 ReportDatabaseBuilder.AddMarkovPageEntries(offset, markovPages, pages);
                 offset += markovPages.Count;
@@ -1497,7 +1496,7 @@ internal class ReportDatabaseBuilder
     {
         for (int i = 0; i < items.Count; i++)
         {
-            pages[offset + i] = new DiagramPage(DiagramPage.DiagramCategory.Hierarchy, (int)items[i], -1);
+            pages[offset + i] = new DiagramPage(DiagramPage.DiagramCategory.ProjectTree, (int)items[i], -1);
         }
     }
 
@@ -1506,7 +1505,7 @@ internal class ReportDatabaseBuilder
         FaultTreeModel model = StartupManager.GetCurrentProject();
         for (int i = 0; i < items.Count; i++)
         {
-            pages[offset + i] = new DiagramPage(DiagramPage.DiagramCategory.Rbd, (int)items[i], -1);
+            pages[offset + i] = new DiagramPage(DiagramPage.DiagramCategory.Rbds, (int)items[i], -1);
             ComponentRecord block = model.GetRbdBlock((int)items[i]);
             // The block's page position is recorded here. Sub-system titles read it to print "See
             // page" numbers.
@@ -1523,7 +1522,7 @@ internal class ReportDatabaseBuilder
         ArrayList gatesOnPage = new ArrayList();
         for (int i = 0; i < items.Count; i++)
         {
-            pages[offset + i] = new DiagramPage(DiagramPage.DiagramCategory.FaultTree, (int)items[i], -1);
+            pages[offset + i] = new DiagramPage(DiagramPage.DiagramCategory.FaultTrees, (int)items[i], -1);
             LogicGate pageGate = model.GetGate((int)items[i]);
             pageGate.Rank = offset + i;
             gatesOnPage.Clear();
@@ -1598,7 +1597,7 @@ internal class ReportDatabaseBuilder
         for (int i = 0; i < items.Count; i++)
         {
             int pageNumber = offset + i;
-            pages[pageNumber] = new DiagramPage(DiagramPage.DiagramCategory.EventTree, (int)items[i], -1);
+            pages[pageNumber] = new DiagramPage(DiagramPage.DiagramCategory.EventTrees, (int)items[i], -1);
             EventNode branch = model.GetEtBranch((int)items[i]);
             // Branches that start a page get that page's index in CutSetIndex. This is repeated
             // until nothing changes, so each descendant takes the page of its nearest ancestor
@@ -1655,7 +1654,7 @@ internal class ReportDatabaseBuilder
         {
             ObjectSlot slot = (ObjectSlot)items[i];
             int pageNumber = offset + i;
-            pages[pageNumber] = new DiagramPage(DiagramPage.DiagramCategory.Markov, slot.Index, slot.Row);
+            pages[pageNumber] = new DiagramPage(DiagramPage.DiagramCategory.MarkovModels, slot.Index, slot.Row);
         }
     }
 

@@ -323,7 +323,7 @@ internal class SSAClassificationForm : Form
 		// Assigning SelectedIndex raises SelectedIndexChanged, and the handler skips the write
 		// when the value is unchanged. AssuranceLevel must be below the item count, or the
 		// assignment throws ArgumentOutOfRangeException.
-		dal.SelectedIndex = (int)classification.AssuranceLevel;
+		dal.SelectedIndex = (int)classification.IntegrityLevel;
 		dal.EndUpdate();
 	}
 
@@ -402,9 +402,9 @@ internal class SSAClassificationForm : Form
 	{
 		// SelectedIndex is -1 while no item is selected. Only a real change is written back to the
 		// classification.
-		if (dal.SelectedIndex >= 0 && (int)classification.AssuranceLevel != dal.SelectedIndex)
+		if (dal.SelectedIndex >= 0 && (int)classification.IntegrityLevel != dal.SelectedIndex)
 		{
-			classification.AssuranceLevel = (AnalysisHelpers.SafetyIntegrityLevel)dal.SelectedIndex;
+			classification.IntegrityLevel = (AnalysisHelpers.SafetyIntegrityLevel)dal.SelectedIndex;
 		}
 	}
 }

@@ -546,7 +546,7 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                                     {
                                         CacheEntry targets = this.tempProject.GetSheet(be.SortOrder);
 
-                                        if (dalvalid.Level > targets.Level)
+                                        if (dalvalid.IntegrityLevel > targets.IntegrityLevel)
                                             dalRequirementAchieved = false;
                                     }
                                 }
@@ -565,7 +565,7 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                                 item.SubItems.Add(AnalysisState.BuildJoinedText(this.tempProject, cutSetRecord, false, type, TableDefinition.LengthLimit.Unlimited));
                                 item.SubItems.Add(dalvalid.LevelCode);
                                 item.SubItems.Add(dalvalid.LevelValues.Count.ToString());
-                                item.SubItems.Add(AnalysisHelpers.GetLevelName(dalvalid.Level));
+                                item.SubItems.Add(AnalysisHelpers.GetLevelName(dalvalid.IntegrityLevel));
                                 item.Tag = cutSetRecord;
 
                                 if (!dalRequirementAchieved)

@@ -616,7 +616,7 @@ class SSAEffectForm : Form
                     this.model.VersionText = group.Label;
                 }
             }
-            TreeViewBuilder.RefreshPhraseTree();
+            TreeViewBuilder.RefreshTrees();
             TreeViewBuilder.RefreshNode(new ObjectSlot(FaultTreeModel.ObjectType.SSAPHRASE, this.model, num, -1, -1));
             ChangeNotifier.NotifyObjectChanged(FaultTreeModel.ObjectType.SSAPHRASE);
             ChartPlotter.UpdateChart2();

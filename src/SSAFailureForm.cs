@@ -710,7 +710,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		}
 		if (part == 0 || part == 10)
 		{
-			if (!this.failure.Attributes.IsActive)
+			if (!this.failure.Attributes.IsEnabled)
 			{
 				this.dataLinkLabel.Text = Translator.Translate("Inactive");
 				this.dataLinkLabel.ForeColor = System.Drawing.Color.DarkGray;
@@ -1552,7 +1552,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 					this.project.AuthorName = group.Label;
 				}
 			}
-			TreeViewBuilder.RefreshAllTrees();
+			TreeViewBuilder.RefreshTrees();
 			TreeViewBuilder.RefreshNode(new ObjectSlot(FaultTreeModel.ObjectType.SSAPHRASE, this.project, num, -1, -1));
 			ChangeNotifier.NotifyObjectTypeChanged(FaultTreeModel.ObjectType.SSAPHRASE);
 			ChartPlotter.UpdateChart2();

@@ -58,7 +58,7 @@ internal class SSAPhaseForm : Form
       return;
     this.idTextBox.Text = this.ssaPhase.name;
     this.description.Text = this.ssaPhase.text;
-    this.duration.Text = ValueConverter.FormatNumber(this.ssaPhase.duration);
+    this.duration.Text = ValueConverter.FormatNumber(this.ssaPhase.weight);
     this.durationUnit.Text = AnalysisState.TimeBaseLabel(this.project.DurationUnit);
   }
 
@@ -68,7 +68,7 @@ internal class SSAPhaseForm : Form
     // fails the edited values stay on the item even if the user then cancels.
     this.ssaPhase.name = this.idTextBox.Text.Trim();
     this.ssaPhase.text = this.description.Text.Trim();
-    this.ssaPhase.duration = ValueConverter.ParseDouble(this.duration.Text);
+    this.ssaPhase.weight = ValueConverter.ParseDouble(this.duration.Text);
     int objectIndex = this.project.FindOutputIndex(this.ssaPhase.name);
     // A match at another index means a different phase already uses this ID; -1 means no phase has
     // it.

@@ -313,7 +313,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
     {
         // The Kind check rejects folder slots even when an index is set. The text is read from the
         // slot's own model, which may be a library.
-        if ((this.SelectedPhrase.Index != -1) && (this.SelectedPhrase.Kind != FaultTreeModel.ObjectType.FAULTTREEFOLDER))
+        if ((this.SelectedPhrase.Index != -1) && (this.SelectedPhrase.Kind != FaultTreeModel.ObjectType.SSAPHRASETYPE))
         {
             this.SelectedText = this.SelectedPhrase.Target.GetTimer(this.SelectedPhrase.Index).Description;
             base.DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -326,7 +326,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
 
     private void button1_Click(object sender, EventArgs e)
     {
-        if ((this.SelectedPhrase.Index != -1) && (this.SelectedPhrase.Kind != FaultTreeModel.ObjectType.FAULTTREEFOLDER))
+        if ((this.SelectedPhrase.Index != -1) && (this.SelectedPhrase.Kind != FaultTreeModel.ObjectType.SSAPHRASETYPE))
         {
             this.SelectedText = this.SelectedPhrase.Target.GetTimer(this.SelectedPhrase.Index).Description;
 
@@ -409,7 +409,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
     {
         // A double-click returns OK but leaves SelectedText as it was. Callers that use this path
         // must read SelectedPhrase instead.
-        if ((this.SelectedPhrase.Index != -1) && (this.SelectedPhrase.Kind != FaultTreeModel.ObjectType.FAULTTREEFOLDER))
+        if ((this.SelectedPhrase.Index != -1) && (this.SelectedPhrase.Kind != FaultTreeModel.ObjectType.SSAPHRASETYPE))
         {
             base.DialogResult = System.Windows.Forms.DialogResult.OK;
         }

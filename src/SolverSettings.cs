@@ -5,29 +5,29 @@ internal class SolverSettings
 {
     public CodeRegistry.DurationKind Kind;
 
-    public double Offset;
+    public double Mean;
+
+    public double StandardDeviation;
+
+    public double LowerLimit;
+
+    public double UpperLimit;
+
+    public int SampleCount;
+
+    public int Seed;
+
+    public double Shape;
 
     public double Scale;
 
-    public double LowerBound;
+    public double Location;
 
-    public double UpperBound;
+    public double Rate;
 
-    public int StartIndex;
+    public int Order;
 
-    public int EndIndex;
-
-    public double Gain;
-
-    public double Threshold;
-
-    public double Damping;
-
-    public double Decay;
-
-    public int Steps;
-
-    public double Tolerance;
+    public double Time;
 
     public SolverSettings()
     {
@@ -42,18 +42,18 @@ internal class SolverSettings
     {
         // The order of assignments does not matter, because each field is read from other and
         // never from this instance.
+        StandardDeviation = other.StandardDeviation;
+        Mean = other.Mean;
+        Order = other.Order;
+        Time = other.Time;
+        Rate = other.Rate;
+        Location = other.Location;
         Scale = other.Scale;
-        Offset = other.Offset;
-        Steps = other.Steps;
-        Tolerance = other.Tolerance;
-        Decay = other.Decay;
-        Damping = other.Damping;
-        Threshold = other.Threshold;
-        Gain = other.Gain;
-        StartIndex = other.StartIndex;
-        EndIndex = other.EndIndex;
-        UpperBound = other.UpperBound;
-        LowerBound = other.LowerBound;
+        Shape = other.Shape;
+        SampleCount = other.SampleCount;
+        Seed = other.Seed;
+        UpperLimit = other.UpperLimit;
+        LowerLimit = other.LowerLimit;
         Kind = other.Kind;
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ReliabilityWorkbench.Analyses;
 using System.Xml.Serialization;
 
 class SourceSchemaScanner

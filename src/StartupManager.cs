@@ -369,7 +369,7 @@ internal class StartupManager
 				RbdBlock block = project.GetPdBlock(k);
 				for (int l = 0; l < block.Links.Count; l++)
 				{
-					block.Links[l].enum174_0 = FaultTreeModel.ItemKind.Empty;
+					block.Links[l].Kind = FaultTreeModel.ItemKind.Empty;
 				}
 			}
 		}
@@ -547,7 +547,7 @@ internal class StartupManager
 			if (selection.GetCount() > 0)
 			{
 				DiagramRenderer.ResetSelectionFlags();
-				DiagramRenderer.smethod_92();
+				DiagramRenderer.ClearMarkovSelection();
 				DiagramRenderer.ResetSelection();
 				DiagramRenderer.RefreshDiagram();
 			}
@@ -901,7 +901,7 @@ internal class StartupManager
 			for (int j = 0; j < gate.GetEntryCount(); j++)
 			{
 				GateNode node = gate.GetEntry(j);
-				if (node.enum302_0 == LogicGate.EntryKind.PrimaryEvent && node.Index == eventIndex)
+				if (node.Kind == LogicGate.EntryKind.PrimaryEvent && node.Index == eventIndex)
 				{
 					return i;
 				}

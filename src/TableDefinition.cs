@@ -140,7 +140,7 @@ internal partial class TableDefinition
 	public string string_2 => Description;
 	public string Caption => Description;
 	public string DefaultText => Description;
-	public object DisplayName => Description;
+	public string DisplayName => Description;
 	public TableKind enum58_0 => Kind;
 	public TableKind kind => Kind;
 	public TableKind tableKind => Kind;
@@ -198,7 +198,7 @@ internal partial class TableDefinition
 	public string GetColumnTooltip(int index) => GetColumnCaption(index);
 	public string GetColumnCaption(FaultTreeModel model, int index) => GetColumnCaption(index);
 	public string GetColumnName(FaultTreeModel model, int index) => GetColumnCaption(index);
-	public object GetFieldDescription(FaultTreeModel model, int index) => GetColumnCaption(index);
+	public string GetFieldDescription(FaultTreeModel model, int index) => GetColumnCaption(index);
 
 	public ColumnDataType GetColumnType(int index) => Columns[index].DataType;
 	public ColumnDataType method_67(int index) => GetColumnType(index);

@@ -1003,7 +1003,7 @@ partial class TreeViewBuilder
 
           // An element gate is shown in dark grey while a startup is pending and this same project
           // is the clipboard's source. Every other gate uses the tree's default colour.
-          if ((gate.ItemKind == FaultTreeModel.ItemKind.Element) && (StartupManager.hasPendingStartup && ((object)project == StartupManager.clipboard.GetProject())))
+          if ((gate.ItemKind == FaultTreeModel.ItemKind.Element) && (StartupManager.hasPendingStartup && ((object)project == StartupManager.clipboard.GetFirstTarget())))
           {
             treeNode.ForeColor = Color.DarkGray;
           }
@@ -1049,7 +1049,7 @@ partial class TreeViewBuilder
               treeNode.ImageIndex = 43;
               treeNode.SelectedImageIndex = 43;
 
-              if ((gate.ItemKind == FaultTreeModel.ItemKind.Element) && (StartupManager.hasPendingStartup && ((object)project == StartupManager.clipboard.GetProject())))
+              if ((gate.ItemKind == FaultTreeModel.ItemKind.Element) && (StartupManager.hasPendingStartup && ((object)project == StartupManager.clipboard.GetFirstTarget())))
               {
                 treeNode.ForeColor = Color.DarkGray;
               }

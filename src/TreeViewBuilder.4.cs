@@ -918,7 +918,7 @@ internal partial class TreeViewBuilder
 		}
 		// A None slot comes from a capture made when nothing was selected. Nothing is restored for
 		// it, so the tree keeps its current selection instead of being cleared.
-		if (slot.Kind == FaultTreeModel.ObjectType.None)
+		if (slot.Kind == FaultTreeModel.ObjectType.NULLOBJECT)
 		{
 			return;
 		}

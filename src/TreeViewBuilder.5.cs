@@ -985,11 +985,11 @@ internal partial class TreeViewBuilder
     /// </summary>
     public static string BuildSubsystemLinkLabel(string label, FaultTreeModel model, Link link)
     {
-        PdTask task = model.GetPdTask(link.int_0);
+        PdTask task = model.GetPdTask(link.TaskIndex);
         string text = label;
-        if (link.double_0 != 1.0)
+        if (link.Quantity != 1.0)
         {
-            text = ValueConverter.FormatNumber(link.double_0) + " x " + text;
+            text = ValueConverter.FormatNumber(link.Quantity) + " x " + text;
         }
         if (task.Phase == PdTask.ComponentType.Alignment)
         {

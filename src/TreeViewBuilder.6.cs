@@ -240,7 +240,7 @@ internal partial class TreeViewBuilder
                 {
                     GateNode connection = gate.GetEntry(iConnection);
 
-                    if (connection.Kind == FaultTreeModel.ConnectionKind.Gate)
+                    if (connection.Kind == LogicGate.EntryKind.Gate)
                     {
                         LogicGate gateTo = model.GetGate(connection.Index);
                         // Any gate that appears as an entry of another gate has a parent, so it is
@@ -299,7 +299,7 @@ internal partial class TreeViewBuilder
                 {
                     GateNode connection = gate.GetEntry(iConnection);
 
-                    if (connection.Kind == FaultTreeModel.ConnectionKind.Gate)
+                    if (connection.Kind == LogicGate.EntryKind.Gate)
                     {
                         LogicGate gateTo = model.GetGate(connection.Index);
 

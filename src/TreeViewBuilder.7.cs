@@ -91,7 +91,7 @@ internal partial class TreeViewBuilder
 				TreeEntry parentGroup = model.GetGenericDataGroup(group.Index);
 				parentNode = parentGroup.Node;
 			}
-			itemKind = group.ItemKind;
+			itemKind = group.Kind;
 			imageIndex = 50;
 			isGroup = true;
 		}
@@ -115,7 +115,7 @@ internal partial class TreeViewBuilder
 				TreeEntry group = model.GetGenericDataGroup(failureModel.Index);
 				parentNode = group.Node;
 			}
-			itemKind = failureModel.ItemKind;
+			itemKind = failureModel.Kind;
 			imageIndex = 44;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.GENERICPARAMETER)
@@ -191,7 +191,7 @@ internal partial class TreeViewBuilder
 				TreeItem parentType = model.GetLibraryBitmapType(bitmapType.Depth);
 				parentNode = parentType.Node;
 			}
-			itemKind = bitmapType.ItemKind;
+			itemKind = bitmapType.Kind;
 			imageIndex = 42;
 			isGroup = true;
 		}
@@ -210,7 +210,7 @@ internal partial class TreeViewBuilder
 				TreeItem bitmapType = model.GetLibraryBitmapType(bitmap.Index);
 				parentNode = bitmapType.Node;
 			}
-			itemKind = bitmap.ItemKind;
+			itemKind = bitmap.Kind;
 			imageIndex = 42;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PDBLOCK && !slot.IsEnabled)
@@ -233,11 +233,11 @@ internal partial class TreeViewBuilder
 			{
 				imageIndex = 67;
 			}
-			else if (CodeRegistry.Components[(int)pdBlock.Kind].Category == 1 && pdBlock.IsVisible && model.ReportLandscape)
+			else if (CodeRegistry.Components[(int)pdBlock.Kind].MaxIndex == 1 && pdBlock.IsVisible && model.ReportLandscape)
 			{
 				imageIndex = 4;
 			}
-			else if (CodeRegistry.Components[(int)pdBlock.Kind].Category == 1)
+			else if (CodeRegistry.Components[(int)pdBlock.Kind].MaxIndex == 1)
 			{
 				imageIndex = 3;
 			}
@@ -257,7 +257,7 @@ internal partial class TreeViewBuilder
 			text = task.Name;
 			description = task.Description;
 			parentNode = pdBlock.Node;
-			itemKind = link.ItemKind;
+			itemKind = link.Kind;
 			if (task.IsActive)
 			{
 				imageIndex = 7;
@@ -274,7 +274,7 @@ internal partial class TreeViewBuilder
 			text = derating.Name;
 			description = derating.Designation;
 			parentNode = model.DataNode;
-			itemKind = derating.ItemKind;
+			itemKind = derating.Kind;
 			imageIndex = 68;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PDTASK)
@@ -402,7 +402,7 @@ internal partial class TreeViewBuilder
 				ModelData parentBlock = model.GetLayer(fmBlock.Index);
 				parentNode = parentBlock.Node;
 			}
-			itemKind = fmBlock.ItemKind;
+			itemKind = fmBlock.Kind;
 			if (fmBlock.IsFlagged)
 			{
 				imageIndex = 67;
@@ -476,7 +476,7 @@ internal partial class TreeViewBuilder
 				TreeEntry2 setType = model.GetWeibullSetType(weibullSet.SelectedIndex);
 				parentNode = setType.node;
 			}
-			itemKind = weibullSet.ItemKind;
+			itemKind = weibullSet.Kind;
 			imageIndex = 10;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.GROWTHSETTYPE)
@@ -494,7 +494,7 @@ internal partial class TreeViewBuilder
 				LabelItem parentType = model.GetGrowthSetType(growthType.SortIndex);
 				parentNode = parentType.Node;
 			}
-			itemKind = growthType.ItemKind;
+			itemKind = growthType.Kind;
 			imageIndex = 74;
 			isGroup = true;
 		}
@@ -513,7 +513,7 @@ internal partial class TreeViewBuilder
 				LabelItem setType = model.GetGrowthSetType(growthSet.SelectedRow);
 				parentNode = setType.Node;
 			}
-			itemKind = growthSet.ItemKind;
+			itemKind = growthSet.Kind;
 			imageIndex = 74;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENTGROUP)
@@ -582,7 +582,7 @@ internal partial class TreeViewBuilder
 				ProjectItem parentGroup = model.GetCcfModelGroup(ccfGroup.Position);
 				parentNode = parentGroup.Node;
 			}
-			itemKind = ccfGroup.ItemKind;
+			itemKind = ccfGroup.Kind;
 			imageIndex = 61;
 			isGroup = true;
 		}
@@ -601,7 +601,7 @@ internal partial class TreeViewBuilder
 				ProjectItem ccfGroup = model.GetCcfModelGroup(ccfModel.Index);
 				parentNode = ccfGroup.Node;
 			}
-			itemKind = ccfModel.ItemKind;
+			itemKind = ccfModel.ItemState;
 			imageIndex = 61;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.ETBRANCH)
@@ -633,7 +633,7 @@ internal partial class TreeViewBuilder
 			text = consequence.Name;
 			description = consequence.Title;
 			parentNode = model.FolderNodes[consequence.Index];
-			itemKind = consequence.ItemKind;
+			itemKind = consequence.Kind;
 			imageIndex = 41;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.MARKOVMODELGROUP)
@@ -651,7 +651,7 @@ internal partial class TreeViewBuilder
 				TreeItemData2 parentGroup = model.GetMarkovModelGroup(markovGroup.Position);
 				parentNode = parentGroup.TreeNode;
 			}
-			itemKind = markovGroup.ItemKind;
+			itemKind = markovGroup.Kind;
 			imageIndex = 62;
 			isGroup = true;
 		}
@@ -707,7 +707,7 @@ internal partial class TreeViewBuilder
 				TreeItemRecord documentGroup = model.GetMarker(document.Position);
 				parentNode = documentGroup.Node;
 			}
-			itemKind = document.ItemKind;
+			itemKind = document.Kind;
 			imageIndex = 79;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
@@ -725,7 +725,7 @@ internal partial class TreeViewBuilder
 				ItemRecord parentType = model.GetBus(methodType.Position);
 				parentNode = parentType.Node;
 			}
-			itemKind = methodType.ItemKind;
+			itemKind = methodType.Kind;
 			imageIndex = 77;
 			isGroup = true;
 		}
@@ -744,7 +744,7 @@ internal partial class TreeViewBuilder
 				ItemRecord methodType = model.GetBus(method.ParentIndex);
 				parentNode = methodType.Node;
 			}
-			itemKind = method.ItemKind;
+			itemKind = method.Kind;
 			imageIndex = 77;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
@@ -783,7 +783,7 @@ internal partial class TreeViewBuilder
 				SsaEffectType effectType = model.GetSignal(effect.ParentId);
 				parentNode = effectType.Node;
 			}
-			itemKind = effect.ItemKind;
+			itemKind = effect.State;
 			imageIndex = 8;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
@@ -820,7 +820,7 @@ internal partial class TreeViewBuilder
 				TreeItemData phraseType = model.GetCounter(phrase.ParentId);
 				parentNode = phraseType.Node;
 			}
-			itemKind = phrase.ItemKind;
+			itemKind = phrase.State;
 			imageIndex = 78;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
@@ -838,7 +838,7 @@ internal partial class TreeViewBuilder
 				ModelNodeData parentFunction = model.GetInput(function.ParentIndex);
 				parentNode = parentFunction.TreeNodeView;
 			}
-			itemKind = function.ItemKind;
+			itemKind = function.Kind;
 			// A selected function always gets its own icon. Otherwise, when SyncMetered is set,
 			// the icon follows the integrity level; any other level gets the fallback icon.
 			if (function.IsSelected)
@@ -889,7 +889,7 @@ internal partial class TreeViewBuilder
 				ModelNodeData function = model.GetInput(failure.Index);
 				parentNode = function.TreeNodeView;
 			}
-			itemKind = failure.ItemKind;
+			itemKind = failure.Kind;
 			imageIndex = 4;
 			// SyncOnline is checked before SyncMetered, so when both are set the required-value
 			// icon wins. A required value of zero or less means there is no requirement. With
@@ -946,7 +946,7 @@ internal partial class TreeViewBuilder
 			text = classification.Name;
 			description = classification.Notes;
 			parentNode = model.PackagesNode;
-			itemKind = classification.ItemKind;
+			itemKind = classification.Kind;
 			imageIndex = 41;
 			// Label holds a font name, Scale the size, Rank the style flags and Index an ARGB
 			// colour. An empty label keeps the default font and colour.
@@ -963,7 +963,7 @@ internal partial class TreeViewBuilder
 			text = environment.Name;
 			description = environment.Description;
 			parentNode = model.ModulesNode;
-			itemKind = environment.ItemKind;
+			itemKind = environment.State;
 			imageIndex = 80;
 		}
 		else
@@ -1102,7 +1102,7 @@ internal partial class TreeViewBuilder
 		node.SelectedImageIndex = imageIndex;
 		// Element items of the model held by StartupManager's clipboard are greyed out while a
 		// startup is pending. This check comes before the classification colour, so the grey wins.
-		if (itemKind == FaultTreeModel.ItemKind.Element && StartupManager.hasPendingStartup && model == StartupManager.clipboard.GetModel())
+		if (itemKind == FaultTreeModel.ItemKind.Element && StartupManager.hasPendingStartup && model == StartupManager.clipboard.GetFirstTarget())
 		{
 			node.ForeColor = System.Drawing.Color.DarkGray;
 		}

@@ -4,7 +4,7 @@ internal partial class TreeViewBuilder
 {
     public static void MarkDirty()
     {
-        bool_1 = true;
+        SuppressSelection = true;
     }
     /// <summary>
     /// Picks the entry to select once the selected node goes away: the next sibling, else the

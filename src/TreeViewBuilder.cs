@@ -122,7 +122,7 @@ internal partial class TreeViewBuilder
                     }
                     for (int l = 0; l < caller.Links.Count; l++)
                     {
-                        if (caller.Links[l].Index == slot.Index)
+                        if (caller.Links[l].TargetIndex == slot.Index)
                         {
                             TreeNode childNode = new TreeNode();
                             childNode.ImageIndex = 82;
@@ -176,7 +176,7 @@ internal partial class TreeViewBuilder
                 {
                     // The link's Index is assumed to be a valid layer index; the node's tag stores
                     // that same index so that the next round can follow it.
-                    ModelData target = model.GetLayer(source.Links[l].Index);
+                    ModelData target = model.GetLayer(source.Links[l].TargetIndex);
                     ModelData targetParent = null;
                     if (target.Index != -1)
                     {
@@ -185,7 +185,7 @@ internal partial class TreeViewBuilder
                     TreeNode childNode = new TreeNode();
                     childNode.ImageIndex = 81;
                     childNode.SelectedImageIndex = childNode.ImageIndex;
-                    childNode.Tag = new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, source.Links[l].Index, -1, -1);
+                    childNode.Tag = new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, source.Links[l].TargetIndex, -1, -1);
                     childNode.Text = target.Label;
                     if (targetParent != null)
                     {
@@ -536,7 +536,7 @@ internal partial class TreeViewBuilder
             return;
         }
         PartGroup2 group = PartsLibrary.GroupList[num];
-        PartsLibrary.CurrentSourceCategory = group.SourceCategory;
+        PartsLibrary.SelectedSourceCategory = group.Category;
     }
 
     public static void ExpandLibrarySelected()
@@ -1080,7 +1080,7 @@ internal partial class TreeViewBuilder
         {
             return;
         }
-        if (slot.Kind == FaultTreeModel.ObjectType.NOTHING)
+        if (slot.Kind == FaultTreeModel.ObjectType.NULLOBJECT)
         {
             return;
         }

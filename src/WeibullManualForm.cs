@@ -29,7 +29,7 @@ class WeibullManualForm : Form
         InitializeComponent();
         Calbezo.Reporting.Service.SetFormLanguage(this, false);
         this.analysis = weibullAnalysis;
-        this.analysis.BetaSelection = WeibullAnalysis.BetaSelectionMode.Manual;
+        this.analysis.BetaMode = WeibullAnalysis.BetaSelectionMode.Manual;
     }
 
     private void WeibullManualForm_Load(object sender, EventArgs e)

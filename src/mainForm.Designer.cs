@@ -81,6 +81,7 @@ namespace ReliabilityWorkbench
 		private void InitializeComponent()
 		{
 			this.components = new Container();
+			ComponentResourceManager resources = new ComponentResourceManager(typeof(mainForm));
 			this.menuStrip = new MenuStrip();
 			this.fileMenu = new ToolStripMenuItem();
 			this.newMenuItem = new ToolStripMenuItem();
@@ -214,6 +215,7 @@ namespace ReliabilityWorkbench
 			this.libraryTreeView.ContextMenuStrip = this.libraryTreeContextMenu;
 			this.nodeImageList.ColorDepth = ColorDepth.Depth32Bit;
 			this.nodeImageList.ImageSize = new Size(16, 16);
+			this.nodeImageList.ImageStream = (ImageListStreamer)resources.GetObject("nodeImageList.ImageStream");
 			this.projectTreePage.Text = "Project";
 			this.projectTreePage.Controls.Add(this.primaryTreeView);
 			this.libraryTreePage.Text = "Libraries";
@@ -233,7 +235,6 @@ namespace ReliabilityWorkbench
 			this.diagramPictureBox.MouseMove += new MouseEventHandler(this.diagramPictureBox_MouseMove);
 			this.diagramPictureBox.MouseUp += new MouseEventHandler(this.diagramPictureBox_MouseUp);
 			this.diagramPictureBox.MouseDoubleClick += new MouseEventHandler(this.diagramPictureBox_MouseDoubleClick);
-			this.diagramPictureBox.Resize += new System.EventHandler(this.diagramPictureBox_Resize);
 			this.diagramHScrollBar.Dock = DockStyle.Bottom;
 			this.diagramHScrollBar.Scroll += new ScrollEventHandler(this.diagramScrollBar_Scroll);
 			this.diagramVScrollBar.Dock = DockStyle.Right;
@@ -246,7 +247,6 @@ namespace ReliabilityWorkbench
 			this.plotPictureBox.Dock = DockStyle.Fill;
 			this.plotPictureBox.BackColor = Color.White;
 			this.plotPictureBox.Paint += new PaintEventHandler(this.plotPictureBox_Paint);
-			this.plotPictureBox.Resize += new System.EventHandler(this.plotPictureBox_Resize);
 			this.plotHScrollBar.Dock = DockStyle.Bottom;
 			this.plotHScrollBar.Scroll += new ScrollEventHandler(this.plotScrollBar_Scroll);
 			this.plotVScrollBar.Dock = DockStyle.Right;

@@ -32,6 +32,9 @@ namespace ReliabilityWorkbench
 			ChangeNotifier.PrimaryGrid = this.primaryDataGridView;
 			ChangeNotifier.SecondaryGrid = this.secondaryDataGridView;
 			StartupSettings.StartBackupTimer(this.backupTimer);
+			// The views resize with the window only once their drawing classes hold them.
+			this.diagramPictureBox.Resize += new EventHandler(this.diagramPictureBox_Resize);
+			this.plotPictureBox.Resize += new EventHandler(this.plotPictureBox_Resize);
 			for (int i = 0; i < ModuleLicense.GetModuleCount(); i++)
 			{
 				ModuleLicense.ModuleKind module = (ModuleLicense.ModuleKind)i;

@@ -351,14 +351,14 @@ namespace ReliabilityWorkbench
             {
                 // A missing second condition (Logic.NONE) is skipped, so only the first condition
                 // of that pair counts.
-                if (index == 1 && filterProperties.filter1Logic == FilterProperties.Logic.NONE)
+                if (index == 1 && filterProperties.filter1Logic == FilterProperties.Logic.NULL)
                     continue;
 
                 // Without a second filter column, the row passes once the first pair has passed.
                 if (index == 2 && filterProperties.filter2ColumnIndex == -1)
                     return true;
 
-                if (index == 3 && filterProperties.filter2Logic == FilterProperties.Logic.NONE)
+                if (index == 3 && filterProperties.filter2Logic == FilterProperties.Logic.NULL)
                     continue;
 
                 // CONTAINS
@@ -429,7 +429,7 @@ namespace ReliabilityWorkbench
                         results[index] = true;
                     else if (operations[index] == FilterProperties.Operation.ISLESSTHANOREQUALTO && filterValue >= cellValue)
                         results[index] = true;
-                    else if (operations[index] == FilterProperties.Operation.NONE)
+                    else if (operations[index] == FilterProperties.Operation.NOFILTER)
                         results[index] = true;
                 }
 

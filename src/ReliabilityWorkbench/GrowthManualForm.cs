@@ -49,7 +49,7 @@ internal partial class GrowthManualForm : System.Windows.Forms.Form
             Calbezo.Reporting.Service.SetFormLanguage(this, false);
 
             growthAnalysis = inputTypeAnalysis;
-            growthAnalysis.Mode = ReliabilityAnalysis.CalculationMode.Manual;
+            growthAnalysis.Calculation = ReliabilityAnalysis.CalculationMode.Manual;
 		}
 
 		private void GrowthManualForm_Load(object sender, System.EventArgs e)

@@ -680,7 +680,7 @@ namespace ReliabilityWorkbench
 
 			
 			if( component == 0 || component == 8 )      // strDAL
-				dal.Text = AnalysisHelpers.GetLevelName(item.DalLevel);
+				dal.Text = AnalysisHelpers.GetLevelName(item.IntegrityLevel);
 
 
 
@@ -1136,7 +1136,7 @@ namespace ReliabilityWorkbench
 						}
 					}
 					
-					TreeViewBuilder.UpdateTreeNodes();
+					TreeViewBuilder.RefreshTrees();
 					
 					// Finally, show the new phrase
 					TreeViewBuilder.RefreshNode(new ObjectSlot(FaultTreeModel.ObjectType.SSAPHRASE, ssaProject, destinationPhraseIndex, -1, -1));

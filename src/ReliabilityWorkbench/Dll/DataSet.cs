@@ -693,9 +693,9 @@ namespace ReliabilityWorkbench.Dll
                 {
                     group = branch.TrueBranch;
                 }
-                model.NodeCatalogValue.GateImportance.Measures = AnalysisState.GetImportanceMeasures(group, false);
+                model.NodeCatalogValue.GateImportance.Children = AnalysisState.GetImportanceMeasures(group, false);
                 model.NodeCatalogValue.GateImportance.Index = model.ActiveIndex;
-                model.NodeCatalogValue.GateImportance.ExpandSets = expandSets;
+                model.NodeCatalogValue.GateImportance.IsChecked = expandSets;
                 this.RefreshTable(model, "GateEventImportance");
                 model.ResetState();
                 return true;
@@ -755,9 +755,9 @@ namespace ReliabilityWorkbench.Dll
                 {
                     group = branch.TrueBranch;
                 }
-                model.NodeCatalogValue.ConsequenceImportance.Measures = AnalysisState.GetImportanceMeasures(group, true);
+                model.NodeCatalogValue.ConsequenceImportance.Children = AnalysisState.GetImportanceMeasures(group, true);
                 model.NodeCatalogValue.ConsequenceImportance.Index = model.CachedCount2;
-                model.NodeCatalogValue.ConsequenceImportance.ExpandSets = expandSets;
+                model.NodeCatalogValue.ConsequenceImportance.IsChecked = expandSets;
                 this.RefreshTable(model, "ConsequenceEventImportance");
                 model.ResetState();
                 return true;
@@ -801,9 +801,9 @@ namespace ReliabilityWorkbench.Dll
             }
             model.CachedCount3 = riskCategoryIndex;
             model.EnableLogging = expandSets;
-            model.NodeCatalogValue.RiskImportance.Measures = AnalysisState.GetComponentImportance(model.CachedCount3);
+            model.NodeCatalogValue.RiskImportance.Children = AnalysisState.GetComponentImportance(model.CachedCount3);
             model.NodeCatalogValue.RiskImportance.Index = model.CachedCount3;
-            model.NodeCatalogValue.RiskImportance.ExpandSets = expandSets;
+            model.NodeCatalogValue.RiskImportance.IsChecked = expandSets;
             this.RefreshTable(model, "RiskEventImportance");
             model.ResetState();
             return true;
@@ -889,9 +889,9 @@ namespace ReliabilityWorkbench.Dll
                     {
                         group = parent.Start;
                     }
-                    model.NodeTemplatesValue.BlockImportance.Measures = AnalysisState.GetSensitivityMeasures(group);
+                    model.NodeTemplatesValue.BlockImportance.Children = AnalysisState.GetSensitivityMeasures(group);
                     model.NodeTemplatesValue.BlockImportance.Index = model.MaxItems;
-                    model.NodeTemplatesValue.BlockImportance.ExpandSets = expandSets;
+                    model.NodeTemplatesValue.BlockImportance.IsChecked = expandSets;
                     this.RefreshTable(model, "BlockImportance");
                     model.ResetState();
                     return true;
