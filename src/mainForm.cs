@@ -51,7 +51,31 @@ namespace ReliabilityWorkbench
 				item.Click += new EventHandler(this.viewMenuItem_Click);
 				this.viewMenu.DropDownItems.Add(item);
 			}
+			this.InitializeEditCommands();
+			this.InitializeAnalysisCommands();
+			this.InitializeModuleAnalysisCommands();
+			this.InitializeOptionsCommands();
+			this.InitializeTransferCommands();
+			this.InitializeReportCommands();
+			this.InitializeEnterpriseCommands();
+			this.InitializeDiagramCommands();
 		}
+
+		// Each group of commands adds its menu items and keeps their states in a file of its own.
+		partial void InitializeEditCommands();
+		partial void RefreshEditCommands();
+		partial void InitializeAnalysisCommands();
+		partial void RefreshAnalysisCommands();
+		partial void InitializeModuleAnalysisCommands();
+		partial void RefreshModuleAnalysisCommands();
+		partial void InitializeOptionsCommands();
+		partial void RefreshOptionsCommands();
+		partial void InitializeTransferCommands();
+		partial void RefreshTransferCommands();
+		partial void InitializeReportCommands();
+		partial void RefreshReportCommands();
+		partial void InitializeEnterpriseCommands();
+		partial void RefreshEnterpriseCommands();
 
 		private void mainForm_Load(object sender, EventArgs e)
 		{
@@ -239,6 +263,13 @@ namespace ReliabilityWorkbench
 			this.saveToolButton.Enabled = this.saveMenuItem.Enabled;
 			this.moduleComboBox.Enabled = !running;
 			this.moduleMenu.Enabled = !running;
+			this.RefreshEditCommands();
+			this.RefreshAnalysisCommands();
+			this.RefreshModuleAnalysisCommands();
+			this.RefreshOptionsCommands();
+			this.RefreshTransferCommands();
+			this.RefreshReportCommands();
+			this.RefreshEnterpriseCommands();
 		}
 
 		public void UpdateMenus()
