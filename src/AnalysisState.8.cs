@@ -1004,7 +1004,7 @@ internal partial class AnalysisState
 	}
 
 	/// <summary>
-	/// Gate-level counterpart of ComputeCombinedResult. It uses CalculationMethod, does no cut-set
+	/// Block-level counterpart of ComputeCombinedResult. It uses CalculationMethod, does no cut-set
 	/// reduction, and applies the same smallest-mean choice and clamping.
 	/// </summary>
 	public static DistributionParameters ComputeBasicResult(FaultTreeModel project, ElementGroup group)
@@ -1025,21 +1025,21 @@ internal partial class AnalysisState
 		}
 		if (project.CalculationMethod == BoundMethod.CrossProduct)
 		{
-			crossProduct = EvaluateCutSetProbability(project, SearchMode.Gate, group);
+			crossProduct = EvaluateCutSetProbability(project, SearchMode.Rbd, group);
 		}
 		if (project.CalculationMethod == BoundMethod.CrossProduct || project.CalculationMethod == BoundMethod.EsaryProschan)
 		{
-			upperBound = EvaluateMinCutUpperBound(project, SearchMode.Gate, group);
+			upperBound = EvaluateMinCutUpperBound(project, SearchMode.Rbd, group);
 		}
 		if (project.CalculationMethod == BoundMethod.CrossProduct || project.CalculationMethod == BoundMethod.RareEvent)
 		{
-			rareEvent = EvaluateRareEventApproximation(project, SearchMode.Gate, group);
+			rareEvent = EvaluateRareEventApproximation(project, SearchMode.Rbd, group);
 			result.UpperBound = rareEvent.Mean;
 			result.Shape = rareEvent.Variance;
 		}
 		else
 		{
-			DistributionParameters rareEventOnly = EvaluateRareEventApproximation(project, SearchMode.Gate, group);
+			DistributionParameters rareEventOnly = EvaluateRareEventApproximation(project, SearchMode.Rbd, group);
 			result.UpperBound = rareEventOnly.Mean;
 			result.Shape = rareEventOnly.Variance;
 		}

@@ -520,6 +520,7 @@ internal partial class CodeRegistry
 		{
 			list_2[i] = new LabelPair();
 		}
+		LoadParameterLists();
 	}
 
 	private static int GetCatalogOfKind(int kind)
@@ -873,8 +874,9 @@ internal partial class CodeRegistry
 
 	/// <summary>
 	/// Computes the failure rate of one part block with the calculator of its standard. The
-	/// block's own parameters are the part inputs; its parent's parameters are the shared inputs
-	/// (environment, phases...). The rate is kept in Minimum and the factors in Values.
+	/// block's own parameters are both input lists (its quantity and operating values, and its
+	/// design values); the calculators apply the quantity. The rate is kept in Minimum and the
+	/// factors in Values.
 	/// </summary>
 	private static void CalculateBlock(FaultTreeModel project, RbdBlock block)
 	{
@@ -886,16 +888,6 @@ internal partial class CodeRegistry
 		int[] codes;
 		Reading[] readings;
 		GetInputs(block, out codes, out readings);
-		int[] parentCodes = new int[0];
-		Reading[] parentReadings = new Reading[0];
-		if (block.SourceIndex != -1 && block.SourceIndex < project.PdBlockCount())
-		{
-			RbdBlock parent = project.GetPdBlock(block.SourceIndex);
-			if (!IsNonPdComponent(parent.Kind))
-			{
-				GetInputs(parent, out parentCodes, out parentReadings);
-			}
-		}
 		List<int> offsets = list_0[kind].Offsets;
 		int resultCount = Math.Min(offsets.Count, ResultCount);
 		int[] resultCodes = offsets.GetRange(0, resultCount).ToArray();
@@ -907,38 +899,33 @@ internal partial class CodeRegistry
 		switch ((CatalogKind)list_0[kind].MinIndex)
 		{
 		case CatalogKind.Telcordia:
-			ok = ResultCalculator.CalculateByCode(kind, kind, parentCodes.Length, parentCodes, parentReadings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
+			ok = ResultCalculator.CalculateByCode(kind, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
 			break;
 		case CatalogKind.Mil217:
-			ok = RateCalculator.DispatchWithRates(0, kind, parentCodes.Length, parentCodes, parentReadings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
+			ok = RateCalculator.DispatchWithRates(0, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
 			break;
 		case CatalogKind.Nswc:
-			ok = FormulaLibrary.CalculateByCode(kind, kind, parentCodes.Length, parentCodes, parentReadings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
+			ok = FormulaLibrary.CalculateByCode(kind, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
 			break;
 		case CatalogKind.Gjb299B:
-			ok = FailureRateCalculator.DispatchEvaluateWithState(0, kind, codes.Length, codes, readings, parentCodes.Length, parentCodes, parentReadings, resultCount, resultCodes, ref rate, results, ref secondary, ref inputs);
+			ok = FailureRateCalculator.DispatchEvaluateWithState(0, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary, ref inputs);
 			break;
 		case CatalogKind.Plus217:
-			ok = ComponentCalculator.ComputeByCategory(kind, kind, parentCodes.Length, parentCodes, parentReadings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
+			ok = ComponentCalculator.ComputeByCategory(kind, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
 			break;
 		case CatalogKind.Gjb299C:
-			ok = ReliabilityCalculator.DispatchCalculateWithDoubles(0, kind, codes.Length, codes, readings, parentCodes.Length, parentCodes, parentReadings, resultCount, resultCodes, ref rate, results, ref secondary, ref inputs);
+			ok = ReliabilityCalculator.DispatchCalculateWithDoubles(0, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary, ref inputs);
 			break;
 		case CatalogKind.Gjb299D:
-			ok = EmissionFactorCalculator.DispatchPartStress(0, kind, codes.Length, codes, readings, parentCodes.Length, parentCodes, parentReadings, resultCount, resultCodes, ref rate, results, ref secondary, ref inputs);
+			ok = EmissionFactorCalculator.DispatchPartStress(0, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary, ref inputs);
 			break;
 		case CatalogKind.Fides:
-			ok = EmissionCalculator.CalculateByProcessCode(0, kind, parentCodes.Length, parentCodes, parentReadings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary, block, inputs);
+			ok = EmissionCalculator.CalculateByProcessCode(0, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary, block, inputs);
 			break;
 		}
 		if (ok == 0)
 		{
 			return;
-		}
-		RankedEntry quantity = GetParameter(block, ParameterId.Quantity);
-		if (quantity.IsSelected && quantity.Rank > 1)
-		{
-			rate *= quantity.Rank;
 		}
 		block.Minimum = rate;
 		for (int i = 0; i < ResultCount && i < block.Values.Length; i++)

@@ -20,7 +20,7 @@ internal partial class DiagramRenderer
 		{
 			return;
 		}
-		BoundsD bounds = DiagramRenderer.GetSelectionBounds(true);
+		BoundsD bounds = DiagramRenderer.GetDiagramBounds(true);
 		// A selection of zero width or height has nothing to outline.
 		if (bounds.Right == 0.0)
 		{
@@ -250,7 +250,7 @@ internal partial class DiagramRenderer
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		DiagramRenderer.IsRefreshPending = true;
 		BoundsD view = DiagramRenderer.GetViewBounds();
-		BoundsD extent = DiagramRenderer.GetSelectionBounds(false);
+		BoundsD extent = DiagramRenderer.GetDiagramBounds(false);
 		// The margin is 8 gate sizes on each side, scaled by the zoom factor and truncated to int.
 		// For example, Scale 0.5 gives 4 gates and Scale 0.1 gives 0, which means no margin at
 		// all.
@@ -425,7 +425,7 @@ internal partial class DiagramRenderer
 			return;
 		}
 		BoundsD view = DiagramRenderer.GetViewBounds();
-		BoundsD extent = DiagramRenderer.GetSelectionBounds(false);
+		BoundsD extent = DiagramRenderer.GetDiagramBounds(false);
 		// An empty extent (zero width or height) would cause a division by zero below, so the view
 		// is left as it is.
 		if (extent.Right == 0.0)
@@ -475,7 +475,7 @@ internal partial class DiagramRenderer
 			return;
 		}
 		BoundsD view = DiagramRenderer.GetViewBounds();
-		BoundsD extent = DiagramRenderer.GetSelectionBounds(selectionOnly);
+		BoundsD extent = DiagramRenderer.GetDiagramBounds(selectionOnly);
 		if (extent.Right == 0.0)
 		{
 			return;
@@ -562,7 +562,7 @@ internal partial class DiagramRenderer
 				// The grab point's offset from the selection's top-left is kept, so a body drag
 				// moves the outline without making it jump.
 				DiagramRenderer.dragCurrentWorld.CopyFrom(DiagramRenderer.ScreenToWorld(point));
-				DiagramRenderer.dragBounds = DiagramRenderer.GetSelectionBounds(true);
+				DiagramRenderer.dragBounds = DiagramRenderer.GetDiagramBounds(true);
 				DiagramRenderer.dragOffset2.X = DiagramRenderer.dragCurrentWorld.X - DiagramRenderer.dragBounds.Left;
 				DiagramRenderer.dragOffset2.Y = DiagramRenderer.dragCurrentWorld.Y - DiagramRenderer.dragBounds.Top;
 			}

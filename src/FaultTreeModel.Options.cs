@@ -70,7 +70,7 @@ internal partial class FaultTreeModel
 	public AnalysisState.RateUnit FailureModelRateUnit;
 	public AnalysisState.RateMode FailureModelTimeUnit;
 	public AnalysisState.RateUnit FailureRateUnit;
-	public AnalysisState.BoundMethod FaultTreeCalculationMethod;
+	public AnalysisState.BoundMethod FaultTreeCalculationMethod { get { return this.BoundMethod; } set { this.BoundMethod = value; } }
 	public int FifthColumnKind;
 	public int FifthColumnStyle;
 	public int FifthTimeUnit;

@@ -87,7 +87,6 @@ internal partial class FmMode
 	public List<int> CauseIndices = new List<int>();
 	public double DangerousCoverage;
 	public List<int> EffectIndices = new List<int>();
-	public int EffectNodeIndex;
 	public double FailureCount;
 	public bool IsExcluded;
 	public bool IsFlagged;

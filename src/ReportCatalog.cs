@@ -1459,17 +1459,17 @@ internal class ReportCatalog
                 // template's paper together.
                 report.Design.ColumnHeadings.UpdateWidths(report.Design.Paper, null);
 
-                string fileName = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default";
+                string fileName = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default";
                 if (letter == true)
                 {
-                    fileName = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US";
+                    fileName = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US";
                 }
                 if (definition.Category.Length > 0)
                 {
-                    string categoryFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default\\" + definition.Category;
+                    string categoryFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default\\" + definition.Category;
                     if (letter == true)
                     {
-                        categoryFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US\\" + definition.Category;
+                        categoryFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US\\" + definition.Category;
                     }
                     // The category folder is created before saving. Directory creation also
                     // creates any missing parent folders.
@@ -1809,17 +1809,17 @@ internal class ReportCatalog
                 }
                 report.Design.ColumnHeadings.UpdateWidths(report.Design.Paper, null);
 
-                string fileName = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default";
+                string fileName = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default";
                 if (letter == true)
                 {
-                    fileName = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US";
+                    fileName = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US";
                 }
                 if (definition.Category.Length > 0)
                 {
-                    string categoryFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default\\" + definition.Category;
+                    string categoryFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default\\" + definition.Category;
                     if (letter == true)
                     {
-                        categoryFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US\\" + definition.Category;
+                        categoryFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US\\" + definition.Category;
                     }
                     if (System.IO.Directory.Exists(categoryFolder) == false)
                     {
@@ -1839,10 +1839,10 @@ internal class ReportCatalog
         }
 
         // Using ISO 26262 template
-        string fmecaFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default\\FMECA (Full)";
+        string fmecaFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default\\FMECA (Full)";
         if (letter == true)
         {
-            fmecaFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US\\FMECA (Full)";
+            fmecaFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US\\FMECA (Full)";
         }
         if (System.IO.Directory.Exists(fmecaFolder) == false)
         {
@@ -2214,17 +2214,17 @@ internal class ReportCatalog
                 }
                 report.Design.ColumnHeadings.UpdateWidths(report.Design.Paper, null);
 
-                string fileName = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default";
+                string fileName = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default";
                 if (letter == true)
                 {
-                    fileName = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US";
+                    fileName = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US";
                 }
                 if (definition.Category.Length > 0)
                 {
-                    string categoryFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default\\" + definition.Category;
+                    string categoryFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default\\" + definition.Category;
                     if (letter == true)
                     {
-                        categoryFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US\\" + definition.Category;
+                        categoryFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US\\" + definition.Category;
                     }
                     if (System.IO.Directory.Exists(categoryFolder) == false)
                     {
@@ -2244,10 +2244,10 @@ internal class ReportCatalog
         }
 
         // Using ISO 26262 template
-        string fmecaFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default\\FMECA (Full)";
+        string fmecaFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default\\FMECA (Full)";
         if (letter == true)
         {
-            fmecaFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US\\FMECA (Full)";
+            fmecaFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US\\FMECA (Full)";
         }
         if (System.IO.Directory.Exists(fmecaFolder) == false)
         {
@@ -2455,17 +2455,17 @@ internal class ReportCatalog
                     }
                 }
 
-                string fileName = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default";
+                string fileName = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default";
                 if (letter == true)
                 {
-                    fileName = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US";
+                    fileName = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US";
                 }
                 if (definition.Category.Length > 0)
                 {
-                    string categoryFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default\\" + definition.Category;
+                    string categoryFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default\\" + definition.Category;
                     if (letter == true)
                     {
-                        categoryFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US\\" + definition.Category;
+                        categoryFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US\\" + definition.Category;
                     }
                     if (System.IO.Directory.Exists(categoryFolder) == false)
                     {
@@ -2485,10 +2485,10 @@ internal class ReportCatalog
         }
 
         // Copy Diagram Templates
-        string diagramFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default\\Diagrams";
+        string diagramFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default\\Diagrams";
         if (letter == true)
         {
-            diagramFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US\\Diagrams";
+            diagramFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US\\Diagrams";
         }
         if (System.IO.Directory.Exists(diagramFolder) == false)
         {
@@ -2509,10 +2509,10 @@ internal class ReportCatalog
         }
 
         // Copy Plot Templates
-        string plotFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\Default\\RBD-FT-ET Plots";
+        string plotFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\Default\\RBD-FT-ET Plots";
         if (letter == true)
         {
-            plotFolder = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\All Users Data\\Reports\\en-US\\RBD-FT-ET Plots";
+            plotFolder = StartupSettings.GetCommonDataFolder() + "\\Reports\\en-US\\RBD-FT-ET Plots";
         }
         if (System.IO.Directory.Exists(plotFolder) == false)
         {

@@ -26,6 +26,7 @@ internal partial class TableDefinition
 	}
 
 	private readonly List<Column> columns = new List<Column>();
+	private Type rowType;
 	private Func<object, int> childCount;
 	private Func<object, int, object> childGet;
 	private Func<object, int> childAdd;
@@ -88,7 +89,7 @@ internal partial class TableDefinition
 				break;
 			case TableKind.const_42: Objects("Consequences", "Consequences", FaultTreeModel.ObjectType.CONSEQUENCE); break;
 			case TableKind.const_43: Objects("MarkovModelGroups", "Markov model groups", FaultTreeModel.ObjectType.MARKOVMODELGROUP); break;
-			case TableKind.const_44: Objects("MarkovModels", "Markov models", FaultTreeModel.ObjectType.MARKOVMODEL); break;
+			case TableKind.const_44: Objects("MarkovModels", "Markov models", FaultTreeModel.ObjectType.MARKOVMODEL); MarkovModels(); break;
 			case TableKind.NodeHit:
 				Entries<MarkovModel, Box>("MarkovStates", "Markov states", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).BoxCount(), (m, i) => ((dynamic)m).method_6(i), m => ((dynamic)m).method_7());
 				break;
@@ -106,12 +107,19 @@ internal partial class TableDefinition
 			case TableKind.const_52: Objects("GenericParameters", "Generic parameters", FaultTreeModel.ObjectType.GENERICPARAMETER); break;
 			case TableKind.const_53: Objects("LibraryBitmapTypes", "Bitmap types", FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE); break;
 			case TableKind.const_54: Objects("LibraryBitmaps", "Bitmaps", FaultTreeModel.ObjectType.LIBRARYBITMAP); break;
+			case TableKind.const_55:
+				Entries<MarkovModel, Dimensions>("MarkovResults", "Markov results", FaultTreeModel.ObjectType.MARKOVMODEL, m => m.ResultCount(), (m, i) => m.GetResult(i), m => m.AddResult());
+				MarkovResults();
+				break;
 			case TableKind.const_56: Objects("RBDBlocks", "RBD blocks", FaultTreeModel.ObjectType.RBDBLOCK); break;
 			case TableKind.const_57: Objects("RBDLabels", "RBD labels", FaultTreeModel.ObjectType.RBDLABEL); break;
 			case TableKind.const_58: Objects("RBDRepeatBlocks", "RBD repeat blocks", FaultTreeModel.ObjectType.RBDREPEATBLOCK); break;
 			case TableKind.const_59: Objects("RBDNodes", "RBD nodes", FaultTreeModel.ObjectType.RBDNODE); break;
 			case TableKind.const_60: Objects("RBDConnections", "RBD connections", FaultTreeModel.ObjectType.RBDCONNECTION); break;
 			case TableKind.const_61: Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); break;
+			case TableKind.const_62:
+				Entries<LogicGate, GateNode>("GateInputs", "Gate inputs", FaultTreeModel.ObjectType.GATE, g => g.GetEntryCount(), (g, i) => g.GetEntry(i), g => g.AddEntry(LogicGate.EntryKind.Gate, -1));
+				break;
 			case TableKind.const_64: Objects("PrimaryEvents", "Events", FaultTreeModel.ObjectType.PRIMARYEVENT); break;
 			case TableKind.const_65:
 				Entries<EventData, EventLink>("PrimaryEventGroupLinks", "Event group links", FaultTreeModel.ObjectType.PRIMARYEVENT, e => e.ChildCount(), (e, i) => e.GetChild(i), e => e.AddChild());
@@ -125,13 +133,21 @@ internal partial class TableDefinition
 			case TableKind.const_71: Objects("ETLabels", "Event tree labels", FaultTreeModel.ObjectType.ETLABEL); break;
 			case TableKind.const_72: Objects("WeibullSetTypes", "Weibull set types", FaultTreeModel.ObjectType.WEIBULLSETTYPE); break;
 			case TableKind.const_73: Objects("WeibullSets", "Weibull sets", FaultTreeModel.ObjectType.WEIBULLSET); break;
-			case TableKind.const_75: Objects("FTETPseudoGates", "Fault tree results", FaultTreeModel.ObjectType.PSEUDOGATE); break;
+			case TableKind.ItemColumns:
+				Entries<WeibullAnalysis, SampleSettings>("WeibullSetItems", "Weibull set items", FaultTreeModel.ObjectType.WEIBULLSET, a => a.GetItemCount(), (a, i) => a.GetItem(i), a => a.AddItem());
+				break;
+			case TableKind.const_75: Objects("FTETPseudoGates", "Fault tree results", FaultTreeModel.ObjectType.PSEUDOGATE); FaultTreeResults(); break;
+			case TableKind.const_80: Objects("FTETResults", "Fault tree results", FaultTreeModel.ObjectType.PSEUDOGATE); FaultTreeResults(); IsHidden = true; break;
 			case TableKind.const_76: Objects("FTETPseudoEvents", "Event results", FaultTreeModel.ObjectType.PSEUDOEVENT); break;
 			case TableKind.const_77: Objects("FTETPseudoModels", "Failure model results", FaultTreeModel.ObjectType.PSEUDOMODEL); break;
-			case TableKind.const_78: Objects("RBDPseudoGates", "RBD results", FaultTreeModel.ObjectType.RBDPSEUDOGATE); break;
+			case TableKind.const_78: Objects("RBDPseudoGates", "RBD results", FaultTreeModel.ObjectType.RBDPSEUDOGATE); RbdResults(); break;
+			case TableKind.const_83: Objects("RBDResults", "RBD results", FaultTreeModel.ObjectType.RBDPSEUDOGATE); RbdResults(); IsHidden = true; break;
 			case TableKind.const_79: Objects("RBDPseudoEvents", "RBD block results", FaultTreeModel.ObjectType.RBDPSEUDOEVENT); break;
 			case TableKind.const_101: Objects("GrowthSetTypes", "Growth set types", FaultTreeModel.ObjectType.GROWTHSETTYPE); break;
 			case TableKind.const_102: Objects("GrowthSets", "Growth sets", FaultTreeModel.ObjectType.GROWTHSET); break;
+			case TableKind.const_103:
+				Entries<ReliabilityAnalysis, ApportionmentState>("GrowthSetItems", "Growth set items", FaultTreeModel.ObjectType.GROWTHSET, g => g.GetPointCount(), (g, i) => g.GetPoint(i), g => g.AddPoint());
+				break;
 			case TableKind.const_104: Objects("AllocationBlocks", "Allocation blocks", FaultTreeModel.ObjectType.ALLOCATIONBLOCK); break;
 			case TableKind.const_108: Objects("SSADetectionMethodTypes", "Detection method types", FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE); break;
 			case TableKind.const_109: Objects("SSADocumentGroups", "Document groups", FaultTreeModel.ObjectType.SSADOCUMENTGROUP); break;
@@ -169,6 +185,9 @@ internal partial class TableDefinition
 				IsHidden = true;
 				break;
 		}
+		int width;
+		if (reportColumns.TryGetValue(Kind, out width))
+			Reserve(width);
 	}
 
 	/// <summary>The project's own settings: one row, the project itself.</summary>
@@ -202,7 +221,8 @@ internal partial class TableDefinition
 		key.Options.EnableRepair = true;
 		key.Options.LengthLimit = LengthLimit.Long;
 		key.Options.Description = "ID";
-		AddMembers(typeof(FaultTreeModel).GetMethod(getters[type], new Type[] { typeof(int) }).ReturnType, new MemberInfo[0]);
+		rowType = typeof(FaultTreeModel).GetMethod(getters[type], new Type[] { typeof(int) }).ReturnType;
+		AddMembers(rowType, new MemberInfo[0]);
 	}
 
 	/// <summary>
@@ -220,21 +240,34 @@ internal partial class TableDefinition
 		childAdd = o => add((TOwner)o);
 		Add("ObjectIndex", ColumnRole.ObjectIndex, ColumnDataType.Integer).Options.RecalculateOnOpen = true;
 		Add("EntryIndex", ColumnRole.GroupIndex, ColumnDataType.Integer).Options.ValidateInputs = true;
+		rowType = typeof(TEntry);
 		AddMembers(typeof(TEntry), new MemberInfo[0]);
 	}
 
 	/// <summary>
-	/// Failure models: the ID, the model's parameters in ParameterKey order (so that column index
-	/// and key agree), then the failure model's own fields.
+	/// Failure models: the ID, the description, then the model's parameters at their ParameterKey
+	/// (so that column index and key agree), the failure model's own fields filling the places
+	/// between.
 	/// </summary>
 	private void FailureModels()
 	{
 		Objects("FailureModels", "Failure models", FaultTreeModel.ObjectType.FAILUREMODEL);
 		List<Column> own = columns.GetRange(1, columns.Count - 1);
 		columns.RemoveRange(1, columns.Count - 1);
+		// The description comes first; the model's other fields fill the places before and
+		// between the parameters.
+		Column comment = own.Find(c => c.Options.Name == "Comment");
+		own.Remove(comment);
+		own.Insert(0, comment);
 		MemberInfo settings = Member(typeof(RuleGroup), "Settings");
 		foreach (ParameterKey key in Enum.GetValues(typeof(ParameterKey)))
 		{
+			while (columns.Count < (int)key && own.Count > 0)
+			{
+				columns.Add(own[0]);
+				own.RemoveAt(0);
+			}
+			Reserve((int)key);
 			string member = key == ParameterKey.ModelType ? "Kind" : key == ParameterKey.ApproximationMethod ? "Approximation" : key.ToString();
 			MemberInfo info = settings == null ? null : Member(MemberType(settings), member);
 			Column column = info != null ? AddMember(new MemberInfo[] { settings, info }) : null;
@@ -250,6 +283,156 @@ internal partial class TableDefinition
 		}
 		columns.AddRange(own);
 	}
+
+	/// <summary>
+	/// The results of a fault tree or event tree gate (its calculation), at the positions the
+	/// results form and the report layouts read; the branch's own fields follow.
+	/// </summary>
+	private void FaultTreeResults()
+	{
+		Place(12, "Unavailability", "Calculation.Unavailability", "Unavailability");
+		Place(13, "Frequency", "Calculation.FailureFrequency", "Frequency");
+		Place(14, "CFI", "Calculation.Intensity", "Conditional failure intensity");
+		Place(15, "ExpectedFailures", "Calculation.ExpectedFailures", "Expected number of failures");
+		Place(18, "Unreliability", "Calculation.Unreliability", "Unreliability");
+		Place(19, "MeanUnavailability", "Calculation.MeanUnavailability", "Mean unavailability");
+		Place(20, "MTBF", "Calculation.Mtbf", "MTBF");
+		Place(21, "MTTR", "Calculation.Mttr", "MTTR");
+		Place(22, "MTTF", "Calculation.Mttf", "MTTF");
+		Place(23, "TotalDownTime", "Calculation.ExpectedDowntime", "Total down time");
+		Place(25, "Importance", "Calculation.ImportanceValue", "Importance");
+		Place(26, "ConsequenceImportance", "Calculation.ImportanceValue", "Importance");
+		string[] measures = { "Unavailability", "Frequency", "Intensity" };
+		string[] titles = { "unavailability", "frequency", "CFI" };
+		for (int m = 0; m < 3; m++)
+		{
+			Place(30 + 4 * m, measures[m] + "Upper", "Calculation." + measures[m] + "Upper", "Upper bound " + titles[m]);
+			Place(31 + 4 * m, measures[m] + "Lower", "Calculation." + measures[m] + "Lower", "Lower bound " + titles[m]);
+			Place(32 + 4 * m, measures[m] + "Mean", "Calculation." + measures[m] + "Mean", "Mean " + titles[m]);
+			Place(33 + 4 * m, measures[m] + "StdDev", "Calculation." + measures[m] + "StdDev", "Standard deviation " + titles[m]);
+		}
+		string[] levels = { "90", "95", "99" };
+		// Placed in order of position, so that each insertion leaves the earlier ones in place.
+		for (int m = 0; m < 3; m++)
+		{
+			for (int l = 0; l < 3; l++)
+				Place(42 + 6 * m + l, measures[m] + "TwoSidedLower" + levels[l], "Calculation." + measures[m] + "TwoSidedLower" + levels[l], levels[l] + "% two-sided lower bound for " + titles[m]);
+			for (int l = 0; l < 3; l++)
+				Place(45 + 6 * m + l, measures[m] + "TwoSidedUpper" + levels[l], "Calculation." + measures[m] + "TwoSidedUpper" + levels[l], levels[l] + "% two-sided upper bound for " + titles[m]);
+		}
+		for (int m = 0; m < 3; m++)
+		{
+			for (int l = 0; l < 3; l++)
+				Place(60 + 3 * m + l, measures[m] + "Upper" + levels[l], "Calculation." + measures[m] + "Upper" + levels[l], levels[l] + "% upper bound for " + titles[m]);
+		}
+		Place(69, "CumulativeFrequency", "Calculation.CumulativeFrequency", "Cumulative frequency");
+		Place(71, "UnavailabilityPerTime", "Calculation.UnavailabilityPerTime", "Unavailability per unit time");
+		Place(72, "UnavailabilityReciprocal", "Calculation.UnavailabilityReciprocal", "Reciprocal of unavailability");
+	}
+
+	/// <summary>The results of an RBD block (its layout's results), at the positions the results form reads.</summary>
+	private void RbdResults()
+	{
+		Place(7, "Unavailability", "Layout.Unavailability", "Unavailability");
+		Place(8, "Frequency", "Layout.FailureFrequency", "Frequency");
+		Place(9, "CFI", "Layout.ConditionalFailureIntensity", "Conditional failure intensity");
+		Place(10, "Unreliability", "Layout.Unreliability", "Unreliability");
+		Place(14, "Availability", "Layout.Availability", "Availability");
+		Place(15, "SteadyStateUnavailability", "Layout.SteadyStateUnavailability", "Steady state unavailability");
+		Place(16, "MTTF", "Layout.Mttf", "MTTF");
+		Place(17, "MTTR", "Layout.Mttr", "MTTR");
+		Place(18, "MTBF", "Layout.Mtbf", "MTBF");
+		Place(19, "MTTFF", "Layout.MeanTimeToFirstFailure", "Mean time to first failure");
+		Place(21, "Importance", "Layout.ImportanceValue", "Importance");
+		Place(26, "CFIBound", "Layout.ConditionalFailureIntensity", "Conditional failure intensity");
+		Place(27, "ExpectedFailures", "Layout.ExpectedFailures", "Expected number of failures");
+	}
+
+	/// <summary>The Markov model's totals and lifetime, at the positions the model form reads.</summary>
+	private void MarkovModels()
+	{
+		Place(19, "MeanUnavailability", "Results.MeanUnavailability", "Mean unavailability");
+		Place(20, "MeanAvailability", "Results.MeanAvailability", "Mean availability");
+		Place(21, "DownTime", "Results.DownTime", "Total down time");
+		Place(22, "UpTime", "Results.UpTime", "Total up time");
+		Place(23, "MaxError", "Results.MaxError", "Maximum error");
+		Place(24, "FinalError", "Results.FinalError", "Final error");
+		Place(25, "ProbabilityDrift", "Results.ProbabilityDrift", "Probability drift");
+		Place(26, "MinStepUsed", "Results.MinStepUsed", "Minimum time step used");
+		Place(27, "MaxStepUsed", "Results.MaxStepUsed", "Maximum time step used");
+		Place(28, "Lifetime", "Lifetime", "Lifetime");
+	}
+
+	/// <summary>The output points of a Markov model (MarkovModel.GetResult), at the positions the model form reads.</summary>
+	private void MarkovResults()
+	{
+		enum56_0 = TableCategory.Results;
+		IsHidden = true;
+		Place(2, "Time", "Depth", "Time");
+		Place(3, "Unavailability", "Width", "Unavailability");
+		Place(4, "Availability", "Height", "Availability");
+		Place(5, "Unreliability", "Left", "Unreliability");
+		Place(6, "Reliability", "Top", "Reliability");
+		Place(7, "FailureFrequency", "Right", "Failure frequency");
+		Place(8, "RepairFrequency", "Bottom", "Repair frequency");
+		Place(9, "FailureRate", "Radius", "Failure rate");
+		Place(10, "RepairRate", "Angle", "Repair rate");
+		Place(11, "CumulativeFailures", "Offset", "Number of failures");
+		Place(12, "CumulativeRepairs", "Spacing", "Number of repairs");
+	}
+
+	/// <summary>
+	/// Puts the column of a member (a dotted path from the row's object) at the position its
+	/// callers read, under the name and caption they use; positions the table does not reach yet
+	/// are filled by Reserve.
+	/// </summary>
+	private void Place(int index, string name, string path, string caption)
+	{
+		Column column = columns.Find(c => c.Path != null && c.Path.Length == 1 && c.Path[0].Name == path);
+		if (column != null)
+			columns.Remove(column);
+		else
+		{
+			List<MemberInfo> members = new List<MemberInfo>();
+			Type type = rowType;
+			foreach (string part in path.Split('.'))
+			{
+				MemberInfo info = Member(type, part);
+				members.Add(info);
+				type = MemberType(info);
+			}
+			column = AddMember(members.ToArray());
+			columns.Remove(column);
+		}
+		Reserve(index);
+		columns.Insert(index, column);
+		column.Options.Name = name;
+		column.Options.Description = caption;
+		PropertyInfo property = column.Path[column.Path.Length - 1] as PropertyInfo;
+		if (property != null && !property.CanWrite)
+			column.Options.ShowDetails = true;
+	}
+
+	/// <summary>
+	/// Widens the table to this many columns with empty columns that are not saved: positions the
+	/// report layouts (ReportCatalog) or a form read for which no member of the model is known.
+	/// </summary>
+	private void Reserve(int count)
+	{
+		while (columns.Count < count)
+			Add("Column" + columns.Count, ColumnRole.Member, ColumnDataType.Double).Options.ShowDetails = true;
+	}
+
+	/// <summary>The number of columns the report layouts of ReportCatalog read, per table.</summary>
+	private static readonly Dictionary<TableKind, int> reportColumns = new Dictionary<TableKind, int>
+	{
+		{ TableKind.FunctionalHazard, 55 }, { TableKind.Standard, 65 }, { TableKind.MarkovProfile, 8 },
+		{ TableKind.ImportanceBlock, 13 }, { TableKind.ImportanceEvent_Gate, 13 }, { TableKind.ImportanceEvent_Cons, 13 },
+		{ TableKind.ImportanceEvent_Risk, 13 }, { TableKind.ImportanceGroup_Gate, 11 }, { TableKind.ImportanceGroup_Cons, 11 },
+		{ TableKind.ImportanceGroup_Risk, 11 }, { TableKind.Correlation, 8 }, { TableKind.Profile_RBD, 6 },
+		{ TableKind.Profile_FT, 6 }, { TableKind.PseudoGate, 75 }, { TableKind.RBDCut_Block, 8 }, { TableKind.FTCut_Gate, 8 },
+		{ TableKind.Cut_Cons, 8 }, { TableKind.Cut_Risk, 13 }, { TableKind.EventTrees, 10 }, { TableKind.FMBlock, 126 }
+	};
 
 	private Column Add(string name, ColumnRole role, ColumnDataType type)
 	{
@@ -269,7 +452,7 @@ internal partial class TableDefinition
 			MemberInfo[] path = new MemberInfo[parent.Length + 1];
 			parent.CopyTo(path, 0);
 			path[parent.Length] = info;
-			if (Stored(info) && columns.Find(c => c.Options.Name == info.Name) == null)
+			if (Stored(info) && columns.Find(c => string.Equals(c.Options.Name, info.Name, StringComparison.OrdinalIgnoreCase)) == null)
 				AddMember(path);
 		}
 	}
@@ -298,8 +481,15 @@ internal partial class TableDefinition
 			column.Options.ApplyDefaults = true;
 		if (type.IsEnum)
 		{
-			column.Options.Labels = Enum.GetNames(type);
-			column.Options.SampleSize = column.Options.Labels.Length;
+			// One label per value, at the value's position (import stores the label's position as
+			// the number), named as the value prints (export writes the value's text).
+			int size = 0;
+			foreach (object v in Enum.GetValues(type))
+				size = Math.Max(size, Convert.ToInt32(v) + 1);
+			column.Options.Labels = new string[size];
+			for (int i = 0; i < size; i++)
+				column.Options.Labels[i] = Enum.ToObject(type, i).ToString();
+			column.Options.SampleSize = size;
 		}
 		return column;
 	}

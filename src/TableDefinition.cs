@@ -86,25 +86,25 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>
-	/// The parameter columns of the failure model table, in column order after the ID column: the
-	/// external application's parameters are matched to these columns by name and cast from the
-	/// column index.
+	/// The parameter columns of the failure model table, each at its column index (the positions the
+	/// failure model form and the report layouts read): the external application's parameters are
+	/// matched to these columns by name and cast from the column index.
 	/// </summary>
 	public enum ParameterKey
 	{
-		ShapeParameter = 1, SequenceEnd, SequenceStart, ScaleParameter, ScaleDistribution, ScaleDeviation,
-		WeightFactor, WeightFactorDistribution, WeightFactorDeviation, FailureRate, FailureRateDistribution,
-		FailureRateDeviation, ShapeDeviation, Tag, Tau, MissionTime, MaxValue, MinValue, ParallelCount, Mttf,
-		MttfDistribution, MttfDeviation, Mttr, MttrDistribution, MttrDeviation, ComponentCount, Stages, Groups,
-		ModelType, Unconditional,
+		ModelType = 14, Unconditional, Tag,
+		FailureRate, FailureRateDeviation, FailureRateDistribution, RepairRate, RepairRateDeviation, RepairRateDistribution,
+		Mttf, MttfDeviation, MttfDistribution, Mttr, MttrDeviation, MttrDistribution,
+		Unavailability, UnavailabilityDeviation, UnavailabilityDistribution, WeightFactor, WeightFactorDeviation, WeightFactorDistribution,
+		Sigma, SigmaDeviation, SigmaDistribution, ScaleParameter, ScaleDeviation, ScaleDistribution, ShapeParameter, ShapeDeviation,
+		MissionTime, MinValue, MaxValue, Confidence,
 		Coefficient0, CoefficientMin0, CoefficientMax0, Coefficient1, CoefficientMin1, CoefficientMax1,
 		Coefficient2, CoefficientMin2, CoefficientMax2, Coefficient3, CoefficientMin3, CoefficientMax3,
 		Coefficient4, CoefficientMin4, CoefficientMax4, Coefficient5, CoefficientMin5, CoefficientMax5,
 		Coefficient6, CoefficientMin6, CoefficientMax6, Coefficient7, CoefficientMin7, CoefficientMax7,
 		Coefficient8, CoefficientMin8, CoefficientMax8, Coefficient9, CoefficientMin9, CoefficientMax9,
-		RepairRate, RepairRateDistribution, RepairRateDeviation, Duration, ApproximationMethod, Confidence,
-		FaultTauFactor, FaultTau, SpareCount, Cycles, Sigma, SigmaDistribution, SigmaDeviation, TestInterval,
-		Phases, SequenceMiddle, Unavailability, UnavailabilityDistribution, UnavailabilityDeviation, StdDeviation
+		Tau, SequenceStart, SequenceMiddle, SequenceEnd, Cycles, Phases, Stages, Groups, TestInterval,
+		ParallelCount, ComponentCount, SpareCount, Duration, ApproximationMethod, FaultTauFactor, FaultTau, StdDeviation
 	}
 
 	/// <summary>

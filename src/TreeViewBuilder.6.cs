@@ -112,7 +112,7 @@ internal partial class TreeViewBuilder
     {
         string result = line;
 
-        // An end effect shows its single effect node, or nothing when EffectNodeIndex is -1; other
+        // An end effect shows its single effect node, or nothing when GroupIndex is -1; other
         // modes list every node with a positive value after "S=".
         if (!model.SearchPhonetic && model.DisplayBlinking)
         {
@@ -121,11 +121,11 @@ internal partial class TreeViewBuilder
             {
                 if (FmeaFileTransfer.IsEndEffect(model, mode))
                 {
-                    if (mode.EffectNodeIndex != -1)
+                    if (mode.GroupIndex != -1)
                     {
                         if (result.Length > 0) result += ":";
 
-                        ReportNode node = model.GetNode(mode.EffectNodeIndex);
+                        ReportNode node = model.GetNode(mode.GroupIndex);
                         result += Translator.Translate("S=") + node.Name;
                     }
                 }

@@ -79,6 +79,8 @@ namespace ReliabilityWorkbench
 					return FaultTreeModel.ObjectType.SSAPHRASE;
 				case FaultTreeModel.ObjectType.FMBLOCK:
 					return kind == mainForm.AddItemKind.FailureMode ? FaultTreeModel.ObjectType.FMMODE : FaultTreeModel.ObjectType.FMBLOCK;
+				case FaultTreeModel.ObjectType.SSAFUNCTION:
+					return kind == mainForm.AddItemKind.FailureMode ? FaultTreeModel.ObjectType.SSAFAILURE : FaultTreeModel.ObjectType.SSAFUNCTION;
 			}
 			return target.Kind;
 		}
@@ -197,13 +199,15 @@ namespace ReliabilityWorkbench
 		{
 			FaultTreeModel model = target.Target ?? StartupManager.GetCurrentProject();
 			FaultTreeModel.ObjectType objectType = mainForm.GetNewObjectType(target, kind);
-			int parentIndex = objectType == target.Kind && kind != mainForm.AddItemKind.Block && kind != mainForm.AddItemKind.Function ? -1 : target.Index;
+			// A group's member (set in a set type, parameter in a data group...) is named as a top-level object.
+			int parentIndex = objectType == target.Kind ? (kind != mainForm.AddItemKind.Block && kind != mainForm.AddItemKind.Function ? -1 : target.Index) : (objectType == FaultTreeModel.ObjectType.FMMODE ? target.Index : -1);
 			model.RecordUndoStep(UndoAction.UndoKind.Add, "");
 			int index = mainForm.AddModelObject(model, objectType, model.BuildObjectName(objectType, parentIndex));
 			if (index == -1)
 			{
 				return;
 			}
+			mainForm.SetNewObjectParent(model, objectType, index, objectType != target.Kind || kind == mainForm.AddItemKind.Block || kind == mainForm.AddItemKind.Function ? target.Index : -1);
 			ObjectSlot slot = new ObjectSlot(objectType, model, index, target.Row, -1);
 			if (!this.EditObject(slot))
 			{

@@ -183,7 +183,7 @@ namespace ReliabilityWorkbench
 			{
 				((ToolStripMenuItem)item).Checked = (ModuleLicense.ViewKind)item.Tag == view;
 			}
-			TreeViewBuilder.ResetTreesFull();
+			TreeViewBuilder.RefreshTrees(); TreeViewBuilder.RefreshTreesFull();
 			ChangeNotifier.RefreshAll();
 			if (plot)
 			{

@@ -723,7 +723,7 @@ namespace ReliabilityWorkbench
 				}
 				// A name is bracketed if it contains a space or equals one of these words,
 				// compared without case.
-				if (text.Contains(" ") || text.ToUpper() == "COLUMN" || text.ToUpper() == "NUMBER" || text.ToUpper() == "ORDER" || text.ToUpper() == "GUID" || text.ToUpper() == "TIME" || text.ToUpper() == "USAGE" || text.ToUpper() == "CATALOG" || text.ToUpper() == "MONTH" || text.ToUpper() == "YEAR" || text.ToUpper() == "LEVEL")
+				if (text.Contains(" ") || text.ToUpper() == "COLUMN" || text.ToUpper() == "NUMBER" || text.ToUpper() == "ORDER" || text.ToUpper() == "GUID" || text.ToUpper() == "TIME" || text.ToUpper() == "USAGE" || text.ToUpper() == "CATALOG" || text.ToUpper() == "MONTH" || text.ToUpper() == "YEAR" || text.ToUpper() == "LEVEL" || text.ToUpper() == "GROUP" || text.ToUpper() == "INDEX" || text.ToUpper() == "LIMIT")
 				{
 					return text2 + "[" + text + "]";
 				}

@@ -110,6 +110,11 @@ namespace Calbezo.DatabaseServices.Data.SqlServer
                 connection.Open();
                 for (int i = 0; i < Tables.Count; i++)
                 {
+                    // A table with no columns can hold nothing and has no CREATE TABLE: it is left out.
+                    if (Tables[i].Columns.Count == 0)
+                    {
+                        continue;
+                    }
                     SqlCommand command = new SqlCommand(Tables[i].CreateStatement(), connection);
                     command.ExecuteNonQuery();
                 }

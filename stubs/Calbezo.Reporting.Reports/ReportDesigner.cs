@@ -96,6 +96,9 @@ namespace Calbezo.Reporting
                 {
                     DesignerHelpRequested(this, EventArgs.Empty);
                 }
+                // Hidden at load, the designer had no size yet: the report list is sized once laid out.
+                Parent.PerformLayout();
+                split.SplitterDistance = Math.Min(220, split.Width / 3);
             }
         }
 
@@ -337,7 +340,19 @@ namespace Calbezo.Reporting
 
         private void PrintPage(object sender, PrintPageEventArgs e)
         {
-            pages.Draw(e.Graphics, printIndex);
+            // The page is drawn on a picture and the picture printed: Mono's printer surface loses
+            // text laid out in a rectangle in pixel units.
+            const float dpi = 200f;
+            using (Bitmap page = new Bitmap((int)(pages.PageSize.Width * dpi), (int)(pages.PageSize.Height * dpi)))
+            {
+                page.SetResolution(dpi, dpi);
+                using (Graphics graphics = Graphics.FromImage(page))
+                {
+                    pages.Draw(graphics, printIndex);
+                }
+                e.Graphics.PageUnit = GraphicsUnit.Inch;
+                e.Graphics.DrawImage(page, 0f, 0f, pages.PageSize.Width, pages.PageSize.Height);
+            }
             printIndex++;
             e.HasMorePages = printIndex < pages.Count;
         }

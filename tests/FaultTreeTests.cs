@@ -1,0 +1,59 @@
+using Xunit;
+
+public class FaultTreeTests
+{
+	// TOP = OR(A, AND(B, C)), qA 0.1, qB 0.2, qC 0.3; minimal cut sets {A}, {B,C}.
+	// Method 0 (rare event): 0.1 + 0.06; method 1 (Esary-Proschan): 1 - 0.9 * 0.94.
+	[Theory]
+	[InlineData(0, 0.16)]
+	[InlineData(1, 0.154)]
+	public void Or_over_an_and_gate_gives_the_hand_calculated_unavailability(int method, double expected)
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FaultTreeCalculationMethod = (AnalysisState.BoundMethod)method;
+		int a = Workbench.AddEvent(model, "A", 0.1);
+		int b = Workbench.AddEvent(model, "B", 0.2);
+		int c = Workbench.AddEvent(model, "C", 0.3);
+		int top = model.AddGate("TOP");
+		int sub = model.AddGate("G1");
+		// IsRepairable is the gate's "retain results" flag.
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(sub).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Or;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.Gate, sub);
+		model.GetGate(sub).Logic = LogicGate.LogicType.And;
+		model.GetGate(sub).AddEntry(LogicGate.EntryKind.PrimaryEvent, b);
+		model.GetGate(sub).AddEntry(LogicGate.EntryKind.PrimaryEvent, c);
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(0.06, model.GetTerminal(sub).Calculation.Unavailability, 6);
+		Assert.Equal(expected, model.GetTerminal(top).Calculation.Unavailability, 6);
+	}
+
+	// A 2-of-3 vote gate (InputCount is the vote number) has cut sets AB, AC, BC: 3 x 0.1 x 0.1 by rare event.
+	[Fact]
+	public void A_two_out_of_three_vote_gate_fails_on_any_pair()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Vote;
+		model.GetGate(top).InputCount = 2;
+		foreach (string name in new[] { "A", "B", "C" })
+		{
+			model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, name, 0.1));
+		}
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(0.03, model.GetTerminal(top).Calculation.Unavailability, 9);
+	}
+
+	[Fact]
+	public void A_tree_with_no_gate_keeping_results_is_refused()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int top = model.AddGate("TOP");
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "A", 0.1));
+		Assert.True(AnalysisState.ValidateModel(model, AnalysisState.SearchMode.FaultTree).HasBlockingErrors);
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using Xunit;
+
+public class GrowthTests
+{
+	// Crow-AMSAA, time-terminated at T = 100 with failures at 10, 30, 60:
+	// beta = (n - 1) / sum ln(T / ti), lambda = n / T^beta.
+	[Fact]
+	public void Crow_AMSAA_estimates_beta_and_lambda_of_a_time_terminated_test()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		ReliabilityAnalysis set = model.GetGrowthSet(model.AddGrowthSet("Prototype"));
+		set.Termination = ReliabilityAnalysis.TerminationKind.TimeTerminated;
+		set.TerminationTime = 100.0;
+		AddFailures(set, 10.0, 30.0, 60.0);
+		Assert.True(NormalMath.SummarizeStates(model).HasSuccesses);
+		Assert.True(set.IsValid);
+		double beta = 2.0 / (Math.Log(10.0) + Math.Log(100.0 / 30.0) + Math.Log(100.0 / 60.0));
+		Assert.Equal(beta, set.Shape, 9);
+		Assert.Equal(3.0 / Math.Pow(100.0, beta), set.Scale, 9);
+	}
+
+	[Fact]
+	public void A_time_terminated_test_whose_last_failure_is_not_before_its_end_is_refused()
+	{
+		ReliabilityAnalysis set = new ReliabilityAnalysis("Prototype");
+		set.Termination = ReliabilityAnalysis.TerminationKind.TimeTerminated;
+		set.TerminationTime = 60.0;
+		AddFailures(set, 10.0, 30.0, 60.0);
+		Assert.Equal(ReliabilityAnalysis.CalculationResult.TerminationBeforeLastFailure, set.CalculatePowerLaw());
+		Assert.False(set.TryCalculate(true));
+		Assert.False(set.IsValid);
+	}
+
+	[Fact]
+	public void A_failure_terminated_test_needs_three_failures()
+	{
+		ReliabilityAnalysis set = new ReliabilityAnalysis("Prototype");
+		AddFailures(set, 10.0, 30.0);
+		Assert.Equal(ReliabilityAnalysis.CalculationResult.TooFewFailures, set.CalculatePowerLaw());
+	}
+
+	private static void AddFailures(ReliabilityAnalysis set, params double[] times)
+	{
+		foreach (double time in times)
+		{
+			set.GetPoint(set.AddPoint()).MinValue = time;
+		}
+	}
+}

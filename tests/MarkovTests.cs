@@ -1,0 +1,55 @@
+using System;
+using System.Threading;
+using Xunit;
+
+public class MarkovTests
+{
+	// Up --l--> Down --m--> Up, starting up: Q(t) = l/(l+m) (1 - e^-(l+m)t).
+	[Fact]
+	public void A_two_state_repairable_model_follows_the_closed_form_unavailability()
+	{
+		FaultTreeModel project = Workbench.NewProject();
+		MarkovModel model = project.GetMarkovModel(project.AddMarkovModel("Pump"));
+		project.Height = 20.0; // the project lifetime, which a new Markov model uses
+		int up = model.AddState();
+		int down = model.AddState();
+		model.GetState(up).InitialProbability = 1.0;
+		model.GetState(down).IsUnavailable = true;
+		AddTransition(model, up, down, 0.01);
+		AddTransition(model, down, up, 0.1);
+		MarkovCalculator.batchMode = true;
+		Assert.True(MarkovCalculator.StartCalculation(-1));
+		while (MarkovCalculator.IsRunning())
+		{
+			Thread.Sleep(1);
+			MarkovCalculator.ReportProgress();
+		}
+		MarkovCalculator.batchMode = false;
+		double expected = 0.01 / 0.11 * (1 - Math.Exp(-0.11 * 20.0));
+		Assert.Equal(expected, model.GetResult(model.ResultCount() - 1).Width, 5);
+	}
+
+	[Fact]
+	public void A_model_whose_initial_probabilities_do_not_sum_to_one_is_refused()
+	{
+		FaultTreeModel project = Workbench.NewProject();
+		MarkovModel model = project.GetMarkovModel(project.AddMarkovModel("Pump"));
+		int up = model.AddState();
+		int down = model.AddState();
+		model.GetState(up).InitialProbability = 0.5;
+		model.GetState(down).IsUnavailable = true;
+		AddTransition(model, up, down, 0.01);
+		Assert.True(MarkovCalculator.ValidateModels(-1).HasBlockingErrors);
+		model.GetState(up).InitialProbability = 1.0;
+		Assert.False(MarkovCalculator.ValidateModels(-1).HasBlockingErrors);
+	}
+
+	// A transition's EndIndex is the state it leaves and SourceIndex the state it enters (SolverWorker2).
+	private static void AddTransition(MarkovModel model, int from, int to, double rate)
+	{
+		SimulationSettings transition = model.GetTransition(model.AddTransition());
+		transition.EndIndex = from;
+		transition.SourceIndex = to;
+		transition.X = rate;
+	}
+}

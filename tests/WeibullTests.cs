@@ -1,0 +1,44 @@
+using System;
+using Xunit;
+
+public class WeibullTests
+{
+	// Failure times placed on the Weibull line (beta 2, eta 100) at Benard's median ranks (i - 0.3)/(n + 0.4):
+	// rank regression must give the line back.
+	[Fact]
+	public void Rank_regression_recovers_the_shape_and_scale_of_points_on_the_line()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		WeibullAnalysis set = model.GetWeibullSet(model.AddWeibullSet("Bearings"));
+		AddFailures(set, 2.0, 100.0, 6);
+		set.BPercentage = 10.0;
+		Assert.True(ProbabilityMath.ComputeComponentFlags(model).HasSuccesses);
+		Assert.True(set.IsFitted);
+		Assert.Equal(2.0, set.ShapeParameter, 3);
+		Assert.Equal(100.0, set.CharacteristicLife, 2);
+		Assert.Equal(1.0, set.CorrelationCoefficient, 6);
+	}
+
+	[Theory]
+	[InlineData(0.0, 0.0)]
+	[InlineData(100.0, 0.0)]
+	[InlineData(10.0, -1.0)]
+	public void A_b_percentage_outside_0_to_100_or_a_negative_evaluation_time_is_refused(double bPercentage, double evaluationTime)
+	{
+		WeibullAnalysis set = new WeibullAnalysis("Bearings");
+		AddFailures(set, 2.0, 100.0, 6);
+		set.BPercentage = bPercentage;
+		set.EvaluationTime = evaluationTime;
+		Assert.False(set.Calculate(true));
+		Assert.False(set.IsFitted);
+	}
+
+	private static void AddFailures(WeibullAnalysis set, double beta, double eta, int n)
+	{
+		for (int i = 1; i <= n; i++)
+		{
+			SampleSettings item = set.GetItem(set.AddItem());
+			item.Offset = eta * Math.Pow(-Math.Log(1 - (i - 0.3) / (n + 0.4)), 1 / beta);
+		}
+	}
+}
