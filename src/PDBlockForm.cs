@@ -124,11 +124,12 @@ class PDBlockForm : Form
     {
       this.categoryCombo.BeginUpdate();
       this.categoryCombo.Items.Clear();
-      // Only the kinds of the same catalogue and the same level (part or assembly) are offered.
+      // Only the kinds of the same catalogue and the same level (part or assembly) are offered;
+      // a block that opened under no standard may take any kind.
       for (int index = 0; index < CodeRegistry.Components.Count; ++index)
       {
         ScenarioData candidate = CodeRegistry.Components[index];
-        if (candidate.MinIndex == component.MinIndex && candidate.MaxIndex == component.MaxIndex)
+        if (CodeRegistry.IsNonPdComponent(this.originalKind) || candidate.MinIndex == component.MinIndex && candidate.MaxIndex == component.MaxIndex)
           this.categoryCombo.Items.Add((object) candidate.Notes);
       }
       this.categoryCombo.SelectedIndex = this.categoryCombo.FindStringExact(component.Notes);
@@ -184,6 +185,8 @@ class PDBlockForm : Form
     if (this.categoryCombo.SelectedIndex >= 0)
       categoryText = (string) this.categoryCombo.Items[this.categoryCombo.SelectedIndex];
     int num = CodeRegistry.FindComponentKind((CodeRegistry.CatalogKind) component.MinIndex, categoryText);
+    for (int catalog = 0; num == -1 && CodeRegistry.IsNonPdComponent(this.originalKind) && catalog < CodeRegistry.GetCatalogCount(); ++catalog)
+      num = CodeRegistry.FindComponentKind((CodeRegistry.CatalogKind) catalog, categoryText);
     if (num == -1 || num == (int) this.block.Kind)
       return;
     this.block.Kind = (CodeRegistry.ComponentKind) num;

@@ -129,6 +129,9 @@ internal partial class TableDefinition
 				break;
 			case TableKind.const_67: Objects("ETBranches", "Event tree branches", FaultTreeModel.ObjectType.ETBRANCH); break;
 			case TableKind.const_68: Objects("ETColumnHeaders", "Event tree columns", FaultTreeModel.ObjectType.ETCOLUMNHEADER); break;
+			case TableKind.const_69:
+				Entries<EventSequence, SequenceItem>("ETColumnItems", "Event tree column items", FaultTreeModel.ObjectType.ETCOLUMNHEADER, h => h.GetItemCount(), (h, i) => h.GetItem(i), h => h.AddItem());
+				break;
 			case TableKind.const_70: Objects("FTLabels", "Fault tree labels", FaultTreeModel.ObjectType.FTLABEL); break;
 			case TableKind.const_71: Objects("ETLabels", "Event tree labels", FaultTreeModel.ObjectType.ETLABEL); break;
 			case TableKind.const_72: Objects("WeibullSetTypes", "Weibull set types", FaultTreeModel.ObjectType.WEIBULLSETTYPE); break;
@@ -452,8 +455,18 @@ internal partial class TableDefinition
 			MemberInfo[] path = new MemberInfo[parent.Length + 1];
 			parent.CopyTo(path, 0);
 			path[parent.Length] = info;
-			if (Stored(info) && columns.Find(c => string.Equals(c.Options.Name, info.Name, StringComparison.OrdinalIgnoreCase)) == null)
-				AddMember(path);
+			string name = parent.Length > 0 ? parent[parent.Length - 1].Name + info.Name : info.Name;
+			if (!Stored(info) || columns.Find(c => string.Equals(c.Options.Name, name, StringComparison.OrdinalIgnoreCase)) != null)
+				continue;
+			// A diagram position (Point2D) or a connection end (ObjectSlot) is stored as its own
+			// fields, named after the member (StartRangeX, PrimaryReferenceIndex...).
+			if (parent.Length == 0 && (MemberType(info) == typeof(Point2D) || MemberType(info) == typeof(ObjectSlot)))
+				AddMembers(MemberType(info), path);
+			else if (AddMember(path) != null)
+			{
+				columns[columns.Count - 1].Options.Name = name;
+				columns[columns.Count - 1].Options.Description = name;
+			}
 		}
 	}
 

@@ -230,15 +230,10 @@ namespace ReliabilityWorkbench
 			this.diagramPictureBox.Dock = DockStyle.Fill;
 			this.diagramPictureBox.BackColor = Color.White;
 			this.diagramPictureBox.Paint += new PaintEventHandler(this.diagramPictureBox_Paint);
-			this.diagramPictureBox.Click += new System.EventHandler(this.diagramPictureBox_Click);
 			this.diagramPictureBox.MouseDown += new MouseEventHandler(this.diagramPictureBox_MouseDown);
-			this.diagramPictureBox.MouseMove += new MouseEventHandler(this.diagramPictureBox_MouseMove);
 			this.diagramPictureBox.MouseUp += new MouseEventHandler(this.diagramPictureBox_MouseUp);
-			this.diagramPictureBox.MouseDoubleClick += new MouseEventHandler(this.diagramPictureBox_MouseDoubleClick);
 			this.diagramHScrollBar.Dock = DockStyle.Bottom;
-			this.diagramHScrollBar.Scroll += new ScrollEventHandler(this.diagramScrollBar_Scroll);
 			this.diagramVScrollBar.Dock = DockStyle.Right;
-			this.diagramVScrollBar.Scroll += new ScrollEventHandler(this.diagramScrollBar_Scroll);
 			this.diagramPanel.Dock = DockStyle.Fill;
 			this.diagramPanel.Controls.Add(this.diagramPictureBox);
 			this.diagramPanel.Controls.Add(this.diagramVScrollBar);

@@ -76,12 +76,8 @@ namespace ReliabilityWorkbench
 			this.diagramPrintDocument.PrintPage += new PrintPageEventHandler(this.diagramPrintDocument_PrintPage);
 			// The canvas events go to the DiagramRenderer dispatchers by what they do: the mouse
 			// move dispatcher is named HandleDoubleClick, the mouse leave dispatcher HandleClick,
-			// the mouse enter (cursor) one UpdateCursor.
-			this.diagramPictureBox.Click -= new EventHandler(this.diagramPictureBox_Click);
-			this.diagramPictureBox.MouseMove -= new MouseEventHandler(this.diagramPictureBox_MouseMove);
-			this.diagramPictureBox.MouseDoubleClick -= new MouseEventHandler(this.diagramPictureBox_MouseDoubleClick);
-			this.diagramHScrollBar.Scroll -= new ScrollEventHandler(this.diagramScrollBar_Scroll);
-			this.diagramVScrollBar.Scroll -= new ScrollEventHandler(this.diagramScrollBar_Scroll);
+			// the mouse enter (cursor) one UpdateCursor; scrolling and resizing go to the view
+			// origin of the active module's diagram (ApplyScrollPosition is the RBD's only).
 			this.diagramPictureBox.MouseDown += (sender, e) => this.diagramPictureBox.Focus();
 			this.diagramPictureBox.MouseMove += (sender, e) => DiagramRenderer.HandleDoubleClick(e);
 			this.diagramPictureBox.MouseLeave += (sender, e) => DiagramRenderer.HandleClick(e);
@@ -93,6 +89,7 @@ namespace ReliabilityWorkbench
 			this.diagramPictureBox.KeyDown += new KeyEventHandler(this.diagramCanvas_KeyDown);
 			this.diagramHScrollBar.Scroll += new ScrollEventHandler(this.diagramCanvas_Scroll);
 			this.diagramVScrollBar.Scroll += new ScrollEventHandler(this.diagramCanvas_Scroll);
+			this.diagramPictureBox.Resize += (sender, e) => this.diagramCanvas_Scroll(sender, null);
 			this.diagramPictureBox.MouseUp += (sender, e) => this.RefreshDiagramCommands();
 			this.moduleComboBox.SelectedIndexChanged += (sender, e) => this.RefreshDiagramCommands();
 			this.RefreshDiagramCommands();
@@ -324,7 +321,11 @@ namespace ReliabilityWorkbench
 
 		// ---- zoom ----
 
-		/// <summary>Zooms in (step 1), out (-1) or to fit (0) in the active module's diagram.</summary>
+		/// <summary>
+		/// Zooms in (step 1), out (-1) or to fit (0) in the active module's diagram. The zoom
+		/// factors are model units per pixel: ZoomOut/2/3 halve them (the drawing grows), ZoomIn/2/3
+		/// double them.
+		/// </summary>
 		private void ZoomDiagram(int step)
 		{
 			switch (ModuleLicense.GetActiveModule())
@@ -332,11 +333,11 @@ namespace ReliabilityWorkbench
 				case ModuleLicense.ModuleKind.RBD:
 					if (step > 0)
 					{
-						DiagramRenderer.ZoomIn();
+						DiagramRenderer.ZoomOut();
 					}
 					else if (step < 0)
 					{
-						DiagramRenderer.ZoomOut();
+						DiagramRenderer.ZoomIn();
 					}
 					else
 					{
@@ -346,11 +347,11 @@ namespace ReliabilityWorkbench
 				case ModuleLicense.ModuleKind.Fault_Tree:
 					if (step > 0)
 					{
-						DiagramRenderer.ZoomIn3();
+						DiagramRenderer.ZoomOut3();
 					}
 					else if (step < 0)
 					{
-						DiagramRenderer.ZoomOut3();
+						DiagramRenderer.ZoomIn3();
 					}
 					else
 					{
@@ -360,11 +361,11 @@ namespace ReliabilityWorkbench
 				case ModuleLicense.ModuleKind.Markov:
 					if (step > 0)
 					{
-						DiagramRenderer.ZoomIn2();
+						DiagramRenderer.ZoomOut2();
 					}
 					else if (step < 0)
 					{
-						DiagramRenderer.ZoomOut2();
+						DiagramRenderer.ZoomIn2();
 					}
 					else
 					{
@@ -570,9 +571,9 @@ namespace ReliabilityWorkbench
 			DiagramPage page = this.GetCurrentDiagramPage();
 			if (page != null)
 			{
-				// The report page size is in inches; the page bounds are in hundredths of an inch.
+				// DrawDiagramPage draws in inches; the page bounds are in hundredths of an inch.
 				ReportDatabaseBuilder.SetPageSize(e.MarginBounds.Width / 100f, e.MarginBounds.Height / 100f);
-				e.Graphics.TranslateTransform(e.MarginBounds.Left, e.MarginBounds.Top);
+				e.Graphics.TranslateTransform(e.MarginBounds.Left / 100f, e.MarginBounds.Top / 100f);
 				DiagramRenderer.AutoFit = true;
 				ReportDatabaseBuilder.DrawDiagramPage(e.Graphics, page, -1);
 				DiagramRenderer.AutoFit = false;

@@ -32,8 +32,7 @@ namespace ReliabilityWorkbench
 			ChangeNotifier.PrimaryGrid = this.primaryDataGridView;
 			ChangeNotifier.SecondaryGrid = this.secondaryDataGridView;
 			StartupSettings.StartBackupTimer(this.backupTimer);
-			// The views resize with the window only once their drawing classes hold them.
-			this.diagramPictureBox.Resize += new EventHandler(this.diagramPictureBox_Resize);
+			// The plot resizes with the window only once ChartPlotter holds it.
 			this.plotPictureBox.Resize += new EventHandler(this.plotPictureBox_Resize);
 			for (int i = 0; i < ModuleLicense.GetModuleCount(); i++)
 			{
@@ -343,41 +342,14 @@ namespace ReliabilityWorkbench
 			DiagramRenderer.PaintDiagram(this.diagramPictureBox.Width, this.diagramPictureBox.Height, e.Graphics);
 		}
 
-		private void diagramPictureBox_Resize(object sender, EventArgs e)
-		{
-			DiagramRenderer.ApplyScrollPosition();
-			this.diagramPictureBox.Invalidate();
-		}
-
-		private void diagramScrollBar_Scroll(object sender, ScrollEventArgs e)
-		{
-			DiagramRenderer.ApplyScrollPosition();
-			this.diagramPictureBox.Invalidate();
-		}
-
-		private void diagramPictureBox_Click(object sender, EventArgs e)
-		{
-			DiagramRenderer.HandleClick(e);
-		}
-
 		private void diagramPictureBox_MouseDown(object sender, MouseEventArgs e)
 		{
 			DiagramRenderer.HandleMouseDown2(e);
 		}
 
-		private void diagramPictureBox_MouseMove(object sender, MouseEventArgs e)
-		{
-			DiagramRenderer.HandleMouseMove(e);
-		}
-
 		private void diagramPictureBox_MouseUp(object sender, MouseEventArgs e)
 		{
 			DiagramRenderer.HandleMouseUp2(e);
-		}
-
-		private void diagramPictureBox_MouseDoubleClick(object sender, MouseEventArgs e)
-		{
-			DiagramRenderer.HandleDoubleClick(e);
 		}
 
 		private void plotPictureBox_Paint(object sender, PaintEventArgs e)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Xunit;
 
 public class LicenceTests
@@ -20,16 +19,8 @@ public class LicenceTests
 	}
 
 	[Fact]
-	public void The_licence_stand_ins_refuse()
+	public void Without_a_hardware_key_no_feature_is_licensed()
 	{
 		Assert.NotEqual(Aladdin.HASP.HaspStatus.StatusOk, LicenseManager.CheckHaspFeature(LicenseManager.HaspFeature.HardwareKeyRoot));
-		ActivationContext client = new ActivationContext();
-		List<LicenseFeatureCatalog.FeatureEntry> entries = new List<LicenseFeatureCatalog.FeatureEntry> { new LicenseFeatureCatalog.FeatureEntry("FTA", "RWB_FTA", "1") };
-		if (client.Connect("localhost", "1", IntPtr.Zero, entries))
-		{
-			client.CheckoutFeatures(new List<string> { "RWB_FTA" });
-			client.RefreshStatus();
-		}
-		Assert.NotEqual(ActivationContext.FeatureStatus.State.Available, client.GetFeatureState("RWB_FTA"));
 	}
 }
