@@ -433,7 +433,7 @@ internal partial class TableDefinition
 		{ TableKind.ImportanceBlock, 13 }, { TableKind.ImportanceEvent_Gate, 13 }, { TableKind.ImportanceEvent_Cons, 13 },
 		{ TableKind.ImportanceEvent_Risk, 13 }, { TableKind.ImportanceGroup_Gate, 11 }, { TableKind.ImportanceGroup_Cons, 11 },
 		{ TableKind.ImportanceGroup_Risk, 11 }, { TableKind.Correlation, 8 }, { TableKind.Profile_RBD, 6 },
-		{ TableKind.Profile_FT, 6 }, { TableKind.PseudoGate, 75 }, { TableKind.RBDCut_Block, 8 }, { TableKind.FTCut_Gate, 8 },
+		{ TableKind.Profile_FT, 6 }, { TableKind.RBDCut_Block, 8 }, { TableKind.FTCut_Gate, 8 },
 		{ TableKind.Cut_Cons, 8 }, { TableKind.Cut_Risk, 13 }, { TableKind.EventTrees, 10 }, { TableKind.FMBlock, 126 }
 	};
 
