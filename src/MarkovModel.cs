@@ -248,7 +248,7 @@ internal class MarkovModel
 		GroupIndex = -1;
 		MappedIndex = -1;
 		Lifetime = 8760.0;
-		UseSystemLifetime = true;
+		UseSystemLifetime = false;
 		MinTimeStep = 0.0;
 		MaxTimeStep = 1000.0;
 		AccuracyIndicator = 0.01;

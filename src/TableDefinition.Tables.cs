@@ -23,6 +23,8 @@ internal partial class TableDefinition
 		public ColumnRole Role;
 		public MemberInfo[] Path;
 		public Type ValueType;
+		/// <summary>The position in the member's array (a whole-number list stored one column per element), or -1.</summary>
+		public int Element = -1;
 	}
 
 	private readonly List<Column> columns = new List<Column>();
@@ -456,12 +458,27 @@ internal partial class TableDefinition
 			parent.CopyTo(path, 0);
 			path[parent.Length] = info;
 			string name = parent.Length > 0 ? parent[parent.Length - 1].Name + info.Name : info.Name;
+			// A field named like the key column but for case (LogicGate.Id beside ID) is one name to a
+			// database: its column is named ObjectId.
+			if (name != "ID" && string.Equals(name, "ID", StringComparison.OrdinalIgnoreCase))
+				name = "ObjectId";
 			if (!Stored(info) || columns.Find(c => string.Equals(c.Options.Name, name, StringComparison.OrdinalIgnoreCase)) != null)
 				continue;
 			// A diagram position (Point2D) or a connection end (ObjectSlot) is stored as its own
 			// fields, named after the member (StartRangeX, PrimaryReferenceIndex...).
 			if (parent.Length == 0 && (MemberType(info) == typeof(Point2D) || MemberType(info) == typeof(ObjectSlot)))
 				AddMembers(MemberType(info), path);
+			else if (type == typeof(EventNode) && MemberType(info) == typeof(int[]))
+			{
+				// A list of whole numbers (EventNode.StateValues) is stored one column per element.
+				for (int i = 0; i < StartupManager.DefaultPrecision; i++)
+				{
+					Column element = Add(name + i, ColumnRole.Member, ColumnDataType.Integer);
+					element.Path = path;
+					element.ValueType = typeof(int);
+					element.Element = i;
+				}
+			}
 			else if (AddMember(path) != null)
 			{
 				columns[columns.Count - 1].Options.Name = name;
@@ -489,7 +506,11 @@ internal partial class TableDefinition
 		column.Path = path;
 		column.ValueType = type;
 		if (type == typeof(string))
+		{
 			column.Options.LengthLimit = LengthLimit.Memo;
+			// A text column is offered to the spelling check (SpellingTemplate.SetAllTablesAndColumns).
+			column.Options.IncludeTimeline = true;
+		}
 		if (type == typeof(DateTime))
 			column.Options.ApplyDefaults = true;
 		if (type.IsEnum)

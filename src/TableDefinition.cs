@@ -35,13 +35,13 @@ internal partial class TableDefinition
 		PdBlocks = const_20, PredictionBlocks = const_20, Value20 = const_20, TaskLibrary = const_22,
 		BlockLink = const_25, BlockTasks = const_25, TaskInstance = const_25, Standard = const_26,
 		FMBlock = const_27, FmBlocks = const_27, Value27 = const_27,
-		FailureMode = const_28, FmModes = const_28, FMMODE = const_28, Value28 = const_28,
-		ApportionmentModes = const_32, EFFECT = const_33, CAUSE = const_34, VULNERABILITY = const_35, ModeLinks = const_36,
+		FailureMode = const_28, FmModes = const_28, EFFECT = const_28, Value28 = const_28,
+		ApportionmentModes = const_32, CAUSE = const_47, FMMODE = const_48, VULNERABILITY = const_55, ModeLinks = const_36,
 		CcfModel = const_19, CCFModel = const_19, Consequence = const_42, MarkovModel = const_44,
 		MarkovPhase = const_48, Phase = const_48, Value48 = const_48, MarkovProfile = const_49, MarkovResult = const_55,
 		FailureModel = const_51, FailureModels = const_51, FailureModelParameters = const_51, Value51 = const_51,
 		GenericParameters = const_52, Block = const_56, RbdBlocks = const_56, Gate = const_61, Gates = const_61,
-		Event = const_64, Events = const_64, EVENT = const_64, EventTrees = const_68, WeibullSet = const_73,
+		Event = const_64, Events = const_64, EventTrees = const_68, WeibullSet = const_73,
 		PseudoGate = const_75, Value77 = const_77, RBDPseudoGate = const_78,
 		ResultLabels = const_80, Value80 = const_80, Value81 = const_81, Value82 = const_82, RbdResults = const_83, Value83 = const_83,
 		ImportanceEvent_Gate = const_84, Value84 = const_84, ImportanceEvent_Cons = const_85, Value85 = const_85,
@@ -49,7 +49,7 @@ internal partial class TableDefinition
 		ImportanceGroup_Cons = const_88, Value88 = const_88, ImportanceGroup_Risk = const_89, Value89 = const_89,
 		Profile_FT = const_90, Profile_RBD = const_91, FTCut_Gate = const_92, Cut_Cons = const_93, Cut_Risk = const_94,
 		RBDCut_Block = const_95, Correlation = const_96, ImportanceBlock = const_100, Value100 = const_100,
-		GrowthSet = const_102, GrowthSetItems = const_103, GrowthColumns = const_103, Value103 = const_103,
+		GrowthSet = const_102, GrowthSetItems = const_103, EVENT = const_103, GrowthColumns = const_103, Value103 = const_103,
 		AllocationBlock = const_104, AllocationBlocks = const_104,
 		FunctionalHazard = const_113, Modules = const_113, Value113 = const_113
 	}
@@ -270,7 +270,7 @@ internal partial class TableDefinition
 			for (int i = 0; i < c.Path.Length - 1 && owner != null; i++)
 				owner = Read(c.Path[i], owner);
 			if (owner != null)
-				ToValue(c, Read(c.Path[c.Path.Length - 1], owner), value);
+				ToValue(c, c.Element >= 0 ? ((int[])Read(c.Path[c.Path.Length - 1], owner))[c.Element] : Read(c.Path[c.Path.Length - 1], owner), value);
 		}
 		return value;
 	}
@@ -297,7 +297,10 @@ internal partial class TableDefinition
 			owner = Read(c.Path[i], owner);
 		if (owner == null)
 			return false;
-		Write(c.Path[c.Path.Length - 1], owner, FromValue(c, value));
+		if (c.Element >= 0)
+			((int[])Read(c.Path[c.Path.Length - 1], owner))[c.Element] = (int)FromValue(c, value);
+		else
+			Write(c.Path[c.Path.Length - 1], owner, FromValue(c, value));
 		return true;
 	}
 	public bool method_69(FaultTreeModel model, int objectIndex, int groupIndex, int itemIndex, int column, PropertyValue value) => SetValue(model, objectIndex, groupIndex, itemIndex, column, value);

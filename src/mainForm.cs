@@ -143,6 +143,7 @@ namespace ReliabilityWorkbench
 		private void viewMenuItem_Click(object sender, EventArgs e)
 		{
 			ModuleLicense.SetActiveView((ModuleLicense.ViewKind)((ToolStripMenuItem)sender).Tag);
+			PartsLibrary.EnsurePartsLoaded();
 			this.RefreshModuleViews();
 		}
 

@@ -10,7 +10,7 @@ public class MarkovTests
 	{
 		FaultTreeModel project = Workbench.NewProject();
 		MarkovModel model = project.GetMarkovModel(project.AddMarkovModel("Pump"));
-		project.Height = 20.0; // the project lifetime, which a new Markov model uses
+		model.Lifetime = 20.0;
 		int up = model.AddState();
 		int down = model.AddState();
 		model.GetState(up).InitialProbability = 1.0;

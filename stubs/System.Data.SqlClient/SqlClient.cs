@@ -147,6 +147,8 @@ namespace System.Data.SqlClient
         {
             SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(ConnectionString);
             string file = builder.AttachDBFilename.Length > 0 ? builder.AttachDBFilename : DatabaseFile(builder.DataSource, Catalog(builder));
+            // The callers join paths with a backslash, which SQLite would take as part of a file name here.
+            file = file.Replace('\\', Path.DirectorySeparatorChar);
             bool master = builder.AttachDBFilename.Length == 0 && string.Equals(Catalog(builder), "master", StringComparison.OrdinalIgnoreCase);
             if (!master && !File.Exists(file))
             {
@@ -463,6 +465,8 @@ namespace System.Data.SqlClient
             string text = CommandText;
             // SQLite takes no length "max": nvarchar(max) is nvarchar, of any length.
             text = Regex.Replace(text, @"\(\s*max\s*\)", "", RegexOptions.IgnoreCase);
+            // SQLite has no SELECT TOP n: the row count goes to a LIMIT at the end of the statement.
+            text = Regex.Replace(text, @"^\s*SELECT\s+TOP\s+(\d+)\s+(.*)$", "SELECT $2 LIMIT $1", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (Regex.IsMatch(text, @"\bsys\s*\.", RegexOptions.IgnoreCase))
             {
                 FillCatalogue();
