@@ -21,6 +21,19 @@ namespace ReliabilityWorkbench
 		private ToolStripComboBox plotTypeComboBox;
 		private bool fillingPlotTypes;
 
+		private ToolStripMenuItem copyPlotMenuItem;
+		private ToolStripMenuItem printPlotMenuItem;
+
+		private void printPlotMenuItem_Click(object sender, EventArgs e)
+		{
+			PrintDialog dialog = new PrintDialog();
+			dialog.Document = this.plotPrintDocument;
+			if (dialog.ShowDialog(this) == DialogResult.OK)
+			{
+				this.plotPrintDocument.Print();
+			}
+		}
+
 		partial void InitializeModuleAnalysisCommands()
 		{
 			this.moduleCalculateMenuItem = new ToolStripMenuItem(Translator.Translate("Calculate"), null, new EventHandler(this.moduleCalculateMenuItem_Click));
@@ -30,6 +43,9 @@ namespace ReliabilityWorkbench
 			this.rpnHistoryMenuItem = new ToolStripMenuItem(Translator.Translate("RPN History..."), null, new EventHandler(this.rpnHistoryMenuItem_Click));
 			this.plotOptionsMenuItem = new ToolStripMenuItem(Translator.Translate("Plot Options..."), null, new EventHandler(this.plotOptionsMenuItem_Click));
 			this.analysisMenu.DropDownItems.AddRange(new ToolStripItem[] { this.moduleCalculateMenuItem, this.moduleCalculateAllMenuItem, this.manualFitMenuItem, this.moduleResultsMenuItem, this.rpnHistoryMenuItem, this.plotOptionsMenuItem });
+			this.copyPlotMenuItem = new ToolStripMenuItem(Translator.Translate("Copy Plot"), null, (sender, e) => ChartPlotter.CopyGraph());
+			this.printPlotMenuItem = new ToolStripMenuItem(Translator.Translate("Print Plot..."), null, new EventHandler(this.printPlotMenuItem_Click));
+			this.analysisMenu.DropDownItems.AddRange(new ToolStripItem[] { this.copyPlotMenuItem, this.printPlotMenuItem });
 			this.moduleCalculateToolButton = new ToolStripButton(Translator.Translate("Calculate"), null, new EventHandler(this.moduleCalculateMenuItem_Click));
 			this.mainToolStrip.Items.Add(this.moduleCalculateToolButton);
 			this.plotTypeComboBox = new ToolStripComboBox();
@@ -46,6 +62,8 @@ namespace ReliabilityWorkbench
 			{
 				return;
 			}
+			this.copyPlotMenuItem.Enabled = this.plotPanel.Visible;
+			this.printPlotMenuItem.Enabled = this.plotPanel.Visible;
 			ModuleLicense.ModuleKind module = ModuleLicense.GetActiveModule();
 			FaultTreeModel project = StartupManager.GetCurrentProject();
 			bool running = AnalysisState.IsAnalysisRunning() || MarkovCalculator.IsRunning();
