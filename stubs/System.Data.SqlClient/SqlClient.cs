@@ -467,6 +467,8 @@ namespace System.Data.SqlClient
             text = Regex.Replace(text, @"\(\s*max\s*\)", "", RegexOptions.IgnoreCase);
             // SQLite has no SELECT TOP n: the row count goes to a LIMIT at the end of the statement.
             text = Regex.Replace(text, @"^\s*SELECT\s+TOP\s+(\d+)\s+(.*)$", "SELECT $2 LIMIT $1", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            // One SQLite file is one database with one schema: the owner dbo ([dbo].Parts) names its main one.
+            text = Regex.Replace(text, @"(\[dbo\]|\bdbo)\s*\.", "main.", RegexOptions.IgnoreCase);
             if (Regex.IsMatch(text, @"\bsys\s*\.", RegexOptions.IgnoreCase))
             {
                 FillCatalogue();
