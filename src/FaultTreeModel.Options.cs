@@ -126,7 +126,6 @@ internal partial class FaultTreeModel
 	public ChartPlotter.PlotKind MarkovPlotKind;
 	public ChartPlotter.LabelPosition MissionPieLabelPosition;
 	public int MttfCalculation;
-	public int MttrUnit;
 	public int NinthColumnKind;
 	public int NinthColumnStyle;
 	public int NodeBorderStyle;
@@ -246,7 +245,6 @@ internal partial class FaultTreeModel
 	public int ThirdColumnStyle;
 	public int ThirdOptionFormat;
 	public int ThirdOptionPrecision;
-	public bool TimeDependentOn;
 	public ChartPlotter.PlotKind TimePlotKind;
 	public AnalysisState.RateMode TimeUnit;
 	public AnalysisState.RateMode TimeUnits;
@@ -256,7 +254,6 @@ internal partial class FaultTreeModel
 	public int TruncationMode;
 	public AnalysisState.ApproximationMethod2 UnavailabilityApproximation;
 	public AnalysisState.DependenceMethod UnavailabilityBoundMethod;
-	public bool UnspecifiedUnits;
 	public bool UseAlternateModel;
 	public bool UseLookupRates;
 	public bool UseReferenceTables;
@@ -279,6 +276,4 @@ internal partial class FaultTreeModel
 	public DiagramRenderer.DashStyle2 intMaximumPopUpSymbolRBDView;
 	public DiagramRenderer.ImportanceMeasure intRBDViewDisplayedComponentResults;
 	public DiagramRenderer.GridMode intRBDViewDisplayedSystemResults;
-	public AnalysisState.RateUnit unitFailureRate;
-	public AnalysisState.RateMode unitMttr;
 }

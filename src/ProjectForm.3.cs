@@ -897,8 +897,8 @@ internal partial class ProjectForm : Form
         // Section 22 loads the lifetime and unit settings. Section 23 sets their enabled states.
         if (section == 0 || section == 22)
         {
-            this.unspecifiedUnits.Checked = this.data.UnspecifiedUnits;
-            this.timeDependentOn.Checked = this.data.TimeDependentOn;
+            this.unspecifiedUnits.Checked = this.data.SnapToGuides;
+            this.timeDependentOn.Checked = this.data.NodeCheckable;
             this.importanceUseRare.Checked = this.data.LinkInternal;
             this.rbdftetLifetime.Text = ValueConverter.FormatNumber(this.data.Height);
             this.sensitivityPC.Text = ValueConverter.FormatNumber(this.data.LinkScale);
@@ -911,7 +911,7 @@ internal partial class ProjectForm : Form
             }
             // The rate-unit list is also built for the PD, FMECA, allocation and safety-assessment
             // tabs. Each tab keeps its own stored index.
-            this.unitFailureRateCombo.SelectedIndex = (int)this.data.FailureRateUnit;
+            this.unitFailureRateCombo.SelectedIndex = (int)this.data.RateUnit;
             this.unitFailureRateCombo.EndUpdate();
             this.unitMttrCombo.BeginUpdate();
             this.unitMttrCombo.Items.Clear();
@@ -919,7 +919,7 @@ internal partial class ProjectForm : Form
             {
                 this.unitMttrCombo.Items.Add(AnalysisState.TimeUnitDescription((AnalysisState.RateMode)i));
             }
-            this.unitMttrCombo.SelectedIndex = (int)this.data.MttrUnit;
+            this.unitMttrCombo.SelectedIndex = (int)this.data.RateMode;
             this.unitMttrCombo.EndUpdate();
             this.mttfCalculationCombo.BeginUpdate();
             this.mttfCalculationCombo.Items.Clear();
@@ -934,7 +934,7 @@ internal partial class ProjectForm : Form
         {
             // With unspecified units, both unit lists and their labels are greyed out, but their
             // selections are kept.
-            if (this.data.UnspecifiedUnits)
+            if (this.data.SnapToGuides)
             {
                 this.unitFailureRateCombo.Enabled = false;
                 this.unitFailureRateLabel.Enabled = false;
@@ -949,7 +949,7 @@ internal partial class ProjectForm : Form
                 this.unitMttrLabel.Enabled = true;
             }
             // The count of intermediate points only applies when time-dependent output is on.
-            if (this.data.TimeDependentOn)
+            if (this.data.NodeCheckable)
             {
                 this.noIntermediatePoints.Enabled = true;
                 this.noIntermediateLabel.Enabled = true;

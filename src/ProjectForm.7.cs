@@ -314,7 +314,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
 		if(unitFailureRateCombo.SelectedIndex >= 0)
 		{
-			data.unitFailureRate = (AnalysisState.RateUnit)unitFailureRateCombo.SelectedIndex;
+			data.RateUnit = (AnalysisState.RateUnit)unitFailureRateCombo.SelectedIndex;
 		}
 	}
 
@@ -323,7 +323,7 @@ internal partial class ProjectForm : Form
         if (isLoaded) return;
         if (unitMttrCombo.SelectedIndex >= 0)
 		{
-			data.unitMttr = (AnalysisState.RateMode)unitMttrCombo.SelectedIndex;
+			data.RateMode = (AnalysisState.RateMode)unitMttrCombo.SelectedIndex;
 		}
 	}
 	
