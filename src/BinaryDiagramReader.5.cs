@@ -214,7 +214,8 @@ internal partial class BinaryDiagramReader
 				sourceKind = 2;
 			}
 			BinaryDiagramReader.WriteInt32(writer, sourceKind);
-			BinaryDiagramReader.WriteInt32(writer, connection.PrimaryReference.Index);
+			// Connection ends are stored one below their index, as the reader takes them.
+			BinaryDiagramReader.WriteInt32(writer, connection.PrimaryReference.Index - 1);
 			int targetKind = 0;
 			if (connection.SecondaryReference.Kind == FaultTreeModel.ObjectType.RBDBLOCK)
 			{
@@ -229,7 +230,7 @@ internal partial class BinaryDiagramReader
 				targetKind = 2;
 			}
 			BinaryDiagramReader.WriteInt32(writer, targetKind);
-			BinaryDiagramReader.WriteInt32(writer, connection.SecondaryReference.Index);
+			BinaryDiagramReader.WriteInt32(writer, connection.SecondaryReference.Index - 1);
 			BinaryDiagramReader.WriteInt32(writer, 0);
 			if (connection.Category != -1)
 			{

@@ -65,6 +65,17 @@ internal partial class TableDefinition
 		{ FaultTreeModel.ObjectType.SSAPHRASE, "GetTimer" }, { FaultTreeModel.ObjectType.SSAPHRASETYPE, "GetCounter" }
 	};
 
+	/// <summary>The table of the objects that hold the entries of each table of entries (its ObjectIndex refers to it).</summary>
+	private static readonly Dictionary<FaultTreeModel.ObjectType, TableKind> owners = new Dictionary<FaultTreeModel.ObjectType, TableKind>
+	{
+		{ FaultTreeModel.ObjectType.PDBLOCK, TableKind.const_20 }, { FaultTreeModel.ObjectType.FMAPPORT, TableKind.const_31 },
+		{ FaultTreeModel.ObjectType.MARKOVMODEL, TableKind.const_44 }, { FaultTreeModel.ObjectType.FAILUREMODEL, TableKind.const_51 },
+		{ FaultTreeModel.ObjectType.GATE, TableKind.const_61 }, { FaultTreeModel.ObjectType.PRIMARYEVENT, TableKind.const_64 },
+		{ FaultTreeModel.ObjectType.ETCOLUMNHEADER, TableKind.const_68 }, { FaultTreeModel.ObjectType.WEIBULLSET, TableKind.const_73 },
+		{ FaultTreeModel.ObjectType.GROWTHSET, TableKind.const_102 }, { FaultTreeModel.ObjectType.SSAFUNCTION, TableKind.const_112 },
+		{ FaultTreeModel.ObjectType.SSAFAILURE, TableKind.const_113 }
+	};
+
 	private void Define()
 	{
 		switch (Kind)
@@ -243,7 +254,9 @@ internal partial class TableDefinition
 		childCount = o => count((TOwner)o);
 		childGet = (o, i) => get((TOwner)o, i);
 		childAdd = o => add((TOwner)o);
-		Add("ObjectIndex", ColumnRole.ObjectIndex, ColumnDataType.Integer).Options.RecalculateOnOpen = true;
+		Column owner = Add("ObjectIndex", ColumnRole.ObjectIndex, ColumnDataType.Integer);
+		owner.Options.RecalculateOnOpen = true;
+		owner.Options.TableKind = owners[type];
 		Add("EntryIndex", ColumnRole.GroupIndex, ColumnDataType.Integer).Options.ValidateInputs = true;
 		rowType = typeof(TEntry);
 		AddMembers(typeof(TEntry), new MemberInfo[0]);

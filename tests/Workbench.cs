@@ -53,4 +53,25 @@ internal static class Workbench
 		model.GetMemory(e).ParentIndex = fm;
 		return e;
 	}
+
+	/// <summary>An RBD block of a system, linked to a failure model with a fixed unavailability.</summary>
+	public static int AddBlock(FaultTreeModel model, int system, string name, double q)
+	{
+		int fm = model.AddFailureModel(name);
+		model.GetFailureModel(fm).Settings.Kind = ReliabilityModel.ModelType.Fixed;
+		model.GetFailureModel(fm).Settings.Unavailability = q;
+		int block = model.AddRbdBlock(name);
+		model.GetRbdBlock(block).Depth = system;
+		model.GetRbdBlock(block).LinkType = AnalysisState.LinkKind.FailureModel;
+		model.GetRbdBlock(block).Index = fm;
+		return block;
+	}
+
+	/// <summary>An RBD connection between two objects.</summary>
+	public static void Connect(FaultTreeModel model, FaultTreeModel.ObjectType fromKind, int from, FaultTreeModel.ObjectType toKind, int to)
+	{
+		SectionLayout connection = model.GetRbdConnection(model.AddRbdConnection(""));
+		connection.PrimaryReference = new ObjectSlot(fromKind, model, from, -1, -1);
+		connection.SecondaryReference = new ObjectSlot(toKind, model, to, -1, -1);
+	}
 }

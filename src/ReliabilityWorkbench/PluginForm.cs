@@ -35,6 +35,7 @@ namespace ReliabilityWorkbench
 		private TextBox referencedAssemblies;
 		private Label sourceCodeLabel;
 		private TextBox sourceCode;
+		private Button validate;
 		private Button ok;
 		private Button cancel;
 
@@ -132,6 +133,33 @@ namespace ReliabilityWorkbench
 			this.DialogResult = DialogResult.OK;
 		}
 
+		/// <summary>
+		/// Compiles the code as the form holds it, without running it, and shows the compiler's
+		/// messages. A fresh plug-in is compiled each time, as Execute keeps its first compile.
+		/// </summary>
+		private void validate_Click(object sender, EventArgs e)
+		{
+			Plugin test = new Plugin();
+			test.codeLanguage = (Plugin.CodeLanguage)this.codeLanguage.SelectedIndex;
+			foreach (string line in this.referencedAssemblies.Lines)
+			{
+				if (line.Trim().Length > 0)
+				{
+					test.referencedAssemblies.Add(line.Trim());
+				}
+			}
+			test.sourceCodeLines.AddRange(this.sourceCode.Lines);
+			string[] errors = test.Execute(true);
+			if (errors.Length > 0)
+			{
+				MessageHelper.ShowMessage(string.Join("\r\n", errors), Translator.Translate("Error Message"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			}
+			else
+			{
+				MessageHelper.ShowMessage(Translator.Translate("No errors found"), MessageBoxIcon.Asterisk);
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
@@ -163,6 +191,7 @@ namespace ReliabilityWorkbench
 			this.referencedAssemblies = new System.Windows.Forms.TextBox();
 			this.sourceCodeLabel = new System.Windows.Forms.Label();
 			this.sourceCode = new System.Windows.Forms.TextBox();
+			this.validate = new System.Windows.Forms.Button();
 			this.ok = new System.Windows.Forms.Button();
 			this.cancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -346,6 +375,16 @@ namespace ReliabilityWorkbench
 			this.sourceCode.TabIndex = 19;
 			this.sourceCode.WordWrap = false;
 			// 
+			// validate
+			// 
+			this.validate.Location = new System.Drawing.Point(12, 530);
+			this.validate.Name = "validate";
+			this.validate.Size = new System.Drawing.Size(75, 23);
+			this.validate.TabIndex = 22;
+			this.validate.Text = "Validate";
+			this.validate.UseVisualStyleBackColor = true;
+			this.validate.Click += new System.EventHandler(this.validate_Click);
+			// 
 			// ok
 			// 
 			this.ok.Location = new System.Drawing.Point(404, 530);
@@ -393,6 +432,7 @@ namespace ReliabilityWorkbench
 			this.Controls.Add(this.referencedAssemblies);
 			this.Controls.Add(this.sourceCodeLabel);
 			this.Controls.Add(this.sourceCode);
+			this.Controls.Add(this.validate);
 			this.Controls.Add(this.ok);
 			this.Controls.Add(this.cancel);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+public class LegacyProjectFileTests
+{
+	// File > Export > Project version 11 (SaveProjectWithLegacyWriter), then File > Import > Project
+	// version 11 (ImportProjectFile) into a new project. The converter psa32dll can't be had: its
+	// DllNotFoundException is caught and reported with ExceptionForm (modal; MessageHelper and
+	// ExceptionReporter have no quiet flag), then the file is read as version 11.2.
+	[Fact]
+	public void A_fault_tree_exported_as_version_11_imports_with_its_gate_event_and_failure_model()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int e = Workbench.AddEvent(model, "Pump fails", 0.25);
+		int g = model.AddGate("TOP");
+		model.GetGate(g).Logic = LogicGate.LogicType.And;
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, e);
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy.psa");
+		Assert.True(BinaryDiagramReader.SaveProjectWithLegacyWriter(model, file));
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		List<string> dialogs = WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportProjectFile(loaded, file)));
+		File.Delete(file);
+		Assert.Equal(new[] { "Error converting file - import will continue assuming version 11.2" }, dialogs);
+		Assert.Equal("TOP", loaded.GetGate(0).Name);
+		Assert.Equal(LogicGate.LogicType.And, loaded.GetGate(0).Logic);
+		Assert.Equal(LogicGate.EntryKind.PrimaryEvent, loaded.GetGate(0).GetEntry(0).Kind);
+		Assert.Equal("Pump fails", loaded.GetMemory(loaded.GetGate(0).GetEntry(0).Index).Name);
+		Assert.Equal(0.25, loaded.GetFailureModel(loaded.GetMemory(0).ParentIndex).Settings.Unavailability, 9);
+	}
+
+	// File > Export > Project version 10 (SaveProject), then File > Import > Project version 10
+	// (ImportLegacyProject). The reader puts a new root page above the written blocks and takes
+	// connection ends one below their index. The RBD part holds its own copies of the failure
+	// models, so the import renames the duplicates (ValidateProjectForm, closed here).
+	[Fact]
+	public void An_rbd_exported_as_version_10_imports_with_its_blocks_nodes_and_connections()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int system = model.AddRbdBlock("S");
+		model.RootBlockIndex = system;
+		int a = Workbench.AddBlock(model, system, "A", 0.1);
+		int b = Workbench.AddBlock(model, system, "B", 0.2);
+		int split = model.AddRbdNode("N1");
+		model.GetRbdNode(split).ParentId = system;
+		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDNODE, split, FaultTreeModel.ObjectType.RBDBLOCK, a);
+		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDBLOCK, a, FaultTreeModel.ObjectType.RBDBLOCK, b);
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy.wkb");
+		Assert.True(BinaryDiagramReader.SaveProject(model, file));
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		List<string> dialogs = WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
+		File.Delete(file);
+		Assert.Equal("Error converting file - import will continue assuming version 10.2", dialogs[0]);
+		int s = loaded.FindRbdBlock("S");
+		Assert.Equal(0, loaded.GetRbdBlock(s).Depth); // on the new root page
+		SectionLayout first = loaded.GetRbdConnection(0);
+		Assert.Equal(FaultTreeModel.ObjectType.RBDNODE, first.PrimaryReference.Kind);
+		Assert.Equal(s, loaded.GetRbdNode(first.PrimaryReference.Index).ParentId);
+		Assert.Equal("A", loaded.GetRbdBlock(first.SecondaryReference.Index).Name);
+		SectionLayout second = loaded.GetRbdConnection(1);
+		Assert.Equal("A", loaded.GetRbdBlock(second.PrimaryReference.Index).Name);
+		Assert.Equal("B", loaded.GetRbdBlock(second.SecondaryReference.Index).Name);
+		ComponentRecord blockB = loaded.GetRbdBlock(second.SecondaryReference.Index);
+		Assert.Equal(s, blockB.Depth);
+		Assert.Equal(0.2, loaded.GetFailureModel(blockB.Index).Settings.Unavailability, 9);
+	}
+
+	/// <summary>
+	/// Runs the import with a timer that closes each modal form it opens and returns their
+	/// captions (the import's reports would otherwise block the run for ever).
+	/// </summary>
+	private static List<string> WithDialogsClosed(Action action)
+	{
+		// The import lays out the diagram, which measures the canvas the main window gives.
+		if (DiagramRenderer.Canvas == null)
+		{
+			DiagramRenderer.Canvas = new PictureBox { Width = 800, Height = 600 };
+		}
+		List<string> captions = new List<string>();
+		Timer timer = new Timer { Interval = 200 };
+		timer.Tick += (sender, e) =>
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+			{
+				captions.Add(form is ExceptionForm ? Labels(form).First(t => t.Length > 0) : form.Text);
+				form.Close();
+			}
+		};
+		timer.Start();
+		try
+		{
+			action();
+		}
+		finally
+		{
+			timer.Stop();
+			timer.Dispose();
+		}
+		return captions;
+	}
+
+	private static IEnumerable<string> Labels(Control control)
+	{
+		if (control is Label)
+		{
+			yield return control.Text;
+		}
+		foreach (Control child in control.Controls)
+		{
+			foreach (string text in Labels(child))
+			{
+				yield return text;
+			}
+		}
+	}
+}
