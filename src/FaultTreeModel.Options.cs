@@ -2,13 +2,14 @@ using System;
 
 /// <summary>
 /// Project options that the options dialog, the reports and the analyses read and write under
-/// these names and that the older declarations of this class do not hold.
+/// these names and that the older declarations of this class do not hold. A name the dialog shows
+/// a setting under while its handler stores it under another is a property over that one.
 /// </summary>
 internal partial class FaultTreeModel
 {
-	public int AllocationBlockPreference;
-	public decimal AllocationFactorCount;
-	public decimal AllocationParameterCount;
+	public int AllocationBlockPreference { get { return (int)MttfOrFailureRate; } set { MttfOrFailureRate = (AnalysisHelpers2.MttfOrFailureRate)value; } }
+	public decimal AllocationFactorCount { get { return (decimal)SyncMaxSlots; } set { SyncMaxSlots = (int)value; } }
+	public decimal AllocationParameterCount { get { return (decimal)SyncSlots; } set { SyncSlots = (int)value; } }
 	public bool AlternateStandard;
 	public int AnalysisType;
 	public AnalysisState.ApproximationMethod2 Approximation;
@@ -25,13 +26,13 @@ internal partial class FaultTreeModel
 	public AnalysisState.BoundMethod CalculationMethod;
 	public int CalculationMode;
 	public int CalculationType;
-	public int CcfAnalysisMethod;
+	public int CcfAnalysisMethod { get { return (int)AggregationMethod; } set { AggregationMethod = (AnalysisState.AggregationMethod)value; } }
 	public int CcfLinkMode;
 	public int ConnectionKind;
 	public int ConnectorStyle;
-	public bool ConsequenceCutOffOn;
+	public bool ConsequenceCutOffOn { get { return NodeDragEnabled; } set { NodeDragEnabled = value; } }
 	public ChartPlotter.PlotKind ConsequencePlotKind;
-	public bool CustomApproximationMethod;
+	public bool CustomApproximationMethod { get { return ShowRowNumbers; } set { ShowRowNumbers = value; } }
 	public AnalysisState.CutSetLimit CutSetDisplayLimit;
 	public int CutsetMode;
 	public int DisplayArrangement;
@@ -41,20 +42,20 @@ internal partial class FaultTreeModel
 	public int DisplayRateUnit;
 	public int DisplayTheme;
 	public int DisplayTimeUnit;
-	public DiagramRenderer.DashStyle2 DisplayedNoteField;
+	public DiagramRenderer.DashStyle2 DisplayedNoteField { get { return DashStyle; } set { DashStyle = value; } }
 	public AnalysisState.CutSetLimit DisplayedSetsLimit;
 	public int DockOrientation;
 	public int DockPosition;
 	public int DocumentKind;
 	public int DocumentMode;
-	public int DormantFailureModel;
+	public int DormantFailureModel { get { return (int)ApproximationMethod; } set { ApproximationMethod = (AnalysisState.ApproximationMethod2)value; } }
 	public AnalysisState.RateUnit DurationUnit;
 	public int EditMode;
 	public int EighthColumnKind;
 	public int EighthColumnStyle;
 	public ChartPlotter.PlotKind EtConfidencePlotKind;
 	public ChartPlotter.PlotKind EtFnPlotKind;
-	public int EtGridAlignment;
+	public int EtGridAlignment { get { return (int)intEtGridAlignment; } set { intEtGridAlignment = (DiagramRenderer.ArrowHead)value; } }
 	public ChartPlotter.LabelPosition EtImportanceLabelPosition;
 	public ChartPlotter.ImportanceMeasure EtImportanceMeasure;
 	public ReportDatabaseBuilder.ReportOrdering EtPageOrdering;
@@ -87,19 +88,19 @@ internal partial class FaultTreeModel
 	public AnalysisState.DependenceMethod FrequencyBoundMethod;
 	public AnalysisState.RateUnit FrequencyUnit;
 	public ChartPlotter.PlotKind FtConfidencePlotKind;
-	public int FtDisplayedEventResults;
-	public int FtDisplayedGateResults;
-	public int FtGridAlignment;
+	public int FtDisplayedEventResults { get { return (int)intFTViewDisplayedEventResults; } set { intFTViewDisplayedEventResults = (DiagramRenderer.ImportanceMeasure)value; } }
+	public int FtDisplayedGateResults { get { return (int)intFTViewDisplayedGateResults; } set { intFTViewDisplayedGateResults = (DiagramRenderer.GridMode)value; } }
+	public int FtGridAlignment { get { return (int)intFtGridAlignment; } set { intFtGridAlignment = (DiagramRenderer.ArrowHead)value; } }
 	public ChartPlotter.LabelPosition FtImportanceLabelPosition;
 	public ChartPlotter.ImportanceMeasure FtImportanceMeasure;
 	public ReportDatabaseBuilder.ReportOrdering FtPageOrdering;
-	public int FtPopUpSymbol;
+	public int FtPopUpSymbol { get { return (int)intMaximumPopUpSymbolFTView; } set { intMaximumPopUpSymbolFTView = (DiagramRenderer.DashStyle2)value; } }
 	public ChartPlotter.MeasureType FtProfileMeasure;
 	public ChartPlotter.PlotKind FtProfilePlotKind;
 	public AnalysisState.BoundMethod GateBound;
 	public DiagramRenderer.GridMode GateMeasure;
 	public ReportDatabaseBuilder.ReportOrdering GateOrdering;
-	public DiagramRenderer.ArrowHead GridDensity;
+	public DiagramRenderer.ArrowHead GridDensity { get { return ArrowHead2; } set { ArrowHead2 = value; } }
 	public int GridLineStyle;
 	public DiagramRenderer.ArrowHead GridStyle;
 	public int GroupMode;
@@ -118,14 +119,14 @@ internal partial class FaultTreeModel
 	public int LayoutStyle;
 	public int LinkStyle;
 	public AnalysisState.AverageType LognormalAverage;
-	public int LognormalError;
-	public int LognormalPoint;
+	public int LognormalError { get { return (int)ConfidenceLevel; } set { ConfidenceLevel = (AnalysisState.ConfidenceLevel)value; } }
+	public int LognormalPoint { get { return (int)AverageType; } set { AverageType = (AnalysisState.AverageType)value; } }
 	public int MarkovLinkMode;
 	public ReportDatabaseBuilder.ReportOrdering MarkovOrdering;
 	public ReportDatabaseBuilder.ReportOrdering MarkovPageOrdering;
 	public ChartPlotter.PlotKind MarkovPlotKind;
 	public ChartPlotter.LabelPosition MissionPieLabelPosition;
-	public int MttfCalculation;
+	public int MttfCalculation { get { return (int)RepairMode; } set { RepairMode = (AnalysisState.RepairMode)value; } }
 	public int NinthColumnKind;
 	public int NinthColumnStyle;
 	public int NodeBorderStyle;
@@ -140,18 +141,18 @@ internal partial class FaultTreeModel
 	public int OptionSolver;
 	public int OptionSource;
 	public int OptionTarget;
-	public bool OrderCutOffOn;
+	public bool OrderCutOffOn { get { return ShowColumnHeaders; } set { ShowColumnHeaders = value; } }
 	public int OutputFormat;
 	public int PageHorizontalAlign;
 	public int PageLayout;
 	public int PageVerticalAlign;
 	public ChartPlotter.PlotKind ParameterPlotKind;
 	public bool PartsCountMode;
-	public int PdPhaseCount;
+	public int PdPhaseCount { get { return ReportPageCount; } set { ReportPageCount = value; } }
 	public AnalysisState.RateMode PdTimeUnit;
 	public ChartPlotter.PlotKind PdfPlotKind;
-	public bool PerformCcfAnalysis;
-	public int PhaseCount;
+	public bool PerformCcfAnalysis { get { return FilterRegex; } set { FilterRegex = value; } }
+	public int PhaseCount { get { return ImportCount; } set { ImportCount = value; } }
 	public ChartPlotter.LabelPosition PieLabelPosition;
 	public DiagramRenderer.DashStyle2 PopUpTextField;
 	public int PreviewMode;
@@ -160,21 +161,21 @@ internal partial class FaultTreeModel
 	public AnalysisState.RateUnit PrimaryRateUnit;
 	public int PrimaryTimeUnit;
 	public int PrimaryUnit;
-	public bool ProbabilityCutOffBoth;
-	public bool ProbabilityCutOffOn;
+	public bool ProbabilityCutOffBoth { get { return ShowGroupHeaders; } set { ShowGroupHeaders = value; } }
+	public bool ProbabilityCutOffOn { get { return ShowRowHeaders; } set { ShowRowHeaders = value; } }
 	public int QuantificationMode;
 	public int RateTimeUnit;
 	public AnalysisState.RateUnit RateUnits;
-	public bool RbdCustomMethod;
-	public int RbdDisplayedComponentResults;
-	public int RbdDisplayedSystemResults;
+	public bool RbdCustomMethod { get { return OptionXi; } set { OptionXi = value; } }
+	public int RbdDisplayedComponentResults { get { return (int)intRBDViewDisplayedComponentResults; } set { intRBDViewDisplayedComponentResults = (DiagramRenderer.ImportanceMeasure)value; } }
+	public int RbdDisplayedSystemResults { get { return (int)intRBDViewDisplayedSystemResults; } set { intRBDViewDisplayedSystemResults = (DiagramRenderer.GridMode)value; } }
 	public ChartPlotter.LabelPosition RbdImportanceLabelPosition;
 	public ChartPlotter.ImportanceMeasure RbdImportanceMeasure;
-	public bool RbdOrderCutOffOn;
+	public bool RbdOrderCutOffOn { get { return OptionPi; } set { OptionPi = value; } }
 	public ReportDatabaseBuilder.ReportOrdering RbdOrdering;
 	public ReportDatabaseBuilder.ReportOrdering RbdPageOrdering;
-	public int RbdPopUpSymbol;
-	public bool RbdProbabilityCutOffOn;
+	public int RbdPopUpSymbol { get { return (int)intMaximumPopUpSymbolRBDView; } set { intMaximumPopUpSymbolRBDView = (DiagramRenderer.DashStyle2)value; } }
+	public bool RbdProbabilityCutOffOn { get { return OptionRho; } set { OptionRho = value; } }
 	public ChartPlotter.MeasureType RbdProfileMeasure;
 	public ChartPlotter.PlotKind RbdProfilePlotKind;
 	public AnalysisState.ReportSection RbdResultsSection;
@@ -190,9 +191,9 @@ internal partial class FaultTreeModel
 	public int ReportVerticalAlign;
 	public AnalysisState.RateUnit RequirementRateUnit;
 	public DiagramRenderer.GridMode ResultDisplay;
-	public int ResultsBounds;
+	public int ResultsBounds { get { return (int)SidedMode; } set { SidedMode = (AnalysisState.SidedMode)value; } }
 	public AnalysisState.NodeKind ResultsNodeKind;
-	public int ResultsPercentile;
+	public int ResultsPercentile { get { return (int)UncertaintyLevel; } set { UncertaintyLevel = (AnalysisState.UncertaintyLevel)value; } }
 	public AnalysisState.ReportSection ResultsSection;
 	public AnalysisState.ReportSection ResultsView;
 	public ChartPlotter.PlotKind RiskPlotKind;
@@ -211,7 +212,7 @@ internal partial class FaultTreeModel
 	public ReliabilityParameter.MeasureType SensitivityMeasure;
 	public ReliabilityParameter.MeasureType SensitivityParameter;
 	public AnalysisState.ApproximationMode SequentialApproximation;
-	public int SequentialFailureModel;
+	public int SequentialFailureModel { get { return (int)ApproximationMode; } set { ApproximationMode = (AnalysisState.ApproximationMode)value; } }
 	public int SeventhColumnKind;
 	public int SeventhColumnStyle;
 	public AnalysisState.BoundMethod SimulationBound;
@@ -220,7 +221,7 @@ internal partial class FaultTreeModel
 	public int SixthColumnStyle;
 	public int SortOrder;
 	public int StorageMode;
-	public bool SuccessStateCutOffOn;
+	public bool SuccessStateCutOffOn { get { return NodeSortable; } set { NodeSortable = value; } }
 	public DiagramRenderer.DashStyle2 SymbolMode;
 	public int SyncConflictPolicy;
 	public int SyncDirection;
@@ -257,7 +258,7 @@ internal partial class FaultTreeModel
 	public bool UseAlternateModel;
 	public bool UseLookupRates;
 	public bool UseReferenceTables;
-	public bool UseRrf;
+	public bool UseRrf { get { return ValidateOnImport; } set { ValidateOnImport = value; } }
 	public bool UseSimplifiedModel;
 	public bool UseSimplifiedRates;
 	public double[] UserDefinedRates;
@@ -268,12 +269,12 @@ internal partial class FaultTreeModel
 	public int enum155_3;
 	public int enum155_4;
 	public int enum155_5;
-	public DiagramRenderer.ArrowHead intEtGridAlignment;
-	public DiagramRenderer.ImportanceMeasure intFTViewDisplayedEventResults;
-	public DiagramRenderer.GridMode intFTViewDisplayedGateResults;
+	public DiagramRenderer.ArrowHead intEtGridAlignment { get { return ArrowHead2; } set { ArrowHead2 = value; } }
+	public DiagramRenderer.ImportanceMeasure intFTViewDisplayedEventResults { get { return EventMeasure; } set { EventMeasure = value; } }
+	public DiagramRenderer.GridMode intFTViewDisplayedGateResults { get { return GateMeasure; } set { GateMeasure = value; } }
 	public DiagramRenderer.ArrowHead intFtGridAlignment;
-	public DiagramRenderer.DashStyle2 intMaximumPopUpSymbolFTView;
-	public DiagramRenderer.DashStyle2 intMaximumPopUpSymbolRBDView;
-	public DiagramRenderer.ImportanceMeasure intRBDViewDisplayedComponentResults;
-	public DiagramRenderer.GridMode intRBDViewDisplayedSystemResults;
+	public DiagramRenderer.DashStyle2 intMaximumPopUpSymbolFTView { get { return DashStyle; } set { DashStyle = value; } }
+	public DiagramRenderer.DashStyle2 intMaximumPopUpSymbolRBDView { get { return BlockSymbolStyle; } set { BlockSymbolStyle = value; } }
+	public DiagramRenderer.ImportanceMeasure intRBDViewDisplayedComponentResults { get { return ImportanceDisplay; } set { ImportanceDisplay = value; } }
+	public DiagramRenderer.GridMode intRBDViewDisplayedSystemResults { get { return ResultDisplay; } set { ResultDisplay = value; } }
 }

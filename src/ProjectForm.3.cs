@@ -283,7 +283,7 @@ internal partial class ProjectForm : Form
             node.Nodes["allocationBlockNoteLabel7"].Text = this.data.ModulePaths[6];
             node.Nodes["allocationBlockNoteLabel8"].Text = this.data.ModulePaths[7];
         }
-        // The precision boxes act as one radio set. At most one of the five is checked, and none
+        // The digit boxes act as one radio set. At most one of the five is checked, and none
         // is checked when the stored precision is not one of these five values.
         if (section == 0 || section == 6)
         {

@@ -109,7 +109,7 @@ internal partial class ProjectForm : System.Windows.Forms.Form
     private System.Windows.Forms.GroupBox groupBox4;
     private System.Windows.Forms.GroupBox groupBox3;
     /// <summary>
-    /// The precision radio buttons form one group. Exponent and Automatic sit beside fixed 2, 3, 4,
+    /// The precision radio buttons form two groups: Exponent or Automatic, and fixed 2, 3, 4,
     /// 6 and 9 digit choices, with no 5, 7 or 8.
     /// </summary>
     private System.Windows.Forms.RadioButton precisionExponent;

@@ -1112,6 +1112,9 @@ internal class ReportForm : System.Windows.Forms.Form
 	private void ReportForm_Load(object sender, System.EventArgs e)
 	{
 		UpdateControls(0);
+		// The removed tabs may have held the selection; clearing it lets the selection below show
+		// its page (Mono leaves a page hidden that moves into the selected place).
+		tabControl.SelectedIndex = -1;
 		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.FMECA)
 		{
 			tabControl.SelectedTab = fmGeneralTab;
