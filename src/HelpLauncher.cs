@@ -87,7 +87,9 @@ internal class HelpLauncher
 			{
 				if (fileName.Length > 0)
 				{
-					string text = "file:///" + StartupSettings.GetCommonDataFolder() + "\\eHelp\\index.htm";
+					// A folder that starts with "/" (not a drive letter) would make a fourth slash,
+					// which reads as a host name.
+					string text = "file:///" + StartupSettings.GetCommonDataFolder().TrimStart('/') + "\\eHelp\\index.htm";
 					if (topic.Length > 0)
 					{
 						// An empty topic opens the index page with no "#t=" fragment.

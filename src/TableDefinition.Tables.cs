@@ -14,7 +14,8 @@ internal partial class TableDefinition
 		Member,
 		Key,
 		ObjectIndex,
-		GroupIndex
+		GroupIndex,
+		Link
 	}
 
 	private class Column
@@ -25,6 +26,8 @@ internal partial class TableDefinition
 		public Type ValueType;
 		/// <summary>The position in the member's array (a whole-number list stored one column per element), or -1.</summary>
 		public int Element = -1;
+		/// <summary>For a link column, whether the row's index refers to the linked table (null: always).</summary>
+		public Func<object, bool> Linked;
 	}
 
 	private readonly List<Column> columns = new List<Column>();
@@ -93,7 +96,7 @@ internal partial class TableDefinition
 				Entries<RbdBlock, Link>("PDBlockTasks", "Block tasks", FaultTreeModel.ObjectType.PDBLOCK, b => b.Links.Count, (b, i) => b.Links[i], b => b.AddLink());
 				break;
 			case TableKind.const_27: Objects("FMBlocks", "FMECA blocks", FaultTreeModel.ObjectType.FMBLOCK); break;
-			case TableKind.const_28: Objects("FMModes", "Failure modes", FaultTreeModel.ObjectType.FMMODE); break;
+			case TableKind.const_28: Objects("FMModes", "Failure modes", FaultTreeModel.ObjectType.FMMODE); Link("Parent", "ItemIndex", TableKind.const_27); break;
 			case TableKind.const_29: Objects("FMSeverities", "Severities", FaultTreeModel.ObjectType.FMSEVERITY); break;
 			case TableKind.const_30: Objects("FMPhrases", "Phrases", FaultTreeModel.ObjectType.FMPHRASE); break;
 			case TableKind.const_31: Objects("FMApportionments", "Apportionments", FaultTreeModel.ObjectType.FMAPPORT); break;
@@ -124,7 +127,7 @@ internal partial class TableDefinition
 				Entries<MarkovModel, Dimensions>("MarkovResults", "Markov results", FaultTreeModel.ObjectType.MARKOVMODEL, m => m.ResultCount(), (m, i) => m.GetResult(i), m => m.AddResult());
 				MarkovResults();
 				break;
-			case TableKind.const_56: Objects("RBDBlocks", "RBD blocks", FaultTreeModel.ObjectType.RBDBLOCK); break;
+			case TableKind.const_56: Objects("RBDBlocks", "RBD blocks", FaultTreeModel.ObjectType.RBDBLOCK); Link("FailureModel", "Index", TableKind.const_51, row => ((ComponentRecord)row).LinkType == AnalysisState.LinkKind.FailureModel); break;
 			case TableKind.const_57: Objects("RBDLabels", "RBD labels", FaultTreeModel.ObjectType.RBDLABEL); break;
 			case TableKind.const_58: Objects("RBDRepeatBlocks", "RBD repeat blocks", FaultTreeModel.ObjectType.RBDREPEATBLOCK); break;
 			case TableKind.const_59: Objects("RBDNodes", "RBD nodes", FaultTreeModel.ObjectType.RBDNODE); break;
@@ -133,7 +136,7 @@ internal partial class TableDefinition
 			case TableKind.const_62:
 				Entries<LogicGate, GateNode>("GateInputs", "Gate inputs", FaultTreeModel.ObjectType.GATE, g => g.GetEntryCount(), (g, i) => g.GetEntry(i), g => g.AddEntry(LogicGate.EntryKind.Gate, -1));
 				break;
-			case TableKind.const_64: Objects("PrimaryEvents", "Events", FaultTreeModel.ObjectType.PRIMARYEVENT); break;
+			case TableKind.const_64: Objects("PrimaryEvents", "Events", FaultTreeModel.ObjectType.PRIMARYEVENT); Link("FailureModel", "ParentIndex", TableKind.const_51, row => ((EventData)row).LinkMode == AnalysisState.LinkKind.FailureModel); break;
 			case TableKind.const_65:
 				Entries<EventData, EventLink>("PrimaryEventGroupLinks", "Event group links", FaultTreeModel.ObjectType.PRIMARYEVENT, e => e.ChildCount(), (e, i) => e.GetChild(i), e => e.AddChild());
 				break;
@@ -239,6 +242,21 @@ internal partial class TableDefinition
 		key.Options.Description = "ID";
 		rowType = typeof(FaultTreeModel).GetMethod(getters[type], new Type[] { typeof(int) }).ReturnType;
 		AddMembers(rowType, new MemberInfo[0]);
+	}
+
+	/// <summary>
+	/// A read-only column naming the object that an index member of the row refers to (the failure
+	/// mode's block, the failure model of a block or event), as text: the report queries join on it
+	/// (FMModes.Parent = FMBlocks.ID).
+	/// </summary>
+	private void Link(string name, string member, TableKind target, Func<object, bool> linked = null)
+	{
+		Column column = Add(name, ColumnRole.Link, ColumnDataType.Integer);
+		column.Path = new MemberInfo[] { Member(rowType, member) };
+		column.ValueType = typeof(int);
+		column.Options.RecalculateOnOpen = true;
+		column.Options.TableKind = target;
+		column.Linked = linked;
 	}
 
 	/// <summary>

@@ -264,6 +264,12 @@ internal partial class TableDefinition
 			value.Number = groupIndex;
 			value.Label = groupIndex.ToString();
 		}
+		else if (c.Role == ColumnRole.Link)
+		{
+			object row = GetRow(model, objectIndex, groupIndex, false);
+			value.Number = row == null || (c.Linked != null && !c.Linked(row)) ? -1 : (int)Read(c.Path[0], row);
+			value.Label = value.Number < 0 ? "" : model.GetLabel(ProjectDataManager.FindTableByKind(c.Options.TableKind).ObjectKind, value.Number);
+		}
 		else if (c.Path != null)
 		{
 			object owner = GetRow(model, objectIndex, groupIndex, false);

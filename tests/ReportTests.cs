@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.IO;
 using System.Reflection;
@@ -11,8 +12,34 @@ public class ReportTests
 	[Fact]
 	public void A_standard_report_reads_the_project_rows_from_the_report_database()
 	{
+		DataTable rows = Run("Markov/Markov Models.rwb-repx", project =>
+		{
+			project.AddMarkovModel("Pump");
+			project.AddMarkovModel("Valve");
+		});
+		Assert.Equal(2, rows.Rows.Count);
+		Assert.Equal(new object[] { "Pump", "Valve" }, new object[] { rows.Rows[0]["Name"], rows.Rows[1]["Name"] });
+	}
+
+	// The FMEA report's query joins each failure mode to its block (FMModes.Parent = FMBlocks.ID);
+	// its design names the joined columns Table.Field, the query TableField (the stand-in finds both).
+	[Fact]
+	public void The_FMEA_report_joins_each_mode_to_its_block()
+	{
+		DataTable rows = Run("FMECA (Full)/FMEA.rwb-repx", project =>
+		{
+			int block = project.AddLayer("Pump");
+			project.GetWire(project.AddWire("Seal leak")).ItemIndex = block;
+		});
+		Assert.Equal(1, rows.Rows.Count);
+		Assert.Equal("Seal leak", rows.Rows[0]["FMModesID"]);
+	}
+
+	/// <summary>Fills a new project and runs a template of data/Reports/Default on it; returns the rows of its query.</summary>
+	private static DataTable Run(string template, Action<FaultTreeModel> fill)
+	{
 		Workbench.NewProject();
-		string reports = System.AppDomain.CurrentDomain.BaseDirectory;
+		string reports = AppDomain.CurrentDomain.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(reports, "data/Reports/Default")))
 		{
 			reports = Path.GetDirectoryName(reports);
@@ -21,17 +48,13 @@ public class ReportTests
 		StartupSettings.Settings.reportLocation = reports;
 		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
 		{
-			FaultTreeModel project = Workbench.NewProject();
-			project.AddMarkovModel("Pump");
-			project.AddMarkovModel("Valve");
+			fill(Workbench.NewProject());
 			Thread.Sleep(500); // ConfigureDesigner drops the session's database on a worker thread.
-			ReportDatabaseBuilder.OnDesignerHelpRequested(System.EventArgs.Empty);
-			ReportDatabaseBuilder.designer.RunReport(reports + "/Markov/Markov Models.rwb-repx");
+			ReportDatabaseBuilder.OnDesignerHelpRequested(EventArgs.Empty);
+			ReportDatabaseBuilder.designer.RunReport(reports + "/" + template);
 			BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
 			object pages = ReportDatabaseBuilder.designer.GetType().GetField("pages", hidden).GetValue(ReportDatabaseBuilder.designer);
-			DataTable rows = (DataTable)pages.GetType().GetField("rows", hidden).GetValue(pages);
-			Assert.Equal(2, rows.Rows.Count);
-			Assert.Equal(new object[] { "Pump", "Valve" }, new object[] { rows.Rows[0]["Name"], rows.Rows[1]["Name"] });
+			return (DataTable)pages.GetType().GetField("rows", hidden).GetValue(pages);
 		}
 	}
 }

@@ -277,6 +277,7 @@ namespace Calbezo.Reporting
                 connection.Open();
                 SqlCommand command = new SqlCommand(sql, connection);
                 SqlDataReader reader = command.ExecuteReader();
+                DataTable schema = reader.GetSchemaTable();
                 for (int i = 0; i < reader.FieldCount; i++)
                 {
                     string name = reader.GetName(i);
@@ -284,7 +285,8 @@ namespace Calbezo.Reporting
                     {
                         name += "_";
                     }
-                    table.Columns.Add(name, typeof(object));
+                    // The caption names the column as the report design does, Table.Field.
+                    table.Columns.Add(name, typeof(object)).Caption = schema.Rows[i]["BaseTableName"] + "." + schema.Rows[i]["BaseColumnName"];
                 }
                 while (reader.Read())
                 {

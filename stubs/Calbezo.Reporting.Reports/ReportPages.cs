@@ -90,7 +90,17 @@ namespace Calbezo.Reporting.Reports.Design
             {
                 string name = headings[i].QueryColumn.ColumnName.Length > 0 ? headings[i].QueryColumn.ColumnName : headings[i].Name;
                 columns.Add(headings[i]);
-                columnIndexes.Add(rows.Columns.IndexOf(name));
+                // A column of a joined query is named Table.Field in the design: the query's column
+                // read from that table and field (its caption).
+                int index = rows.Columns.IndexOf(name);
+                for (int c = 0; index < 0 && c < rows.Columns.Count; c++)
+                {
+                    if (rows.Columns[c].Caption == name)
+                    {
+                        index = c;
+                    }
+                }
+                columnIndexes.Add(index);
             }
         }
 

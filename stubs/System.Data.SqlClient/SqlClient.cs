@@ -588,6 +588,11 @@ namespace System.Data.SqlClient
             return reader.GetName(i);
         }
 
+        public DataTable GetSchemaTable()
+        {
+            return reader.GetSchemaTable();
+        }
+
         public int GetOrdinal(string name)
         {
             return reader.GetOrdinal(name);
