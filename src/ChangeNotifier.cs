@@ -185,6 +185,11 @@ internal static class ChangeNotifier
 		{
 			return;
 		}
+		if (ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Parts_Library)
+		{
+			ChangeNotifier.FillPartsGrid(primaryGrid);
+			return;
+		}
 		FaultTreeModel project = StartupManager.GetCurrentProject();
 		TableDefinition.TableKind kind = ChangeNotifier.GetTableKind(ModuleLicense.GetActiveModule());
 		TableDefinition table = ProjectDataManager.FindTableByKind(kind);
@@ -263,6 +268,36 @@ internal static class ChangeNotifier
 					}
 				}
 			}
+		}
+		grid.ResumeLayout();
+	}
+
+	/// <summary>
+	/// The Parts Library view: the parts PartsLibrary found for the selected group, one column per
+	/// PartColumn, filled as the parts selection dialog fills its grid.
+	/// </summary>
+	private static void FillPartsGrid(DataGridView grid)
+	{
+		shownTable = TableDefinition.TableKind.Unassigned;
+		grid.SuspendLayout();
+		grid.Rows.Clear();
+		grid.Columns.Clear();
+		for (int i = 0; i < PartsLibrary.CountPartColumns(); i++)
+		{
+			DataGridViewColumn column = new DataGridViewTextBoxColumn();
+			column.HeaderText = PartsLibrary.GetColumnTitle((PartsLibrary.PartColumn)i);
+			column.Width = (PartsLibrary.PartColumn)i == PartsLibrary.PartColumn.Description ? 200 : 120;
+			column.SortMode = DataGridViewColumnSortMode.NotSortable;
+			grid.Columns.Add(column);
+		}
+		for (int i = 0; i < PartsLibrary.PartsList.Count; i++)
+		{
+			Part2 part = PartsLibrary.PartsList[i];
+			// In PartColumn order: Id, Description, SourceReference, Environment, Quality, FailureDataType,
+			// FailureRate, Unavailability, Mttr, Vendor, Type, Packaging, RatedVoltage, RatedPower,
+			// FailureDataFormat, FailureDataValue, SourceCategoryColumn.
+			int row = grid.Rows.Add(part.Id, part.Caption, part.Formula, part.Owner, part.Notes, Part2.RateKindName(part.DataFlag), part.BaseRate, part.Eta, part.Beta, part.Unit, part.Reference, part.Category, part.GroupName, part.Status, part.Author, part.Version, part.Source);
+			grid.Rows[row].Tag = i;
 		}
 		grid.ResumeLayout();
 	}
@@ -503,8 +538,8 @@ internal static class ChangeNotifier
 	}
 
 	/// <summary>
-	/// The grid's menu: the module's tables (the checked one is shown), its layout, sort and
-	/// statistics dialogs.
+	/// The grid's menu: the module's tables (the checked one is shown), the shown table's layouts,
+	/// its layout, sort and statistics dialogs.
 	/// </summary>
 	private static void gridContextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
 	{
@@ -525,6 +560,16 @@ internal static class ChangeNotifier
 			}
 		}
 		menu.Items.Add(new ToolStripSeparator());
+		// The shown table's layouts (the checked one is used), when it has more than its default.
+		TableDefinition shown = ProjectDataManager.FindTableByKind(active);
+		for (int i = 0; shown != null && shown.GetLayoutCount() > 1 && i < shown.GetLayoutCount(); i++)
+		{
+			ToolStripMenuItem item = new ToolStripMenuItem(shown.GetGridLayout(i).LayoutId);
+			item.Tag = i;
+			item.Checked = i == shown.SelectedLayoutIndex;
+			item.Click += new EventHandler(ChangeNotifier.layoutChoiceMenuItem_Click);
+			menu.Items.Add(item);
+		}
 		menu.Items.Add(Translator.Translate("Grid Layout..."), null, new EventHandler(ChangeNotifier.layoutMenuItem_Click));
 		menu.Items.Add(Translator.Translate("Sort..."), null, new EventHandler(ChangeNotifier.sortMenuItem_Click));
 		menu.Items.Add(Translator.Translate("Statistics..."), null, new EventHandler(ChangeNotifier.statisticsMenuItem_Click));
@@ -534,6 +579,12 @@ internal static class ChangeNotifier
 	private static void tableMenuItem_Click(object sender, EventArgs e)
 	{
 		ChangeNotifier.SetActiveTable(ModuleLicense.GetActiveModule(), (TableDefinition.TableKind)((ToolStripMenuItem)sender).Tag);
+		ChangeNotifier.RefreshGrids();
+	}
+
+	private static void layoutChoiceMenuItem_Click(object sender, EventArgs e)
+	{
+		ProjectDataManager.FindTableByKind(ChangeNotifier.GetTableKind(ModuleLicense.GetActiveModule())).SelectedLayoutIndex = (int)((ToolStripMenuItem)sender).Tag;
 		ChangeNotifier.RefreshGrids();
 	}
 

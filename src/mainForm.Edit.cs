@@ -653,6 +653,7 @@ namespace ReliabilityWorkbench
 			if (sender == this.libraryTreeView)
 			{
 				TreeViewBuilder.ApplyLibrarySelection();
+				PartsLibrary.RefreshPartsList();
 				ChangeNotifier.RefreshGrids();
 				this.RefreshMenus();
 				return;

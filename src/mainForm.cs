@@ -174,6 +174,10 @@ namespace ReliabilityWorkbench
 			this.plotPanel.Visible = plot;
 			this.innerSplitter.Panel1Collapsed = !diagram && !plot;
 			this.innerSplitter.Panel2Collapsed = !grid;
+			if (view == ModuleLicense.ViewKind.Parts_Library)
+			{
+				this.treeTabControl.SelectedTab = this.partsTreePage;
+			}
 			int index = (int)ModuleLicense.GetActiveModule();
 			if (this.moduleComboBox.SelectedIndex != index)
 			{

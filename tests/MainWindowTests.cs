@@ -19,4 +19,26 @@ public class MainWindowTests
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
 		}
 	}
+
+	// The Parts Library view shows in the main window's grid the parts PartsLibrary found, one column per part column.
+	[Fact]
+	public void The_parts_library_view_lists_the_found_parts_in_the_grid()
+	{
+		Workbench.NewProject();
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+			PartsLibrary.PartsList.Clear();
+			Part2 part = new Part2();
+			part.Id = "CK05-100N";
+			part.Caption = "Capacitor, ceramic, 100 nF";
+			PartsLibrary.PartsList.Add(part);
+			ModuleLicense.SetActiveView(ModuleLicense.ViewKind.Parts_Library);
+			ChangeNotifier.RefreshGrids();
+			Assert.Equal(PartsLibrary.CountPartColumns(), ChangeNotifier.PrimaryGrid.Columns.Count);
+			Assert.Equal(new object[] { "CK05-100N", "Capacitor, ceramic, 100 nF" }, new[] { ChangeNotifier.PrimaryGrid.Rows[0].Cells[0].Value, ChangeNotifier.PrimaryGrid.Rows[0].Cells[1].Value });
+			ModuleLicense.SetActiveView(ModuleLicense.ViewKind.Grid);
+			PartsLibrary.PartsList.Clear();
+		}
+	}
 }
