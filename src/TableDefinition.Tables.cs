@@ -28,6 +28,8 @@ internal partial class TableDefinition
 		public int Element = -1;
 		/// <summary>For a link column, whether the row's index refers to the linked table (null: always).</summary>
 		public Func<object, bool> Linked;
+		/// <summary>For a link column with no index member, the linked index from the model and the row's object index.</summary>
+		public Func<FaultTreeModel, int, int> Find;
 	}
 
 	private readonly List<Column> columns = new List<Column>();
@@ -74,6 +76,7 @@ internal partial class TableDefinition
 		{ FaultTreeModel.ObjectType.PDBLOCK, TableKind.const_20 }, { FaultTreeModel.ObjectType.FMAPPORT, TableKind.const_31 },
 		{ FaultTreeModel.ObjectType.MARKOVMODEL, TableKind.const_44 }, { FaultTreeModel.ObjectType.FAILUREMODEL, TableKind.const_51 },
 		{ FaultTreeModel.ObjectType.GATE, TableKind.const_61 }, { FaultTreeModel.ObjectType.PRIMARYEVENT, TableKind.const_64 },
+		{ FaultTreeModel.ObjectType.PSEUDOGATE, TableKind.const_75 }, { FaultTreeModel.ObjectType.RBDPSEUDOGATE, TableKind.const_78 },
 		{ FaultTreeModel.ObjectType.ETCOLUMNHEADER, TableKind.const_68 }, { FaultTreeModel.ObjectType.WEIBULLSET, TableKind.const_73 },
 		{ FaultTreeModel.ObjectType.GROWTHSET, TableKind.const_102 }, { FaultTreeModel.ObjectType.SSAFUNCTION, TableKind.const_112 },
 		{ FaultTreeModel.ObjectType.SSAFAILURE, TableKind.const_113 }
@@ -92,6 +95,9 @@ internal partial class TableDefinition
 			case TableKind.const_21: Objects("PDDeratings", "Derating", FaultTreeModel.ObjectType.PDDERATING); break;
 			case TableKind.const_22: Objects("PDTasks", "Tasks", FaultTreeModel.ObjectType.PDTASK); break;
 			case TableKind.const_23: Objects("PDUserDefaults", "User defaults", FaultTreeModel.ObjectType.PDUSERDEFAULT); break;
+			case TableKind.const_24:
+				Entries<RbdBlock, Reading>("PDBlockParameters", "Block parameters", FaultTreeModel.ObjectType.PDBLOCK, b => b.Entries.Length, (b, i) => b.Entries[i], b => b.Entries.Length);
+				break;
 			case TableKind.const_25:
 				Entries<RbdBlock, Link>("PDBlockTasks", "Block tasks", FaultTreeModel.ObjectType.PDBLOCK, b => b.Links.Count, (b, i) => b.Links[i], b => b.AddLink());
 				break;
@@ -103,7 +109,7 @@ internal partial class TableDefinition
 			case TableKind.const_32:
 				Entries<ItemGroup, GroupItem2>("FMApportionmentModes", "Apportionment modes", FaultTreeModel.ObjectType.FMAPPORT, g => g.Items.Count, (g, i) => g.Items[i], g => g.AddEmptyItem());
 				break;
-			case TableKind.const_42: Objects("Consequences", "Consequences", FaultTreeModel.ObjectType.CONSEQUENCE); break;
+			case TableKind.const_42: Objects("Consequences", "Consequences", FaultTreeModel.ObjectType.CONSEQUENCE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.ResolveGateIndex(i)); break;
 			case TableKind.const_43: Objects("MarkovModelGroups", "Markov model groups", FaultTreeModel.ObjectType.MARKOVMODELGROUP); break;
 			case TableKind.const_44: Objects("MarkovModels", "Markov models", FaultTreeModel.ObjectType.MARKOVMODEL); MarkovModels(); break;
 			case TableKind.NodeHit:
@@ -132,7 +138,7 @@ internal partial class TableDefinition
 			case TableKind.const_58: Objects("RBDRepeatBlocks", "RBD repeat blocks", FaultTreeModel.ObjectType.RBDREPEATBLOCK); break;
 			case TableKind.const_59: Objects("RBDNodes", "RBD nodes", FaultTreeModel.ObjectType.RBDNODE); break;
 			case TableKind.const_60: Objects("RBDConnections", "RBD connections", FaultTreeModel.ObjectType.RBDCONNECTION); break;
-			case TableKind.const_61: Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); break;
+			case TableKind.const_61: Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.IsIndexed && i < m.TerminalCount() ? i : -1); break;
 			case TableKind.const_62:
 				Entries<LogicGate, GateNode>("GateInputs", "Gate inputs", FaultTreeModel.ObjectType.GATE, g => g.GetEntryCount(), (g, i) => g.GetEntry(i), g => g.AddEntry(LogicGate.EntryKind.Gate, -1));
 				break;
@@ -162,6 +168,14 @@ internal partial class TableDefinition
 			case TableKind.const_78: Objects("RBDPseudoGates", "RBD results", FaultTreeModel.ObjectType.RBDPSEUDOGATE); RbdResults(); break;
 			case TableKind.const_83: Objects("RBDResults", "RBD results", FaultTreeModel.ObjectType.RBDPSEUDOGATE); RbdResults(); IsHidden = true; break;
 			case TableKind.const_79: Objects("RBDPseudoEvents", "RBD block results", FaultTreeModel.ObjectType.RBDPSEUDOEVENT); break;
+			case TableKind.const_90:
+				Entries<EventTreeBranch, BranchTiming>("FTETPseudoGateProfiles", "Fault tree time profiles", FaultTreeModel.ObjectType.PSEUDOGATE, b => b.GetItemCount(), (b, i) => b.GetItem(i), b => b.AddItem());
+				TimeProfile("Maximum", "Start", "End", "Duration", "Minimum");
+				break;
+			case TableKind.const_91:
+				Entries<Block, Extent>("RBDPseudoGateProfiles", "RBD time profiles", FaultTreeModel.ObjectType.RBDPSEUDOGATE, b => b.GetChildCount(), (b, i) => b.GetChild(i), b => b.AddChild());
+				TimeProfile("Weight", "Left", "Top", "Right", "Bottom");
+				break;
 			case TableKind.const_101: Objects("GrowthSetTypes", "Growth set types", FaultTreeModel.ObjectType.GROWTHSETTYPE); break;
 			case TableKind.const_102: Objects("GrowthSets", "Growth sets", FaultTreeModel.ObjectType.GROWTHSET); break;
 			case TableKind.const_103:
@@ -207,6 +221,7 @@ internal partial class TableDefinition
 		int width;
 		if (reportColumns.TryGetValue(Kind, out width))
 			Reserve(width);
+		AddArrays();
 	}
 
 	/// <summary>The project's own settings: one row, the project itself.</summary>
@@ -257,6 +272,16 @@ internal partial class TableDefinition
 		column.Options.RecalculateOnOpen = true;
 		column.Options.TableKind = target;
 		column.Linked = linked;
+	}
+
+	/// <summary>A link column whose index the model gives for the row's object (a gate's or consequence's results).</summary>
+	private void Link(string name, TableKind target, Func<FaultTreeModel, int, int> find)
+	{
+		Column column = Add(name, ColumnRole.Link, ColumnDataType.Integer);
+		column.ValueType = typeof(int);
+		column.Options.RecalculateOnOpen = true;
+		column.Options.TableKind = target;
+		column.Find = find;
 	}
 
 	/// <summary>
@@ -326,6 +351,7 @@ internal partial class TableDefinition
 	/// </summary>
 	private void FaultTreeResults()
 	{
+		Place(4, "OriginObjectType", "Kind", "Origin object type");
 		Place(12, "Unavailability", "Calculation.Unavailability", "Unavailability");
 		Place(13, "Frequency", "Calculation.FailureFrequency", "Frequency");
 		Place(14, "CFI", "Calculation.Intensity", "Conditional failure intensity");
@@ -364,11 +390,17 @@ internal partial class TableDefinition
 		Place(69, "CumulativeFrequency", "Calculation.CumulativeFrequency", "Cumulative frequency");
 		Place(71, "UnavailabilityPerTime", "Calculation.UnavailabilityPerTime", "Unavailability per unit time");
 		Place(72, "UnavailabilityReciprocal", "Calculation.UnavailabilityReciprocal", "Reciprocal of unavailability");
+		// The gate a pseudo gate stands for (PlanLayout: Target, of kind Gate), where the time profile report reads it.
+		Link("OriginObjectID", "Target", TableKind.const_61, row => ((EventTreeBranch)row).Kind == EventTreeBranch.EventKind.Gate);
+		Move(74);
 	}
 
 	/// <summary>The results of an RBD block (its layout's results), at the positions the results form reads.</summary>
 	private void RbdResults()
 	{
+		// The block whose results the pseudo gate holds, where the time profile report reads it.
+		Link("OriginObjectID", TableKind.const_56, ResultsBlock);
+		Move(4);
 		Place(7, "Unavailability", "Layout.Unavailability", "Unavailability");
 		Place(8, "Frequency", "Layout.FailureFrequency", "Frequency");
 		Place(9, "CFI", "Layout.ConditionalFailureIntensity", "Conditional failure intensity");
@@ -382,6 +414,22 @@ internal partial class TableDefinition
 		Place(21, "Importance", "Layout.ImportanceValue", "Importance");
 		Place(26, "CFIBound", "Layout.ConditionalFailureIntensity", "Conditional failure intensity");
 		Place(27, "ExpectedFailures", "Layout.ExpectedFailures", "Expected number of failures");
+	}
+
+	/// <summary>
+	/// The time profile points of a pseudo gate (AnalysisState.SolveProfile, UpdateDerivedValues), at
+	/// the positions the report layouts read; the pseudo gate's ID joins them to the results.
+	/// </summary>
+	private void TimeProfile(string time, string unavailability, string frequency, string unreliability, string intensity)
+	{
+		enum56_0 = TableCategory.Results;
+		IsHidden = true;
+		columns[0].Options.Name = "PseudoGate";
+		Place(2, "Time", time, "Time");
+		Place(3, "Unavailability", unavailability, "Unavailability");
+		Place(4, "Frequency", frequency, "Frequency");
+		Place(5, "Unreliability", unreliability, "Unreliability");
+		Place(6, "CFI", intensity, "Conditional failure intensity");
 	}
 
 	/// <summary>The Markov model's totals and lifetime, at the positions the model form reads.</summary>
@@ -450,6 +498,29 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>
+	/// The block whose results (and time profile) an RBD pseudo gate holds: a selected block's
+	/// button names that pseudo gate by its Order (PlanFlagLayout, MarkSelectedTargets); or -1.
+	/// </summary>
+	private static int ResultsBlock(FaultTreeModel model, int index)
+	{
+		for (int i = 0; i < model.ButtonCount(); i++)
+		{
+			BlockGroup group = model.GetButton(i);
+			if (group.IsSelected && group.Order == index)
+				return group.Index;
+		}
+		return -1;
+	}
+
+	/// <summary>Moves the column added last to the position its callers read.</summary>
+	private void Move(int index)
+	{
+		Column column = columns[columns.Count - 1];
+		columns.RemoveAt(columns.Count - 1);
+		columns.Insert(index, column);
+	}
+
+	/// <summary>
 	/// Widens the table to this many columns with empty columns that are not saved: positions the
 	/// report layouts (ReportCatalog) or a form read for which no member of the model is known.
 	/// </summary>
@@ -510,6 +581,8 @@ internal partial class TableDefinition
 					element.Element = i;
 				}
 			}
+			else if (parent.Length == 0 && MemberType(info).IsArray && Prototype(type) != null && Read(info, Prototype(type)) != null)
+				arrays.Add(path);
 			else if (AddMember(path) != null)
 			{
 				columns[columns.Count - 1].Options.Name = name;
@@ -518,10 +591,49 @@ internal partial class TableDefinition
 		}
 	}
 
-	private Column AddMember(MemberInfo[] path)
+	/// <summary>
+	/// Arrays of values (a failure mode's texts, the project's labels...): stored one column per
+	/// element after all other columns, so that the columns read by position keep their places. The
+	/// texts of FMECA blocks and modes are named as the AWB import names them (Text01...).
+	/// </summary>
+	private void AddArrays()
+	{
+		foreach (MemberInfo[] path in arrays)
+		{
+			MemberInfo info = path[0];
+			Array prototype = (Array)Read(info, Prototype(info.ReflectedType));
+			for (int i = 0; i < prototype.Length && AddMember(path, MemberType(info).GetElementType()) != null; i++)
+			{
+				Column element = columns[columns.Count - 1];
+				element.Element = i;
+				element.Options.Name = (info.ReflectedType == typeof(FmMode) && info.Name == "Notes") || (info.ReflectedType == typeof(ModelData) && info.Name == "Labels") ? "Text" + (i + 1).ToString("00") : info.Name + i;
+				element.Options.Description = element.Options.Name;
+			}
+		}
+	}
+
+	private readonly List<MemberInfo[]> arrays = new List<MemberInfo[]>();
+
+	private static readonly Dictionary<Type, object> prototypes = new Dictionary<Type, object>();
+
+	/// <summary>A new object of the type (made with no name), whose arrays give their lengths; null if it has no such constructor.</summary>
+	private static object Prototype(Type type)
+	{
+		object prototype;
+		if (!prototypes.TryGetValue(type, out prototype))
+		{
+			ConstructorInfo named = type.GetConstructor(new Type[] { typeof(string) });
+			ConstructorInfo plain = type.GetConstructor(Type.EmptyTypes);
+			prototype = named != null ? named.Invoke(new object[] { "" }) : plain != null ? plain.Invoke(new object[0]) : null;
+			prototypes[type] = prototype;
+		}
+		return prototype;
+	}
+
+	private Column AddMember(MemberInfo[] path, Type type = null)
 	{
 		MemberInfo info = path[path.Length - 1];
-		Type type = MemberType(info);
+		type = type ?? MemberType(info);
 		ColumnDataType dataType;
 		if (type == typeof(string))
 			dataType = ColumnDataType.String;

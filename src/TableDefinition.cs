@@ -267,7 +267,7 @@ internal partial class TableDefinition
 		else if (c.Role == ColumnRole.Link)
 		{
 			object row = GetRow(model, objectIndex, groupIndex, false);
-			value.Number = row == null || (c.Linked != null && !c.Linked(row)) ? -1 : (int)Read(c.Path[0], row);
+			value.Number = c.Find != null ? c.Find(model, objectIndex) : row == null || (c.Linked != null && !c.Linked(row)) ? -1 : (int)Read(c.Path[0], row);
 			value.Label = value.Number < 0 ? "" : model.GetLabel(ProjectDataManager.FindTableByKind(c.Options.TableKind).ObjectKind, value.Number);
 		}
 		else if (c.Path != null)
@@ -276,7 +276,7 @@ internal partial class TableDefinition
 			for (int i = 0; i < c.Path.Length - 1 && owner != null; i++)
 				owner = Read(c.Path[i], owner);
 			if (owner != null)
-				ToValue(c, c.Element >= 0 ? ((int[])Read(c.Path[c.Path.Length - 1], owner))[c.Element] : Read(c.Path[c.Path.Length - 1], owner), value);
+				ToValue(c, c.Element >= 0 ? ((Array)Read(c.Path[c.Path.Length - 1], owner)).GetValue(c.Element) : Read(c.Path[c.Path.Length - 1], owner), value);
 		}
 		return value;
 	}
@@ -304,7 +304,7 @@ internal partial class TableDefinition
 		if (owner == null)
 			return false;
 		if (c.Element >= 0)
-			((int[])Read(c.Path[c.Path.Length - 1], owner))[c.Element] = (int)FromValue(c, value);
+			((Array)Read(c.Path[c.Path.Length - 1], owner)).SetValue(FromValue(c, value), c.Element);
 		else
 			Write(c.Path[c.Path.Length - 1], owner, FromValue(c, value));
 		return true;

@@ -3,17 +3,26 @@ using Xunit;
 
 public class ProjectFileTests
 {
-	// .rwb is the binary table format, .rwbx the XML data set.
+	// .rwb is the binary table format, .rwbx the XML data set. The options dialog stores a setting
+	// under its own name and the analysis reads it under another: both are one value, kept by the file.
+	// A prediction block keeps its parameters (quantity, ...) in its entries, a failure mode its texts.
 	[Theory]
 	[InlineData(".rwb")]
 	[InlineData(".rwbx")]
-	public void A_saved_project_opens_with_its_gates_events_and_failure_models(string extension)
+	public void A_saved_project_opens_with_its_objects_parameters_and_options(string extension)
 	{
 		FaultTreeModel model = Workbench.NewProject();
 		int e = Workbench.AddEvent(model, "Pump fails", 0.25);
 		int g = model.AddGate("TOP");
 		model.GetGate(g).Logic = LogicGate.LogicType.And;
 		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, e);
+		RbdBlock part = model.GetPdBlock(model.AddPdBlock("Seal"));
+		part.Entries[0].Level = 3;
+		part.Entries[1].Weight = 2.5;
+		model.GetWire(model.AddWire("Seal leak")).Notes[6] = "Visual check";
+		model.ModulePaths[0] = "Function";
+		model.RbdOrderCutOffOn = true;
+		model.PhaseCount = 4;
 		string file = Path.Combine(Path.GetTempPath(), "g8-roundtrip" + extension);
 		Assert.True(ProjectFile.SaveProject(model, file, null));
 		FaultTreeModel loaded = new FaultTreeModel("");
@@ -25,5 +34,11 @@ public class ProjectFileTests
 		Assert.Equal("Pump fails", loaded.GetMemory(loaded.GetGate(0).GetEntry(0).Index).Name);
 		Assert.Equal(0.25, loaded.GetFailureModel(loaded.GetMemory(0).ParentIndex).Settings.Unavailability, 9);
 		Assert.Equal(file, loaded.FileName);
+		Assert.Equal(3, loaded.GetPdBlock(0).Entries[0].Level);
+		Assert.Equal(2.5, loaded.GetPdBlock(0).Entries[1].Weight);
+		Assert.Equal("Visual check", loaded.GetWire(0).Notes[6]);
+		Assert.Equal("Function", loaded.ModulePaths[0]);
+		Assert.True(loaded.OptionPi);
+		Assert.Equal(4, loaded.ImportCount);
 	}
 }

@@ -35,6 +35,45 @@ public class ReportTests
 		Assert.Equal("Seal leak", rows.Rows[0]["FMModesID"]);
 	}
 
+	// Gate Summary Results joins each gate to its results pseudo gate ([Gates].[RESULTSPSEUDOGATEID]
+	// = [FTETPseudoGates].ID): after an analysis, terminal i holds gate i's results (PlanLayout).
+	[Fact]
+	public void The_gate_summary_joins_each_gate_to_its_results()
+	{
+		DataTable rows = Run("RBD-FT-ET/Gate Summary Results.rwb-repx", project =>
+		{
+			project.AddGate("TOP");
+			project.GetTerminal(project.AddTerminal("0")).Calculation.Unavailability = 0.25;
+			project.IsIndexed = true;
+		});
+		Assert.Equal(1, rows.Rows.Count);
+		Assert.Equal("TOP", rows.Rows[0]["GatesID"]);
+		Assert.Equal(0.25, Convert.ToDouble(rows.Rows[0]["Unavailability"]));
+	}
+
+	// FT Time Profile lists the time points of each gate's pseudo gate (its timings), named by the gate.
+	[Fact]
+	public void The_fault_tree_time_profile_lists_each_gates_points()
+	{
+		DataTable rows = Run("RBD-FT-ET/FT Time Profile.rwb-repx", project =>
+		{
+			project.AddGate("TOP");
+			EventTreeBranch terminal = project.GetTerminal(project.AddTerminal("0"));
+			terminal.Kind = EventTreeBranch.EventKind.Gate;
+			terminal.Target = 0;
+			for (int i = 0; i < 3; i++)
+			{
+				BranchTiming point = terminal.GetItem(terminal.AddItem());
+				point.Maximum = i;
+				point.Start = 0.1 * i;
+			}
+			project.IsIndexed = true;
+		});
+		Assert.Equal(3, rows.Rows.Count);
+		Assert.Equal("TOP", rows.Rows[2]["OriginObjectID"]);
+		Assert.Equal(0.2, Convert.ToDouble(rows.Rows[2]["FTETPseudoGateProfilesUnavailability"]), 10);
+	}
+
 	/// <summary>Fills a new project and runs a template of data/Reports/Default on it; returns the rows of its query.</summary>
 	private static DataTable Run(string template, Action<FaultTreeModel> fill)
 	{
