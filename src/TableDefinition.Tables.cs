@@ -260,9 +260,10 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>
-	/// A read-only column naming the object that an index member of the row refers to (the failure
-	/// mode's block, the failure model of a block or event), as text: the report queries join on it
-	/// (FMModes.Parent = FMBlocks.ID).
+	/// A column naming the object that an index member of the row refers to (the failure mode's
+	/// block, the failure model of a block or event), as text: the report queries join on it
+	/// (FMModes.Parent = FMBlocks.ID), and the AWB import sets the mode's block through it. No
+	/// object (-1) is a value, not a stop of the row.
 	/// </summary>
 	private void Link(string name, string member, TableKind target, Func<object, bool> linked = null)
 	{
@@ -271,6 +272,7 @@ internal partial class TableDefinition
 		column.ValueType = typeof(int);
 		column.Options.RecalculateOnOpen = true;
 		column.Options.TableKind = target;
+		column.Options.MaxIterations = -1;
 		column.Linked = linked;
 	}
 
@@ -281,6 +283,7 @@ internal partial class TableDefinition
 		column.ValueType = typeof(int);
 		column.Options.RecalculateOnOpen = true;
 		column.Options.TableKind = target;
+		column.Options.MaxIterations = -1;
 		column.Find = find;
 	}
 

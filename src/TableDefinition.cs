@@ -296,6 +296,14 @@ internal partial class TableDefinition
 			model.SetLabel(ObjectKind, objectIndex, value.Label);
 			return true;
 		}
+		if (c.Role == ColumnRole.Link && c.Path != null && value.Number >= 0)
+		{
+			// A link names the linked object by its position, kept in the row's index member.
+			object row = GetRow(model, objectIndex, groupIndex, true);
+			if (row != null)
+				Write(c.Path[0], row, value.Number);
+			return row != null;
+		}
 		if (c.Role != ColumnRole.Member || c.Path == null)
 			return false;
 		object owner = GetRow(model, objectIndex, groupIndex, true);

@@ -70,6 +70,37 @@ public class LegacyProjectFileTests
 		Assert.Equal(0.2, loaded.GetFailureModel(blockB.Index).Settings.Unavailability, 9);
 	}
 
+	// File > Import > AWB project: the old tables are renamed to the schema's (RcmLocations to FMBlocks, RcmCauses to
+	// FMModes with Parent and DetectionMethod as Text01) and read as a project.
+	[Fact]
+	public void An_AWB_project_imports_its_blocks_and_modes_with_their_texts()
+	{
+		System.Data.DataSet awb = new System.Data.DataSet("XMLDataSet");
+		AddTable(awb, "RcmLocations", "ID", "Notes1").Rows.Add("Pump", "Main pump");
+		AddTable(awb, "RcmFunctions", "ID", "Parent", "Description").Rows.Add("F1", 0, "Deliver flow");
+		AddTable(awb, "RcmFunctionalFailures", "ID", "Parent").Rows.Add("FF1", 0);
+		AddTable(awb, "RcmCauses", "ID", "Parent", "FmMttf", "DetectionMethod").Rows.Add("Seal leak", 0, 2000.0, "Visual");
+		string file = Path.Combine(Path.GetTempPath(), "legacy.awbx");
+		awb.WriteXml(file, System.Data.XmlWriteMode.WriteSchema);
+		FaultTreeModel loaded = Workbench.NewProject();
+		Assert.True(ProjectImporter.ImportProjectFile(loaded, file));
+		File.Delete(file);
+		Assert.Equal("Main pump", loaded.GetLayer(0).Labels[0]);
+		Assert.Equal("Seal leak", loaded.GetWire(0).Name);
+		Assert.Equal(0, loaded.GetWire(0).ItemIndex);
+		Assert.Equal("Visual", loaded.GetWire(0).Notes[0]);
+	}
+
+	private static System.Data.DataTable AddTable(System.Data.DataSet data, string name, params string[] columns)
+	{
+		System.Data.DataTable table = data.Tables.Add(name);
+		foreach (string column in columns)
+		{
+			table.Columns.Add(column, column == "Parent" ? typeof(int) : column == "FmMttf" ? typeof(double) : typeof(string));
+		}
+		return table;
+	}
+
 	/// <summary>
 	/// Runs the import with a timer that closes each modal form it opens and returns their
 	/// captions (the import's reports would otherwise block the run for ever).
