@@ -1102,11 +1102,11 @@ internal partial class DiagramRenderer
 	public static Point2D ScreenToSnappedWorld(PointF2D point)
 	{
 		Point2D worldPoint = DiagramRenderer.ScreenToWorld(point);
-		return DiagramRenderer.SnapPoint(worldPoint);
+		return DiagramRenderer.SnapPointToGrid(worldPoint);
 	}
 
 	public static Point2D SnapToGrid3(Point2D point)
 	{
-		return DiagramRenderer.SnapPoint(point);
+		return DiagramRenderer.SnapPointToGrid(point);
 	}
 }

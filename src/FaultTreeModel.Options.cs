@@ -13,7 +13,7 @@ internal partial class FaultTreeModel
 	public bool AlternateStandard;
 	public int AnalysisType;
 	public AnalysisState.ApproximationMethod2 Approximation;
-	public DiagramRenderer.ArrowHead ArrowHeadMode;
+	public DiagramRenderer.ArrowHead ArrowHeadMode { get { return ArrowHead; } set { ArrowHead = value; } }
 	public AnalysisState.DependenceMethod BasicBoundMethod;
 	public ChartPlotter.ImportanceMeasure BlockImportanceMeasure;
 	public ChartPlotter.LabelPosition BlockLabelPosition;
@@ -102,7 +102,7 @@ internal partial class FaultTreeModel
 	public ReportDatabaseBuilder.ReportOrdering GateOrdering;
 	public DiagramRenderer.ArrowHead GridDensity { get { return ArrowHead2; } set { ArrowHead2 = value; } }
 	public int GridLineStyle;
-	public DiagramRenderer.ArrowHead GridStyle;
+	public DiagramRenderer.ArrowHead GridStyle { get { return ArrowHead; } set { ArrowHead = value; } }
 	public int GroupMode;
 	public int HeaderStyle;
 	public int IconPosition;
@@ -272,7 +272,7 @@ internal partial class FaultTreeModel
 	public DiagramRenderer.ArrowHead intEtGridAlignment { get { return ArrowHead2; } set { ArrowHead2 = value; } }
 	public DiagramRenderer.ImportanceMeasure intFTViewDisplayedEventResults { get { return EventMeasure; } set { EventMeasure = value; } }
 	public DiagramRenderer.GridMode intFTViewDisplayedGateResults { get { return GateMeasure; } set { GateMeasure = value; } }
-	public DiagramRenderer.ArrowHead intFtGridAlignment;
+	public DiagramRenderer.ArrowHead intFtGridAlignment { get { return ArrowHead; } set { ArrowHead = value; } }
 	public DiagramRenderer.DashStyle2 intMaximumPopUpSymbolFTView { get { return DashStyle; } set { DashStyle = value; } }
 	public DiagramRenderer.DashStyle2 intMaximumPopUpSymbolRBDView { get { return BlockSymbolStyle; } set { BlockSymbolStyle = value; } }
 	public DiagramRenderer.ImportanceMeasure intRBDViewDisplayedComponentResults { get { return ImportanceDisplay; } set { ImportanceDisplay = value; } }

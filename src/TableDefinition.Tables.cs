@@ -102,7 +102,12 @@ internal partial class TableDefinition
 				Entries<RbdBlock, Link>("PDBlockTasks", "Block tasks", FaultTreeModel.ObjectType.PDBLOCK, b => b.Links.Count, (b, i) => b.Links[i], b => b.AddLink());
 				break;
 			case TableKind.const_27: Objects("FMBlocks", "FMECA blocks", FaultTreeModel.ObjectType.FMBLOCK); break;
-			case TableKind.const_28: Objects("FMModes", "Failure modes", FaultTreeModel.ObjectType.FMMODE); Link("Parent", "ItemIndex", TableKind.const_27); break;
+			case TableKind.const_28:
+				Objects("FMModes", "Failure modes", FaultTreeModel.ObjectType.FMMODE);
+				Link("Parent", "ItemIndex", TableKind.const_27);
+				// The mode's rate (Offset, FMModeForm's rate) under the name the AWB import gives it.
+				columns.Find(c => c.Options.Name == "Offset").Options.Name = "FailureRate";
+				break;
 			case TableKind.const_29: Objects("FMSeverities", "Severities", FaultTreeModel.ObjectType.FMSEVERITY); break;
 			case TableKind.const_30: Objects("FMPhrases", "Phrases", FaultTreeModel.ObjectType.FMPHRASE); break;
 			case TableKind.const_31: Objects("FMApportionments", "Apportionments", FaultTreeModel.ObjectType.FMAPPORT); break;

@@ -71,7 +71,7 @@ public class LegacyProjectFileTests
 	}
 
 	// File > Import > AWB project: the old tables are renamed to the schema's (RcmLocations to FMBlocks, RcmCauses to
-	// FMModes with Parent and DetectionMethod as Text01) and read as a project.
+	// FMModes with Parent, the MTTF as FailureRate and DetectionMethod as Text01) and read as a project.
 	[Fact]
 	public void An_AWB_project_imports_its_blocks_and_modes_with_their_texts()
 	{
@@ -88,6 +88,7 @@ public class LegacyProjectFileTests
 		Assert.Equal("Main pump", loaded.GetLayer(0).Labels[0]);
 		Assert.Equal("Seal leak", loaded.GetWire(0).Name);
 		Assert.Equal(0, loaded.GetWire(0).ItemIndex);
+		Assert.Equal(0.0005, loaded.GetWire(0).Offset, 9);
 		Assert.Equal("Visual", loaded.GetWire(0).Notes[0]);
 	}
 
