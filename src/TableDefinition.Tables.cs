@@ -15,6 +15,7 @@ internal partial class TableDefinition
 		Key,
 		ObjectIndex,
 		GroupIndex,
+		ItemIndex,
 		Link
 	}
 
@@ -37,6 +38,9 @@ internal partial class TableDefinition
 	private Func<object, int> childCount;
 	private Func<object, int, object> childGet;
 	private Func<object, int> childAdd;
+	private Func<object, int> itemCount;
+	private Func<object, int, object> itemGet;
+	private Func<object, int> itemAdd;
 
 	/// <summary>The model's getter for the objects of each type (the project itself has none).</summary>
 	private static readonly Dictionary<FaultTreeModel.ObjectType, string> getters = new Dictionary<FaultTreeModel.ObjectType, string>
@@ -146,6 +150,9 @@ internal partial class TableDefinition
 			case TableKind.const_61: Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.IsIndexed && i < m.TerminalCount() ? i : -1); break;
 			case TableKind.const_62:
 				Entries<LogicGate, GateNode>("GateInputs", "Gate inputs", FaultTreeModel.ObjectType.GATE, g => g.GetEntryCount(), (g, i) => g.GetEntry(i), g => g.AddEntry(LogicGate.EntryKind.Gate, -1));
+				break;
+			case TableKind.const_63:
+				Items<LogicGate, GateNode, GateInput>("GateInputPositions", "Gate input positions", FaultTreeModel.ObjectType.GATE, g => g.GetEntryCount(), (g, i) => g.GetEntry(i), g => g.AddEntry(LogicGate.EntryKind.Gate, -1), n => n.GetInputCount(), (n, i) => n.GetInput(i), n => n.AddInput(-1, 0, 0));
 				break;
 			case TableKind.const_64: Objects("PrimaryEvents", "Events", FaultTreeModel.ObjectType.PRIMARYEVENT); Link("FailureModel", "ParentIndex", TableKind.const_51, row => ((EventData)row).LinkMode == AnalysisState.LinkKind.FailureModel); break;
 			case TableKind.const_65:
@@ -311,6 +318,23 @@ internal partial class TableDefinition
 		Add("EntryIndex", ColumnRole.GroupIndex, ColumnDataType.Integer).Options.ValidateInputs = true;
 		rowType = typeof(TEntry);
 		AddMembers(typeof(TEntry), new MemberInfo[0]);
+	}
+
+	/// <summary>
+	/// A table of the items of an object's entries (the positions of a gate's input under each of
+	/// its roots): the object's, the entry's and the item's positions, then the item's fields.
+	/// </summary>
+	private void Items<TOwner, TEntry, TItem>(string name, string description, FaultTreeModel.ObjectType type, Func<TOwner, int> count, Func<TOwner, int, TEntry> get, Func<TOwner, int> add, Func<TEntry, int> itemCount, Func<TEntry, int, TItem> itemGet, Func<TEntry, int> itemAdd)
+	{
+		Entries<TOwner, TEntry>(name, description, type, count, get, add);
+		columns.RemoveRange(2, columns.Count - 2);
+		arrays.Clear();
+		this.itemCount = e => itemCount((TEntry)e);
+		this.itemGet = (e, i) => itemGet((TEntry)e, i);
+		this.itemAdd = e => itemAdd((TEntry)e);
+		Add("ItemIndex", ColumnRole.ItemIndex, ColumnDataType.Integer).Options.CheckLoops = true;
+		rowType = typeof(TItem);
+		AddMembers(typeof(TItem), new MemberInfo[0]);
 	}
 
 	/// <summary>
@@ -782,6 +806,19 @@ internal partial class TableDefinition
 		if (ObjectKind == FaultTreeModel.ObjectType.PROJECT)
 			return model;
 		return typeof(FaultTreeModel).GetMethod(getters[ObjectKind], new Type[] { typeof(int) }).Invoke(model, new object[] { objectIndex });
+	}
+
+	/// <summary>The item a row's values belong to in a table of items, else its entry or object.</summary>
+	private object GetRow(FaultTreeModel model, int objectIndex, int groupIndex, int itemIndex, bool add)
+	{
+		object entry = GetRow(model, objectIndex, groupIndex, add);
+		if (itemCount == null || entry == null)
+			return entry;
+		if (itemIndex < 0)
+			return null;
+		while (add && itemCount(entry) <= itemIndex)
+			itemAdd(entry);
+		return itemIndex < itemCount(entry) ? itemGet(entry, itemIndex) : null;
 	}
 
 	/// <summary>The object a row's values belong to; when adding, missing entries are added up to the group index.</summary>

@@ -239,8 +239,12 @@ internal partial class TableDefinition
 	public int GetValueCount(FaultTreeModel model, int objectIndex) => GetGroupCount(model, objectIndex);
 	public int NoDatasets(FaultTreeModel model, int objectIndex) => GetGroupCount(model, objectIndex);
 
-	/// <summary>Items of a group: each group is one row.</summary>
-	public int GetRowCount(FaultTreeModel model, int objectIndex, int groupIndex) => 1;
+	/// <summary>Items of a group: one row each in a table of items, else the group is one row.</summary>
+	public int GetRowCount(FaultTreeModel model, int objectIndex, int groupIndex)
+	{
+		object entry = itemCount == null ? null : GetRow(model, objectIndex, groupIndex, false);
+		return itemCount == null ? 1 : entry == null ? 0 : itemCount(entry);
+	}
 	public int method_82(FaultTreeModel model, int objectIndex, int groupIndex) => GetRowCount(model, objectIndex, groupIndex);
 	public int GetEntryCount(FaultTreeModel model, int objectIndex, int groupIndex) => GetRowCount(model, objectIndex, groupIndex);
 	public int GetSubObjectCount(FaultTreeModel model, int objectIndex, int groupIndex) => GetRowCount(model, objectIndex, groupIndex);
@@ -264,15 +268,20 @@ internal partial class TableDefinition
 			value.Number = groupIndex;
 			value.Label = groupIndex.ToString();
 		}
+		else if (c.Role == ColumnRole.ItemIndex)
+		{
+			value.Number = itemIndex;
+			value.Label = itemIndex.ToString();
+		}
 		else if (c.Role == ColumnRole.Link)
 		{
-			object row = GetRow(model, objectIndex, groupIndex, false);
+			object row = GetRow(model, objectIndex, groupIndex, itemIndex, false);
 			value.Number = c.Find != null ? c.Find(model, objectIndex) : row == null || (c.Linked != null && !c.Linked(row)) ? -1 : (int)Read(c.Path[0], row);
 			value.Label = value.Number < 0 ? "" : model.GetLabel(ProjectDataManager.FindTableByKind(c.Options.TableKind).ObjectKind, value.Number);
 		}
 		else if (c.Path != null)
 		{
-			object owner = GetRow(model, objectIndex, groupIndex, false);
+			object owner = GetRow(model, objectIndex, groupIndex, itemIndex, false);
 			for (int i = 0; i < c.Path.Length - 1 && owner != null; i++)
 				owner = Read(c.Path[i], owner);
 			if (owner != null)
@@ -299,14 +308,14 @@ internal partial class TableDefinition
 		if (c.Role == ColumnRole.Link && c.Path != null && value.Number >= 0)
 		{
 			// A link names the linked object by its position, kept in the row's index member.
-			object row = GetRow(model, objectIndex, groupIndex, true);
+			object row = GetRow(model, objectIndex, groupIndex, itemIndex, true);
 			if (row != null)
 				Write(c.Path[0], row, value.Number);
 			return row != null;
 		}
 		if (c.Role != ColumnRole.Member || c.Path == null)
 			return false;
-		object owner = GetRow(model, objectIndex, groupIndex, true);
+		object owner = GetRow(model, objectIndex, groupIndex, itemIndex, true);
 		for (int i = 0; i < c.Path.Length - 1 && owner != null; i++)
 			owner = Read(c.Path[i], owner);
 		if (owner == null)

@@ -5,7 +5,8 @@ public class ProjectFileTests
 {
 	// .rwb is the binary table format, .rwbx the XML data set. The options dialog stores a setting
 	// under its own name and the analysis reads it under another: both are one value, kept by the file.
-	// A prediction block keeps its parameters (quantity, ...) in its entries, a failure mode its texts.
+	// A prediction block keeps its parameters (quantity, ...) in its entries, a failure mode its texts, a gate
+	// input its moved position under a root.
 	[Theory]
 	[InlineData(".rwb")]
 	[InlineData(".rwbx")]
@@ -16,6 +17,7 @@ public class ProjectFileTests
 		int g = model.AddGate("TOP");
 		model.GetGate(g).Logic = LogicGate.LogicType.And;
 		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, e);
+		model.GetGate(g).GetEntry(0).AddInput(g, 25.0, -40.0);
 		RbdBlock part = model.GetPdBlock(model.AddPdBlock("Seal"));
 		part.Entries[0].Level = 3;
 		part.Entries[1].Weight = 2.5;
@@ -34,6 +36,7 @@ public class ProjectFileTests
 		Assert.Equal("Pump fails", loaded.GetMemory(loaded.GetGate(0).GetEntry(0).Index).Name);
 		Assert.Equal(0.25, loaded.GetFailureModel(loaded.GetMemory(0).ParentIndex).Settings.Unavailability, 9);
 		Assert.Equal(file, loaded.FileName);
+		Assert.Equal(-40.0, loaded.GetGate(0).GetEntry(0).GetInput(0).Parameters.Y);
 		Assert.Equal(3, loaded.GetPdBlock(0).Entries[0].Level);
 		Assert.Equal(2.5, loaded.GetPdBlock(0).Entries[1].Weight);
 		Assert.Equal("Visual check", loaded.GetWire(0).Notes[6]);
