@@ -8,7 +8,8 @@ internal partial class FmMode
 {
 	public double DangerousDetectedRate;
 	public double SafeDetectedRate;
-	public List<ItemValue> Links = new List<ItemValue>();
+	/// <summary>The mode's effects (Items) under the name the tree, the legacy file and the model read them.</summary>
+	public List<ItemValue> Links => Items;
 	public List<int> Descendants = new List<int>();
 	public double PerceivedRate;
 	public double DetectedMultiPointRate;

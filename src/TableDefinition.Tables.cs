@@ -16,7 +16,8 @@ internal partial class TableDefinition
 		ObjectIndex,
 		GroupIndex,
 		ItemIndex,
-		Link
+		Link,
+		HexRow
 	}
 
 	private class Column
@@ -78,6 +79,8 @@ internal partial class TableDefinition
 	private static readonly Dictionary<FaultTreeModel.ObjectType, TableKind> owners = new Dictionary<FaultTreeModel.ObjectType, TableKind>
 	{
 		{ FaultTreeModel.ObjectType.PDBLOCK, TableKind.const_20 }, { FaultTreeModel.ObjectType.FMAPPORT, TableKind.const_31 },
+		{ FaultTreeModel.ObjectType.PROJECT, TableKind.const_0 }, { FaultTreeModel.ObjectType.LIBRARYBITMAP, TableKind.const_54 },
+		{ FaultTreeModel.ObjectType.FMBLOCK, TableKind.const_27 }, { FaultTreeModel.ObjectType.FMMODE, TableKind.const_28 },
 		{ FaultTreeModel.ObjectType.MARKOVMODEL, TableKind.const_44 }, { FaultTreeModel.ObjectType.FAILUREMODEL, TableKind.const_51 },
 		{ FaultTreeModel.ObjectType.GATE, TableKind.const_61 }, { FaultTreeModel.ObjectType.PRIMARYEVENT, TableKind.const_64 },
 		{ FaultTreeModel.ObjectType.PSEUDOGATE, TableKind.const_75 }, { FaultTreeModel.ObjectType.RBDPSEUDOGATE, TableKind.const_78 },
@@ -102,6 +105,9 @@ internal partial class TableDefinition
 			case TableKind.const_24:
 				Entries<RbdBlock, Reading>("PDBlockParameters", "Block parameters", FaultTreeModel.ObjectType.PDBLOCK, b => b.Entries.Length, (b, i) => b.Entries[i], b => b.Entries.Length);
 				break;
+			case TableKind.const_126:
+				Entries<FaultTreeModel, RiskAssessment>("PDFidesPhases", "FIDES phases", FaultTreeModel.ObjectType.PROJECT, m => m.ComponentRecords.Count, (m, i) => m.ComponentRecords[i], m => { m.ComponentRecords.Add(new RiskAssessment()); return m.ComponentRecords.Count - 1; });
+				break;
 			case TableKind.const_25:
 				Entries<RbdBlock, Link>("PDBlockTasks", "Block tasks", FaultTreeModel.ObjectType.PDBLOCK, b => b.Links.Count, (b, i) => b.Links[i], b => b.AddLink());
 				break;
@@ -117,6 +123,20 @@ internal partial class TableDefinition
 			case TableKind.const_31: Objects("FMApportionments", "Apportionments", FaultTreeModel.ObjectType.FMAPPORT); break;
 			case TableKind.const_32:
 				Entries<ItemGroup, GroupItem2>("FMApportionmentModes", "Apportionment modes", FaultTreeModel.ObjectType.FMAPPORT, g => g.Items.Count, (g, i) => g.Items[i], g => g.AddEmptyItem());
+				break;
+			case TableKind.const_33:
+				Entries<ModelData, LinkRecord>("FMBlockLinks", "Linked functions", FaultTreeModel.ObjectType.FMBLOCK, b => b.Links.Count, (b, i) => b.Links[i], b => b.AddLink());
+				break;
+			case TableKind.const_34:
+				Entries<FaultTreeModel, IndexedValue>("FMRPNHistory", "RPN history", FaultTreeModel.ObjectType.PROJECT, m => m.ItemRecords.Count, (m, i) => m.ItemRecords[i], m => { m.ItemRecords.Add(new IndexedValue(0, 0)); return m.ItemRecords.Count - 1; });
+				break;
+			case TableKind.const_36:
+				// A mode's effects (the modes it leads to and their factor), under the names the AWB
+				// import gives them (RcmCauseEffectAssignments: Mode, Effect, Beta).
+				Entries<FmMode, ItemValue>("FMModeEffects", "Failure mode effects", FaultTreeModel.ObjectType.FMMODE, m => m.Items.Count, (m, i) => m.Items[i], m => m.AddEmptyItem());
+				columns[0].Options.Name = "Mode";
+				columns.Find(c => c.Options.Name == "Index").Options.Name = "Effect";
+				columns.Find(c => c.Options.Name == "Value").Options.Name = "Beta";
 				break;
 			case TableKind.const_42: Objects("Consequences", "Consequences", FaultTreeModel.ObjectType.CONSEQUENCE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.ResolveGateIndex(i)); break;
 			case TableKind.const_43: Objects("MarkovModelGroups", "Markov model groups", FaultTreeModel.ObjectType.MARKOVMODELGROUP); break;
@@ -141,6 +161,15 @@ internal partial class TableDefinition
 			case TableKind.const_55:
 				Entries<MarkovModel, Dimensions>("MarkovResults", "Markov results", FaultTreeModel.ObjectType.MARKOVMODEL, m => m.ResultCount(), (m, i) => m.GetResult(i), m => m.AddResult());
 				MarkovResults();
+				break;
+			case TableKind.const_105:
+				// A bitmap stored in the project: its content as rows of hex text (ImageItem.ReadHexRow,
+				// WriteHexRow), a new row holding one byte until its text is written.
+				Entries<ImageItem, ImageItem>("LibraryBitmapData", "Bitmap data", FaultTreeModel.ObjectType.LIBRARYBITMAP, b => b.GetRowCount(), (b, i) => b, b => { b.WriteHexRow(b.GetRowCount(), "00"); return b.GetRowCount() - 1; });
+				columns.RemoveRange(2, columns.Count - 2);
+				arrays.Clear();
+				nested.Clear();
+				Add("Data", ColumnRole.HexRow, ColumnDataType.String).Options.LengthLimit = LengthLimit.Memo;
 				break;
 			case TableKind.const_56: Objects("RBDBlocks", "RBD blocks", FaultTreeModel.ObjectType.RBDBLOCK); Link("FailureModel", "Index", TableKind.const_51, row => ((ComponentRecord)row).LinkType == AnalysisState.LinkKind.FailureModel); break;
 			case TableKind.const_57: Objects("RBDLabels", "RBD labels", FaultTreeModel.ObjectType.RBDLABEL); break;
@@ -234,6 +263,10 @@ internal partial class TableDefinition
 		if (reportColumns.TryGetValue(Kind, out width))
 			Reserve(width);
 		AddArrays();
+		// An object's data link (SearchState) or text box format (TextStyle): stored as its own
+		// fields, named after the member (BoundsScope, TextFormatOffsetX...), after the arrays.
+		foreach (MemberInfo[] path in nested)
+			AddMembers(MemberType(path[0]), path);
 	}
 
 	/// <summary>The project's own settings: one row, the project itself.</summary>
@@ -329,6 +362,7 @@ internal partial class TableDefinition
 		Entries<TOwner, TEntry>(name, description, type, count, get, add);
 		columns.RemoveRange(2, columns.Count - 2);
 		arrays.Clear();
+		nested.Clear();
 		this.itemCount = e => itemCount((TEntry)e);
 		this.itemGet = (e, i) => itemGet((TEntry)e, i);
 		this.itemAdd = e => itemAdd((TEntry)e);
@@ -364,6 +398,16 @@ internal partial class TableDefinition
 			string member = key == ParameterKey.ModelType ? "Kind" : key == ParameterKey.ApproximationMethod ? "Approximation" : key.ToString();
 			MemberInfo info = settings == null ? null : Member(MemberType(settings), member);
 			Column column = info != null ? AddMember(new MemberInfo[] { settings, info }) : null;
+			// Coefficient0, CoefficientMin0, CoefficientMax0... are the elements of the model's three
+			// coefficient arrays.
+			int element;
+			string name = key.ToString();
+			if (column == null && settings != null && name.StartsWith("Coefficient") && int.TryParse(name.Substring(name.Length - 1), out element))
+			{
+				MemberInfo array = Member(MemberType(settings), name.StartsWith("CoefficientMin") ? "CoefficientMins" : name.StartsWith("CoefficientMax") ? "CoefficientMaxes" : "Coefficients");
+				column = AddMember(new MemberInfo[] { settings, array }, typeof(double));
+				column.Element = element;
+			}
 			if (column == null)
 			{
 				// A parameter the model does not hold keeps its place, so later keys still match
@@ -615,6 +659,8 @@ internal partial class TableDefinition
 			}
 			else if (parent.Length == 0 && MemberType(info).IsArray && Prototype(type) != null && Read(info, Prototype(type)) != null)
 				arrays.Add(path);
+			else if (parent.Length == 0 && (MemberType(info) == typeof(SearchState) || MemberType(info) == typeof(TextStyle)))
+				nested.Add(path);
 			else if (AddMember(path) != null)
 			{
 				columns[columns.Count - 1].Options.Name = name;
@@ -645,6 +691,8 @@ internal partial class TableDefinition
 	}
 
 	private readonly List<MemberInfo[]> arrays = new List<MemberInfo[]>();
+
+	private readonly List<MemberInfo[]> nested = new List<MemberInfo[]>();
 
 	private static readonly Dictionary<Type, object> prototypes = new Dictionary<Type, object>();
 

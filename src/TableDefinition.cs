@@ -273,6 +273,11 @@ internal partial class TableDefinition
 			value.Number = itemIndex;
 			value.Label = itemIndex.ToString();
 		}
+		else if (c.Role == ColumnRole.HexRow)
+		{
+			ImageItem image = (ImageItem)GetRow(model, objectIndex, groupIndex, false);
+			value.Label = image == null ? "" : image.ReadHexRow(groupIndex);
+		}
 		else if (c.Role == ColumnRole.Link)
 		{
 			object row = GetRow(model, objectIndex, groupIndex, itemIndex, false);
@@ -304,6 +309,13 @@ internal partial class TableDefinition
 		{
 			model.SetLabel(ObjectKind, objectIndex, value.Label);
 			return true;
+		}
+		if (c.Role == ColumnRole.HexRow)
+		{
+			ImageItem image = (ImageItem)GetRow(model, objectIndex, groupIndex, true);
+			if (image != null)
+				image.WriteHexRow(groupIndex, value.Label);
+			return image != null;
 		}
 		if (c.Role == ColumnRole.Link && c.Path != null && value.Number >= 0)
 		{

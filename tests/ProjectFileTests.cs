@@ -6,7 +6,8 @@ public class ProjectFileTests
 	// .rwb is the binary table format, .rwbx the XML data set. The options dialog stores a setting
 	// under its own name and the analysis reads it under another: both are one value, kept by the file.
 	// A prediction block keeps its parameters (quantity, ...) in its entries, a failure mode its texts, a gate
-	// input its moved position under a root.
+	// input its moved position under a root, a mode its effects, a block its linked functions and data link, a
+	// failure model its coefficients, a gate its text box, the project its FIDES phases, RPN history and bitmaps.
 	[Theory]
 	[InlineData(".rwb")]
 	[InlineData(".rwbx")]
@@ -23,6 +24,27 @@ public class ProjectFileTests
 		part.Entries[1].Weight = 2.5;
 		model.GetWire(model.AddWire("Seal leak")).Notes[6] = "Visual check";
 		model.ModulePaths[0] = "Function";
+		int upper = model.AddLayer("System");
+		int lower = model.AddLayer("Pump");
+		model.GetLayer(lower).AddLink(upper);
+		model.GetLayer(lower).Options.Target = FaultTreeModel.ObjectType.PDBLOCK;
+		int effect = model.AddWire("No flow");
+		model.GetWire(effect).ItemIndex = upper;
+		int cause = model.AddWire("Impeller jam");
+		model.GetWire(cause).ItemIndex = lower;
+		model.GetWire(cause).AddItem(effect, 0.4);
+		RuleGroup failureModel = model.GetFailureModel(model.GetMemory(e).ParentIndex);
+		failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
+		failureModel.Settings.Coefficients[9] = 9.5;
+		model.GetGate(g).TextFormat.OffsetX = 7.5;
+		RiskAssessment phase = new RiskAssessment();
+		phase.Label = "Storage";
+		model.ComponentRecords.Add(phase);
+		model.ItemRecords.Add(new IndexedValue(120, 80));
+		ImageItem picture = model.GetLibraryBitmap(model.AddLibraryBitmap("Logo"));
+		picture.IsStoredInline = true;
+		picture.Content = new byte[2500];
+		picture.Content[2499] = 7;
 		model.RbdOrderCutOffOn = true;
 		model.PhaseCount = 4;
 		string file = Path.Combine(Path.GetTempPath(), "g8-roundtrip" + extension);
@@ -41,6 +63,16 @@ public class ProjectFileTests
 		Assert.Equal(2.5, loaded.GetPdBlock(0).Entries[1].Weight);
 		Assert.Equal("Visual check", loaded.GetWire(0).Notes[6]);
 		Assert.Equal("Function", loaded.ModulePaths[0]);
+		Assert.Equal(0, loaded.GetLayer(1).Links[0].TargetIndex);
+		Assert.Equal(FaultTreeModel.ObjectType.PDBLOCK, loaded.GetLayer(1).Options.Target);
+		Assert.Equal(0.4, loaded.GetWire(2).Items[0].Value);
+		Assert.Equal(1, loaded.GetWire(2).Links[0].Index);
+		Assert.Equal(ProjectSourceHelper.ProjectScope.ThisProject, loaded.GetFailureModel(loaded.GetMemory(0).ParentIndex).Bounds.Scope);
+		Assert.Equal(9.5, loaded.GetFailureModel(loaded.GetMemory(0).ParentIndex).Settings.Coefficients[9]);
+		Assert.Equal(7.5, loaded.GetGate(0).TextFormat.OffsetX);
+		Assert.Equal("Storage", loaded.ComponentRecords[0].Label);
+		Assert.Equal(80, loaded.ItemRecords[0].RpnrValue);
+		Assert.Equal(7, loaded.GetLibraryBitmap(0).Content[2499]);
 		Assert.True(loaded.OptionPi);
 		Assert.Equal(4, loaded.ImportCount);
 	}
