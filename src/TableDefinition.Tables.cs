@@ -203,11 +203,11 @@ internal partial class TableDefinition
 				Entries<WeibullAnalysis, SampleSettings>("WeibullSetItems", "Weibull set items", FaultTreeModel.ObjectType.WEIBULLSET, a => a.GetItemCount(), (a, i) => a.GetItem(i), a => a.AddItem());
 				break;
 			case TableKind.const_75: Objects("FTETPseudoGates", "Fault tree results", FaultTreeModel.ObjectType.PSEUDOGATE); FaultTreeResults(); break;
-			case TableKind.const_80: Objects("FTETResults", "Fault tree results", FaultTreeModel.ObjectType.PSEUDOGATE); FaultTreeResults(); IsHidden = true; break;
+			case TableKind.const_80: Objects("FTETResults", "Fault tree results", FaultTreeModel.ObjectType.PSEUDOGATE); FaultTreeResults(); RepeatOf(TableKind.const_75); break;
 			case TableKind.const_76: Objects("FTETPseudoEvents", "Event results", FaultTreeModel.ObjectType.PSEUDOEVENT); break;
 			case TableKind.const_77: Objects("FTETPseudoModels", "Failure model results", FaultTreeModel.ObjectType.PSEUDOMODEL); break;
 			case TableKind.const_78: Objects("RBDPseudoGates", "RBD results", FaultTreeModel.ObjectType.RBDPSEUDOGATE); RbdResults(); break;
-			case TableKind.const_83: Objects("RBDResults", "RBD results", FaultTreeModel.ObjectType.RBDPSEUDOGATE); RbdResults(); IsHidden = true; break;
+			case TableKind.const_83: Objects("RBDResults", "RBD results", FaultTreeModel.ObjectType.RBDPSEUDOGATE); RbdResults(); RepeatOf(TableKind.const_78); break;
 			case TableKind.const_79: Objects("RBDPseudoEvents", "RBD block results", FaultTreeModel.ObjectType.RBDPSEUDOEVENT); break;
 			case TableKind.const_90:
 				Entries<EventTreeBranch, BranchTiming>("FTETPseudoGateProfiles", "Fault tree time profiles", FaultTreeModel.ObjectType.PSEUDOGATE, b => b.GetItemCount(), (b, i) => b.GetItem(i), b => b.AddItem());
@@ -302,6 +302,21 @@ internal partial class TableDefinition
 		key.Options.Description = "ID";
 		rowType = typeof(FaultTreeModel).GetMethod(getters[type], new Type[] { typeof(int) }).ReturnType;
 		AddMembers(rowType, new MemberInfo[0]);
+	}
+
+	/// <summary>
+	/// A hidden table of the same objects as another (its labels are read by the results forms): its
+	/// ID refers to the other table's object, so rows written back (the automation DataSet) find that
+	/// object instead of adding it again.
+	/// </summary>
+	private void RepeatOf(TableKind table)
+	{
+		IsHidden = true;
+		columns[0].Role = ColumnRole.ObjectIndex;
+		columns[0].Options.DataType = ColumnDataType.Integer;
+		columns[0].Options.EnableRepair = false;
+		columns[0].Options.RecalculateOnOpen = true;
+		columns[0].Options.TableKind = table;
 	}
 
 	/// <summary>

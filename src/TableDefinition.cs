@@ -325,7 +325,8 @@ internal partial class TableDefinition
 				Write(c.Path[0], row, value.Number);
 			return row != null;
 		}
-		if (c.Role != ColumnRole.Member || c.Path == null)
+		// A column not saved (a result worked out from others, a parameter the model does not hold) is not set.
+		if (c.Role != ColumnRole.Member || c.Path == null || c.Options.ShowDetails)
 			return false;
 		object owner = GetRow(model, objectIndex, groupIndex, itemIndex, true);
 		for (int i = 0; i < c.Path.Length - 1 && owner != null; i++)
