@@ -29,6 +29,7 @@ class PDBlockForm : Form
   private TextBox description;
   private Label partNumberLabel;
   private TextBox partNumber;
+  private Button selectPartButton;
   private Label catalogueLabel;
   private TextBox catalogue;
   private Label categoryLabel;
@@ -91,7 +92,9 @@ class PDBlockForm : Form
   }
 
   /// <summary>
-  /// Sections: 1 = values, 2 = category, 3 = parameters. Section 0 fills all of them once.
+  /// Sections: 1 = the values the category decides (standard, quantity, failure rate),
+  /// 2 = category, 3 = parameters. Section 0 fills all of them once, with the ID, description and
+  /// part number, which later sections leave as typed.
   /// </summary>
   private void UpdateControls(int section)
   {
@@ -108,12 +111,12 @@ class PDBlockForm : Form
         this.Text = this.Text + " - " + this.block.Name;
       if (this.model.UseCustomPalette)
         this.id.CharacterCasing = CharacterCasing.Upper;
-    }
-    if (section == 0 || section == 1)
-    {
       this.id.Text = this.block.Name;
       this.description.Text = this.block.Label;
       this.partNumber.Text = this.block.Notes;
+    }
+    if (section == 0 || section == 1)
+    {
       this.catalogue.Text = CodeRegistry.GetCatalogName((CodeRegistry.CatalogKind) component.MinIndex);
       RankedEntry count = CodeRegistry.GetParameter(this.block, CodeRegistry.ParameterId.Quantity);
       this.quantity.Text = count.IsSelected ? count.Rank.ToString() : "";
@@ -196,6 +199,29 @@ class PDBlockForm : Form
     this.UpdateControls(3);
   }
 
+  /// <summary>
+  /// Takes a part chosen in PDPartSelectionForm (a block with a part number, of the project or of
+  /// an open library): its part number, description, category and parameters, and the failure
+  /// rate they give.
+  /// </summary>
+  private void selectPartButton_Click(object sender, EventArgs e)
+  {
+    PDPartSelectionForm form = new PDPartSelectionForm(false, RbdBlock.BlockMode.Primary);
+    if (form.ShowDialog((IWin32Window) this) != DialogResult.OK)
+      return;
+    RbdBlock part = form.selectedObject.Target.GetPdBlock(form.selectedObject.Index);
+    this.block.Kind = part.Kind;
+    for (int index = 0; index < part.Entries.Length; ++index)
+      this.block.Entries[index].CopyFrom(part.Entries[index]);
+    this.partNumber.Text = part.Notes;
+    this.description.Text = part.Label;
+    this.block.Minimum = part.Minimum;
+    CodeRegistry.smethod_94(this.model, this.blockIndex, this.block);
+    this.UpdateControls(1);
+    this.UpdateControls(2);
+    this.UpdateControls(3);
+  }
+
   private void ok_Click(object sender, EventArgs e)
   {
     this.block.Name = this.id.Text.Trim();
@@ -265,6 +291,7 @@ class PDBlockForm : Form
     this.description = new TextBox();
     this.partNumberLabel = new Label();
     this.partNumber = new TextBox();
+    this.selectPartButton = new Button();
     this.catalogueLabel = new Label();
     this.catalogue = new TextBox();
     this.categoryLabel = new Label();
@@ -309,6 +336,7 @@ class PDBlockForm : Form
     this.generalTab.Controls.Add((Control) this.description);
     this.generalTab.Controls.Add((Control) this.partNumberLabel);
     this.generalTab.Controls.Add((Control) this.partNumber);
+    this.generalTab.Controls.Add((Control) this.selectPartButton);
     this.generalTab.Controls.Add((Control) this.catalogueLabel);
     this.generalTab.Controls.Add((Control) this.catalogue);
     this.generalTab.Controls.Add((Control) this.categoryLabel);
@@ -355,6 +383,13 @@ class PDBlockForm : Form
     this.partNumber.Name = "partNumber";
     this.partNumber.Size = new Size(240, 20);
     this.partNumber.TabIndex = 5;
+    this.selectPartButton.Location = new Point(377, 90);
+    this.selectPartButton.Name = "selectPartButton";
+    this.selectPartButton.Size = new Size(75, 23);
+    this.selectPartButton.TabIndex = 6;
+    this.selectPartButton.Text = "Part...";
+    this.selectPartButton.UseVisualStyleBackColor = true;
+    this.selectPartButton.Click += new EventHandler(this.selectPartButton_Click);
     this.catalogueLabel.Location = new Point(5, 121);
     this.catalogueLabel.Name = "catalogueLabel";
     this.catalogueLabel.Size = new Size(120, 13);
