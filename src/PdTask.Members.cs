@@ -12,7 +12,9 @@ internal partial class PdTask
     public int Order;
     public int Selected;
     public int Flag;
-    public string Id = "";
+    /// <summary>The task's ID as PDTaskForm edits it: the name the trees, FindPdTask and the task
+    /// assignments read.</summary>
+    public string Id { get { return this.Name; } set { this.Name = value; } }
     public string Hyperlink = "";
     public string Notes = "";
     public string Notes1 = "";

@@ -294,7 +294,7 @@ partial class TreeViewBuilder
             project.ProjectsNode.SelectedImageIndex = 7;
             project.ProjectsNode.Checked = true;
             ObjectSlot headerSlot = new ObjectSlot();
-            headerSlot.Kind = FaultTreeModel.ObjectType.PDDERATING;
+            headerSlot.Kind = FaultTreeModel.ObjectType.PDTASK;
             headerSlot.Index = -1;
             headerSlot.Target = project;
             project.ProjectsNode.Tag = headerSlot;

@@ -227,7 +227,7 @@ namespace ReliabilityWorkbench
 			}
 			if (selected.Index >= 0)
 			{
-				foreach (mainForm.AddItemKind kind in new mainForm.AddItemKind[] { mainForm.AddItemKind.InGroup, mainForm.AddItemKind.Parameter, mainForm.AddItemKind.FailureMode })
+				foreach (mainForm.AddItemKind kind in new mainForm.AddItemKind[] { mainForm.AddItemKind.InGroup, mainForm.AddItemKind.Parameter, mainForm.AddItemKind.FailureMode, mainForm.AddItemKind.Child })
 				{
 					FaultTreeModel.ObjectType objectType = mainForm.GetNewObjectType(selected, kind);
 					if (objectType != selected.Kind && (kind == mainForm.AddItemKind.InGroup || objectType != mainForm.GetNewObjectType(selected, mainForm.AddItemKind.InGroup)))

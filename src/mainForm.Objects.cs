@@ -81,6 +81,8 @@ namespace ReliabilityWorkbench
 					return kind == mainForm.AddItemKind.FailureMode ? FaultTreeModel.ObjectType.FMMODE : FaultTreeModel.ObjectType.FMBLOCK;
 				case FaultTreeModel.ObjectType.SSAFUNCTION:
 					return kind == mainForm.AddItemKind.FailureMode ? FaultTreeModel.ObjectType.SSAFAILURE : FaultTreeModel.ObjectType.SSAFUNCTION;
+				case FaultTreeModel.ObjectType.PDBLOCK:
+					return kind == mainForm.AddItemKind.Child ? FaultTreeModel.ObjectType.PDTASK : FaultTreeModel.ObjectType.PDBLOCK;
 			}
 			return target.Kind;
 		}
@@ -199,6 +201,11 @@ namespace ReliabilityWorkbench
 		{
 			FaultTreeModel model = target.Target ?? StartupManager.GetCurrentProject();
 			FaultTreeModel.ObjectType objectType = mainForm.GetNewObjectType(target, kind);
+			if (objectType == FaultTreeModel.ObjectType.PDTASK && target.Kind == FaultTreeModel.ObjectType.PDBLOCK)
+			{
+				this.AssignTask(model, target.Index);
+				return;
+			}
 			// A group's member (set in a set type, parameter in a data group...) is named as a top-level object.
 			int parentIndex = objectType == target.Kind ? (kind != mainForm.AddItemKind.Block && kind != mainForm.AddItemKind.Function ? -1 : target.Index) : (objectType == FaultTreeModel.ObjectType.FMMODE ? target.Index : -1);
 			model.RecordUndoStep(UndoAction.UndoKind.Add, "");
@@ -219,6 +226,22 @@ namespace ReliabilityWorkbench
 			ChartPlotter.UpdateChart2();
 			DiagramRenderer.RefreshDiagram();
 			this.UpdateUndoState();
+		}
+
+		/// <summary>
+		/// Assigns a task to a prediction block: a new task instance of the block, which
+		/// PDTaskInstanceForm sets to an existing or a new task; Cancel removes it again.
+		/// </summary>
+		private void AssignTask(FaultTreeModel model, int blockIndex)
+		{
+			RbdBlock block = model.GetPdBlock(blockIndex);
+			model.RecordUndoStep(UndoAction.UndoKind.Add, "");
+			Link link = block.Links[block.AddLink()];
+			if (new PDTaskInstanceForm(model, link).ShowDialog(this) != DialogResult.OK)
+			{
+				block.Links.Remove(link);
+			}
+			this.AfterEdit(model);
 		}
 
 		private bool ShowObjectForm(FaultTreeModel model, Form form, MethodInvoker apply)
@@ -439,6 +462,15 @@ namespace ReliabilityWorkbench
 					changed = this.ShowObjectForm(model, new AllocationBlockForm(model, index, edited, default(AllocationBlockForm.StartTab)), delegate { original.CopyFrom(edited); });
 					break;
 				}
+				case FaultTreeModel.ObjectType.PDBLOCK when slot.IsEnabled && slot.TableKind == TableDefinition.TableKind.BlockTasks:
+				{
+					// A task instance of the block (its row in the block's task list).
+					Link original = model.GetPdBlock(index).Links[slot.Row];
+					Link edited = new Link();
+					edited.CopyFrom(original);
+					changed = this.ShowObjectForm(model, new PDTaskInstanceForm(model, edited), delegate { original.CopyFrom(edited); });
+					break;
+				}
 				case FaultTreeModel.ObjectType.PDBLOCK:
 				{
 					RbdBlock original = model.GetPdBlock(index);
@@ -646,6 +678,15 @@ namespace ReliabilityWorkbench
 				return;
 			}
 			FaultTreeModel model = slots.GetFirstTarget() ?? StartupManager.GetCurrentProject();
+			// A block's task instance goes from its block alone, not with the block.
+			ObjectSlot first = slots.GetAt(0);
+			if (slots.GetCount() == 1 && first.Kind == FaultTreeModel.ObjectType.PDBLOCK && first.IsEnabled && first.TableKind == TableDefinition.TableKind.BlockTasks)
+			{
+				model.RecordUndoStep(UndoAction.UndoKind.Remove, "");
+				model.GetPdBlock(first.Index).Links.RemoveAt(first.Row);
+				this.AfterEdit(model);
+				return;
+			}
 			if (confirm && new ObjectDeletionForm(model, slots).ShowDialog(this) != DialogResult.OK)
 			{
 				return;

@@ -178,6 +178,10 @@ namespace ReliabilityWorkbench
 			{
 				this.treeTabControl.SelectedTab = this.partsTreePage;
 			}
+			else if (view == ModuleLicense.ViewKind.Tasks)
+			{
+				this.treeTabControl.SelectedTab = this.netTreePage;
+			}
 			int index = (int)ModuleLicense.GetActiveModule();
 			if (this.moduleComboBox.SelectedIndex != index)
 			{
