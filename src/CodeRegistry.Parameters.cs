@@ -575,12 +575,55 @@ internal partial class CodeRegistry
 	};
 
 	/// <summary>
+	/// The part families the calculators name for their kinds (in a method's name, its comments or
+	/// its messages): MIL-HDBK-217 67, 68 and 71 (RateCalculator), NSWC 90 to 96 (FormulaLibrary's
+	/// spring formulas), GJB/Z 299B (FailureRateCalculator), 299C (ReliabilityCalculator) and 299D
+	/// (EmissionFactorCalculator). The other kinds keep their number.
+	/// </summary>
+	private static readonly object[] kindNames = new object[]
+	{
+		67, "Diode", 68, "Connector", 71, "Film resistor",
+		90, "Spring", 91, "Spring", 92, "Spring", 93, "Spring", 94, "Spring", 95, "Spring", 96, "Spring",
+		164, "Resistor", 165, "Resistor", 167, "Microcircuit", 168, "Relay", 169, "Capacitor", 170, "Connector",
+		171, "Potentiometer", 173, "Fixed resistor", 175, "Network resistor", 176, "Resistor", 181, "MMIC",
+		183, "Switch", 196, "Klystron",
+		218, "Resistor", 220, "Capacitor", 221, "Inductor", 222, "Hybrid", 232, "Capacitor",
+		233, "Monolithic microcircuit", 234, "Monolithic microcircuit", 235, "Monolithic microcircuit",
+		236, "Monolithic microcircuit", 248, "Microcircuit", 250, "Klystron", 253, "Loudhailer", 256, "Bell",
+		260, "Monolithic microcircuit",
+		263, "Power resistor", 264, "Non-wirewound resistor", 265, "Capacitor", 267, "Hybrid",
+		268, "Special resistor", 276, "Memory", 277, "Microcircuit", 278, "Gate array", 280, "Memory"
+	};
+
+	/// <summary>
+	/// The labels the code gives value codes: the Telcordia environments of the phase lists
+	/// (ProjectForm), FailureRateCalculator's comments on its cases, and the calculators' messages
+	/// that name one code.
+	/// </summary>
+	private static readonly object[] choiceLabels = new object[]
+	{
+		11, "GB", 2263, "GM", 12, "NS", 13, "NU", 14, "AIC", 15, "AIF",
+		1128, "A", 1129, "B-1", 1130, "B", 1132, "C", 1133, "D", 1134, "S", 1180, "MOS", 1181, "Bipolar",
+		1285, "II filter", 1286, "RF resonator", 1291, "Metal", 1292, "Other",
+		1127, "A1", 1776, "A1", 2210, "A1M", 1848, "Electro-mechanical", 2216, "Chip", 2218, "Adjustable"
+	};
+
+	/// <summary>
 	/// Adds each kind's parameters after its quantity, each with its default reading (a choice
 	/// starts at its first value code), and defines the parameters: their names (else the id),
-	/// real or integer, and the choices with their value codes as labels.
+	/// real or integer, and the choices with the labels the code gives them (else their value
+	/// codes). A named kind shows its family and its number.
 	/// </summary>
 	private static void LoadParameterLists()
 	{
+		for (int i = 0; i < kindNames.Length; i += 2)
+		{
+			list_0[(int)kindNames[i]].Notes = Translator.Translate((string)kindNames[i + 1]) + " (" + kindNames[i] + ")";
+		}
+		for (int i = 0; i < choiceLabels.Length; i += 2)
+		{
+			list_2[(int)choiceLabels[i]].Title = Translator.Translate((string)choiceLabels[i + 1]);
+		}
 		for (int i = 0; i < ParameterCount; i++)
 		{
 			if (i != (int)ParameterId.Quantity && Parameters[i].Name.Length == 0)

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class PredictionTests
@@ -18,6 +19,7 @@ public class PredictionTests
 public class PredictionFormTests
 {
 	// Changing a block's category in PDBlockForm re-reads the new category's values, not the ID and description already typed.
+	// The categories carry the part family their calculator names (NSWC's spring formulas), the choices the labels the code gives.
 	[Fact]
 	public void Changing_the_category_keeps_the_typed_id_and_description()
 	{
@@ -34,6 +36,8 @@ public class PredictionFormTests
 			Assert.Equal((CodeRegistry.ComponentKind)109, block.Kind);
 			Assert.Equal("SEAL-2", form.Controls.Find("id", true)[0].Text);
 			Assert.Equal("typed", form.Controls.Find("description", true)[0].Text);
+			Assert.Contains("Spring (90)", category.Items.Cast<string>());
+			Assert.Equal("MOS", CodeRegistry.Choices[1180].Title);
 		}
 	}
 
