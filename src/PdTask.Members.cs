@@ -37,4 +37,25 @@ internal partial class PdTask
     public bool IsExpanded;
     public FaultTreeModel.ItemKind ItemState;
     public FaultTreeModel.ItemKind ItemKind;
+
+    /// <summary>
+    /// The part of CopyFrom for these members: the parent, timing, hyperlink and notes that
+    /// PDTaskForm edits, so an edited or pasted task keeps them.
+    /// </summary>
+    private void CopyMembersFrom(PdTask source)
+    {
+        ParentIndex = source.ParentIndex;
+        Duration = source.Duration;
+        Interval = source.Interval;
+        Hyperlink = source.Hyperlink;
+        Notes = source.Notes;
+        Notes1 = source.Notes1;
+        Notes2 = source.Notes2;
+        Notes3 = source.Notes3;
+        Notes4 = source.Notes4;
+        Notes5 = source.Notes5;
+        Notes6 = source.Notes6;
+        Notes7 = source.Notes7;
+        Notes8 = source.Notes8;
+    }
 }

@@ -89,6 +89,7 @@ internal partial class PdTask // PDTask
         Sequence       = source.Sequence;
 
         Index          = source.Index;
+        CopyMembersFrom(source);
     }
 
     public bool IsValid()

@@ -41,7 +41,8 @@ public class PredictionFormTests
 		}
 	}
 
-	// A library's Tasks header makes tasks; a task is found by the ID its form gives it; deleting a block's task instance keeps the block.
+	// A library's Tasks header makes tasks; a task is found by the ID its form gives it and an edited copy keeps the form's
+	// duration; deleting a block's task instance keeps the block.
 	[Fact]
 	public void Tasks_are_made_under_their_header_and_a_task_instance_goes_alone()
 	{
@@ -49,7 +50,11 @@ public class PredictionFormTests
 		RbdBlock block = model.GetPdBlock(model.AddPdBlock("B1"));
 		PdTask task = model.GetPdTask(model.AddPdTask("1"));
 		task.Id = "T1";
+		task.Duration = 0.5;
 		block.Links[block.AddLink()].TaskIndex = model.FindPdTask("T1");
+		PdTask edited = new PdTask("");
+		edited.CopyFrom(task);
+		Assert.Equal(0.5, edited.Duration);
 		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
 		{
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
