@@ -1097,6 +1097,11 @@ internal class SpellingForm : Form
 					return false;
 				}
 			}
+			else if (table != null && spellingTable.NoSpellingColumns() == 0 && ++tablePos < Template.NoSpellingTables())
+			{
+				// A table with no columns to check is passed over (after the last table the check ends below).
+				return false;
+			}
 		}
 		// A table or column in the template that the project cannot resolve ends the whole check
 		// and rewinds to the start.
