@@ -45,6 +45,9 @@ internal class StartupManager
 			// followed.
 			if (loaded)
 			{
+				// As File > Open: the project opened is unchanged and its file heads the recent list.
+				StartupManager.currentProject.FlagOne = false;
+				StartupSettings.AddRecentProject(link.ProjectFile);
 				// This restores the active module and each module's saved view and grid state from
 				// the project. The field suffixes do not follow module order (Weibull uses 7,
 				// Reliability Growth 8, Reliability Allocation 6), so keep each pairing as
@@ -82,6 +85,8 @@ internal class StartupManager
 			ProjectFile.CatalogKind lastKind = ProjectFile.GetAccessMode(StartupSettings.Settings.lastProjectFileName);
 			if (ProjectFile.LoadProject(StartupManager.currentProject, StartupSettings.Settings.lastProjectFileName, lastKind, true, null))
 			{
+				StartupManager.currentProject.FlagOne = false;
+				StartupSettings.AddRecentProject(StartupSettings.Settings.lastProjectFileName);
 				ModuleLicense.SetActiveModule(StartupManager.currentProject.ModuleKind, false);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.ViewKind);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.ViewKind2);

@@ -76,4 +76,29 @@ public class ProjectFileTests
 		Assert.True(loaded.OptionPi);
 		Assert.Equal(4, loaded.ImportCount);
 	}
+
+	// A project named on the command line opens as File > Open opens it: unchanged (even one saved while
+	// changed, as the flag is saved with it) and at the head of the recent projects.
+	[Fact]
+	public void A_project_named_at_start_opens_unchanged_and_heads_the_recent_projects()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FlagOne = true;
+		string file = Path.Combine(Path.GetTempPath(), "i22-start.rwbx");
+		Assert.True(ProjectFile.SaveProject(model, file, null));
+		string[] arguments = StartupSettings.LaunchArguments;
+		StartupSettings.LaunchArguments = new string[] { file };
+		try
+		{
+			StartupManager.LoadStartupProject(false);
+		}
+		finally
+		{
+			StartupSettings.LaunchArguments = arguments;
+			File.Delete(file);
+		}
+		Assert.Equal(file, StartupManager.GetCurrentProject().FileName);
+		Assert.False(StartupManager.GetCurrentProject().FlagOne);
+		Assert.Equal(file, StartupSettings.Settings.recentProjectName[0]);
+	}
 }
