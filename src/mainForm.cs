@@ -389,6 +389,7 @@ namespace ReliabilityWorkbench
 			StartupManager.ClearClipboardFor(project);
 			project.ResetState();
 			project.CopyFrom(new FaultTreeModel(""));
+			project.FlagOne = false;
 			this.AfterProjectChanged();
 		}
 
@@ -409,9 +410,15 @@ namespace ReliabilityWorkbench
 
 		private void recentMenuItem_Click(object sender, EventArgs e)
 		{
-			if (this.SaveProjectChanges())
+			// A file gone since it was listed is reported and the open project kept, as File > Open does.
+			string fileName = (string)((ToolStripMenuItem)sender).Tag;
+			if (!File.Exists(fileName))
 			{
-				this.OpenProject((string)((ToolStripMenuItem)sender).Tag);
+				MessageHelper.ShowMessage(Translator.Translate("Could not locate file") + " " + fileName, Translator.Translate("Message"), MessageBoxButtons.OK);
+			}
+			else if (this.SaveProjectChanges())
+			{
+				this.OpenProject(fileName);
 			}
 		}
 
