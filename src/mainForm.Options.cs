@@ -151,8 +151,13 @@ namespace ReliabilityWorkbench
 
 		private void applicationSettingsMenuItem_Click(object sender, EventArgs e)
 		{
-			new ApplicationSettingsForm(StartupSettings.Settings).ShowDialog(this);
-			// The form edits the settings in place, so they apply whichever way it closes.
+			// The form edits the settings in place: it is handed a copy, which replaces the settings on OK alone.
+			ApplicationSettings settings = new ApplicationSettings();
+			settings.Set(StartupSettings.Settings);
+			if (new ApplicationSettingsForm(settings).ShowDialog(this) == DialogResult.OK)
+			{
+				StartupSettings.Settings.Set(settings);
+			}
 			StartupSettings.CacheLocations();
 			StartupSettings.ConfigureBackupTimer(StartupSettings.Settings.backupEnabled, StartupSettings.Settings.backupInterval);
 			this.RefreshPlugins();

@@ -627,6 +627,8 @@ namespace ReliabilityWorkbench
 			enterpriseDifferencingBindingConfiguration = source.enterpriseDifferencingBindingConfiguration;
 			enterpriseDifferencingHost = source.enterpriseDifferencingHost;
 			enterpriseDifferencingPort = source.enterpriseDifferencingPort;
+			enterpriseScheme = source.enterpriseScheme;
+			enterpriseDifferencingScheme = source.enterpriseDifferencingScheme;
 			enterpriseUseLocalPartsLibrary = source.enterpriseUseLocalPartsLibrary;
 			licenseIgnoreLegacy = source.licenseIgnoreLegacy;
 			licenseServerHostNameOrIPAddress = source.licenseServerHostNameOrIPAddress;
