@@ -481,10 +481,11 @@ internal partial class CodeRegistry
 	/// </summary>
 	public static void Initialize()
 	{
-		// Handbook rates are per million hours; every calculator scales them to per hour.
+		// Handbook rates are per million hours, Telcordia's in FITs (per 10^9 hours); every
+		// calculator scales them to per hour.
 		FailureRateCalculator.ScaleFactor = RateScale;
 		RateCalculator.Scale = RateScale;
-		ResultCalculator.BaseRate = RateScale;
+		ResultCalculator.BaseRate = PhysicalConstants.double_0;
 		ComponentCalculator.Scale = RateScale;
 		FormulaLibrary.ScaleFactor = RateScale;
 		EmissionFactorCalculator.ScaleFactor = RateScale;

@@ -1,6 +1,7 @@
 /// <summary>
 /// Constants of the rate calculations. double_0 turns a rate in failures per 10^9 hours (FIT),
-/// as the test-data rate of RateCalculator.EvaluateArrheniusRate comes out, into failures per hour.
+/// as Telcordia's base rates and the test-data rate of RateCalculator.EvaluateArrheniusRate come
+/// out, into failures per hour.
 /// </summary>
 internal class PhysicalConstants
 {
