@@ -769,15 +769,16 @@ internal partial class CodeRegistry
 
 	/// <summary>
 	/// Which derating stresses the kind offers: FirstFlag any, then power, voltage and current,
-	/// from the type's result list (Offsets) holding the matching stress result.
+	/// from the type's parameters holding the matching stress ratio (6, 7 and 8, the stresses the
+	/// calculators read and the stress plot sets).
 	/// </summary>
 	public static FlagSet GetDeratingFlags(ComponentKind kind)
 	{
 		FlagSet flags = new FlagSet();
 		ScenarioData type = list_0[(int)kind];
-		flags.SecondFlag = type.Offsets.Contains((int)ParameterId.const_6);
-		flags.ThirdFlag = type.Offsets.Contains((int)ParameterId.const_7);
-		flags.FourthFlag = type.Offsets.Contains((int)ParameterId.const_8);
+		flags.SecondFlag = type.Indices.Contains((int)ParameterId.const_6);
+		flags.ThirdFlag = type.Indices.Contains((int)ParameterId.const_7);
+		flags.FourthFlag = type.Indices.Contains((int)ParameterId.const_8);
 		flags.FirstFlag = flags.SecondFlag || flags.ThirdFlag || flags.FourthFlag;
 		return flags;
 	}
@@ -785,6 +786,19 @@ internal partial class CodeRegistry
 	public static FlagSet smethod_59(ComponentKind kind)
 	{
 		return GetDeratingFlags(kind);
+	}
+
+	/// <summary>The first kind of the catalogue that offers derating, else its first kind: a new derating's category.</summary>
+	public static ComponentKind FindDeratingKind(CatalogKind catalog)
+	{
+		for (int i = catalogStarts[(int)catalog]; i < list_0.Count && list_0[i].MinIndex == (int)catalog; i++)
+		{
+			if (GetDeratingFlags((ComponentKind)i).FirstFlag)
+			{
+				return (ComponentKind)i;
+			}
+		}
+		return (ComponentKind)catalogStarts[(int)catalog];
 	}
 
 	/// <summary>Kinds whose repair time is shown even when it is zero: those with a repair-time parameter.</summary>
@@ -932,6 +946,47 @@ internal partial class CodeRegistry
 		for (int i = 0; i < ResultCount && i < block.Values.Length; i++)
 		{
 			block.Values[i] = results[i];
+		}
+		CheckDerating(project, block);
+	}
+
+	/// <summary>
+	/// The block's power, voltage and current stresses (Gain, Loss, Margin, as the derating plot
+	/// reads them) are its stress ratios. A derating of its kind, and of its sub-category unless
+	/// All, whose limit the stress exceeds marks the block (IsVisible) for the derating results.
+	/// The limit follows the derating curve at the block's value of the temperature parameter:
+	/// Factor up to ThresholdPercent, falling to Offset at MaxPercent and 0 beyond; with no
+	/// temperature parameter it is Factor.
+	/// </summary>
+	private static void CheckDerating(FaultTreeModel project, RbdBlock block)
+	{
+		block.Gain = GetParameter(block, ParameterId.const_6).Score;
+		block.Loss = GetParameter(block, ParameterId.const_7).Score;
+		block.Margin = GetParameter(block, ParameterId.const_8).Score;
+		block.IsVisible = false;
+		int subCategory = FindSubCategoryParameter(block.Kind);
+		for (int i = 0; i < project.PdDeratingCount(); i++)
+		{
+			StressItem derating = project.GetPdDerating(i);
+			if (derating.ComponentKind != block.Kind || (derating.Index != -1 && GetIntegerValue(block, (ParameterId)subCategory) != derating.Index))
+			{
+				continue;
+			}
+			double stress = derating.Stress == StressItem.StressType.Power ? block.Gain : (derating.Stress == StressItem.StressType.Voltage ? block.Loss : block.Margin);
+			double limit = derating.Factor;
+			if (derating.ParentIndex != -1)
+			{
+				double temperature = GetParameter(block, (ParameterId)derating.ParentIndex).Score;
+				if (temperature > derating.MaxPercent)
+				{
+					limit = 0.0;
+				}
+				else if (temperature > derating.ThresholdPercent)
+				{
+					limit = derating.Factor + (derating.Offset - derating.Factor) * (temperature - derating.ThresholdPercent) / (derating.MaxPercent - derating.ThresholdPercent);
+				}
+			}
+			block.IsVisible |= stress > limit;
 		}
 	}
 

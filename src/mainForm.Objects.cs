@@ -208,6 +208,11 @@ namespace ReliabilityWorkbench
 				return;
 			}
 			mainForm.SetNewObjectParent(model, objectType, index, objectType != target.Kind || kind == mainForm.AddItemKind.Block || kind == mainForm.AddItemKind.Function ? target.Index : -1);
+			if (objectType == FaultTreeModel.ObjectType.PDDERATING)
+			{
+				// A new derating starts in the project's standard, whose categories its form offers.
+				model.GetPdDerating(index).ComponentKind = CodeRegistry.FindDeratingKind(model.RegistryCatalogKind);
+			}
 			ObjectSlot slot = new ObjectSlot(objectType, model, index, target.Row, -1);
 			if (!this.EditObject(slot))
 			{

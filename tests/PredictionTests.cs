@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class PredictionTests
@@ -12,5 +13,63 @@ public class PredictionTests
 		part.Entries[0] = new Reading(2, 0.0);
 		CodeRegistry.CalculatePredictions();
 		Assert.Equal(2 * 0.001e-6, part.Minimum, 15);
+	}
+
+	// Rates per hour and factors (Values, in the order of the kind's results): Telcordia's base
+	// rates are FITs (27: 5900 FIT times quality 3); GJB/Z 299D takes its environment codes (265:
+	// base 0.0004 per 10^6 h, environment 1750 gives 2.8, the other factors 1 at 40 degC and
+	// stress 0.5); 217Plus reads the relative humidity (205: (1.0/0.5)^3 = 8 at 25 degC).
+	[Fact]
+	public void Parts_of_each_standard_get_their_handbook_rates_and_factors()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock telcordia = Part(model, 27);
+		RbdBlock gjb = Part(model, 265, 5, 40, 54, 0.5, 370, 1, 763, 1750, 963, 2278, 964, 2310, 965, 2322, 966, 2323, 967, 2325);
+		RbdBlock plus = Part(model, 205, 718, 2010, 719, 0.5, 720, 40, 721, 25, 722, 100, 723, 1.0);
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(17.7, telcordia.Minimum * 1e6, 9);
+		Assert.Equal(new double[] { 5900e-9, 3, 1, 1 }, telcordia.Values.Take(4));
+		Assert.Equal(1.12, gjb.Minimum * 1e9, 9);
+		Assert.Equal(new double[] { 0.4e-9, 2.8, 1, 1, 1, 1 }, gjb.Values.Take(6));
+		Assert.Equal(8, plus.Values[CodeRegistry.list_0[205].Offsets.IndexOf(218)], 9);
+	}
+
+	// A MIL-HDBK-217 diode (37) takes a power stress (6). Its derating allows 0.5 up to 100 degC
+	// of its temperature (52), falling to 0.2 at 125 degC: 0.38 at 110 degC.
+	[Fact]
+	public void A_part_stressed_beyond_its_derating_curve_is_over_stressed()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock diode = Part(model, 37, 6, 0.4, 52, 110);
+		StressItem derating = model.GetPdDerating(model.AddPdDerating("Diodes"));
+		derating.ComponentKind = diode.Kind;
+		derating.Factor = 0.5;
+		derating.ParentIndex = 52;
+		derating.ThresholdPercent = 100;
+		derating.MaxPercent = 125;
+		derating.Offset = 0.2;
+		FlagSet flags = CodeRegistry.GetDeratingFlags(diode.Kind);
+		Assert.True(flags.FirstFlag && flags.SecondFlag && !flags.ThirdFlag && !flags.FourthFlag);
+		CodeRegistry.CalculatePredictions();
+		Assert.True(diode.IsVisible);
+		Assert.Equal(0.4, diode.Gain);
+		CodeRegistry.SetParameter(diode, (CodeRegistry.ParameterId)52, 90);
+		CodeRegistry.CalculatePredictions();
+		Assert.False(diode.IsVisible);
+	}
+
+	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
+	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
+	{
+		RbdBlock part = model.GetPdBlock(model.AddPdBlock("P" + model.PdBlockCount()));
+		part.Kind = (CodeRegistry.ComponentKind)kind;
+		part.LoadTemplate();
+		for (int i = 0; i < values.Length; i += 2)
+		{
+			CodeRegistry.ParameterId id = (CodeRegistry.ParameterId)values[i];
+			CodeRegistry.SetParameter(part, id, values[i + 1]);
+			CodeRegistry.smethod_28(part, id, (int)values[i + 1]);
+		}
+		return part;
 	}
 }
