@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 
 /// <summary>
 /// The prediction catalogue and dispatcher. Component kinds, parameters and value codes are
@@ -1018,15 +1019,34 @@ internal partial class CodeRegistry
 		return block.Minimum;
 	}
 
+	/// <summary>The parts whose failure was reported last: the trees recalculate on every refresh.</summary>
+	private static string reportedFailures = "";
+
+	/// <summary>
+	/// Computes every part block and rolls the rates up. A part whose calculation fails keeps its
+	/// rate and the others are still calculated; the failure is reported when the run is done,
+	/// naming the parts, unless the same parts failed last time.
+	/// </summary>
 	public static void CalculatePredictions(FaultTreeModel project)
 	{
 		if (project == null || list_0 == null)
 		{
 			return;
 		}
+		Exception failure = null;
+		string failed = "";
 		for (int i = 0; i < project.PdBlockCount(); i++)
 		{
-			CalculateBlock(project, project.GetPdBlock(i));
+			RbdBlock block = project.GetPdBlock(i);
+			try
+			{
+				CalculateBlock(project, block);
+			}
+			catch (Exception ex)
+			{
+				failure = failure ?? ex;
+				failed += (failed.Length > 0 ? ", " : "") + block.Name;
+			}
 		}
 		for (int i = 0; i < project.PdBlockCount(); i++)
 		{
@@ -1034,6 +1054,12 @@ internal partial class CodeRegistry
 			{
 				RollUp(project, i, 0);
 			}
+		}
+		bool report = failure != null && failed != reportedFailures;
+		reportedFailures = failed;
+		if (report)
+		{
+			ExceptionReporter.ShowExceptionDialog(Translator.Translate("Calculation error") + ": " + failed, failure, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}
 	}
 

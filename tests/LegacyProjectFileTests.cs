@@ -106,7 +106,7 @@ public class LegacyProjectFileTests
 	/// Runs the import with a timer that closes each modal form it opens and returns their
 	/// captions (the import's reports would otherwise block the run for ever).
 	/// </summary>
-	private static List<string> WithDialogsClosed(Action action)
+	internal static List<string> WithDialogsClosed(Action action)
 	{
 		// The import lays out the diagram, which measures the canvas the main window gives.
 		if (DiagramRenderer.Canvas == null)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -56,6 +57,22 @@ public class PredictionTests
 		CodeRegistry.SetParameter(diode, (CodeRegistry.ParameterId)52, 90);
 		CodeRegistry.CalculatePredictions();
 		Assert.False(diode.IsVisible);
+	}
+
+	// GJB/Z 299B's tables are not in the source: its part fails, the failure is reported and the
+	// part after it is still calculated and rolled up.
+	[Fact]
+	public void A_failing_part_is_reported_and_the_other_parts_still_calculated()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock system = model.GetPdBlock(model.AddPdBlock("SYS"));
+		Part(model, 170).SourceIndex = 0;
+		RbdBlock seal = Part(model, 112);
+		seal.SourceIndex = 0;
+		List<string> dialogs = LegacyProjectFileTests.WithDialogsClosed(() => CodeRegistry.CalculatePredictions());
+		Assert.Equal(new[] { "Calculation error: P1" }, dialogs);
+		Assert.Equal(0.001, seal.Minimum * 1e6, 9);
+		Assert.Equal(seal.Minimum, system.Minimum);
 	}
 
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
