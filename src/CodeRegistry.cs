@@ -378,7 +378,11 @@ internal partial class CodeRegistry
 		Value315 = 315, FidesDefault = 315
 	}
 
-	/// <summary>Value codes of the environment and phase lists (indexes of the label lists).</summary>
+	/// <summary>
+	/// Value codes of the environment and phase lists (indexes of the label lists): the phase
+	/// options store a Bellcore environment (11-15, 2263), a MIL-HDBK-217 one (230-243), a GJB one
+	/// (1746-1764) and an operating mode (758-762).
+	/// </summary>
 	public enum DurationKind
 	{
 		Value11 = 11, GB = 11, BelEnvironment1 = 11,
@@ -388,10 +392,12 @@ internal partial class CodeRegistry
 		AIF = 15, BelEnvironment6 = 15,
 		const_16 = 16,
 		GM = 2263, BelEnvironment2 = 2263,
-		Value236 = 236,
+		Value230 = 230, Value231, Value232, Value233, Value234, Value235,
+		Value236 = 236, Value237, Value238, Value239, Value240, Value241, Value242, Value243,
 		const_392 = 392,
-		const_758 = 758, Value758 = 758,
-		Value1746 = 1746
+		const_758 = 758, Value758 = 758, Value759, Value760, Value761, Value762,
+		Value1746 = 1746, Value1747, Value1748, Value1749, Value1750, Value1751, Value1752, Value1753, Value1754, Value1755,
+		Value1756, Value1757, Value1758, Value1759, Value1760, Value1761, Value1762, Value1763, Value1764
 	}
 
 	public enum Mil217PlusVersion
@@ -992,6 +998,62 @@ internal partial class CodeRegistry
 	}
 
 	/// <summary>
+	/// Computes a part block; with phase calculation on (ReportColor) its rate is the mean of its
+	/// rates in the phases in use (the first PdPhaseCount with a duration and not disabled),
+	/// weighted by their durations, each computed with the phase's environments, temperature and
+	/// operating mode set as the phase plot sets them. Its factors stay those of its own values.
+	/// </summary>
+	private static void CalculatePhasedBlock(FaultTreeModel project, RbdBlock block)
+	{
+		CalculateBlock(project, block);
+		if (!project.ReportColor || IsNonPdComponent(block.Kind))
+		{
+			return;
+		}
+		RbdBlock phase = new RbdBlock("");
+		double sum = 0.0;
+		double duration = 0.0;
+		for (int i = 0; i < project.PdPhaseCount && i < project.ReportColumnWidths.Length; i++)
+		{
+			if (project.ReportColumnWidths[i] <= 0.0 || project.ReportColumnVisible[i])
+			{
+				continue;
+			}
+			phase.CopyFrom(block);
+			smethod_28(phase, ParameterId.const_11, (int)project.DurationKinds[i]);
+			smethod_28(phase, ParameterId.const_45, (int)project.DurationKinds2[i]);
+			if (list_0[(int)block.Kind].MinIndex == (int)CatalogKind.Gjb299B)
+			{
+				smethod_28(phase, ParameterId.const_556, smethod_62(project.DurationKinds3[i]));
+			}
+			else
+			{
+				smethod_28(phase, ParameterId.const_763, (int)project.DurationKinds3[i]);
+			}
+			SetParameter(phase, ParameterId.const_5, project.ReportRowHeights[i]);
+			SetParameter(phase, ParameterId.const_256, project.ReportRowHeights[i]);
+			if (block.Kind == ComponentKind.const_29)
+			{
+				SetParameter(phase, ParameterId.const_49, project.ReportRowHeights[i]);
+			}
+			SetParameter(phase, ParameterId.const_537, project.ReportRowHeights[i]);
+			SetParameter(phase, ParameterId.const_720, project.ReportRowHeights[i]);
+			smethod_28(phase, ParameterId.const_364, (int)project.DurationKinds4[i]);
+			if (project.DurationKinds4[i] != DurationKind.const_758)
+			{
+				SetParameter(phase, ParameterId.const_363, 0.0);
+			}
+			CalculateBlock(project, phase);
+			sum += phase.Minimum * project.ReportColumnWidths[i];
+			duration += project.ReportColumnWidths[i];
+		}
+		if (duration > 0.0)
+		{
+			block.Minimum = sum / duration;
+		}
+	}
+
+	/// <summary>
 	/// Sums the rates of a block's children (blocks whose SourceIndex is the block) into the
 	/// block, times its quantity; part blocks keep their computed rate.
 	/// </summary>
@@ -1019,15 +1081,20 @@ internal partial class CodeRegistry
 		return block.Minimum;
 	}
 
+	public static void CalculatePredictions(FaultTreeModel project)
+	{
+		CalculatePredictions(project, true);
+	}
+
 	/// <summary>The parts whose failure was reported last: the trees recalculate on every refresh.</summary>
 	private static string reportedFailures = "";
 
 	/// <summary>
-	/// Computes every part block and rolls the rates up. A part whose calculation fails keeps its
-	/// rate and the others are still calculated; the failure is reported when the run is done,
-	/// naming the parts, unless the same parts failed last time.
+	/// Computes every part block (over the phases when phased) and rolls the rates up. A part
+	/// whose calculation fails keeps its rate and the others are still calculated; the failure is
+	/// reported when the run is done, naming the parts, unless the same parts failed last time.
 	/// </summary>
-	public static void CalculatePredictions(FaultTreeModel project)
+	private static void CalculatePredictions(FaultTreeModel project, bool phased)
 	{
 		if (project == null || list_0 == null)
 		{
@@ -1040,7 +1107,14 @@ internal partial class CodeRegistry
 			RbdBlock block = project.GetPdBlock(i);
 			try
 			{
-				CalculateBlock(project, block);
+				if (phased)
+				{
+					CalculatePhasedBlock(project, block);
+				}
+				else
+				{
+					CalculateBlock(project, block);
+				}
 			}
 			catch (Exception ex)
 			{
@@ -1069,10 +1143,13 @@ internal partial class CodeRegistry
 		CalculatePredictions(Project);
 	}
 
-	/// <summary>Recalculates from block index (-1: the whole project).</summary>
+	/// <summary>
+	/// Recalculates from block index (-1: the whole project) at the parameters the blocks hold:
+	/// the plots set each phase, environment or stress themselves.
+	/// </summary>
 	public static void smethod_17(int index)
 	{
-		CalculatePredictions();
+		CalculatePredictions(Project, false);
 	}
 
 	public static void smethod_15()

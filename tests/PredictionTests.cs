@@ -59,6 +59,27 @@ public class PredictionTests
 		Assert.False(diode.IsVisible);
 	}
 
+	// With phase calculation on, a MIL-HDBK-217 part (83: 0.00086 per 10^6 h, quality 5.5) takes
+	// each phase's environment: 100 h in 230 (factor 4), 300 h in 236 (1); a disabled phase and
+	// one past the phase count are left out. The options take a GJB environment of any item.
+	[Fact]
+	public void A_phased_calculation_weighs_the_phase_rates_by_their_durations()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock part = Part(model, 83, 52, 25, 93, 2, 120, 401);
+		model.ReportColor = true;
+		model.PdPhaseCount = 3;
+		model.ReportColumnWidths = new double[] { 100, 300, 500, 700, 0, 0, 0, 0, 0, 0 };
+		model.ReportColumnVisible[2] = true;
+		model.DurationKinds2[0] = CodeRegistry.DurationKind.Value230;
+		model.DurationKinds3[0] = CodeRegistry.DurationKind.Value1749;
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(0.86 * 5.5 * (100 * 4 + 300 * 1) / 400, part.Minimum * 1e9, 9);
+		bool valid = false;
+		Assert.Empty(LegacyProjectFileTests.WithDialogsClosed(() => valid = ProjectDataManager.ValidateProject(model)));
+		Assert.True(valid);
+	}
+
 	// GJB/Z 299B's tables are not in the source: its part fails, the failure is reported and the
 	// part after it is still calculated and rolled up.
 	[Fact]
