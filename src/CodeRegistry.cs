@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 
 /// <summary>
 /// The prediction catalogue and dispatcher. Component kinds, parameters and value codes are
@@ -377,7 +378,11 @@ internal partial class CodeRegistry
 		Value315 = 315, FidesDefault = 315
 	}
 
-	/// <summary>Value codes of the environment and phase lists (indexes of the label lists).</summary>
+	/// <summary>
+	/// Value codes of the environment and phase lists (indexes of the label lists): the phase
+	/// options store a Bellcore environment (11-15, 2263), a MIL-HDBK-217 one (230-243), a GJB one
+	/// (1746-1764) and an operating mode (758-762).
+	/// </summary>
 	public enum DurationKind
 	{
 		Value11 = 11, GB = 11, BelEnvironment1 = 11,
@@ -387,10 +392,12 @@ internal partial class CodeRegistry
 		AIF = 15, BelEnvironment6 = 15,
 		const_16 = 16,
 		GM = 2263, BelEnvironment2 = 2263,
-		Value236 = 236,
+		Value230 = 230, Value231, Value232, Value233, Value234, Value235,
+		Value236 = 236, Value237, Value238, Value239, Value240, Value241, Value242, Value243,
 		const_392 = 392,
-		const_758 = 758, Value758 = 758,
-		Value1746 = 1746
+		const_758 = 758, Value758 = 758, Value759, Value760, Value761, Value762,
+		Value1746 = 1746, Value1747, Value1748, Value1749, Value1750, Value1751, Value1752, Value1753, Value1754, Value1755,
+		Value1756, Value1757, Value1758, Value1759, Value1760, Value1761, Value1762, Value1763, Value1764
 	}
 
 	public enum Mil217PlusVersion
@@ -481,10 +488,11 @@ internal partial class CodeRegistry
 	/// </summary>
 	public static void Initialize()
 	{
-		// Handbook rates are per million hours; every calculator scales them to per hour.
+		// Handbook rates are per million hours, Telcordia's in FITs (per 10^9 hours); every
+		// calculator scales them to per hour.
 		FailureRateCalculator.ScaleFactor = RateScale;
 		RateCalculator.Scale = RateScale;
-		ResultCalculator.BaseRate = RateScale;
+		ResultCalculator.BaseRate = PhysicalConstants.double_0;
 		ComponentCalculator.Scale = RateScale;
 		FormulaLibrary.ScaleFactor = RateScale;
 		EmissionFactorCalculator.ScaleFactor = RateScale;
@@ -768,15 +776,16 @@ internal partial class CodeRegistry
 
 	/// <summary>
 	/// Which derating stresses the kind offers: FirstFlag any, then power, voltage and current,
-	/// from the type's result list (Offsets) holding the matching stress result.
+	/// from the type's parameters holding the matching stress ratio (6, 7 and 8, the stresses the
+	/// calculators read and the stress plot sets).
 	/// </summary>
 	public static FlagSet GetDeratingFlags(ComponentKind kind)
 	{
 		FlagSet flags = new FlagSet();
 		ScenarioData type = list_0[(int)kind];
-		flags.SecondFlag = type.Offsets.Contains((int)ParameterId.const_6);
-		flags.ThirdFlag = type.Offsets.Contains((int)ParameterId.const_7);
-		flags.FourthFlag = type.Offsets.Contains((int)ParameterId.const_8);
+		flags.SecondFlag = type.Indices.Contains((int)ParameterId.const_6);
+		flags.ThirdFlag = type.Indices.Contains((int)ParameterId.const_7);
+		flags.FourthFlag = type.Indices.Contains((int)ParameterId.const_8);
 		flags.FirstFlag = flags.SecondFlag || flags.ThirdFlag || flags.FourthFlag;
 		return flags;
 	}
@@ -784,6 +793,19 @@ internal partial class CodeRegistry
 	public static FlagSet smethod_59(ComponentKind kind)
 	{
 		return GetDeratingFlags(kind);
+	}
+
+	/// <summary>The first kind of the catalogue that offers derating, else its first kind: a new derating's category.</summary>
+	public static ComponentKind FindDeratingKind(CatalogKind catalog)
+	{
+		for (int i = catalogStarts[(int)catalog]; i < list_0.Count && list_0[i].MinIndex == (int)catalog; i++)
+		{
+			if (GetDeratingFlags((ComponentKind)i).FirstFlag)
+			{
+				return (ComponentKind)i;
+			}
+		}
+		return (ComponentKind)catalogStarts[(int)catalog];
 	}
 
 	/// <summary>Kinds whose repair time is shown even when it is zero: those with a repair-time parameter.</summary>
@@ -932,6 +954,103 @@ internal partial class CodeRegistry
 		{
 			block.Values[i] = results[i];
 		}
+		CheckDerating(project, block);
+	}
+
+	/// <summary>
+	/// The block's power, voltage and current stresses (Gain, Loss, Margin, as the derating plot
+	/// reads them) are its stress ratios. A derating of its kind, and of its sub-category unless
+	/// All, whose limit the stress exceeds marks the block (IsVisible) for the derating results.
+	/// The limit follows the derating curve at the block's value of the temperature parameter:
+	/// Factor up to ThresholdPercent, falling to Offset at MaxPercent and 0 beyond; with no
+	/// temperature parameter it is Factor.
+	/// </summary>
+	private static void CheckDerating(FaultTreeModel project, RbdBlock block)
+	{
+		block.Gain = GetParameter(block, ParameterId.const_6).Score;
+		block.Loss = GetParameter(block, ParameterId.const_7).Score;
+		block.Margin = GetParameter(block, ParameterId.const_8).Score;
+		block.IsVisible = false;
+		int subCategory = FindSubCategoryParameter(block.Kind);
+		for (int i = 0; i < project.PdDeratingCount(); i++)
+		{
+			StressItem derating = project.GetPdDerating(i);
+			if (derating.ComponentKind != block.Kind || (derating.Index != -1 && GetIntegerValue(block, (ParameterId)subCategory) != derating.Index))
+			{
+				continue;
+			}
+			double stress = derating.Stress == StressItem.StressType.Power ? block.Gain : (derating.Stress == StressItem.StressType.Voltage ? block.Loss : block.Margin);
+			double limit = derating.Factor;
+			if (derating.ParentIndex != -1)
+			{
+				double temperature = GetParameter(block, (ParameterId)derating.ParentIndex).Score;
+				if (temperature > derating.MaxPercent)
+				{
+					limit = 0.0;
+				}
+				else if (temperature > derating.ThresholdPercent)
+				{
+					limit = derating.Factor + (derating.Offset - derating.Factor) * (temperature - derating.ThresholdPercent) / (derating.MaxPercent - derating.ThresholdPercent);
+				}
+			}
+			block.IsVisible |= stress > limit;
+		}
+	}
+
+	/// <summary>
+	/// Computes a part block; with phase calculation on (ReportColor) its rate is the mean of its
+	/// rates in the phases in use (the first PdPhaseCount with a duration and not disabled),
+	/// weighted by their durations, each computed with the phase's environments, temperature and
+	/// operating mode set as the phase plot sets them. Its factors stay those of its own values.
+	/// </summary>
+	private static void CalculatePhasedBlock(FaultTreeModel project, RbdBlock block)
+	{
+		CalculateBlock(project, block);
+		if (!project.ReportColor || IsNonPdComponent(block.Kind))
+		{
+			return;
+		}
+		RbdBlock phase = new RbdBlock("");
+		double sum = 0.0;
+		double duration = 0.0;
+		for (int i = 0; i < project.PdPhaseCount && i < project.ReportColumnWidths.Length; i++)
+		{
+			if (project.ReportColumnWidths[i] <= 0.0 || project.ReportColumnVisible[i])
+			{
+				continue;
+			}
+			phase.CopyFrom(block);
+			smethod_28(phase, ParameterId.const_11, (int)project.DurationKinds[i]);
+			smethod_28(phase, ParameterId.const_45, (int)project.DurationKinds2[i]);
+			if (list_0[(int)block.Kind].MinIndex == (int)CatalogKind.Gjb299B)
+			{
+				smethod_28(phase, ParameterId.const_556, smethod_62(project.DurationKinds3[i]));
+			}
+			else
+			{
+				smethod_28(phase, ParameterId.const_763, (int)project.DurationKinds3[i]);
+			}
+			SetParameter(phase, ParameterId.const_5, project.ReportRowHeights[i]);
+			SetParameter(phase, ParameterId.const_256, project.ReportRowHeights[i]);
+			if (block.Kind == ComponentKind.const_29)
+			{
+				SetParameter(phase, ParameterId.const_49, project.ReportRowHeights[i]);
+			}
+			SetParameter(phase, ParameterId.const_537, project.ReportRowHeights[i]);
+			SetParameter(phase, ParameterId.const_720, project.ReportRowHeights[i]);
+			smethod_28(phase, ParameterId.const_364, (int)project.DurationKinds4[i]);
+			if (project.DurationKinds4[i] != DurationKind.const_758)
+			{
+				SetParameter(phase, ParameterId.const_363, 0.0);
+			}
+			CalculateBlock(project, phase);
+			sum += phase.Minimum * project.ReportColumnWidths[i];
+			duration += project.ReportColumnWidths[i];
+		}
+		if (duration > 0.0)
+		{
+			block.Minimum = sum / duration;
+		}
 	}
 
 	/// <summary>
@@ -964,13 +1083,44 @@ internal partial class CodeRegistry
 
 	public static void CalculatePredictions(FaultTreeModel project)
 	{
+		CalculatePredictions(project, true);
+	}
+
+	/// <summary>The parts whose failure was reported last: the trees recalculate on every refresh.</summary>
+	private static string reportedFailures = "";
+
+	/// <summary>
+	/// Computes every part block (over the phases when phased) and rolls the rates up. A part
+	/// whose calculation fails keeps its rate and the others are still calculated; the failure is
+	/// reported when the run is done, naming the parts, unless the same parts failed last time.
+	/// </summary>
+	private static void CalculatePredictions(FaultTreeModel project, bool phased)
+	{
 		if (project == null || list_0 == null)
 		{
 			return;
 		}
+		Exception failure = null;
+		string failed = "";
 		for (int i = 0; i < project.PdBlockCount(); i++)
 		{
-			CalculateBlock(project, project.GetPdBlock(i));
+			RbdBlock block = project.GetPdBlock(i);
+			try
+			{
+				if (phased)
+				{
+					CalculatePhasedBlock(project, block);
+				}
+				else
+				{
+					CalculateBlock(project, block);
+				}
+			}
+			catch (Exception ex)
+			{
+				failure = failure ?? ex;
+				failed += (failed.Length > 0 ? ", " : "") + block.Name;
+			}
 		}
 		for (int i = 0; i < project.PdBlockCount(); i++)
 		{
@@ -978,6 +1128,12 @@ internal partial class CodeRegistry
 			{
 				RollUp(project, i, 0);
 			}
+		}
+		bool report = failure != null && failed != reportedFailures;
+		reportedFailures = failed;
+		if (report)
+		{
+			ExceptionReporter.ShowExceptionDialog(Translator.Translate("Calculation error") + ": " + failed, failure, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}
 	}
 
@@ -987,10 +1143,13 @@ internal partial class CodeRegistry
 		CalculatePredictions(Project);
 	}
 
-	/// <summary>Recalculates from block index (-1: the whole project).</summary>
+	/// <summary>
+	/// Recalculates from block index (-1: the whole project) at the parameters the blocks hold:
+	/// the plots set each phase, environment or stress themselves.
+	/// </summary>
 	public static void smethod_17(int index)
 	{
-		CalculatePredictions();
+		CalculatePredictions(Project, false);
 	}
 
 	public static void smethod_15()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -13,6 +14,101 @@ public class PredictionTests
 		part.Entries[0] = new Reading(2, 0.0);
 		CodeRegistry.CalculatePredictions();
 		Assert.Equal(2 * 0.001e-6, part.Minimum, 15);
+	}
+
+	// Rates per hour and factors (Values, in the order of the kind's results): Telcordia's base
+	// rates are FITs (27: 5900 FIT times quality 3); GJB/Z 299D takes its environment codes (265:
+	// base 0.0004 per 10^6 h, environment 1750 gives 2.8, the other factors 1 at 40 degC and
+	// stress 0.5); 217Plus reads the relative humidity (205: (1.0/0.5)^3 = 8 at 25 degC).
+	[Fact]
+	public void Parts_of_each_standard_get_their_handbook_rates_and_factors()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock telcordia = Part(model, 27);
+		RbdBlock gjb = Part(model, 265, 5, 40, 54, 0.5, 370, 1, 763, 1750, 963, 2278, 964, 2310, 965, 2322, 966, 2323, 967, 2325);
+		RbdBlock plus = Part(model, 205, 718, 2010, 719, 0.5, 720, 40, 721, 25, 722, 100, 723, 1.0);
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(17.7, telcordia.Minimum * 1e6, 9);
+		Assert.Equal(new double[] { 5900e-9, 3, 1, 1 }, telcordia.Values.Take(4));
+		Assert.Equal(1.12, gjb.Minimum * 1e9, 9);
+		Assert.Equal(new double[] { 0.4e-9, 2.8, 1, 1, 1, 1 }, gjb.Values.Take(6));
+		Assert.Equal(8, plus.Values[CodeRegistry.list_0[205].Offsets.IndexOf(218)], 9);
+	}
+
+	// A MIL-HDBK-217 diode (37) takes a power stress (6). Its derating allows 0.5 up to 100 degC
+	// of its temperature (52), falling to 0.2 at 125 degC: 0.38 at 110 degC.
+	[Fact]
+	public void A_part_stressed_beyond_its_derating_curve_is_over_stressed()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock diode = Part(model, 37, 6, 0.4, 52, 110);
+		StressItem derating = model.GetPdDerating(model.AddPdDerating("Diodes"));
+		derating.ComponentKind = diode.Kind;
+		derating.Factor = 0.5;
+		derating.ParentIndex = 52;
+		derating.ThresholdPercent = 100;
+		derating.MaxPercent = 125;
+		derating.Offset = 0.2;
+		FlagSet flags = CodeRegistry.GetDeratingFlags(diode.Kind);
+		Assert.True(flags.FirstFlag && flags.SecondFlag && !flags.ThirdFlag && !flags.FourthFlag);
+		CodeRegistry.CalculatePredictions();
+		Assert.True(diode.IsVisible);
+		Assert.Equal(0.4, diode.Gain);
+		CodeRegistry.SetParameter(diode, (CodeRegistry.ParameterId)52, 90);
+		CodeRegistry.CalculatePredictions();
+		Assert.False(diode.IsVisible);
+	}
+
+	// With phase calculation on, a MIL-HDBK-217 part (83: 0.00086 per 10^6 h, quality 5.5) takes
+	// each phase's environment: 100 h in 230 (factor 4), 300 h in 236 (1); a disabled phase and
+	// one past the phase count are left out. The options take a GJB environment of any item.
+	[Fact]
+	public void A_phased_calculation_weighs_the_phase_rates_by_their_durations()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock part = Part(model, 83, 52, 25, 93, 2, 120, 401);
+		model.ReportColor = true;
+		model.PdPhaseCount = 3;
+		model.ReportColumnWidths = new double[] { 100, 300, 500, 700, 0, 0, 0, 0, 0, 0 };
+		model.ReportColumnVisible[2] = true;
+		model.DurationKinds2[0] = CodeRegistry.DurationKind.Value230;
+		model.DurationKinds3[0] = CodeRegistry.DurationKind.Value1749;
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(0.86 * 5.5 * (100 * 4 + 300 * 1) / 400, part.Minimum * 1e9, 9);
+		bool valid = false;
+		Assert.Empty(LegacyProjectFileTests.WithDialogsClosed(() => valid = ProjectDataManager.ValidateProject(model)));
+		Assert.True(valid);
+	}
+
+	// GJB/Z 299B's tables are not in the source: its part fails, the failure is reported and the
+	// part after it is still calculated and rolled up.
+	[Fact]
+	public void A_failing_part_is_reported_and_the_other_parts_still_calculated()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock system = model.GetPdBlock(model.AddPdBlock("SYS"));
+		Part(model, 170).SourceIndex = 0;
+		RbdBlock seal = Part(model, 112);
+		seal.SourceIndex = 0;
+		List<string> dialogs = LegacyProjectFileTests.WithDialogsClosed(() => CodeRegistry.CalculatePredictions());
+		Assert.Equal(new[] { "Calculation error: P1" }, dialogs);
+		Assert.Equal(0.001, seal.Minimum * 1e6, 9);
+		Assert.Equal(seal.Minimum, system.Minimum);
+	}
+
+	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
+	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
+	{
+		RbdBlock part = model.GetPdBlock(model.AddPdBlock("P" + model.PdBlockCount()));
+		part.Kind = (CodeRegistry.ComponentKind)kind;
+		part.LoadTemplate();
+		for (int i = 0; i < values.Length; i += 2)
+		{
+			CodeRegistry.ParameterId id = (CodeRegistry.ParameterId)values[i];
+			CodeRegistry.SetParameter(part, id, values[i + 1]);
+			CodeRegistry.smethod_28(part, id, (int)values[i + 1]);
+		}
+		return part;
 	}
 }
 
