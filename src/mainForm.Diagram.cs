@@ -17,6 +17,8 @@ namespace ReliabilityWorkbench
 		private ToolStrip diagramToolStrip;
 		private ToolStripMenuItem diagramMenu;
 		private PrintDocument diagramPrintDocument;
+		private ToolStripMenuItem initialProbabilityMenuItem;
+		private ToolStripMenuItem unavailableStateMenuItem;
 
 		private void InitializeDiagramCommands()
 		{
@@ -60,6 +62,9 @@ namespace ReliabilityWorkbench
 			this.diagramMenu.DropDownItems.Add(this.CreateDiagramMenuItem("New Event Tree...", Keys.None, ModuleLicense.ModuleKind.Event_Tree, (sender, e) => this.NewEventTree()));
 			this.diagramMenu.DropDownItems.Add(this.CreateDiagramMenuItem("Add Column", Keys.None, ModuleLicense.ModuleKind.Event_Tree, (sender, e) => this.AddEventTreeColumn()));
 			this.diagramMenu.DropDownItems.Add(this.CreateDiagramMenuItem("Remove Column", Keys.None, ModuleLicense.ModuleKind.Event_Tree, (sender, e) => this.RemoveEventTreeColumn()));
+			this.initialProbabilityMenuItem = this.CreateDiagramMenuItem("Initial Probability...", Keys.None, ModuleLicense.ModuleKind.Markov, (sender, e) => this.EditSelectedState(false));
+			this.unavailableStateMenuItem = this.CreateDiagramMenuItem("Unavailable State", Keys.None, ModuleLicense.ModuleKind.Markov, (sender, e) => this.EditSelectedState(true));
+			this.diagramMenu.DropDownItems.AddRange(new ToolStripItem[] { this.initialProbabilityMenuItem, this.unavailableStateMenuItem });
 			this.diagramMenu.DropDownItems.Add(new ToolStripSeparator());
 			this.diagramMenu.DropDownItems.Add(this.CreateDiagramMenuItem("Copy Diagram", Keys.None, (sender, e) => this.CopyDiagram()));
 			this.diagramMenu.DropDownItems.Add(this.CreateDiagramMenuItem("Save Diagram as Metafile...", Keys.None, (sender, e) => this.SaveDiagramMetafile(false)));
@@ -179,6 +184,54 @@ namespace ReliabilityWorkbench
 				}
 				item.Enabled = !running;
 			}
+			ObjectSlot state = this.GetSelectedState();
+			this.initialProbabilityMenuItem.Enabled = !running && state != null;
+			this.unavailableStateMenuItem.Enabled = this.initialProbabilityMenuItem.Enabled;
+			this.unavailableStateMenuItem.Checked = state != null && StartupManager.GetCurrentProject().GetMarkovModel(state.Index).GetState(state.Row).IsUnavailable;
+		}
+
+		/// <summary>The one Markov state selected in the diagram, or null.</summary>
+		private ObjectSlot GetSelectedState()
+		{
+			SlotList selection = DiagramRenderer.GetSelectionList();
+			if (ModuleLicense.GetActiveModule() != ModuleLicense.ModuleKind.Markov || selection.GetCount() != 1)
+			{
+				return null;
+			}
+			ObjectSlot slot = selection.GetAt(0);
+			return slot.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && slot.TableKind == TableDefinition.TableKind.NodeHit ? slot : null;
+		}
+
+		/// <summary>Sets the selected state's initial probability (prompted) or turns its unavailable flag over.</summary>
+		private void EditSelectedState(bool unavailable)
+		{
+			ObjectSlot slot = this.GetSelectedState();
+			if (slot == null)
+			{
+				return;
+			}
+			FaultTreeModel project = StartupManager.GetCurrentProject();
+			MarkovModel model = project.GetMarkovModel(slot.Index);
+			Box state = model.GetState(slot.Row);
+			double probability = state.InitialProbability;
+			if (!unavailable)
+			{
+				PromptForm prompt = new PromptForm(Translator.Translate("Enter initial probability:"), probability, 0.0, 1.0);
+				if (prompt.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				probability = prompt.ResultDouble;
+			}
+			project.RecordUndoStep(UndoAction.UndoKind.Edit, Translator.Translate("State"));
+			model.MarkModified();
+			state.InitialProbability = probability;
+			state.IsUnavailable ^= unavailable;
+			project.FlagOne = true;
+			ChangeNotifier.NotifyTableChanged(TableDefinition.TableKind.NodeHit);
+			DiagramRenderer.RefreshDiagram();
+			this.RefreshDiagramCommands();
+			this.UpdateTitle();
 		}
 
 		private bool IsDiagramModule(ModuleLicense.ModuleKind module)

@@ -4,16 +4,19 @@ using Xunit;
 
 public class MarkovTests
 {
-	// Up --l--> Down --m--> Up, starting up: Q(t) = l/(l+m) (1 - e^-(l+m)t).
-	[Fact]
-	public void A_two_state_repairable_model_follows_the_closed_form_unavailability()
+	// Up --l--> Down --m--> Up, started up (Q0 = 0) or down (Q0 = 1): Q(t) = l/(l+m) + (Q0 - l/(l+m)) e^-(l+m)t.
+	[Theory]
+	[InlineData(0.0)]
+	[InlineData(1.0)]
+	public void A_two_state_repairable_model_follows_the_closed_form_unavailability(double startDown)
 	{
 		FaultTreeModel project = Workbench.NewProject();
 		MarkovModel model = project.GetMarkovModel(project.AddMarkovModel("Pump"));
 		model.Lifetime = 20.0;
 		int up = model.AddState();
 		int down = model.AddState();
-		model.GetState(up).InitialProbability = 1.0;
+		model.GetState(up).InitialProbability = 1.0 - startDown;
+		model.GetState(down).InitialProbability = startDown;
 		model.GetState(down).IsUnavailable = true;
 		AddTransition(model, up, down, 0.01);
 		AddTransition(model, down, up, 0.1);
@@ -25,7 +28,7 @@ public class MarkovTests
 			MarkovCalculator.ReportProgress();
 		}
 		MarkovCalculator.batchMode = false;
-		double expected = 0.01 / 0.11 * (1 - Math.Exp(-0.11 * 20.0));
+		double expected = 0.01 / 0.11 + (startDown - 0.01 / 0.11) * Math.Exp(-0.11 * 20.0);
 		Assert.Equal(expected, model.GetResult(model.ResultCount() - 1).Width, 5);
 	}
 
