@@ -1281,12 +1281,8 @@ internal class GrowthSetForm : Form
         if (growthSet.Termination == ReliabilityAnalysis.TerminationKind.TimeTerminated)
         {
             growthSet.Termination = ReliabilityAnalysis.TerminationKind.FailureTerminated;
-            // Reloads the analysis fields from growthSet so the terminator radios and the enabled
-            // state of the termination time box follow the stored kind. This also rewrites the ID,
-            // description and other analysis fields from growthSet, so unsaved edits there are
-            // lost. The Termination check above stops the reload from re-entering when LoadForm
-            // sets Checked again.
-            LoadForm(1);
+            // The termination time box follows the stored kind; the fields typed so far stay.
+            terminationTime.Enabled = false;
         }
     }
 
@@ -1295,9 +1291,7 @@ internal class GrowthSetForm : Form
         if (growthSet.Termination == ReliabilityAnalysis.TerminationKind.FailureTerminated)
         {
             growthSet.Termination = ReliabilityAnalysis.TerminationKind.TimeTerminated;
-            // Same reload as the failure handler. The Termination check makes a second
-            // CheckedChanged, raised by the reload itself, do nothing.
-            LoadForm(1);
+            terminationTime.Enabled = true;
         }
     }
 
