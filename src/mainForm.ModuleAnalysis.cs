@@ -5,15 +5,17 @@ namespace ReliabilityWorkbench
 {
 	/// <summary>
 	/// The analysis commands of the main window for the Weibull, reliability growth, allocation,
-	/// FMECA, prediction and safety assessment modules: calculate, the results forms, the plot
-	/// options and the plot type shown in the plot view. The Weibull and growth set selected in
-	/// the project tree is the one plotted and calculated.
+	/// FMECA, prediction and safety assessment modules: calculate, the distribution or growth
+	/// model of a set, the results forms, the plot options and the plot type shown
+	/// in the plot view. The Weibull and growth set selected in the project tree is the one
+	/// plotted and calculated.
 	/// </summary>
 	public partial class mainForm
 	{
 		private ToolStripMenuItem moduleCalculateMenuItem;
 		private ToolStripMenuItem moduleCalculateAllMenuItem;
 		private ToolStripMenuItem manualFitMenuItem;
+		private ToolStripMenuItem setModelMenuItem;
 		private ToolStripMenuItem moduleResultsMenuItem;
 		private ToolStripMenuItem rpnHistoryMenuItem;
 		private ToolStripMenuItem plotOptionsMenuItem;
@@ -39,10 +41,11 @@ namespace ReliabilityWorkbench
 			this.moduleCalculateMenuItem = new ToolStripMenuItem(Translator.Translate("Calculate"), null, new EventHandler(this.moduleCalculateMenuItem_Click));
 			this.moduleCalculateAllMenuItem = new ToolStripMenuItem(Translator.Translate("Calculate All"), null, new EventHandler(this.moduleCalculateAllMenuItem_Click));
 			this.manualFitMenuItem = new ToolStripMenuItem(Translator.Translate("Manual Parameters..."), null, new EventHandler(this.manualFitMenuItem_Click));
+			this.setModelMenuItem = new ToolStripMenuItem(Translator.Translate("Distribution"));
 			this.moduleResultsMenuItem = new ToolStripMenuItem(Translator.Translate("Results Summary..."), null, new EventHandler(this.moduleResultsMenuItem_Click));
 			this.rpnHistoryMenuItem = new ToolStripMenuItem(Translator.Translate("RPN History..."), null, new EventHandler(this.rpnHistoryMenuItem_Click));
 			this.plotOptionsMenuItem = new ToolStripMenuItem(Translator.Translate("Plot Options..."), null, new EventHandler(this.plotOptionsMenuItem_Click));
-			this.analysisMenu.DropDownItems.AddRange(new ToolStripItem[] { this.moduleCalculateMenuItem, this.moduleCalculateAllMenuItem, this.manualFitMenuItem, this.moduleResultsMenuItem, this.rpnHistoryMenuItem, this.plotOptionsMenuItem });
+			this.analysisMenu.DropDownItems.AddRange(new ToolStripItem[] { this.moduleCalculateMenuItem, this.moduleCalculateAllMenuItem, this.manualFitMenuItem, this.setModelMenuItem, this.moduleResultsMenuItem, this.rpnHistoryMenuItem, this.plotOptionsMenuItem });
 			this.copyPlotMenuItem = new ToolStripMenuItem(Translator.Translate("Copy Plot"), null, (sender, e) => ChartPlotter.CopyGraph());
 			this.printPlotMenuItem = new ToolStripMenuItem(Translator.Translate("Print Plot..."), null, new EventHandler(this.printPlotMenuItem_Click));
 			this.analysisMenu.DropDownItems.AddRange(new ToolStripItem[] { this.copyPlotMenuItem, this.printPlotMenuItem });
@@ -83,6 +86,10 @@ namespace ReliabilityWorkbench
 			this.moduleCalculateAllMenuItem.Enabled = !running && (weibull ? project.WeibullSetCount() > 0 : project.GrowthSetCount() > 0);
 			this.manualFitMenuItem.Visible = weibull || growth;
 			this.manualFitMenuItem.Enabled = !running && selectedSet;
+			this.setModelMenuItem.Text = weibull ? Translator.Translate("Distribution") : Translator.Translate("Growth Model");
+			this.setModelMenuItem.Visible = weibull || growth;
+			this.setModelMenuItem.Enabled = !running && selectedSet;
+			this.FillSetModels(weibull, project);
 			this.moduleResultsMenuItem.Text = prediction ? Translator.Translate("Derating Results...") : safety ? Translator.Translate("DAL Verification...") : Translator.Translate("Results Summary...");
 			this.moduleResultsMenuItem.Visible = fmeca || prediction || safety;
 			this.moduleResultsMenuItem.Enabled = !running;
@@ -95,6 +102,44 @@ namespace ReliabilityWorkbench
 			this.moduleCalculateToolButton.Visible = calculate;
 			this.moduleCalculateToolButton.Enabled = this.moduleCalculateMenuItem.Enabled;
 			this.FillPlotTypes(module, project);
+		}
+
+		/// <summary>Lists the distributions (Weibull) or growth models of the selected set, checked on its own.</summary>
+		private void FillSetModels(bool weibull, FaultTreeModel project)
+		{
+			this.setModelMenuItem.DropDownItems.Clear();
+			if (!this.setModelMenuItem.Enabled)
+			{
+				return;
+			}
+			int current = weibull ? (int)project.GetWeibullSet(project.TemplateRevision).Distribution : (int)project.GetGrowthSet(project.SyncGeneration).Model;
+			for (int i = 0; i < (weibull ? WeibullAnalysis.GetDistributionCount() : ReliabilityAnalysis.GetModelCount()); i++)
+			{
+				ToolStripMenuItem item = new ToolStripMenuItem(weibull ? WeibullAnalysis.GetDistributionName((WeibullAnalysis.DistributionType)i) : ReliabilityAnalysis.GetModelName((ReliabilityAnalysis.ModelKind)i), null, new EventHandler(this.setModelMenuItem_Click));
+				item.Tag = i;
+				item.Checked = i == current;
+				this.setModelMenuItem.DropDownItems.Add(item);
+			}
+		}
+
+		/// <summary>The selected set takes the chosen distribution or model; its last fit no longer holds.</summary>
+		private void setModelMenuItem_Click(object sender, EventArgs e)
+		{
+			FaultTreeModel project = StartupManager.GetCurrentProject();
+			int index = (int)((ToolStripItem)sender).Tag;
+			project.RecordUndoStep(UndoAction.UndoKind.Edit, this.setModelMenuItem.Text);
+			if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Weibull)
+			{
+				project.GetWeibullSet(project.TemplateRevision).Distribution = (WeibullAnalysis.DistributionType)index;
+				project.GetWeibullSet(project.TemplateRevision).IsFitted = false;
+			}
+			else
+			{
+				project.GetGrowthSet(project.SyncGeneration).Model = (ReliabilityAnalysis.ModelKind)index;
+				project.GetGrowthSet(project.SyncGeneration).IsValid = false;
+			}
+			project.FlagOne = true;
+			this.AfterModuleCalculation();
 		}
 
 		/// <summary>Lists the plot types of the active module and shows the project's choice.</summary>

@@ -40,6 +40,20 @@ public class GrowthTests
 		Assert.Equal(ReliabilityAnalysis.CalculationResult.TooFewFailures, set.CalculatePowerLaw());
 	}
 
+	// Grouped failures 1, 3, 5 in intervals ending at 1, 2, 3 follow lambda t^beta exactly with beta 2, lambda 1.
+	[Fact]
+	public void The_grouped_power_law_fits_the_counts_of_each_interval()
+	{
+		ReliabilityAnalysis set = new ReliabilityAnalysis("Prototype");
+		set.Model = ReliabilityAnalysis.ModelKind.GroupedPowerLaw;
+		AddFailures(set, 1.0, 2.0, 3.0);
+		set.GetPoint(1).Version = 3;
+		set.GetPoint(2).Version = 5;
+		Assert.True(set.TryCalculate(true));
+		Assert.Equal(2.0, set.Shape, 4);
+		Assert.Equal(1.0, set.Scale, 4);
+	}
+
 	private static void AddFailures(ReliabilityAnalysis set, params double[] times)
 	{
 		foreach (double time in times)

@@ -33,6 +33,28 @@ public class WeibullTests
 		Assert.False(set.IsFitted);
 	}
 
+	// Failures at 100, 200, 300, 400 and a unit suspended at 500: the exponential eta is the total time over the
+	// failures, Weibayes' (sum t^beta / failures)^(1/beta) for the beta given (370.81), both to the set's four digits.
+	[Theory]
+	[InlineData(false, 1.0, 375.0)]
+	[InlineData(true, 2.0, 370.8)]
+	public void Exponential_and_Weibayes_fix_beta_and_take_eta_from_the_total_time(bool weibayes, double beta, double eta)
+	{
+		WeibullAnalysis set = new WeibullAnalysis("Bearings");
+		set.Distribution = weibayes ? WeibullAnalysis.DistributionType.Weibayes : WeibullAnalysis.DistributionType.Exponential;
+		set.ShapeParameter = beta;
+		set.BPercentage = 10.0;
+		for (int i = 1; i <= 5; i++)
+		{
+			SampleSettings item = set.GetItem(set.AddItem());
+			item.Offset = 100.0 * i;
+			item.IsActive = i == 5;
+		}
+		Assert.True(set.Calculate(true));
+		Assert.Equal(beta, set.ShapeParameter);
+		Assert.Equal(eta, set.CharacteristicLife, 6);
+	}
+
 	private static void AddFailures(WeibullAnalysis set, double beta, double eta, int n)
 	{
 		for (int i = 1; i <= n; i++)
