@@ -6,7 +6,7 @@ namespace ReliabilityWorkbench
 	/// <summary>
 	/// The analysis commands of the main window for the Weibull, reliability growth, allocation,
 	/// FMECA, prediction and safety assessment modules: calculate, the distribution or growth
-	/// model of a set, the results forms, the plot options and the plot type shown
+	/// model of a set, the results forms, the plot options (Markov's too) and the plot type shown
 	/// in the plot view. The Weibull and growth set selected in the project tree is the one
 	/// plotted and calculated.
 	/// </summary>
@@ -95,7 +95,7 @@ namespace ReliabilityWorkbench
 			this.moduleResultsMenuItem.Enabled = !running;
 			this.rpnHistoryMenuItem.Visible = fmeca;
 			this.rpnHistoryMenuItem.Enabled = !running;
-			this.plotOptionsMenuItem.Visible = weibull || growth || fmeca || prediction || safety;
+			this.plotOptionsMenuItem.Visible = weibull || growth || fmeca || prediction || safety || module == ModuleLicense.ModuleKind.Markov;
 			this.plotOptionsMenuItem.Enabled = !running && (weibull || growth ? selectedSet : true);
 			this.moduleCalculateToolButton.Text = this.moduleCalculateMenuItem.Text;
 			// An item's Visible reads false while its menu is closed, so the button takes the flag.
@@ -403,6 +403,9 @@ namespace ReliabilityWorkbench
 				break;
 			case ModuleLicense.ModuleKind.Safety_Assessment:
 				new SSAPlotForm(project, (SSAPlotForm.PlotTab)project.ChoiceSet182).ShowDialog(this);
+				break;
+			case ModuleLicense.ModuleKind.Markov:
+				new MarkovPlotForm(project).ShowDialog(this);
 				break;
 			}
 			ChartPlotter.UpdateChart2();
