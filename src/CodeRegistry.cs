@@ -1090,7 +1090,8 @@ internal partial class CodeRegistry
 	private static string reportedFailures = "";
 
 	/// <summary>
-	/// Computes every part block (over the phases when phased) and rolls the rates up. A part
+	/// Computes every part block (over the phases when phased) and rolls the rates up, the top
+	/// blocks' into the project's rate (Frequency, the Blocks header's and the plots' system). A part
 	/// whose calculation fails keeps its rate and the others are still calculated; the failure is
 	/// reported when the run is done, naming the parts, unless the same parts failed last time.
 	/// </summary>
@@ -1122,11 +1123,12 @@ internal partial class CodeRegistry
 				failed += (failed.Length > 0 ? ", " : "") + block.Name;
 			}
 		}
+		project.Frequency = 0.0;
 		for (int i = 0; i < project.PdBlockCount(); i++)
 		{
 			if (project.GetPdBlock(i).SourceIndex == -1)
 			{
-				RollUp(project, i, 0);
+				project.Frequency += RollUp(project, i, 0);
 			}
 		}
 		bool report = failure != null && failed != reportedFailures;

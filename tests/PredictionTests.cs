@@ -96,6 +96,21 @@ public class PredictionTests
 		Assert.Equal(seal.Minimum, system.Minimum);
 	}
 
+	// The Blocks header shows the project's rate: the sum of the top blocks' rates, each with its quantity (an NSWC
+	// seal, 112: 0.001 per 10^6 h, 3 of them; an assembly of 2 holding one seal).
+	[Fact]
+	public void The_blocks_header_shows_the_sum_of_the_top_blocks_rates()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		Part(model, 112, 0, 3);
+		RbdBlock assembly = Part(model, 0, 0, 2);
+		Part(model, 112).SourceIndex = 1;
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(2e-9, assembly.Minimum, 15);
+		Assert.Equal(5e-9, model.Frequency, 15);
+		Assert.StartsWith("FR=" + ValueConverter.FormatNumberWithSettings(model.Frequency, true) + " ", TreeViewBuilder.BuildReliabilityMetrics("", model));
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
