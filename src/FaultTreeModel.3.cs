@@ -577,7 +577,7 @@ internal partial class FaultTreeModel
 		ReportHorizontalAlign = source.ReportHorizontalAlign;
 		ReportVerticalAlign = source.ReportVerticalAlign;
 		ReportShowFooter = source.ReportShowFooter;
-		ReportMarginTop = source.ReportMarginTop;
+		RegistryCatalogKind = source.RegistryCatalogKind;
 		// This loop runs to this model's own ReportSections.Length, not to a fixed count. Source's
 		// array must be at least as long as this one. If source's array is longer, its extra
 		// entries are not copied.

@@ -257,6 +257,9 @@ class PDBlockForm : Form
     }
     if (!this.block.Validate())
       return;
+    // The category chosen sets the project's standard (its phases, derating and parts library).
+    if (!CodeRegistry.IsNonPdComponent(this.block.Kind))
+      this.model.RegistryCatalogKind = (CodeRegistry.CatalogKind) component.MinIndex;
     this.bool_3 = this.block.Name != this.originalName || this.block.Kind != this.originalKind;
     this.DialogResult = DialogResult.OK;
   }

@@ -186,4 +186,32 @@ public class PredictionFormTests
 			}
 		}
 	}
+
+	// OK in PDBlockForm with a FIDES category makes FIDES the project's standard, so Options > Project offers the FIDES
+	// phases in place of the others; a new project (File > New copies a new model's settings) starts in MIL-HDBK-217.
+	[Fact]
+	public void The_category_chosen_sets_the_projects_standard()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock block = model.GetPdBlock(model.AddPdBlock("F1"));
+		using (PDBlockForm form = new PDBlockForm(model, 0, block))
+		{
+			form.Show();
+			System.Windows.Forms.ComboBox category = (System.Windows.Forms.ComboBox)form.Controls.Find("categoryCombo", true)[0];
+			category.SelectedIndex = category.FindStringExact(CodeRegistry.Components[320].Notes);
+			((System.Windows.Forms.Button)form.Controls.Find("ok", true)[0]).PerformClick();
+		}
+		Assert.Equal(CodeRegistry.CatalogKind.Fides, model.RegistryCatalogKind);
+		ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+		using (ProjectForm options = new ProjectForm(model, ProjectForm.ProjectKind.Project))
+		{
+			options.Show();
+			System.Windows.Forms.TabControl tabs = (System.Windows.Forms.TabControl)options.Controls.Find("tabControl", true)[0];
+			List<string> names = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Select(p => p.Name).ToList();
+			Assert.Contains("pdFidesPhasesTab", names);
+			Assert.DoesNotContain("pdPhasesTab", names);
+		}
+		Workbench.NewProject();
+		Assert.Equal(CodeRegistry.CatalogKind.Mil217, model.RegistryCatalogKind);
+	}
 }
