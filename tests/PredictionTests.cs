@@ -96,6 +96,21 @@ public class PredictionTests
 		Assert.Equal(seal.Minimum, system.Minimum);
 	}
 
+	// The Blocks header shows the project's rate: the sum of the top blocks' rates, each with its quantity (an NSWC
+	// seal, 112: 0.001 per 10^6 h, 3 of them; an assembly of 2 holding one seal).
+	[Fact]
+	public void The_blocks_header_shows_the_sum_of_the_top_blocks_rates()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		Part(model, 112, 0, 3);
+		RbdBlock assembly = Part(model, 0, 0, 2);
+		Part(model, 112).SourceIndex = 1;
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(2e-9, assembly.Minimum, 15);
+		Assert.Equal(5e-9, model.Frequency, 15);
+		Assert.StartsWith("FR=" + ValueConverter.FormatNumberWithSettings(model.Frequency, true) + " ", TreeViewBuilder.BuildReliabilityMetrics("", model));
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
@@ -170,5 +185,33 @@ public class PredictionFormTests
 				StartupManager.RemoveLibrary(library);
 			}
 		}
+	}
+
+	// OK in PDBlockForm with a FIDES category makes FIDES the project's standard, so Options > Project offers the FIDES
+	// phases in place of the others; a new project (File > New copies a new model's settings) starts in MIL-HDBK-217.
+	[Fact]
+	public void The_category_chosen_sets_the_projects_standard()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock block = model.GetPdBlock(model.AddPdBlock("F1"));
+		using (PDBlockForm form = new PDBlockForm(model, 0, block))
+		{
+			form.Show();
+			System.Windows.Forms.ComboBox category = (System.Windows.Forms.ComboBox)form.Controls.Find("categoryCombo", true)[0];
+			category.SelectedIndex = category.FindStringExact(CodeRegistry.Components[320].Notes);
+			((System.Windows.Forms.Button)form.Controls.Find("ok", true)[0]).PerformClick();
+		}
+		Assert.Equal(CodeRegistry.CatalogKind.Fides, model.RegistryCatalogKind);
+		ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+		using (ProjectForm options = new ProjectForm(model, ProjectForm.ProjectKind.Project))
+		{
+			options.Show();
+			System.Windows.Forms.TabControl tabs = (System.Windows.Forms.TabControl)options.Controls.Find("tabControl", true)[0];
+			List<string> names = tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Select(p => p.Name).ToList();
+			Assert.Contains("pdFidesPhasesTab", names);
+			Assert.DoesNotContain("pdPhasesTab", names);
+		}
+		Workbench.NewProject();
+		Assert.Equal(CodeRegistry.CatalogKind.Mil217, model.RegistryCatalogKind);
 	}
 }
