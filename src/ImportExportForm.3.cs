@@ -247,8 +247,8 @@ internal partial class ImportExportForm : System.Windows.Forms.Form
 		}
 		else if (template.databaseType == ImportExportTemplate.DatabaseType.CLIPBOARD)
 		{
-			// The clipboard and text files each count as one table. For text files the file path
-			// is the table name.
+			// The clipboard and text files each count as one table. For text files the table is
+			// named by GetTextFileTableName.
 			numTables = 1;
 		}
 		else if (template.databaseType == ImportExportTemplate.DatabaseType.EXCEL)
@@ -304,7 +304,7 @@ internal partial class ImportExportForm : System.Windows.Forms.Form
 				template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILEDELIM || 
 				template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILEFIXED)
 			{
-				tableName = template.databaseName;
+				tableName = template.GetTextFileTableName();
 				tableType = "TABLE";
 			}
 			else

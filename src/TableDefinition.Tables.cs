@@ -387,6 +387,9 @@ internal partial class TableDefinition
 		own.Remove(comment);
 		own.Insert(0, comment);
 		MemberInfo settings = Member(typeof(RuleGroup), "Settings");
+		// A parameter of the failure model itself (its Tag) is its own column, at the key's place.
+		List<Column> keyed = own.FindAll(c => Enum.IsDefined(typeof(ParameterKey), c.Options.Name));
+		own.RemoveAll(keyed.Contains);
 		foreach (ParameterKey key in Enum.GetValues(typeof(ParameterKey)))
 		{
 			while (columns.Count < (int)key && own.Count > 0)
@@ -397,7 +400,9 @@ internal partial class TableDefinition
 			Reserve((int)key);
 			string member = key == ParameterKey.ModelType ? "Kind" : key == ParameterKey.ApproximationMethod ? "Approximation" : key.ToString();
 			MemberInfo info = settings == null ? null : Member(MemberType(settings), member);
-			Column column = info != null ? AddMember(new MemberInfo[] { settings, info }) : null;
+			Column column = info != null ? AddMember(new MemberInfo[] { settings, info }) : keyed.Find(c => c.Options.Name == member);
+			if (info == null && column != null)
+				columns.Add(column);
 			// Coefficient0, CoefficientMin0, CoefficientMax0... are the elements of the model's three
 			// coefficient arrays.
 			int element;

@@ -282,7 +282,9 @@ internal partial class TableDefinition
 		{
 			object row = GetRow(model, objectIndex, groupIndex, itemIndex, false);
 			value.Number = c.Find != null ? c.Find(model, objectIndex) : row == null || (c.Linked != null && !c.Linked(row)) ? -1 : (int)Read(c.Path[0], row);
-			value.Label = value.Number < 0 ? "" : model.GetLabel(ProjectDataManager.FindTableByKind(c.Options.TableKind).ObjectKind, value.Number);
+			// A link to an object that is not there (an import without the linked table) has no label.
+			FaultTreeModel.ObjectType linked = ProjectDataManager.FindTableByKind(c.Options.TableKind).ObjectKind;
+			value.Label = value.Number < 0 || value.Number >= model.CountItems(linked) ? "" : model.GetLabel(linked, value.Number);
 		}
 		else if (c.Path != null)
 		{

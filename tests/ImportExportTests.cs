@@ -6,34 +6,44 @@ using Xunit;
 
 public class ImportExportTests
 {
-	private static readonly string[] tables = { "Gates", "PrimaryEvents" };
+	// In the order a text file at a time is imported: models before the events linked to them,
+	// events and gates before the gate inputs naming them.
+	private static readonly string[] tables = { "FailureModels", "PrimaryEvents", "Gates", "GateInputs" };
 
 	// As ImportExportForm runs it (RunExport, then RunImport into a new project), without the form:
-	// every column of the tables exported ("Export no match" makes the database's tables), then
-	// imported with each column matched to its namesake. A text file holds one table.
+	// every column of the tables exported ("Export no match" makes the database's tables and the
+	// workbook's sheets), then imported with each column matched to its namesake. A text file holds
+	// one table and is named as the export names it (name_Table.csv). The failure models hold a
+	// Tag (one column), real numbers and the events' links.
 	[Theory]
+	[InlineData(ImportExportTemplate.DatabaseType.XML, ".xml")]
 	[InlineData(ImportExportTemplate.DatabaseType.ACCESS, ".accdb")]
 	[InlineData(ImportExportTemplate.DatabaseType.SQLSERVER, "")]
+	[InlineData(ImportExportTemplate.DatabaseType.EXCEL, ".xlsx")]
 	[InlineData(ImportExportTemplate.DatabaseType.TEXTFILECSV, ".csv")]
-	public void Gates_and_events_exported_import_into_a_new_project_with_the_same_rows(ImportExportTemplate.DatabaseType type, string extension)
+	public void A_fault_tree_exported_imports_into_a_new_project_with_the_same_rows(ImportExportTemplate.DatabaseType type, string extension)
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		int e1 = model.AddMemory("Pump fails");
+		int e1 = Workbench.AddEvent(model, "Pump fails", 0.01);
 		model.GetMemory(e1).Description = "Main pump";
-		int e2 = model.AddMemory("Valve, stuck");
+		model.GetFailureModel(0).Tag = "P-1";
+		int e2 = Workbench.AddEvent(model, "Valve, stuck", 0.02);
 		int g = model.AddGate("TOP");
 		model.GetGate(g).Logic = LogicGate.LogicType.And;
 		model.GetGate(g).Description = "Loss of flow";
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, e1);
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, e2);
+		model.RebuildLinkLabels(); // the models' user lists, as the import leaves them
 		List<string> before = Rows(model);
 
 		bool text = type == ImportExportTemplate.DatabaseType.TEXTFILECSV;
-		string[][] files = text ? new[] { new[] { tables[0] }, new[] { tables[1] } } : new[] { tables };
+		string[][] files = text ? Array.ConvertAll(tables, t => new[] { t }) : new[] { tables };
 		string server = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SqlServer", "t1", "impex.mdf");
 		Directory.CreateDirectory(Path.GetDirectoryName(server));
 		File.WriteAllBytes(server, new byte[0]); // an empty database on the server
 		for (int f = 0; f < files.Length; f++)
 		{
-			string file = Path.Combine(Path.GetTempPath(), "t1-impex" + f + extension);
+			string file = Path.Combine(Path.GetTempPath(), "t1-impex_" + files[f][0] + extension);
 			File.Delete(file);
 			ImportExportTemplate export = Target(ImportExportTemplate.ImportExportMode.EXPORT, type, file);
 			export.exportNoMatch = true;
@@ -52,12 +62,11 @@ public class ImportExportTests
 		FaultTreeModel loaded = Workbench.NewProject();
 		for (int f = 0; f < files.Length; f++)
 		{
-			string file = Path.Combine(Path.GetTempPath(), "t1-impex" + f + extension);
+			string file = Path.Combine(Path.GetTempPath(), "t1-impex_" + files[f][0] + extension);
 			ImportExportTemplate import = Target(ImportExportTemplate.ImportExportMode.IMPORT, type, file);
 			foreach (string table in files[f])
 			{
-				// A text file's one table is named by its path.
-				TableMatch match = import.GetTableMatch(import.AddTableMatch(text ? file : table, table));
+				TableMatch match = import.GetTableMatch(import.AddTableMatch(table, table));
 				TableDefinition definition = ProjectDataManager.FindTableByName(table);
 				for (int c = 0; c < definition.ColumnCount; c++)
 				{
@@ -67,6 +76,27 @@ public class ImportExportTests
 			Assert.Empty(import.Import());
 		}
 		Assert.Equal(before, Rows(loaded));
+	}
+
+	// The events alone, without the failure models they link to: the validation after the import
+	// reads each event's link to a model that is not there, and finds no object (no label).
+	[Fact]
+	public void Events_imported_without_their_failure_models_keep_a_link_to_no_model()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		Workbench.AddEvent(model, "Pump fails", 0.01);
+		string file = Path.Combine(Path.GetTempPath(), "t1-events.xml");
+		ImportExportTemplate export = Target(ImportExportTemplate.ImportExportMode.EXPORT, ImportExportTemplate.DatabaseType.XML, file);
+		ExportTable events = export.GetExportTable(export.AddExportTable("PrimaryEvents"));
+		events.AddExportColumn("ID");
+		events.AddExportColumn("LinkMode");
+		events.AddExportColumn("ParentIndex");
+		Assert.Empty(export.Export());
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		Assert.Empty(Target(ImportExportTemplate.ImportExportMode.IMPORT, ImportExportTemplate.DatabaseType.XML, file).Import());
+		TableDefinition table = ProjectDataManager.FindTableByName("PrimaryEvents");
+		Assert.Equal("", table.GetCellValue(loaded, 0, 0, 0, table.GetColumnIndex("FailureModel")).Label);
 	}
 
 	private static ImportExportTemplate Target(ImportExportTemplate.ImportExportMode mode, ImportExportTemplate.DatabaseType type, string file)
@@ -89,13 +119,16 @@ public class ImportExportTests
 			TableDefinition definition = ProjectDataManager.FindTableByName(table);
 			for (int i = 0; i < model.CountItems(definition.objectType); i++)
 			{
-				string row = table;
-				for (int c = 0; c < definition.ColumnCount; c++)
+				for (int g = 0; g < definition.GetGroupCount(model, i); g++)
 				{
-					PropertyValue v = definition.GetCellValue(model, i, 0, 0, c);
-					row += " | " + v.Label + ";" + v.Number + ";" + v.Amount + ";" + v.IsActive;
+					string row = table;
+					for (int c = 0; c < definition.ColumnCount; c++)
+					{
+						PropertyValue v = definition.GetCellValue(model, i, g, 0, c);
+						row += " | " + definition.GetColumnName(c) + "=" + v.Label + ";" + v.Number + ";" + v.Amount + ";" + v.IsActive;
+					}
+					rows.Add(row);
 				}
-				rows.Add(row);
 			}
 		}
 		return rows;

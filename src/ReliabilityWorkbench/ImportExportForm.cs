@@ -321,7 +321,7 @@ using ReliabilityWorkbench;
 				}
 				else if (this.template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILECSV || this.template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILETAB || this.template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILEDELIM || this.template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILEFIXED)
 				{
-					textFileName = this.template.databaseName;
+					textFileName = this.template.GetTextFileTableName();
 				}
 				else if (this.template.databaseType == ImportExportTemplate.DatabaseType.CLIPBOARD)
 				{
@@ -580,9 +580,9 @@ using ReliabilityWorkbench;
 					}
 					else if (this.template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILECSV || this.template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILETAB || this.template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILEDELIM || this.template.databaseType == ImportExportTemplate.DatabaseType.TEXTFILEFIXED)
 					{
-						// A text file has one table. It is used only when its path equals the
+						// A text file has one table. It is used only when its name equals the
 						// match's external name, ignoring case.
-						if (string.Compare(this.template.databaseName, tableMatch.externalTableID, true, CultureInfo.CurrentCulture) == 0)
+						if (string.Compare(this.template.GetTextFileTableName(), tableMatch.externalTableID, true, CultureInfo.CurrentCulture) == 0)
 						{
 							tableIndex = 0;
 						}

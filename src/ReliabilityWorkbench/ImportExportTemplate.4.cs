@@ -771,11 +771,6 @@ namespace ReliabilityWorkbench
 
         private void CopyToClipboard()
         {
-            // When no clipboard data object can be read, nothing is exported and no progress is
-            // shown.
-            IDataObject dataObj = Clipboard.GetDataObject();
-            if (dataObj == null) return;
-
             FaultTreeModel kernel = StartupManager.GetCurrentProject();
 
             // The clipboard always gets tab-separated text, which spreadsheets paste as cells.

@@ -348,6 +348,17 @@ namespace ReliabilityWorkbench
         }
 
         /// <summary>
+        /// The name of a text file's one table, as the table matches name it: the file's name
+        /// without folder and extension, and after its last underscore the name of the table the
+        /// export wrote there (out_Gates.csv holds Gates).
+        /// </summary>
+        public string GetTextFileTableName()
+        {
+            string name = Path.GetFileNameWithoutExtension(this.databaseName);
+            return name.Substring(name.LastIndexOf('_') + 1);
+        }
+
+        /// <summary>
         /// Reads only the first line. Names that are blank, or all names when the first row does
         /// not hold names, become C1, C2 and so on by position. A missing, unreadable or empty file
         /// gives an empty array.

@@ -72,7 +72,7 @@ namespace ReliabilityWorkbench
 			}
 			else if (this.databaseType == ImportExportTemplate.DatabaseType.TEXTFILECSV || this.databaseType == ImportExportTemplate.DatabaseType.TEXTFILETAB || this.databaseType == ImportExportTemplate.DatabaseType.TEXTFILEDELIM || this.databaseType == ImportExportTemplate.DatabaseType.TEXTFILEFIXED)
 			{
-				// A text file is treated as one table whose name is the file path itself.
+				// A text file is treated as one table, named by GetTextFileTableName.
 				path = this.databaseName;
 			}
 			else if (this.databaseType == ImportExportTemplate.DatabaseType.CLIPBOARD)
@@ -127,7 +127,7 @@ namespace ReliabilityWorkbench
 					}
 					else if (path != null)
 					{
-						text = path;
+						text = this.GetTextFileTableName();
 					}
 					else if (fileName != null)
 					{

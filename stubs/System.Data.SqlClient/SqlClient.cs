@@ -716,6 +716,7 @@ namespace System.Data.SqlClient
                 case "BIT":
                     return typeof(bool);
                 case "FLOAT":
+                case "DOUBLE PRECISION":
                     return typeof(double);
                 case "REAL":
                     return typeof(float);
