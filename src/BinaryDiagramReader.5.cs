@@ -20,6 +20,17 @@ internal partial class BinaryDiagramReader
 				list.Add(i);
 			}
 		}
+		// The fault tree part (WriteProject) holds the failure models: this part holds only the ones
+		// its blocks use, which the import adds again, so that a model no block uses comes back once.
+		List<int> blockModels = new List<int>();
+		for (int i = 0; i < model.RbdBlockCount(); i++)
+		{
+			ComponentRecord block = model.GetRbdBlock(i);
+			if (block.LinkType == AnalysisState.LinkKind.FailureModel && block.Index != -1 && !blockModels.Contains(block.Index))
+			{
+				blockModels.Add(block.Index);
+			}
+		}
 		int[] array = new int[60];
 		array[0] = 7;
 		array[3] = model.RbdBlockCount();
@@ -27,9 +38,9 @@ internal partial class BinaryDiagramReader
 		array[5] = model.RbdNodeCount();
 		array[6] = model.RbdConnectionCount();
 		array[7] = model.RbdLabelCount();
-		// Must stay in step with the extra records written from list. With 5 failure models and 2
-		// Markov-linked blocks, the header says 7.
-		array[8] = model.FailureModelCount() + list.Count;
+		// Must stay in step with the extra records written from list. With 5 failure models used by
+		// blocks and 2 Markov-linked blocks, the header says 7.
+		array[8] = blockModels.Count + list.Count;
 		array[9] = model.LibraryBitmapCount();
 		array[10] = 1;
 		array[11] = model.MarkovModelCount();
@@ -80,14 +91,14 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteFixedString(writer, 21, block.Code);
 			if (block.LinkType == AnalysisState.LinkKind.FailureModel)
 			{
-				BinaryDiagramReader.WriteInt32(writer, block.Index);
+				BinaryDiagramReader.WriteInt32(writer, blockModels.IndexOf(block.Index));
 			}
 			else if (block.LinkType == AnalysisState.LinkKind.MarkovModel && block.ParentIndex != -1)
 			{
 				// Markov-linked blocks point past the real failure models, in the same order as
-				// list. With 5 failure models, the first such block gets index 5 and the second
+				// list. With 5 block models, the first such block gets index 5 and the second
 				// gets index 6.
-				BinaryDiagramReader.WriteInt32(writer, model.FailureModelCount() + markovIndex);
+				BinaryDiagramReader.WriteInt32(writer, blockModels.Count + markovIndex);
 				markovIndex++;
 			}
 			else
@@ -302,7 +313,7 @@ internal partial class BinaryDiagramReader
 				}
 			}
 		}
-		for (int i = 0; i < model.FailureModelCount(); i++)
+		foreach (int i in blockModels)
 		{
 			RuleGroup failureModel = model.GetFailureModel(i);
 			BinaryDiagramReader.WriteFixedString(writer, 33, failureModel.Name);

@@ -150,4 +150,24 @@ public class LegacyProjectFileTests
 			}
 		}
 	}
+
+	// File > Export > Project version 10 of a fault tree, then File > Import > Project version 10:
+	// the fault tree part holds the failure models and the RBD part, with no blocks, none, so each
+	// model comes back once.
+	[Fact]
+	public void A_fault_tree_exported_as_version_10_imports_with_each_failure_model_once()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int g = model.AddGate("TOP");
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "Pump fails", 0.01));
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "Valve stuck", 0.02));
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy-ft.wkb");
+		Assert.True(BinaryDiagramReader.SaveProject(model, file));
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
+		File.Delete(file);
+		Assert.Equal(2, loaded.FailureModelCount());
+		Assert.Equal(0.02, loaded.GetFailureModel(loaded.GetMemory(1).ParentIndex).Settings.Unavailability, 9);
+	}
 }
