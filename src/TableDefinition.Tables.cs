@@ -95,6 +95,22 @@ internal partial class TableDefinition
 		{
 			case TableKind.const_0: Settings("Project", "Project"); break;
 			case TableKind.const_1: Settings("FMECAProject", "FMECA project"); IsHidden = true; break;
+			case TableKind.const_10:
+				Selections("RBDFTETProjectOptions", "Fault tree and RBD results");
+				Link("CorrelationGate", TableKind.const_61, (m, i) => m.CachedCount4);
+				Link("CorrelationConsequence", TableKind.const_42, (m, i) => m.ParentIndex);
+				Link("FTETResultsGateIndex", TableKind.const_61, (m, i) => m.ActiveIndex);
+				Link("FTETResultsConsIndex", TableKind.const_42, (m, i) => m.CachedCount2);
+				Link("RBDResultsBlockIndex", TableKind.const_56, (m, i) => m.MaxItems);
+				break;
+			case TableKind.const_13:
+				Selections("RBDFTETProjectResults", "Importance results");
+				Link("EventImportanceGate", TableKind.const_61, (m, i) => m.NodeCatalogValue.GateImportance.Index);
+				Link("EventImportanceCons", TableKind.const_42, (m, i) => m.NodeCatalogValue.ConsequenceImportance.Index);
+				Link("GroupImportanceGate", TableKind.const_61, (m, i) => m.NodeCatalogValue.GateGroupImportance.Index);
+				Link("GroupImportanceCons", TableKind.const_42, (m, i) => m.NodeCatalogValue.ConsequenceGroupImportance.Index);
+				Link("ImportanceBlock", TableKind.const_56, (m, i) => m.NodeTemplatesValue.BlockImportance.Index);
+				break;
 			case TableKind.const_17: Objects("PrimaryEventGroups", "Primary event groups", FaultTreeModel.ObjectType.PRIMARYEVENTGROUP); break;
 			case TableKind.const_18: Objects("CCFModelGroups", "CCF model groups", FaultTreeModel.ObjectType.CCFMODELGROUP); break;
 			case TableKind.const_19: Objects("CCFModels", "CCF models", FaultTreeModel.ObjectType.CCFMODEL); break;
@@ -285,6 +301,20 @@ internal partial class TableDefinition
 		Pin(86, "MaxWidth", 0, 1000);
 		Pin(87, "MaxRows", 0, 1000);
 		Pin(115, "ChildCount", 0, 1000);
+	}
+
+	/// <summary>
+	/// The objects whose results the results tables hold (the gate, consequence or block the
+	/// results forms were last shown for), by name, as the report titles read them: one row, the
+	/// project; not saved (the project's own fields hold them).
+	/// </summary>
+	private void Selections(string name, string description)
+	{
+		Name = name;
+		Description = description;
+		ObjectKind = FaultTreeModel.ObjectType.PROJECT;
+		enum56_0 = TableCategory.Settings;
+		IsHidden = true;
 	}
 
 	/// <summary>A table of the objects of one type: its ID (the object's name) then its fields.</summary>
@@ -750,10 +780,29 @@ internal partial class TableDefinition
 				size = Math.Max(size, Convert.ToInt32(v) + 1);
 			column.Options.Labels = new string[size];
 			for (int i = 0; i < size; i++)
-				column.Options.Labels[i] = Enum.ToObject(type, i).ToString();
+				column.Options.Labels[i] = ValueName(type, i);
 			column.Options.SampleSize = size;
 		}
 		return column;
+	}
+
+	/// <summary>
+	/// The name of an enumeration value (or table kind) as its callers write it: where the value
+	/// prints as a numbered placeholder (const_0, Value84), another name of the same value.
+	/// </summary>
+	private static string ValueName(Type type, object value)
+	{
+		object member = Enum.ToObject(type, value);
+		System.Text.RegularExpressions.Regex placeholder = new System.Text.RegularExpressions.Regex(@"^(const_|Value)\d+$");
+		if (placeholder.IsMatch(member.ToString()))
+		{
+			foreach (string name in Enum.GetNames(type))
+			{
+				if (!placeholder.IsMatch(name) && Enum.Parse(type, name).Equals(member))
+					return name;
+			}
+		}
+		return member.ToString();
 	}
 
 	/// <summary>Moves the column of this member to the given position and sets its limits.</summary>
@@ -822,7 +871,7 @@ internal partial class TableDefinition
 		else if (type.IsEnum)
 		{
 			value.Number = Convert.ToInt32(data);
-			value.Label = data.ToString();
+			value.Label = ValueName(type, data);
 		}
 		else if (type == typeof(int) || type == typeof(short) || type == typeof(byte))
 		{

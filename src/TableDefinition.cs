@@ -43,7 +43,7 @@ internal partial class TableDefinition
 		GenericParameters = const_52, Block = const_56, RbdBlocks = const_56, Gate = const_61, Gates = const_61,
 		Event = const_64, Events = const_64, EventTrees = const_68, WeibullSet = const_73,
 		PseudoGate = const_75, Value77 = const_77, RBDPseudoGate = const_78,
-		ResultLabels = const_80, Value80 = const_80, Value81 = const_81, Value82 = const_82, RbdResults = const_83, Value83 = const_83,
+		ResultLabels = const_80, Value80 = const_80, Value81 = const_81, FTETResultsCons = const_81, Value82 = const_82, FTETResultsRisk = const_82, RbdResults = const_83, Value83 = const_83,
 		ImportanceEvent_Gate = const_84, Value84 = const_84, ImportanceEvent_Cons = const_85, Value85 = const_85,
 		ImportanceEvent_Risk = const_86, Value86 = const_86, ImportanceGroup_Gate = const_87, Value87 = const_87,
 		ImportanceGroup_Cons = const_88, Value88 = const_88, ImportanceGroup_Risk = const_89, Value89 = const_89,
@@ -171,7 +171,7 @@ internal partial class TableDefinition
 	public TableDefinition(TableKind kind)
 	{
 		Kind = kind;
-		Name = kind.ToString();
+		Name = ValueName(typeof(TableKind), kind);
 		Description = Name;
 		Define();
 		Columns = columns.ConvertAll(c => c.Options).ToArray();

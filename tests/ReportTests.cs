@@ -74,6 +74,22 @@ public class ReportTests
 		Assert.Equal(0.2, Convert.ToDouble(rows.Rows[2]["FTETPseudoGateProfilesUnavailability"]), 10);
 	}
 
+	// The title of Confidence Correlation (Gate) reads the gate whose correlation results the project
+	// holds: {TableValue(RBDFTETProjectOptions)(CorrelationGate)}, the gate's name in the report database.
+	[Fact]
+	public void The_correlation_report_title_names_its_gate()
+	{
+		Run("RBD-FT-ET/Confidence Correlation (Gate).rwb-repx", project =>
+		{
+			project.AddGate("TOP");
+			project.CachedCount4 = 0;
+		});
+		BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+		object pages = ReportDatabaseBuilder.designer.GetType().GetField("pages", hidden).GetValue(ReportDatabaseBuilder.designer);
+		Calbezo.Reporting.Reports.Design.Report report = (Calbezo.Reporting.Reports.Design.Report)pages.GetType().GetField("report", hidden).GetValue(pages);
+		Assert.Equal("Confidence Correlation Values for Gate TOP", report.Design.Header.Text);
+	}
+
 	/// <summary>Fills a new project and runs a template of data/Reports/Default on it; returns the rows of its query.</summary>
 	private static DataTable Run(string template, Action<FaultTreeModel> fill)
 	{

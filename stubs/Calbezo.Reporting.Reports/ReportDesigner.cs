@@ -199,11 +199,36 @@ namespace Calbezo.Reporting
             else
             {
                 string sql = QueryText(report.Design.Query, report);
-                RequestData(new List<string> { sql }, report);
+                List<string> queries = new List<string> { sql };
+                // The header's and footer's {TableValue(Table)(Column)}: the column of the table's
+                // first row (the results a report is for), read as the report's own query is.
+                MatchCollection values = TableValue.Matches(report.Design.Header.Text + report.Design.Footer.Text);
+                foreach (Match value in values)
+                {
+                    queries.Add("SELECT [" + value.Groups[2].Value + "] FROM [" + value.Groups[1].Value + "]");
+                }
+                RequestData(queries, report);
+                for (int i = 0; i < values.Count; i++)
+                {
+                    // A table or column the database does not hold has no value.
+                    string text = "";
+                    try
+                    {
+                        DataTable rows = Execute(queries[i + 1]);
+                        text = rows.Rows.Count > 0 ? Convert.ToString(rows.Rows[0][0]) : "";
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    report.Design.Header.Text = report.Design.Header.Text.Replace(values[i].Value, text);
+                    report.Design.Footer.Text = report.Design.Footer.Text.Replace(values[i].Value, text);
+                }
                 pages = new ReportPages(report, Execute(sql));
             }
             ShowPage(0);
         }
+
+        private static readonly Regex TableValue = new Regex(@"\{TableValue\((\w+)\)\((\w+)\)\}");
 
         /// <summary>A named query is the data source's standard query of that name, where it has one.</summary>
         private string QueryText(Query query, Report report)
