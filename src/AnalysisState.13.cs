@@ -765,6 +765,7 @@ internal partial class AnalysisState
 					{
 						block.Layout.Mtbf = 1.0 / longFrequency;
 						block.Layout.Mttr = longUnavailability / longFrequency;
+						block.Layout.SteadyStateUnavailability = longUnavailability;
 						double unitFactor = AnalysisState.GetTimeUnitFactor(model);
 						block.Layout.Mttr = block.Layout.Mttr / unitFactor;
 					}

@@ -572,7 +572,7 @@ internal partial class AnalysisState
         // Reduced cut sets are built only for exact Shapley or Multiplicative runs and only when a
         // fixed failure event is present. A reduction that does not complete returns early with
         // its status.
-        if (!approximate && !useFrequency && (model.UnavailabilityBoundMethod == AnalysisState.DependenceMethod.Shapley || model.UnavailabilityBoundMethod == AnalysisState.DependenceMethod.Multiplicative) || !approximate && useFrequency && (model.FrequencyBoundMethod == AnalysisState.DependenceMethod.Shapley || model.FrequencyBoundMethod == AnalysisState.DependenceMethod.Multiplicative))
+        if (!approximate && !useFrequency && (model.UnavailabilityBoundMethod == AnalysisState.BoundMethod.Shapley || model.UnavailabilityBoundMethod == AnalysisState.BoundMethod.Multiplicative) || !approximate && useFrequency && (model.FrequencyBoundMethod == AnalysisState.BoundMethod.Shapley || model.FrequencyBoundMethod == AnalysisState.BoundMethod.Multiplicative))
         {
             if (AnalysisState.ContainsFixedFailureEvent(model, cutSets))
             {
@@ -585,7 +585,7 @@ internal partial class AnalysisState
                 }
             }
         }
-        if (!approximate && !useFrequency && model.UnavailabilityBoundMethod == AnalysisState.DependenceMethod.Shapley || !approximate && useFrequency && model.FrequencyBoundMethod == AnalysisState.DependenceMethod.Shapley)
+        if (!approximate && !useFrequency && model.UnavailabilityBoundMethod == AnalysisState.BoundMethod.Shapley || !approximate && useFrequency && model.FrequencyBoundMethod == AnalysisState.BoundMethod.Shapley)
         {
             shapley = AnalysisState.ComputeShapleyContributions(model, AnalysisState.SearchMode.Standard, cutSets, useFrequency, detailed);
             if (reducedCutSets != null)
@@ -593,12 +593,12 @@ internal partial class AnalysisState
                 reducedShapley = AnalysisState.ComputeShapleyContributions(model, AnalysisState.SearchMode.Standard, reducedCutSets, useFrequency, detailed);
             }
         }
-        if (!approximate && !useFrequency && (model.UnavailabilityBoundMethod == AnalysisState.DependenceMethod.Shapley || model.UnavailabilityBoundMethod == AnalysisState.DependenceMethod.Multiplicative) || !approximate && useFrequency && (model.FrequencyBoundMethod == AnalysisState.DependenceMethod.Shapley || model.FrequencyBoundMethod == AnalysisState.DependenceMethod.Multiplicative))
+        if (!approximate && !useFrequency && (model.UnavailabilityBoundMethod == AnalysisState.BoundMethod.Shapley || model.UnavailabilityBoundMethod == AnalysisState.BoundMethod.Multiplicative) || !approximate && useFrequency && (model.FrequencyBoundMethod == AnalysisState.BoundMethod.Shapley || model.FrequencyBoundMethod == AnalysisState.BoundMethod.Multiplicative))
         {
             // Without a reduction, or when Multiplicative is the chosen method, the full set gets
             // a multiplicative result. A Shapley run that has reduced sets uses only the reduced
             // multiplicative result.
-            if (reducedCutSets == null || (!useFrequency && model.UnavailabilityBoundMethod == AnalysisState.DependenceMethod.Multiplicative || useFrequency && model.FrequencyBoundMethod == AnalysisState.DependenceMethod.Multiplicative))
+            if (reducedCutSets == null || (!useFrequency && model.UnavailabilityBoundMethod == AnalysisState.BoundMethod.Multiplicative || useFrequency && model.FrequencyBoundMethod == AnalysisState.BoundMethod.Multiplicative))
             {
                 multiplicative = AnalysisState.ComputeMultiplicativeContributions(model, AnalysisState.SearchMode.Standard, cutSets, useFrequency, detailed);
             }
@@ -610,8 +610,8 @@ internal partial class AnalysisState
         // Marginal results are always computed, to fill Offset1 and Offset2. They compete for the
         // result only in the else branch.
         if (!approximate
-            && (useFrequency || (model.UnavailabilityBoundMethod != AnalysisState.DependenceMethod.Shapley && !model.UnavailabilityBoundMethod.Equals(AnalysisState.DependenceMethod.Marginal)))
-            && (!useFrequency || (model.FrequencyBoundMethod != AnalysisState.DependenceMethod.Shapley && !model.FrequencyBoundMethod.Equals(AnalysisState.DependenceMethod.Marginal))))
+            && (useFrequency || (model.UnavailabilityBoundMethod != AnalysisState.BoundMethod.Shapley && !model.UnavailabilityBoundMethod.Equals(AnalysisState.BoundMethod.Marginal)))
+            && (!useFrequency || (model.FrequencyBoundMethod != AnalysisState.BoundMethod.Shapley && !model.FrequencyBoundMethod.Equals(AnalysisState.BoundMethod.Marginal))))
         {
             ItemBuffer marginalOnly = AnalysisState.ComputeMarginalContributions(model, AnalysisState.SearchMode.Standard, cutSets, useFrequency, detailed);
             result.Offset1 = marginalOnly.Ratio0;
@@ -722,15 +722,15 @@ internal partial class AnalysisState
             result.Ratio0 = 0.0;
             return result;
         }
-        if (!useFrequency && model.BasicBoundMethod == AnalysisState.DependenceMethod.Shapley)
+        if (!useFrequency && model.BasicBoundMethod == AnalysisState.BoundMethod.Shapley)
         {
             shapley = AnalysisState.ComputeShapleyContributions(model, AnalysisState.SearchMode.Basic, cutSets, false, false);
         }
-        if (!useFrequency && (model.BasicBoundMethod == AnalysisState.DependenceMethod.Shapley || model.BasicBoundMethod == AnalysisState.DependenceMethod.Multiplicative))
+        if (!useFrequency && (model.BasicBoundMethod == AnalysisState.BoundMethod.Shapley || model.BasicBoundMethod == AnalysisState.BoundMethod.Multiplicative))
         {
             multiplicative = AnalysisState.ComputeMultiplicativeContributions(model, AnalysisState.SearchMode.Basic, cutSets, false, false);
         }
-        if (!useFrequency && (model.BasicBoundMethod != AnalysisState.DependenceMethod.Shapley && !model.BasicBoundMethod.Equals(AnalysisState.DependenceMethod.Marginal)))
+        if (!useFrequency && (model.BasicBoundMethod != AnalysisState.BoundMethod.Shapley && !model.BasicBoundMethod.Equals(AnalysisState.BoundMethod.Marginal)))
         {
             ItemBuffer marginalOnly = AnalysisState.ComputeMarginalContributions(model, AnalysisState.SearchMode.Basic, cutSets, false, false);
             result.Offset1 = marginalOnly.Ratio0;

@@ -70,7 +70,7 @@ internal partial class AnalysisState
 		Block = BlockDiagram,
 		Branches = FaultTree,
 		TopEvent = FaultTree,
-		Basic = FaultTree,
+		Basic = BlockDiagram,
 		Standard = FaultTree,
 		Default = FaultTree,
 		Full = FaultTree,
@@ -212,7 +212,11 @@ internal partial class AnalysisState
 		CrossProduct = OptimumUpperBound,
 		Exact = OptimumUpperBound,
 		Extended = OptimumUpperBound,
-		Value2 = OptimumUpperBound
+		Value2 = OptimumUpperBound,
+		// The importance measures' names of the same bounds.
+		Marginal = Rare,
+		Multiplicative = EsaryProschan,
+		Shapley = OptimumUpperBound
 	}
 
 	public enum DependenceMethod
@@ -439,7 +443,7 @@ internal partial class AnalysisState
 		BarlowProschan = 5,
 		RiskAchievement = RiskAchievementWorth,
 		RiskReduction = RiskReductionWorth,
-		Sequential = 8
+		Sequential = Criticality
 	}
 
 	public enum MarkMode

@@ -14,7 +14,8 @@ internal partial class FaultTreeModel
 	public int AnalysisType;
 	public AnalysisState.ApproximationMethod2 Approximation;
 	public DiagramRenderer.ArrowHead ArrowHeadMode { get { return ArrowHead; } set { ArrowHead = value; } }
-	public AnalysisState.DependenceMethod BasicBoundMethod;
+	// The importance measures are worked out by the bound the results are calculated by.
+	public AnalysisState.BoundMethod BasicBoundMethod { get { return CalculationMethod; } }
 	public ChartPlotter.ImportanceMeasure BlockImportanceMeasure;
 	public ChartPlotter.LabelPosition BlockLabelPosition;
 	public ChartPlotter.LabelPosition BlockPieLabelPosition;
@@ -85,7 +86,7 @@ internal partial class FaultTreeModel
 	public int FourthColumnKind;
 	public int FourthColumnStyle;
 	public int FourthTimeUnit;
-	public AnalysisState.DependenceMethod FrequencyBoundMethod;
+	public AnalysisState.BoundMethod FrequencyBoundMethod { get { return EventTreeCalculationMethod; } }
 	public AnalysisState.RateUnit FrequencyUnit;
 	public ChartPlotter.PlotKind FtConfidencePlotKind;
 	public int FtDisplayedEventResults { get { return (int)intFTViewDisplayedEventResults; } set { intFTViewDisplayedEventResults = (DiagramRenderer.ImportanceMeasure)value; } }
@@ -254,7 +255,7 @@ internal partial class FaultTreeModel
 	public int TraceTarget;
 	public int TruncationMode;
 	public AnalysisState.ApproximationMethod2 UnavailabilityApproximation;
-	public AnalysisState.DependenceMethod UnavailabilityBoundMethod;
+	public AnalysisState.BoundMethod UnavailabilityBoundMethod { get { return FaultTreeCalculationMethod; } }
 	public bool UseAlternateModel;
 	public bool UseLookupRates;
 	public bool UseReferenceTables;

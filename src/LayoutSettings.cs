@@ -32,7 +32,6 @@ internal partial class LayoutSettings
 		Shape = source.Shape;
 		ImportanceValue = source.ImportanceValue;
 		SteadyStateUnavailability = source.SteadyStateUnavailability;
-		MeanTimeToFirstFailure = source.MeanTimeToFirstFailure;
 	}
 
 	public double Unavailability;
