@@ -306,6 +306,9 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.CCFMODEL:
 					model.GetCcfModel(index).Index = parentIndex;
 					break;
+				case FaultTreeModel.ObjectType.PRIMARYEVENT:
+					model.GetMemory(index).GetChild(model.GetMemory(index).AddChild()).Index = parentIndex;
+					break;
 				case FaultTreeModel.ObjectType.MARKOVMODEL:
 					model.GetMarkovModel(index).GroupIndex = parentIndex;
 					break;
@@ -336,6 +339,11 @@ namespace ReliabilityWorkbench
 			if (slot != null && slot.Index == -1 && slot.Target == model && slot.Kind != FaultTreeModel.ObjectType.NULLOBJECT && slot.Kind != FaultTreeModel.ObjectType.PROJECT)
 			{
 				items.Add(this.CreateNewItem(slot, mainForm.AddItemKind.Item, slot.Kind));
+				// The Events section holds the events of no group as well as the groups.
+				if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENTGROUP)
+				{
+					items.Add(this.CreateNewItem(slot, mainForm.AddItemKind.InGroup, FaultTreeModel.ObjectType.PRIMARYEVENT));
+				}
 				return;
 			}
 			foreach (TreeNode child in node.Nodes)

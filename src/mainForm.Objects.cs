@@ -263,6 +263,14 @@ namespace ReliabilityWorkbench
 					changed = this.ShowObjectForm(model, new PrimaryEventGroupForm(model, index, edited), delegate { original.CopyFrom(edited); });
 					break;
 				}
+				case FaultTreeModel.ObjectType.PRIMARYEVENT:
+				{
+					EventData original = model.GetMemory(index);
+					EventData edited = new EventData("");
+					edited.CopyFrom(original);
+					changed = this.ShowObjectForm(model, new PrimaryEventForm(model, index, edited), delegate { EventData.MarkChangedIfDifferent(model, original, edited); original.CopyFrom(edited); });
+					break;
+				}
 				case FaultTreeModel.ObjectType.FTLABEL:
 				{
 					Annotation3 original = model.GetRegister(index);
