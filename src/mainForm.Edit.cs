@@ -398,7 +398,14 @@ namespace ReliabilityWorkbench
 			{
 				if (mainForm.IsEditableObject(selection.GetAt(i)))
 				{
-					slots.Add(StartupManager.CloneForPaste(selection.GetAt(i)));
+					ObjectSlot slot = StartupManager.CloneForPaste(selection.GetAt(i));
+					// A failure model is cut or copied alone, as the paste routines take it
+					// (CloneForPaste stands it for its whole group).
+					if (selection.GetAt(i).Kind == FaultTreeModel.ObjectType.FAILUREMODEL)
+					{
+						slot.CopyFrom(selection.GetAt(i));
+					}
+					slots.Add(slot);
 				}
 			}
 			if (slots.GetCount() == 0)

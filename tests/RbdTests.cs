@@ -71,6 +71,64 @@ public class RbdTests
 		Assert.Equal(1000.0, results.MeanTimeToFirstFailure, 0);
 	}
 
+	// Models A, B, C in data group G1, G2 empty. Cut B and paste on G2 moves B; copy C and paste on G2 adds one model.
+	[Fact]
+	public void Cut_moves_one_failure_model_and_copy_pastes_one()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int g1 = model.AddGenericDataGroup("G1");
+		int g2 = model.AddGenericDataGroup("G2");
+		foreach (string name in new[] { "A", "B", "C" })
+		{
+			model.GetFailureModel(model.AddFailureModel(name)).Index = g1;
+		}
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.RBD, false);
+			form.RefreshModuleViews();
+			Edit(form, "B", "cutMenuItem_Click", "G2");
+			Assert.Equal(g2, model.GetFailureModel(model.FindFailureModel("B")).Index);
+			Assert.Equal(3, model.FailureModelCount());
+			Edit(form, "C", "copyMenuItem_Click", "G2");
+			Assert.Equal(4, model.FailureModelCount());
+			Assert.Equal(g2, model.GetFailureModel(3).Index);
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+		}
+	}
+
+	// Selects the node in the project tree, cuts or copies it, selects the target node and pastes.
+	private static void Edit(ReliabilityWorkbench.mainForm form, string node, string command, string target)
+	{
+		Select(node);
+		Invoke(form, command);
+		Select(target);
+		Invoke(form, "pasteMenuItem_Click");
+	}
+
+	private static void Select(string text)
+	{
+		TreeViewBuilder.PrimaryTreeView.ExpandAll();
+		TreeViewBuilder.PrimaryTreeView.SelectedNode = Find(TreeViewBuilder.PrimaryTreeView.Nodes, text);
+	}
+
+	private static System.Windows.Forms.TreeNode Find(System.Windows.Forms.TreeNodeCollection nodes, string text)
+	{
+		foreach (System.Windows.Forms.TreeNode node in nodes)
+		{
+			System.Windows.Forms.TreeNode found = node.Text == text ? node : Find(node.Nodes, text);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	private static void Invoke(ReliabilityWorkbench.mainForm form, string handler)
+	{
+		typeof(ReliabilityWorkbench.mainForm).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { null, System.EventArgs.Empty });
+	}
+
 	private static int AddNode(FaultTreeModel model, int system)
 	{
 		int node = model.AddRbdNode("");
