@@ -73,6 +73,7 @@ namespace ReliabilityWorkbench
 			bool fmeca = module == ModuleLicense.ModuleKind.FMECA;
 			bool prediction = module == ModuleLicense.ModuleKind.Prediction;
 			bool safety = module == ModuleLicense.ModuleKind.Safety_Assessment;
+			bool diagram = module == ModuleLicense.ModuleKind.RBD || module == ModuleLicense.ModuleKind.Fault_Tree || module == ModuleLicense.ModuleKind.Event_Tree;
 			bool selectedSet = weibull && project.TemplateRevision != -1 || growth && project.SyncGeneration != -1;
 			this.moduleCalculateMenuItem.Text = weibull ? Translator.Translate("Calculate Selected Weibull Set") : growth ? Translator.Translate("Calculate Selected Growth Set") : allocation ? Translator.Translate("Perform Allocation") : prediction ? Translator.Translate("Calculate Predictions") : Translator.Translate("Perform Analysis");
 			bool calculate = weibull || growth || allocation || fmeca || prediction;
@@ -88,7 +89,7 @@ namespace ReliabilityWorkbench
 			this.moduleResultsMenuItem.Enabled = !running;
 			this.rpnHistoryMenuItem.Visible = fmeca;
 			this.rpnHistoryMenuItem.Enabled = !running;
-			this.plotOptionsMenuItem.Visible = weibull || growth || fmeca || prediction || safety;
+			this.plotOptionsMenuItem.Visible = weibull || growth || fmeca || prediction || safety || diagram;
 			this.plotOptionsMenuItem.Enabled = !running && (weibull || growth ? selectedSet : true);
 			this.moduleCalculateToolButton.Text = this.moduleCalculateMenuItem.Text;
 			// An item's Visible reads false while its menu is closed, so the button takes the flag.
@@ -145,6 +146,30 @@ namespace ReliabilityWorkbench
 				}
 				selected = (int)project.ChoiceSet182;
 			}
+			else if (module == ModuleLicense.ModuleKind.Fault_Tree)
+			{
+				for (int i = 0; i < ChartPlotter.GetTimePlotTypeCount(); i++)
+				{
+					this.plotTypeComboBox.Items.Add(ChartPlotter.GetTimePlotTypeName((ChartPlotter.ChoiceSet184)i));
+				}
+				selected = (int)project.ChoiceSet184;
+			}
+			else if (module == ModuleLicense.ModuleKind.Event_Tree)
+			{
+				for (int i = 0; i < ChartPlotter.GetConsequencePlotTypeCount(); i++)
+				{
+					this.plotTypeComboBox.Items.Add(ChartPlotter.GetConsequencePlotTypeName((ChartPlotter.ChoiceSet185)i));
+				}
+				selected = (int)project.ChoiceSet185;
+			}
+			else if (module == ModuleLicense.ModuleKind.RBD)
+			{
+				for (int i = 0; i < ChartPlotter.GetBlockPlotTypeCount(); i++)
+				{
+					this.plotTypeComboBox.Items.Add(ChartPlotter.GetBlockPlotTypeName((ChartPlotter.BlockPlotType)i));
+				}
+				selected = (int)project.BlockPlotType;
+			}
 			if (selected >= 0 && selected < this.plotTypeComboBox.Items.Count)
 			{
 				this.plotTypeComboBox.SelectedIndex = selected;
@@ -177,6 +202,15 @@ namespace ReliabilityWorkbench
 				break;
 			case ModuleLicense.ModuleKind.Safety_Assessment:
 				project.ChoiceSet182 = (ChartPlotter.ChoiceSet182)index;
+				break;
+			case ModuleLicense.ModuleKind.Fault_Tree:
+				project.ChoiceSet184 = (ChartPlotter.ChoiceSet184)index;
+				break;
+			case ModuleLicense.ModuleKind.Event_Tree:
+				project.ChoiceSet185 = (ChartPlotter.ChoiceSet185)index;
+				break;
+			case ModuleLicense.ModuleKind.RBD:
+				project.BlockPlotType = (ChartPlotter.BlockPlotType)index;
 				break;
 			default:
 				return;
@@ -358,6 +392,16 @@ namespace ReliabilityWorkbench
 				break;
 			case ModuleLicense.ModuleKind.Safety_Assessment:
 				new SSAPlotForm(project, (SSAPlotForm.PlotTab)project.ChoiceSet182).ShowDialog(this);
+				break;
+			// The dialog opens on the page of the plot shown: the fault tree's, event tree's, then RBD's pages in turn.
+			case ModuleLicense.ModuleKind.Fault_Tree:
+				new RBDFTETPlotForm(project, (RBDFTETPlotForm.PlotTab)project.ChoiceSet184).ShowDialog(this);
+				break;
+			case ModuleLicense.ModuleKind.Event_Tree:
+				new RBDFTETPlotForm(project, RBDFTETPlotForm.PlotTab.FnCurve + (int)project.ChoiceSet185).ShowDialog(this);
+				break;
+			case ModuleLicense.ModuleKind.RBD:
+				new RBDFTETPlotForm(project, RBDFTETPlotForm.PlotTab.RbdTimeProfile + (int)project.BlockPlotType).ShowDialog(this);
 				break;
 			}
 			ChartPlotter.UpdateChart2();
