@@ -56,4 +56,40 @@ public class FaultTreeTests
 		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "A", 0.1));
 		Assert.True(AnalysisState.ValidateModel(model, AnalysisState.SearchMode.FaultTree).HasBlockingErrors);
 	}
+
+	// RBD: A (q 0.01) in series with B (q 0.1) parallel C (q 0.2). Tools > Convert RBD to Fault Tree gives
+	// AND(OR(A, B), OR(A, C)); its top, by rare event, equals the RBD's 0.01 + 0.1 x 0.2.
+	[Fact]
+	public void The_fault_tree_converted_from_an_rbd_has_the_rbds_unavailability()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.CalculationMethod = AnalysisState.BoundMethod.Rare;
+		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
+		int system = model.AddRbdBlock("S");
+		model.GetRbdBlock(system).IsVisible = true;
+		int a = Workbench.AddBlock(model, system, "A", 0.01);
+		int b = Workbench.AddBlock(model, system, "B", 0.1);
+		int c = Workbench.AddBlock(model, system, "C", 0.2);
+		int split = model.AddRbdNode("");
+		int join = model.AddRbdNode("");
+		model.GetRbdNode(split).ParentId = system;
+		model.GetRbdNode(join).ParentId = system;
+		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDBLOCK, a, FaultTreeModel.ObjectType.RBDNODE, split);
+		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDNODE, split, FaultTreeModel.ObjectType.RBDBLOCK, b);
+		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDNODE, split, FaultTreeModel.ObjectType.RBDBLOCK, c);
+		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDBLOCK, b, FaultTreeModel.ObjectType.RBDNODE, join);
+		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDBLOCK, c, FaultTreeModel.ObjectType.RBDNODE, join);
+		Workbench.Analyse(model, AnalysisState.SearchMode.Rbd);
+		double rbd = model.GetLamp(model.GetLamp(system).Level).Layout.Unavailability;
+		// The conversion lays the new tree out on the main window's canvas.
+		using (new ReliabilityWorkbench.mainForm())
+		{
+			FaultTreeConverter.ConvertToDualTree();
+		}
+		Assert.Equal(LogicGate.LogicType.And, model.GetGate(0).Logic);
+		model.GetGate(0).IsRepairable = true;
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(0.03, rbd, 9);
+		Assert.Equal(rbd, model.GetTerminal(0).Calculation.Unavailability, 9);
+	}
 }
