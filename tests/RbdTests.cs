@@ -33,6 +33,102 @@ public class RbdTests
 		Assert.Equal(expected, model.GetLamp(model.GetLamp(system).Level).Layout.Unavailability, 6);
 	}
 
+	// Blocks A (q 0.1) and B (q 0.2) in series, rare event: Q = 0.3; Fussell-Vesely of A = 0.1 / 0.3.
+	// The importance page lists both (the importance follows the RBD's calculation method).
+	[Fact]
+	public void The_importance_of_each_block_is_listed()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int system = model.AddRbdBlock("S");
+		model.GetRbdBlock(system).IsVisible = true;
+		int a = Workbench.AddBlock(model, system, "A", 0.1);
+		int b = Workbench.AddBlock(model, system, "B", 0.2);
+		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDBLOCK, a, FaultTreeModel.ObjectType.RBDBLOCK, b);
+		Workbench.Analyse(model, AnalysisState.SearchMode.Rbd);
+		System.Collections.Generic.List<ExtendedItem> rows = AnalysisState.GetSensitivityMeasures(model.GetLamp(model.GetLamp(system).Level).Start);
+		Assert.Equal(2, rows.Count);
+		Assert.Equal(0.2 / 0.3, rows[0].Metric1, 6);
+		Assert.Equal(0.1 / 0.3, rows[1].Metric1, 6);
+	}
+
+	// One block, failure rate 0.001 and repair rate 0.1, MTTF calculation "Mission repairable":
+	// steady state unavailability 0.001 / 0.101, mean time to first failure 1 / 0.001.
+	[Fact]
+	public void A_repairable_system_shows_its_steady_state_unavailability_and_mean_time_to_first_failure()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.RepairMode = AnalysisState.RepairMode.MissionRepairable;
+		int system = model.AddRbdBlock("S");
+		model.GetRbdBlock(system).IsVisible = true;
+		int a = Workbench.AddBlock(model, system, "A", 0.0);
+		ReliabilityModel rates = model.GetFailureModel(model.GetRbdBlock(a).Index).Settings;
+		rates.Kind = ReliabilityModel.ModelType.Rate;
+		rates.FailureRate = 0.001;
+		rates.RepairRate = 0.1;
+		Workbench.Analyse(model, AnalysisState.SearchMode.Rbd);
+		LayoutSettings results = model.GetLamp(model.GetLamp(system).Level).Layout;
+		Assert.Equal(0.001 / 0.101, results.SteadyStateUnavailability, 6);
+		Assert.Equal(1000.0, results.MeanTimeToFirstFailure, 0);
+	}
+
+	// Models A, B, C in data group G1, G2 empty. Cut B and paste on G2 moves B; copy C and paste on G2 adds one model.
+	[Fact]
+	public void Cut_moves_one_failure_model_and_copy_pastes_one()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int g1 = model.AddGenericDataGroup("G1");
+		int g2 = model.AddGenericDataGroup("G2");
+		foreach (string name in new[] { "A", "B", "C" })
+		{
+			model.GetFailureModel(model.AddFailureModel(name)).Index = g1;
+		}
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.RBD, false);
+			form.RefreshModuleViews();
+			Edit(form, "B", "cutMenuItem_Click", "G2");
+			Assert.Equal(g2, model.GetFailureModel(model.FindFailureModel("B")).Index);
+			Assert.Equal(3, model.FailureModelCount());
+			Edit(form, "C", "copyMenuItem_Click", "G2");
+			Assert.Equal(4, model.FailureModelCount());
+			Assert.Equal(g2, model.GetFailureModel(3).Index);
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+		}
+	}
+
+	// Selects the node in the project tree, cuts or copies it, selects the target node and pastes.
+	private static void Edit(ReliabilityWorkbench.mainForm form, string node, string command, string target)
+	{
+		Select(node);
+		Invoke(form, command);
+		Select(target);
+		Invoke(form, "pasteMenuItem_Click");
+	}
+
+	private static void Select(string text)
+	{
+		TreeViewBuilder.PrimaryTreeView.ExpandAll();
+		TreeViewBuilder.PrimaryTreeView.SelectedNode = Find(TreeViewBuilder.PrimaryTreeView.Nodes, text);
+	}
+
+	private static System.Windows.Forms.TreeNode Find(System.Windows.Forms.TreeNodeCollection nodes, string text)
+	{
+		foreach (System.Windows.Forms.TreeNode node in nodes)
+		{
+			System.Windows.Forms.TreeNode found = node.Text == text ? node : Find(node.Nodes, text);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	private static void Invoke(ReliabilityWorkbench.mainForm form, string handler)
+	{
+		typeof(ReliabilityWorkbench.mainForm).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { null, System.EventArgs.Empty });
+	}
+
 	private static int AddNode(FaultTreeModel model, int system)
 	{
 		int node = model.AddRbdNode("");
