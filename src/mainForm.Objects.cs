@@ -440,7 +440,7 @@ namespace ReliabilityWorkbench
 					WeibullAnalysis original = model.GetWeibullSet(index);
 					WeibullAnalysis edited = new WeibullAnalysis("");
 					edited.CopyFrom(original);
-					changed = this.ShowObjectForm(model, new WeibullSetForm(model, index, edited, default(WeibullSetForm.InitialTab)), delegate { original.CopyFrom(edited); });
+					changed = this.ShowObjectForm(model, new WeibullSetForm(model, index, edited, default(WeibullSetForm.InitialTab)), delegate { WeibullAnalysis.MarkStaleIfChanged(model, original, edited); original.CopyFrom(edited); });
 					break;
 				}
 				case FaultTreeModel.ObjectType.WEIBULLSETTYPE:
@@ -456,7 +456,7 @@ namespace ReliabilityWorkbench
 					ReliabilityAnalysis original = model.GetGrowthSet(index);
 					ReliabilityAnalysis edited = new ReliabilityAnalysis("");
 					edited.CopyFrom(original);
-					changed = this.ShowObjectForm(model, new GrowthSetForm(model, index, edited, default(GrowthSetForm.OpeningTab)), delegate { original.CopyFrom(edited); });
+					changed = this.ShowObjectForm(model, new GrowthSetForm(model, index, edited, default(GrowthSetForm.OpeningTab)), delegate { ReliabilityAnalysis.FlagDifferences(model, original, edited); original.CopyFrom(edited); });
 					break;
 				}
 				case FaultTreeModel.ObjectType.GROWTHSETTYPE:

@@ -9,10 +9,7 @@ public class GrowthTests
 	public void Crow_AMSAA_estimates_beta_and_lambda_of_a_time_terminated_test()
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		ReliabilityAnalysis set = model.GetGrowthSet(model.AddGrowthSet("Prototype"));
-		set.Termination = ReliabilityAnalysis.TerminationKind.TimeTerminated;
-		set.TerminationTime = 100.0;
-		AddFailures(set, 10.0, 30.0, 60.0);
+		ReliabilityAnalysis set = TimeTerminatedSet(model);
 		Assert.True(NormalMath.SummarizeStates(model).HasSuccesses);
 		Assert.True(set.IsValid);
 		double beta = 2.0 / (Math.Log(10.0) + Math.Log(100.0 / 30.0) + Math.Log(100.0 / 60.0));
@@ -52,6 +49,32 @@ public class GrowthTests
 		Assert.True(set.TryCalculate(true));
 		Assert.Equal(2.0, set.Shape, 4);
 		Assert.Equal(1.0, set.Scale, 4);
+	}
+
+	// A failure added at 80 in the set's properties (applied after FlagDifferences): Calculate All fits the four failures.
+	[Fact]
+	public void A_set_whose_points_were_edited_is_fitted_again()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		ReliabilityAnalysis set = TimeTerminatedSet(model);
+		Assert.True(NormalMath.SummarizeStates(model).HasSuccesses);
+		ReliabilityAnalysis edited = new ReliabilityAnalysis("");
+		edited.CopyFrom(set);
+		AddFailures(edited, 80.0);
+		ReliabilityAnalysis.FlagDifferences(model, set, edited);
+		set.CopyFrom(edited);
+		Assert.True(NormalMath.SummarizeStates(model).HasSuccesses);
+		Assert.Equal(3.0 / (Math.Log(10.0) + Math.Log(100.0 / 30.0) + Math.Log(100.0 / 60.0) + Math.Log(100.0 / 80.0)), set.Shape, 9);
+	}
+
+	/// <summary>A growth set of the project, time-terminated at 100 with failures at 10, 30 and 60.</summary>
+	private static ReliabilityAnalysis TimeTerminatedSet(FaultTreeModel model)
+	{
+		ReliabilityAnalysis set = model.GetGrowthSet(model.AddGrowthSet("Prototype"));
+		set.Termination = ReliabilityAnalysis.TerminationKind.TimeTerminated;
+		set.TerminationTime = 100.0;
+		AddFailures(set, 10.0, 30.0, 60.0);
+		return set;
 	}
 
 	private static void AddFailures(ReliabilityAnalysis set, params double[] times)

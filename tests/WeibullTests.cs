@@ -55,6 +55,26 @@ public class WeibullTests
 		Assert.Equal(eta, set.CharacteristicLife, 6);
 	}
 
+	// A failure added at 400 in the set's properties (the main window applies the edited copy after
+	// MarkStaleIfChanged): the last fit no longer holds, and Calculate All fits the seven points again.
+	[Fact]
+	public void A_set_whose_data_were_edited_loses_its_fit_and_is_fitted_again()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		WeibullAnalysis set = model.GetWeibullSet(model.AddWeibullSet("Bearings"));
+		AddFailures(set, 2.0, 100.0, 6);
+		Assert.True(ProbabilityMath.ComputeComponentFlags(model).HasSuccesses);
+		WeibullAnalysis edited = new WeibullAnalysis("");
+		edited.CopyFrom(set);
+		edited.GetItem(edited.AddItem()).Offset = 400.0;
+		WeibullAnalysis.MarkStaleIfChanged(model, set, edited);
+		set.CopyFrom(edited);
+		Assert.False(set.IsFitted);
+		Assert.True(ProbabilityMath.ComputeComponentFlags(model).HasSuccesses);
+		Assert.Equal(1.305, set.ShapeParameter, 3);
+		Assert.Equal(145.2, set.CharacteristicLife, 1);
+	}
+
 	private static void AddFailures(WeibullAnalysis set, double beta, double eta, int n)
 	{
 		for (int i = 1; i <= n; i++)
