@@ -260,7 +260,7 @@ namespace ReliabilityWorkbench
 				SimulationSettings original = model.GetMarkovModel(slot.Index).GetTransition(slot.Row);
 				SimulationSettings edited = new SimulationSettings();
 				edited.CopyFrom(original);
-				if (this.ShowObjectForm(model, new MarkovTransitionForm(model, slot.Index, edited), delegate { original.CopyFrom(edited); }))
+				if (this.ShowObjectForm(model, new MarkovTransitionForm(model, slot.Index, edited), delegate { SimulationSettings.NotifyIfChanged(model.GetMarkovModel(slot.Index), original, edited); original.CopyFrom(edited); }))
 				{
 					model.FlagOne = true;
 					ChangeNotifier.NotifyTableChanged(TableDefinition.TableKind.LinkHit);

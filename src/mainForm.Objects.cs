@@ -432,7 +432,7 @@ namespace ReliabilityWorkbench
 					MarkovModel original = model.GetMarkovModel(index);
 					MarkovModel edited = new MarkovModel("");
 					edited.CopyFrom(original);
-					changed = this.ShowObjectForm(model, new MarkovModelForm(model, index, edited, MarkovModelForm.MarkovFormMode.General), delegate { original.CopyFrom(edited); });
+					changed = this.ShowObjectForm(model, new MarkovModelForm(model, index, edited, MarkovModelForm.MarkovFormMode.General), delegate { MarkovModel.NotifyIfChanged(model, original, edited, index); original.CopyFrom(edited); });
 					break;
 				}
 				case FaultTreeModel.ObjectType.WEIBULLSET:
