@@ -281,19 +281,19 @@ internal partial class BinaryDiagramReader
         }
         for (int i = 0; i < 5; i++)
         {
-            WriteInt32(writer, (int) model.Indices[i]);
-        }
-        for (int i = 0; i < 5; i++)
-        {
-            WriteInt32(writer, (int) model.Indices[i]);
-        }
-        for (int i = 0; i < 5; i++)
-        {
             WriteInt32(writer, (int) model.DurationKinds[i]);
         }
         for (int i = 0; i < 5; i++)
         {
-            WriteInt32(writer, (int) model.Indices[i]);
+            WriteInt32(writer, (int) model.DurationKinds2[i]);
+        }
+        for (int i = 0; i < 5; i++)
+        {
+            WriteInt32(writer, (int) model.DurationKinds3[i]);
+        }
+        for (int i = 0; i < 5; i++)
+        {
+            WriteInt32(writer, (int) model.DurationKinds4[i]);
         }
         WriteInt32(writer, 0);
         WriteInt32(writer, 11);

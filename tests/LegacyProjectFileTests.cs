@@ -170,4 +170,27 @@ public class LegacyProjectFileTests
 		Assert.Equal(2, loaded.FailureModelCount());
 		Assert.Equal(0.02, loaded.GetFailureModel(loaded.GetMemory(1).ParentIndex).Settings.Unavailability, 9);
 	}
+
+	// The version 10 export writes the project's four phase environment lists (DurationKinds...) where
+	// the import reads them, so they come back and the project validates.
+	[Fact]
+	public void A_version_10_export_keeps_the_projects_phase_environments()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.DurationKinds[0] = CodeRegistry.DurationKind.NS;
+		model.DurationKinds2[1] = CodeRegistry.DurationKind.Value231;
+		model.DurationKinds3[2] = CodeRegistry.DurationKind.Value1750;
+		model.DurationKinds4[4] = CodeRegistry.DurationKind.Value760;
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy-phases.wkb");
+		Assert.True(BinaryDiagramReader.SaveProject(model, file));
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		List<string> dialogs = WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
+		File.Delete(file);
+		Assert.Equal(new[] { "Error converting file - import will continue assuming version 10.2" }, dialogs);
+		Assert.Equal(model.DurationKinds, loaded.DurationKinds);
+		Assert.Equal(model.DurationKinds2, loaded.DurationKinds2);
+		Assert.Equal(model.DurationKinds3, loaded.DurationKinds3);
+		Assert.Equal(model.DurationKinds4, loaded.DurationKinds4);
+	}
 }
