@@ -206,10 +206,11 @@ namespace ReliabilityWorkbench
 				this.AssignTask(model, target.Index);
 				return;
 			}
-			// A group's member (set in a set type, parameter in a data group...) is named as a top-level object.
+			// A group's member (set in a set type, parameter in a data group...) is named as a top-level object:
+			// under its kind's code, as the diagram tools name one (BK1, GT1, CC1); a block's sub-block or mode after its parent.
 			int parentIndex = objectType == target.Kind ? (kind != mainForm.AddItemKind.Block && kind != mainForm.AddItemKind.Function ? -1 : target.Index) : (objectType == FaultTreeModel.ObjectType.FMMODE ? target.Index : -1);
 			model.RecordUndoStep(UndoAction.UndoKind.Add, "");
-			int index = mainForm.AddModelObject(model, objectType, model.BuildObjectName(objectType, parentIndex));
+			int index = mainForm.AddModelObject(model, objectType, parentIndex == -1 ? model.GetObjectCode(objectType) : model.BuildObjectName(objectType, parentIndex));
 			if (index == -1)
 			{
 				return;

@@ -41,4 +41,21 @@ public class MainWindowTests
 			PartsLibrary.PartsList.Clear();
 		}
 	}
+
+	// Edit > New names a new object under its kind's code, as the diagram tools name one (GT1, CC1), not by a bare number.
+	[Fact]
+	public void Edit_New_names_a_new_object_under_its_kinds_code()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			int group = model.AddCcfModelGroup("CG1");
+			System.Collections.Generic.List<string> captions = LegacyProjectFileTests.WithDialogsClosed(() =>
+			{
+				ReliabilityWorkbench.mainForm.AddObject(new ObjectSlot(FaultTreeModel.ObjectType.GATE, model, -1, 0, -1), ReliabilityWorkbench.mainForm.AddItemKind.Item);
+				ReliabilityWorkbench.mainForm.AddObject(new ObjectSlot(FaultTreeModel.ObjectType.CCFMODELGROUP, model, group, -1, -1), ReliabilityWorkbench.mainForm.AddItemKind.InGroup);
+			});
+			Assert.Equal(new[] { "Gate Properties - GT1", "CCF Model Properties - CC1" }, captions);
+		}
+	}
 }
