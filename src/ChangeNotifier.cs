@@ -205,7 +205,7 @@ internal static class ChangeNotifier
 	private static void FillGrid(DataGridView grid, TableDefinition table, FaultTreeModel project)
 	{
 		ApplicationSettings settings = StartupSettings.Settings;
-		GridLayout layout = table.GetGridLayout(Math.Max(0, Math.Min(table.CurrentLayoutIndex, table.GetLayoutCount() - 1)));
+		GridLayout layout = table.GetGridLayout(table.GetLayoutIndex(project));
 		grid.SuspendLayout();
 		grid.Rows.Clear();
 		grid.Columns.Clear();
@@ -234,7 +234,7 @@ internal static class ChangeNotifier
 			// The column's Tag is its index in the table (GridStatisticsForm reads it back).
 			gridColumn.Tag = column;
 			gridColumn.Name = table.GetColumnName(column);
-			gridColumn.HeaderText = table.GetColumnCaption(column);
+			gridColumn.HeaderText = table.GetColumnCaption(project, column);
 			gridColumn.Width = Math.Max(10, layout.visibleColumns[i].width);
 			gridColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
 			grid.Columns.Add(gridColumn);

@@ -174,6 +174,7 @@ internal partial class TableDefinition
 		Name = ValueName(typeof(TableKind), kind);
 		Description = Name;
 		Define();
+		SetCaptions();
 		Columns = columns.ConvertAll(c => c.Options).ToArray();
 		AddDefaultLayout();
 	}
@@ -196,9 +197,8 @@ internal partial class TableDefinition
 	public string GetFieldCaption(int index) => GetColumnCaption(index);
 	public string GetText(int index) => GetColumnCaption(index);
 	public string GetColumnTooltip(int index) => GetColumnCaption(index);
-	public string GetColumnCaption(FaultTreeModel model, int index) => GetColumnCaption(index);
-	public string GetColumnName(FaultTreeModel model, int index) => GetColumnCaption(index);
-	public string GetFieldDescription(FaultTreeModel model, int index) => GetColumnCaption(index);
+	public string GetColumnName(FaultTreeModel model, int index) => GetColumnCaption(model, index);
+	public string GetFieldDescription(FaultTreeModel model, int index) => GetColumnCaption(model, index);
 
 	public ColumnDataType GetColumnType(int index) => Columns[index].DataType;
 	public ColumnDataType method_67(int index) => GetColumnType(index);
@@ -470,13 +470,21 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>
-	/// The built-in layout every table has: all its columns, 100 pixels wide.
+	/// The built-in layout every table has: all its columns, 100 pixels wide; then the table's own
+	/// default layouts (the failure mode worksheet of each FMECA standard).
 	/// </summary>
 	private void AddDefaultLayout()
 	{
 		ReliabilityWorkbench.GridLayout layout = new ReliabilityWorkbench.GridLayout(Name, "Default", Columns.Length, true, "");
 		for (int i = 0; i < Columns.Length; i++)
 			layout.visibleColumns[i].index = i;
+		AddDefaultLayout(layout);
+		AddWorksheetLayouts();
+	}
+
+	/// <summary>Adds a default layout and its copy that the user edits.</summary>
+	private void AddDefaultLayout(ReliabilityWorkbench.GridLayout layout)
+	{
 		defaultLayouts.Add(layout);
 		ReliabilityWorkbench.GridLayout copy = new ReliabilityWorkbench.GridLayout();
 		copy.Set(layout);

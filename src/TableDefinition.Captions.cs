@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// The columns' captions (the grid's headings, the forms' field labels, the report headings) and
+/// the failure mode worksheet's default layout for each FMECA standard.
+/// </summary>
+internal partial class TableDefinition
+{
+	/// <summary>Words of a member's name written in capitals in its caption.</summary>
+	private static readonly Dictionary<string, string> abbreviations = new Dictionary<string, string>
+	{
+		{ "Id", "ID" }, { "Mttf", "MTTF" }, { "Mttr", "MTTR" }, { "Mtbf", "MTBF" }, { "Mttff", "MTTFF" }, { "Rpn", "RPN" },
+		{ "Cfi", "CFI" }, { "Ccf", "CCF" }, { "Fmea", "FMEA" }, { "Fmeca", "FMECA" }, { "Rbd", "RBD" }, { "Ssa", "SSA" },
+		{ "Mpf", "MPF" }, { "Spf", "SPF" }, { "Url", "URL" }, { "Lcn", "LCN" }
+	};
+
+	/// <summary>A failure mode's fields whose member does not name them, as the failure mode form (FMModeForm) labels them.</summary>
+	private static readonly Dictionary<string, string> modeCaptions = new Dictionary<string, string>
+	{
+		{ "Parent", "Block" }, { "Label", "Description" }, { "Title", "Causes" }, { "Note", "Hyperlink" },
+		{ "Maximum", "Apportionment (%)" }, { "Scale", "Beta" }, { "Multiplier", "Severity" }, { "Quantity", "Occurrence" },
+		{ "Level", "Detection" }, { "Batch", "RPN" }, { "Divisor", "Revised severity" }, { "Step", "Revised occurrence" },
+		{ "Sequence", "Revised detection" }, { "Copies", "Revised RPN" }, { "DangerousPercent", "Dangerous (%)" },
+		{ "SafeCoverage", "Safe coverage (%)" }, { "DangerousCoverage", "Dangerous coverage (%)" },
+		{ "ViolationPercent", "Potential to violate safety goal (%)" }, { "PreventionPercent", "Prevention by safety mechanism (%)" },
+		{ "MpfDetectedPercent", "Detected (%)" }, { "PerceivedPercent", "Perceived (%)" }, { "SafeFailurePercent", "Safe failure (%)" }
+	};
+
+	/// <summary>
+	/// The failure mode worksheet of each FMECA standard (in FmeaStandard order), in the order of the
+	/// standard's worksheet report (ReportCatalog: FMEA and Criticality Analysis, Design-Process FMEA,
+	/// GJB FMEA Table, IEC61508 Diagnostic Coverage FMEA) and of the mode form's fields; Text01...
+	/// are the text fields the standard names (FmeaFileTransfer.SetDefaultLabels).
+	/// </summary>
+	private static readonly string[][] worksheets =
+	{
+		new[] { "ID", "Parent", "Label", "Title", "Text01", "Text02", "Text03", "FailureRate", "Maximum", "Scale", "Criticality", "Text04", "Text05", "Text06", "Text07", "Text08" },
+		new[] { "ID", "Parent", "Label", "Title", "Text01", "Text02", "Text03", "FailureRate", "Maximum", "Scale", "Criticality", "Text04", "Text05", "Text06", "Text07", "Text08" },
+		new[] { "ID", "Parent", "Label", "Multiplier", "Text01", "Title", "Quantity", "Text02", "Level", "Batch", "Text03", "Text04", "Text05", "Divisor", "Step", "Sequence", "Copies", "Text06", "Text07", "Text08" },
+		new[] { "ID", "Parent", "Label", "Multiplier", "Text01", "Title", "Quantity", "Text02", "Level", "Batch", "Text03", "Text04", "Text05", "Divisor", "Step", "Sequence", "Copies", "Text06", "Text07", "Text08" },
+		new[] { "ID", "Parent", "Label", "FailureRate", "Maximum", "Text01", "Text02", "Text03", "Text04", "Text05", "Text06", "Text07", "Text08", "Text09", "Text10", "Text11", "Text12" },
+		new[] { "ID", "Parent", "Label", "Title", "Text02", "Text01", "Text03", "Text04", "FailureRate", "Maximum", "Scale", "Criticality", "Text05", "Text06", "Text07", "Text08", "Text09" },
+		new[] { "ID", "Parent", "Label", "Title", "FailureRate", "DangerousPercent", "SafeCoverage", "DangerousCoverage", "SafeDetectedRate", "SafeUndetectedRate", "DangerousDetectedRate", "DangerousUndetectedRate", "Text01", "Text02", "Text03", "Text04", "Text05", "Text06", "Text07", "Text08" },
+		new[] { "ID", "Parent", "Label", "Title", "FailureRate", "ViolationPercent", "PreventionPercent", "SafeFailurePercent", "MpfDetectedPercent", "PerceivedPercent", "SinglePointRate", "ResidualRate", "LatentRate", "Text01", "Text02", "Text03", "Text04", "Text05", "Text06", "Text07", "Text08", "Text09" }
+	};
+
+	/// <summary>The FMECA standard the failure mode grid's layout was last chosen for (null: none yet).</summary>
+	private FmeaFileTransfer.FmeaStandard? layoutStandard;
+
+	/// <summary>
+	/// A member's name as words: "RepairRateDeviation" reads "Repair rate deviation", "Mttf" "MTTF",
+	/// "RBDResultsBlockIndex" "RBD results block index", "CoefficientMin0" "Coefficient min 0".
+	/// </summary>
+	public static string Readable(string name)
+	{
+		List<string> words = new List<string>();
+		foreach (Match word in Regex.Matches(name, "[A-Z]+(?![a-z])|[A-Z]?[a-z]+|[0-9]+"))
+		{
+			string text = word.Value;
+			if (abbreviations.ContainsKey(text))
+				text = abbreviations[text];
+			else if (words.Count == 0)
+				text = char.ToUpper(text[0]) + text.Substring(1);
+			else if (text != text.ToUpper())
+				text = text.ToLower();
+			words.Add(text);
+		}
+		return words.Count == 0 ? name : string.Join(" ", words.ToArray());
+	}
+
+	/// <summary>Columns captioned by their member's name (or their own) take it as words; a failure mode's fields as the mode form labels them.</summary>
+	private void SetCaptions()
+	{
+		foreach (Column column in columns)
+		{
+			AnalysisOptions options = column.Options;
+			if (options.Description != options.Name && (column.Path == null || options.Description != column.Path[column.Path.Length - 1].Name))
+				continue;
+			string caption;
+			options.Description = Kind == TableKind.FmModes && modeCaptions.TryGetValue(options.Name, out caption) ? caption : Readable(options.Name);
+		}
+	}
+
+	/// <summary>
+	/// A column's caption in the project: the text fields of failure modes and FMECA blocks (Text01...)
+	/// under the field headers the project gives them (its standard's, Options > FMECA); other
+	/// columns under their caption.
+	/// </summary>
+	public string GetColumnCaption(FaultTreeModel model, int index)
+	{
+		string name = Columns[index].Name;
+		int field;
+		if (model != null && (Kind == TableKind.FmModes || Kind == TableKind.FmBlocks) && name.StartsWith("Text") && int.TryParse(name.Substring(4), out field) && field >= 1 && field <= 60)
+		{
+			int level = Kind == TableKind.FmBlocks ? 1 : model.FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft ? 3 : 0;
+			string header = FmeaFileTransfer.StripMarkers(FmeaFileTransfer.GetFieldDefinition(model, ObjectKind, level, field - 1).Name).Trim();
+			if (header.Length > 0)
+				return header;
+		}
+		return GetColumnCaption(index);
+	}
+
+	/// <summary>The failure mode table's default layouts after "Default": one per FMECA standard, named as the standard.</summary>
+	private void AddWorksheetLayouts()
+	{
+		for (int standard = 0; Kind == TableKind.FmModes && standard < worksheets.Length; standard++)
+		{
+			ReliabilityWorkbench.GridLayout layout = new ReliabilityWorkbench.GridLayout(Name, FmeaFileTransfer.GetStandardName((FmeaFileTransfer.FmeaStandard)standard), worksheets[standard].Length, true, "");
+			for (int i = 0; i < worksheets[standard].Length; i++)
+			{
+				layout.visibleColumns[i].index = GetColumnIndex(worksheets[standard][i]);
+				if (worksheets[standard][i] == "Label" || worksheets[standard][i] == "Title")
+					layout.visibleColumns[i].width = 200;
+			}
+			AddDefaultLayout(layout);
+		}
+	}
+
+	/// <summary>
+	/// The layout the grid shows for the project: the chosen one, but where the table has a default
+	/// layout named as the project's FMECA standard, that one whenever the standard shown changes
+	/// (a new or opened project, the standard chosen in Options > FMECA).
+	/// </summary>
+	public int GetLayoutIndex(FaultTreeModel project)
+	{
+		if (project != null && layoutStandard != project.FmeaStandard)
+		{
+			int index = FindGridLayout(FmeaFileTransfer.GetStandardName(project.FmeaStandard));
+			if (index >= 0 && layouts[index].defaultLayout)
+				SelectedLayoutIndex = index;
+			layoutStandard = project.FmeaStandard;
+		}
+		return Math.Max(0, Math.Min(SelectedLayoutIndex, layouts.Count - 1));
+	}
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+public class FmecaWorksheetTests
+{
+	// The Failure Modes grid of a new (MIL-STD-1629) FMECA shows that standard's worksheet under its field headers,
+	// and the Process FMEA worksheet once the project's standard is changed; captions of members read as words.
+	[Fact]
+	public void Failure_mode_grid_shows_the_standards_worksheet_under_readable_headings()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		TableDefinition modes = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.FmModes);
+		Assert.Equal(new[] { "ID", "Block", "Description", "Causes", "Operational Mode", "Detection Method" }, Headings(modes, model).Take(6));
+		model.FmeaStandard = FmeaFileTransfer.FmeaStandard.ProcessFmea;
+		FmeaFileTransfer.SetDefaultLabels(model);
+		Assert.Equal(new[] { "ID", "Block", "Description", "Severity", "Classification", "Causes", "Occurrence", "Current Process Controls", "Detection", "RPN" }, Headings(modes, model).Take(10));
+		TableDefinition models = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.FailureModels);
+		Assert.Equal("MTTF", models.GetFieldLabel((int)TableDefinition.ParameterKey.Mttf));
+		Assert.Equal("Repair rate deviation", models.GetFieldLabel((int)TableDefinition.ParameterKey.RepairRateDeviation));
+	}
+
+	// The columns and headings the grid fills for the project (ChangeNotifier.FillGrid).
+	private static IEnumerable<string> Headings(TableDefinition table, FaultTreeModel model)
+	{
+		ReliabilityWorkbench.GridLayout layout = table.GetGridLayout(table.GetLayoutIndex(model));
+		return layout.visibleColumns.Select(c => table.GetColumnCaption(model, c.index));
+	}
+}
