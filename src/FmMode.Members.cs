@@ -24,7 +24,7 @@ internal partial class FmMode
 	public double SafeUndetectedRate;
 	public double SinglePointCandidateRate;
 	public double SinglePointRate;
-	public int LayerIndex;
+	public int LayerIndex => ItemIndex;
 	public double ResidualRate;
 	public double NonSafeFaultRate;
 	public double NonSafetyRate;
@@ -37,7 +37,7 @@ internal partial class FmMode
 	public double RevisedDetectionValue;
 	public double DangerousPercent;
 	public bool HasSafetyMechanism;
-	public List<ItemValue> References = new List<ItemValue>();
+	public List<ItemValue> References => Items;
 	public double ChannelRate;
 	public double DetectedMultiPointPercent;
 	public bool NotSafetyRelated;
@@ -59,7 +59,7 @@ internal partial class FmMode
 	public double SafeOrDetectedRate;
 	public double DiagnosticCoverage;
 	public List<ItemValue> Entries = new List<ItemValue>();
-	public double Factor;
+	public double Factor => Offset;
 	public bool IsExpanded;
 	public bool IsNotSafetyRelated;
 	public double LatentCoverage;
@@ -80,7 +80,7 @@ internal partial class FmMode
 	public double SafeFailureFraction;
 	public int SelectedFlag;
 	public double SinglePointMetric;
-	public double Value;
+	public double Value => Offset;
 	public List<ItemValue> CachedControls = new List<ItemValue>();
 	public List<ItemValue> CachedDetections = new List<ItemValue>();
 	public List<ItemValue> CachedEffects = new List<ItemValue>();
@@ -98,7 +98,7 @@ internal partial class FmMode
 	public int Position;
 	public double RpnReduction;
 	public double SafeCoverage;
-	public int Selected;
+	public int Selected { get => Position; set => Position = value; }
 	public int Setting10;
 	public int Setting11;
 	public int Setting3;

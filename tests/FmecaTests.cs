@@ -28,4 +28,48 @@ public class FmecaTests
 		Assert.Equal(24, mode.Copies);
 		Assert.Equal(75.0, mode.RpnReduction, 9);
 	}
+
+	// Edit > Copy of FMECA block Pump (rate 100, mode Seal leak 100% leading to end effect Loss of cooling), Paste onto
+	// the fault tree pages: a top gate with an event for the mode, its failure model taking the mode's rate.
+	[Fact]
+	public void A_copied_fmeca_block_pastes_into_a_fault_tree_as_events_of_its_modes()
+	{
+		FaultTreeModel model = CopyPump();
+		using (new ReliabilityWorkbench.mainForm())
+		{
+			model.PasteObjects(new ObjectSlot(FaultTreeModel.ObjectType.GATE, model, -1, -1, -1));
+		}
+		EventData seal = model.GetMemory(model.GetGate(model.RootGateIndex).GetEntry(0).Index);
+		Assert.Equal("Seal leak", seal.Name);
+		Assert.Equal(100.0, model.GetFailureModel(seal.ParentIndex).Settings.FailureRate, 9);
+	}
+
+	// The same paste onto the RBD pages: a top block holding a block for the mode, with the mode's rate.
+	[Fact]
+	public void A_copied_fmeca_block_pastes_into_an_rbd_as_blocks_of_its_modes()
+	{
+		FaultTreeModel model = CopyPump();
+		using (new ReliabilityWorkbench.mainForm())
+		{
+			model.PasteObjects(new ObjectSlot(FaultTreeModel.ObjectType.RBDBLOCK, model, -1, -1, -1));
+		}
+		ComponentRecord seal = model.GetRbdBlock(model.FindRbdBlock("Seal leak"));
+		Assert.Equal(model.RootBlockIndex, seal.Depth);
+		Assert.Equal(100.0, model.GetFailureModel(seal.Index).Settings.FailureRate, 9);
+	}
+
+	private static FaultTreeModel CopyPump()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int block = model.AddLayer("Pump");
+		model.GetLayer(block).Baseline = 100;
+		int effect = model.AddWire("Loss of cooling");
+		FmMode mode = model.GetWire(model.AddWire("Seal leak"));
+		mode.ItemIndex = block;
+		mode.AddItem(effect, 1.0);
+		SlotList copied = new SlotList();
+		copied.Add(StartupManager.CloneForPaste(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, block, -1, -1)));
+		model.PruneUnreachable(copied, false);
+		return model;
+	}
 }
