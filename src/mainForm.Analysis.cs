@@ -5,7 +5,7 @@ namespace ReliabilityWorkbench
 {
 	/// <summary>
 	/// The analysis commands of the main window for the RBD, fault tree, event tree and Markov
-	/// modules: run and stop the analysis, verify the model, and show the results and the
+	/// modules: run and stop the analysis, verify the model (FMECA's too), and show the results and the
 	/// sensitivity analysis. The end of a run is picked up by pollTimer.
 	/// </summary>
 	public partial class mainForm
@@ -52,7 +52,7 @@ namespace ReliabilityWorkbench
 			this.runSelectedMarkovMenuItem.Enabled = !running && this.GetSelectedMarkovModelIndex() != -1;
 			this.stopAnalysisMenuItem.Visible = cutSetModule || markov;
 			this.stopAnalysisMenuItem.Enabled = running;
-			this.verifyAnalysisMenuItem.Visible = cutSetModule || markov;
+			this.verifyAnalysisMenuItem.Visible = cutSetModule || markov || module == ModuleLicense.ModuleKind.FMECA;
 			this.verifyAnalysisMenuItem.Enabled = !running;
 			this.analysisResultsMenuItem.Visible = cutSetModule || markov;
 			this.analysisResultsMenuItem.Enabled = !running && (module == ModuleLicense.ModuleKind.RBD ? project.LampCount() > 0 && project.ShowSplash : markov ? this.GetSelectedMarkovModelIndex() != -1 : project.TerminalCount() > 0 && project.IsIndexed);
@@ -131,6 +131,10 @@ namespace ReliabilityWorkbench
 			if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Markov)
 			{
 				result = MarkovCalculator.ValidateModels(-1);
+			}
+			else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.FMECA)
+			{
+				result = FmeaFileTransfer.RunModelVerification();
 			}
 			else
 			{
