@@ -3368,8 +3368,8 @@ internal class FmeaFileTransfer
 					// is detected.
 					if (mode.Channel > FmMode.ChannelKind.No)
 					{
-						mode.SafeDetectedRate = mode.SafeRate * 0.01 * mode.SafeCoveragePercent;
-						mode.SafeUndetectedRate = mode.SafeRate * (1.0 - 0.01 * mode.SafeCoveragePercent);
+						mode.SafeDetectedRate = mode.SafeRate * 0.01 * mode.SafeCoverage;
+						mode.SafeUndetectedRate = mode.SafeRate * (1.0 - 0.01 * mode.SafeCoverage);
 						if (mode.SafeUndetectedRate < 0.0)
 						{
 							mode.SafeUndetectedRate = 0.0;
@@ -3382,8 +3382,8 @@ internal class FmeaFileTransfer
 					}
 					if (mode.Channel > FmMode.ChannelKind.No)
 					{
-						mode.DangerousDetectedRate = mode.DangerousRate * 0.01 * mode.DangerousCoveragePercent;
-						mode.DangerousUndetectedRate = mode.DangerousRate * (1.0 - 0.01 * mode.DangerousCoveragePercent);
+						mode.DangerousDetectedRate = mode.DangerousRate * 0.01 * mode.DangerousCoverage;
+						mode.DangerousUndetectedRate = mode.DangerousRate * (1.0 - 0.01 * mode.DangerousCoverage);
 						if (mode.DangerousUndetectedRate < 0.0)
 						{
 							mode.DangerousUndetectedRate = 0.0;
@@ -3588,23 +3588,23 @@ internal class FmeaFileTransfer
 				}
 				if (mode.SafeRate == 0.0)
 				{
-					mode.SafeCoveragePercent = 0.0;
+					mode.SafeCoverage = 0.0;
 				}
 				else
 				{
-					mode.SafeCoveragePercent = 100.0 * mode.SafeDetectedRate / mode.SafeRate;
+					mode.SafeCoverage = 100.0 * mode.SafeDetectedRate / mode.SafeRate;
 				}
 				if (mode.DangerousRate == 0.0)
 				{
-					mode.DangerousCoveragePercent = 0.0;
+					mode.DangerousCoverage = 0.0;
 				}
 				else
 				{
-					mode.DangerousCoveragePercent = 100.0 * mode.DangerousDetectedRate / mode.DangerousRate;
+					mode.DangerousCoverage = 100.0 * mode.DangerousDetectedRate / mode.DangerousRate;
 				}
 				mode.DangerousPercent = ValueConverter.RoundToDigits(mode.DangerousPercent, ValueConverter.DigitPrecision.Digits4);
-				mode.SafeCoveragePercent = ValueConverter.RoundToDigits(mode.SafeCoveragePercent, ValueConverter.DigitPrecision.Digits4);
-				mode.DangerousCoveragePercent = ValueConverter.RoundToDigits(mode.DangerousCoveragePercent, ValueConverter.DigitPrecision.Digits4);
+				mode.SafeCoverage = ValueConverter.RoundToDigits(mode.SafeCoverage, ValueConverter.DigitPrecision.Digits4);
+				mode.DangerousCoverage = ValueConverter.RoundToDigits(mode.DangerousCoverage, ValueConverter.DigitPrecision.Digits4);
 			}
 		}
 		for (int i = 0; i < model.WireCount(); i++)

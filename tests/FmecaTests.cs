@@ -28,4 +28,28 @@ public class FmecaTests
 		Assert.Equal(24, mode.Copies);
 		Assert.Equal(75.0, mode.RpnReduction, 9);
 	}
+
+	// A detectable mode taking all of its component's rate 10, 40% dangerous, with the mode form's
+	// coverages 50% safe and 90% dangerous: safe 6 splits 3 detected / 3 undetected, dangerous 4
+	// splits 3.6 / 0.4.
+	[Fact]
+	public void Rates_split_by_the_diagnostic_coverages_the_mode_form_enters()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		ModelData block = model.GetLayer(model.AddLayer("Sensor"));
+		block.IsEnabled = true;
+		block.Baseline = 10.0;
+		FmMode mode = model.GetWire(model.AddWire("Drift"));
+		mode.ItemIndex = 0;
+		mode.Maximum = 100.0;
+		mode.DangerousPercent = 40.0;
+		mode.Channel = FmMode.ChannelKind.Yes;
+		mode.SafeCoverage = 50.0;
+		mode.DangerousCoverage = 90.0;
+		FmeaFileTransfer.RecalculateAll();
+		Assert.Equal(3.0, mode.SafeDetectedRate, 9);
+		Assert.Equal(3.0, mode.SafeUndetectedRate, 9);
+		Assert.Equal(3.6, mode.DangerousDetectedRate, 9);
+		Assert.Equal(0.4, mode.DangerousUndetectedRate, 9);
+	}
 }
