@@ -283,6 +283,8 @@ internal partial class TableDefinition
 		// fields, named after the member (BoundsScope, TextFormatOffsetX...), after the arrays.
 		foreach (MemberInfo[] path in nested)
 			AddMembers(MemberType(path[0]), path);
+		if (positions.ContainsKey(Kind))
+			Position(positions[Kind]);
 	}
 
 	/// <summary>The project's own settings: one row, the project itself.</summary>

@@ -35,6 +35,22 @@ public class ReportTests
 		Assert.Equal("Seal leak", rows.Rows[0]["FMModesID"]);
 	}
 
+	// The GJB FMEA Table's "Failure modes" and "Local effect" columns (ReportCatalog's columns 1 and 63 of the
+	// failure modes) read the mode's description and first text field, GJB's Local Effect.
+	[Fact]
+	public void The_GJB_FMEA_table_shows_each_modes_local_effect()
+	{
+		DataTable rows = Run("FMECA (Full)/GJB FMEA Table.rwb-repx", project =>
+		{
+			FmMode mode = project.GetWire(project.AddWire("FM1"));
+			mode.ItemIndex = project.AddLayer("Pump");
+			mode.Label = "Seal leak";
+			mode.Notes[0] = "Loss of pressure";
+		});
+		Assert.Equal("Seal leak", rows.Rows[0]["FMModesLabel"]);
+		Assert.Equal("Loss of pressure", rows.Rows[0]["FMModesText01"]);
+	}
+
 	// Gate Summary Results joins each gate to its results pseudo gate ([Gates].[RESULTSPSEUDOGATEID]
 	// = [FTETPseudoGates].ID): after an analysis, terminal i holds gate i's results (PlanLayout).
 	[Fact]
