@@ -233,6 +233,16 @@ internal partial class FmMode
 		this.LimitA = source.LimitA;
 		this.LimitB = source.LimitB;
 		this.LimitC = source.LimitC;
+		this.DangerousPercent = source.DangerousPercent;
+		this.SafeCoverage = source.SafeCoverage;
+		this.DangerousCoverage = source.DangerousCoverage;
+		this.ViolationPercent = source.ViolationPercent;
+		this.PreventionPercent = source.PreventionPercent;
+		this.SafeFailurePercent = source.SafeFailurePercent;
+		this.MpfDetectedPercent = source.MpfDetectedPercent;
+		this.PerceivedPercent = source.PerceivedPercent;
+		this.NotSafetyRelated = source.NotSafetyRelated;
+		this.HasSafetyMechanism = source.HasSafetyMechanism;
 	}
 	/// <summary>
 	/// Each Add method returns the index of the entry it appended.
