@@ -6,14 +6,20 @@ using System.Collections.Generic;
 /// 7 "Apport. (%)", 8 the beta and 14 "Mode failure rate" of the criticality tables, 31 to 38
 /// severity, occurrence, detection and RPN ("Sv", "Oc", "Dt", "RPN") and their revised values, from
 /// 63 the text fields (GJB's "Local effect", Process FMEA's "Cl": Text01), 133 "Mode criticality";
-/// a block's 18 operating time, 20 failure rate and 122 "Block criticality".
+/// a block's 18 operating time, 20 failure rate, 23 whether it is a component (the component reports
+/// keep the rows where it is true) and 122 "Block criticality". The IEC 61508 reports
+/// read the percentages the mode form enters at 21 to 23 and the rates from 46 for a mode, from 25
+/// for a block, in the order of the block's sums of them (FmeaFileTransfer: Coefficient5 to 12, safe
+/// detected, safe undetected, safe, dangerous detected, dangerous undetected, dangerous, safe or
+/// detected, safe failure fraction).
 /// </summary>
 internal partial class TableDefinition
 {
 	private static readonly Dictionary<TableKind, Dictionary<int, string>> positions = new Dictionary<TableKind, Dictionary<int, string>>
 	{
 		{ TableKind.FailureMode, ModePositions() },
-		{ TableKind.FMBlock, new Dictionary<int, string> { { 18, "Multiplier" }, { 20, "Baseline" }, { 122, "MaxValue" } } }
+		{ TableKind.FMBlock, new Dictionary<int, string> { { 18, "Multiplier" }, { 20, "Baseline" }, { 23, "IsEnabled" }, { 25, "Coefficient5" }, { 26, "Coefficient6" },
+			{ 27, "Coefficient7" }, { 28, "Coefficient8" }, { 29, "Coefficient9" }, { 30, "Coefficient10" }, { 31, "Coefficient11" }, { 32, "Coefficient12" }, { 122, "MaxValue" } } }
 	};
 
 	private static Dictionary<int, string> ModePositions()
@@ -22,7 +28,9 @@ internal partial class TableDefinition
 		{
 			{ 1, "Label" }, { 5, "Parent" }, { 6, "Title" }, { 7, "Maximum" }, { 8, "Scale" }, { 14, "FailureRate" },
 			{ 31, "Multiplier" }, { 32, "Quantity" }, { 33, "Level" }, { 34, "Batch" },
-			{ 35, "Divisor" }, { 36, "Step" }, { 37, "Sequence" }, { 38, "Copies" }, { 133, "Criticality" }
+			{ 35, "Divisor" }, { 36, "Step" }, { 37, "Sequence" }, { 38, "Copies" }, { 21, "DangerousPercent" }, { 22, "SafeCoverage" },
+			{ 23, "DangerousCoverage" }, { 46, "SafeDetectedRate" }, { 47, "SafeUndetectedRate" }, { 48, "SafeRate" }, { 49, "DangerousDetectedRate" },
+			{ 50, "DangerousUndetectedRate" }, { 51, "DangerousRate" }, { 52, "SafeOrDetectedRate" }, { 133, "Criticality" }
 		};
 		for (int i = 1; i <= 60; i++)
 			places.Add(62 + i, "Text" + i.ToString("00"));
