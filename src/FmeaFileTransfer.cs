@@ -2903,7 +2903,7 @@ internal class FmeaFileTransfer
 	/// <summary>
 	/// Builds each mode's Causes list with weights. Each component mode first lists itself with
 	/// weight 1. Levels are then walked from the deepest upward, and each mode pushes itself and
-	/// its causes into its effects, scaled by Probability times effect weight times block
+	/// its causes into its effects, scaled by its beta (Scale) times effect weight times block
 	/// multiplier.
 	/// </summary>
 	public static void PropagateEffectRates()
@@ -2957,11 +2957,11 @@ internal class FmeaFileTransfer
 						}
 						if (n == effect.Alternatives.Count)
 						{
-							effect.AddAlternativeItem(l, mode.Probability * mode.Items[m].Value * multiplier);
+							effect.AddAlternativeItem(l, mode.Scale * mode.Items[m].Value * multiplier);
 						}
 						else
 						{
-							effect.Alternatives[n].Value = effect.Alternatives[n].Value + mode.Probability * mode.Items[m].Value * multiplier;
+							effect.Alternatives[n].Value = effect.Alternatives[n].Value + mode.Scale * mode.Items[m].Value * multiplier;
 						}
 						for (int c = 0; c < mode.Alternatives.Count; c++)
 						{
@@ -2975,11 +2975,11 @@ internal class FmeaFileTransfer
 							}
 							if (r == effect.Alternatives.Count)
 							{
-								effect.AddAlternativeItem(mode.Alternatives[c].Index, mode.Alternatives[c].Value * mode.Probability * mode.Items[m].Value * multiplier);
+								effect.AddAlternativeItem(mode.Alternatives[c].Index, mode.Alternatives[c].Value * mode.Scale * mode.Items[m].Value * multiplier);
 							}
 							else if (effect.Alternatives[r].Index != l)
 							{
-								effect.Alternatives[r].Value = effect.Alternatives[r].Value + mode.Alternatives[c].Value * mode.Probability * mode.Items[m].Value * multiplier;
+								effect.Alternatives[r].Value = effect.Alternatives[r].Value + mode.Alternatives[c].Value * mode.Scale * mode.Items[m].Value * multiplier;
 							}
 						}
 					}
@@ -2999,13 +2999,13 @@ internal class FmeaFileTransfer
 				{
 					if (severity.Items[w].Index == s)
 					{
-						severity.Items[w].Value = severity.Items[w].Value + mode.Probability;
+						severity.Items[w].Value = severity.Items[w].Value + mode.Scale;
 						found = true;
 					}
 				}
 				if (!found)
 				{
-					severity.AddItemWithValue(s, mode.Probability);
+					severity.AddItemWithValue(s, mode.Scale);
 				}
 				for (int x = 0; x < mode.Alternatives.Count; x++)
 				{
@@ -3019,11 +3019,11 @@ internal class FmeaFileTransfer
 					}
 					if (y == severity.Items.Count)
 					{
-						severity.AddItemWithValue(mode.Alternatives[x].Index, mode.Alternatives[x].Value * mode.Probability);
+						severity.AddItemWithValue(mode.Alternatives[x].Index, mode.Alternatives[x].Value * mode.Scale);
 					}
 					else
 					{
-						severity.Items[y].Value = severity.Items[y].Value + mode.Alternatives[x].Value * mode.Probability;
+						severity.Items[y].Value = severity.Items[y].Value + mode.Alternatives[x].Value * mode.Scale;
 					}
 				}
 			}
@@ -4157,7 +4157,7 @@ internal class FmeaFileTransfer
 				}
 				else
 				{
-					probability = mode.Probability;
+					probability = mode.Scale;
 				}
 				double multiplier;
 				if (!model.SearchFuzzy && mode.ItemIndex != -1)

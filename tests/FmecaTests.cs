@@ -28,4 +28,28 @@ public class FmecaTests
 		Assert.Equal(24, mode.Copies);
 		Assert.Equal(75.0, mode.RpnReduction, 9);
 	}
+
+	// Criticality = rate x ratio x beta (the mode form's beta, kept in Scale) x time factor, for each severity
+	// the mode reaches (the matrix plot and its CSV export): Pump 100/h, time factor 0.5, Leak 60% beta 0.5 gives 15.
+	[Fact]
+	public void Recalculation_gives_a_mode_its_criticality_from_the_beta_its_form_keeps()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.GetNode(model.AddNode("II")).Scale = 1.0;
+		FmMode effect = model.GetWire(model.AddWire("Loss of flow"));
+		effect.ItemIndex = -1;
+		effect.GroupIndex = 0;
+		ModelData pump = model.GetLayer(model.AddLayer("Pump"));
+		pump.Baseline = 100;
+		pump.Scale = 2;
+		pump.Multiplier = 0.5;
+		FmMode leak = model.GetWire(model.AddWire("Leak"));
+		leak.ItemIndex = 0;
+		leak.Maximum = 60;
+		leak.Scale = 0.5;
+		leak.AddItem(0, 1.0);
+		FmeaFileTransfer.RecalculateAll();
+		Assert.Equal(15.0, leak.Criticality, 9);
+		Assert.Equal(15.0, leak.GetSample(0), 9);
+	}
 }
