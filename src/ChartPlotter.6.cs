@@ -291,7 +291,7 @@ partial class ChartPlotter
 
         PlotGraph.Design.XaxisBottom.Title.Text = Translator.Translate("Severity Classification");
 
-        if (project.DisplayDotted)
+        if (project.SearchPhonetic && project.DisplayDotted)
         {
             PlotGraph.Design.YaxisLeft.Title.Text = Translator.Translate("Occurrence Ranking");
         }
