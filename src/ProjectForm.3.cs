@@ -2529,7 +2529,7 @@ internal partial class ProjectForm : Form
             {
                 this.fmStandardCombo.Items.Add(FmeaFileTransfer.GetStandardName((FmeaFileTransfer.FmeaStandard)i));
             }
-            this.fmStandardCombo.SelectedIndex = (int)this.data.FmStandard;
+            this.fmStandardCombo.SelectedIndex = (int)this.data.FmeaStandard;
             this.fmStandardCombo.EndUpdate();
         }
         //RankTab

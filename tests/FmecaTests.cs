@@ -52,4 +52,20 @@ public class FmecaTests
 		Assert.Equal(15.0, leak.Criticality, 9);
 		Assert.Equal(15.0, leak.GetSample(0), 9);
 	}
+
+	// The FMECA standard chosen in Options > General is shown again when the options are reopened.
+	[Fact]
+	public void The_general_options_show_the_projects_fmeca_standard()
+	{
+		Workbench.NewProject();
+		FaultTreeModel model = new FaultTreeModel("");
+		model.FmeaStandard = FmeaFileTransfer.FmeaStandard.ProcessFmea;
+		ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.FMECA, false);
+		using (ProjectForm form = new ProjectForm(model, ProjectForm.ProjectKind.FMGeneral))
+		{
+			form.Show();
+			Assert.Equal(FmeaFileTransfer.GetStandardName(FmeaFileTransfer.FmeaStandard.ProcessFmea), form.Controls.Find("fmStandardCombo", true)[0].Text);
+		}
+		ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+	}
 }
