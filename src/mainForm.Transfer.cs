@@ -13,6 +13,7 @@ namespace ReliabilityWorkbench
 		private ToolStripMenuItem importMenu;
 		private ToolStripMenuItem exportMenu;
 		private ToolStripMenuItem fmecaTransferMenu;
+		private ToolStripItem[] caFormatItems;
 		private ToolStripMenuItem partsTransferMenu;
 		private ToolStripMenuItem gridLayoutsMenu;
 		private ToolStripMenuItem reloadLinkedBlocksMenuItem;
@@ -47,6 +48,9 @@ namespace ReliabilityWorkbench
 			this.fmecaTransferMenu.DropDownItems.Add(Translator.Translate("Export FMEA Report..."), null, (sender, e) => FmeaFileTransfer.ExportFmeaReport());
 			this.fmecaTransferMenu.DropDownItems.Add(Translator.Translate("Export Severity Matrix..."), null, (sender, e) => FmeaFileTransfer.ExportSeverityMatrix());
 			this.fmecaTransferMenu.DropDownItems.Add(Translator.Translate("Export Criticality Matrix..."), null, (sender, e) => FmeaFileTransfer.ExportCriticalityMatrix());
+			// The Commercial Aircraft formats (supplier and system FMEA imports, the unit/system/engine
+			// FMEA report in fpmh) are that standard's layout: offered in a project of that standard only.
+			this.caFormatItems = new ToolStripItem[] { this.fmecaTransferMenu.DropDownItems[1], this.fmecaTransferMenu.DropDownItems[2], this.fmecaTransferMenu.DropDownItems[5] };
 			this.reloadLinkedBlocksMenuItem = new ToolStripMenuItem(Translator.Translate("Reload Linked Blocks"), null, (sender, e) => this.AfterTransfer(StartupManager.GetCurrentProject().LoadFaultModels(true).IsLocked));
 			this.reloadLinkedFunctionsMenuItem = new ToolStripMenuItem(Translator.Translate("Reload Linked Functions"), null, (sender, e) => this.AfterTransfer(StartupManager.GetCurrentProject().LoadSsaFunctions(true).IsLocked));
 			this.partsTransferMenu = new ToolStripMenuItem(Translator.Translate("Parts Library Import"));
@@ -70,6 +74,10 @@ namespace ReliabilityWorkbench
 			this.importMenu.Enabled = idle;
 			this.exportMenu.Enabled = idle;
 			this.fmecaTransferMenu.Enabled = idle && module == ModuleLicense.ModuleKind.FMECA;
+			foreach (ToolStripItem item in this.caFormatItems)
+			{
+				item.Enabled = StartupManager.GetCurrentProject().FmeaStandard == FmeaFileTransfer.FmeaStandard.CommercialAircraft;
+			}
 			this.reloadLinkedBlocksMenuItem.Enabled = idle && module == ModuleLicense.ModuleKind.FMECA;
 			this.reloadLinkedFunctionsMenuItem.Enabled = idle && module == ModuleLicense.ModuleKind.Safety_Assessment;
 			this.partsTransferMenu.Enabled = idle && module == ModuleLicense.ModuleKind.Prediction;
