@@ -772,6 +772,7 @@ internal partial class FaultTreeModel
 		}
 		DisplayFrameRate = source.DisplayFrameRate;
 		SearchPhonetic = source.SearchPhonetic;
+		FmeaStandard = source.FmeaStandard;
 		DisplayScaleX = source.DisplayScaleX;
 		DisplayScaleY = source.DisplayScaleY;
 		SearchPaged = source.SearchPaged;

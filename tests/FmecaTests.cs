@@ -53,12 +53,12 @@ public class FmecaTests
 		Assert.Equal(15.0, leak.GetSample(0), 9);
 	}
 
-	// The FMECA standard chosen in Options > General is shown again when the options are reopened.
+	// The FMECA standard chosen in Options > General is shown again when the options are reopened;
+	// File > New (a fresh project copied over the current one) starts again in Mil-Std 1629.
 	[Fact]
 	public void The_general_options_show_the_projects_fmeca_standard()
 	{
-		Workbench.NewProject();
-		FaultTreeModel model = new FaultTreeModel("");
+		FaultTreeModel model = Workbench.NewProject();
 		model.FmeaStandard = FmeaFileTransfer.FmeaStandard.ProcessFmea;
 		ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.FMECA, false);
 		using (ProjectForm form = new ProjectForm(model, ProjectForm.ProjectKind.FMGeneral))
@@ -67,5 +67,6 @@ public class FmecaTests
 			Assert.Equal(FmeaFileTransfer.GetStandardName(FmeaFileTransfer.FmeaStandard.ProcessFmea), form.Controls.Find("fmStandardCombo", true)[0].Text);
 		}
 		ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+		Assert.Equal(FmeaFileTransfer.FmeaStandard.MilStd1629, Workbench.NewProject().FmeaStandard);
 	}
 }
