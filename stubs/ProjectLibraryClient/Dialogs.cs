@@ -255,19 +255,34 @@ namespace ProjectLibraryClient
             using (OpenFileDialog dialog = new OpenFileDialog())
             {
                 dialog.Title = "Upload Project";
-                dialog.Filter = "Projects (*." + client.AdministrationApplicationExtension + ")|*." + client.AdministrationApplicationExtension;
+                dialog.Filter = "Projects (*." + client.AdministrationApplicationExtension + ")|*." + client.AdministrationApplicationExtension + "|Projects in XML format (*.rwbx)|*.rwbx";
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                 {
                     return;
                 }
                 string[] values = InputForm.Ask(Handle, "Upload Project", "", new string[] { "Name", "Description" },
                     new string[] { Path.GetFileNameWithoutExtension(dialog.FileName), "" }, "Versions", new string[] { "Keep every version", "Keep no versions" });
-                if (values != null && values[0].Trim().Length > 0)
+                byte[] content = values != null && values[0].Trim().Length > 0 ? ProjectContent(dialog.FileName) : null;
+                if (content != null)
                 {
                     server.AddProject(values[0].Trim(), values[1].Trim(), values[2] == "0" ? VersionModeOptions.MajorMinor : VersionModeOptions.None,
-                        File.ReadAllBytes(dialog.FileName), client.UserName);
+                        content, client.UserName);
                 }
             }
+        }
+
+        /// <summary>What the library keeps of a project file: the program reads a library project
+        /// as its binary form, so a project saved as XML (.rwbx) is read by the program and kept in
+        /// that form; null when the program cannot read it (it says why).</summary>
+        internal static byte[] ProjectContent(string fileName)
+        {
+            if (Path.GetExtension(fileName).ToLower() != ".rwbx")
+            {
+                return File.ReadAllBytes(fileName);
+            }
+            FaultTreeModel project = new FaultTreeModel("");
+            MemoryStream stream = new MemoryStream();
+            return ProjectFile.LoadProject(project, fileName, ProjectFile.CatalogKind.Writable, false, null) && ProjectFile.SaveBinary(project, "", stream) ? stream.ToArray() : null;
         }
 
         private void DeleteProject()
