@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Data.Sqlite;
 using ProjectLibraryClient;
 using ProjectLibraryServer;
 using Xunit;
@@ -32,5 +33,28 @@ public class EnterpriseTests
 		File.Delete(file);
 		Assert.True(opened);
 		Assert.Equal("Loss of flow", checkedOut.GetGate(0).Description);
+	}
+
+	// The start's enterprise step (EnterpriseProjectService.Initialize) writes the library's
+	// catalogue into Enterprise Reports of the user's folder, a path it writes with "\" as on
+	// Windows: SQLite is handed it as Mono's file calls read it.
+	[Fact]
+	public void The_start_writes_the_library_projects_into_the_reporting_database()
+	{
+		Workbench.NewProject();
+		Guid id = EnterpriseProjects.Current.SignedIn(IntPtr.Zero).AddProject("Reported", "", VersionModeOptions.None, new byte[0], EnterpriseProjects.Current.UserName);
+		LegacyProjectFileTests.WithDialogsClosed(() => EnterpriseProjectService.Initialize(false));
+		string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), StartupSettings.GetProductFolderName(),
+			StartupSettings.GetDataVersion(), "Enterprise Reports", "ProjectLibraryReporting.db");
+		Assert.True(File.Exists(file));
+		using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
+		using (SqliteCommand command = connection.CreateCommand())
+		{
+			connection.Open();
+			command.CommandText = "SELECT Name FROM Projects WHERE ID=@id";
+			command.Parameters.AddWithValue("@id", id.ToString());
+			Assert.Equal("Reported", command.ExecuteScalar());
+		}
+		EnterpriseProjects.Current.SignedIn(IntPtr.Zero).DeleteProject(id);
 	}
 }

@@ -97,13 +97,15 @@ namespace ProjectLibraryClient
 
         /// <summary>Writes the library's projects, versions, users and rights into
         /// ProjectLibraryReporting.db in InitialDirectory, for the reports there. Nothing is
-        /// written while this machine holds no library yet.</summary>
+        /// written while this machine holds no library yet. SQLite is handed the full path, in
+        /// which Mono's file calls read the folder as they do the program's own paths (a
+        /// Windows path's backslashes with MONO_IOMAP).</summary>
         public void CreateDatabase()
         {
             if (File.Exists(Path.Combine(client.ServerFolder(), global::ProjectLibraryServer.LibraryServer.FileName)))
             {
                 Directory.CreateDirectory(InitialDirectory);
-                client.Server().CopyCatalogue(Path.Combine(InitialDirectory, FileName));
+                client.Server().CopyCatalogue(Path.GetFullPath(Path.Combine(InitialDirectory, FileName)));
             }
         }
 
