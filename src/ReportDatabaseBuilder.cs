@@ -302,13 +302,13 @@ internal class ReportDatabaseBuilder
 
     private static bool IsResultsTable(TableDefinition.TableKind kind)
     {
-        return kind == TableDefinition.TableKind.Value80 || kind == TableDefinition.TableKind.Value81 || kind == TableDefinition.TableKind.Value82 || kind == TableDefinition.TableKind.Value83 || kind == TableDefinition.TableKind.Value84 || kind == TableDefinition.TableKind.Value85 || kind == TableDefinition.TableKind.Value86 || kind == TableDefinition.TableKind.Value87 || kind == TableDefinition.TableKind.Value88 || kind == TableDefinition.TableKind.Value89 || kind == TableDefinition.TableKind.Value100 || kind == TableDefinition.TableKind.Value77;
+        return kind == TableDefinition.TableKind.FTCut_Gate || kind == TableDefinition.TableKind.Cut_Cons || kind == TableDefinition.TableKind.Cut_Risk || kind == TableDefinition.TableKind.RBDCut_Block || kind == TableDefinition.TableKind.Value84 || kind == TableDefinition.TableKind.Value85 || kind == TableDefinition.TableKind.Value86 || kind == TableDefinition.TableKind.Value87 || kind == TableDefinition.TableKind.Value88 || kind == TableDefinition.TableKind.Value89 || kind == TableDefinition.TableKind.Value100 || kind == TableDefinition.TableKind.Correlation;
     }
 
     private static void ShowResultsForm(TableDefinition.TableKind kind, bool forceShow)
     {
         FaultTreeModel model = StartupManager.GetCurrentProject();
-        if (kind == TableDefinition.TableKind.Value80)
+        if (kind == TableDefinition.TableKind.FTCut_Gate)
         {
             // Without forceShow, the form opens only when the results are still missing (-1). With
             // forceShow, it always opens, provided there is data to analyse.
@@ -320,7 +320,7 @@ internal class ReportDatabaseBuilder
                 resultsForm.ShowDialog();
             }
         }
-        else if (kind == TableDefinition.TableKind.Value81)
+        else if (kind == TableDefinition.TableKind.Cut_Cons)
         {
             if ((forceShow || model.CachedCount2 == -1) && model.TerminalCount() > 0 && model.IsIndexed)
             {
@@ -330,7 +330,7 @@ internal class ReportDatabaseBuilder
                 resultsForm.ShowDialog();
             }
         }
-        else if (kind == TableDefinition.TableKind.Value82)
+        else if (kind == TableDefinition.TableKind.Cut_Risk)
         {
             if (forceShow && model.TerminalCount() > 0 && model.IsIndexed)
             {
@@ -340,7 +340,7 @@ internal class ReportDatabaseBuilder
                 resultsForm.ShowDialog();
             }
         }
-        else if (kind == TableDefinition.TableKind.Value83)
+        else if (kind == TableDefinition.TableKind.RBDCut_Block)
         {
             if ((forceShow || model.MaxItems == -1) && model.LampCount() > 0 && model.ShowSplash)
             {
@@ -426,7 +426,7 @@ internal class ReportDatabaseBuilder
                 resultsForm.ShowDialog();
             }
         }
-        else if (kind == TableDefinition.TableKind.Value77)
+        else if (kind == TableDefinition.TableKind.Correlation)
         {
             // For this table kind, the first set of results still missing, in the order checked,
             // decides which node kind the form shows.

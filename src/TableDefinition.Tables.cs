@@ -17,7 +17,8 @@ internal partial class TableDefinition
 		GroupIndex,
 		ItemIndex,
 		Link,
-		HexRow
+		HexRow,
+		Result
 	}
 
 	private class Column
@@ -32,6 +33,8 @@ internal partial class TableDefinition
 		public Func<object, bool> Linked;
 		/// <summary>For a link column with no index member, the linked index from the model and the row's object index.</summary>
 		public Func<FaultTreeModel, int, int> Find;
+		/// <summary>For a column of results worked out for the row (a cut set's Q, an event's importance), its value.</summary>
+		public Func<FaultTreeModel, object, object> Compute;
 	}
 
 	private readonly List<Column> columns = new List<Column>();
@@ -233,6 +236,18 @@ internal partial class TableDefinition
 				Entries<Block, Extent>("RBDPseudoGateProfiles", "RBD time profiles", FaultTreeModel.ObjectType.RBDPSEUDOGATE, b => b.GetChildCount(), (b, i) => b.GetChild(i), b => b.AddChild());
 				TimeProfile("Weight", "Left", "Top", "Right", "Bottom");
 				break;
+			case TableKind.const_92: CutSets("GateCutSets", "Gate cut sets", GateCutSets); break;
+			case TableKind.const_93: CutSets("ConsequenceCutSets", "Consequence cut sets", ConsequenceCutSets); break;
+			case TableKind.const_94: CutSets("RiskCutSets", "Risk cut sets", RiskCutSets); break;
+			case TableKind.const_95: CutSets("BlockCutSets", "Block cut sets", BlockCutSets); break;
+			case TableKind.const_84: Importance("GateEventImportance", "Gate event importance", m => m.NodeCatalogValue.GateImportance, false); break;
+			case TableKind.const_85: Importance("ConsequenceEventImportance", "Consequence event importance", m => m.NodeCatalogValue.ConsequenceImportance, false); break;
+			case TableKind.const_86: Importance("RiskEventImportance", "Risk event importance", m => m.NodeCatalogValue.RiskImportance, false); break;
+			case TableKind.const_87: Importance("GateGroupImportance", "Gate group importance", m => m.NodeCatalogValue.GateGroupImportance, true); break;
+			case TableKind.const_88: Importance("ConsequenceGroupImportance", "Consequence group importance", m => m.NodeCatalogValue.ConsequenceGroupImportance, true); break;
+			case TableKind.const_89: Importance("RiskGroupImportance", "Risk group importance", m => m.NodeCatalogValue.RiskGroupImportance, true); break;
+			case TableKind.const_100: Importance("BlockImportance", "Block importance", m => m.NodeTemplatesValue.BlockImportance, false); break;
+			case TableKind.const_96: Correlations(); break;
 			case TableKind.const_101: Objects("GrowthSetTypes", "Growth set types", FaultTreeModel.ObjectType.GROWTHSETTYPE); break;
 			case TableKind.const_102: Objects("GrowthSets", "Growth sets", FaultTreeModel.ObjectType.GROWTHSET); break;
 			case TableKind.const_103:
@@ -594,6 +609,183 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>
+	/// A cut set of the results a table lists: the set, its number in the list, the totals its
+	/// importance is a share of (Q, w) and, for a risk category, its consequence.
+	/// </summary>
+	private class CutSetRow
+	{
+		public GroupItem Set;
+		public int Number;
+		public double TotalQ, TotalW;
+		public ItemSettings Consequence;
+		public AnalysisState.SearchMode Mode;
+	}
+
+	/// <summary>
+	/// The minimal cut sets of the gate, consequence, risk category or block whose results are
+	/// chosen (FTETResultsForm, RBDResultsForm, the DataSet's update methods), one row each, under
+	/// the headings of the results forms: No., Q, w, the minimal cut set (by ID and by
+	/// description), the set's share of the total (Q and w importance) and, for a risk category,
+	/// the consequence, the risk and its importance.
+	/// </summary>
+	private void CutSets(string name, string description, Func<FaultTreeModel, List<CutSetRow>> rows)
+	{
+		Results(name, description, rows);
+		Result<CutSetRow, int>("Number", "No.", (m, r) => r.Number);
+		Result<CutSetRow, string>("CutSet", "Minimal cut set", (m, r) => AnalysisState.BuildJoinedText(m, r.Set, false, r.Mode, LengthLimit.Limited));
+		Result<CutSetRow, string>("CutSetDescription", "Minimal cut set", (m, r) => AnalysisState.BuildJoinedText(m, r.Set, true, r.Mode, LengthLimit.Limited));
+		Result<CutSetRow, int>("Order", "Order", (m, r) => r.Set.Indices.Count);
+		Result<CutSetRow, double>("Unavailability", "Q", (m, r) => Totals(m, r).Numerator);
+		Result<CutSetRow, double>("Frequency", "w", (m, r) => Totals(m, r).Value);
+		Result<CutSetRow, double>("UnavailabilityImportance", "Q Importance", (m, r) => r.TotalQ == 0.0 ? 0.0 : Totals(m, r).Numerator / r.TotalQ);
+		Result<CutSetRow, double>("FrequencyImportance", "w Importance", (m, r) => r.TotalW == 0.0 ? 0.0 : Totals(m, r).Value / r.TotalW);
+		if (Kind != TableKind.Cut_Risk)
+			return;
+		Result<CutSetRow, string>("Consequence", "Consequence", (m, r) => r.Consequence.Name);
+		Result<CutSetRow, double>("RiskImportance", "Risk Importance", (m, r) => m.NodeCatalogValue.Totals[r.Consequence.Index] == 0.0 ? 0.0 : Totals(m, r).Value * r.Consequence.Weight / m.NodeCatalogValue.Totals[r.Consequence.Index]);
+		Result<CutSetRow, double>("Risk", "Risk", (m, r) => Totals(m, r).Value * r.Consequence.Weight);
+	}
+
+	private static MarkovRate Totals(FaultTreeModel model, CutSetRow row)
+	{
+		return row.Mode == AnalysisState.SearchMode.Rbd ? AnalysisState.ComputeGroupedTotalsAlt(model, row.Set) : AnalysisState.ComputeGroupedTotals(model, row.Set);
+	}
+
+	/// <summary>The sets of a results branch, expanded when they were asked for and made, as the results form shows them.</summary>
+	private static void AddSets(List<CutSetRow> rows, FaultTreeModel model, EventTreeBranch branch, ItemSettings consequence)
+	{
+		ElementGroup sets = model.EnableLogging && model.SignAssembly ? branch.FalseBranch : branch.TrueBranch;
+		for (int i = 0; i < sets.Entries.Count; i++)
+			rows.Add(new CutSetRow { Set = sets.Entries[i], Number = i + 1, TotalQ = branch.Calculation.UpperBound, TotalW = branch.Calculation.Shape, Consequence = consequence, Mode = AnalysisState.SearchMode.Default });
+	}
+
+	/// <summary>The cut sets of the gate whose results are chosen (ActiveIndex, the results pseudo gate).</summary>
+	private static List<CutSetRow> GateCutSets(FaultTreeModel model)
+	{
+		List<CutSetRow> rows = new List<CutSetRow>();
+		if (model.ActiveIndex >= 0 && model.ActiveIndex < model.TerminalCount() && model.GetTerminal(model.ActiveIndex).Kind == EventTreeBranch.EventKind.Gate)
+			AddSets(rows, model, model.GetTerminal(model.ActiveIndex), null);
+		return rows;
+	}
+
+	/// <summary>The cut sets of the consequence whose results are chosen (CachedCount2).</summary>
+	private static List<CutSetRow> ConsequenceCutSets(FaultTreeModel model)
+	{
+		List<CutSetRow> rows = new List<CutSetRow>();
+		int terminal = model.CachedCount2 >= 0 && model.CachedCount2 < model.ConsequenceCount() ? model.ResolveGateIndex(model.CachedCount2) : -1;
+		if (terminal >= 0 && terminal < model.TerminalCount() && model.GetTerminal(terminal).Kind == EventTreeBranch.EventKind.Consequence)
+			AddSets(rows, model, model.GetTerminal(terminal), null);
+		return rows;
+	}
+
+	/// <summary>The cut sets of every consequence in the risk category whose results are chosen (CachedCount3).</summary>
+	private static List<CutSetRow> RiskCutSets(FaultTreeModel model)
+	{
+		List<CutSetRow> rows = new List<CutSetRow>();
+		for (int i = 0; model.CachedCount3 >= 0 && i < model.TerminalCount(); i++)
+		{
+			EventTreeBranch branch = model.GetTerminal(i);
+			if (branch.Kind == EventTreeBranch.EventKind.Consequence && model.GetConsequence(branch.Target).Index == model.CachedCount3)
+				AddSets(rows, model, branch, model.GetConsequence(branch.Target));
+		}
+		return rows;
+	}
+
+	/// <summary>The cut sets of the block whose results are chosen (MaxItems; its results block is its Level).</summary>
+	private static List<CutSetRow> BlockCutSets(FaultTreeModel model)
+	{
+		List<CutSetRow> rows = new List<CutSetRow>();
+		int index = model.MaxItems >= 0 && model.MaxItems < model.LampCount() ? model.GetLamp(model.MaxItems).Level : -1;
+		if (index < 0 || index >= model.LampCount())
+			return rows;
+		Block block = model.GetLamp(index);
+		ElementGroup sets = model.ShowPreview && model.OptionNu ? block.End : block.Start;
+		for (int i = 0; i < sets.Entries.Count; i++)
+			rows.Add(new CutSetRow { Set = sets.Entries[i], Number = i + 1, TotalQ = block.Layout.Unavailability, TotalW = block.Layout.FailureFrequency, Mode = AnalysisState.SearchMode.Rbd });
+		return rows;
+	}
+
+	/// <summary>
+	/// The importance measures of the events (or event groups) of the chosen gate, consequence,
+	/// risk category or block, as the results forms last worked them out (the model's importance
+	/// lists), under the forms' headings: the measures in the order of their members (Metric1
+	/// Fussell-Vesely, Metric2 Birnbaum, Metric3 Barlow-Proschan, Metric5 Sequential, Metric7 Risk
+	/// Reduction Worth, Metric8 Risk Achievement Worth; Metric4 and Metric6 after them).
+	/// </summary>
+	private void Importance(string name, string description, Func<FaultTreeModel, ChannelGroup> list, bool groups)
+	{
+		Results<ExtendedItem>(name, description, m => list(m).Children);
+		bool rbd = Kind == TableKind.ImportanceBlock;
+		if (groups)
+			Result<ExtendedItem, string>("GroupID", "Group ID", (m, e) => m.GetPrimaryEventGroup(e.Index).Name);
+		else
+		{
+			Result<ExtendedItem, int>("EventIndex", "Event index", (m, e) => e.Index);
+			Result<ExtendedItem, string>("EventID", "Event ID", (m, e) => rbd ? AnalysisState.FormatAlternateOperandLabel(m, e.Index, false) : AnalysisState.FormatOperandLabel(m, e.Index, false));
+			Result<ExtendedItem, string>("Description", "Description", (m, e) => rbd ? AnalysisState.FormatAlternateOperandLabel(m, e.Index, true) : AnalysisState.FormatOperandLabel(m, e.Index, true));
+		}
+		Result<ExtendedItem, double>("FussellVesely", AnalysisState.ImportanceMeasureLabel(AnalysisState.ImportanceMeasure.FussellVesely), (m, e) => e.Metric1);
+		Result<ExtendedItem, double>("Birnbaum", AnalysisState.ImportanceMeasureLabel(AnalysisState.ImportanceMeasure.Birnbaum), (m, e) => e.Metric2);
+		Result<ExtendedItem, double>("BarlowProschan", AnalysisState.ImportanceMeasureLabel(AnalysisState.ImportanceMeasure.BarlowProschan), (m, e) => e.Metric3);
+		Result<ExtendedItem, double>("Sequential", AnalysisState.ImportanceMeasureLabel(AnalysisState.ImportanceMeasure.Sequential), (m, e) => e.Metric5);
+		Result<ExtendedItem, double>("Metric4", "Metric 4", (m, e) => e.Metric4);
+		Result<ExtendedItem, double>("Metric6", "Metric 6", (m, e) => e.Metric6);
+		Result<ExtendedItem, double>("RiskReductionWorth", AnalysisState.ImportanceMeasureLabel(AnalysisState.ImportanceMeasure.RiskReductionWorth), (m, e) => e.Metric7);
+		Result<ExtendedItem, double>("RiskAchievementWorth", AnalysisState.ImportanceMeasureLabel(AnalysisState.ImportanceMeasure.RiskAchievementWorth), (m, e) => e.Metric8);
+	}
+
+	/// <summary>
+	/// The confidence correlation of each failure model (the pseudo models, FTETResultsForm's
+	/// correlation view) with the chosen gate's unavailability, frequency and CFI, the chosen
+	/// consequence's frequency and the chosen risk category's risk.
+	/// </summary>
+	private void Correlations()
+	{
+		Objects("Correlation", "Confidence correlation", FaultTreeModel.ObjectType.PSEUDOMODEL);
+		columns.RemoveRange(1, columns.Count - 1);
+		enum56_0 = TableCategory.Results;
+		SupportsLinks = IsSortable = false;
+		RepeatOf(TableKind.const_77);
+		Result<Channel, string>("FailureModelID", "Failure Model ID", (m, c) => CorrelatedModel(m, c).Name);
+		Result<Channel, string>("Description", "Description", (m, c) => CorrelatedModel(m, c).Comment);
+		Result<Channel, double>("GateUnavailability", AnalysisState.MeasureKindLabel(AnalysisState.CorrelationKind.Unavailability), (m, c) => c.Maximum);
+		Result<Channel, double>("GateFrequency", AnalysisState.MeasureKindLabel(AnalysisState.CorrelationKind.Frequency), (m, c) => c.Offset);
+		Result<Channel, double>("GateCFI", "Conditional failure intensity", (m, c) => c.Scale);
+		Result<Channel, double>("ConsequenceFrequency", AnalysisState.MeasureKindLabel(AnalysisState.CorrelationKind.Frequency), (m, c) => c.Gain);
+		Result<Channel, double>("Risk", AnalysisState.MeasureKindLabel(AnalysisState.CorrelationKind.Risk), (m, c) => c.Threshold);
+	}
+
+	/// <summary>The failure model whose correlation a pseudo model holds: the one at its position.</summary>
+	private static RuleGroup CorrelatedModel(FaultTreeModel model, Channel correlation)
+	{
+		for (int i = 0; i < model.DisplayCount() && i < model.FailureModelCount(); i++)
+		{
+			if (model.GetDisplay(i) == correlation)
+				return model.GetFailureModel(i);
+		}
+		return new RuleGroup("");
+	}
+
+	/// <summary>A hidden table of results, one row per item of a list the model gives (the project owns them).</summary>
+	private void Results<TRow>(string name, string description, Func<FaultTreeModel, List<TRow>> rows)
+	{
+		Entries<FaultTreeModel, TRow>(name, description, FaultTreeModel.ObjectType.PROJECT, m => rows(m).Count, (m, i) => rows(m)[i], m => rows(m).Count);
+		columns.RemoveRange(2, columns.Count - 2);
+		enum56_0 = TableCategory.Results;
+		IsHidden = true;
+	}
+
+	/// <summary>A column of results worked out for the row, not saved, under the caption the results form gives it.</summary>
+	private void Result<TRow, TValue>(string name, string caption, Func<FaultTreeModel, TRow, TValue> compute)
+	{
+		Column column = Add(name, ColumnRole.Result, typeof(TValue) == typeof(string) ? ColumnDataType.String : typeof(TValue) == typeof(int) ? ColumnDataType.Integer : ColumnDataType.Double);
+		column.ValueType = typeof(TValue);
+		column.Options.Description = caption;
+		column.Options.ShowDetails = true;
+		column.Compute = (m, row) => compute(m, (TRow)row);
+	}
+
+	/// <summary>
 	/// Puts the column of a member (a dotted path from the row's object) at the position its
 	/// callers read, under the name and caption they use; positions the table does not reach yet
 	/// are filled by Reserve.
@@ -661,12 +853,8 @@ internal partial class TableDefinition
 	/// <summary>The number of columns the report layouts of ReportCatalog read, per table.</summary>
 	private static readonly Dictionary<TableKind, int> reportColumns = new Dictionary<TableKind, int>
 	{
-		{ TableKind.FunctionalHazard, 55 }, { TableKind.Standard, 65 }, { TableKind.MarkovProfile, 8 },
-		{ TableKind.ImportanceBlock, 13 }, { TableKind.ImportanceEvent_Gate, 13 }, { TableKind.ImportanceEvent_Cons, 13 },
-		{ TableKind.ImportanceEvent_Risk, 13 }, { TableKind.ImportanceGroup_Gate, 11 }, { TableKind.ImportanceGroup_Cons, 11 },
-		{ TableKind.ImportanceGroup_Risk, 11 }, { TableKind.Correlation, 8 }, { TableKind.Profile_RBD, 6 },
-		{ TableKind.Profile_FT, 6 }, { TableKind.RBDCut_Block, 8 }, { TableKind.FTCut_Gate, 8 },
-		{ TableKind.Cut_Cons, 8 }, { TableKind.Cut_Risk, 13 }, { TableKind.EventTrees, 10 }, { TableKind.FMBlock, 126 }
+		{ TableKind.FunctionalHazard, 55 }, { TableKind.Standard, 65 },
+		{ TableKind.Profile_RBD, 6 }, { TableKind.Profile_FT, 6 }, { TableKind.EventTrees, 10 }, { TableKind.FMBlock, 126 }
 	};
 
 	private Column Add(string name, ColumnRole role, ColumnDataType type)

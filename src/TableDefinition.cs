@@ -38,7 +38,7 @@ internal partial class TableDefinition
 		FailureMode = const_28, FmModes = const_28, EFFECT = const_28, Value28 = const_28,
 		ApportionmentModes = const_32, CAUSE = const_47, FMMODE = const_48, VULNERABILITY = const_55, ModeLinks = const_36,
 		CcfModel = const_19, CCFModel = const_19, Consequence = const_42, MarkovModel = const_44,
-		MarkovPhase = const_48, Phase = const_48, Value48 = const_48, MarkovProfile = const_49, MarkovResult = const_55,
+		MarkovPhase = const_48, Phase = const_48, Value48 = const_48, MarkovResult = const_55, MarkovProfile = const_55,
 		FailureModel = const_51, FailureModels = const_51, FailureModelParameters = const_51, Value51 = const_51,
 		GenericParameters = const_52, Block = const_56, RbdBlocks = const_56, Gate = const_61, Gates = const_61,
 		Event = const_64, Events = const_64, EventTrees = const_68, WeibullSet = const_73,
@@ -277,6 +277,12 @@ internal partial class TableDefinition
 		{
 			ImageItem image = (ImageItem)GetRow(model, objectIndex, groupIndex, false);
 			value.Label = image == null ? "" : image.ReadHexRow(groupIndex);
+		}
+		else if (c.Role == ColumnRole.Result)
+		{
+			object row = GetRow(model, objectIndex, groupIndex, itemIndex, false);
+			if (row != null)
+				ToValue(c, c.Compute(model, row), value);
 		}
 		else if (c.Role == ColumnRole.Link)
 		{

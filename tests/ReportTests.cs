@@ -106,6 +106,33 @@ public class ReportTests
 		Assert.Equal("Confidence Correlation Values for Gate TOP", report.Design.Header.Text);
 	}
 
+	// Cut Sets (Gate) lists the minimal cut sets of the gate whose results are chosen (ActiveIndex), as the
+	// results form shows them: a 2-of-3 vote of A (0.1), B (0.2) and C (0.3) has AB 0.02, AC 0.03 and BC 0.06.
+	[Fact]
+	public void The_gate_cut_sets_report_lists_the_chosen_gates_cut_sets()
+	{
+		DataTable rows = Run("RBD-FT-ET/Cut Sets (Gate).rwb-repx", project =>
+		{
+			int top = project.AddGate("TOP");
+			project.GetGate(top).IsRepairable = true;
+			project.GetGate(top).Logic = LogicGate.LogicType.Vote;
+			project.GetGate(top).InputCount = 2;
+			project.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(project, "A", 0.1));
+			project.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(project, "B", 0.2));
+			project.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(project, "C", 0.3));
+			Workbench.Analyse(project, AnalysisState.SearchMode.FaultTree);
+			project.ActiveIndex = top;
+		});
+		Assert.Equal(3, rows.Rows.Count);
+		double q = 0.0;
+		foreach (DataRow row in rows.Rows)
+		{
+			Assert.Contains(((string)row["CutSet"]).Contains("A") ? "A" : "B", (string)row["CutSet"]);
+			q += Convert.ToDouble(row["Unavailability"]);
+		}
+		Assert.Equal(0.11, q, 9);
+	}
+
 	/// <summary>Fills a new project and runs a template of data/Reports/Default on it; returns the rows of its query.</summary>
 	private static DataTable Run(string template, Action<FaultTreeModel> fill)
 	{
