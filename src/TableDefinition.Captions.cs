@@ -29,6 +29,24 @@ internal partial class TableDefinition
 	};
 
 	/// <summary>
+	/// Fields whose member does not name them, as their forms label them (the table checks' messages
+	/// name them so): the project's options as Options (ProjectForm) shows them, an FMECA block's as
+	/// FMBlockForm does.
+	/// </summary>
+	private static readonly Dictionary<TableKind, Dictionary<string, string>> formCaptions = new Dictionary<TableKind, Dictionary<string, string>>
+	{
+		{ TableKind.Project, new Dictionary<string, string> {
+			{ "Height", "Lifetime" }, { "GroupDepth", "Order cut off" }, { "OptionIndex", "Order cut off" }, { "LinkOffsetY", "Unavailability cut off" },
+			{ "OptionWeight", "Q cut off" }, { "LinkOffsetX", "Frequency cut off" }, { "LinkRotation", "Frequency factor" }, { "LinkAlpha", "Probability factor" },
+			{ "LinkTimeout", "Maximum sorted sets" }, { "LinkScale", "Sensitivity PC" }, { "SearchLimit", "No intermediate points" }, { "SelectedIndex", "No simulations" },
+			{ "FocusedIndex", "Random number" }, { "ReportMarginTop", "Lifetime" }, { "Mode", "System burnin time" }, { "Dispersion", "System burnin temperature" },
+			{ "Probability", "Target rate" }, { "SyncRateX", "FIDES pi process" }, { "SyncRateY", "FIDES pi LF" }, { "SyncRateZ", "FIDES pi RF HF" },
+			{ "SearchScoreMin", "Lifetime" }, { "SearchScoreMax", "Risk target" }, { "SyncLatency", "Lifetime" }, { "SyncScaleX", "Reliability target" },
+			{ "SyncScaleY", "Failure rate target" }, { "SyncScaleZ", "MTTF target" }, { "SyncScaleW", "Lifetime" }, { "SyncTotal", "Extended grading exponent" } } },
+		{ TableKind.FmBlocks, new Dictionary<string, string> { { "Baseline", "Failure rate" }, { "Multiplier", "Op. time factor" }, { "Scale", "Quantity" } } }
+	};
+
+	/// <summary>
 	/// The failure mode worksheet of each FMECA standard (in FmeaStandard order), in the order of the
 	/// standard's worksheet report (ReportCatalog: FMEA and Criticality Analysis, Design-Process FMEA,
 	/// GJB FMEA Table, IEC61508 Diagnostic Coverage FMEA) and of the mode form's fields; Text01...
@@ -70,7 +88,7 @@ internal partial class TableDefinition
 		return words.Count == 0 ? name : string.Join(" ", words.ToArray());
 	}
 
-	/// <summary>Columns captioned by their member's name (or their own) take it as words; a failure mode's fields as the mode form labels them.</summary>
+	/// <summary>Columns captioned by their member's name (or their own) take it as words; a failure mode's, the project's and an FMECA block's fields as their forms label them.</summary>
 	private void SetCaptions()
 	{
 		foreach (Column column in columns)
@@ -79,7 +97,7 @@ internal partial class TableDefinition
 			if (options.Description != options.Name && (column.Path == null || options.Description != column.Path[column.Path.Length - 1].Name))
 				continue;
 			string caption;
-			options.Description = Kind == TableKind.FmModes && modeCaptions.TryGetValue(options.Name, out caption) ? caption : Readable(options.Name);
+			options.Description = Kind == TableKind.FmModes && modeCaptions.TryGetValue(options.Name, out caption) ? caption : formCaptions.ContainsKey(Kind) && formCaptions[Kind].TryGetValue(options.Name, out caption) ? caption : Readable(options.Name);
 		}
 	}
 

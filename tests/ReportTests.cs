@@ -133,6 +133,18 @@ public class ReportTests
 		Assert.Equal(0.11, q, 9);
 	}
 
+	// The table check of Options > Allocation names the reliability target as the form does, not its member (SyncScaleX).
+	[Fact]
+	public void A_refused_option_is_named_as_the_form_labels_it()
+	{
+		FaultTreeModel project = Workbench.NewProject();
+		TableDefinition table = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.Project);
+		PropertyValue value = new PropertyValue();
+		value.Amount = double.MinValue;
+		RecentFile result = table.method_79(project, table.GetColumnIndex("SyncScaleX"), value, true, true, false, true);
+		Assert.Equal("Reliability target is out of range", result.Name);
+	}
+
 	/// <summary>Fills a new project and runs a template of data/Reports/Default on it; returns the rows of its query.</summary>
 	private static DataTable Run(string template, Action<FaultTreeModel> fill)
 	{
