@@ -1174,10 +1174,12 @@ class GridLayoutForm : System.Windows.Forms.Form
 			{
 				System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(typeof(ReliabilityWorkbench.GridLayout));
 				string text = "";
-				// The file name is the table ID plus the layout ID. An empty ID uses two spaces
+				// The file name is the table ID plus the layout ID, with the characters a file name
+				// can't hold (as '/' in "Process FMEA (SAE/VDA)") written as '_'; the import reads
+				// the ID from the file. An empty ID uses two spaces
 				// and the array position, so unnamed layouts for the same table do not overwrite
 				// one another. Existing files are overwritten without a prompt.
-				text = ((gridLayoutArray.gridLayouts[i].LayoutId.Length <= 0) ? (folderBrowserDialog.SelectedPath + "\\" + gridLayoutArray.gridLayouts[i].interfaceTableID + "  Grid Layout " + i.ToString() + ".rwb-grdx") : (folderBrowserDialog.SelectedPath + "\\" + gridLayoutArray.gridLayouts[i].interfaceTableID + " " + gridLayoutArray.gridLayouts[i].LayoutId + ".rwb-grdx"));
+				text = ((gridLayoutArray.gridLayouts[i].LayoutId.Length <= 0) ? (folderBrowserDialog.SelectedPath + "\\" + gridLayoutArray.gridLayouts[i].interfaceTableID + "  Grid Layout " + i.ToString() + ".rwb-grdx") : (folderBrowserDialog.SelectedPath + "\\" + gridLayoutArray.gridLayouts[i].interfaceTableID + " " + string.Join("_", gridLayoutArray.gridLayouts[i].LayoutId.Split(("\\" + new string(System.IO.Path.GetInvalidFileNameChars())).ToCharArray())) + ".rwb-grdx"));
 				System.Xml.XmlTextWriter xmlTextWriter = new System.Xml.XmlTextWriter(text, System.Text.Encoding.UTF8);
 				if (xmlTextWriter != null)
 				{
