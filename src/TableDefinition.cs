@@ -411,14 +411,14 @@ internal partial class TableDefinition
 		int count = project.CountItems(ObjectKind);
 		AnalysisOptions field = Columns[column];
 		ReliabilityWorkbench.Sorter.SortCriteria criteria = ReliabilityWorkbench.Sorter.SortCriteria.STRING;
-		if (SortSettings.alphaNumeric1)
-			criteria = ReliabilityWorkbench.Sorter.SortCriteria.ALPHANUMERIC;
-		else if (field.DataType == ColumnDataType.Integer && field.SampleSize == 0 && !field.RecalculateOnOpen)
+		if (field.DataType == ColumnDataType.Integer && field.SampleSize == 0 && !field.RecalculateOnOpen)
 			criteria = ReliabilityWorkbench.Sorter.SortCriteria.INT;
 		else if (field.DataType == ColumnDataType.Double)
 			criteria = ReliabilityWorkbench.Sorter.SortCriteria.DOUBLE;
 		else if (field.DataType == ColumnDataType.Boolean)
 			criteria = ReliabilityWorkbench.Sorter.SortCriteria.BOOL;
+		else if (SortSettings.alphaNumeric1)
+			criteria = ReliabilityWorkbench.Sorter.SortCriteria.ALPHANUMERIC;
 		ReliabilityWorkbench.Sorter sorter = new ReliabilityWorkbench.Sorter(criteria, SortSettings.method1, count);
 		for (int i = 0; i < count; i++)
 		{

@@ -23,4 +23,21 @@ public class DiagramGridTests
 		Assert.Equal(25.0, snapped.X, 9);
 		Assert.Equal(40.0, snapped.Y, 9);
 	}
+
+	// Sort Table with "Alphanumeric text sort" ticked (the default) sorts a numeric column as numbers: the option is
+	// for text, which it compared by digit runs (0.05 above 0.2 above 0.1 descending).
+	[Fact]
+	public void Grid_sort_orders_a_numeric_column_by_value_under_the_alphanumeric_option()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		Workbench.AddEvent(model, "A", 0.1);
+		Workbench.AddEvent(model, "B", 0.2);
+		Workbench.AddEvent(model, "C", 0.05);
+		TableDefinition table = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.FailureModels);
+		table.SortSettings = new ReliabilityWorkbench.SortProperties();
+		table.SortSettings.columnIndex1 = table.GetColumnIndex("Unavailability");
+		table.SortSettings.method1 = ReliabilityWorkbench.Sorter.SortMethod.DESCENDING;
+		table.ApplySort(model);
+		Assert.Equal("B A C", model.GetFailureModel(0).Name + " " + model.GetFailureModel(1).Name + " " + model.GetFailureModel(2).Name);
+	}
 }
