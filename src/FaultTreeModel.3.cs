@@ -910,6 +910,37 @@ internal partial class FaultTreeModel
 		IncludeModules = source.IncludeModules;
 		IncludeAllFmEntries = source.IncludeAllFmEntries;
 		RebuildFmAllocationIndex = source.RebuildFmAllocationIndex;
+		// The choices of the project options' lists (methods, units, displayed results).
+		AggregationMethod = source.AggregationMethod;
+		AllocationMethod = source.AllocationMethod;
+		ApproximationMethod = source.ApproximationMethod;
+		ApproximationMode = source.ApproximationMode;
+		AverageType = source.AverageType;
+		ConfidenceLevel = source.ConfidenceLevel;
+		DigitPrecision = source.DigitPrecision;
+		NumberFormatMode = source.NumberFormatMode;
+		ExpansionLevel = source.ExpansionLevel;
+		Mil217PlusVersion = source.Mil217PlusVersion;
+		ModelType = source.ModelType;
+		MttfOrFailureRate = source.MttfOrFailureRate;
+		RateMode = source.RateMode;
+		RateMode2 = source.RateMode2;
+		RateUnit = source.RateUnit;
+		RateUnit2 = source.RateUnit2;
+		RateUnit3 = source.RateUnit3;
+		RateUnit4 = source.RateUnit4;
+		RecordTypeKind = source.RecordTypeKind;
+		ReliabilityMeasure = source.ReliabilityMeasure;
+		RepairMode = source.RepairMode;
+		SidedMode = source.SidedMode;
+		UncertaintyLevel = source.UncertaintyLevel;
+		ArrowHead2 = source.ArrowHead2;
+		EventMeasure = source.EventMeasure;
+		GateMeasure = source.GateMeasure;
+		DashStyle = source.DashStyle;
+		ImportanceDisplay = source.ImportanceDisplay;
+		ResultDisplay = source.ResultDisplay;
+		BlockSymbolStyle = source.BlockSymbolStyle;
 		// Tags needs at least 10 entries in both models. This is the last step, so a short Tags
 		// array throws only after every other setting has already been copied.
 		for (int i = 0; i < 10; i++)

@@ -132,8 +132,12 @@ namespace ReliabilityWorkbench
 		private void ShowProjectOptions(ProjectForm.ProjectKind kind)
 		{
 			FaultTreeModel project = StartupManager.GetCurrentProject();
-			if (new ProjectForm(project, kind).ShowDialog(this) == DialogResult.OK)
+			// The form writes its fields before its checks: it is handed a copy, which the project takes on OK alone.
+			FaultTreeModel settings = new FaultTreeModel("");
+			settings.CopyFrom(project);
+			if (new ProjectForm(settings, kind).ShowDialog(this) == DialogResult.OK)
 			{
+				project.CopyFrom(settings);
 				project.FlagOne = true;
 				this.RefreshModuleViews();
 			}
