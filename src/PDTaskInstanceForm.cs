@@ -170,6 +170,8 @@ internal class PDTaskInstanceForm : System.Windows.Forms.Form
             PdTask storedTask = currentProject.GetPdTask(index);
 
             storedTask.CopyFrom(task);
+            // The link is assigned before the trees are rebuilt, which label it with its task.
+            link.TaskIndex = index;
 
             // Trees, notifications and the chart are refreshed before the combo is reloaded, so
             // the new name is listed and then selected.
@@ -179,7 +181,6 @@ internal class PDTaskInstanceForm : System.Windows.Forms.Form
 
             ChartPlotter.UpdateChart2();
 
-            link.TaskIndex = index;
             LoadSection(3);
         }
     }

@@ -30,7 +30,6 @@ internal partial class PdTask
     public string Location = "";
     public double Duration;
     public double Interval;
-    public double double_0;
     public bool bool_0;
     public bool IsSelected;
     public bool IsActive;

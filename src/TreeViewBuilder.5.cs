@@ -974,7 +974,7 @@ internal partial class TreeViewBuilder
             text = "S: " + text;
         }
         // t is always appended, even when its value is zero.
-        text = text + ":t=" + ValueConverter.FormatNumber(task.double_0);
+        text = text + ":t=" + ValueConverter.FormatNumber(task.Duration);
         return text;
     }
 
@@ -1023,7 +1023,7 @@ internal partial class TreeViewBuilder
         {
             text = "S: " + text;
         }
-        text = text + ":t=" + ValueConverter.FormatNumber(task.double_0);
+        text = text + ":t=" + ValueConverter.FormatNumber(task.Duration);
         return text;
     }
 

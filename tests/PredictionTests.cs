@@ -187,6 +187,19 @@ public class PredictionFormTests
 		}
 	}
 
+	// A block's task instance is labelled in the tree with its task's duration as PDTaskForm keeps it (PdTask.Duration);
+	// the label read a member nothing wrote and showed t=0.
+	[Fact]
+	public void A_task_instance_label_shows_the_tasks_duration()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		PdTask task = model.GetPdTask(model.AddPdTask("REPLACE"));
+		task.Duration = 1.5;
+		Link link = new Link();
+		link.TaskIndex = 0;
+		Assert.Equal("P: Replace resistor:t=1.5", TreeViewBuilder.BuildSubsystemLinkLabel("Replace resistor", model, link));
+	}
+
 	// OK in PDBlockForm with a FIDES category makes FIDES the project's standard, so Options > Project offers the FIDES
 	// phases in place of the others; a new project (File > New copies a new model's settings) starts in MIL-HDBK-217.
 	[Fact]
