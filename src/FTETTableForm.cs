@@ -195,7 +195,7 @@ internal partial class FTETTableForm : Form
 				// it after sorting has reordered the rows.
 				array[j].Tag = list[j];
 				array[j].MinimumHeight = 16;
-				array[j].Height = 16;
+				array[j].Height = font2.Height + 5;
 				DataGridViewTextBoxCell dataGridViewTextBoxCell = new DataGridViewTextBoxCell();
 				array[j].Cells.Add(dataGridViewTextBoxCell);
 				array[j].Cells[0].Value = text3;

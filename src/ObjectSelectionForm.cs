@@ -557,7 +557,7 @@ class ObjectSelectionForm : Form
                 // the row position changes with sorting and filtering.
                 array[i].Tag = list[i];
                 array[i].MinimumHeight = 16;
-                array[i].Height = 16;
+                array[i].Height = cellsFont.Height + 5;
                 DataGridViewCell dataGridViewCell = new DataGridViewTextBoxCell();
                 array[i].Cells.Add(dataGridViewCell);
                 array[i].Cells[0].Value = text;
