@@ -180,7 +180,7 @@ internal class DependenciesForm : Form
 				// lookup.
 				array[i].Tag = slot;
 				array[i].MinimumHeight = 16;
-				array[i].Height = 16;
+				array[i].Height = font2.Height + 5;
 				DataGridViewTextBoxCell value4 = new DataGridViewTextBoxCell();
 				array[i].Cells.Add(value4);
 				array[i].Cells[0].Value = value;

@@ -151,7 +151,7 @@ internal class FMBlockTableForm : Form
             // longer equals the index.
             array[k].Tag = list[k];
             array[k].MinimumHeight = 16;
-            array[k].Height = 16;
+            array[k].Height = font2.Height + 5;
             DataGridViewCell dataGridViewCell = new DataGridViewTextBoxCell();
             array[k].Cells.Add(dataGridViewCell);
             array[k].Cells[0].Value = block.Name;
@@ -245,7 +245,7 @@ internal class FMBlockTableForm : Form
             // The Tag holds the mode's model index, which selectedMode refers to.
             array[n].Tag = list[n];
             array[n].MinimumHeight = 16;
-            array[n].Height = 16;
+            array[n].Height = font2.Height + 5;
             DataGridViewCell dataGridViewCell = new DataGridViewTextBoxCell();
             array[n].Cells.Add(dataGridViewCell);
             array[n].Cells[0].Value = mode.Name;

@@ -462,9 +462,8 @@ internal class ObjectTableForm : Form
                 string rowDescription = this.Selection.Target.GetText(this.Selection.Kind, list[k]);
                 dataGridViewRowArray[k] = new DataGridViewRow();
                 dataGridViewRowArray[k].Tag = list[k];
-                // Fixed row height of 16 pixels.
                 dataGridViewRowArray[k].MinimumHeight = 0x10;
-                dataGridViewRowArray[k].Height = 0x10;
+                dataGridViewRowArray[k].Height = font2.Height + 5;
                 DataGridViewTextBoxCell item = new DataGridViewTextBoxCell();
                 dataGridViewRowArray[k].Cells.Add(item);
                 dataGridViewRowArray[k].Cells[0].Value = rowId;

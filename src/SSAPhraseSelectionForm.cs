@@ -168,7 +168,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
                 array[j] = new DataGridViewRow();
                 array[j].Tag = phrases[j];
                 array[j].MinimumHeight = 16;
-                array[j].Height = 16;
+                array[j].Height = font2.Height + 5;
 
                 DataGridViewCell cell = new DataGridViewTextBoxCell();
 
