@@ -52,17 +52,10 @@ internal class StatusDisplay
 		{
 			return;
 		}
-		// When called off the UI thread, this sets the label directly and skips the strip Refresh.
+		// When called off the UI thread, this hands the update to the UI thread, which owns the label.
 		if (StatusDisplay.toolStrip.InvokeRequired)
 		{
-			if (status != "")
-			{
-				StatusDisplay.statusLabel.Visible = false;
-				StatusDisplay.statusLabel.Text = status;
-				StatusDisplay.statusLabel.Visible = true;
-				return;
-			}
-			StatusDisplay.statusLabel.Text = Translator.Translate("Ready");
+			StatusDisplay.toolStrip.BeginInvoke(new MethodInvoker(() => StatusDisplay.SetStatus(status)));
 			return;
 		}
 		else
