@@ -506,9 +506,9 @@ internal partial class AnalysisState
 		{
 			return Translator.Translate("Barlow-Proschan");
 		}
-		if (measure == AnalysisState.ImportanceMeasure.Sequential)
+		if (measure == AnalysisState.ImportanceMeasure.Criticality)
 		{
-			return Translator.Translate("Sequential");
+			return Translator.Translate("Criticality");
 		}
 		if (measure == AnalysisState.ImportanceMeasure.RiskReductionWorth)
 		{
