@@ -1939,7 +1939,8 @@ class RBDFTETPlotForm : Form
         {
             this.tabControl.SelectedTab = this.ftTimeProfileTab;
         }
-
+        // Mono leaves the page hidden when it already held the selected index after the removals.
+        this.tabControl.SelectedTab.Show();
     }
 
     bool isUpdating = false;
