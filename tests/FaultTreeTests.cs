@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 public class FaultTreeTests
@@ -46,6 +49,64 @@ public class FaultTreeTests
 		}
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
 		Assert.Equal(0.03, model.GetTerminal(top).Calculation.Unavailability, 9);
+	}
+
+	// Analysis > Special Sensitivity Analysis on TOP = OR(G1 = AND(E1, E2), G2 = VOTE 2/3(E3, E4, E5)), q 0.1, 0.2,
+	// 0.05, 0.1, 0.2, scaling unavailability, rare event: E1 x 10 (q 1) gives TOP 0.2 + 0.005 + 0.01 + 0.02 = 0.235,
+	// E1 x 0.1 gives 0.002 + 0.035. Each event and each failure model is listed, the events by their switches.
+	[Fact]
+	public void Special_sensitivity_lists_each_event_and_failure_model_with_the_scaled_top_unavailability()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
+		int[] events = new int[5];
+		double[] q = { 0.1, 0.2, 0.05, 0.1, 0.2 };
+		for (int i = 0; i < 5; i++)
+		{
+			events[i] = Workbench.AddEvent(model, "E" + (i + 1), q[i]);
+		}
+		int top = model.AddGate("TOP");
+		int g1 = model.AddGate("G1");
+		int g2 = model.AddGate("G2");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Or;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.Gate, g1);
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.Gate, g2);
+		model.GetGate(g1).Logic = LogicGate.LogicType.And;
+		model.GetGate(g1).AddEntry(LogicGate.EntryKind.PrimaryEvent, events[0]);
+		model.GetGate(g1).AddEntry(LogicGate.EntryKind.PrimaryEvent, events[1]);
+		model.GetGate(g2).Logic = LogicGate.LogicType.Vote;
+		model.GetGate(g2).InputCount = 2;
+		for (int i = 2; i < 5; i++)
+		{
+			model.GetGate(g2).AddEntry(LogicGate.EntryKind.PrimaryEvent, events[i]);
+		}
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		// The dialog's choices: target TOP (IsHidden), events and failure models, two factors.
+		model.NodeCategory = AnalysisState.NodeCategory.Gates;
+		model.GetGate(top).IsHidden = true;
+		model.AnalysisMeasureKind = AnalysisState.MeasureKind.Unavailability;
+		model.ParameterMeasureType = ReliabilityParameter.MeasureType.Unavailability;
+		model.ShowIcons = true;
+		model.ShowBadges = true;
+		model.ShowOverlays = false;
+		model.IconPadding = 2;
+		model.Coefficients[0] = 10.0;
+		model.Coefficients[1] = 0.1;
+		List<ObjectEntry> rows;
+		// The calculation ends with its "completed" message box; the timer closes it.
+		using (Timer timer = new Timer { Interval = 200 })
+		{
+			timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+			timer.Start();
+			AnalysisState.IsConverged = true;
+			rows = AnalysisState.CalculateSensitivityParameters();
+			AnalysisState.IsConverged = false;
+		}
+		Assert.Equal(new[] { "E1", "E2", "E3", "E4", "E5", "E1", "E2", "E3", "E4", "E5" }, rows.Select(r => r.Path).ToArray());
+		Assert.Equal(0.235, rows[0].Values[0], 9);
+		Assert.Equal(0.037, rows[0].Values[1], 9);
+		Assert.Equal(rows[0].Values, rows[5].Values);
 	}
 
 	[Fact]
