@@ -58,7 +58,7 @@ internal partial class FaultTreeModel
 	public ChartPlotter.PlotKind EtFnPlotKind;
 	public int EtGridAlignment { get { return (int)intEtGridAlignment; } set { intEtGridAlignment = (DiagramRenderer.ArrowHead)value; } }
 	public ChartPlotter.LabelPosition EtImportanceLabelPosition;
-	public ChartPlotter.ImportanceMeasure EtImportanceMeasure;
+	public ChartPlotter.ImportanceMeasure EtImportanceMeasure { get { return EventImportanceMeasure; } set { EventImportanceMeasure = value; } }
 	public ReportDatabaseBuilder.ReportOrdering EtPageOrdering;
 	public ChartPlotter.PlotKind EtProfilePlotKind;
 	public ChartPlotter.ImportanceMeasure EventImportanceMeasure;

@@ -33,6 +33,50 @@ public class EventTreeTests
 		Assert.Equal(0.45, model.GetTerminal(first + safe).Calculation.FailureFrequency, 9);
 	}
 
+	// Initiator IE (2/h), then A (q 0.05) and B (q 0.3): Damage unless both work, W = 2 (1 - 0.95 x 0.7) = 0.67.
+	// Plot Options > Birnbaum (stored by the plot form as EtImportanceMeasure): the importance plot of Damage
+	// shows dW/dq, B 2 x 0.95 = 1.9 and A 2 x 0.7 = 1.4, under the measure's title.
+	[Fact]
+	public void The_importance_plot_shows_the_measure_chosen_in_the_plot_options()
+	{
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			FaultTreeModel model = Workbench.NewProject();
+			int initiator = Workbench.AddEvent(model, "IE", 0.0);
+			RuleGroup initiatorModel = model.GetFailureModel(model.GetMemory(initiator).ParentIndex);
+			initiatorModel.Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
+			initiatorModel.Settings.WeightFactor = 2.0;
+			int a = Workbench.AddEvent(model, "A", 0.05);
+			int b = Workbench.AddEvent(model, "B", 0.3);
+			int damage = model.AddConsequence("Damage");
+			int safe = model.AddConsequence("Safe");
+			int root = AddBranch(model, -1, EventNode.EventKind.Failure, 0, -1);
+			foreach (EventNode.EventKind kind in new[] { EventNode.EventKind.Failure, EventNode.EventKind.Success })
+			{
+				int branch = AddBranch(model, root, kind, 1, -1);
+				AddBranch(model, branch, EventNode.EventKind.Failure, 2, damage);
+				AddBranch(model, branch, EventNode.EventKind.Success, 2, kind == EventNode.EventKind.Failure ? damage : safe);
+			}
+			EventSequence columns = model.GetEtColumnHeader(model.AddEtColumnHeader("Tree"));
+			columns.Index = root;
+			foreach (int column in new[] { initiator, a, b })
+			{
+				SequenceItem item = columns.GetItem(columns.AddItem());
+				item.Kind = SequenceItem.NodeKind.Event;
+				item.EventIndex = column;
+			}
+			Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+			model.OptionTwentySix = damage;
+			model.EtImportanceMeasure = ChartPlotter.ImportanceMeasure.Option1;
+			ChartPlotter.UpdateImportancePlot();
+			Assert.Equal("Damage Birnbaum Importance", ChartPlotter.PlotGraph.Design.TitleTop.Text);
+			Calbezo.Reporting.Graphs.Data.Line bars = ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[0];
+			Assert.Equal(new[] { "B", "A" }, new[] { bars[0].XLabel, bars[1].XLabel });
+			Assert.Equal(1.9, bars[0].Y, 9);
+			Assert.Equal(1.4, bars[1].Y, 9);
+		}
+	}
+
 	// A branch of tree root at column position, leading to consequence (or -1).
 	private static int AddBranch(FaultTreeModel model, int parent, EventNode.EventKind kind, int column, int consequence)
 	{
@@ -40,7 +84,7 @@ public class EventTreeTests
 		EventNode branch = model.GetEtBranch(index);
 		branch.ParentIndex = parent;
 		branch.Kind = kind;
-		branch.GroupIndex = parent == -1 ? index : parent;
+		branch.GroupIndex = parent == -1 ? index : model.GetEtBranch(parent).GroupIndex;
 		branch.PrimaryIndex = column;
 		branch.StateValues[0] = consequence;
 		return index;
