@@ -19,6 +19,7 @@ namespace Calbezo.Reporting.Graphs
         {
             Normal,
             Time,
+            /// <summary>Text labels as for Category: one slot per point, labelled with its XLabel.</summary>
             Variable,
             /// <summary>Base-10 logarithmic scale of the data values (also Log, Logrithmic, OrderStatistics).</summary>
             Logarithmic,
@@ -55,7 +56,7 @@ namespace Calbezo.Reporting.Graphs
 
         internal bool IsCategory
         {
-            get { return Type == AxisType.Category || Type == AxisType.Text || Type == AxisType.Qualitative; }
+            get { return Type == AxisType.Category || Type == AxisType.Text || Type == AxisType.Qualitative || Type == AxisType.Variable; }
         }
     }
 
