@@ -19,6 +19,7 @@ namespace ReliabilityWorkbench
 		private PrintDocument diagramPrintDocument;
 		private ToolStripMenuItem initialProbabilityMenuItem;
 		private ToolStripMenuItem unavailableStateMenuItem;
+		private ToolStripMenuItem phaseMenuItem;
 
 		private void InitializeDiagramCommands()
 		{
@@ -64,7 +65,8 @@ namespace ReliabilityWorkbench
 			this.diagramMenu.DropDownItems.Add(this.CreateDiagramMenuItem("Remove Column", Keys.None, ModuleLicense.ModuleKind.Event_Tree, (sender, e) => this.RemoveEventTreeColumn()));
 			this.initialProbabilityMenuItem = this.CreateDiagramMenuItem("Initial Probability...", Keys.None, ModuleLicense.ModuleKind.Markov, (sender, e) => this.EditSelectedState(false));
 			this.unavailableStateMenuItem = this.CreateDiagramMenuItem("Unavailable State", Keys.None, ModuleLicense.ModuleKind.Markov, (sender, e) => this.EditSelectedState(true));
-			this.diagramMenu.DropDownItems.AddRange(new ToolStripItem[] { this.initialProbabilityMenuItem, this.unavailableStateMenuItem });
+			this.phaseMenuItem = this.CreateDiagramMenuItem("Phase", Keys.None, ModuleLicense.ModuleKind.Markov, null);
+			this.diagramMenu.DropDownItems.AddRange(new ToolStripItem[] { this.initialProbabilityMenuItem, this.unavailableStateMenuItem, this.phaseMenuItem });
 			this.diagramMenu.DropDownItems.Add(new ToolStripSeparator());
 			this.diagramMenu.DropDownItems.Add(this.CreateDiagramMenuItem("Copy Diagram", Keys.None, (sender, e) => this.CopyDiagram()));
 			this.diagramMenu.DropDownItems.Add(this.CreateDiagramMenuItem("Save Diagram as Metafile...", Keys.None, (sender, e) => this.SaveDiagramMetafile(false)));
@@ -188,6 +190,35 @@ namespace ReliabilityWorkbench
 			this.initialProbabilityMenuItem.Enabled = !running && state != null;
 			this.unavailableStateMenuItem.Enabled = this.initialProbabilityMenuItem.Enabled;
 			this.unavailableStateMenuItem.Checked = state != null && StartupManager.GetCurrentProject().GetMarkovModel(state.Index).GetState(state.Row).IsUnavailable;
+			this.FillPhases(running);
+		}
+
+		/// <summary>Lists the phases of the Markov model in the diagram, the one shown and edited checked.</summary>
+		private void FillPhases(bool running)
+		{
+			this.phaseMenuItem.DropDownItems.Clear();
+			FaultTreeModel project = StartupManager.GetCurrentProject();
+			MarkovModel model = ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Markov && project.BlockCount != -1 ? project.GetMarkovModel(project.BlockCount) : null;
+			for (int i = 0; model != null && i < model.PhaseCount(); i++)
+			{
+				string title = model.GetPhase(i).Title;
+				ToolStripMenuItem item = new ToolStripMenuItem(title.Length > 0 ? title : ValueConverter.FormatInteger(i + 1), null, new EventHandler(this.phaseMenuItem_Click));
+				item.Tag = i;
+				item.Checked = i == model.CurrentViewIndex;
+				this.phaseMenuItem.DropDownItems.Add(item);
+			}
+			this.phaseMenuItem.Enabled = !running && this.phaseMenuItem.DropDownItems.Count > 0;
+		}
+
+		/// <summary>The diagram (and a transitions grid shown) lists the chosen phase's transitions; transitions drawn now belong to it.</summary>
+		private void phaseMenuItem_Click(object sender, EventArgs e)
+		{
+			FaultTreeModel project = StartupManager.GetCurrentProject();
+			DiagramRenderer.ClearSelection();
+			project.GetMarkovModel(project.BlockCount).CurrentViewIndex = (int)((ToolStripItem)sender).Tag;
+			ChangeNotifier.NotifyTableChanged(TableDefinition.TableKind.LinkHit);
+			DiagramRenderer.RefreshDiagram();
+			this.RefreshDiagramCommands();
 		}
 
 		/// <summary>The one Markov state selected in the diagram, or null.</summary>

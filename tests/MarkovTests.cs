@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using Xunit;
 
@@ -57,6 +58,66 @@ public class MarkovTests
 		}
 		Assert.True(Calculate());
 		Assert.Equal(0.5 * (1.0 - Math.Exp(-0.2 * model.Lifetime)), model.GetResult(model.ResultCount() - 1).Width, 5);
+	}
+
+	// Diagram > Phase chooses the phase the diagram draws and adds transitions in. Up --l--> Down --0.1--> Up drawn
+	// with the transition tool after choosing each phase: l = 0.01 in Standby (10 h), 0.05 in Duty (10 h), s = l + 0.1:
+	// U(10) = l1/s1 (1 - e^-10 s1), U(20) = l2/s2 + (U(10) - l2/s2) e^-10 s2.
+	[Fact]
+	public void Transitions_drawn_after_choosing_a_phase_in_the_diagram_menu_act_in_that_phase()
+	{
+		FaultTreeModel project = Workbench.NewProject();
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			MarkovModel model = project.GetMarkovModel(project.AddMarkovModel("Pump"));
+			model.Lifetime = 20.0;
+			int up = model.AddState();
+			int down = model.AddState();
+			model.GetState(down).Position.X = 300.0;
+			model.GetState(up).InitialProbability = 1.0;
+			model.GetState(down).IsUnavailable = true;
+			foreach (string title in new[] { "Standby", "Duty" })
+			{
+				ViewSettings phase = model.GetPhase(model.AddPhase());
+				phase.Title = title;
+				phase.Zoom = 10.0;
+			}
+			model.UpdatePhases();
+			project.BlockCount = 0;
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Markov, false);
+			System.Windows.Forms.ToolStripMenuItem diagram = form.Controls.OfType<System.Windows.Forms.MenuStrip>().First().Items.OfType<System.Windows.Forms.ToolStripMenuItem>().First(item => item.Text == "Diagram");
+			System.Windows.Forms.ToolStripMenuItem phases = diagram.DropDownItems.OfType<System.Windows.Forms.ToolStripMenuItem>().First(item => item.Text == "Phase");
+			double[] failureRates = { 0.01, 0.05 };
+			for (int i = 0; i < 2; i++)
+			{
+				diagram.ShowDropDown();
+				phases.DropDownItems[i].PerformClick();
+				diagram.HideDropDown();
+				Draw(model, up, down, failureRates[i]);
+				Draw(model, down, up, 0.1);
+			}
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+			Assert.True(Calculate());
+			double u10 = 0.01 / 0.11 * (1.0 - Math.Exp(-1.1));
+			double expected = 0.05 / 0.15 + (u10 - 0.05 / 0.15) * Math.Exp(-1.5);
+			Assert.Equal(expected, model.GetResult(model.ResultCount() - 1).Width, 5);
+		}
+	}
+
+	// The transition tool clicked on the two states' centres; the new transition takes the rate.
+	private static void Draw(MarkovModel model, int from, int to, double rate)
+	{
+		DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value11);
+		foreach (int state in new[] { from, to })
+		{
+			Box box = model.GetState(state);
+			PointF2D corner = DiagramRenderer.ModelToScreen2(box.Position);
+			System.Windows.Forms.MouseEventArgs click = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, (int)(corner.X + DiagramRenderer.ModelLengthToScreen(box.Width) / 2), (int)(corner.Y + DiagramRenderer.ModelLengthToScreen(box.Height) / 2), 0);
+			DiagramRenderer.HandleMouseDown2(click);
+			DiagramRenderer.HandleMouseUp2(click);
+		}
+		DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+		model.GetTransition(model.TransitionCount() - 1).X = rate;
 	}
 
 	/// <summary>Up --l--> Down --0.1--> Up over a lifetime of 20, down at the start with the probability given.</summary>
