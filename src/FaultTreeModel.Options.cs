@@ -57,7 +57,7 @@ internal partial class FaultTreeModel
 	public ChartPlotter.PlotKind EtConfidencePlotKind;
 	public ChartPlotter.PlotKind EtFnPlotKind;
 	public int EtGridAlignment { get { return (int)intEtGridAlignment; } set { intEtGridAlignment = (DiagramRenderer.ArrowHead)value; } }
-	public ChartPlotter.LabelPosition EtImportanceLabelPosition;
+	public ChartPlotter.LabelPosition EtImportanceLabelPosition { get { return EventLabelPosition; } set { EventLabelPosition = value; } }
 	public ChartPlotter.ImportanceMeasure EtImportanceMeasure { get { return EventImportanceMeasure; } set { EventImportanceMeasure = value; } }
 	public ReportDatabaseBuilder.ReportOrdering EtPageOrdering;
 	public ChartPlotter.PlotKind EtProfilePlotKind;
@@ -92,8 +92,8 @@ internal partial class FaultTreeModel
 	public int FtDisplayedEventResults { get { return (int)intFTViewDisplayedEventResults; } set { intFTViewDisplayedEventResults = (DiagramRenderer.ImportanceMeasure)value; } }
 	public int FtDisplayedGateResults { get { return (int)intFTViewDisplayedGateResults; } set { intFTViewDisplayedGateResults = (DiagramRenderer.GridMode)value; } }
 	public int FtGridAlignment { get { return (int)intFtGridAlignment; } set { intFtGridAlignment = (DiagramRenderer.ArrowHead)value; } }
-	public ChartPlotter.LabelPosition FtImportanceLabelPosition;
-	public ChartPlotter.ImportanceMeasure FtImportanceMeasure;
+	public ChartPlotter.LabelPosition FtImportanceLabelPosition { get { return ImportanceLabelPosition; } set { ImportanceLabelPosition = value; } }
+	public ChartPlotter.ImportanceMeasure FtImportanceMeasure { get { return SelectedImportanceMeasure; } set { SelectedImportanceMeasure = value; } }
 	public ReportDatabaseBuilder.ReportOrdering FtPageOrdering;
 	public int FtPopUpSymbol { get { return (int)intMaximumPopUpSymbolFTView; } set { intMaximumPopUpSymbolFTView = (DiagramRenderer.DashStyle2)value; } }
 	public ChartPlotter.MeasureType FtProfileMeasure;
@@ -170,8 +170,8 @@ internal partial class FaultTreeModel
 	public bool RbdCustomMethod { get { return OptionXi; } set { OptionXi = value; } }
 	public int RbdDisplayedComponentResults { get { return (int)intRBDViewDisplayedComponentResults; } set { intRBDViewDisplayedComponentResults = (DiagramRenderer.ImportanceMeasure)value; } }
 	public int RbdDisplayedSystemResults { get { return (int)intRBDViewDisplayedSystemResults; } set { intRBDViewDisplayedSystemResults = (DiagramRenderer.GridMode)value; } }
-	public ChartPlotter.LabelPosition RbdImportanceLabelPosition;
-	public ChartPlotter.ImportanceMeasure RbdImportanceMeasure;
+	public ChartPlotter.LabelPosition RbdImportanceLabelPosition { get { return BlockLabelPosition; } set { BlockLabelPosition = value; } }
+	public ChartPlotter.ImportanceMeasure RbdImportanceMeasure { get { return BlockImportanceMeasure; } set { BlockImportanceMeasure = value; } }
 	public bool RbdOrderCutOffOn { get { return OptionPi; } set { OptionPi = value; } }
 	public ReportDatabaseBuilder.ReportOrdering RbdOrdering;
 	public ReportDatabaseBuilder.ReportOrdering RbdPageOrdering;
