@@ -108,7 +108,8 @@ internal partial class FmMode
 	public int Setting7;
 	public int Setting8;
 	public int Setting9;
-	public List<ItemValue> CauseCache = new List<ItemValue>();
+	/// <summary>The weighted causes the effect propagation collects (Alternatives), under the name the model's cache clearing reads them.</summary>
+	public List<ItemValue> CauseCache => Alternatives;
 	public double Coefficient10;
 	public double Coefficient11;
 	public double Coefficient12;
@@ -127,7 +128,8 @@ internal partial class FmMode
 	public double Coefficient8;
 	public double Coefficient9;
 	public double CriticalCount;
-	public List<ItemValue> EffectCache = new List<ItemValue>();
+	/// <summary>The end effects the contributor propagation collects (Flags), under the name the model's cache clearing reads them.</summary>
+	public List<int> EffectCache => Flags;
 	public int Flag;
 	public double Frequency;
 	public int Group;
