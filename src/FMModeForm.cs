@@ -449,7 +449,7 @@ class FMModeForm : Form
                 {
                     this.processDet.Items.Add((i + 1).ToString() + ": " + model.SearchSorts[i]);
                 }
-                this.processDet.SelectedIndex = mode.Level - 1;
+                this.processDet.SelectedIndex = mode.Detection - 1;
                 this.processDet.EndUpdate();
 
                 // Result
@@ -1716,9 +1716,9 @@ class FMModeForm : Form
             return;
         }
 
-        if (this.processDet.SelectedIndex >= 0 && this.processDet.SelectedIndex + 1 != mode.Level)
+        if (this.processDet.SelectedIndex >= 0 && this.processDet.SelectedIndex + 1 != mode.Detection)
         {
-            mode.Level = this.processDet.SelectedIndex + 1;
+            mode.Detection = this.processDet.SelectedIndex + 1;
         }
     }
 

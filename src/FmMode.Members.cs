@@ -25,6 +25,8 @@ internal partial class FmMode
 	public double SinglePointCandidateRate;
 	public double SinglePointRate;
 	public int LayerIndex => ItemIndex;
+	/// <summary>The mode's depth in the hierarchy: its block's depth + 1, 0 for an end effect (Rank, set by TreeViewBuilder.AssignDepths).</summary>
+	public int Level => Rank;
 	public double ResidualRate;
 	public double NonSafeFaultRate;
 	public double NonSafetyRate;

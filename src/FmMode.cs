@@ -80,7 +80,7 @@ internal partial class FmMode
 	public int Quantity;
 	public int Divisor;
 	public int Step;
-	public int Level;
+	public int Detection;
 	public int Sequence;
 	public int Batch;
 	public int Copies;
@@ -126,7 +126,7 @@ internal partial class FmMode
 		this.Quantity = 1;
 		this.Divisor = 1;
 		this.Step = 1;
-		this.Level = 1;
+		this.Detection = 1;
 		this.Sequence = 1;
 		this.Batch = 1;
 		this.Copies = 1;
@@ -168,7 +168,7 @@ internal partial class FmMode
 		this.Step = source.Step;
 		this.Copies = source.Copies;
 		this.Multiplier = source.Multiplier;
-		this.Level = source.Level;
+		this.Detection = source.Detection;
 		this.LeftLimit = source.LeftLimit;
 		this.TopLimit = source.TopLimit;
 		this.RightLimit = source.RightLimit;

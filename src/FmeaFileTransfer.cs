@@ -490,7 +490,7 @@ internal class FmeaFileTransfer
 					int rating = ValueConverter.ParseInt(values[detectionColumn]);
 					if (rating > 0 && rating <= 10)
 					{
-						target.Level = rating;
+						target.Detection = rating;
 					}
 				}
 				if (severityColumn != -1 && values[severityColumn].Length > 0)
@@ -4378,7 +4378,7 @@ internal class FmeaFileTransfer
 					// Ratings are 1 to 10, and index = rating - 1. Detection is only looked up
 					// when occurrence is valid.
 					int occurrence = mode.Quantity - 1;
-					int detection = mode.Level - 1;
+					int detection = mode.Detection - 1;
 					if (occurrence >= 0 && occurrence < 10)
 					{
 						mode.OccurrenceValue = model.SearchWeights[occurrence];
@@ -4539,7 +4539,7 @@ internal class FmeaFileTransfer
 						mode.Step = rank + 1;
 					}
 				}
-				mode.Level = 10;
+				mode.Detection = 10;
 				rank = 0;
 				// The detection table is walked with <=, and the comparison is mirrored from the
 				// occurrence walk above. A larger value lands on a lower rating.
@@ -4549,7 +4549,7 @@ internal class FmeaFileTransfer
 				}
 				if (rank == 0)
 				{
-					mode.Level = 1;
+					mode.Detection = 1;
 				}
 				else if (rank < 10)
 				{
@@ -4564,16 +4564,16 @@ internal class FmeaFileTransfer
 						double midpoint = lower * Math.Sqrt(upper / lower);
 						if (mode.DetectionValue > midpoint)
 						{
-							mode.Level = rank;
+							mode.Detection = rank;
 						}
 						else
 						{
-							mode.Level = rank + 1;
+							mode.Detection = rank + 1;
 						}
 					}
 					else
 					{
-						mode.Level = rank + 1;
+						mode.Detection = rank + 1;
 					}
 				}
 				mode.Sequence = 10;
@@ -4655,7 +4655,7 @@ internal class FmeaFileTransfer
 			FmMode mode = model.GetWire(m);
 			// RPN = severity x occurrence x detection. For example, 5 x 4 x 3 = 60. The project
 			// total weights each component mode by block quantity.
-			mode.Batch = mode.Multiplier * mode.Quantity * mode.Level;
+			mode.Batch = mode.Multiplier * mode.Quantity * mode.Detection;
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)

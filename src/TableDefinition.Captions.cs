@@ -21,7 +21,7 @@ internal partial class TableDefinition
 	{
 		{ "Parent", "Block" }, { "Label", "Description" }, { "Title", "Causes" }, { "Note", "Hyperlink" },
 		{ "Maximum", "Apportionment (%)" }, { "Scale", "Beta" }, { "Multiplier", "Severity" }, { "Quantity", "Occurrence" },
-		{ "Level", "Detection" }, { "Batch", "RPN" }, { "Divisor", "Revised severity" }, { "Step", "Revised occurrence" },
+		{ "Batch", "RPN" }, { "Divisor", "Revised severity" }, { "Step", "Revised occurrence" },
 		{ "Sequence", "Revised detection" }, { "Copies", "Revised RPN" }, { "DangerousPercent", "Dangerous (%)" },
 		{ "SafeCoverage", "Safe coverage (%)" }, { "DangerousCoverage", "Dangerous coverage (%)" },
 		{ "ViolationPercent", "Potential to violate safety goal (%)" }, { "PreventionPercent", "Prevention by safety mechanism (%)" },
@@ -38,8 +38,8 @@ internal partial class TableDefinition
 	{
 		new[] { "ID", "Parent", "Label", "Title", "Text01", "Text02", "Text03", "FailureRate", "Maximum", "Scale", "Criticality", "Text04", "Text05", "Text06", "Text07", "Text08" },
 		new[] { "ID", "Parent", "Label", "Title", "Text01", "Text02", "Text03", "FailureRate", "Maximum", "Scale", "Criticality", "Text04", "Text05", "Text06", "Text07", "Text08" },
-		new[] { "ID", "Parent", "Label", "Multiplier", "Text01", "Title", "Quantity", "Text02", "Level", "Batch", "Text03", "Text04", "Text05", "Divisor", "Step", "Sequence", "Copies", "Text06", "Text07", "Text08" },
-		new[] { "ID", "Parent", "Label", "Multiplier", "Text01", "Title", "Quantity", "Text02", "Level", "Batch", "Text03", "Text04", "Text05", "Divisor", "Step", "Sequence", "Copies", "Text06", "Text07", "Text08" },
+		new[] { "ID", "Parent", "Label", "Multiplier", "Text01", "Title", "Quantity", "Text02", "Detection", "Batch", "Text03", "Text04", "Text05", "Divisor", "Step", "Sequence", "Copies", "Text06", "Text07", "Text08" },
+		new[] { "ID", "Parent", "Label", "Multiplier", "Text01", "Title", "Quantity", "Text02", "Detection", "Batch", "Text03", "Text04", "Text05", "Divisor", "Step", "Sequence", "Copies", "Text06", "Text07", "Text08" },
 		new[] { "ID", "Parent", "Label", "FailureRate", "Maximum", "Text01", "Text02", "Text03", "Text04", "Text05", "Text06", "Text07", "Text08", "Text09", "Text10", "Text11", "Text12" },
 		new[] { "ID", "Parent", "Label", "Title", "Text02", "Text01", "Text03", "Text04", "FailureRate", "Maximum", "Scale", "Criticality", "Text05", "Text06", "Text07", "Text08", "Text09" },
 		new[] { "ID", "Parent", "Label", "Title", "FailureRate", "DangerousPercent", "SafeCoverage", "DangerousCoverage", "SafeDetectedRate", "SafeUndetectedRate", "DangerousDetectedRate", "DangerousUndetectedRate", "Text01", "Text02", "Text03", "Text04", "Text05", "Text06", "Text07", "Text08" },

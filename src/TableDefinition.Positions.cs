@@ -27,7 +27,7 @@ internal partial class TableDefinition
 		Dictionary<int, string> places = new Dictionary<int, string>
 		{
 			{ 1, "Label" }, { 5, "Parent" }, { 6, "Title" }, { 7, "Maximum" }, { 8, "Scale" }, { 14, "FailureRate" },
-			{ 31, "Multiplier" }, { 32, "Quantity" }, { 33, "Level" }, { 34, "Batch" },
+			{ 31, "Multiplier" }, { 32, "Quantity" }, { 33, "Detection" }, { 34, "Batch" },
 			{ 35, "Divisor" }, { 36, "Step" }, { 37, "Sequence" }, { 38, "Copies" }, { 21, "DangerousPercent" }, { 22, "SafeCoverage" },
 			{ 23, "DangerousCoverage" }, { 46, "SafeDetectedRate" }, { 47, "SafeUndetectedRate" }, { 48, "SafeRate" }, { 49, "DangerousDetectedRate" },
 			{ 50, "DangerousUndetectedRate" }, { 51, "DangerousRate" }, { 52, "SafeOrDetectedRate" }, { 133, "Criticality" }

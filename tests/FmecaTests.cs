@@ -18,7 +18,7 @@ public class FmecaTests
 		mode.AddItem(0, 1.0);
 		mode.Multiplier = 2;
 		mode.Quantity = 4;
-		mode.Level = 3;
+		mode.Detection = 3;
 		mode.Step = 1;
 		mode.Sequence = 3;
 		FmeaFileTransfer.RecalculateAll();
@@ -159,5 +159,45 @@ public class FmecaTests
 		FmeaFileTransfer.RecalculateAll();
 		FmeaFileTransfer.RecalculateAll();
 		Assert.Equal(15.0, leak.Criticality, 9);
+	}
+
+	// Two levels, the system modes made first: System > Pump (100/h, time factor 0.5, Seized 40%) and
+	// Motor (40/h, Burnout 25%), each leading to a system mode that leads to the end effect. The
+	// propagation walks the modes by their depth (their block's depth + 1), not by creation order:
+	// Seized 20, Burnout 10.
+	[Fact]
+	public void Modes_below_the_top_level_get_their_criticality_whatever_order_they_were_made_in()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.GetNode(model.AddNode("II")).Scale = 1.0;
+		FmMode effect = model.GetWire(model.AddWire("Loss of flow"));
+		effect.ItemIndex = -1;
+		effect.GroupIndex = 0;
+		int system = model.AddLayer("System");
+		model.GetLayer(system).IsEnabled = false;
+		FmMode noPumping = model.GetWire(model.AddWire("No pumping"));
+		noPumping.ItemIndex = system;
+		noPumping.AddItem(0, 1.0);
+		FmMode noDrive = model.GetWire(model.AddWire("No drive"));
+		noDrive.ItemIndex = system;
+		noDrive.AddItem(0, 1.0);
+		ModelData pump = model.GetLayer(model.AddLayer("Pump"));
+		pump.Index = system;
+		pump.Baseline = 100;
+		pump.Multiplier = 0.5;
+		ModelData motor = model.GetLayer(model.AddLayer("Motor"));
+		motor.Index = system;
+		motor.Baseline = 40;
+		FmMode seized = model.GetWire(model.AddWire("Seized"));
+		seized.ItemIndex = 1;
+		seized.Maximum = 40;
+		seized.AddItem(1, 1.0);
+		FmMode burnout = model.GetWire(model.AddWire("Burnout"));
+		burnout.ItemIndex = 2;
+		burnout.Maximum = 25;
+		burnout.AddItem(2, 1.0);
+		FmeaFileTransfer.RecalculateAll();
+		Assert.Equal(20.0, seized.Criticality, 9);
+		Assert.Equal(10.0, burnout.Criticality, 9);
 	}
 }
