@@ -5184,7 +5184,7 @@ internal class FmeaFileTransfer
 	/// </summary>
 	public static void ComputeModeFractions(FmMode mode)
 	{
-		if (mode.IsNotSafetyRelated)
+		if (mode.NotSafetyRelated)
 		{
 			mode.NonSafetyRate = mode.Offset;
 		}
@@ -5192,7 +5192,7 @@ internal class FmeaFileTransfer
 		{
 			mode.NonSafetyRate = 0.0;
 		}
-		if (mode.IsNotSafetyRelated)
+		if (mode.NotSafetyRelated)
 		{
 			mode.SafetyRelatedRate = 0.0;
 		}
@@ -5200,10 +5200,10 @@ internal class FmeaFileTransfer
 		{
 			mode.SafetyRelatedRate = mode.Offset;
 		}
-		mode.SafeFaultRate = mode.SafetyRelatedRate * mode.SafeFaultPercent * 0.01;
-		mode.NonSafeFaultRate = mode.SafetyRelatedRate * (1.0 - mode.SafeFaultPercent * 0.01);
-		mode.SinglePointCandidateRate = mode.NonSafeFaultRate * mode.SinglePointPercent * 0.01;
-		mode.MultiPointRate = mode.NonSafeFaultRate * (1.0 - mode.SinglePointPercent * 0.01);
+		mode.SafeFaultRate = mode.SafetyRelatedRate * mode.SafeFailurePercent * 0.01;
+		mode.NonSafeFaultRate = mode.SafetyRelatedRate * (1.0 - mode.SafeFailurePercent * 0.01);
+		mode.SinglePointCandidateRate = mode.NonSafeFaultRate * mode.ViolationPercent * 0.01;
+		mode.MultiPointRate = mode.NonSafeFaultRate * (1.0 - mode.ViolationPercent * 0.01);
 		if (mode.HasSafetyMechanism)
 		{
 			mode.SinglePointRate = 0.0;
@@ -5214,7 +5214,7 @@ internal class FmeaFileTransfer
 		}
 		if (mode.HasSafetyMechanism)
 		{
-			mode.ResidualRate = mode.SinglePointCandidateRate * (1.0 - mode.ResidualPercent * 0.01);
+			mode.ResidualRate = mode.SinglePointCandidateRate * (1.0 - mode.PreventionPercent * 0.01);
 		}
 		else
 		{
@@ -5222,10 +5222,10 @@ internal class FmeaFileTransfer
 		}
 		// This is added after the split above, so the residual percent share of the candidate also
 		// counts as multi-point.
-		mode.MultiPointRate += mode.SinglePointCandidateRate * mode.ResidualPercent * 0.01;
-		mode.DetectedMultiPointRate = mode.MultiPointRate * mode.DetectedMultiPointPercent * 0.01;
-		mode.LatentRate = mode.MultiPointRate * (1.0 - mode.DetectedMultiPointPercent * 0.01) * (1.0 - mode.PerceivedMultiPointPercent * 0.01);
-		mode.PerceivedRate = mode.MultiPointRate * (1.0 - mode.DetectedMultiPointPercent * 0.01) * mode.PerceivedMultiPointPercent * 0.01;
+		mode.MultiPointRate += mode.SinglePointCandidateRate * mode.PreventionPercent * 0.01;
+		mode.DetectedMultiPointRate = mode.MultiPointRate * mode.MpfDetectedPercent * 0.01;
+		mode.LatentRate = mode.MultiPointRate * (1.0 - mode.MpfDetectedPercent * 0.01) * (1.0 - mode.PerceivedPercent * 0.01);
+		mode.PerceivedRate = mode.MultiPointRate * (1.0 - mode.MpfDetectedPercent * 0.01) * mode.PerceivedPercent * 0.01;
 		double total = mode.SinglePointRate + mode.ResidualRate + mode.DetectedMultiPointRate + mode.LatentRate + mode.PerceivedRate + mode.SafeFaultRate;
 		if (total > 0.0)
 		{
@@ -5246,27 +5246,27 @@ internal class FmeaFileTransfer
 	{
 		if (mode.NonSafetyRate == mode.Offset)
 		{
-			mode.IsNotSafetyRelated = true;
+			mode.NotSafetyRelated = true;
 		}
 		else
 		{
-			mode.IsNotSafetyRelated = false;
+			mode.NotSafetyRelated = false;
 		}
 		if (mode.SafetyRelatedRate > 0.0)
 		{
-			mode.SafeFaultPercent = 100.0 * mode.SafeFaultRate / mode.SafetyRelatedRate;
+			mode.SafeFailurePercent = 100.0 * mode.SafeFaultRate / mode.SafetyRelatedRate;
 		}
 		else
 		{
-			mode.SafeFaultPercent = 0.0;
+			mode.SafeFailurePercent = 0.0;
 		}
 		if (mode.NonSafeFaultRate > 0.0)
 		{
-			mode.SinglePointPercent = 100.0 * (mode.SinglePointCandidateRate / mode.NonSafeFaultRate);
+			mode.ViolationPercent = 100.0 * (mode.SinglePointCandidateRate / mode.NonSafeFaultRate);
 		}
 		else
 		{
-			mode.SinglePointPercent = 0.0;
+			mode.ViolationPercent = 0.0;
 		}
 		if (mode.SinglePointRate == 0.0)
 		{
@@ -5280,28 +5280,28 @@ internal class FmeaFileTransfer
 		{
 			// Reverses the step in ComputeModeFractions that added the candidate's residual share
 			// to MultiPointRate.
-			mode.ResidualPercent = 100.0 * (mode.MultiPointRate - mode.NonSafeFaultRate + mode.SinglePointCandidateRate) / mode.SinglePointCandidateRate;
+			mode.PreventionPercent = 100.0 * (mode.MultiPointRate - mode.NonSafeFaultRate + mode.SinglePointCandidateRate) / mode.SinglePointCandidateRate;
 		}
 		else
 		{
-			mode.ResidualPercent = 0.0;
+			mode.PreventionPercent = 0.0;
 		}
 		if (mode.MultiPointRate > 0.0)
 		{
-			mode.DetectedMultiPointPercent = 100.0 * mode.DetectedMultiPointRate / mode.MultiPointRate;
+			mode.MpfDetectedPercent = 100.0 * mode.DetectedMultiPointRate / mode.MultiPointRate;
 		}
 		else
 		{
-			mode.DetectedMultiPointPercent = 0.0;
+			mode.MpfDetectedPercent = 0.0;
 		}
 		double undetected = mode.LatentRate + mode.PerceivedRate;
 		if (undetected > 0.0)
 		{
-			mode.PerceivedMultiPointPercent = 100.0 * mode.PerceivedRate / undetected;
+			mode.PerceivedPercent = 100.0 * mode.PerceivedRate / undetected;
 		}
 		else
 		{
-			mode.PerceivedMultiPointPercent = 0.0;
+			mode.PerceivedPercent = 0.0;
 		}
 		double total = mode.SinglePointRate + mode.ResidualRate + mode.DetectedMultiPointRate + mode.LatentRate + mode.PerceivedRate + mode.SafeFaultRate;
 		if (total > 0.0)
@@ -5313,11 +5313,11 @@ internal class FmeaFileTransfer
 		{
 			mode.LatentMetric = 100.0 * (mode.DetectedMultiPointRate + mode.PerceivedRate + mode.SafeFaultRate) / multiPoint;
 		}
-		mode.SafeFaultPercent = ValueConverter.RoundToDigits(mode.SafeFaultPercent, ValueConverter.DigitPrecision.Digits4);
-		mode.SinglePointPercent = ValueConverter.RoundToDigits(mode.SinglePointPercent, ValueConverter.DigitPrecision.Digits4);
-		mode.ResidualPercent = ValueConverter.RoundToDigits(mode.ResidualPercent, ValueConverter.DigitPrecision.Digits4);
-		mode.DetectedMultiPointPercent = ValueConverter.RoundToDigits(mode.DetectedMultiPointPercent, ValueConverter.DigitPrecision.Digits4);
-		mode.PerceivedMultiPointPercent = ValueConverter.RoundToDigits(mode.PerceivedMultiPointPercent, ValueConverter.DigitPrecision.Digits4);
+		mode.SafeFailurePercent = ValueConverter.RoundToDigits(mode.SafeFailurePercent, ValueConverter.DigitPrecision.Digits4);
+		mode.ViolationPercent = ValueConverter.RoundToDigits(mode.ViolationPercent, ValueConverter.DigitPrecision.Digits4);
+		mode.PreventionPercent = ValueConverter.RoundToDigits(mode.PreventionPercent, ValueConverter.DigitPrecision.Digits4);
+		mode.MpfDetectedPercent = ValueConverter.RoundToDigits(mode.MpfDetectedPercent, ValueConverter.DigitPrecision.Digits4);
+		mode.PerceivedPercent = ValueConverter.RoundToDigits(mode.PerceivedPercent, ValueConverter.DigitPrecision.Digits4);
 	}
 
 	public static void InitialiseLookups()

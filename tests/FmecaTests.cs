@@ -200,4 +200,28 @@ public class FmecaTests
 		Assert.Equal(20.0, seized.Criticality, 9);
 		Assert.Equal(10.0, burnout.Criticality, 9);
 	}
+
+	// ISO 26262: ECU 100/h, one mode 100%, potential to violate the safety goal 100%, a safety
+	// mechanism preventing 90%, 50% of the multi-point faults detected (as the mode form enters them):
+	// residual 10, detected 45, latent 45; single-point fault metric 90%, latent fault metric 50%.
+	[Fact]
+	public void The_iso_26262_metrics_use_the_percentages_the_mode_form_enters()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		ModelData ecu = model.GetLayer(model.AddLayer("ECU"));
+		ecu.IsEnabled = true;
+		ecu.Baseline = 100;
+		FmMode mode = model.GetWire(model.AddWire("Loss of output"));
+		mode.ItemIndex = 0;
+		mode.Maximum = 100;
+		mode.ViolationPercent = 100;
+		mode.HasSafetyMechanism = true;
+		mode.PreventionPercent = 90;
+		mode.MpfDetectedPercent = 50;
+		FmeaFileTransfer.RecalculateAll();
+		Assert.Equal(10.0, mode.ResidualRate, 9);
+		Assert.Equal(45.0, mode.LatentRate, 9);
+		Assert.Equal(90.0, mode.SinglePointMetric, 9);
+		Assert.Equal(50.0, mode.LatentMetric, 9);
+	}
 }
