@@ -471,7 +471,7 @@ internal partial class TableDefinition
 
 	/// <summary>
 	/// The built-in layout every table has: all its columns, 100 pixels wide; then the table's own
-	/// default layouts (the failure mode worksheet of each FMECA standard).
+	/// default layouts (the failure mode worksheet of each FMECA standard, the Safety Assessment forms' fields).
 	/// </summary>
 	private void AddDefaultLayout()
 	{
@@ -480,6 +480,7 @@ internal partial class TableDefinition
 			layout.visibleColumns[i].index = i;
 		AddDefaultLayout(layout);
 		AddWorksheetLayouts();
+		AddSafetyAssessmentLayout();
 	}
 
 	/// <summary>Adds a default layout and its copy that the user edits.</summary>

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class FmecaTests
@@ -223,5 +224,19 @@ public class FmecaTests
 		Assert.Equal(45.0, mode.LatentRate, 9);
 		Assert.Equal(90.0, mode.SinglePointMetric, 9);
 		Assert.Equal(50.0, mode.LatentMetric, 9);
+	}
+
+	// The Safety Assessment grid (the functional hazards table) shows the fields the failure form edits, in the
+	// order of its tabs (ID, function, description, the three category effects, text fields, verification),
+	// not every member of the failure (its GUID Identifier, Kind, Level...).
+	[Fact]
+	public void The_safety_assessment_grid_shows_the_failure_forms_fields()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		TableDefinition failures = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.FunctionalHazard);
+		ReliabilityWorkbench.GridLayout layout = failures.GetGridLayout(failures.GetLayoutIndex(model));
+		string[] shown = layout.visibleColumns.Select(c => failures.GetColumnName(c.index)).ToArray();
+		Assert.Equal(new[] { "ID", "Index", "Comment", "ColumnIndices0", "ColumnIndices1", "ColumnIndices2", "Texts0" }, shown.Take(7));
+		Assert.DoesNotContain("Identifier", shown);
 	}
 }
