@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class FmecaTests
@@ -18,7 +19,7 @@ public class FmecaTests
 		mode.AddItem(0, 1.0);
 		mode.Multiplier = 2;
 		mode.Quantity = 4;
-		mode.Level = 3;
+		mode.Detection = 3;
 		mode.Step = 1;
 		mode.Sequence = 3;
 		FmeaFileTransfer.RecalculateAll();
@@ -136,5 +137,106 @@ public class FmecaTests
 		}
 		ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
 		Assert.Equal(FmeaFileTransfer.FmeaStandard.MilStd1629, Workbench.NewProject().FmeaStandard);
+	}
+
+	// Perform Analysis run again: the causes and end effects the propagation collected last time are
+	// cleared first (ClearCaches), so Pump 100/h, time factor 0.5, Leak 60% beta 0.5 stays at 15, not 30.
+	[Fact]
+	public void A_second_analysis_gives_the_same_criticality()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.GetNode(model.AddNode("II")).Scale = 1.0;
+		FmMode effect = model.GetWire(model.AddWire("Loss of flow"));
+		effect.ItemIndex = -1;
+		effect.GroupIndex = 0;
+		ModelData pump = model.GetLayer(model.AddLayer("Pump"));
+		pump.Baseline = 100;
+		pump.Multiplier = 0.5;
+		FmMode leak = model.GetWire(model.AddWire("Leak"));
+		leak.ItemIndex = 0;
+		leak.Maximum = 60;
+		leak.Scale = 0.5;
+		leak.AddItem(0, 1.0);
+		FmeaFileTransfer.RecalculateAll();
+		FmeaFileTransfer.RecalculateAll();
+		Assert.Equal(15.0, leak.Criticality, 9);
+	}
+
+	// Two levels, the system modes made first: System > Pump (100/h, time factor 0.5, Seized 40%) and
+	// Motor (40/h, Burnout 25%), each leading to a system mode that leads to the end effect. The
+	// propagation walks the modes by their depth (their block's depth + 1), not by creation order:
+	// Seized 20, Burnout 10.
+	[Fact]
+	public void Modes_below_the_top_level_get_their_criticality_whatever_order_they_were_made_in()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.GetNode(model.AddNode("II")).Scale = 1.0;
+		FmMode effect = model.GetWire(model.AddWire("Loss of flow"));
+		effect.ItemIndex = -1;
+		effect.GroupIndex = 0;
+		int system = model.AddLayer("System");
+		model.GetLayer(system).IsEnabled = false;
+		FmMode noPumping = model.GetWire(model.AddWire("No pumping"));
+		noPumping.ItemIndex = system;
+		noPumping.AddItem(0, 1.0);
+		FmMode noDrive = model.GetWire(model.AddWire("No drive"));
+		noDrive.ItemIndex = system;
+		noDrive.AddItem(0, 1.0);
+		ModelData pump = model.GetLayer(model.AddLayer("Pump"));
+		pump.Index = system;
+		pump.Baseline = 100;
+		pump.Multiplier = 0.5;
+		ModelData motor = model.GetLayer(model.AddLayer("Motor"));
+		motor.Index = system;
+		motor.Baseline = 40;
+		FmMode seized = model.GetWire(model.AddWire("Seized"));
+		seized.ItemIndex = 1;
+		seized.Maximum = 40;
+		seized.AddItem(1, 1.0);
+		FmMode burnout = model.GetWire(model.AddWire("Burnout"));
+		burnout.ItemIndex = 2;
+		burnout.Maximum = 25;
+		burnout.AddItem(2, 1.0);
+		FmeaFileTransfer.RecalculateAll();
+		Assert.Equal(20.0, seized.Criticality, 9);
+		Assert.Equal(10.0, burnout.Criticality, 9);
+	}
+
+	// ISO 26262: ECU 100/h, one mode 100%, potential to violate the safety goal 100%, a safety
+	// mechanism preventing 90%, 50% of the multi-point faults detected (as the mode form enters them):
+	// residual 10, detected 45, latent 45; single-point fault metric 90%, latent fault metric 50%.
+	[Fact]
+	public void The_iso_26262_metrics_use_the_percentages_the_mode_form_enters()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		ModelData ecu = model.GetLayer(model.AddLayer("ECU"));
+		ecu.IsEnabled = true;
+		ecu.Baseline = 100;
+		FmMode mode = model.GetWire(model.AddWire("Loss of output"));
+		mode.ItemIndex = 0;
+		mode.Maximum = 100;
+		mode.ViolationPercent = 100;
+		mode.HasSafetyMechanism = true;
+		mode.PreventionPercent = 90;
+		mode.MpfDetectedPercent = 50;
+		FmeaFileTransfer.RecalculateAll();
+		Assert.Equal(10.0, mode.ResidualRate, 9);
+		Assert.Equal(45.0, mode.LatentRate, 9);
+		Assert.Equal(90.0, mode.SinglePointMetric, 9);
+		Assert.Equal(50.0, mode.LatentMetric, 9);
+	}
+
+	// The Safety Assessment grid (the functional hazards table) shows the fields the failure form edits, in the
+	// order of its tabs (ID, function, description, the three category effects, text fields, verification),
+	// not every member of the failure (its GUID Identifier, Kind, Level...).
+	[Fact]
+	public void The_safety_assessment_grid_shows_the_failure_forms_fields()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		TableDefinition failures = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.FunctionalHazard);
+		ReliabilityWorkbench.GridLayout layout = failures.GetGridLayout(failures.GetLayoutIndex(model));
+		string[] shown = layout.visibleColumns.Select(c => failures.GetColumnName(c.index)).ToArray();
+		Assert.Equal(new[] { "ID", "Index", "Comment", "ColumnIndices0", "ColumnIndices1", "ColumnIndices2", "Texts0" }, shown.Take(7));
+		Assert.DoesNotContain("Identifier", shown);
 	}
 }
