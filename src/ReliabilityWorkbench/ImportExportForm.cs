@@ -449,7 +449,8 @@ using ReliabilityWorkbench;
 				for (int kind = 0; kind < tableCount; kind++)
 				{
 					TableDefinition tableDefinition = ProjectDataManager.FindTableByKind((TableDefinition.TableKind)kind);
-					if (this.template.importExportMode != ImportExportTemplate.ImportExportMode.IMPORT || !tableDefinition.ExcludeFromImport)
+					// A table with no columns holds no data of the program and is not offered.
+					if ((this.template.importExportMode != ImportExportTemplate.ImportExportMode.IMPORT || !tableDefinition.ExcludeFromImport) && tableDefinition.ColumnCount > 0)
 					{
 						ListViewItem listViewItem = this.applicationTable.Items.Add(tableDefinition.Name);
 						listViewItem.ImageIndex = 0;
@@ -1317,9 +1318,9 @@ using ReliabilityWorkbench;
 				for (int kind = 0; kind < tableCount; kind++)
 				{
 					TableDefinition tableDefinition = ProjectDataManager.FindTableByKind((TableDefinition.TableKind)kind);
-					// Lists only the project tables that are not yet export tables. The
+					// Lists only the project tables with columns that are not yet export tables. The
 					// complementary list follows in the next section.
-					if (this.template.GetExportTableIndex(tableDefinition.Name) == -1)
+					if (this.template.GetExportTableIndex(tableDefinition.Name) == -1 && tableDefinition.ColumnCount > 0)
 					{
 						ListViewItem listViewItem = this.exportTableList1.Items.Add(tableDefinition.Name);
 						listViewItem.ImageIndex = 0;
