@@ -105,6 +105,8 @@ internal partial class TableDefinition
 				Link("FTETResultsGateIndex", TableKind.const_61, (m, i) => m.ActiveIndex);
 				Link("FTETResultsConsIndex", TableKind.const_42, (m, i) => m.CachedCount2);
 				Link("RBDResultsBlockIndex", TableKind.const_56, (m, i) => m.MaxItems);
+				Result<FaultTreeModel, string>("FTETResultsRiskCategoryDesc", "FTETResultsRiskCategoryDesc", (m, p) => RiskCategory(m, m.CachedCount3));
+				Result<FaultTreeModel, string>("CorrelationRiskCategoryDesc", "CorrelationRiskCategoryDesc", (m, p) => RiskCategory(m, m.CachedCount6));
 				break;
 			case TableKind.const_13:
 				Selections("RBDFTETProjectResults", "Importance results");
@@ -113,6 +115,8 @@ internal partial class TableDefinition
 				Link("GroupImportanceGate", TableKind.const_61, (m, i) => m.NodeCatalogValue.GateGroupImportance.Index);
 				Link("GroupImportanceCons", TableKind.const_42, (m, i) => m.NodeCatalogValue.ConsequenceGroupImportance.Index);
 				Link("ImportanceBlock", TableKind.const_56, (m, i) => m.NodeTemplatesValue.BlockImportance.Index);
+				Result<FaultTreeModel, string>("EventImportanceRiskCatDesc", "EventImportanceRiskCatDesc", (m, p) => RiskCategory(m, m.NodeCatalogValue.RiskImportance.Index));
+				Result<FaultTreeModel, string>("GroupImportanceRiskCatDesc", "GroupImportanceRiskCatDesc", (m, p) => RiskCategory(m, m.NodeCatalogValue.RiskGroupImportance.Index));
 				break;
 			case TableKind.const_17: Objects("PrimaryEventGroups", "Primary event groups", FaultTreeModel.ObjectType.PRIMARYEVENTGROUP); break;
 			case TableKind.const_18: Objects("CCFModelGroups", "CCF model groups", FaultTreeModel.ObjectType.CCFMODELGROUP); break;
@@ -321,8 +325,8 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>
-	/// The objects whose results the results tables hold (the gate, consequence or block the
-	/// results forms were last shown for), by name, as the report titles read them: one row, the
+	/// The objects whose results the results tables hold (the gate, consequence, block or risk
+	/// category the results forms were last shown for), by name, as the report titles read them: one row, the
 	/// project; not saved (the project's own fields hold them).
 	/// </summary>
 	private void Selections(string name, string description)
@@ -332,6 +336,12 @@ internal partial class TableDefinition
 		ObjectKind = FaultTreeModel.ObjectType.PROJECT;
 		enum56_0 = TableCategory.Settings;
 		IsHidden = true;
+	}
+
+	/// <summary>The description of a risk category (the results form's list of categories), or none.</summary>
+	private static string RiskCategory(FaultTreeModel model, int index)
+	{
+		return index >= 0 && index < model.Names.Length ? model.Names[index] : "";
 	}
 
 	/// <summary>A table of the objects of one type: its ID (the object's name) then its fields.</summary>
@@ -641,6 +651,9 @@ internal partial class TableDefinition
 		Result<CutSetRow, double>("FrequencyImportance", "w Importance", (m, r) => r.TotalW == 0.0 ? 0.0 : Totals(m, r).Value / r.TotalW);
 		if (Kind != TableKind.Cut_Risk)
 			return;
+		// A risk category's sets are its consequences' sequences, which have a frequency: w before Q, as the risk report reads it (6).
+		columns.Reverse(6, 2);
+		columns.Reverse(8, 2);
 		Result<CutSetRow, string>("Consequence", "Consequence", (m, r) => r.Consequence.Name);
 		Result<CutSetRow, double>("RiskImportance", "Risk Importance", (m, r) => m.NodeCatalogValue.Totals[r.Consequence.Index] == 0.0 ? 0.0 : Totals(m, r).Value * r.Consequence.Weight / m.NodeCatalogValue.Totals[r.Consequence.Index]);
 		Result<CutSetRow, double>("Risk", "Risk", (m, r) => Totals(m, r).Value * r.Consequence.Weight);
@@ -782,6 +795,8 @@ internal partial class TableDefinition
 		column.ValueType = typeof(TValue);
 		column.Options.Description = caption;
 		column.Options.ShowDetails = true;
+		if (typeof(TValue) == typeof(string))
+			column.Options.LengthLimit = LengthLimit.Memo;
 		column.Compute = (m, row) => compute(m, (TRow)row);
 	}
 

@@ -100,10 +100,7 @@ public class ReportTests
 			project.AddGate("TOP");
 			project.CachedCount4 = 0;
 		});
-		BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-		object pages = ReportDatabaseBuilder.designer.GetType().GetField("pages", hidden).GetValue(ReportDatabaseBuilder.designer);
-		Calbezo.Reporting.Reports.Design.Report report = (Calbezo.Reporting.Reports.Design.Report)pages.GetType().GetField("report", hidden).GetValue(pages);
-		Assert.Equal("Confidence Correlation Values for Gate TOP", report.Design.Header.Text);
+		Assert.Equal("Confidence Correlation Values for Gate TOP", Report().Design.Header.Text);
 	}
 
 	// Cut Sets (Gate) lists the minimal cut sets of the gate whose results are chosen (ActiveIndex), as the
@@ -133,6 +130,50 @@ public class ReportTests
 		Assert.Equal(0.11, q, 9);
 	}
 
+	// Cut Sets (Risk) lists the sequences of the chosen risk category's consequences under its description, with
+	// their frequency (w) where the layout reads column 6 and their risk: initiator I (0.5) then E (0.1) lead to
+	// "Damage" (category 2 "Major", weight 10) with 0.05, a risk of 0.5.
+	[Fact]
+	public void The_risk_cut_sets_report_lists_the_chosen_categorys_sequences()
+	{
+		DataTable rows = Run("RBD-FT-ET/Cut Sets (Risk).rwb-repx", project =>
+		{
+			int initiator = Workbench.AddEvent(project, "I", 0.0);
+			project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
+			project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.WeightFactor = 0.5;
+			int e = Workbench.AddEvent(project, "E", 0.1);
+			int damage = project.AddConsequence("Damage");
+			project.GetConsequence(damage).Index = 2;
+			project.GetConsequence(damage).Weight = 10.0;
+			project.Names[2] = "Major";
+			int root = project.AddEtBranch("");
+			project.GetEtBranch(root).GroupIndex = root;
+			project.GetEtBranch(root).Kind = EventNode.EventKind.Failure;
+			project.GetEtBranch(root).PrimaryIndex = 0;
+			int failure = project.AddEtBranch("");
+			project.GetEtBranch(failure).ParentIndex = project.GetEtBranch(failure).GroupIndex = root;
+			project.GetEtBranch(failure).Kind = EventNode.EventKind.Failure;
+			project.GetEtBranch(failure).PrimaryIndex = 1;
+			project.GetEtBranch(failure).StateValues[2] = damage;
+			EventSequence columns = project.GetEtColumnHeader(project.AddEtColumnHeader("Tree"));
+			columns.Index = root;
+			foreach (int column in new[] { initiator, e })
+			{
+				SequenceItem item = columns.GetItem(columns.AddItem());
+				item.Kind = SequenceItem.NodeKind.Event;
+				item.EventIndex = column;
+			}
+			Workbench.Analyse(project, AnalysisState.SearchMode.FaultTree);
+			project.CachedCount3 = 2;
+		});
+		Assert.Equal("Cut Sets for Risk Category Major", Report().Design.Header.Text);
+		Assert.Equal("Frequency", Report().Design.ColumnHeadings[3].Name);
+		Assert.Equal(1, rows.Rows.Count);
+		Assert.Equal("Damage", rows.Rows[0]["Consequence"]);
+		Assert.Equal(0.05, Convert.ToDouble(rows.Rows[0]["Frequency"]), 9);
+		Assert.Equal(0.5, Convert.ToDouble(rows.Rows[0]["Risk"]), 9);
+	}
+
 	// The table check of Options > Allocation names the reliability target as the form does, not its member (SyncScaleX).
 	[Fact]
 	public void A_refused_option_is_named_as_the_form_labels_it()
@@ -143,6 +184,14 @@ public class ReportTests
 		value.Amount = double.MinValue;
 		RecentFile result = table.method_79(project, table.GetColumnIndex("SyncScaleX"), value, true, true, false, true);
 		Assert.Equal("Reliability target is out of range", result.Name);
+	}
+
+	/// <summary>The report the designer ran last.</summary>
+	private static Calbezo.Reporting.Reports.Design.Report Report()
+	{
+		BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+		object pages = ReportDatabaseBuilder.designer.GetType().GetField("pages", hidden).GetValue(ReportDatabaseBuilder.designer);
+		return (Calbezo.Reporting.Reports.Design.Report)pages.GetType().GetField("report", hidden).GetValue(pages);
 	}
 
 	/// <summary>Fills a new project and runs a template of data/Reports/Default on it; returns the rows of its query.</summary>
