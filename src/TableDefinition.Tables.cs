@@ -125,6 +125,7 @@ internal partial class TableDefinition
 			case TableKind.const_21: Objects("PDDeratings", "Derating", FaultTreeModel.ObjectType.PDDERATING); break;
 			case TableKind.const_22: Objects("PDTasks", "Tasks", FaultTreeModel.ObjectType.PDTASK); break;
 			case TableKind.const_23: Objects("PDUserDefaults", "User defaults", FaultTreeModel.ObjectType.PDUSERDEFAULT); break;
+			case TableKind.const_26: PredictionReport(); break;
 			case TableKind.const_24:
 				Entries<RbdBlock, Reading>("PDBlockParameters", "Block parameters", FaultTreeModel.ObjectType.PDBLOCK, b => b.Entries.Length, (b, i) => b.Entries[i], b => b.Entries.Length);
 				break;
@@ -619,6 +620,76 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>
+	/// The prediction reports' table (ReportCatalog: Parts List, Parameters, Pi Factors, Failure Rates
+	/// and the significant component failure rates plot), one row per prediction block, at the
+	/// positions the layouts read, named as the block form (PDBlockForm) labels them: 1 the
+	/// description, 4 the category, 5 the part number, 16 the ID (the reports' order, the plot's
+	/// axis), 18 the standard, 37 the quantity ("N"), 42 the failure rate (of the quantity), 43 the
+	/// failure rate of one part, 48 the contribution (%), 62 the factors the calculation gave and 64
+	/// the parameters, as text. The block's other fields fill the places between. Not saved, nor
+	/// written back by the automation DataSet: its first column is the block's position.
+	/// </summary>
+	private void PredictionReport()
+	{
+		Objects("Standard", "Standard", FaultTreeModel.ObjectType.PDBLOCK);
+		enum56_0 = TableCategory.Results;
+		SupportsLinks = IsSortable = false;
+		RepeatOf(TableKind.const_20);
+		columns[0].Options.Name = columns[0].Options.Description = "ObjectIndex";
+		columns.Find(c => c.Options.Name == "Name").Options.Name = "ID";
+		columns.RemoveAll(c => c.Options.Name == "Kind");
+		Result<RbdBlock, string>("Kind", "Category", (m, b) => CodeRegistry.Components[(int)b.Kind].Notes);
+		Result<RbdBlock, string>("Standard", "Standard", (m, b) => CodeRegistry.GetCatalogName((CodeRegistry.CatalogKind)CodeRegistry.Components[(int)b.Kind].MinIndex));
+		Result<RbdBlock, int>("Quantity", "Quantity", (m, b) => Quantity(b));
+		Result<RbdBlock, double>("PartFailureRate", "Part failure rate", (m, b) => b.Minimum / Math.Max(1, Quantity(b)));
+		Result<RbdBlock, string>("PiFactors", "Pi factors", (m, b) => Factors(b));
+		Result<RbdBlock, string>("Parameters", "Parameters", (m, b) => Parameters(b));
+		columns.Find(c => c.Options.Name == "Label").Options.Description = "Description";
+		columns.Find(c => c.Options.Name == "Notes").Options.Description = "Part number";
+		columns.Find(c => c.Options.Name == "Minimum").Options.Description = "Failure rate";
+		columns.Find(c => c.Options.Name == "Weight").Options.Description = "Contribution (%)";
+		AddArrays();
+		arrays.Clear();
+		columns.ForEach(c => c.Options.ShowDetails = true);
+		Position(new Dictionary<int, string> { { 16, "ID" }, { 1, "Label" }, { 4, "Kind" }, { 5, "Notes" }, { 18, "Standard" }, { 37, "Quantity" },
+			{ 42, "Minimum" }, { 43, "PartFailureRate" }, { 48, "Weight" }, { 62, "PiFactors" }, { 64, "Parameters" } });
+	}
+
+	/// <summary>A prediction block's quantity (its part count), where its category takes one.</summary>
+	private static int Quantity(RbdBlock block)
+	{
+		RankedEntry quantity = CodeRegistry.GetParameter(block, CodeRegistry.ParameterId.Quantity);
+		return quantity.IsSelected ? quantity.Rank : 1;
+	}
+
+	/// <summary>The factors the last calculation gave a prediction block (Values, in the order of its category's results), as "result code=value" text.</summary>
+	private static string Factors(RbdBlock block)
+	{
+		List<int> codes = CodeRegistry.Components[(int)block.Kind].Offsets;
+		List<string> factors = new List<string>();
+		for (int i = 0; i < codes.Count && i < block.Values.Length; i++)
+			factors.Add(codes[i] + "=" + ValueConverter.FormatNumber(block.Values[i]));
+		return string.Join(", ", factors.ToArray());
+	}
+
+	/// <summary>A prediction block's parameters but its quantity, as its form's parameter page shows them, as "name=value" text.</summary>
+	private static string Parameters(RbdBlock block)
+	{
+		List<int> ids = CodeRegistry.Components[(int)block.Kind].Indices;
+		List<string> parameters = new List<string>();
+		for (int i = 0; i < ids.Count && i < block.Entries.Length; i++)
+		{
+			ScenarioSummary parameter = CodeRegistry.Parameters[ids[i]];
+			Reading reading = block.Entries[i];
+			LabelPair choice = parameter.CurrentStage == ScenarioSummary.Stage.Third && parameter.Selections.Contains(reading.Level) ? CodeRegistry.Choices[reading.Level] : null;
+			string value = choice != null ? (choice.Description.Length > 0 ? choice.Description : choice.Title) : parameter.CurrentStage == ScenarioSummary.Stage.Second ? ValueConverter.FormatNumber(reading.Weight) : reading.Level.ToString();
+			if (ids[i] != (int)CodeRegistry.ParameterId.Quantity)
+				parameters.Add((parameter.Description.Length > 0 ? parameter.Description : parameter.Name) + "=" + value);
+		}
+		return string.Join(", ", parameters.ToArray());
+	}
+
+	/// <summary>
 	/// A cut set of the results a table lists: the set, its number in the list, the totals its
 	/// importance is a share of (Q, w) and, for a risk category, its consequence.
 	/// </summary>
@@ -868,7 +939,7 @@ internal partial class TableDefinition
 	/// <summary>The number of columns the report layouts of ReportCatalog read, per table.</summary>
 	private static readonly Dictionary<TableKind, int> reportColumns = new Dictionary<TableKind, int>
 	{
-		{ TableKind.FunctionalHazard, 55 }, { TableKind.Standard, 65 },
+		{ TableKind.FunctionalHazard, 55 },
 		{ TableKind.Profile_RBD, 6 }, { TableKind.Profile_FT, 6 }, { TableKind.EventTrees, 10 }, { TableKind.FMBlock, 126 }
 	};
 

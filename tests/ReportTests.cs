@@ -174,6 +174,26 @@ public class ReportTests
 		Assert.Equal(0.5, Convert.ToDouble(rows.Rows[0]["Risk"]), 9);
 	}
 
+	// The prediction reports list each prediction block (their Standard table) by ID under the block form's
+	// headings: an NSWC seal (formula 112, 0.001 per 10^6 h a part) of quantity 2 has 2e-9, 1e-9 a part.
+	[Fact]
+	public void The_failure_rates_report_lists_each_prediction_block()
+	{
+		DataTable rows = Run("Prediction/Failure Rates.rwb-repx", project =>
+		{
+			RbdBlock part = project.GetPdBlock(project.AddPdBlock("Seal"));
+			part.Kind = (CodeRegistry.ComponentKind)112;
+			part.Entries[0] = new Reading(2, 0.0);
+			CodeRegistry.CalculatePredictions(project);
+		});
+		Assert.Equal(1, rows.Rows.Count);
+		Assert.Equal("Seal", rows.Rows[0]["ID"]);
+		Assert.Equal("NSWC", rows.Rows[0]["Standard"]);
+		Assert.Equal(2, Convert.ToInt32(rows.Rows[0]["Quantity"]));
+		Assert.Equal(2e-9, Convert.ToDouble(rows.Rows[0]["Minimum"]), 15);
+		Assert.Equal(1e-9, Convert.ToDouble(rows.Rows[0]["PartFailureRate"]), 15);
+	}
+
 	// The table check of Options > Allocation names the reliability target as the form does, not its member (SyncScaleX).
 	[Fact]
 	public void A_refused_option_is_named_as_the_form_labels_it()
