@@ -105,6 +105,8 @@ internal partial class TableDefinition
 				Link("FTETResultsGateIndex", TableKind.const_61, (m, i) => m.ActiveIndex);
 				Link("FTETResultsConsIndex", TableKind.const_42, (m, i) => m.CachedCount2);
 				Link("RBDResultsBlockIndex", TableKind.const_56, (m, i) => m.MaxItems);
+				Result<FaultTreeModel, string>("FTETResultsRiskCategoryDesc", "FTETResultsRiskCategoryDesc", (m, p) => RiskCategory(m, m.CachedCount3));
+				Result<FaultTreeModel, string>("CorrelationRiskCategoryDesc", "CorrelationRiskCategoryDesc", (m, p) => RiskCategory(m, m.CachedCount6));
 				break;
 			case TableKind.const_13:
 				Selections("RBDFTETProjectResults", "Importance results");
@@ -113,6 +115,8 @@ internal partial class TableDefinition
 				Link("GroupImportanceGate", TableKind.const_61, (m, i) => m.NodeCatalogValue.GateGroupImportance.Index);
 				Link("GroupImportanceCons", TableKind.const_42, (m, i) => m.NodeCatalogValue.ConsequenceGroupImportance.Index);
 				Link("ImportanceBlock", TableKind.const_56, (m, i) => m.NodeTemplatesValue.BlockImportance.Index);
+				Result<FaultTreeModel, string>("EventImportanceRiskCatDesc", "EventImportanceRiskCatDesc", (m, p) => RiskCategory(m, m.NodeCatalogValue.RiskImportance.Index));
+				Result<FaultTreeModel, string>("GroupImportanceRiskCatDesc", "GroupImportanceRiskCatDesc", (m, p) => RiskCategory(m, m.NodeCatalogValue.RiskGroupImportance.Index));
 				break;
 			case TableKind.const_17: Objects("PrimaryEventGroups", "Primary event groups", FaultTreeModel.ObjectType.PRIMARYEVENTGROUP); break;
 			case TableKind.const_18: Objects("CCFModelGroups", "CCF model groups", FaultTreeModel.ObjectType.CCFMODELGROUP); break;
@@ -121,6 +125,7 @@ internal partial class TableDefinition
 			case TableKind.const_21: Objects("PDDeratings", "Derating", FaultTreeModel.ObjectType.PDDERATING); break;
 			case TableKind.const_22: Objects("PDTasks", "Tasks", FaultTreeModel.ObjectType.PDTASK); break;
 			case TableKind.const_23: Objects("PDUserDefaults", "User defaults", FaultTreeModel.ObjectType.PDUSERDEFAULT); break;
+			case TableKind.const_26: PredictionReport(); break;
 			case TableKind.const_24:
 				Entries<RbdBlock, Reading>("PDBlockParameters", "Block parameters", FaultTreeModel.ObjectType.PDBLOCK, b => b.Entries.Length, (b, i) => b.Entries[i], b => b.Entries.Length);
 				break;
@@ -321,8 +326,8 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>
-	/// The objects whose results the results tables hold (the gate, consequence or block the
-	/// results forms were last shown for), by name, as the report titles read them: one row, the
+	/// The objects whose results the results tables hold (the gate, consequence, block or risk
+	/// category the results forms were last shown for), by name, as the report titles read them: one row, the
 	/// project; not saved (the project's own fields hold them).
 	/// </summary>
 	private void Selections(string name, string description)
@@ -332,6 +337,12 @@ internal partial class TableDefinition
 		ObjectKind = FaultTreeModel.ObjectType.PROJECT;
 		enum56_0 = TableCategory.Settings;
 		IsHidden = true;
+	}
+
+	/// <summary>The description of a risk category (the results form's list of categories), or none.</summary>
+	private static string RiskCategory(FaultTreeModel model, int index)
+	{
+		return index >= 0 && index < model.Names.Length ? model.Names[index] : "";
 	}
 
 	/// <summary>A table of the objects of one type: its ID (the object's name) then its fields.</summary>
@@ -609,6 +620,76 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>
+	/// The prediction reports' table (ReportCatalog: Parts List, Parameters, Pi Factors, Failure Rates
+	/// and the significant component failure rates plot), one row per prediction block, at the
+	/// positions the layouts read, named as the block form (PDBlockForm) labels them: 1 the
+	/// description, 4 the category, 5 the part number, 16 the ID (the reports' order, the plot's
+	/// axis), 18 the standard, 37 the quantity ("N"), 42 the failure rate (of the quantity), 43 the
+	/// failure rate of one part, 48 the contribution (%), 62 the factors the calculation gave and 64
+	/// the parameters, as text. The block's other fields fill the places between. Not saved, nor
+	/// written back by the automation DataSet: its first column is the block's position.
+	/// </summary>
+	private void PredictionReport()
+	{
+		Objects("Standard", "Standard", FaultTreeModel.ObjectType.PDBLOCK);
+		enum56_0 = TableCategory.Results;
+		SupportsLinks = IsSortable = false;
+		RepeatOf(TableKind.const_20);
+		columns[0].Options.Name = columns[0].Options.Description = "ObjectIndex";
+		columns.Find(c => c.Options.Name == "Name").Options.Name = "ID";
+		columns.RemoveAll(c => c.Options.Name == "Kind");
+		Result<RbdBlock, string>("Kind", "Category", (m, b) => CodeRegistry.Components[(int)b.Kind].Notes);
+		Result<RbdBlock, string>("Standard", "Standard", (m, b) => CodeRegistry.GetCatalogName((CodeRegistry.CatalogKind)CodeRegistry.Components[(int)b.Kind].MinIndex));
+		Result<RbdBlock, int>("Quantity", "Quantity", (m, b) => Quantity(b));
+		Result<RbdBlock, double>("PartFailureRate", "Part failure rate", (m, b) => b.Minimum / Math.Max(1, Quantity(b)));
+		Result<RbdBlock, string>("PiFactors", "Pi factors", (m, b) => Factors(b));
+		Result<RbdBlock, string>("Parameters", "Parameters", (m, b) => Parameters(b));
+		columns.Find(c => c.Options.Name == "Label").Options.Description = "Description";
+		columns.Find(c => c.Options.Name == "Notes").Options.Description = "Part number";
+		columns.Find(c => c.Options.Name == "Minimum").Options.Description = "Failure rate";
+		columns.Find(c => c.Options.Name == "Weight").Options.Description = "Contribution (%)";
+		AddArrays();
+		arrays.Clear();
+		columns.ForEach(c => c.Options.ShowDetails = true);
+		Position(new Dictionary<int, string> { { 16, "ID" }, { 1, "Label" }, { 4, "Kind" }, { 5, "Notes" }, { 18, "Standard" }, { 37, "Quantity" },
+			{ 42, "Minimum" }, { 43, "PartFailureRate" }, { 48, "Weight" }, { 62, "PiFactors" }, { 64, "Parameters" } });
+	}
+
+	/// <summary>A prediction block's quantity (its part count), where its category takes one.</summary>
+	private static int Quantity(RbdBlock block)
+	{
+		RankedEntry quantity = CodeRegistry.GetParameter(block, CodeRegistry.ParameterId.Quantity);
+		return quantity.IsSelected ? quantity.Rank : 1;
+	}
+
+	/// <summary>The factors the last calculation gave a prediction block (Values, in the order of its category's results), as "result code=value" text.</summary>
+	private static string Factors(RbdBlock block)
+	{
+		List<int> codes = CodeRegistry.Components[(int)block.Kind].Offsets;
+		List<string> factors = new List<string>();
+		for (int i = 0; i < codes.Count && i < block.Values.Length; i++)
+			factors.Add(codes[i] + "=" + ValueConverter.FormatNumber(block.Values[i]));
+		return string.Join(", ", factors.ToArray());
+	}
+
+	/// <summary>A prediction block's parameters but its quantity, as its form's parameter page shows them, as "name=value" text.</summary>
+	private static string Parameters(RbdBlock block)
+	{
+		List<int> ids = CodeRegistry.Components[(int)block.Kind].Indices;
+		List<string> parameters = new List<string>();
+		for (int i = 0; i < ids.Count && i < block.Entries.Length; i++)
+		{
+			ScenarioSummary parameter = CodeRegistry.Parameters[ids[i]];
+			Reading reading = block.Entries[i];
+			LabelPair choice = parameter.CurrentStage == ScenarioSummary.Stage.Third && parameter.Selections.Contains(reading.Level) ? CodeRegistry.Choices[reading.Level] : null;
+			string value = choice != null ? (choice.Description.Length > 0 ? choice.Description : choice.Title) : parameter.CurrentStage == ScenarioSummary.Stage.Second ? ValueConverter.FormatNumber(reading.Weight) : reading.Level.ToString();
+			if (ids[i] != (int)CodeRegistry.ParameterId.Quantity)
+				parameters.Add((parameter.Description.Length > 0 ? parameter.Description : parameter.Name) + "=" + value);
+		}
+		return string.Join(", ", parameters.ToArray());
+	}
+
+	/// <summary>
 	/// A cut set of the results a table lists: the set, its number in the list, the totals its
 	/// importance is a share of (Q, w) and, for a risk category, its consequence.
 	/// </summary>
@@ -641,6 +722,9 @@ internal partial class TableDefinition
 		Result<CutSetRow, double>("FrequencyImportance", "w Importance", (m, r) => r.TotalW == 0.0 ? 0.0 : Totals(m, r).Value / r.TotalW);
 		if (Kind != TableKind.Cut_Risk)
 			return;
+		// A risk category's sets are its consequences' sequences, which have a frequency: w before Q, as the risk report reads it (6).
+		columns.Reverse(6, 2);
+		columns.Reverse(8, 2);
 		Result<CutSetRow, string>("Consequence", "Consequence", (m, r) => r.Consequence.Name);
 		Result<CutSetRow, double>("RiskImportance", "Risk Importance", (m, r) => m.NodeCatalogValue.Totals[r.Consequence.Index] == 0.0 ? 0.0 : Totals(m, r).Value * r.Consequence.Weight / m.NodeCatalogValue.Totals[r.Consequence.Index]);
 		Result<CutSetRow, double>("Risk", "Risk", (m, r) => Totals(m, r).Value * r.Consequence.Weight);
@@ -782,6 +866,8 @@ internal partial class TableDefinition
 		column.ValueType = typeof(TValue);
 		column.Options.Description = caption;
 		column.Options.ShowDetails = true;
+		if (typeof(TValue) == typeof(string))
+			column.Options.LengthLimit = LengthLimit.Memo;
 		column.Compute = (m, row) => compute(m, (TRow)row);
 	}
 
@@ -853,7 +939,7 @@ internal partial class TableDefinition
 	/// <summary>The number of columns the report layouts of ReportCatalog read, per table.</summary>
 	private static readonly Dictionary<TableKind, int> reportColumns = new Dictionary<TableKind, int>
 	{
-		{ TableKind.FunctionalHazard, 55 }, { TableKind.Standard, 65 },
+		{ TableKind.FunctionalHazard, 55 },
 		{ TableKind.Profile_RBD, 6 }, { TableKind.Profile_FT, 6 }, { TableKind.EventTrees, 10 }, { TableKind.FMBlock, 126 }
 	};
 
