@@ -1055,12 +1055,13 @@ internal partial class CodeRegistry
 
 	/// <summary>
 	/// Sums the rates of a block's children (blocks whose SourceIndex is the block) into the
-	/// block, times its quantity; part blocks keep their computed rate.
+	/// block, times its quantity; part blocks keep their computed rate. Sets the children's
+	/// contributions and the block's MTTF (Offset, 1/rate; 0 at rate 0).
 	/// </summary>
 	private static double RollUp(FaultTreeModel project, int index, int depth)
 	{
 		RbdBlock block = project.GetPdBlock(index);
-		bool hasChildren = false;
+		List<RbdBlock> children = new List<RbdBlock>();
 		double sum = 0.0;
 		if (depth < project.PdBlockCount())
 		{
@@ -1068,17 +1069,32 @@ internal partial class CodeRegistry
 			{
 				if (i != index && project.GetPdBlock(i).SourceIndex == index)
 				{
-					hasChildren = true;
+					children.Add(project.GetPdBlock(i));
 					sum += RollUp(project, i, depth + 1);
 				}
 			}
 		}
-		if (hasChildren)
+		if (children.Count > 0)
 		{
 			RankedEntry quantity = GetParameter(block, ParameterId.Quantity);
 			block.Minimum = (quantity.IsSelected && quantity.Rank > 1) ? sum * quantity.Rank : sum;
 		}
+		SetContributions(children, sum);
+		block.Offset = block.Minimum != 0.0 ? 1.0 / block.Minimum : 0.0;
 		return block.Minimum;
+	}
+
+	/// <summary>
+	/// Each block's contribution (Weight, in %: the tree's CB, the contribution plot, the Failure
+	/// Rates report) is its rate's share of the rates summed with it: its parent's rate before the
+	/// parent's quantity, at the top the system's rate.
+	/// </summary>
+	private static void SetContributions(List<RbdBlock> blocks, double sum)
+	{
+		foreach (RbdBlock block in blocks)
+		{
+			block.Weight = sum != 0.0 ? 100.0 * block.Minimum / sum : 0.0;
+		}
 	}
 
 	public static void CalculatePredictions(FaultTreeModel project)
@@ -1091,7 +1107,8 @@ internal partial class CodeRegistry
 
 	/// <summary>
 	/// Computes every part block (over the phases when phased) and rolls the rates up, the top
-	/// blocks' into the project's rate (Frequency, the Blocks header's and the plots' system). A part
+	/// blocks' into the project's rate (Frequency, the Blocks header's and the plots' system) and its
+	/// MTTF (ReportLineHeight, 1/rate), with each block's contribution and MTTF. A part
 	/// whose calculation fails keeps its rate and the others are still calculated; the failure is
 	/// reported when the run is done, naming the parts, unless the same parts failed last time.
 	/// </summary>
@@ -1124,13 +1141,17 @@ internal partial class CodeRegistry
 			}
 		}
 		project.Frequency = 0.0;
+		List<RbdBlock> top = new List<RbdBlock>();
 		for (int i = 0; i < project.PdBlockCount(); i++)
 		{
 			if (project.GetPdBlock(i).SourceIndex == -1)
 			{
+				top.Add(project.GetPdBlock(i));
 				project.Frequency += RollUp(project, i, 0);
 			}
 		}
+		SetContributions(top, project.Frequency);
+		project.ReportLineHeight = project.Frequency != 0.0 ? 1.0 / project.Frequency : 0.0;
 		bool report = failure != null && failed != reportedFailures;
 		reportedFailures = failed;
 		if (report)

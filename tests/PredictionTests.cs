@@ -111,6 +111,24 @@ public class PredictionTests
 		Assert.StartsWith("FR=" + ValueConverter.FormatNumberWithSettings(model.Frequency, true) + " ", TreeViewBuilder.BuildReliabilityMetrics("", model));
 	}
 
+	// A block's contribution (CB, %) is its rate's share of its parent's rate (before the parent's quantity; at the top the
+	// system's), its MTTF 1/rate: a seal (112: 0.001 per 10^6 h) beside an assembly of 2 holding 3 seals and a 113 (0.01):
+	// system 1 + 2 x (3 + 10) = 27.
+	[Fact]
+	public void Blocks_get_their_share_of_their_parents_rate_and_their_mttf()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock seal = Part(model, 112);
+		RbdBlock assembly = Part(model, 0, 0, 2);
+		RbdBlock seals = Part(model, 112, 0, 3);
+		RbdBlock other = Part(model, 113);
+		seals.SourceIndex = other.SourceIndex = 1;
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(new[] { 100.0 / 27, 2600.0 / 27, 300.0 / 13, 1000.0 / 13 }.Select(w => System.Math.Round(w, 4)), new[] { seal.Weight, assembly.Weight, seals.Weight, other.Weight }.Select(w => System.Math.Round(w, 4)));
+		Assert.Equal(1, assembly.Offset * 2.6e-8, 6);
+		Assert.Equal(1, model.ReportLineHeight * 2.7e-8, 6);
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
