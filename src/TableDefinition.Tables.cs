@@ -215,7 +215,7 @@ internal partial class TableDefinition
 				Entries<RuleGroup, RuleReference>("FailureModelParameterLinks", "Failure model parameters", FaultTreeModel.ObjectType.FAILUREMODEL, g => g.EntryCount(), (g, i) => g.GetEntry(i), g => g.AddEntry(-1));
 				break;
 			case TableKind.const_67: Objects("ETBranches", "Event tree branches", FaultTreeModel.ObjectType.ETBRANCH); break;
-			case TableKind.const_68: Objects("ETColumnHeaders", "Event tree columns", FaultTreeModel.ObjectType.ETCOLUMNHEADER); break;
+			case TableKind.const_68: Objects("ETColumnHeaders", "Event tree columns", FaultTreeModel.ObjectType.ETCOLUMNHEADER); EventTrees(); break;
 			case TableKind.const_69:
 				Entries<EventSequence, SequenceItem>("ETColumnItems", "Event tree column items", FaultTreeModel.ObjectType.ETCOLUMNHEADER, h => h.GetItemCount(), (h, i) => h.GetItem(i), h => h.AddItem());
 				break;
@@ -542,8 +542,14 @@ internal partial class TableDefinition
 				Place(60 + 3 * m + l, measures[m] + "Upper" + levels[l], "Calculation." + measures[m] + "Upper" + levels[l], levels[l] + "% upper bound for " + titles[m]);
 		}
 		Place(69, "CumulativeFrequency", "Calculation.CumulativeFrequency", "Cumulative frequency");
+		// A consequence's risk (its frequency times its weight), after its cumulative frequency as CalculationSettings keeps them.
+		Place(70, "Risk", "Calculation.Risk", "Risk");
 		Place(71, "UnavailabilityPerTime", "Calculation.UnavailabilityPerTime", "Unavailability per unit time");
 		Place(72, "UnavailabilityReciprocal", "Calculation.UnavailabilityReciprocal", "Reciprocal of unavailability");
+		// The branch's Column (its place in the results layout), which the risk displaced, goes last; the fields after it keep their places.
+		Column column = columns.Find(c => c.Options.Name == "Column");
+		columns.Remove(column);
+		columns.Add(column);
 		// The gate a pseudo gate stands for (PlanLayout: Target, of kind Gate), where the time profile report reads it.
 		Link("OriginObjectID", "Target", TableKind.const_61, row => ((EventTreeBranch)row).Kind == EventTreeBranch.EventKind.Gate);
 		Move(74);
@@ -617,6 +623,45 @@ internal partial class TableDefinition
 		Place(10, "RepairRate", "Angle", "Repair rate");
 		Place(11, "CumulativeFailures", "Offset", "Number of failures");
 		Place(12, "CumulativeRepairs", "Spacing", "Number of repairs");
+	}
+
+	/// <summary>
+	/// The event trees, one row each (an event tree's column headers, whose Index is its root
+	/// branch), as the Event Trees report reads them (ReportCatalog): 2 its ID and 3 its description
+	/// (NewEventTreeForm), 4 its type (primary or secondary), 5 its frequency as the analysis left it
+	/// on the root branch (the initiator's, or the sum of the branches transferring to a secondary
+	/// tree), 8 the trees whose branches transfer to it and 9 the secondary trees its branches
+	/// transfer to (ETBranchForm: TopIndex). Worked out for the row, not saved; the headers' own
+	/// fields fill the places between.
+	/// </summary>
+	private void EventTrees()
+	{
+		Result<EventSequence, string>("EventTreeID", "ID", (m, h) => Root(m, h.Index).Name);
+		Result<EventSequence, string>("Description", "Description", (m, h) => Root(m, h.Index).Description);
+		Result<EventSequence, string>("Type", "Type", (m, h) => Translator.Translate(Root(m, h.Index).Kind == EventNode.EventKind.SecondaryEventTree ? "Secondary event tree" : "Primary event tree"));
+		Result<EventSequence, double>("Frequency", "Frequency", (m, h) => Root(m, h.Index).Frequency);
+		Result<EventSequence, string>("TransfersIn", "Transfers in", (m, h) => Transfers(m, b => b.TopIndex == h.Index, b => b.GroupIndex));
+		Result<EventSequence, string>("TransfersOut", "Transfers out", (m, h) => Transfers(m, b => b.GroupIndex == h.Index && b.TopIndex != -1, b => b.TopIndex));
+		Position(new Dictionary<int, string> { { 2, "EventTreeID" }, { 3, "Description" }, { 4, "Type" }, { 5, "Frequency" }, { 8, "TransfersIn" }, { 9, "TransfersOut" } });
+	}
+
+	/// <summary>The root branch of an event tree, or a blank branch where the index names none.</summary>
+	private static EventNode Root(FaultTreeModel model, int index)
+	{
+		return index >= 0 && index < model.EtBranchCount() ? model.GetEtBranch(index) : new EventNode("");
+	}
+
+	/// <summary>The IDs of the event trees (root branches) that the branches chosen lead to, each once, as text.</summary>
+	private static string Transfers(FaultTreeModel model, Func<EventNode, bool> chosen, Func<EventNode, int> tree)
+	{
+		List<string> trees = new List<string>();
+		for (int i = 0; i < model.EtBranchCount(); i++)
+		{
+			EventNode branch = model.GetEtBranch(i);
+			if (chosen(branch) && tree(branch) >= 0 && tree(branch) < model.EtBranchCount() && !trees.Contains(model.GetEtBranch(tree(branch)).Name))
+				trees.Add(model.GetEtBranch(tree(branch)).Name);
+		}
+		return string.Join(", ", trees.ToArray());
 	}
 
 	/// <summary>
@@ -940,7 +985,7 @@ internal partial class TableDefinition
 	private static readonly Dictionary<TableKind, int> reportColumns = new Dictionary<TableKind, int>
 	{
 		{ TableKind.FunctionalHazard, 55 },
-		{ TableKind.Profile_RBD, 6 }, { TableKind.Profile_FT, 6 }, { TableKind.EventTrees, 10 }, { TableKind.FMBlock, 126 }
+		{ TableKind.Profile_RBD, 6 }, { TableKind.Profile_FT, 6 }, { TableKind.FMBlock, 126 }
 	};
 
 	private Column Add(string name, ColumnRole role, ColumnDataType type)

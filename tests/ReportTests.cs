@@ -194,6 +194,79 @@ public class ReportTests
 		Assert.Equal(1e-9, Convert.ToDouble(rows.Rows[0]["PartFailureRate"]), 15);
 	}
 
+	// Event Trees lists each event tree (its column headers' root branch) under its ID, type and frequency, with
+	// the trees it transfers to and from: ET1's initiator I (0.5) then E (0.1) leads to a branch that transfers to
+	// the secondary tree ST1, whose frequency is that branch's, 0.05.
+	[Fact]
+	public void The_event_trees_report_lists_each_tree_and_its_transfers()
+	{
+		DataTable rows = Run("RBD-FT-ET/Event Trees.rwb-repx", project => EventTree(project, true));
+		Assert.Equal(2, rows.Rows.Count);
+		DataRow primary = rows.Select("EventTreeID = 'ET1'")[0], secondary = rows.Select("EventTreeID = 'ST1'")[0];
+		Assert.Equal("ST1", primary["TransfersOut"]);
+		Assert.Equal(0.5, Convert.ToDouble(primary["Frequency"]), 9);
+		Assert.Equal("Secondary event tree", secondary["Type"]);
+		Assert.Equal("ET1", secondary["TransfersIn"]);
+		Assert.Equal(0.05, Convert.ToDouble(secondary["Frequency"]), 9);
+	}
+
+	// Consequence Summary Results reads the consequence's risk where it heads "Risk" (the results' column 70):
+	// "Damage" of weight 10, reached at 0.05, has a risk of 0.5.
+	[Fact]
+	public void The_consequence_summary_shows_each_consequences_risk()
+	{
+		DataTable rows = Run("RBD-FT-ET/Consequence Summary Results.rwb-repx", project => EventTree(project, false));
+		Assert.Equal(1, rows.Rows.Count);
+		Assert.Equal(0.05, Convert.ToDouble(rows.Rows[0]["Frequency"]), 9);
+		Assert.Equal(0.5, Convert.ToDouble(rows.Rows[0]["Risk"]), 9);
+	}
+
+	/// <summary>
+	/// Event tree ET1: initiator I (w 0.5), then E (q 0.1), whose failure branch leads to "Damage" (weight 10),
+	/// or with transfer, to the secondary event tree ST1; analysed.
+	/// </summary>
+	private static void EventTree(FaultTreeModel project, bool transfer)
+	{
+		int initiator = Workbench.AddEvent(project, "I", 0.0);
+		project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
+		project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.WeightFactor = 0.5;
+		int e = Workbench.AddEvent(project, "E", 0.1);
+		int root = project.AddEtBranch("ET1");
+		project.GetEtBranch(root).GroupIndex = root;
+		project.GetEtBranch(root).Kind = EventNode.EventKind.Failure;
+		project.GetEtBranch(root).PrimaryIndex = 0;
+		int failure = project.AddEtBranch("B1");
+		project.GetEtBranch(failure).ParentIndex = project.GetEtBranch(failure).GroupIndex = root;
+		project.GetEtBranch(failure).Kind = EventNode.EventKind.Failure;
+		project.GetEtBranch(failure).PrimaryIndex = 1;
+		EventSequence columns = project.GetEtColumnHeader(project.AddEtColumnHeader("H1"));
+		columns.Index = root;
+		foreach (int column in new[] { initiator, e })
+		{
+			SequenceItem item = columns.GetItem(columns.AddItem());
+			item.Kind = SequenceItem.NodeKind.Event;
+			item.EventIndex = column;
+		}
+		if (transfer)
+		{
+			int secondary = project.AddEtBranch("ST1");
+			project.GetEtBranch(secondary).GroupIndex = secondary;
+			project.GetEtBranch(secondary).Kind = EventNode.EventKind.SecondaryEventTree;
+			project.GetEtBranch(secondary).PrimaryIndex = 0;
+			project.GetEtBranch(failure).TopIndex = secondary;
+			EventSequence secondaryColumns = project.GetEtColumnHeader(project.AddEtColumnHeader("H2"));
+			secondaryColumns.Index = secondary;
+			secondaryColumns.AddItem();
+		}
+		else
+		{
+			int damage = project.AddConsequence("Damage");
+			project.GetConsequence(damage).Weight = 10.0;
+			project.GetEtBranch(failure).StateValues[0] = damage;
+		}
+		Workbench.Analyse(project, AnalysisState.SearchMode.FaultTree);
+	}
+
 	// The table check of Options > Allocation names the reliability target as the form does, not its member (SyncScaleX).
 	[Fact]
 	public void A_refused_option_is_named_as_the_form_labels_it()
