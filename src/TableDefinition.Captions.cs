@@ -31,7 +31,8 @@ internal partial class TableDefinition
 	/// <summary>
 	/// Fields whose member does not name them, as their forms label them (the table checks' messages
 	/// name them so): the project's options as Options (ProjectForm) shows them, an FMECA block's as
-	/// FMBlockForm does.
+	/// FMBlockForm does (its IEC 61508 failure rates, the sums of its modes' rates, as the IEC 61508
+	/// component summary report heads them).
 	/// </summary>
 	private static readonly Dictionary<TableKind, Dictionary<string, string>> formCaptions = new Dictionary<TableKind, Dictionary<string, string>>
 	{
@@ -43,7 +44,10 @@ internal partial class TableDefinition
 			{ "Probability", "Target rate" }, { "SyncRateX", "FIDES pi process" }, { "SyncRateY", "FIDES pi LF" }, { "SyncRateZ", "FIDES pi RF HF" },
 			{ "SearchScoreMin", "Lifetime" }, { "SearchScoreMax", "Risk target" }, { "SyncLatency", "Lifetime" }, { "SyncScaleX", "Reliability target" },
 			{ "SyncScaleY", "Failure rate target" }, { "SyncScaleZ", "MTTF target" }, { "SyncScaleW", "Lifetime" }, { "SyncTotal", "Extended grading exponent" } } },
-		{ TableKind.FmBlocks, new Dictionary<string, string> { { "Baseline", "Failure rate" }, { "Multiplier", "Op. time factor" }, { "Scale", "Quantity" } } }
+		{ TableKind.FmBlocks, new Dictionary<string, string> { { "Baseline", "Failure rate" }, { "Multiplier", "Op. time factor" }, { "Scale", "Quantity" },
+			{ "Title", "Description" }, { "Label", "Function" },
+			{ "Coefficient5", "Detected safe" }, { "Coefficient6", "Undetected safe" }, { "Coefficient7", "Safe" }, { "Coefficient8", "Detected dangerous" },
+			{ "Coefficient9", "Undetected dangerous" }, { "Coefficient10", "Dangerous" }, { "Coefficient11", "Safe or detected" }, { "Coefficient12", "Safe failure fraction" } } }
 	};
 
 	/// <summary>

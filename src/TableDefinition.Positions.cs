@@ -7,11 +7,12 @@ using System.Collections.Generic;
 /// severity, occurrence, detection and RPN ("Sv", "Oc", "Dt", "RPN") and their revised values, from
 /// 63 the text fields (GJB's "Local effect", Process FMEA's "Cl": Text01), 133 "Mode criticality";
 /// a block's 18 operating time, 20 failure rate, 23 whether it is a component (the component reports
-/// keep the rows where it is true) and 122 "Block criticality". The IEC 61508 reports
-/// read the percentages the mode form enters at 21 to 23 and the rates from 46 for a mode, from 25
-/// for a block, in the order of the block's sums of them (FmeaFileTransfer: Coefficient5 to 12, safe
-/// detected, safe undetected, safe, dangerous detected, dangerous undetected, dangerous, safe or
-/// detected, safe failure fraction).
+/// keep the rows where it is true), 45 the flag the partial reports keep the rows of (IsReversed,
+/// which ReportDatabaseBuilder.ApplyTableFilter sets before the table is written) and 122 "Block
+/// criticality". The IEC 61508 reports read the percentages the mode form enters at 21 to 23 and the
+/// rates from 46 for a mode, from 25 for a block, in the order of the block's sums of them
+/// (FmeaFileTransfer: Coefficient5 to 12, safe detected, safe undetected, safe, dangerous detected,
+/// dangerous undetected, dangerous, safe or detected, safe failure fraction).
 /// </summary>
 internal partial class TableDefinition
 {
@@ -19,7 +20,8 @@ internal partial class TableDefinition
 	{
 		{ TableKind.FailureMode, ModePositions() },
 		{ TableKind.FMBlock, new Dictionary<int, string> { { 18, "Multiplier" }, { 20, "Baseline" }, { 23, "IsEnabled" }, { 25, "Coefficient5" }, { 26, "Coefficient6" },
-			{ 27, "Coefficient7" }, { 28, "Coefficient8" }, { 29, "Coefficient9" }, { 30, "Coefficient10" }, { 31, "Coefficient11" }, { 32, "Coefficient12" }, { 122, "MaxValue" } } }
+			{ 27, "Coefficient7" }, { 28, "Coefficient8" }, { 29, "Coefficient9" }, { 30, "Coefficient10" }, { 31, "Coefficient11" }, { 32, "Coefficient12" }, { 45, "IsReversed" },
+			{ 122, "MaxValue" } } }
 	};
 
 	private static Dictionary<int, string> ModePositions()
