@@ -32,7 +32,10 @@ internal partial class TableDefinition
 	/// Fields whose member does not name them, as their forms label them (the table checks' messages
 	/// name them so): the project's options as Options (ProjectForm) shows them, an FMECA block's as
 	/// FMBlockForm does (its IEC 61508 failure rates, the sums of its modes' rates, as the IEC 61508
-	/// component summary report heads them).
+	/// component summary report heads them); the descriptions of RBD blocks, consequences, failure and CCF
+	/// models as their forms label them, a Weibull model's location parameter (ShapeDeviation, the time
+	/// before which the analysis gives no failure), and a CCF model's type and factors as CCFModelForm
+	/// and the diagram (ComponentSpec.GetDisplayText) name them.
 	/// </summary>
 	private static readonly Dictionary<TableKind, Dictionary<string, string>> formCaptions = new Dictionary<TableKind, Dictionary<string, string>>
 	{
@@ -47,7 +50,13 @@ internal partial class TableDefinition
 		{ TableKind.FmBlocks, new Dictionary<string, string> { { "Baseline", "Failure rate" }, { "Multiplier", "Op. time factor" }, { "Scale", "Quantity" },
 			{ "Title", "Description" }, { "Label", "Function" },
 			{ "Coefficient5", "Detected safe" }, { "Coefficient6", "Undetected safe" }, { "Coefficient7", "Safe" }, { "Coefficient8", "Detected dangerous" },
-			{ "Coefficient9", "Undetected dangerous" }, { "Coefficient10", "Dangerous" }, { "Coefficient11", "Safe or detected" }, { "Coefficient12", "Safe failure fraction" } } }
+			{ "Coefficient9", "Undetected dangerous" }, { "Coefficient10", "Dangerous" }, { "Coefficient11", "Safe or detected" }, { "Coefficient12", "Safe failure fraction" } } },
+		{ TableKind.RbdBlocks, new Dictionary<string, string> { { "Title", "Description" } } },
+		{ TableKind.Consequence, new Dictionary<string, string> { { "Title", "Description" } } },
+		{ TableKind.FailureModels, new Dictionary<string, string> { { "Comment", "Description" }, { "ShapeDeviation", "Location parameter" } } },
+		{ TableKind.CcfModel, new Dictionary<string, string> { { "Notes", "Description" }, { "Kind", "CCF model type" }, { "PrimaryValue", "Beta" }, { "MglSecondary", "Gamma" },
+			{ "MglTertiary", "Delta" }, { "AlphaPrimary", "Alpha1" }, { "AlphaSecondary", "Alpha2" }, { "AlphaTertiary", "Alpha3" }, { "AlphaQuaternary", "Alpha4" },
+			{ "BfrPrimary", "Lambda" }, { "BfrSecondary", "Mu" }, { "BfrTertiary", "p" } } }
 	};
 
 	/// <summary>

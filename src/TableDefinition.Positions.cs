@@ -21,7 +21,18 @@ internal partial class TableDefinition
 		{ TableKind.FailureMode, ModePositions() },
 		{ TableKind.FMBlock, new Dictionary<int, string> { { 18, "Multiplier" }, { 20, "Baseline" }, { 23, "IsEnabled" }, { 25, "Coefficient5" }, { 26, "Coefficient6" },
 			{ 27, "Coefficient7" }, { 28, "Coefficient8" }, { 29, "Coefficient9" }, { 30, "Coefficient10" }, { 31, "Coefficient11" }, { 32, "Coefficient12" }, { 45, "IsReversed" },
-			{ 122, "MaxValue" } } }
+			{ 122, "MaxValue" } } },
+		// The fault tree, event tree and RBD objects at the positions their reports (ReportCatalog) read: 1 the
+		// description each form edits (the object table's description, FaultTreeModel.GetText), a failure
+		// model's 94 and 95 its unavailability and frequency at the lifetime (Event Data, Block Data), a CCF
+		// model's 3 its type and 4 to 13 its factors where CCFModelForm reads their labels.
+		{ TableKind.Event, new Dictionary<int, string> { { 1, "Description" } } },
+		{ TableKind.Block, new Dictionary<int, string> { { 1, "Title" } } },
+		{ TableKind.Gate, new Dictionary<int, string> { { 1, "Description" } } },
+		{ TableKind.Consequence, new Dictionary<int, string> { { 1, "Title" } } },
+		{ TableKind.FailureModel, new Dictionary<int, string> { { 94, "Q" }, { 95, "W" } } },
+		{ TableKind.CcfModel, new Dictionary<int, string> { { 1, "Notes" }, { 3, "Kind" }, { 4, "PrimaryValue" }, { 5, "MglSecondary" }, { 6, "MglTertiary" },
+			{ 7, "AlphaPrimary" }, { 8, "AlphaSecondary" }, { 9, "AlphaTertiary" }, { 10, "AlphaQuaternary" }, { 11, "BfrPrimary" }, { 12, "BfrSecondary" }, { 13, "BfrTertiary" } } }
 	};
 
 	private static Dictionary<int, string> ModePositions()

@@ -120,7 +120,10 @@ internal partial class TableDefinition
 				break;
 			case TableKind.const_17: Objects("PrimaryEventGroups", "Primary event groups", FaultTreeModel.ObjectType.PRIMARYEVENTGROUP); break;
 			case TableKind.const_18: Objects("CCFModelGroups", "CCF model groups", FaultTreeModel.ObjectType.CCFMODELGROUP); break;
-			case TableKind.const_19: Objects("CCFModels", "CCF models", FaultTreeModel.ObjectType.CCFMODEL); break;
+			case TableKind.const_19:
+				Objects("CCFModels", "CCF models", FaultTreeModel.ObjectType.CCFMODEL);
+				Labels("Kind", k => ComponentSpec.GetKindName((ComponentSpec.ItemKind)k));
+				break;
 			case TableKind.const_20: Objects("PDBlocks", "Prediction blocks", FaultTreeModel.ObjectType.PDBLOCK); break;
 			case TableKind.const_21: Objects("PDDeratings", "Derating", FaultTreeModel.ObjectType.PDDERATING); break;
 			case TableKind.const_22: Objects("PDTasks", "Tasks", FaultTreeModel.ObjectType.PDTASK); break;
@@ -497,6 +500,22 @@ internal partial class TableDefinition
 			column.Options.Name = key.ToString();
 		}
 		columns.AddRange(own);
+		// The model's unavailability and frequency at the lifetime, as the analysis works them out for
+		// the events and blocks it is linked to (the Event Data and Block Data reports show them).
+		Result<RuleGroup, double>("Q", "Q", (m, f) => AnalysisState.ComputeComponentResult(m, f.Settings, false, FaultTreeNode.OutcomeKind.Failure, m.Height, null).Numerator);
+		Result<RuleGroup, double>("W", "w", (m, f) => AnalysisState.ComputeComponentResult(m, f.Settings, false, FaultTreeNode.OutcomeKind.Failure, m.Height, null).Value);
+		Labels("ModelType", k => ReliabilityModel.GetModelTypeLabel((ReliabilityModel.ModelType)k));
+	}
+
+	/// <summary>
+	/// The values of a choice column as its form lists them (the type of a failure model or CCF model,
+	/// which their reports keep the rows of a type by), not as the enumeration names them.
+	/// </summary>
+	private void Labels(string name, Func<int, string> label)
+	{
+		string[] labels = columns.Find(c => c.Options.Name == name).Options.Labels;
+		for (int i = 0; i < labels.Length; i++)
+			labels[i] = label(i);
 	}
 
 	/// <summary>
@@ -1207,7 +1226,7 @@ internal partial class TableDefinition
 		else if (type.IsEnum)
 		{
 			value.Number = Convert.ToInt32(data);
-			value.Label = ValueName(type, data);
+			value.Label = value.Number >= 0 && value.Number < column.Options.Labels.Length ? column.Options.Labels[value.Number] : ValueName(type, data);
 		}
 		else if (type == typeof(int) || type == typeof(short) || type == typeof(byte))
 		{

@@ -267,6 +267,26 @@ public class ReportTests
 		Workbench.Analyse(project, AnalysisState.SearchMode.FaultTree);
 	}
 
+	// Event Data lists each event under its description and its failure model's unavailability and frequency at
+	// the lifetime (the failure model table's columns 94 and 95, which held its Header and Notes): a rate of 0.001
+	// with no repair over 1000 h gives Q = 1 - e^-1 = 0.632 and w = 0.001 x (1 - Q) = 3.68E-04.
+	[Fact]
+	public void The_event_data_report_shows_each_events_description_and_failure_model_results()
+	{
+		DataTable rows = Run("RBD-FT-ET/Event Data.rwb-repx", project =>
+		{
+			int e = Workbench.AddEvent(project, "E1", 0.0);
+			project.GetMemory(e).Description = "Pump seized";
+			ReliabilityModel rate = project.GetFailureModel(project.GetMemory(e).ParentIndex).Settings;
+			rate.Kind = ReliabilityModel.ModelType.Rate;
+			rate.FailureRate = 0.001;
+			project.Height = 1000.0;
+		});
+		Assert.Equal("Pump seized", rows.Rows[0]["PrimaryEventsDescription"]);
+		Assert.Equal(1.0 - Math.Exp(-1.0), Convert.ToDouble(rows.Rows[0]["Q"]), 9);
+		Assert.Equal(0.001 * Math.Exp(-1.0), Convert.ToDouble(rows.Rows[0]["W"]), 12);
+	}
+
 	// The table check of Options > Allocation names the reliability target as the form does, not its member (SyncScaleX).
 	[Fact]
 	public void A_refused_option_is_named_as_the_form_labels_it()
