@@ -31,7 +31,8 @@ internal partial class TableDefinition
 	/// <summary>
 	/// Fields whose member does not name them, as their forms label them (the table checks' messages
 	/// name them so): the project's options as Options (ProjectForm) shows them, an FMECA block's as
-	/// FMBlockForm does.
+	/// FMBlockForm does, the Safety Assessment's failures and functions as SSAFailureForm and
+	/// SSAFunctionForm do.
 	/// </summary>
 	private static readonly Dictionary<TableKind, Dictionary<string, string>> formCaptions = new Dictionary<TableKind, Dictionary<string, string>>
 	{
@@ -43,7 +44,12 @@ internal partial class TableDefinition
 			{ "Probability", "Target rate" }, { "SyncRateX", "FIDES pi process" }, { "SyncRateY", "FIDES pi LF" }, { "SyncRateZ", "FIDES pi RF HF" },
 			{ "SearchScoreMin", "Lifetime" }, { "SearchScoreMax", "Risk target" }, { "SyncLatency", "Lifetime" }, { "SyncScaleX", "Reliability target" },
 			{ "SyncScaleY", "Failure rate target" }, { "SyncScaleZ", "MTTF target" }, { "SyncScaleW", "Lifetime" }, { "SyncTotal", "Extended grading exponent" } } },
-		{ TableKind.FmBlocks, new Dictionary<string, string> { { "Baseline", "Failure rate" }, { "Multiplier", "Op. time factor" }, { "Scale", "Quantity" } } }
+		{ TableKind.FmBlocks, new Dictionary<string, string> { { "Baseline", "Failure rate" }, { "Multiplier", "Op. time factor" }, { "Scale", "Quantity" } } },
+		{ TableKind.FunctionalHazard, new Dictionary<string, string> { { "Comment", "Description" }, { "Effect1", "Category 1 effect" }, { "Effect2", "Category 2 effect" },
+			{ "Effect3", "Category 3 effect" }, { "Value", "Probability verification" }, { "ApplyScaling", "Factor requirement based on phase duration" },
+			{ "ApplyInverseScaling", "Factor requirement based on environment probability" }, { "AttributesIsEnabled", "Data link active" } } },
+		{ TableKind.const_112, new Dictionary<string, string> { { "Comment", "Description" }, { "IntegrityLevel", "DAL" }, { "IsSelected", "Link to sub-project" },
+			{ "Notes", "Sub-project" }, { "IsLocked", "Enterprise" } } }
 	};
 
 	/// <summary>
@@ -103,8 +109,9 @@ internal partial class TableDefinition
 
 	/// <summary>
 	/// A column's caption in the project: the text fields of failure modes and FMECA blocks (Text01...)
-	/// under the field headers the project gives them (its standard's, Options > FMECA); other
-	/// columns under their caption.
+	/// under the field headers the project gives them (its standard's, Options > FMECA), the Safety
+	/// Assessment's text fields and effects under its headers and categories; other columns under
+	/// their caption.
 	/// </summary>
 	public string GetColumnCaption(FaultTreeModel model, int index)
 	{
@@ -117,6 +124,12 @@ internal partial class TableDefinition
 			if (header.Length > 0)
 				return header;
 		}
+		if (model != null && Kind == TableKind.FunctionalHazard && name.StartsWith("Texts") && int.TryParse(name.Substring(5), out field))
+			return AnalysisHelpers.GetSecondaryDisplayText(model, field);
+		if (model != null && Kind == TableKind.FunctionalHazard && name.StartsWith("Effect") && int.TryParse(name.Substring(6), out field))
+			return model.Categories[field - 1];
+		if (model != null && Kind == TableKind.const_112 && name.StartsWith("Labels") && int.TryParse(name.Substring(6), out field))
+			return AnalysisHelpers.GetPrimaryDisplayText(model, field);
 		return GetColumnCaption(index);
 	}
 

@@ -8,8 +8,8 @@ internal partial class TableDefinition
 {
 	private static readonly Dictionary<TableKind, string[]> ssaLayouts = new Dictionary<TableKind, string[]>
 	{
-		{ TableKind.FunctionalHazard, SsaFields(new[] { "ID", "Index", "Comment", "ColumnIndices0", "ColumnIndices1", "ColumnIndices2" }, "Texts", new[] { "Value", "ApplyScaling", "ApplyInverseScaling" }) },
-		{ TableKind.const_112, SsaFields(new[] { "ID", "ParentIndex", "Comment", "IntegrityLevel" }, "Labels", new[] { "IsSelected", "Notes", "IsLocked" }) }
+		{ TableKind.FunctionalHazard, SsaFields(new[] { "ID", "Function", "Comment", "Effect1", "Effect2", "Effect3" }, "Texts", new[] { "Value", "ApplyScaling", "ApplyInverseScaling" }) },
+		{ TableKind.const_112, SsaFields(new[] { "ID", "Parent", "Comment", "IntegrityLevel" }, "Labels", new[] { "IsSelected", "Notes", "IsLocked" }) }
 	};
 
 	/// <summary>The form's fields, its 24 text fields between the general and the last tab's.</summary>

@@ -263,8 +263,8 @@ internal partial class TableDefinition
 			case TableKind.const_109: Objects("SSADocumentGroups", "Document groups", FaultTreeModel.ObjectType.SSADOCUMENTGROUP); break;
 			case TableKind.const_110: Objects("SSAPhraseTypes", "Phrase types", FaultTreeModel.ObjectType.SSAPHRASETYPE); break;
 			case TableKind.const_111: Objects("SSAEffectTypes", "Effect types", FaultTreeModel.ObjectType.SSAEFFECTTYPE); break;
-			case TableKind.const_112: Objects("SSAFunctions", "Functions", FaultTreeModel.ObjectType.SSAFUNCTION); break;
-			case TableKind.const_113: Objects("SSAFailures", "Functional hazards", FaultTreeModel.ObjectType.SSAFAILURE); break;
+			case TableKind.const_112: Objects("SSAFunctions", "Functions", FaultTreeModel.ObjectType.SSAFUNCTION); Link("Parent", "ParentIndex", TableKind.const_112); break;
+			case TableKind.const_113: FunctionalHazards(); break;
 			case TableKind.const_114: Objects("SSAClassifications", "Classifications", FaultTreeModel.ObjectType.SSACLASSIFICATION); break;
 			case TableKind.const_115: Objects("SSADetectionMethods", "Detection methods", FaultTreeModel.ObjectType.SSADETECTIONMETHOD); break;
 			case TableKind.const_116: Objects("SSADocuments", "Documents", FaultTreeModel.ObjectType.SSADOCUMENT); break;
@@ -653,6 +653,18 @@ internal partial class TableDefinition
 		columns.ForEach(c => c.Options.ShowDetails = true);
 		Position(new Dictionary<int, string> { { 16, "ID" }, { 1, "Label" }, { 4, "Kind" }, { 5, "Notes" }, { 18, "Standard" }, { 37, "Quantity" },
 			{ 42, "Minimum" }, { 43, "PartFailureRate" }, { 48, "Weight" }, { 62, "PiFactors" }, { 64, "Parameters" } });
+	}
+
+	/// <summary>The functional hazards (SSAFailureForm's failures): their function and the effect of each category by name.</summary>
+	private void FunctionalHazards()
+	{
+		Objects("SSAFailures", "Functional hazards", FaultTreeModel.ObjectType.SSAFAILURE);
+		Link("Function", "Index", TableKind.const_112);
+		for (int category = 0; category < StartupManager.DefaultRetryCount; category++)
+		{
+			int column = category;
+			Link("Effect" + (category + 1), TableKind.const_117, (m, i) => m.GetModule(i).ColumnIndices[column]);
+		}
 	}
 
 	/// <summary>A prediction block's quantity (its part count), where its category takes one.</summary>

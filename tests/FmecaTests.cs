@@ -227,16 +227,22 @@ public class FmecaTests
 	}
 
 	// The Safety Assessment grid (the functional hazards table) shows the fields the failure form edits, in the
-	// order of its tabs (ID, function, description, the three category effects, text fields, verification),
-	// not every member of the failure (its GUID Identifier, Kind, Level...).
+	// order of its tabs, under the form's labels: the function and each category's effect by name (not their
+	// positions), the text fields under the project's headers; not every member of the failure (its GUID
+	// Identifier, Kind, Level...).
 	[Fact]
 	public void The_safety_assessment_grid_shows_the_failure_forms_fields()
 	{
 		FaultTreeModel model = Workbench.NewProject();
+		EventNode2 failure = model.GetModule(model.AddModule("FC1"));
+		failure.Index = model.AddInput("F1");
+		failure.ColumnIndices[0] = model.AddProbe("E1");
 		TableDefinition failures = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.FunctionalHazard);
 		ReliabilityWorkbench.GridLayout layout = failures.GetGridLayout(failures.GetLayoutIndex(model));
-		string[] shown = layout.visibleColumns.Select(c => failures.GetColumnName(c.index)).ToArray();
-		Assert.Equal(new[] { "ID", "Index", "Comment", "ColumnIndices0", "ColumnIndices1", "ColumnIndices2", "Texts0" }, shown.Take(7));
-		Assert.DoesNotContain("Identifier", shown);
+		int[] shown = layout.visibleColumns.Select(c => c.index).ToArray();
+		Assert.Equal(new[] { "ID", "Function", "Description", "Safety", "Operational", "Passengers", "Safety Requirement" }, shown.Take(7).Select(c => failures.GetColumnCaption(model, c)));
+		Assert.Equal("F1", failures.GetValue(model, 0, 0, 0, shown[1]).Label);
+		Assert.Equal("E1", failures.GetValue(model, 0, 0, 0, shown[3]).Label);
+		Assert.DoesNotContain("Identifier", shown.Select(failures.GetColumnName));
 	}
 }
