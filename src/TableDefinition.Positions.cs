@@ -11,13 +11,22 @@ using System.Collections.Generic;
 /// read the percentages the mode form enters at 21 to 23 and the rates from 46 for a mode, from 25
 /// for a block, in the order of the block's sums of them (FmeaFileTransfer: Coefficient5 to 12, safe
 /// detected, safe undetected, safe, dangerous detected, dangerous undetected, dangerous, safe or
-/// detected, safe failure fraction).
+/// detected, safe failure fraction). The Safety Assessment reports read a functional hazard's
+/// description at 1, its function at 4, effects 5, classification 6 (7 as the form shows it),
+/// phases 9 (10 by description), environments 11, detection 13, documents 15 (16 by description),
+/// its rank in the function hierarchy 17 (their order), verified probability 18, verification
+/// object 19 and method 20, requirement 21 and its status 22, the first text fields from 27 and
+/// whether its data link is active 54.
 /// </summary>
 internal partial class TableDefinition
 {
 	private static readonly Dictionary<TableKind, Dictionary<int, string>> positions = new Dictionary<TableKind, Dictionary<int, string>>
 	{
 		{ TableKind.FailureMode, ModePositions() },
+		{ TableKind.FunctionalHazard, new Dictionary<int, string> { { 1, "Comment" }, { 4, "Function" }, { 5, "Effect" }, { 6, "Classification" }, { 7, "ClassificationDescription" },
+			{ 9, "Phases" }, { 10, "PhaseDescriptions" }, { 11, "Environments" }, { 13, "Detection" }, { 15, "Documents" }, { 16, "SupportingDocuments" }, { 17, "Sequence" },
+			{ 18, "Value" }, { 19, "Object" }, { 20, "Method" }, { 21, "Requirement" }, { 22, "RequirementStatus" }, { 27, "Texts0" }, { 28, "Texts1" }, { 29, "Texts2" },
+			{ 30, "Texts3" }, { 54, "AttributesIsEnabled" } } },
 		{ TableKind.FMBlock, new Dictionary<int, string> { { 18, "Multiplier" }, { 20, "Baseline" }, { 23, "IsEnabled" }, { 25, "Coefficient5" }, { 26, "Coefficient6" },
 			{ 27, "Coefficient7" }, { 28, "Coefficient8" }, { 29, "Coefficient9" }, { 30, "Coefficient10" }, { 31, "Coefficient11" }, { 32, "Coefficient12" }, { 122, "MaxValue" } } }
 	};

@@ -655,7 +655,14 @@ internal partial class TableDefinition
 			{ 42, "Minimum" }, { 43, "PartFailureRate" }, { 48, "Weight" }, { 62, "PiFactors" }, { 64, "Parameters" } });
 	}
 
-	/// <summary>The functional hazards (SSAFailureForm's failures): their function and the effect of each category by name.</summary>
+	/// <summary>
+	/// The functional hazards (SSAFailureForm's failures): their function and the effect of each
+	/// category by name, and the columns the Safety Assessment reports read (ReportCatalog: FHA
+	/// Summary, FHA Detailed, Verification, SSA) as the Safety Assessment helpers give them: the
+	/// effects, the classification (by ID, and as the form shows it), the phases, environments,
+	/// detection methods and documents (by ID, and by description), the verification object and
+	/// method, the probability requirement and whether it is achieved. Those worked out are not saved.
+	/// </summary>
 	private void FunctionalHazards()
 	{
 		Objects("SSAFailures", "Functional hazards", FaultTreeModel.ObjectType.SSAFAILURE);
@@ -665,6 +672,34 @@ internal partial class TableDefinition
 			int column = category;
 			Link("Effect" + (category + 1), TableKind.const_117, (m, i) => m.GetModule(i).ColumnIndices[column]);
 		}
+		FaultTreeModel.ObjectType failure = FaultTreeModel.ObjectType.SSAFAILURE;
+		Func<FaultTreeModel.ObjectType, bool, Func<FaultTreeModel, EventNode2, string>> items = (type, described) => (m, f) => AnalysisHelpers.GetLinkedItemsText(failure, type, m, m.FindModuleIndex(f.Label), described);
+		Result<EventNode2, string>("Effect", "Effect", (m, f) => Effects(m, m.FindModuleIndex(f.Label)));
+		Result<EventNode2, string>("Classification", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindModuleIndex(f.Label), false));
+		Result<EventNode2, string>("ClassificationDescription", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindModuleIndex(f.Label), true));
+		Result("Phases", "Phases", items(FaultTreeModel.ObjectType.SSAPHASE, false));
+		Result("PhaseDescriptions", "Phases", items(FaultTreeModel.ObjectType.SSAPHASE, true));
+		Result("Environments", "Environments", items(FaultTreeModel.ObjectType.SSAENVIRONMENT, false));
+		Result("Detection", "Detection", items(FaultTreeModel.ObjectType.SSADETECTIONMETHOD, false));
+		Result("Documents", "Documents", items(FaultTreeModel.ObjectType.SSADOCUMENT, false));
+		Result("SupportingDocuments", "Supporting documents", items(FaultTreeModel.ObjectType.SSADOCUMENT, true));
+		Result<EventNode2, string>("Object", "Probability verification object", (m, f) => AnalysisHelpers.GetObjectLabel(m, f.Attributes));
+		Result<EventNode2, string>("Method", "Probability verification method", (m, f) => AnalysisHelpers.GetObjectTypeLabel(f.Attributes));
+		Result<EventNode2, double>("Requirement", "Probability requirement", (m, f) => AnalysisHelpers.GetMinimumRequiredValue(f, m));
+		Result<EventNode2, string>("RequirementStatus", "Requirement status", (m, f) => AnalysisHelpers.GetAchievementStatus(failure, m, m.FindModuleIndex(f.Label)));
+	}
+
+	/// <summary>A functional hazard's effects, one line for each category that has one (its description, else its ID).</summary>
+	private static string Effects(FaultTreeModel model, int index)
+	{
+		List<string> effects = new List<string>();
+		for (int category = 0; category < StartupManager.DefaultRetryCount; category++)
+		{
+			string effect = AnalysisHelpers.GetItemName(FaultTreeModel.ObjectType.SSAFAILURE, model, index, false, category);
+			if (effect.Length > 0)
+				effects.Add(effect);
+		}
+		return string.Join("\n", effects.ToArray());
 	}
 
 	/// <summary>A prediction block's quantity (its part count), where its category takes one.</summary>

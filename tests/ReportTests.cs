@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Xunit;
@@ -192,6 +193,29 @@ public class ReportTests
 		Assert.Equal(2, Convert.ToInt32(rows.Rows[0]["Quantity"]));
 		Assert.Equal(2e-9, Convert.ToDouble(rows.Rows[0]["Minimum"]), 15);
 		Assert.Equal(1e-9, Convert.ToDouble(rows.Rows[0]["PartFailureRate"]), 15);
+	}
+
+	// The SSA report lists each functional hazard under its function, with its description, its effects, its
+	// classification, the probability its classification requires (1e-9) and whether the verified 2e-9 achieves it.
+	[Fact]
+	public void The_SSA_report_lists_each_failure_with_its_requirement()
+	{
+		DataTable rows = Run("Safety Assessment/SSA.rwb-repx", project =>
+		{
+			int catastrophic = project.AddSheet("CAT");
+			project.GetSheet(catastrophic).Score = 1e-9;
+			int effect = project.AddProbe("E1");
+			project.GetProbe(effect).Description = "Loss of aircraft";
+			project.GetProbe(effect).SortOrder = catastrophic;
+			EventNode2 failure = project.GetModule(project.AddModule("FC1"));
+			failure.Index = project.AddInput("F1");
+			failure.Comment = "Loss of thrust";
+			failure.ColumnIndices[0] = effect;
+			failure.Value = 2e-9;
+		});
+		Assert.Equal(1, rows.Rows.Count);
+		Assert.Equal(new object[] { "F1", "Loss of thrust", "Loss of aircraft", "CAT", "Not achieved" }, new[] { "Function", "Comment", "Effect", "Classification", "RequirementStatus" }.Select(c => rows.Rows[0][c]));
+		Assert.Equal(1e-9, Convert.ToDouble(rows.Rows[0]["Requirement"]), 15);
 	}
 
 	// The table check of Options > Allocation names the reliability target as the form does, not its member (SyncScaleX).
