@@ -35,7 +35,8 @@ internal partial class TableDefinition
 	/// component summary report heads them); the descriptions of RBD blocks, consequences, failure and CCF
 	/// models as their forms label them, a Weibull model's location parameter (ShapeDeviation, the time
 	/// before which the analysis gives no failure), and a CCF model's type and factors as CCFModelForm
-	/// and the diagram (ComponentSpec.GetDisplayText) name them.
+	/// and the diagram (ComponentSpec.GetDisplayText) name them; the Safety Assessment's failures and functions as
+	/// SSAFailureForm and SSAFunctionForm do.
 	/// </summary>
 	private static readonly Dictionary<TableKind, Dictionary<string, string>> formCaptions = new Dictionary<TableKind, Dictionary<string, string>>
 	{
@@ -56,7 +57,12 @@ internal partial class TableDefinition
 		{ TableKind.FailureModels, new Dictionary<string, string> { { "Comment", "Description" }, { "ShapeDeviation", "Location parameter" } } },
 		{ TableKind.CcfModel, new Dictionary<string, string> { { "Notes", "Description" }, { "Kind", "CCF model type" }, { "PrimaryValue", "Beta" }, { "MglSecondary", "Gamma" },
 			{ "MglTertiary", "Delta" }, { "AlphaPrimary", "Alpha1" }, { "AlphaSecondary", "Alpha2" }, { "AlphaTertiary", "Alpha3" }, { "AlphaQuaternary", "Alpha4" },
-			{ "BfrPrimary", "Lambda" }, { "BfrSecondary", "Mu" }, { "BfrTertiary", "p" } } }
+			{ "BfrPrimary", "Lambda" }, { "BfrSecondary", "Mu" }, { "BfrTertiary", "p" } } },
+		{ TableKind.FunctionalHazard, new Dictionary<string, string> { { "Comment", "Description" }, { "Effect1", "Category 1 effect" }, { "Effect2", "Category 2 effect" },
+			{ "Effect3", "Category 3 effect" }, { "Value", "Probability verification" }, { "ApplyScaling", "Factor requirement based on phase duration" },
+			{ "ApplyInverseScaling", "Factor requirement based on environment probability" }, { "AttributesIsEnabled", "Data link active" } } },
+		{ TableKind.const_112, new Dictionary<string, string> { { "Comment", "Description" }, { "IntegrityLevel", "DAL" }, { "IsSelected", "Link to sub-project" },
+			{ "Notes", "Sub-project" }, { "IsLocked", "Enterprise" } } }
 	};
 
 	/// <summary>
@@ -116,8 +122,9 @@ internal partial class TableDefinition
 
 	/// <summary>
 	/// A column's caption in the project: the text fields of failure modes and FMECA blocks (Text01...)
-	/// under the field headers the project gives them (its standard's, Options > FMECA); other
-	/// columns under their caption.
+	/// under the field headers the project gives them (its standard's, Options > FMECA), the Safety
+	/// Assessment's text fields and effects under its headers and categories; other columns under
+	/// their caption.
 	/// </summary>
 	public string GetColumnCaption(FaultTreeModel model, int index)
 	{
@@ -130,6 +137,12 @@ internal partial class TableDefinition
 			if (header.Length > 0)
 				return header;
 		}
+		if (model != null && Kind == TableKind.FunctionalHazard && name.StartsWith("Texts") && int.TryParse(name.Substring(5), out field))
+			return AnalysisHelpers.GetSecondaryDisplayText(model, field);
+		if (model != null && Kind == TableKind.FunctionalHazard && name.StartsWith("Effect") && int.TryParse(name.Substring(6), out field))
+			return model.Categories[field - 1];
+		if (model != null && Kind == TableKind.const_112 && name.StartsWith("Labels") && int.TryParse(name.Substring(6), out field))
+			return AnalysisHelpers.GetPrimaryDisplayText(model, field);
 		return GetColumnCaption(index);
 	}
 
