@@ -36,7 +36,9 @@ internal partial class TableDefinition
 	/// models as their forms label them, a Weibull model's location parameter (ShapeDeviation, the time
 	/// before which the analysis gives no failure), and a CCF model's type and factors as CCFModelForm
 	/// and the diagram (ComponentSpec.GetDisplayText) name them; the Safety Assessment's failures and functions as
-	/// SSAFailureForm and SSAFunctionForm do.
+	/// SSAFailureForm and SSAFunctionForm do; a Weibull or
+	/// growth set's and their items' as their forms (WeibullSetForm, GrowthSetForm, the distribution parameter forms), an allocation
+	/// block's results as AllocationBlockForm and a task's element as PDTaskForm do.
 	/// </summary>
 	private static readonly Dictionary<TableKind, Dictionary<string, string>> formCaptions = new Dictionary<TableKind, Dictionary<string, string>>
 	{
@@ -62,7 +64,15 @@ internal partial class TableDefinition
 			{ "Effect3", "Category 3 effect" }, { "Value", "Probability verification" }, { "ApplyScaling", "Factor requirement based on phase duration" },
 			{ "ApplyInverseScaling", "Factor requirement based on environment probability" }, { "AttributesIsEnabled", "Data link active" } } },
 		{ TableKind.const_112, new Dictionary<string, string> { { "Comment", "Description" }, { "IntegrityLevel", "DAL" }, { "IsSelected", "Link to sub-project" },
-			{ "Notes", "Sub-project" }, { "IsLocked", "Enterprise" } } }
+			{ "Notes", "Sub-project" }, { "IsLocked", "Enterprise" } } },
+		{ TableKind.WeibullSet, new Dictionary<string, string> { { "Notes", "Description" }, { "Description", "Notes 8" }, { "CharacteristicLife", "Eta" }, { "ShapeParameter", "Beta" },
+			{ "LocationParameter", "Gamma" } } },
+		{ TableKind.ItemColumns, new Dictionary<string, string> { { "Offset", "Time" }, { "IsActive", "Suspended" }, { "IsInclusive", "Disabled" }, { "Scale", "Quantity" },
+			{ "Format", "Reference ID" }, { "MinDate", "Install date" }, { "MaxDate", "Failure date" } } },
+		{ TableKind.GrowthSet, new Dictionary<string, string> { { "Notes", "Description" }, { "Scale", "Lambda" }, { "Shape", "Beta" } } },
+		{ TableKind.GrowthSetItems, new Dictionary<string, string> { { "MinValue", "Time/Trials" }, { "IsEnabled", "Disabled" }, { "Version", "Quantity" }, { "Name", "Reference ID" } } },
+		{ TableKind.AllocationBlock, new Dictionary<string, string> { { "Shift", "Reliability allocation" }, { "Bias", "Failure rate allocation" }, { "Multiplier", "MTTF allocation" } } },
+		{ TableKind.TaskLibrary, new Dictionary<string, string> { { "Phase", "Element" } } },
 	};
 
 	/// <summary>

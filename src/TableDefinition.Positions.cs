@@ -41,7 +41,21 @@ internal partial class TableDefinition
 		{ TableKind.Consequence, new Dictionary<int, string> { { 1, "Title" } } },
 		{ TableKind.FailureModel, new Dictionary<int, string> { { 94, "Q" }, { 95, "W" } } },
 		{ TableKind.CcfModel, new Dictionary<int, string> { { 1, "Notes" }, { 3, "Kind" }, { 4, "PrimaryValue" }, { 5, "MglSecondary" }, { 6, "MglTertiary" },
-			{ 7, "AlphaPrimary" }, { 8, "AlphaSecondary" }, { 9, "AlphaTertiary" }, { 10, "AlphaQuaternary" }, { 11, "BfrPrimary" }, { 12, "BfrSecondary" }, { 13, "BfrTertiary" } } }
+			{ 7, "AlphaPrimary" }, { 8, "AlphaSecondary" }, { 9, "AlphaTertiary" }, { 10, "AlphaQuaternary" }, { 11, "BfrPrimary" }, { 12, "BfrSecondary" }, { 13, "BfrTertiary" } } },
+		// The other modules' reports: the description at 1; a Weibull set's eta, beta and gamma at 11 to 13, a
+		// growth set's lambda and beta at 11 and 12; the items' time, suspended, disabled, quantity and reference
+		// where WeibullSetForm and GrowthSetForm take their columns (2 to 6); an allocation block's reliability,
+		// failure rate and MTTF allocation at 27 to 29, and its level and place in the tree
+		// (AnalysisHelpers2.ComputeAllocationWeights), by which the report pages and sorts, at 31 and 32; a task's
+		// duration beside its quantity (13), the two numbers PDTaskForm enters, at 12; the task of an assignment at 2.
+		{ TableKind.MarkovModel, new Dictionary<int, string> { { 1, "Description" } } },
+		{ TableKind.WeibullSet, new Dictionary<int, string> { { 1, "Notes" }, { 11, "CharacteristicLife" }, { 12, "ShapeParameter" }, { 13, "LocationParameter" } } },
+		{ TableKind.ItemColumns, new Dictionary<int, string> { { 2, "Offset" }, { 3, "IsActive" }, { 4, "IsInclusive" }, { 5, "Scale" }, { 6, "Format" } } },
+		{ TableKind.GrowthSet, new Dictionary<int, string> { { 1, "Notes" }, { 11, "Scale" }, { 12, "Shape" } } },
+		{ TableKind.GrowthSetItems, new Dictionary<int, string> { { 2, "MinValue" }, { 4, "IsEnabled" }, { 5, "Version" }, { 6, "Name" } } },
+		{ TableKind.AllocationBlock, new Dictionary<int, string> { { 1, "Description" }, { 27, "Shift" }, { 28, "Bias" }, { 29, "Multiplier" }, { 31, "LastIndex" }, { 32, "Slot" } } },
+		{ TableKind.TaskLibrary, new Dictionary<int, string> { { 1, "Description" }, { 12, "Duration" } } },
+		{ TableKind.TaskInstance, new Dictionary<int, string> { { 2, "Task" } } },
 	};
 
 	private static Dictionary<int, string> ModePositions()

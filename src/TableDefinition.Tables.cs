@@ -137,6 +137,8 @@ internal partial class TableDefinition
 				break;
 			case TableKind.const_25:
 				Entries<RbdBlock, Link>("PDBlockTasks", "Block tasks", FaultTreeModel.ObjectType.PDBLOCK, b => b.Links.Count, (b, i) => b.Links[i], b => b.AddLink());
+				// The assigned task by its ID, as the assignment form (PDTaskInstanceForm) shows it.
+				Link("Task", "TaskIndex", TableKind.const_22);
 				break;
 			case TableKind.const_27: Objects("FMBlocks", "FMECA blocks", FaultTreeModel.ObjectType.FMBLOCK); break;
 			case TableKind.const_28:
