@@ -5,11 +5,13 @@ using System.Collections.Generic;
 /// mode's 1 "Failure mode", 5 its block (End Effects keeps the modes of none), 6 "Failure causes",
 /// 7 "Apport. (%)", 8 the beta and 14 "Mode failure rate" of the criticality tables, 31 to 38
 /// severity, occurrence, detection and RPN ("Sv", "Oc", "Dt", "RPN") and their revised values, from
-/// 63 the text fields (GJB's "Local effect", Process FMEA's "Cl": Text01), 133 "Mode criticality";
+/// 63 the text fields (GJB's "Local effect", Process FMEA's "Cl": Text01), 43 "Higher effect", 123
+/// the next level's effects, 127 "End effect", 129 and 130 the immediate and root contributors, 132
+/// the severity, 133 "Mode criticality";
 /// a block's 18 operating time, 20 failure rate, 23 whether it is a component (the component reports
 /// keep the rows where it is true), 45 the flag the partial reports keep the rows of (IsReversed,
-/// which ReportDatabaseBuilder.ApplyTableFilter sets before the table is written) and 122 "Block
-/// criticality". The IEC 61508 reports read the percentages the mode form enters at 21 to 23 and the
+/// which ReportDatabaseBuilder.ApplyTableFilter sets before the table is written), 120 "Desc, part,
+/// ref, LCN", 122 "Block criticality" and 123 "Item function". The IEC 61508 reports read the percentages the mode form enters at 21 to 23 and the
 /// rates from 46 for a mode, from 25 for a block, in the order of the block's sums of them
 /// (FmeaFileTransfer: Coefficient5 to 12, safe detected, safe undetected, safe, dangerous detected,
 /// dangerous undetected, dangerous, safe or detected, safe failure fraction). The Safety Assessment
@@ -30,7 +32,7 @@ internal partial class TableDefinition
 			{ 30, "Texts3" }, { 54, "AttributesIsEnabled" } } },
 		{ TableKind.FMBlock, new Dictionary<int, string> { { 18, "Multiplier" }, { 20, "Baseline" }, { 23, "IsEnabled" }, { 25, "Coefficient5" }, { 26, "Coefficient6" },
 			{ 27, "Coefficient7" }, { 28, "Coefficient8" }, { 29, "Coefficient9" }, { 30, "Coefficient10" }, { 31, "Coefficient11" }, { 32, "Coefficient12" }, { 45, "IsReversed" },
-			{ 122, "MaxValue" } } },
+			{ 120, "Identification" }, { 122, "MaxValue" }, { 123, "ItemFunction" } } },
 		// The fault tree, event tree and RBD objects at the positions their reports (ReportCatalog) read: 1 the
 		// description each form edits (the object table's description, FaultTreeModel.GetText), a failure
 		// model's 94 and 95 its unavailability and frequency at the lifetime (Event Data, Block Data), a CCF
@@ -66,7 +68,8 @@ internal partial class TableDefinition
 			{ 31, "Multiplier" }, { 32, "Quantity" }, { 33, "Detection" }, { 34, "Batch" },
 			{ 35, "Divisor" }, { 36, "Step" }, { 37, "Sequence" }, { 38, "Copies" }, { 21, "DangerousPercent" }, { 22, "SafeCoverage" },
 			{ 23, "DangerousCoverage" }, { 46, "SafeDetectedRate" }, { 47, "SafeUndetectedRate" }, { 48, "SafeRate" }, { 49, "DangerousDetectedRate" },
-			{ 50, "DangerousUndetectedRate" }, { 51, "DangerousRate" }, { 52, "SafeOrDetectedRate" }, { 133, "Criticality" }
+			{ 50, "DangerousUndetectedRate" }, { 51, "DangerousRate" }, { 52, "SafeOrDetectedRate" }, { 133, "Criticality" },
+			{ 43, "ImmediateEffects" }, { 123, "NextLevelEffects" }, { 127, "EndEffects" }, { 129, "ImmediateContributors" }, { 130, "RootContributors" }, { 132, "Severity" }
 		};
 		for (int i = 1; i <= 60; i++)
 			places.Add(62 + i, "Text" + i.ToString("00"));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 /// <summary>
@@ -140,10 +141,11 @@ internal partial class TableDefinition
 				// The assigned task by its ID, as the assignment form (PDTaskInstanceForm) shows it.
 				Link("Task", "TaskIndex", TableKind.const_22);
 				break;
-			case TableKind.const_27: Objects("FMBlocks", "FMECA blocks", FaultTreeModel.ObjectType.FMBLOCK); break;
+			case TableKind.const_27: Objects("FMBlocks", "FMECA blocks", FaultTreeModel.ObjectType.FMBLOCK); FmBlocks(); break;
 			case TableKind.const_28:
 				Objects("FMModes", "Failure modes", FaultTreeModel.ObjectType.FMMODE);
 				Link("Parent", "ItemIndex", TableKind.const_27);
+				FmModes();
 				// The mode's rate (Offset, FMModeForm's rate) under the name the AWB import gives it.
 				columns.Find(c => c.Options.Name == "Offset").Options.Name = "FailureRate";
 				break;
@@ -626,6 +628,75 @@ internal partial class TableDefinition
 		Place(26, "MinStepUsed", "Results.MinStepUsed", "Minimum time step used");
 		Place(27, "MaxStepUsed", "Results.MaxStepUsed", "Maximum time step used");
 		Place(28, "Lifetime", "Lifetime", "Lifetime");
+	}
+
+	/// <summary>
+	/// An FMECA block's identification as the FMECA reports head it ("Desc, part, ref, LCN": its
+	/// description, part number, reference ID and LCN as FMBlockForm enters them, those given) and its
+	/// function again for the Design-Process FMEA ("Item function"). Worked out for the row, not saved.
+	/// </summary>
+	private void FmBlocks()
+	{
+		Result<ModelData, string>("Identification", "Desc, part, ref, LCN",
+			(m, b) => string.Join(", ", Array.FindAll(new[] { b.Title, b.Author, b.Source, b.Reference }, text => !string.IsNullOrEmpty(text))));
+		Result<ModelData, string>("ItemFunction", "Item function", (m, b) => b.Label);
+	}
+
+	/// <summary>
+	/// A failure mode's effects, contributors and severity as the FMECA reports read them: its
+	/// immediate effects (the modes it leads to, "Higher effect"), the next level's (theirs), its end
+	/// effects, the modes that lead to it (immediate contributors) and the lowest of those (root
+	/// contributors), each named as Report Options' FMECA page asks (ID, description or both, the IDs
+	/// delimited by its ID delimiter, NONE where there is none if "Print NONE" is ticked), and its
+	/// severity. Worked out for the row, not saved.
+	/// </summary>
+	private void FmModes()
+	{
+		Result<FmMode, string>("ImmediateEffects", "Immediate effects", (m, f) => ModeList(m, Effects(f), StartupSettings.Settings.fmReportImmediateEffectsIdenticationMode));
+		Result<FmMode, string>("NextLevelEffects", "Next level effects",
+			(m, f) => ModeList(m, Effects(f).SelectMany(e => Effects(m.GetWire(e))).Distinct().ToList(), StartupSettings.Settings.fmReportNextLevelEffectsIdenticationMode));
+		Result<FmMode, string>("EndEffects", "End effects",
+			(m, f) => ModeList(m, Reach(m, f, Effects).Where(e => FmeaFileTransfer.IsEndEffect(m, m.GetWire(e))).ToList(), StartupSettings.Settings.fmReportEndEffectsIdenticationMode));
+		Result<FmMode, string>("ImmediateContributors", "Immediate contributors", (m, f) => ModeList(m, Causes(m, f), StartupSettings.Settings.fmReportImmediateContributorsIdenticationMode));
+		Result<FmMode, string>("RootContributors", "Root contributors",
+			(m, f) => ModeList(m, Reach(m, f, c => Causes(m, c)).Where(c => Causes(m, m.GetWire(c)).Count == 0).ToList(), StartupSettings.Settings.fmReportRootContributorsIdenticationMode));
+		Result<FmMode, string>("Severity", "Severity", (m, f) => f.GroupIndex < 0 ? "" : Identify(m.GetNode(f.GroupIndex).Name, m.GetNode(f.GroupIndex).Description, StartupSettings.Settings.fmReportSeverityIdenticationMode));
+	}
+
+	private static List<int> Effects(FmMode mode)
+	{
+		return mode.Items.Select(item => item.Index).Where(index => index >= 0).ToList();
+	}
+
+	private static List<int> Causes(FaultTreeModel model, FmMode mode)
+	{
+		return Enumerable.Range(0, model.WireCount()).Where(i => model.GetWire(i).Items.Any(item => item.Index >= 0 && model.GetWire(item.Index) == mode)).ToList();
+	}
+
+	/// <summary>The modes reached from a mode by following a step (its effects or its causes), in the order reached.</summary>
+	private static List<int> Reach(FaultTreeModel model, FmMode mode, Func<FmMode, List<int>> step)
+	{
+		List<int> reached = new List<int>();
+		for (List<int> next = step(mode); next.Count > 0; next = next.SelectMany(i => step(model.GetWire(i))).Where(i => !reached.Contains(i)).Distinct().ToList())
+			reached.AddRange(next.Where(i => !reached.Contains(i)));
+		return reached;
+	}
+
+	private static string ModeList(FaultTreeModel model, List<int> modes, ReliabilityWorkbench.ApplicationSettings.ReportIdentificationMode identification)
+	{
+		if (modes.Count == 0)
+			return StartupSettings.Settings.fmReportPrintNone ? "NONE" : "";
+		return string.Join(StartupSettings.Settings.fmReportIdDelimiter + " ", modes.Select(i => Identify(model.GetWire(i).Name, model.GetWire(i).Label, identification)));
+	}
+
+	private static string Identify(string id, string description, ReliabilityWorkbench.ApplicationSettings.ReportIdentificationMode identification)
+	{
+		switch (identification)
+		{
+			case ReliabilityWorkbench.ApplicationSettings.ReportIdentificationMode.ID: return id;
+			case ReliabilityWorkbench.ApplicationSettings.ReportIdentificationMode.DESCRIPTION: return description;
+			default: return string.IsNullOrEmpty(description) ? id : id + ": " + description;
+		}
 	}
 
 	/// <summary>The output points of a Markov model (MarkovModel.GetResult), at the positions the model form reads.</summary>

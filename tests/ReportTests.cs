@@ -52,6 +52,30 @@ public class ReportTests
 		Assert.Equal("Loss of pressure", rows.Rows[0]["FMModesText01"]);
 	}
 
+	// The FMEA report names each mode's immediate, next level and end effects (43, 123, 127) as Report
+	// Options ask (by default description; ID and description), and its severity (132).
+	[Fact]
+	public void The_FMEA_report_names_each_modes_effects_and_severity()
+	{
+		DataTable rows = Run("FMECA (Full)/FMEA.rwb-repx", project =>
+		{
+			int end = project.AddWire("EE1");
+			project.GetWire(end).Label = "Loss of cooling";
+			int system = project.AddWire("SYS1");
+			project.GetWire(system).ItemIndex = project.AddLayer("System");
+			project.GetWire(system).Label = "No flow";
+			project.GetWire(system).AddItem(end, 1.0);
+			FmMode leak = project.GetWire(project.AddWire("FM1"));
+			leak.ItemIndex = project.AddLayer("Pump");
+			leak.AddItem(system, 1.0);
+			leak.GroupIndex = project.AddNode("CAT");
+			project.GetNode(leak.GroupIndex).Description = "Catastrophic";
+		});
+		DataRow leakRow = rows.Rows.Cast<DataRow>().Single(r => (string)r["FMModesID"] == "FM1");
+		Assert.Equal(new object[] { "No flow", "EE1: Loss of cooling", "Loss of cooling", "CAT: Catastrophic" },
+			new[] { leakRow["ImmediateEffects"], leakRow["NextLevelEffects"], leakRow["EndEffects"], leakRow["FMModesSeverity"] });
+	}
+
 	// Gate Summary Results joins each gate to its results pseudo gate ([Gates].[RESULTSPSEUDOGATEID]
 	// = [FTETPseudoGates].ID): after an analysis, terminal i holds gate i's results (PlanLayout).
 	[Fact]
