@@ -645,10 +645,10 @@ internal partial class TableDefinition
 	/// <summary>
 	/// A failure mode's effects, contributors and severity as the FMECA reports read them: its
 	/// immediate effects (the modes it leads to, "Higher effect"), the next level's (theirs), its end
-	/// effects, the modes that lead to it (immediate contributors) and the lowest of those (root
-	/// contributors), each named as Report Options' FMECA page asks (ID, description or both, the IDs
-	/// delimited by its ID delimiter, NONE where there is none if "Print NONE" is ticked), and its
-	/// severity. Worked out for the row, not saved.
+	/// effects, the modes that lead to it (immediate contributors: its contributor list, which
+	/// FmeaFileTransfer.SortContributorLists keeps) and the lowest of those (root contributors), each
+	/// named as Report Options' FMECA page asks (ID, description or both, the IDs delimited by its ID
+	/// delimiter, NONE where there is none if "Print NONE" is ticked), and its severity. Worked out for the row, not saved.
 	/// </summary>
 	private void FmModes()
 	{
@@ -657,20 +657,15 @@ internal partial class TableDefinition
 			(m, f) => ModeList(m, Effects(f).SelectMany(e => Effects(m.GetWire(e))).Distinct().ToList(), StartupSettings.Settings.fmReportNextLevelEffectsIdenticationMode));
 		Result<FmMode, string>("EndEffects", "End effects",
 			(m, f) => ModeList(m, Reach(m, f, Effects).Where(e => FmeaFileTransfer.IsEndEffect(m, m.GetWire(e))).ToList(), StartupSettings.Settings.fmReportEndEffectsIdenticationMode));
-		Result<FmMode, string>("ImmediateContributors", "Immediate contributors", (m, f) => ModeList(m, Causes(m, f), StartupSettings.Settings.fmReportImmediateContributorsIdenticationMode));
+		Result<FmMode, string>("ImmediateContributors", "Immediate contributors", (m, f) => ModeList(m, f.Selections, StartupSettings.Settings.fmReportImmediateContributorsIdenticationMode));
 		Result<FmMode, string>("RootContributors", "Root contributors",
-			(m, f) => ModeList(m, Reach(m, f, c => Causes(m, c)).Where(c => Causes(m, m.GetWire(c)).Count == 0).ToList(), StartupSettings.Settings.fmReportRootContributorsIdenticationMode));
+			(m, f) => ModeList(m, Reach(m, f, c => c.Selections).Where(c => m.GetWire(c).Selections.Count == 0).ToList(), StartupSettings.Settings.fmReportRootContributorsIdenticationMode));
 		Result<FmMode, string>("Severity", "Severity", (m, f) => f.GroupIndex < 0 ? "" : Identify(m.GetNode(f.GroupIndex).Name, m.GetNode(f.GroupIndex).Description, StartupSettings.Settings.fmReportSeverityIdenticationMode));
 	}
 
 	private static List<int> Effects(FmMode mode)
 	{
 		return mode.Items.Select(item => item.Index).Where(index => index >= 0).ToList();
-	}
-
-	private static List<int> Causes(FaultTreeModel model, FmMode mode)
-	{
-		return Enumerable.Range(0, model.WireCount()).Where(i => model.GetWire(i).Items.Any(item => item.Index >= 0 && model.GetWire(item.Index) == mode)).ToList();
 	}
 
 	/// <summary>The modes reached from a mode by following a step (its effects or its causes), in the order reached.</summary>

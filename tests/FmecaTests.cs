@@ -100,8 +100,10 @@ public class FmecaTests
 
 	// Criticality = rate x ratio x beta (the mode form's beta, kept in Scale) x time factor, for each severity
 	// the mode reaches (the matrix plot and its CSV export): Pump 100/h, time factor 0.5, Leak 60% beta 0.5 gives 15.
+	// Run again (a second Perform Analysis), the causes and end effects the propagation collected last time are
+	// cleared first (ClearCaches): still 15, not 30.
 	[Fact]
-	public void Recalculation_gives_a_mode_its_criticality_from_the_beta_its_form_keeps()
+	public void Recalculation_gives_a_mode_its_criticality_from_the_beta_its_form_keeps_on_every_analysis()
 	{
 		FaultTreeModel model = Workbench.NewProject();
 		model.GetNode(model.AddNode("II")).Scale = 1.0;
@@ -117,6 +119,7 @@ public class FmecaTests
 		leak.Maximum = 60;
 		leak.Scale = 0.5;
 		leak.AddItem(0, 1.0);
+		FmeaFileTransfer.RecalculateAll();
 		FmeaFileTransfer.RecalculateAll();
 		Assert.Equal(15.0, leak.Criticality, 9);
 		Assert.Equal(15.0, leak.GetSample(0), 9);
@@ -137,29 +140,6 @@ public class FmecaTests
 		}
 		ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
 		Assert.Equal(FmeaFileTransfer.FmeaStandard.MilStd1629, Workbench.NewProject().FmeaStandard);
-	}
-
-	// Perform Analysis run again: the causes and end effects the propagation collected last time are
-	// cleared first (ClearCaches), so Pump 100/h, time factor 0.5, Leak 60% beta 0.5 stays at 15, not 30.
-	[Fact]
-	public void A_second_analysis_gives_the_same_criticality()
-	{
-		FaultTreeModel model = Workbench.NewProject();
-		model.GetNode(model.AddNode("II")).Scale = 1.0;
-		FmMode effect = model.GetWire(model.AddWire("Loss of flow"));
-		effect.ItemIndex = -1;
-		effect.GroupIndex = 0;
-		ModelData pump = model.GetLayer(model.AddLayer("Pump"));
-		pump.Baseline = 100;
-		pump.Multiplier = 0.5;
-		FmMode leak = model.GetWire(model.AddWire("Leak"));
-		leak.ItemIndex = 0;
-		leak.Maximum = 60;
-		leak.Scale = 0.5;
-		leak.AddItem(0, 1.0);
-		FmeaFileTransfer.RecalculateAll();
-		FmeaFileTransfer.RecalculateAll();
-		Assert.Equal(15.0, leak.Criticality, 9);
 	}
 
 	// Two levels, the system modes made first: System > Pump (100/h, time factor 0.5, Seized 40%) and

@@ -163,32 +163,7 @@ public class ReportTests
 	{
 		DataTable rows = Run("RBD-FT-ET/Cut Sets (Risk).rwb-repx", project =>
 		{
-			int initiator = Workbench.AddEvent(project, "I", 0.0);
-			project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
-			project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.WeightFactor = 0.5;
-			int e = Workbench.AddEvent(project, "E", 0.1);
-			int damage = project.AddConsequence("Damage");
-			project.GetConsequence(damage).Index = 2;
-			project.GetConsequence(damage).Weight = 10.0;
-			project.Names[2] = "Major";
-			int root = project.AddEtBranch("");
-			project.GetEtBranch(root).GroupIndex = root;
-			project.GetEtBranch(root).Kind = EventNode.EventKind.Failure;
-			project.GetEtBranch(root).PrimaryIndex = 0;
-			int failure = project.AddEtBranch("");
-			project.GetEtBranch(failure).ParentIndex = project.GetEtBranch(failure).GroupIndex = root;
-			project.GetEtBranch(failure).Kind = EventNode.EventKind.Failure;
-			project.GetEtBranch(failure).PrimaryIndex = 1;
-			project.GetEtBranch(failure).StateValues[2] = damage;
-			EventSequence columns = project.GetEtColumnHeader(project.AddEtColumnHeader("Tree"));
-			columns.Index = root;
-			foreach (int column in new[] { initiator, e })
-			{
-				SequenceItem item = columns.GetItem(columns.AddItem());
-				item.Kind = SequenceItem.NodeKind.Event;
-				item.EventIndex = column;
-			}
-			Workbench.Analyse(project, AnalysisState.SearchMode.FaultTree);
+			EventTree(project, false);
 			project.CachedCount3 = 2;
 		});
 		Assert.Equal("Cut Sets for Risk Category Major", Report().Design.Header.Text);
@@ -247,7 +222,8 @@ public class ReportTests
 	}
 
 	/// <summary>
-	/// Event tree ET1: initiator I (w 0.5), then E (q 0.1), whose failure branch leads to "Damage" (weight 10),
+	/// Event tree ET1: initiator I (w 0.5), then E (q 0.1), whose failure branch leads to "Damage" (risk category 2
+	/// "Major", weight 10),
 	/// or with transfer, to the secondary event tree ST1; analysed.
 	/// </summary>
 	private static void EventTree(FaultTreeModel project, bool transfer)
@@ -286,8 +262,10 @@ public class ReportTests
 		else
 		{
 			int damage = project.AddConsequence("Damage");
+			project.GetConsequence(damage).Index = 2;
 			project.GetConsequence(damage).Weight = 10.0;
-			project.GetEtBranch(failure).StateValues[0] = damage;
+			project.Names[2] = "Major";
+			project.GetEtBranch(failure).StateValues[2] = damage;
 		}
 		Workbench.Analyse(project, AnalysisState.SearchMode.FaultTree);
 	}
