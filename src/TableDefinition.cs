@@ -486,7 +486,7 @@ internal partial class TableDefinition
 			layout.visibleColumns[i].index = i;
 		AddDefaultLayout(layout);
 		AddWorksheetLayouts();
-		AddSafetyAssessmentLayout();
+		AddFormLayout();
 	}
 
 	/// <summary>Adds a default layout and its copy that the user edits.</summary>
