@@ -38,7 +38,8 @@ internal partial class TableDefinition
 	/// and the diagram (ComponentSpec.GetDisplayText) name them; the Safety Assessment's failures and functions as
 	/// SSAFailureForm and SSAFunctionForm do; a Weibull or
 	/// growth set's and their items' as their forms (WeibullSetForm, GrowthSetForm, the distribution parameter forms), an allocation
-	/// block's results as AllocationBlockForm and a task's element as PDTaskForm do.
+	/// block's results as AllocationBlockForm and a task's element as PDTaskForm do, a prediction block's as
+	/// PDBlockForm and the Failure Rates report (its MTTF as the block's tree label).
 	/// </summary>
 	private static readonly Dictionary<TableKind, Dictionary<string, string>> formCaptions = new Dictionary<TableKind, Dictionary<string, string>>
 	{
@@ -73,6 +74,8 @@ internal partial class TableDefinition
 		{ TableKind.GrowthSetItems, new Dictionary<string, string> { { "MinValue", "Time/Trials" }, { "IsEnabled", "Disabled" }, { "Version", "Quantity" }, { "Name", "Reference ID" } } },
 		{ TableKind.AllocationBlock, new Dictionary<string, string> { { "Shift", "Reliability allocation" }, { "Bias", "Failure rate allocation" }, { "Multiplier", "MTTF allocation" } } },
 		{ TableKind.TaskLibrary, new Dictionary<string, string> { { "Phase", "Element" } } },
+		{ TableKind.PdBlocks, new Dictionary<string, string> { { "Label", "Description" }, { "Notes", "Part number" }, { "Kind", "Category" }, { "Minimum", "Failure rate" },
+			{ "Offset", "MTTF" }, { "Weight", "Contribution (%)" } } },
 	};
 
 	/// <summary>
@@ -133,7 +136,8 @@ internal partial class TableDefinition
 	/// <summary>
 	/// A column's caption in the project: the text fields of failure modes and FMECA blocks (Text01...)
 	/// under the field headers the project gives them (its standard's, Options > FMECA), the Safety
-	/// Assessment's text fields and effects under its headers and categories; other columns under
+	/// Assessment's text fields and effects under its headers and categories, a task's notes under the
+	/// project's (PDTaskForm's tabs); other columns under
 	/// their caption.
 	/// </summary>
 	public string GetColumnCaption(FaultTreeModel model, int index)
@@ -153,6 +157,8 @@ internal partial class TableDefinition
 			return model.Categories[field - 1];
 		if (model != null && Kind == TableKind.const_112 && name.StartsWith("Labels") && int.TryParse(name.Substring(6), out field))
 			return AnalysisHelpers.GetPrimaryDisplayText(model, field);
+		if (model != null && Kind == TableKind.TaskLibrary && name.StartsWith("Notes") && int.TryParse(name.Substring(5), out field) && field >= 1)
+			return model.ScriptPaths[field - 1];
 		return GetColumnCaption(index);
 	}
 

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The grids' default layouts of the fields the objects' forms edit, shown from the start: the
-/// Safety Assessment's failure and function forms (SSAFailureForm, SSAFunctionForm) in the order of their tabs.
+/// Safety Assessment's failure and function forms (SSAFailureForm, SSAFunctionForm) in the order of their tabs,
+/// the prediction block and task forms' (PDBlockForm, with the MTTF and contribution the reports and tree add; PDTaskForm).
 /// </summary>
 internal partial class TableDefinition
 {
@@ -10,7 +11,9 @@ internal partial class TableDefinition
 	private static readonly Dictionary<TableKind, KeyValuePair<string, string[]>> formLayouts = new Dictionary<TableKind, KeyValuePair<string, string[]>>
 	{
 		{ TableKind.FunctionalHazard, FormLayout("Safety Assessment", SsaFields(new[] { "ID", "Function", "Comment", "Effect1", "Effect2", "Effect3" }, "Texts", new[] { "Value", "ApplyScaling", "ApplyInverseScaling" })) },
-		{ TableKind.const_112, FormLayout("Safety Assessment", SsaFields(new[] { "ID", "Parent", "Comment", "IntegrityLevel" }, "Labels", new[] { "IsSelected", "Notes", "IsLocked" })) }
+		{ TableKind.const_112, FormLayout("Safety Assessment", SsaFields(new[] { "ID", "Parent", "Comment", "IntegrityLevel" }, "Labels", new[] { "IsSelected", "Notes", "IsLocked" })) },
+		{ TableKind.PdBlocks, FormLayout("Prediction", new[] { "ID", "Label", "Notes", "Standard", "Kind", "Quantity", "Minimum", "Offset", "Weight" }) },
+		{ TableKind.TaskLibrary, FormLayout("Prediction", new[] { "ID", "Description", "Phase", "Duration", "Quantity", "Notes1", "Notes2", "Notes3", "Notes4", "Notes5", "Notes6", "Notes7", "Notes8", "Hyperlink" }) }
 	};
 
 	private static KeyValuePair<string, string[]> FormLayout(string name, string[] fields) => new KeyValuePair<string, string[]>(name, fields);

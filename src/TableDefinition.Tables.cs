@@ -125,9 +125,12 @@ internal partial class TableDefinition
 				Objects("CCFModels", "CCF models", FaultTreeModel.ObjectType.CCFMODEL);
 				Labels("Kind", k => ComponentSpec.GetKindName((ComponentSpec.ItemKind)k));
 				break;
-			case TableKind.const_20: Objects("PDBlocks", "Prediction blocks", FaultTreeModel.ObjectType.PDBLOCK); break;
+			case TableKind.const_20: Objects("PDBlocks", "Prediction blocks", FaultTreeModel.ObjectType.PDBLOCK); PdBlocks(); break;
 			case TableKind.const_21: Objects("PDDeratings", "Derating", FaultTreeModel.ObjectType.PDDERATING); break;
-			case TableKind.const_22: Objects("PDTasks", "Tasks", FaultTreeModel.ObjectType.PDTASK); break;
+			case TableKind.const_22:
+				Objects("PDTasks", "Tasks", FaultTreeModel.ObjectType.PDTASK);
+				Labels("Phase", k => PdTask.GetPhaseLabel((PdTask.ComponentType)k));
+				break;
 			case TableKind.const_23: Objects("PDUserDefaults", "User defaults", FaultTreeModel.ObjectType.PDUSERDEFAULT); break;
 			case TableKind.const_26: PredictionReport(); break;
 			case TableKind.const_24:
@@ -771,7 +774,7 @@ internal partial class TableDefinition
 		columns.Find(c => c.Options.Name == "Name").Options.Name = "ID";
 		columns.RemoveAll(c => c.Options.Name == "Kind");
 		Result<RbdBlock, string>("Kind", "Category", (m, b) => CodeRegistry.Components[(int)b.Kind].Notes);
-		Result<RbdBlock, string>("Standard", "Standard", (m, b) => CodeRegistry.GetCatalogName((CodeRegistry.CatalogKind)CodeRegistry.Components[(int)b.Kind].MinIndex));
+		Result<RbdBlock, string>("Standard", "Standard", (m, b) => Standard(b));
 		Result<RbdBlock, int>("Quantity", "Quantity", (m, b) => Quantity(b));
 		Result<RbdBlock, double>("PartFailureRate", "Part failure rate", (m, b) => b.Minimum / Math.Max(1, Quantity(b)));
 		Result<RbdBlock, string>("PiFactors", "Pi factors", (m, b) => Factors(b));
@@ -832,6 +835,23 @@ internal partial class TableDefinition
 				effects.Add(effect);
 		}
 		return string.Join("\n", effects.ToArray());
+	}
+
+	/// <summary>
+	/// A prediction block's category as its form (PDBlockForm) and the reports name it, and the standard and
+	/// quantity the form shows, which no member holds: worked out for the row, not saved.
+	/// </summary>
+	private void PdBlocks()
+	{
+		Labels("Kind", k => k < CodeRegistry.Components.Count ? CodeRegistry.Components[k].Notes : ValueName(typeof(CodeRegistry.ComponentKind), k));
+		Result<RbdBlock, string>("Standard", "Standard", (m, b) => Standard(b));
+		Result<RbdBlock, int>("Quantity", "Quantity", (m, b) => Quantity(b));
+	}
+
+	/// <summary>The standard of a prediction block's category; none for a block with no category (a system or sub-system).</summary>
+	private static string Standard(RbdBlock block)
+	{
+		return CodeRegistry.IsNonPdComponent(block.Kind) ? "" : CodeRegistry.GetCatalogName((CodeRegistry.CatalogKind)CodeRegistry.Components[(int)block.Kind].MinIndex);
 	}
 
 	/// <summary>A prediction block's quantity (its part count), where its category takes one.</summary>

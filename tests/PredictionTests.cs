@@ -129,6 +129,22 @@ public class PredictionTests
 		Assert.Equal(1, model.ReportLineHeight * 2.7e-8, 6);
 	}
 
+	// The Prediction grid (also the Tasks view's) opens on PDBlockForm's fields under its labels, the category named as the
+	// form and the reports name it (not const_90); a system block (no category) has no standard there nor in Failure Rates (18).
+	[Fact]
+	public void The_prediction_grid_shows_the_block_forms_fields_and_a_system_no_standard()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		Part(model, 0);
+		Part(model, 90);
+		TableDefinition blocks = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.PdBlocks);
+		int[] shown = blocks.GetGridLayout(blocks.GetLayoutIndex(model)).visibleColumns.Select(c => c.index).ToArray();
+		Assert.Equal(new[] { "ID", "Description", "Part number", "Standard", "Category", "Quantity", "Failure rate", "MTTF" }, shown.Take(8).Select(c => blocks.GetColumnCaption(model, c)));
+		Assert.Equal(new[] { "NSWC", "Spring (90)" }, new[] { 3, 4 }.Select(c => blocks.GetValue(model, 1, 0, 0, shown[c]).Label));
+		Assert.Equal("", blocks.GetValue(model, 0, 0, 0, shown[3]).Label);
+		Assert.Equal("", ProjectDataManager.FindTableByKind(TableDefinition.TableKind.Standard).GetValue(model, 0, 0, 0, 18).Label);
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
