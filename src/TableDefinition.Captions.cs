@@ -35,7 +35,8 @@ internal partial class TableDefinition
 	/// component summary report heads them); the descriptions of RBD blocks, consequences, failure and CCF
 	/// models as their forms label them, a Weibull model's location parameter (ShapeDeviation, the time
 	/// before which the analysis gives no failure), and a CCF model's type and factors as CCFModelForm
-	/// and the diagram (ComponentSpec.GetDisplayText) name them; the Safety Assessment's failures and functions as
+	/// and the diagram (ComponentSpec.GetDisplayText) name them; the fields of RBD blocks, events, gates and
+	/// consequences as RBDBlockForm, PrimaryEventForm, GateForm and ConsequenceForm label them; the Safety Assessment's failures and functions as
 	/// SSAFailureForm and SSAFunctionForm do; a Weibull or
 	/// growth set's and their items' as their forms (WeibullSetForm, GrowthSetForm, the distribution parameter forms), an allocation
 	/// block's results as AllocationBlockForm and a task's element as PDTaskForm do.
@@ -54,9 +55,16 @@ internal partial class TableDefinition
 			{ "Title", "Description" }, { "Label", "Function" },
 			{ "Coefficient5", "Detected safe" }, { "Coefficient6", "Undetected safe" }, { "Coefficient7", "Safe" }, { "Coefficient8", "Detected dangerous" },
 			{ "Coefficient9", "Undetected dangerous" }, { "Coefficient10", "Dangerous" }, { "Coefficient11", "Safe or detected" }, { "Coefficient12", "Safe failure fraction" } } },
-		{ TableKind.RbdBlocks, new Dictionary<string, string> { { "Title", "Description" } } },
-		{ TableKind.Consequence, new Dictionary<string, string> { { "Title", "Description" } } },
-		{ TableKind.FailureModels, new Dictionary<string, string> { { "Comment", "Description" }, { "ShapeDeviation", "Location parameter" } } },
+		{ TableKind.RbdBlocks, new Dictionary<string, string> { { "Title", "Description" }, { "State", "Logic mode" }, { "LinkType", "Model" }, { "EventType", "Modularization" },
+			{ "Step", "Quantity" }, { "Divisor", "Vote no" }, { "Group", "Hyperlink" }, { "Note", "Part number" }, { "Comment", "Alternate part number" }, { "Code", "LCN" },
+			{ "Tag", "Reference ID" }, { "Family", "Analyst" }, { "Scale", "Required risk reduction factor" }, { "Band", "IEC 61508 SIL requirement" }, { "IsLocked", "DAL enabled" },
+			{ "IntegrityLevel", "Development assurance level (DAL) requirement" } } },
+		{ TableKind.Events, new Dictionary<string, string> { { "EventKind", "Type" } } },
+		{ TableKind.Gates, new Dictionary<string, string> { { "Logic", "Type" }, { "Mode", "Tag" }, { "InputCount", "Vote number" }, { "IsActive", "Page" }, { "EventKind", "Modularization" },
+			{ "Priority", "Quantity" }, { "Multiplicity", "Quantity vote no" }, { "IsRepairable", "Retain results" }, { "IsInverted", "Include in partial analysis" }, { "Caption", "Hyperlink" },
+			{ "Percentage", "Required risk reduction factor" }, { "Band", "IEC 61508 SIL requirement" } } },
+		{ TableKind.Consequence, new Dictionary<string, string> { { "Title", "Description" }, { "Index", "Category" }, { "IsEnabled", "Include in partial analysis" }, { "Tag", "Hyperlink" } } },
+		{ TableKind.FailureModels, new Dictionary<string, string> { { "Comment", "Description" }, { "ShapeDeviation", "Location parameter" }, { "Tag", "Hyperlink" } } },
 		{ TableKind.CcfModel, new Dictionary<string, string> { { "Notes", "Description" }, { "Kind", "CCF model type" }, { "PrimaryValue", "Beta" }, { "MglSecondary", "Gamma" },
 			{ "MglTertiary", "Delta" }, { "AlphaPrimary", "Alpha1" }, { "AlphaSecondary", "Alpha2" }, { "AlphaTertiary", "Alpha3" }, { "AlphaQuaternary", "Alpha4" },
 			{ "BfrPrimary", "Lambda" }, { "BfrSecondary", "Mu" }, { "BfrTertiary", "p" } } },
@@ -73,6 +81,21 @@ internal partial class TableDefinition
 		{ TableKind.GrowthSetItems, new Dictionary<string, string> { { "MinValue", "Time/Trials" }, { "IsEnabled", "Disabled" }, { "Version", "Quantity" }, { "Name", "Reference ID" } } },
 		{ TableKind.AllocationBlock, new Dictionary<string, string> { { "Shift", "Reliability allocation" }, { "Bias", "Failure rate allocation" }, { "Multiplier", "MTTF allocation" } } },
 		{ TableKind.TaskLibrary, new Dictionary<string, string> { { "Phase", "Element" } } },
+	};
+
+	/// <summary>
+	/// The choices the forms list under labels of their own (RBDBlockForm, GateForm, PrimaryEventForm): a block's
+	/// logic mode, model, modularization, SIL and DAL requirements, a gate's type, tag, modularization and SIL
+	/// requirement, an event's type.
+	/// </summary>
+	private static readonly Dictionary<TableKind, Dictionary<string, Func<int, string>>> choiceLabels = new Dictionary<TableKind, Dictionary<string, Func<int, string>>>
+	{
+		{ TableKind.RbdBlocks, new Dictionary<string, Func<int, string>> { { "State", k => AnalysisState.ProbabilityModeLabel((AnalysisState.EventState)k) },
+			{ "LinkType", k => AnalysisState.SolverMethodLabel((AnalysisState.LinkKind)k) }, { "EventType", k => AnalysisState.OverrideModeLabel((AnalysisState.EventKind)k) },
+			{ "Band", k => AnalysisState.SafetyLevelLabel((AnalysisState.ProbabilityBand)k) }, { "IntegrityLevel", k => AnalysisHelpers.GetLevelName((AnalysisHelpers.SafetyIntegrityLevel)k) } } },
+		{ TableKind.Events, new Dictionary<string, Func<int, string>> { { "EventKind", k => EventData.GetEventTypeName((EventData.EventType)k) } } },
+		{ TableKind.Gates, new Dictionary<string, Func<int, string>> { { "Logic", k => LogicGate.GetLogicName((LogicGate.LogicType)k) }, { "Mode", k => LogicGate.GetModeName((LogicGate.ModeSetting)k) },
+			{ "EventKind", k => AnalysisState.OverrideModeLabel((AnalysisState.EventKind)k) }, { "Band", k => AnalysisState.SafetyLevelLabel((AnalysisState.ProbabilityBand)k) } } },
 	};
 
 	/// <summary>
@@ -117,9 +140,12 @@ internal partial class TableDefinition
 		return words.Count == 0 ? name : string.Join(" ", words.ToArray());
 	}
 
-	/// <summary>Columns captioned by their member's name (or their own) take it as words; a failure mode's, the project's and an FMECA block's fields as their forms label them.</summary>
+	/// <summary>Columns captioned by their member's name (or their own) take it as words; a failure mode's, the project's and an FMECA block's fields as their forms label them; choices as the forms list them (choiceLabels).</summary>
 	private void SetCaptions()
 	{
+		if (choiceLabels.ContainsKey(Kind))
+			foreach (KeyValuePair<string, Func<int, string>> choice in choiceLabels[Kind])
+				Labels(choice.Key, choice.Value);
 		foreach (Column column in columns)
 		{
 			AnalysisOptions options = column.Options;
@@ -133,7 +159,8 @@ internal partial class TableDefinition
 	/// <summary>
 	/// A column's caption in the project: the text fields of failure modes and FMECA blocks (Text01...)
 	/// under the field headers the project gives them (its standard's, Options > FMECA), the Safety
-	/// Assessment's text fields and effects under its headers and categories; other columns under
+	/// Assessment's text fields and effects under its headers and categories, the notes of RBD blocks,
+	/// gates, consequences and failure models under the project's names for them; other columns under
 	/// their caption.
 	/// </summary>
 	public string GetColumnCaption(FaultTreeModel model, int index)
@@ -153,6 +180,9 @@ internal partial class TableDefinition
 			return model.Categories[field - 1];
 		if (model != null && Kind == TableKind.const_112 && name.StartsWith("Labels") && int.TryParse(name.Substring(6), out field))
 			return AnalysisHelpers.GetPrimaryDisplayText(model, field);
+		string[] notes;
+		if (model != null && notesFields.TryGetValue(Kind, out notes) && Array.IndexOf(notes, name) >= 0)
+			return (Kind == TableKind.RbdBlocks ? model.ReferenceNames : Kind == TableKind.Gates ? model.ReferencePaths : Kind == TableKind.Consequence ? model.AssetNames : model.Aliases)[Array.IndexOf(notes, name)];
 		return GetColumnCaption(index);
 	}
 

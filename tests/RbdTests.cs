@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class RbdTests
@@ -69,6 +70,21 @@ public class RbdTests
 		LayoutSettings results = model.GetLamp(model.GetLamp(system).Level).Layout;
 		Assert.Equal(0.001 / 0.101, results.SteadyStateUnavailability, 6);
 		Assert.Equal(1000.0, results.MeanTimeToFirstFailure, 0);
+	}
+
+	// The RBD grid (the RBD blocks table) opens on the fields RBDBlockForm edits under its labels, a block's logic
+	// mode as the form lists it (not the enumeration's Normal), its notes under the project's names for them.
+	[Fact]
+	public void The_rbd_grid_shows_the_block_forms_fields()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int a = Workbench.AddBlock(model, model.AddRbdBlock("S"), "A", 0.1);
+		TableDefinition blocks = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.RbdBlocks);
+		ReliabilityWorkbench.GridLayout layout = blocks.GetGridLayout(blocks.GetLayoutIndex(model));
+		int[] shown = layout.visibleColumns.Select(c => c.index).ToArray();
+		Assert.Equal(new[] { "ID", "Description", "Logic mode", "Model", "Failure model", "Modularization", "Quantity", "Vote no", "Remarks" }, shown.Take(9).Select(c => blocks.GetColumnCaption(model, c)));
+		Assert.Equal("Probabilistic", blocks.GetValue(model, a, 0, 0, shown[2]).Label);
+		Assert.Equal("A", blocks.GetValue(model, a, 0, 0, shown[4]).Label);
 	}
 
 	// Models A, B, C in data group G1, G2 empty. Cut B and paste on G2 moves B; copy C and paste on G2 adds one model.
