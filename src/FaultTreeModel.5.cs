@@ -561,7 +561,7 @@ internal partial class FaultTreeModel
 		for (int j = 0; j < this.MarkovModels.Count; j++)
 		{
 			MarkovModel markovModel = this.GetMarkovModel(j);
-			if (markovModel.Flag == 0)
+			if (markovModel.Position == 0)
 			{
 				if (i != j)
 				{

@@ -153,8 +153,6 @@ internal class MarkovModel
 
 	public int Marked;
 
-	public int Flag;
-
 	public int Selected;
 
 	public int UsageMark;

@@ -4664,7 +4664,7 @@ internal partial class ProjectForm : Form
         this.allocationLifetimeLabel.Location = new System.Drawing.Point(10, 13);
         this.allocationLifetimeLabel.Name = "allocationLifetimeLabel";
         this.allocationLifetimeLabel.TabIndex = 0;
-        this.allocationLifetimeLabel.Text = "Lifetime text";
+        this.allocationLifetimeLabel.Text = "Lifetime";
         this.allocationGeneralTab.Controls.Add(this.allocationLifetimeTextBox);
         this.allocationLifetimeTextBox.Size = new System.Drawing.Size(200, 20);
         this.allocationLifetimeTextBox.Location = new System.Drawing.Point(260, 10);

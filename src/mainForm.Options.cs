@@ -161,6 +161,8 @@ namespace ReliabilityWorkbench
 			if (new ApplicationSettingsForm(settings).ShowDialog(this) == DialogResult.OK)
 			{
 				StartupSettings.Settings.Set(settings);
+				EnterpriseProjectService.ApplyServerConfiguration();
+				EnterpriseProjectService.ApplyLocalFolders();
 			}
 			StartupSettings.CacheLocations();
 			StartupSettings.ConfigureBackupTimer(StartupSettings.Settings.backupEnabled, StartupSettings.Settings.backupInterval);

@@ -32,6 +32,21 @@ public class MarkovTests
 		Assert.False(MarkovCalculator.ValidateModels(-1).HasBlockingErrors);
 	}
 
+	// Edit > Delete on a model with no states (as a cancelled new one is removed): it leaves, and Calculate All runs the rest.
+	[Fact]
+	public void A_deleted_model_leaves_the_project()
+	{
+		FaultTreeModel project = Workbench.NewProject();
+		int empty = project.AddMarkovModel("MM1");
+		TwoStateModel(project, 0.0, 0.01);
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			form.DeleteObject(new ObjectSlot(FaultTreeModel.ObjectType.MARKOVMODEL, project, empty, -1, -1), false);
+		}
+		Assert.Equal(1, project.MarkovModelCount());
+		Assert.False(MarkovCalculator.ValidateModels(-1).HasBlockingErrors);
+	}
+
 	// After a calculation, a transition's rate (0.01 -> 0.1) or the model's lifetime (20 -> 10) edited in its form and
 	// applied after NotifyIfChanged: Calculate All solves the model again (U(t) = 1/2 (1 - e^-0.2t) with l = m = 0.1).
 	[Theory]
