@@ -139,7 +139,7 @@ internal class ReportCatalog
 
         definition = new Layer(TableDefinition.TableKind.TaskInstance, "Task Instances", "Prediction", true);
         definitions.Add(definition);
-        definition.Children.Add(new Emitter(0, Emitter.EmitterPhase.Phase3, "ID"));
+        definition.Children.Add(new Emitter(0, Emitter.EmitterPhase.Phase3));
         definition.Children.Add(new Emitter(5, Emitter.EmitterPhase.Phase7));
         definition.Children.Add(new Emitter(2));
         definition.Children.Add(new Emitter(3, 10f));
@@ -276,7 +276,7 @@ internal class ReportCatalog
 
         definition = new Layer(TableDefinition.TableKind.MarkovProfile, "Markov Time Profiles", "Markov", false);
         definitions.Add(definition);
-        definition.Children.Add(new Emitter(0, Emitter.EmitterPhase.Phase3, "ID"));
+        definition.Children.Add(new Emitter(0, Emitter.EmitterPhase.Phase3));
         definition.Children.Add(new Emitter(2, Emitter.EmitterPhase.Phase5));
         definition.Children.Add(new Emitter(3));
         definition.Children.Add(new Emitter(7));

@@ -430,6 +430,7 @@ internal partial class TableDefinition
 		childAdd = o => add((TOwner)o);
 		Column owner = Add("ObjectIndex", ColumnRole.ObjectIndex, ColumnDataType.Integer);
 		owner.Options.RecalculateOnOpen = true;
+		owner.Options.Description = "ID";
 		owner.Options.TableKind = owners[type];
 		Add("EntryIndex", ColumnRole.GroupIndex, ColumnDataType.Integer).Options.ValidateInputs = true;
 		rowType = typeof(TEntry);
