@@ -36,7 +36,7 @@ internal partial class TableDefinition
 	/// models as their forms label them, a Weibull model's location parameter (ShapeDeviation, the time
 	/// before which the analysis gives no failure), and a CCF model's type and factors as CCFModelForm
 	/// and the diagram (ComponentSpec.GetDisplayText) name them; the Safety Assessment's failures and functions as
-	/// SSAFailureForm and SSAFunctionForm do; a Weibull or
+	/// SSAFailureForm and SSAFunctionForm do; a Markov model's as MarkovModelForm, a Weibull or
 	/// growth set's and their items' as their forms (WeibullSetForm, GrowthSetForm, the distribution parameter forms), an allocation
 	/// block's results as AllocationBlockForm and a task's element as PDTaskForm do.
 	/// </summary>
@@ -65,14 +65,46 @@ internal partial class TableDefinition
 			{ "ApplyInverseScaling", "Factor requirement based on environment probability" }, { "AttributesIsEnabled", "Data link active" } } },
 		{ TableKind.const_112, new Dictionary<string, string> { { "Comment", "Description" }, { "IntegrityLevel", "DAL" }, { "IsSelected", "Link to sub-project" },
 			{ "Notes", "Sub-project" }, { "IsLocked", "Enterprise" } } },
+		{ TableKind.MarkovModel, new Dictionary<string, string> { { "Group", "Markov model group" }, { "UseMean", "Use mean result" }, { "UseSystemLifetime", "Use RBDFTET lifetime" },
+			{ "MinTimeStep", "Minimum time step" }, { "MaxTimeStep", "Maximum time step" }, { "TimeIntervalCount", "Number of profile intervals" } } },
 		{ TableKind.WeibullSet, new Dictionary<string, string> { { "Notes", "Description" }, { "Description", "Notes 8" }, { "CharacteristicLife", "Eta" }, { "ShapeParameter", "Beta" },
-			{ "LocationParameter", "Gamma" } } },
+			{ "LocationParameter", "Gamma" }, { "DecimalPlaces", "Number of regions in rate plot" }, { "BPercentage", "B" }, { "EvaluationTime", "P" },
+			{ "Ranking", "Reliability estimation" }, { "Basis", "Life calculation method" }, { "Precision", "Parameter precision" } } },
 		{ TableKind.ItemColumns, new Dictionary<string, string> { { "Offset", "Time" }, { "IsActive", "Suspended" }, { "IsInclusive", "Disabled" }, { "Scale", "Quantity" },
 			{ "Format", "Reference ID" }, { "MinDate", "Install date" }, { "MaxDate", "Failure date" } } },
-		{ TableKind.GrowthSet, new Dictionary<string, string> { { "Notes", "Description" }, { "Scale", "Lambda" }, { "Shape", "Beta" } } },
+		{ TableKind.GrowthSet, new Dictionary<string, string> { { "Notes", "Description" }, { "Scale", "Lambda" }, { "Shape", "Beta" }, { "Counting", "Cumulative time/trials" },
+			{ "MaxIterations", "Number of iterations" }, { "Termination", "Test terminator" }, { "SignificancePercent", "Significance level" } } },
 		{ TableKind.GrowthSetItems, new Dictionary<string, string> { { "MinValue", "Time/Trials" }, { "IsEnabled", "Disabled" }, { "Version", "Quantity" }, { "Name", "Reference ID" } } },
-		{ TableKind.AllocationBlock, new Dictionary<string, string> { { "Shift", "Reliability allocation" }, { "Bias", "Failure rate allocation" }, { "Multiplier", "MTTF allocation" } } },
+		{ TableKind.AllocationBlock, AllocationCaptions() },
 		{ TableKind.TaskLibrary, new Dictionary<string, string> { { "Phase", "Element" } } },
+	};
+
+	/// <summary>
+	/// An allocation block's fields as AllocationBlockForm labels them: its results (the verifications the block's
+	/// data link gives, ModelSolver.UpdateRates), its grading factors and restriction parameters numbered from 1.
+	/// </summary>
+	private static Dictionary<string, string> AllocationCaptions()
+	{
+		Dictionary<string, string> captions = new Dictionary<string, string> { { "Shift", "Reliability allocation" }, { "Bias", "Failure rate allocation" }, { "Multiplier", "MTTF allocation" },
+			{ "Mean", "Reliability verification" }, { "Deviation", "Failure rate verification" }, { "Variance", "MTTF verification" }, { "Unit", "Part number" }, { "Source", "LCN" },
+			{ "Note", "Analyst" }, { "Category", "Reference ID" }, { "Type", "Quantity" }, { "Subtype", "Vote" }, { "IsFixed", "Fix MTTF/Rate" }, { "Maximum", "MTTF" },
+			{ "Minimum", "Failure rate" }, { "Formula", "Hyperlink" }, { "DistributionIsEnabled", "Data link active" } };
+		for (int i = 0; i < 6; i++)
+		{
+			captions.Add("Weights" + i, "Grading factor " + (i + 1));
+			captions.Add("Scales" + i, "Extended grading factor " + (i + 1));
+			captions.Add("Offsets" + i, "Restriction parameter value " + (i + 1));
+		}
+		return captions;
+	}
+
+	/// <summary>The notes fields of Markov models, Weibull and growth sets and allocation blocks, in the order of their forms' Notes tabs.</summary>
+	private static readonly Dictionary<TableKind, string[]> notesFields = new Dictionary<TableKind, string[]>
+	{
+		{ TableKind.MarkovModel, new[] { "Notes1", "Notes2", "Notes3", "Notes4", "Notes5", "Notes6", "Notes7", "Notes8" } },
+		{ TableKind.WeibullSet, new[] { "ReferenceNumber", "Customer", "Project", "Operator", "Location", "Equipment", "Comments", "Description" } },
+		{ TableKind.GrowthSet, new[] { "Units", "TimeUnits", "Source", "Reference", "Analyst", "Contact", "Organization", "Keywords" } },
+		{ TableKind.AllocationBlock, new[] { "Label", "Prefix", "Suffix", "Pattern", "Group", "Code", "Reference", "Tag" } }
 	};
 
 	/// <summary>
@@ -153,6 +185,9 @@ internal partial class TableDefinition
 			return model.Categories[field - 1];
 		if (model != null && Kind == TableKind.const_112 && name.StartsWith("Labels") && int.TryParse(name.Substring(6), out field))
 			return AnalysisHelpers.GetPrimaryDisplayText(model, field);
+		// The notes fields under the project's headings for them (Options), as their forms' Notes tabs show them.
+		if (model != null && notesFields.ContainsKey(Kind) && Array.IndexOf(notesFields[Kind], name) >= 0)
+			return (Kind == TableKind.MarkovModel ? model.AssetPaths : Kind == TableKind.WeibullSet ? model.ExportPaths : Kind == TableKind.GrowthSet ? model.ResourceNames : model.ModulePaths)[Array.IndexOf(notesFields[Kind], name)];
 		return GetColumnCaption(index);
 	}
 

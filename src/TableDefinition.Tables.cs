@@ -171,7 +171,7 @@ internal partial class TableDefinition
 				break;
 			case TableKind.const_42: Objects("Consequences", "Consequences", FaultTreeModel.ObjectType.CONSEQUENCE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.ResolveGateIndex(i)); break;
 			case TableKind.const_43: Objects("MarkovModelGroups", "Markov model groups", FaultTreeModel.ObjectType.MARKOVMODELGROUP); break;
-			case TableKind.const_44: Objects("MarkovModels", "Markov models", FaultTreeModel.ObjectType.MARKOVMODEL); MarkovModels(); break;
+			case TableKind.const_44: Objects("MarkovModels", "Markov models", FaultTreeModel.ObjectType.MARKOVMODEL); MarkovModels(); Link("Group", "GroupIndex", TableKind.const_43); break;
 			case TableKind.NodeHit:
 				Entries<MarkovModel, Box>("MarkovStates", "Markov states", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).BoxCount(), (m, i) => ((dynamic)m).method_6(i), m => ((dynamic)m).method_7());
 				break;
@@ -229,9 +229,19 @@ internal partial class TableDefinition
 			case TableKind.const_70: Objects("FTLabels", "Fault tree labels", FaultTreeModel.ObjectType.FTLABEL); break;
 			case TableKind.const_71: Objects("ETLabels", "Event tree labels", FaultTreeModel.ObjectType.ETLABEL); break;
 			case TableKind.const_72: Objects("WeibullSetTypes", "Weibull set types", FaultTreeModel.ObjectType.WEIBULLSETTYPE); break;
-			case TableKind.const_73: Objects("WeibullSets", "Weibull sets", FaultTreeModel.ObjectType.WEIBULLSET); break;
+			case TableKind.const_73:
+				Objects("WeibullSets", "Weibull sets", FaultTreeModel.ObjectType.WEIBULLSET);
+				// The set's type by its ID and its choices as WeibullSetForm and the Set Model menu name them.
+				Link("Type", "SelectedIndex", TableKind.const_72);
+				Labels("Distribution", k => WeibullAnalysis.GetDistributionName((WeibullAnalysis.DistributionType)k));
+				Labels("Ranking", k => new[] { "Median rank", "Nelson", "90% rank", "95% rank" }[k]);
+				Labels("Basis", k => new[] { "Method 1 - user specified life", "Method 2 - F/S date (n) - install date (n)" }[k]);
+				Labels("Precision", k => new[] { "2", "3", "4", "6", "9" }[k]);
+				break;
 			case TableKind.ItemColumns:
 				Entries<WeibullAnalysis, SampleSettings>("WeibullSetItems", "Weibull set items", FaultTreeModel.ObjectType.WEIBULLSET, a => a.GetItemCount(), (a, i) => a.GetItem(i), a => a.AddItem());
+				// The install and failure dates, which the item holds as ticks: dates to the grid, its filter and the reports.
+				columns.FindAll(c => c.Options.Name == "MinDate" || c.Options.Name == "MaxDate").ForEach(c => c.Options.ApplyDefaults = true);
 				break;
 			case TableKind.const_75: Objects("FTETPseudoGates", "Fault tree results", FaultTreeModel.ObjectType.PSEUDOGATE); FaultTreeResults(); break;
 			case TableKind.const_80: Objects("FTETResults", "Fault tree results", FaultTreeModel.ObjectType.PSEUDOGATE); FaultTreeResults(); RepeatOf(TableKind.const_75); break;
@@ -261,7 +271,13 @@ internal partial class TableDefinition
 			case TableKind.const_100: Importance("BlockImportance", "Block importance", m => m.NodeTemplatesValue.BlockImportance, false); break;
 			case TableKind.const_96: Correlations(); break;
 			case TableKind.const_101: Objects("GrowthSetTypes", "Growth set types", FaultTreeModel.ObjectType.GROWTHSETTYPE); break;
-			case TableKind.const_102: Objects("GrowthSets", "Growth sets", FaultTreeModel.ObjectType.GROWTHSET); break;
+			case TableKind.const_102:
+				Objects("GrowthSets", "Growth sets", FaultTreeModel.ObjectType.GROWTHSET);
+				// The set's type by its ID and its choices as GrowthSetForm and the Set Model menu name them.
+				Link("Type", "SelectedRow", TableKind.const_101);
+				Labels("Model", k => ReliabilityAnalysis.GetModelName((ReliabilityAnalysis.ModelKind)k));
+				Labels("Termination", k => new[] { "Failure", "Time" }[k]);
+				break;
 			case TableKind.const_103:
 				Entries<ReliabilityAnalysis, ApportionmentState>("GrowthSetItems", "Growth set items", FaultTreeModel.ObjectType.GROWTHSET, g => g.GetPointCount(), (g, i) => g.GetPoint(i), g => g.AddPoint());
 				break;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 public class WeibullTests
@@ -73,6 +74,29 @@ public class WeibullTests
 		Assert.True(ProbabilityMath.ComputeComponentFlags(model).HasSuccesses);
 		Assert.Equal(1.305, set.ShapeParameter, 3);
 		Assert.Equal(145.2, set.CharacteristicLife, 1);
+	}
+
+	// A set on a date basis ("Dated": installed 2024-01-01, 02-01 and 03-01, failed 240, 480 and 720 h later) keeps its
+	// items' dates as ticks: the set items grid (the set shown in the plot) takes a date typed in its filter as a date.
+	[Fact]
+	public void The_set_items_grid_compares_the_install_dates_with_a_date_typed_in_its_filter()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		WeibullAnalysis set = model.GetWeibullSet(model.AddWeibullSet("Dated"));
+		set.Basis = WeibullAnalysis.TimeBasis.Date;
+		for (int month = 1; month <= 3; month++)
+		{
+			SampleSettings item = set.GetItem(set.AddItem());
+			item.MinDate = new DateTime(2024, month, 1).Ticks;
+			item.MaxDate = new DateTime(2024, month, 1).AddHours(240 * month).Ticks;
+		}
+		model.TemplateRevision = 0;
+		TableDefinition items = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.ItemColumns);
+		ReliabilityWorkbench.GridLayout layout = new ReliabilityWorkbench.GridLayout(items.Name, "Dated", 1, false, "");
+		layout.filterProperties.filter1ColumnIndex = items.GetColumnIndex("MinDate");
+		layout.filterProperties.filter1Operation1 = ReliabilityWorkbench.FilterProperties.Operation.ISGREATERTHAN;
+		layout.filterProperties.filter1Value1 = new DateTime(2024, 1, 15).ToShortDateString();
+		Assert.Equal(new[] { false, true, true }, new[] { 0, 1, 2 }.Select(i => layout.IsExcluded(items.Kind, new ObjectSlot(FaultTreeModel.ObjectType.WEIBULLSET, model, 0, i, 0, true, items.Kind))));
 	}
 
 	private static void AddFailures(WeibullAnalysis set, double beta, double eta, int n)
