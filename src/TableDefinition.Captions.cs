@@ -37,7 +37,7 @@ internal partial class TableDefinition
 	/// before which the analysis gives no failure), and a CCF model's type and factors as CCFModelForm
 	/// and the diagram (ComponentSpec.GetDisplayText) name them; the fields of RBD blocks, events, gates and
 	/// consequences as RBDBlockForm, PrimaryEventForm, GateForm and ConsequenceForm label them; the Safety Assessment's failures and functions as
-	/// SSAFailureForm and SSAFunctionForm do; a Weibull or
+	/// SSAFailureForm and SSAFunctionForm do; a Markov model's as MarkovModelForm, a Weibull or
 	/// growth set's and their items' as their forms (WeibullSetForm, GrowthSetForm, the distribution parameter forms), an allocation
 	/// block's results as AllocationBlockForm and a task's element as PDTaskForm do, a prediction block's as
 	/// PDBlockForm and the Failure Rates report (its MTTF as the block's tree label).
@@ -74,13 +74,17 @@ internal partial class TableDefinition
 			{ "ApplyInverseScaling", "Factor requirement based on environment probability" }, { "AttributesIsEnabled", "Data link active" } } },
 		{ TableKind.const_112, new Dictionary<string, string> { { "Comment", "Description" }, { "IntegrityLevel", "DAL" }, { "IsSelected", "Link to sub-project" },
 			{ "Notes", "Sub-project" }, { "IsLocked", "Enterprise" } } },
+		{ TableKind.MarkovModel, new Dictionary<string, string> { { "Group", "Markov model group" }, { "UseMean", "Use mean result" }, { "UseSystemLifetime", "Use RBDFTET lifetime" },
+			{ "MinTimeStep", "Minimum time step" }, { "MaxTimeStep", "Maximum time step" }, { "TimeIntervalCount", "Number of profile intervals" } } },
 		{ TableKind.WeibullSet, new Dictionary<string, string> { { "Notes", "Description" }, { "Description", "Notes 8" }, { "CharacteristicLife", "Eta" }, { "ShapeParameter", "Beta" },
-			{ "LocationParameter", "Gamma" } } },
+			{ "LocationParameter", "Gamma" }, { "DecimalPlaces", "Number of regions in rate plot" }, { "BPercentage", "B" }, { "EvaluationTime", "P" },
+			{ "Ranking", "Reliability estimation" }, { "Basis", "Life calculation method" }, { "Precision", "Parameter precision" } } },
 		{ TableKind.ItemColumns, new Dictionary<string, string> { { "Offset", "Time" }, { "IsActive", "Suspended" }, { "IsInclusive", "Disabled" }, { "Scale", "Quantity" },
 			{ "Format", "Reference ID" }, { "MinDate", "Install date" }, { "MaxDate", "Failure date" } } },
-		{ TableKind.GrowthSet, new Dictionary<string, string> { { "Notes", "Description" }, { "Scale", "Lambda" }, { "Shape", "Beta" } } },
+		{ TableKind.GrowthSet, new Dictionary<string, string> { { "Notes", "Description" }, { "Scale", "Lambda" }, { "Shape", "Beta" }, { "Counting", "Cumulative time/trials" },
+			{ "MaxIterations", "Number of iterations" }, { "Termination", "Test terminator" }, { "SignificancePercent", "Significance level" } } },
 		{ TableKind.GrowthSetItems, new Dictionary<string, string> { { "MinValue", "Time/Trials" }, { "IsEnabled", "Disabled" }, { "Version", "Quantity" }, { "Name", "Reference ID" } } },
-		{ TableKind.AllocationBlock, new Dictionary<string, string> { { "Shift", "Reliability allocation" }, { "Bias", "Failure rate allocation" }, { "Multiplier", "MTTF allocation" } } },
+		{ TableKind.AllocationBlock, AllocationCaptions() },
 		{ TableKind.TaskLibrary, new Dictionary<string, string> { { "Phase", "Element" } } },
 		{ TableKind.PdBlocks, new Dictionary<string, string> { { "Label", "Description" }, { "Notes", "Part number" }, { "Kind", "Category" }, { "Minimum", "Failure rate" },
 			{ "Offset", "MTTF" }, { "Weight", "Contribution (%)" } } },
@@ -100,6 +104,25 @@ internal partial class TableDefinition
 		{ TableKind.Gates, new Dictionary<string, Func<int, string>> { { "Logic", k => LogicGate.GetLogicName((LogicGate.LogicType)k) }, { "Mode", k => LogicGate.GetModeName((LogicGate.ModeSetting)k) },
 			{ "EventKind", k => AnalysisState.OverrideModeLabel((AnalysisState.EventKind)k) }, { "Band", k => AnalysisState.SafetyLevelLabel((AnalysisState.ProbabilityBand)k) } } },
 	};
+
+	/// <summary>
+	/// An allocation block's fields as AllocationBlockForm labels them: its results (the verifications the block's
+	/// data link gives, ModelSolver.UpdateRates), its grading factors and restriction parameters numbered from 1.
+	/// </summary>
+	private static Dictionary<string, string> AllocationCaptions()
+	{
+		Dictionary<string, string> captions = new Dictionary<string, string> { { "Shift", "Reliability allocation" }, { "Bias", "Failure rate allocation" }, { "Multiplier", "MTTF allocation" },
+			{ "Mean", "Reliability verification" }, { "Deviation", "Failure rate verification" }, { "Variance", "MTTF verification" }, { "Unit", "Part number" }, { "Source", "LCN" },
+			{ "Note", "Analyst" }, { "Category", "Reference ID" }, { "Type", "Quantity" }, { "Subtype", "Vote" }, { "IsFixed", "Fix MTTF/Rate" }, { "Maximum", "MTTF" },
+			{ "Minimum", "Failure rate" }, { "Formula", "Hyperlink" }, { "DistributionIsEnabled", "Data link active" } };
+		for (int i = 0; i < 6; i++)
+		{
+			captions.Add("Weights" + i, "Grading factor " + (i + 1));
+			captions.Add("Scales" + i, "Extended grading factor " + (i + 1));
+			captions.Add("Offsets" + i, "Restriction parameter value " + (i + 1));
+		}
+		return captions;
+	}
 
 	/// <summary>
 	/// The failure mode worksheet of each FMECA standard (in FmeaStandard order), in the order of the
@@ -162,8 +185,8 @@ internal partial class TableDefinition
 	/// <summary>
 	/// A column's caption in the project: the text fields of failure modes and FMECA blocks (Text01...)
 	/// under the field headers the project gives them (its standard's, Options > FMECA), the Safety
-	/// Assessment's text fields and effects under its headers and categories, a task's notes under the
-	/// project's (PDTaskForm's tabs), the notes of RBD blocks, gates, consequences and failure models under
+	/// Assessment's text fields and effects under its headers and categories, the notes of RBD blocks, gates,
+	/// consequences, failure models, tasks, Markov models, Weibull and growth sets and allocation blocks under
 	/// the project's names for them; other columns under
 	/// their caption.
 	/// </summary>
@@ -184,11 +207,11 @@ internal partial class TableDefinition
 			return model.Categories[field - 1];
 		if (model != null && Kind == TableKind.const_112 && name.StartsWith("Labels") && int.TryParse(name.Substring(6), out field))
 			return AnalysisHelpers.GetPrimaryDisplayText(model, field);
-		if (model != null && Kind == TableKind.TaskLibrary && name.StartsWith("Notes") && int.TryParse(name.Substring(5), out field) && field >= 1)
-			return model.ScriptPaths[field - 1];
 		string[] notes;
 		if (model != null && notesFields.TryGetValue(Kind, out notes) && Array.IndexOf(notes, name) >= 0)
-			return (Kind == TableKind.RbdBlocks ? model.ReferenceNames : Kind == TableKind.Gates ? model.ReferencePaths : Kind == TableKind.Consequence ? model.AssetNames : model.Aliases)[Array.IndexOf(notes, name)];
+			return (Kind == TableKind.RbdBlocks ? model.ReferenceNames : Kind == TableKind.Gates ? model.ReferencePaths : Kind == TableKind.Consequence ? model.AssetNames
+				: Kind == TableKind.FailureModels ? model.Aliases : Kind == TableKind.TaskLibrary ? model.ScriptPaths : Kind == TableKind.MarkovModel ? model.AssetPaths
+				: Kind == TableKind.WeibullSet ? model.ExportPaths : Kind == TableKind.GrowthSet ? model.ResourceNames : model.ModulePaths)[Array.IndexOf(notes, name)];
 		return GetColumnCaption(index);
 	}
 

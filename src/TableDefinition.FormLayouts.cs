@@ -5,20 +5,27 @@ using System.Collections.Generic;
 /// Safety Assessment's failure and function forms (SSAFailureForm, SSAFunctionForm) in the order of their tabs,
 /// the prediction block and task forms' (PDBlockForm, with the MTTF and contribution the reports and tree add; PDTaskForm);
 /// RBDBlockForm, PrimaryEventForm, GateForm, CCFModelForm, ConsequenceForm and FailureModelForm in the order of
-/// their tabs, without the appearance tabs' fonts, colours and sizes.
+/// their tabs, without the appearance tabs' fonts, colours and sizes; the Markov model, Weibull set, growth set and
+/// allocation block forms' (MarkovModelForm, WeibullSetForm, GrowthSetForm, AllocationBlockForm) in the order of theirs,
+/// with the set items as the sets' Items tabs list them.
 /// </summary>
 internal partial class TableDefinition
 {
 	/// <summary>
-	/// The notes of RBD blocks, gates, consequences and failure models in the order of their forms' Notes
-	/// tabs, which take the names the project gives them (Options).
+	/// The notes of RBD blocks, gates, consequences, failure models, tasks, Markov models, Weibull and growth sets
+	/// and allocation blocks in the order of their forms' Notes tabs, which take the names the project gives them (Options).
 	/// </summary>
 	private static readonly Dictionary<TableKind, string[]> notesFields = new Dictionary<TableKind, string[]>
 	{
 		{ TableKind.RbdBlocks, new[] { "Caption", "Header", "Footer", "Prefix", "Suffix", "Unit", "Formula", "Label" } },
 		{ TableKind.Gates, new[] { "ShortName", "Location", "Reference", "Source", "Unit", "Category", "Code", "Formula" } },
 		{ TableKind.Consequence, new[] { "Unit", "Prefix", "Suffix", "Source", "Notes", "Code", "Family", "Group" } },
-		{ TableKind.FailureModels, new[] { "Title", "Subtitle", "Footer", "Header", "Notes", "Remarks", "Reference", "Code" } }
+		{ TableKind.FailureModels, new[] { "Title", "Subtitle", "Footer", "Header", "Notes", "Remarks", "Reference", "Code" } },
+		{ TableKind.TaskLibrary, new[] { "Notes1", "Notes2", "Notes3", "Notes4", "Notes5", "Notes6", "Notes7", "Notes8" } },
+		{ TableKind.MarkovModel, new[] { "Notes1", "Notes2", "Notes3", "Notes4", "Notes5", "Notes6", "Notes7", "Notes8" } },
+		{ TableKind.WeibullSet, new[] { "ReferenceNumber", "Customer", "Project", "Operator", "Location", "Equipment", "Comments", "Description" } },
+		{ TableKind.GrowthSet, new[] { "Units", "TimeUnits", "Source", "Reference", "Analyst", "Contact", "Organization", "Keywords" } },
+		{ TableKind.AllocationBlock, new[] { "Label", "Prefix", "Suffix", "Pattern", "Group", "Code", "Reference", "Tag" } }
 	};
 
 	/// <summary>For each table, its layout's name and fields (the table's columns, by member name).</summary>
@@ -36,7 +43,20 @@ internal partial class TableDefinition
 		{ TableKind.CcfModel, FormLayout("Fault Tree", new[] { "ID", "Notes", "Kind", "PrimaryValue", "MglSecondary", "MglTertiary", "AlphaPrimary", "AlphaSecondary", "AlphaTertiary",
 			"AlphaQuaternary", "BfrPrimary", "BfrSecondary", "BfrTertiary" }) },
 		{ TableKind.Consequence, FormLayout("Event Tree", NotesFields(TableKind.Consequence, new[] { "ID", "Title", "Index", "Weight", "IsEnabled" }, new[] { "Tag" })) },
-		{ TableKind.FailureModels, FormLayout("RBD-FT-ET", NotesFields(TableKind.FailureModels, FailureModelFields(), new[] { "Tag" })) }
+		{ TableKind.FailureModels, FormLayout("RBD-FT-ET", NotesFields(TableKind.FailureModels, FailureModelFields(), new[] { "Tag" })) },
+		{ TableKind.MarkovModel, FormLayout("Markov", new[] { "ID", "Description", "Group", "UseMean", "Lifetime", "UseSystemLifetime", "MinTimeStep", "MaxTimeStep", "AccuracyIndicator",
+			"TimeIntervalCount", "DownTime", "UpTime", "MeanUnavailability", "MeanAvailability", "MaxError", "FinalError", "ProbabilityDrift",
+			"Notes1", "Notes2", "Notes3", "Notes4", "Notes5", "Notes6", "Notes7", "Notes8", "Hyperlink" }) },
+		{ TableKind.WeibullSet, FormLayout("Weibull", new[] { "ID", "Notes", "Type", "DecimalPlaces", "BPercentage", "EvaluationTime", "Ranking", "Basis", "Precision",
+			"ReferenceNumber", "Customer", "Project", "Operator", "Location", "Equipment", "Comments", "Description", "Distribution", "CharacteristicLife", "ShapeParameter", "LocationParameter" }) },
+		{ TableKind.ItemColumns, FormLayout("Weibull", new[] { "Offset", "IsActive", "IsInclusive", "Scale", "Format", "MinDate", "MaxDate" }) },
+		{ TableKind.GrowthSet, FormLayout("Reliability Growth", new[] { "ID", "Notes", "Type", "Counting", "MaxIterations", "Termination", "TerminationTime", "SignificancePercent",
+			"Units", "TimeUnits", "Source", "Reference", "Analyst", "Contact", "Organization", "Keywords", "Model", "Scale", "Shape" }) },
+		{ TableKind.GrowthSetItems, FormLayout("Reliability Growth", new[] { "MinValue", "IsEnabled", "Version", "Name" }) },
+		{ TableKind.AllocationBlock, FormLayout("Reliability Allocation", new[] { "ID", "Description", "Unit", "Source", "Note", "Category", "Type", "Subtype", "IsFixed", "Maximum", "Minimum",
+			"Weights0", "Weights1", "Weights2", "Weights3", "Weights4", "Weights5", "Scales0", "Scales1", "Scales2", "Scales3", "Scales4", "Scales5",
+			"Offsets0", "Offsets1", "Offsets2", "Offsets3", "Offsets4", "Offsets5", "DistributionIsEnabled", "Shift", "Bias", "Multiplier", "Mean", "Deviation", "Variance",
+			"Formula", "Label", "Prefix", "Suffix", "Pattern", "Group", "Code", "Reference", "Tag" }) }
 	};
 
 	private static KeyValuePair<string, string[]> FormLayout(string name, string[] fields) => new KeyValuePair<string, string[]>(name, fields);
