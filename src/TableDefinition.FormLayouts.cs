@@ -42,7 +42,7 @@ internal partial class TableDefinition
 			"IsRepairable", "IsInverted" }, new[] { "Caption", "Percentage", "Band" })) },
 		{ TableKind.CcfModel, FormLayout("Fault Tree", new[] { "ID", "Notes", "Kind", "PrimaryValue", "MglSecondary", "MglTertiary", "AlphaPrimary", "AlphaSecondary", "AlphaTertiary",
 			"AlphaQuaternary", "BfrPrimary", "BfrSecondary", "BfrTertiary" }) },
-		{ TableKind.Consequence, FormLayout("Event Tree", NotesFields(TableKind.Consequence, new[] { "ID", "Title", "Index", "Weight", "IsEnabled" }, new[] { "Tag" })) },
+		{ TableKind.Consequence, FormLayout("Event Tree", NotesFields(TableKind.Consequence, new[] { "ID", "Title", "CategoryName", "Weight", "IsEnabled" }, new[] { "Tag" })) },
 		{ TableKind.FailureModels, FormLayout("RBD-FT-ET", NotesFields(TableKind.FailureModels, FailureModelFields(), new[] { "Tag" })) },
 		{ TableKind.MarkovModel, FormLayout("Markov", new[] { "ID", "Description", "Group", "UseMean", "Lifetime", "UseSystemLifetime", "MinTimeStep", "MaxTimeStep", "AccuracyIndicator",
 			"TimeIntervalCount", "DownTime", "UpTime", "MeanUnavailability", "MeanAvailability", "MaxError", "FinalError", "ProbabilityDrift",

@@ -126,7 +126,11 @@ internal partial class TableDefinition
 				Labels("Kind", k => ComponentSpec.GetKindName((ComponentSpec.ItemKind)k));
 				break;
 			case TableKind.const_20: Objects("PDBlocks", "Prediction blocks", FaultTreeModel.ObjectType.PDBLOCK); PdBlocks(); break;
-			case TableKind.const_21: Objects("PDDeratings", "Derating", FaultTreeModel.ObjectType.PDDERATING); break;
+			case TableKind.const_21:
+				Objects("PDDeratings", "Derating", FaultTreeModel.ObjectType.PDDERATING);
+				Labels("ComponentKind", CategoryName);
+				Labels("Stress", k => StressItem.GetStressTypeLabel((StressItem.StressType)k));
+				break;
 			case TableKind.const_22:
 				Objects("PDTasks", "Tasks", FaultTreeModel.ObjectType.PDTASK);
 				Labels("Phase", k => PdTask.GetPhaseLabel((PdTask.ComponentType)k));
@@ -172,7 +176,11 @@ internal partial class TableDefinition
 				columns.Find(c => c.Options.Name == "Index").Options.Name = "Effect";
 				columns.Find(c => c.Options.Name == "Value").Options.Name = "Beta";
 				break;
-			case TableKind.const_42: Objects("Consequences", "Consequences", FaultTreeModel.ObjectType.CONSEQUENCE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.ResolveGateIndex(i)); break;
+			case TableKind.const_42:
+				Objects("Consequences", "Consequences", FaultTreeModel.ObjectType.CONSEQUENCE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.ResolveGateIndex(i));
+				// The category as ConsequenceForm lists it: the project's name for it.
+				Result<ItemSettings, string>("CategoryName", "Category", (m, c) => m.Names[c.Index]);
+				break;
 			case TableKind.const_43: Objects("MarkovModelGroups", "Markov model groups", FaultTreeModel.ObjectType.MARKOVMODELGROUP); break;
 			case TableKind.const_44: Objects("MarkovModels", "Markov models", FaultTreeModel.ObjectType.MARKOVMODEL); MarkovModels(); Link("Group", "GroupIndex", TableKind.const_43); break;
 			case TableKind.NodeHit:
@@ -860,9 +868,15 @@ internal partial class TableDefinition
 	/// </summary>
 	private void PdBlocks()
 	{
-		Labels("Kind", k => k < CodeRegistry.Components.Count ? CodeRegistry.Components[k].Notes : ValueName(typeof(CodeRegistry.ComponentKind), k));
+		Labels("Kind", CategoryName);
 		Result<RbdBlock, string>("Standard", "Standard", (m, b) => Standard(b));
 		Result<RbdBlock, int>("Quantity", "Quantity", (m, b) => Quantity(b));
+	}
+
+	/// <summary>A prediction category as the block and derating forms and the reports name it.</summary>
+	private static string CategoryName(int kind)
+	{
+		return kind < CodeRegistry.Components.Count ? CodeRegistry.Components[kind].Notes : ValueName(typeof(CodeRegistry.ComponentKind), kind);
 	}
 
 	/// <summary>The standard of a prediction block's category; none for a block with no category (a system or sub-system).</summary>

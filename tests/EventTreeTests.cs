@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class EventTreeTests
@@ -78,6 +79,20 @@ public class EventTreeTests
 	}
 
 	// A branch of tree root at column position, leading to consequence (or -1).
+	// The event tree grid (consequences) opens on ConsequenceForm's fields, the category as the form lists it: the
+	// project's name for it, not its number.
+	[Fact]
+	public void The_consequence_grid_names_the_category_as_the_form_lists_it()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.GetConsequence(model.AddConsequence("Damage")).Index = 2;
+		model.Names[2] = "Major";
+		TableDefinition consequences = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.Consequence);
+		int[] shown = consequences.GetGridLayout(consequences.GetLayoutIndex(model)).visibleColumns.Select(c => c.index).ToArray();
+		Assert.Equal(new[] { "ID", "Description", "Category" }, shown.Take(3).Select(c => consequences.GetColumnCaption(model, c)));
+		Assert.Equal("Major", consequences.GetValue(model, 0, 0, 0, shown[2]).Label);
+	}
+
 	private static int AddBranch(FaultTreeModel model, int parent, EventNode.EventKind kind, int column, int consequence)
 	{
 		int index = model.AddEtBranch("");
