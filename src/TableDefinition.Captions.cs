@@ -91,21 +91,6 @@ internal partial class TableDefinition
 	};
 
 	/// <summary>
-	/// The choices the forms list under labels of their own (RBDBlockForm, GateForm, PrimaryEventForm): a block's
-	/// logic mode, model, modularization, SIL and DAL requirements, a gate's type, tag, modularization and SIL
-	/// requirement, an event's type.
-	/// </summary>
-	private static readonly Dictionary<TableKind, Dictionary<string, Func<int, string>>> choiceLabels = new Dictionary<TableKind, Dictionary<string, Func<int, string>>>
-	{
-		{ TableKind.RbdBlocks, new Dictionary<string, Func<int, string>> { { "State", k => AnalysisState.ProbabilityModeLabel((AnalysisState.EventState)k) },
-			{ "LinkType", k => AnalysisState.SolverMethodLabel((AnalysisState.LinkKind)k) }, { "EventType", k => AnalysisState.OverrideModeLabel((AnalysisState.EventKind)k) },
-			{ "Band", k => AnalysisState.SafetyLevelLabel((AnalysisState.ProbabilityBand)k) }, { "IntegrityLevel", k => AnalysisHelpers.GetLevelName((AnalysisHelpers.SafetyIntegrityLevel)k) } } },
-		{ TableKind.Events, new Dictionary<string, Func<int, string>> { { "EventKind", k => EventData.GetEventTypeName((EventData.EventType)k) } } },
-		{ TableKind.Gates, new Dictionary<string, Func<int, string>> { { "Logic", k => LogicGate.GetLogicName((LogicGate.LogicType)k) }, { "Mode", k => LogicGate.GetModeName((LogicGate.ModeSetting)k) },
-			{ "EventKind", k => AnalysisState.OverrideModeLabel((AnalysisState.EventKind)k) }, { "Band", k => AnalysisState.SafetyLevelLabel((AnalysisState.ProbabilityBand)k) } } },
-	};
-
-	/// <summary>
 	/// An allocation block's fields as AllocationBlockForm labels them: its results (the verifications the block's
 	/// data link gives, ModelSolver.UpdateRates), its grading factors and restriction parameters numbered from 1.
 	/// </summary>
@@ -166,12 +151,9 @@ internal partial class TableDefinition
 		return words.Count == 0 ? name : string.Join(" ", words.ToArray());
 	}
 
-	/// <summary>Columns captioned by their member's name (or their own) take it as words; a failure mode's, the project's and an FMECA block's fields as their forms label them; choices as the forms list them (choiceLabels).</summary>
+	/// <summary>Columns captioned by their member's name (or their own) take it as words; a failure mode's, the project's and an FMECA block's fields as their forms label them.</summary>
 	private void SetCaptions()
 	{
-		if (choiceLabels.ContainsKey(Kind))
-			foreach (KeyValuePair<string, Func<int, string>> choice in choiceLabels[Kind])
-				Labels(choice.Key, choice.Value);
 		foreach (Column column in columns)
 		{
 			AnalysisOptions options = column.Options;

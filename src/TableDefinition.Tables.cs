@@ -213,19 +213,38 @@ internal partial class TableDefinition
 				nested.Clear();
 				Add("Data", ColumnRole.HexRow, ColumnDataType.String).Options.LengthLimit = LengthLimit.Memo;
 				break;
-			case TableKind.const_56: Objects("RBDBlocks", "RBD blocks", FaultTreeModel.ObjectType.RBDBLOCK); Link("FailureModel", "Index", TableKind.const_51, row => ((ComponentRecord)row).LinkType == AnalysisState.LinkKind.FailureModel); break;
+			case TableKind.const_56:
+				Objects("RBDBlocks", "RBD blocks", FaultTreeModel.ObjectType.RBDBLOCK); Link("FailureModel", "Index", TableKind.const_51, row => ((ComponentRecord)row).LinkType == AnalysisState.LinkKind.FailureModel);
+				// The logic mode, model, modularization, SIL and DAL requirements as RBDBlockForm lists them.
+				Labels("State", k => AnalysisState.ProbabilityModeLabel((AnalysisState.EventState)k));
+				Labels("LinkType", k => AnalysisState.SolverMethodLabel((AnalysisState.LinkKind)k));
+				Labels("EventType", k => AnalysisState.OverrideModeLabel((AnalysisState.EventKind)k));
+				Labels("Band", k => AnalysisState.SafetyLevelLabel((AnalysisState.ProbabilityBand)k));
+				Labels("IntegrityLevel", k => AnalysisHelpers.GetLevelName((AnalysisHelpers.SafetyIntegrityLevel)k));
+				break;
 			case TableKind.const_57: Objects("RBDLabels", "RBD labels", FaultTreeModel.ObjectType.RBDLABEL); break;
 			case TableKind.const_58: Objects("RBDRepeatBlocks", "RBD repeat blocks", FaultTreeModel.ObjectType.RBDREPEATBLOCK); break;
 			case TableKind.const_59: Objects("RBDNodes", "RBD nodes", FaultTreeModel.ObjectType.RBDNODE); break;
 			case TableKind.const_60: Objects("RBDConnections", "RBD connections", FaultTreeModel.ObjectType.RBDCONNECTION); break;
-			case TableKind.const_61: Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.IsIndexed && i < m.TerminalCount() ? i : -1); break;
+			case TableKind.const_61:
+				Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.IsIndexed && i < m.TerminalCount() ? i : -1);
+				// The type, tag, modularization and SIL requirement as GateForm lists them.
+				Labels("Logic", k => LogicGate.GetLogicName((LogicGate.LogicType)k));
+				Labels("Mode", k => LogicGate.GetModeName((LogicGate.ModeSetting)k));
+				Labels("EventKind", k => AnalysisState.OverrideModeLabel((AnalysisState.EventKind)k));
+				Labels("Band", k => AnalysisState.SafetyLevelLabel((AnalysisState.ProbabilityBand)k));
+				break;
 			case TableKind.const_62:
 				Entries<LogicGate, GateNode>("GateInputs", "Gate inputs", FaultTreeModel.ObjectType.GATE, g => g.GetEntryCount(), (g, i) => g.GetEntry(i), g => g.AddEntry(LogicGate.EntryKind.Gate, -1));
 				break;
 			case TableKind.const_63:
 				Items<LogicGate, GateNode, GateInput>("GateInputPositions", "Gate input positions", FaultTreeModel.ObjectType.GATE, g => g.GetEntryCount(), (g, i) => g.GetEntry(i), g => g.AddEntry(LogicGate.EntryKind.Gate, -1), n => n.GetInputCount(), (n, i) => n.GetInput(i), n => n.AddInput(-1, 0, 0));
 				break;
-			case TableKind.const_64: Objects("PrimaryEvents", "Events", FaultTreeModel.ObjectType.PRIMARYEVENT); Link("FailureModel", "ParentIndex", TableKind.const_51, row => ((EventData)row).LinkMode == AnalysisState.LinkKind.FailureModel); break;
+			case TableKind.const_64:
+				Objects("PrimaryEvents", "Events", FaultTreeModel.ObjectType.PRIMARYEVENT); Link("FailureModel", "ParentIndex", TableKind.const_51, row => ((EventData)row).LinkMode == AnalysisState.LinkKind.FailureModel);
+				// The type as PrimaryEventForm lists it.
+				Labels("EventKind", k => EventData.GetEventTypeName((EventData.EventType)k));
+				break;
 			case TableKind.const_65:
 				Entries<EventData, EventLink>("PrimaryEventGroupLinks", "Event group links", FaultTreeModel.ObjectType.PRIMARYEVENT, e => e.ChildCount(), (e, i) => e.GetChild(i), e => e.AddChild());
 				break;
@@ -245,7 +264,7 @@ internal partial class TableDefinition
 				// The set's type by its ID and its choices as WeibullSetForm and the Set Model menu name them.
 				Link("Type", "SelectedIndex", TableKind.const_72);
 				Labels("Distribution", k => WeibullAnalysis.GetDistributionName((WeibullAnalysis.DistributionType)k));
-				Labels("Ranking", k => new[] { "Median rank", "Nelson", "90% rank", "95% rank" }[k]);
+				Labels("Ranking", k => WeibullAnalysis.GetRankingName((WeibullAnalysis.RankingMethod)k));
 				Labels("Basis", k => new[] { "Method 1 - user specified life", "Method 2 - F/S date (n) - install date (n)" }[k]);
 				Labels("Precision", k => new[] { "2", "3", "4", "6", "9" }[k]);
 				break;
