@@ -307,6 +307,7 @@ internal partial class TableDefinition
 				Link("Type", "SelectedRow", TableKind.const_101);
 				Labels("Model", k => ReliabilityAnalysis.GetModelName((ReliabilityAnalysis.ModelKind)k));
 				Labels("Termination", k => new[] { "Failure", "Time" }[k]);
+				Labels("Counting", k => ReliabilityAnalysis.GetCountingModeName((ReliabilityAnalysis.CountingMode)k));
 				break;
 			case TableKind.const_103:
 				Entries<ReliabilityAnalysis, ApportionmentState>("GrowthSetItems", "Growth set items", FaultTreeModel.ObjectType.GROWTHSET, g => g.GetPointCount(), (g, i) => g.GetPoint(i), g => g.AddPoint());

@@ -78,7 +78,6 @@ public class EventTreeTests
 		}
 	}
 
-	// A branch of tree root at column position, leading to consequence (or -1).
 	// The event tree grid (consequences) opens on ConsequenceForm's fields, the category as the form lists it: the
 	// project's name for it, not its number.
 	[Fact]
@@ -93,6 +92,7 @@ public class EventTreeTests
 		Assert.Equal("Major", consequences.GetValue(model, 0, 0, 0, shown[2]).Label);
 	}
 
+	// A branch of tree root at column position, leading to consequence (or -1).
 	private static int AddBranch(FaultTreeModel model, int parent, EventNode.EventKind kind, int column, int consequence)
 	{
 		int index = model.AddEtBranch("");
