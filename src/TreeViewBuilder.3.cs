@@ -97,7 +97,9 @@ partial class TreeViewBuilder
     if (rebuild)
     {
       // Only a full rebuild empties the control. A refresh relies on the node references already
-      // held by each model.
+      // held by each model. The selection goes with the old nodes (Mono keeps it on a node whose
+      // ancestor is cleared); the flags below select again among the new ones.
+      treeView.SelectedNode = null;
       treeView.Nodes.Clear();
     }
 

@@ -58,4 +58,26 @@ public class MainWindowTests
 			Assert.Equal(new[] { "Gate Properties - GT1", "CCF Model Properties - CC1" }, captions);
 		}
 	}
+
+	// File > Open rebuilds the tree: the object selected in the project before goes with its node (the data export read it).
+	[Fact]
+	public void A_project_opened_keeps_no_selection_of_the_project_before()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int e = Workbench.AddEvent(model, "Valve B fails", 0.01);
+		string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "i46-other.rwbx");
+		Assert.True(ProjectFile.SaveProject(new FaultTreeModel(""), file, null));
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Fault_Tree, false);
+			form.RefreshModuleViews();
+			TreeViewBuilder.PrimaryTreeView.SelectedNode = model.GetTreeNode(FaultTreeModel.ObjectType.PRIMARYEVENT, e);
+			Assert.Equal(FaultTreeModel.ObjectType.PRIMARYEVENT, TreeViewBuilder.GetPrimarySelection().Kind);
+			Assert.True(form.OpenProject(file));
+			System.IO.File.Delete(file);
+			System.Windows.Forms.TreeNode selected = TreeViewBuilder.PrimaryTreeView.SelectedNode;
+			Assert.True(selected == null || selected.TreeView == TreeViewBuilder.PrimaryTreeView);
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+		}
+	}
 }
