@@ -740,8 +740,10 @@ namespace ReliabilityWorkbench
 		/// <summary>The expanded state is kept with the model's objects (and saved with them).</summary>
 		private void treeView_AfterExpandOrCollapse(object sender, TreeViewEventArgs e)
 		{
+			// A rebuild (TreeViewBuilder.IsEnabled) expands its nodes from the states it captured; only
+			// the user's expanding is captured here, so the captured selection is not lost.
 			ObjectSlot slot = e.Node.Tag as ObjectSlot;
-			if (slot == null || slot.Target == null)
+			if (slot == null || slot.Target == null || TreeViewBuilder.IsEnabled)
 			{
 				return;
 			}

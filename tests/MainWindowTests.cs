@@ -59,7 +59,8 @@ public class MainWindowTests
 		}
 	}
 
-	// File > Open rebuilds the tree: the object selected in the project before goes with its node (the data export read it).
+	// A rebuild of the same project selects the object again among the new nodes; File > Open's rebuild drops the
+	// object selected in the project before with its node (the data export read it).
 	[Fact]
 	public void A_project_opened_keeps_no_selection_of_the_project_before()
 	{
@@ -72,7 +73,8 @@ public class MainWindowTests
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Fault_Tree, false);
 			form.RefreshModuleViews();
 			TreeViewBuilder.PrimaryTreeView.SelectedNode = model.GetTreeNode(FaultTreeModel.ObjectType.PRIMARYEVENT, e);
-			Assert.Equal(FaultTreeModel.ObjectType.PRIMARYEVENT, TreeViewBuilder.GetPrimarySelection().Kind);
+			TreeViewBuilder.RefreshTrees();
+			Assert.Same(model.GetTreeNode(FaultTreeModel.ObjectType.PRIMARYEVENT, e), TreeViewBuilder.PrimaryTreeView.SelectedNode);
 			Assert.True(form.OpenProject(file));
 			System.IO.File.Delete(file);
 			System.Windows.Forms.TreeNode selected = TreeViewBuilder.PrimaryTreeView.SelectedNode;
