@@ -101,23 +101,23 @@ internal partial class TableDefinition
 			case TableKind.const_1: Settings("FMECAProject", "FMECA project"); IsHidden = true; break;
 			case TableKind.const_10:
 				Selections("RBDFTETProjectOptions", "Fault tree and RBD results");
+				Result<FaultTreeModel, string>("FTETResultsRiskCategoryDesc", "FTETResultsRiskCategoryDesc", (m, p) => RiskCategory(m, m.CachedCount3));
+				Result<FaultTreeModel, string>("CorrelationRiskCategoryDesc", "CorrelationRiskCategoryDesc", (m, p) => RiskCategory(m, m.CachedCount6));
 				Link("CorrelationGate", TableKind.const_61, (m, i) => m.CachedCount4);
 				Link("CorrelationConsequence", TableKind.const_42, (m, i) => m.ParentIndex);
 				Link("FTETResultsGateIndex", TableKind.const_61, (m, i) => m.ActiveIndex);
 				Link("FTETResultsConsIndex", TableKind.const_42, (m, i) => m.CachedCount2);
 				Link("RBDResultsBlockIndex", TableKind.const_56, (m, i) => m.MaxItems);
-				Result<FaultTreeModel, string>("FTETResultsRiskCategoryDesc", "FTETResultsRiskCategoryDesc", (m, p) => RiskCategory(m, m.CachedCount3));
-				Result<FaultTreeModel, string>("CorrelationRiskCategoryDesc", "CorrelationRiskCategoryDesc", (m, p) => RiskCategory(m, m.CachedCount6));
 				break;
 			case TableKind.const_13:
 				Selections("RBDFTETProjectResults", "Importance results");
+				Result<FaultTreeModel, string>("EventImportanceRiskCatDesc", "EventImportanceRiskCatDesc", (m, p) => RiskCategory(m, m.NodeCatalogValue.RiskImportance.Index));
+				Result<FaultTreeModel, string>("GroupImportanceRiskCatDesc", "GroupImportanceRiskCatDesc", (m, p) => RiskCategory(m, m.NodeCatalogValue.RiskGroupImportance.Index));
 				Link("EventImportanceGate", TableKind.const_61, (m, i) => m.NodeCatalogValue.GateImportance.Index);
 				Link("EventImportanceCons", TableKind.const_42, (m, i) => m.NodeCatalogValue.ConsequenceImportance.Index);
 				Link("GroupImportanceGate", TableKind.const_61, (m, i) => m.NodeCatalogValue.GateGroupImportance.Index);
 				Link("GroupImportanceCons", TableKind.const_42, (m, i) => m.NodeCatalogValue.ConsequenceGroupImportance.Index);
 				Link("ImportanceBlock", TableKind.const_56, (m, i) => m.NodeTemplatesValue.BlockImportance.Index);
-				Result<FaultTreeModel, string>("EventImportanceRiskCatDesc", "EventImportanceRiskCatDesc", (m, p) => RiskCategory(m, m.NodeCatalogValue.RiskImportance.Index));
-				Result<FaultTreeModel, string>("GroupImportanceRiskCatDesc", "GroupImportanceRiskCatDesc", (m, p) => RiskCategory(m, m.NodeCatalogValue.RiskGroupImportance.Index));
 				break;
 			case TableKind.const_17: Objects("PrimaryEventGroups", "Primary event groups", FaultTreeModel.ObjectType.PRIMARYEVENTGROUP); break;
 			case TableKind.const_18: Objects("CCFModelGroups", "CCF model groups", FaultTreeModel.ObjectType.CCFMODELGROUP); break;
@@ -381,7 +381,8 @@ internal partial class TableDefinition
 	/// <summary>
 	/// The objects whose results the results tables hold (the gate, consequence, block or risk
 	/// category the results forms were last shown for), by name, as the report titles read them: one row, the
-	/// project; not saved (the project's own fields hold them).
+	/// project; not saved (the project's own fields hold them). The risk categories come first: a first
+	/// column naming an object is read by the import as the row's owner.
 	/// </summary>
 	private void Selections(string name, string description)
 	{

@@ -7,8 +7,9 @@ using Xunit;
 public class ImportExportTests
 {
 	// In the order a text file at a time is imported: models before the events linked to them,
-	// events and gates before the gate inputs naming them.
-	private static readonly string[] tables = { "FailureModels", "PrimaryEvents", "Gates", "GateInputs" };
+	// events and gates before the gate inputs naming them; then the project's one-row tables of
+	// the results forms' selections (none shown: no gate named), as every table's export has them.
+	private static readonly string[] tables = { "FailureModels", "PrimaryEvents", "Gates", "GateInputs", "RBDFTETProjectOptions", "RBDFTETProjectResults" };
 
 	// As ImportExportForm runs it (RunExport, then RunImport into a new project), without the form:
 	// every column of the tables exported ("Export no match" makes the database's tables and the
