@@ -267,11 +267,11 @@ internal partial class AnalysisState
                 }
                 else
                 {
-                    result = AnalysisState.UnionSets(result.Data, candidates.Items[i]);
-                    // From i = 2 on, count is read after the union, so it holds the merged size
-                    // and not the size of the accumulated left side alone.
+                    // From i = 2 on, count is read before the union, so it holds the size of the
+                    // accumulated left side alone.
                     count = result.Data.Entries.Count;
                     count2 = candidates.Items[i].Entries.Count;
+                    result = AnalysisState.UnionSets(result.Data, candidates.Items[i]);
                 }
                 if (result.Status != SolveStatus.Success)
                 {
@@ -541,9 +541,9 @@ internal partial class AnalysisState
 			}
 			else
 			{
-				result = AnalysisState.UnionSets(result.Data, products[i].Data);
 				count = result.Data.Entries.Count;
 				count2 = products[i].Data.Entries.Count;
+				result = AnalysisState.UnionSets(result.Data, products[i].Data);
 			}
 			if (result.Status != SolveStatus.Success)
 			{
@@ -595,6 +595,11 @@ internal partial class AnalysisState
 		for (int k = 0; k < combinationCount; k++)
 		{
 			UndoState product = new UndoState();
+			if (groupSize == 1)
+			{
+				product.Data = new ElementGroup();
+				product.Data.CopyFrom(candidates.Items[positions[0]]);
+			}
 			for (int l = 1; l < groupSize; l++)
 			{
 				if (l == 1)
