@@ -644,7 +644,11 @@ internal partial class AnalysisState
             DistributionParameters result = ComputeResult(fta, bRepair, ft.TrueBranch);
 
             if (result.Status != SolveStatus.Success)
+            {
+               fta.Height = fOriginalMissionTime;
+               ApplyScenarioShock(fta, AnalysisStage.Nominal);
                return result.Status;
+            }
 
             SetGateProbabilities(fta, ft.Column, ft.Row, result.Mean, result.Variance, ft.Weight, ft.Multiplicity);
 
