@@ -343,9 +343,9 @@ internal partial class AnalysisState
 							integral += 0.5 * step * (survivals[count - 1] + survival);
 							count++;
 							time += step;
-							// count reaches 102 after 101 samples (time zero plus 100 steps),
+							// count reaches 101 after 101 samples (time zero plus 100 steps),
 							// which ends at missionTime.
-							if (count <= 101)
+							if (count <= 100)
 							{
 								continue;
 							}
@@ -678,7 +678,7 @@ internal partial class AnalysisState
 						integral += 0.5 * step * (survivals[count - 1] + survival);
 						count++;
 						time += step;
-						if (count <= 101)
+						if (count <= 100)
 						{
 							continue;
 						}
