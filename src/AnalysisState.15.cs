@@ -642,7 +642,7 @@ internal partial class AnalysisState
 						int[] members = new int[placement.Rank + 1];
 						if (spec.Kind != ComponentSpec.ItemKind.Beta)
 						{
-							AnalysisState.CollectMatchingIndices(model, switchIndex, placement.Weight, placement.ParentIndex, members);
+							AnalysisState.CollectMatchingIndices(model, node.Outcome == FaultTreeNode.OutcomeKind.Success ? node.LeftIndex : switchIndex, placement.Weight, placement.ParentIndex, members);
 						}
 						else
 						{
