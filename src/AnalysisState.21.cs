@@ -437,8 +437,8 @@ internal partial class AnalysisState
 						repairRate = 1.0 / reliability.Mttr;
 					}
 					double exponent = (failureRate + repairRate) * model.Height;
-					// For an exponent at or below 1e-10 the complement of the usual form is taken
-					// and frequency is based on the repair rate.
+					// For an exponent at or below 1e-10 the same form is used, giving a probability
+					// near zero and frequency based on the failure rate.
 					if (exponent > 1E-10)
 					{
 						node.FirstParameter = failureRate * ValueConverter.OneMinusExp(-exponent) / (failureRate + repairRate);
@@ -446,8 +446,8 @@ internal partial class AnalysisState
 					}
 					else
 					{
-						node.FirstParameter = 1.0 - failureRate * ValueConverter.OneMinusExp(-exponent) / (failureRate + repairRate);
-						node.SecondParameter = (1.0 - node.FirstParameter) * repairRate;
+						node.FirstParameter = failureRate * ValueConverter.OneMinusExp(-exponent) / (failureRate + repairRate);
+						node.SecondParameter = (1.0 - node.FirstParameter) * failureRate;
 					}
 				}
 			}
