@@ -930,6 +930,23 @@ internal partial class AnalysisState
 									eventSecond[e] = node.SecondParameter;
 									if (!AnalysisState.ApplyScaling(e, step))
 									{
+										node.FirstParameter = eventFirst[e];
+										node.SecondParameter = eventSecond[e];
+										for (int q = e - 1; q >= 0; q--)
+										{
+											if (model.GetMemory(q).ParentIndex == modelIndex)
+											{
+												FaultTreeNode scaled = model.GetSwitch(q);
+												if (scaled.LeftIndex != -1)
+												{
+													FaultTreeNode scaledComplement = model.GetSwitch(scaled.LeftIndex);
+													scaledComplement.FirstParameter = complementFirst[q];
+													scaledComplement.SecondParameter = complementSecond[q];
+												}
+												scaled.FirstParameter = eventFirst[q];
+												scaled.SecondParameter = eventSecond[q];
+											}
+										}
 										completed = false;
 										break;
 									}
@@ -1141,6 +1158,32 @@ internal partial class AnalysisState
 										eventSecond[e] = node.SecondParameter;
 										if (!AnalysisState.ApplyScaling(e, step))
 										{
+											node.FirstParameter = eventFirst[e];
+											node.SecondParameter = eventSecond[e];
+											for (int q = e - 1; q >= 0; q--)
+											{
+												EventData scaledData = model.GetMemory(q);
+												if (scaledData.ParentIndex != -1)
+												{
+													RuleGroup scaledModel = model.GetFailureModel(scaledData.ParentIndex);
+													for (int p = 0; p < scaledModel.EntryCount(); p++)
+													{
+														if (scaledModel.GetEntry(p).Index == parameterIndex)
+														{
+															FaultTreeNode scaled = model.GetSwitch(q);
+															if (scaled.LeftIndex != -1)
+															{
+																FaultTreeNode scaledComplement = model.GetSwitch(scaled.LeftIndex);
+																scaledComplement.FirstParameter = complementFirst[q];
+																scaledComplement.SecondParameter = complementSecond[q];
+															}
+															scaled.FirstParameter = eventFirst[q];
+															scaled.SecondParameter = eventSecond[q];
+															break;
+														}
+													}
+												}
+											}
 											completed = false;
 											break;
 										}
