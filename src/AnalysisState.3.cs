@@ -200,8 +200,8 @@ internal partial class AnalysisState
 
     /// <summary>
     /// The filter is split on commas. Each part is upper-cased and must match the start of at least
-    /// one member's label; all parts must match. An empty filter matches everything. The character
-    /// after each comma is skipped, so "A, B" yields "A" and "B", while "A,B" yields "A" and "".
+    /// one member's label; all parts must match. An empty filter matches everything. Each part is
+    /// trimmed, so "A, B" and "A,B" both yield "A" and "B".
     /// </summary>
     public static bool MatchesNameFilter(FaultTreeModel model, GroupItem group, string filter, bool useDescription, AnalysisState.SearchMode mode)
     {
@@ -215,7 +215,7 @@ internal partial class AnalysisState
         {
             if ((i == (filter.Length - 1)) || ((i < (filter.Length - 1)) && (filter.Substring(i + 1, 1) == ",")))
             {
-                list.Add(filter.Substring(start, (i - start) + 1).ToUpper());
+                list.Add(filter.Substring(start, (i - start) + 1).Trim().ToUpper());
                 start = i + 2;
             }
         }
