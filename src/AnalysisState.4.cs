@@ -465,6 +465,19 @@ internal partial class AnalysisState {
 				longest = duration;
 			}
 
+			if (shortest == ValueConverter.GetLargeDouble()) {
+				revealedUnavailability = revealedRate * repairTime / (1 + revealedRate * repairTime);
+				result.Minimum = revealedUnavailability;
+				if (model.LinkUnderline && !model.LinkOpenNew) {
+					result.Maximum = rate - revealedRate;
+				} else {
+					result.Maximum = (rate - revealedRate) + (1 - revealedUnavailability) * revealedRate;
+				}
+
+				result.IsSet = true;
+				return result;
+			}
+
 			if (shortest == 0 || shortest == ValueConverter.GetLargeDouble() || longest == 0) {
 				result.IsSet = true;
 				return result;
