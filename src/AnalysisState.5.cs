@@ -1189,12 +1189,12 @@ internal partial class AnalysisState
 						double firstFrequency = bothUp * rates[1] * (firstSurvival - pairTerm) + firstDown * rates[1] * (1.0 - secondSurvival);
 						double secondFrequency = bothUp * rates[0] * (secondSurvival - pairTerm) + secondDown * rates[0] * (1.0 - firstSurvival);
 						int stride = 1;
-						// The remaining steps are taken from the shorter cycle. When both-down
+						// The remaining steps are taken from the cycle that ends sooner. When both-down
 						// stops changing between steps, those remaining steps are counted in one
 						// stride and weighted by the stride, instead of being iterated one at a
 						// time.
 						int remaining = firstSteps - firstCounter;
-						bool secondShorter = secondSteps < firstSteps;
+						bool secondShorter = secondSteps - secondCounter < remaining;
 						if (secondShorter)
 						{
 							remaining = secondSteps - secondCounter;
