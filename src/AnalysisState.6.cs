@@ -385,18 +385,18 @@ internal partial class AnalysisState
                 double allFailedFrequency = pNone * (rate[0] * pair12 + rate[1] * pair02 + rate[2] * pair01 - (rate[0] + rate[1] + rate[2]) * triple) + pFailed0 * (rate[1] * factor2 + rate[2] * factor1 - (rate[1] + rate[2]) * pair12) + pFailed1 * (rate[0] * factor2 + rate[2] * factor0 - (rate[0] + rate[2]) * pair02) + pFailed2 * (rate[0] * factor1 + rate[1] * factor0 - (rate[0] + rate[1]) * pair01) + pFailed01 * rate[2] * (1d - factor2) + pFailed02 * rate[1] * (1d - factor1) + pFailed12 * rate[0] * (1d - factor0);
                 int stepCount = 1;
                 int remainingSteps = steps0 - sinceTest0;
-                if (steps1 < steps0 && steps1 < steps2)
+                if (steps1 - sinceTest1 < remainingSteps)
                 {
                     remainingSteps = steps1 - sinceTest1;
                 }
-                if (steps2 < steps0 && steps2 < steps1)
+                if (steps2 - sinceTest2 < remainingSteps)
                 {
                     remainingSteps = steps2 - sinceTest2;
                 }
                 // Fast-forward: once the all-failed probability changes by less than
                 // 0.001/totalSteps relative per step, the remaining steps up to the next test are
-                // charged at this step's values in one go. The test that is tracked belongs to the
-                // member with the strictly shortest interval, falling back to member 0. Tests
+                // charged at this step's values in one go. The test that is tracked is the nearest
+                // upcoming test of any member. Tests
                 // reset previousAllFailed to -1, so a jump never spans a test.
                 if (remainingSteps > 0 && nextAll > 0d && System.Math.Abs(nextAll - previousAllFailed) / nextAll < tolerance)
                 {
@@ -845,8 +845,8 @@ internal partial class AnalysisState
                 {
                     memberRates[memberIndex] = 0d;
                 }
-                // The integration span is the smallest of model.Height and all member Cost values.
-                if (node.Cost < timeStep)
+                // The integration span is the smallest of model.Height and all positive member Cost values.
+                if (node.Cost > 0d && node.Cost < timeStep)
                 {
                     timeStep = node.Cost;
                 }
