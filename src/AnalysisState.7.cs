@@ -526,8 +526,8 @@ internal partial class AnalysisState
 		{
 			EventTreeBranch terminal = model.GetTerminal(terminalIndex);
 			// A gate terminal marks its target gate. The bound check compares the target with
-			// TerminalCount, not with GateCount.
-			if (terminal.Kind == EventTreeBranch.EventKind.Gate && terminal.Target < model.TerminalCount())
+			// GateCount.
+			if (terminal.Kind == EventTreeBranch.EventKind.Gate && terminal.Target < model.GateCount())
 			{
 				LogicGate gate = model.GetGate(terminal.Target);
 				gate.State = AnalysisState.EventState2.Marked;
