@@ -268,6 +268,10 @@ internal class AnalysisWorker
 					pending.Add(index);
 				}
 			}
+			else
+			{
+				done[index] = true;
+			}
 		}
 		int completed = 0;
 		// The thread count comes from the processor count unless automatic setting is off. It is
