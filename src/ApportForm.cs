@@ -64,6 +64,7 @@ internal class ApportionmentState
         this.Margin = other.Margin;
         this.Limit = other.Limit;
         this.Notes = other.Notes;
+        this.Priority = other.Priority;
     }
 }
 
