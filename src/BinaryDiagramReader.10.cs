@@ -233,9 +233,9 @@ internal partial class BinaryDiagramReader
 			group.Settings.ScaleParameter = values[0];
 			group.Settings.ShapeParameter = values[1];
 			group.Settings.ShapeDeviation = values[2];
-			// The compact record carries no Tau, so it is reset to zero here, while the full
-			// layout reads it from values[4].
-			group.Settings.Tau = 0.0;
+			// The compact record carries Tau in values[3], while the full layout reads it from
+			// values[4].
+			group.Settings.Tau = values[3];
 		}
 		else if (group.Settings.Kind == ReliabilityModel.ModelType.FixedPhased)
 		{
