@@ -31,20 +31,28 @@ internal partial class BinaryDiagramReader
 		openFileDialog.CheckFileExists = false;
 		if (openFileDialog.ShowDialog() == DialogResult.OK)
 		{
-			// The undo step is recorded before ResetAll and before reading the file, so undo
-			// returns to the state that existed before the import.
-			model.RecordUndoStep(UndoAction.UndoKind.Import, "");
-			model.ResetAll();
 			DataSet dataSet = new DataSet("ImportDataSet");
 			XmlReaderSettings readerSettings = new XmlReaderSettings();
 			// DTDs are ignored and no resolver is set, so the export file cannot pull in external
 			// entities or other files while it is parsed.
 			readerSettings.DtdProcessing = DtdProcessing.Ignore;
 			readerSettings.XmlResolver = null;
-			using (XmlReader xmlReader = XmlReader.Create(openFileDialog.FileName, readerSettings))
+			try
 			{
-				dataSet.ReadXml(xmlReader, XmlReadMode.Auto);
+				using (XmlReader xmlReader = XmlReader.Create(openFileDialog.FileName, readerSettings))
+				{
+					dataSet.ReadXml(xmlReader, XmlReadMode.Auto);
+				}
 			}
+			catch (Exception ex)
+			{
+				ExceptionReporter.ShowExceptionDialog(Translator.Translate("Error reading file"), ex, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return;
+			}
+			// The undo step is recorded before ResetAll, so undo returns to the state that
+			// existed before the import.
+			model.RecordUndoStep(UndoAction.UndoKind.Import, "");
+			model.ResetAll();
 			for (int i = 0; i < dataSet.Tables.Count; i++)
 			{
 				string tableName = dataSet.Tables[i].TableName;
@@ -186,110 +194,110 @@ internal partial class BinaryDiagramReader
 						}
 					}
 					// The first pass copies each row into an ExportOptions record. Cells are cast
-					// straight to string, so a DBNull cell throws instead of being skipped.
+					// straight to string, and a DBNull cell is skipped, leaving the field at its default.
 					int count = dataSet.Tables[i].Rows.Count;
 					List<ExportOptions> list = new List<ExportOptions>();
 					for (int k = 0; k < count; k++)
 					{
 						DataRow dataRow = dataSet.Tables[i].Rows[k];
 						list.Add(new ExportOptions());
-						if (ccfGroupColumn != -1)
+						if (ccfGroupColumn != -1 && !dataRow.IsNull(ccfGroupColumn))
 						{
 							list[k].Text1 = (string)dataRow[ccfGroupColumn];
 						}
-						if (commentColumn != -1)
+						if (commentColumn != -1 && !dataRow.IsNull(commentColumn))
 						{
 							list[k].Text2 = (string)dataRow[commentColumn];
 						}
-						if (dormancyFactorColumn != -1)
+						if (dormancyFactorColumn != -1 && !dataRow.IsNull(dormancyFactorColumn))
 						{
 							list[k].Value1 = ValueConverter.ParseDouble((string)dataRow[dormancyFactorColumn]);
 						}
-						if (exposureTimeColumn != -1)
+						if (exposureTimeColumn != -1 && !dataRow.IsNull(exposureTimeColumn))
 						{
 							list[k].Value2 = ValueConverter.ParseDouble((string)dataRow[exposureTimeColumn]);
 						}
-						if (exposurePercentColumn != -1)
+						if (exposurePercentColumn != -1 && !dataRow.IsNull(exposurePercentColumn))
 						{
 							list[k].Value3 = ValueConverter.ParseDouble((string)dataRow[exposurePercentColumn]);
 						}
-						if (distributionColumn != -1)
+						if (distributionColumn != -1 && !dataRow.IsNull(distributionColumn))
 						{
 							list[k].Text3 = (string)dataRow[distributionColumn];
 						}
-						if (failureRateColumn != -1)
+						if (failureRateColumn != -1 && !dataRow.IsNull(failureRateColumn))
 						{
 							list[k].Value4 = ValueConverter.ParseDouble((string)dataRow[failureRateColumn]);
 						}
-						if (sequenceColumn != -1)
+						if (sequenceColumn != -1 && !dataRow.IsNull(sequenceColumn))
 						{
 							list[k].Text5 = (string)dataRow[sequenceColumn];
 						}
-						if (stdDeviationColumn != -1)
+						if (stdDeviationColumn != -1 && !dataRow.IsNull(stdDeviationColumn))
 						{
 							list[k].Value5 = ValueConverter.ParseDouble((string)dataRow[stdDeviationColumn]);
 						}
-						if (rateTypeColumn != -1)
+						if (rateTypeColumn != -1 && !dataRow.IsNull(rateTypeColumn))
 						{
 							list[k].Text4 = (string)dataRow[rateTypeColumn];
 						}
-						if (identifierColumn != -1)
+						if (identifierColumn != -1 && !dataRow.IsNull(identifierColumn))
 						{
 							list[k].Text7 = (string)dataRow[identifierColumn];
 						}
-						if (inputTypeColumn != -1)
+						if (inputTypeColumn != -1 && !dataRow.IsNull(inputTypeColumn))
 						{
 							list[k].Text9 = (string)dataRow[inputTypeColumn];
 						}
-						if (inputValueColumn != -1)
+						if (inputValueColumn != -1 && !dataRow.IsNull(inputValueColumn))
 						{
 							list[k].Value7 = ValueConverter.ParseDouble((string)dataRow[inputValueColumn]);
 						}
-						if (inputValue2Column != -1)
+						if (inputValue2Column != -1 && !dataRow.IsNull(inputValue2Column))
 						{
 							list[k].Value8 = ValueConverter.ParseDouble((string)dataRow[inputValue2Column]);
 						}
-						if (latencyColumn != -1)
+						if (latencyColumn != -1 && !dataRow.IsNull(latencyColumn))
 						{
 							list[k].IsEnabled = ValueConverter.IsTrueText((string)dataRow[latencyColumn]);
 						}
-						if (conditionColumn != -1)
+						if (conditionColumn != -1 && !dataRow.IsNull(conditionColumn))
 						{
 							list[k].Text8 = (string)dataRow[conditionColumn];
 						}
-						if (missionProbabilityColumn != -1)
+						if (missionProbabilityColumn != -1 && !dataRow.IsNull(missionProbabilityColumn))
 						{
 							list[k].Value6 = ValueConverter.ParseDouble((string)dataRow[missionProbabilityColumn]);
 						}
-						if (parentIdColumn != -1)
+						if (parentIdColumn != -1 && !dataRow.IsNull(parentIdColumn))
 						{
 							list[k].Text10 = (string)dataRow[parentIdColumn];
 						}
-						if (repeatedEventColumn != -1)
+						if (repeatedEventColumn != -1 && !dataRow.IsNull(repeatedEventColumn))
 						{
 							list[k].Text11 = (string)dataRow[repeatedEventColumn];
 						}
-						if (transferFromColumn != -1)
+						if (transferFromColumn != -1 && !dataRow.IsNull(transferFromColumn))
 						{
 							list[k].Text12 = (string)dataRow[transferFromColumn];
 						}
-						if (typeColumn != -1)
+						if (typeColumn != -1 && !dataRow.IsNull(typeColumn))
 						{
 							list[k].Text6 = (string)dataRow[typeColumn];
 						}
-						if (unavailabilityColumn != -1)
+						if (unavailabilityColumn != -1 && !dataRow.IsNull(unavailabilityColumn))
 						{
 							list[k].Value9 = ValueConverter.ParseDouble((string)dataRow[unavailabilityColumn]);
 						}
-						if (unitsColumn != -1)
+						if (unitsColumn != -1 && !dataRow.IsNull(unitsColumn))
 						{
 							list[k].Text13 = (string)dataRow[unitsColumn];
 						}
-						if (inputUnitsColumn != -1)
+						if (inputUnitsColumn != -1 && !dataRow.IsNull(inputUnitsColumn))
 						{
 							list[k].Text14 = (string)dataRow[inputUnitsColumn];
 						}
-						if (votesColumn != -1)
+						if (votesColumn != -1 && !dataRow.IsNull(votesColumn))
 						{
 							// The Votes column is stored in Version and later becomes the input
 							// count of a voting gate.
