@@ -564,10 +564,13 @@ internal partial class BinaryDiagramReader
 						binaryReader.ReadInt32();
 						entries.Add(entry);
 					}
-					BinaryDiagramReader.LoadModel(project, binaryReader);
-					BinaryDiagramReader.ReadProjectFile(project, binaryReader, false, false);
-					BinaryDiagramReader.ReadDiagramBody(project, binaryReader);
-					BinaryDiagramReader.ReadDocumentHeader(project, binaryReader);
+				}
+				BinaryDiagramReader.LoadModel(project, binaryReader);
+				BinaryDiagramReader.ReadProjectFile(project, binaryReader, false, false);
+				BinaryDiagramReader.ReadDiagramBody(project, binaryReader);
+				BinaryDiagramReader.ReadDocumentHeader(project, binaryReader);
+				if (linkFlag == 1)
+				{
 					for (int i = 0; i < entries.Count; i++)
 					{
 						Diagnostic entry = entries[i];
