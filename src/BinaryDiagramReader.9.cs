@@ -836,9 +836,14 @@ internal partial class BinaryDiagramReader
 
     private static string ReadFixedString(BinaryReader reader, int length)
     {
+        // Without the code page the writer falls back to the plain form, and so does the reader.
         if (StartupSettings.Settings.legacyNonStandardEncoding)
         {
-            return ReadLegacyFixedString(reader, length);
+            string legacyText = ReadLegacyFixedString(reader, length);
+            if (legacyText != null)
+            {
+                return legacyText;
+            }
         }
         string text = "";
         bool terminated = false;
@@ -862,9 +867,10 @@ internal partial class BinaryDiagramReader
         byte[] bytes = new byte[length];
         bool terminated = false;
         string text = "";
+        System.Text.Encoding encoding = null;
         try
         {
-            System.Text.Encoding encoding = System.Text.Encoding.GetEncoding(StartupSettings.Settings.legacyCodePage);
+            encoding = System.Text.Encoding.GetEncoding(StartupSettings.Settings.legacyCodePage);
             for (int i = 0; i < length; i++)
             {
                 byte b = reader.ReadByte();
@@ -888,6 +894,11 @@ internal partial class BinaryDiagramReader
         }
         catch (Exception)
         {
+            if (encoding != null)
+            {
+                throw;
+            }
+            return null;
         }
         return text;
     }
