@@ -178,8 +178,7 @@ internal class CCFIECForm : Form
 	private RadioButton vote12;
 
 	/// <summary>
-	/// The component is edited in place. Only the OK handler and the diversity5 handler write to
-	/// it.
+	/// The component is edited in place. Only the OK handler writes to it.
 	/// </summary>
 	public CCFIECForm(FaultTreeModel model, int index, ComponentSpec component)
 	{
@@ -458,16 +457,15 @@ internal class CCFIECForm : Form
 	}
 
 	/// <summary>
-	/// Writes flag 14 at once so RefreshControls(2) can read it and enable or disable the
-	/// architecture group. Cancel does not reverse this write.
+	/// Enables or disables the architecture group to match the box. Flag 14 is written only by
+	/// the OK handler.
 	/// </summary>
 	private void diversity5_CheckedChanged(object sender, EventArgs e)
 	{
-		// The comparison skips the write and refresh when the box already matches the stored flag.
-		if (!loading && component.IsFlagSet(14) != diversity5.Checked)
+		// RefreshControls sets the group itself while loading.
+		if (!loading)
 		{
-			component.SetFlag(14, diversity5.Checked);
-			RefreshControls(2);
+			architectureGroup.Enabled = diversity5.Checked;
 		}
 	}
 
