@@ -28,6 +28,12 @@ using System.Collections.Generic;
             this.Label = other.Label;
             this.Settings.CopyFrom(other.Settings);
             this.Visible = other.Visible;
+            this.Minimum = other.Minimum;
+            this.Maximum = other.Maximum;
+            this.Offset = other.Offset;
+            this.Scale = other.Scale;
+            this.Gain = other.Gain;
+            this.Threshold = other.Threshold;
         }
 
 
