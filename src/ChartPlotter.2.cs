@@ -357,11 +357,11 @@ internal partial class ChartPlotter
 			ChartPlotter.PlotGraph.Design.XaxisBottom.MajorGrid.GridOn = true;
 		}
 		ChartPlotter.PlotGraph.Design.Legend.Visible = false;
-		// Terminal and gate are both fetched with OptionTwelve, but the bound is checked only
-		// against the terminal count.
+		// Terminal and gate are both fetched with OptionTwelve, so the bound is checked against
+		// both the terminal count and the gate count.
 		EventTreeBranch terminal = null;
 		string gateName = "";
-		if (project.IsIndexed && project.OptionTwelve > -1 && project.OptionTwelve < project.TerminalCount())
+		if (project.IsIndexed && project.OptionTwelve > -1 && project.OptionTwelve < project.TerminalCount() && project.OptionTwelve < project.GateCount())
 		{
 			terminal = project.GetTerminal(project.OptionTwelve);
 			LogicGate gate = project.GetGate(project.OptionTwelve);
@@ -717,10 +717,15 @@ internal partial class ChartPlotter
 				int itemCount = 0;
 				ItemSettings consequence = project.GetConsequence(slot.Index);
 				name = consequence.Name;
-				// ResolveGateIndex is not checked for -1 here, unlike in the consequence curve
-				// plot.
-				EventTreeBranch terminal = project.GetTerminal(project.ResolveGateIndex(slot.Index));
-				itemCount = terminal.GetItemCount();
+				// ResolveGateIndex is checked for -1 here, as in the consequence curve plot, and
+				// such a consequence gets an empty line.
+				int terminalIndex = project.ResolveGateIndex(slot.Index);
+				EventTreeBranch terminal = null;
+				if (terminalIndex != -1)
+				{
+					terminal = project.GetTerminal(terminalIndex);
+					itemCount = terminal.GetItemCount();
+				}
 				ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[k].Appearance.Title = name;
 				for (int l = 0; l < itemCount; l++)
 				{
