@@ -585,6 +585,7 @@ internal partial class ChartPlotter
 			{
 				array[k] = class2.Row;
 				k++;
+				num11 = weibullData1.Offset;
 			}
 		}
 		if (weibullSet.IsFitted && plotType == ChartPlotter.ChoiceSet192.Option1)
