@@ -4952,9 +4952,9 @@ class ComponentCalculator
             typeCode = readings[typeIndex].Level;
         }
 
-        // Only subtypes 1679 to 1682 list the stress-related inputs. Their positions come before
+        // Only subtypes 1675 to 1678 list the stress-related inputs. Their positions come before
         // the mode-dependent ones in the result.
-        if (typeCode == 1679 || typeCode == 1680 || typeCode == 1681 || typeCode == 1682)
+        if (typeCode == 1675 || typeCode == 1676 || typeCode == 1677 || typeCode == 1678)
         {
             if (index365 != -1)
             {
