@@ -674,6 +674,7 @@ internal class DataLinkDefinitionForm : Form
                 sourceLink.Target = objectType;
                 // A new source type makes the old index meaningless, so it is reset to not set.
                 sourceLink.Index = -1;
+                sourceLink.Pattern = "";
                 objectDescription = "";
                 UpdateControls(4);
             }
