@@ -389,7 +389,7 @@ internal partial class DiagramRenderer
                             LogicGate child = model.GetGate(entry.Index);
                             if (child.Offset == 0)
                             {
-                                if (!keepLockedNames || !child.IsExpanded)
+                                if (rename && (!keepLockedNames || !child.IsExpanded))
                                 {
                                     child.Name = model.GetObjectCode(FaultTreeModel.ObjectType.GATE);
                                 }
@@ -404,7 +404,7 @@ internal partial class DiagramRenderer
                             {
                                 // Events are marked and may be renamed, but they never set
                                 // changed, since events have no inputs to follow.
-                                if (!keepLockedNames || !childEvent.IsVisible)
+                                if (rename && (!keepLockedNames || !childEvent.IsVisible))
                                 {
                                     childEvent.Name = model.GetObjectCode(FaultTreeModel.ObjectType.PRIMARYEVENT);
                                 }
