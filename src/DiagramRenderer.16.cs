@@ -297,6 +297,10 @@ internal partial class DiagramRenderer
 					continue;
 				}
 				EventNode parent = model.GetEtBranch(branch.ParentIndex);
+				if (parent.PrimaryIndex == -1)
+				{
+					continue;
+				}
 				branch.PrimaryIndex = parent.PrimaryIndex + 1;
 				changed = true;
 			}
