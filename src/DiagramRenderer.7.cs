@@ -763,9 +763,8 @@ internal partial class DiagramRenderer
         if (gate.State == AnalysisState.EventState2.const_1 && AnalysisState.LastMessage.Length > 0)
         {
             PointF2D messageTopLeft = WorldToScreen(left + 102.0, top + 2.0);
-            // WorldToScreen is given the screen-space corner plus 200 and 60, so the bottom-right
-            // corner is mapped through the transform a second time.
-            PointF2D messageBottomRight = WorldToScreen(messageTopLeft.X + 200.0, messageTopLeft.Y + 60.0);
+            // The bottom-right corner lies 200 and 60 world units from the top-left corner.
+            PointF2D messageBottomRight = WorldToScreen(left + 102.0 + 200.0, top + 2.0 + 60.0);
             rectangleF = new System.Drawing.RectangleF(messageTopLeft.X, messageTopLeft.Y, messageBottomRight.X - messageTopLeft.X, messageBottomRight.Y - messageTopLeft.Y);
             sizeF = new System.Drawing.SizeF(messageBottomRight.X - messageTopLeft.X, messageBottomRight.Y - messageTopLeft.Y);
             stringFormat = new System.Drawing.StringFormat();
