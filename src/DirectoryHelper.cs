@@ -118,6 +118,10 @@ internal class DirectoryHelper
 			}
 			Directory.Delete(directoryPath);
 		}
+		foreach (string topFilePath in Directory.GetFiles(path))
+		{
+			File.Delete(topFilePath);
+		}
 		Directory.Delete(path);
 	}
 }
