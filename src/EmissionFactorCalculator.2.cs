@@ -1298,7 +1298,7 @@ internal partial class EmissionFactorCalculator
         return EmissionFactorCalculator.SuccessCode;
     }
     /// <summary>
-    /// Row 1 starts at 0.0019, while its other columns stay close to 0.0002. Rows follow types 2357
+    /// Rows follow types 2357
     /// to 2363, and columns are environments through MapPartIndex.
     /// </summary>
     private static double GetRotorCoefficient(int environment, int type)
@@ -1327,7 +1327,7 @@ internal partial class EmissionFactorCalculator
                 0.0161
             },
             {
-                0.0019,
+                0.0002,
                 0.0002,
                 0.0003,
                 0.0007,
