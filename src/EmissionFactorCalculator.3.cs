@@ -804,7 +804,7 @@ internal partial class EmissionFactorCalculator
 				0.0913,
 				0.153,
 				0.1406,
-				0.208,
+				0.028,
 				0.2069,
 				0.1244
 			},
