@@ -581,7 +581,7 @@ internal partial class EmissionFactorCalculator
 		return EmissionFactorCalculator.SuccessCode;
 	}
 	/// <summary>
-	/// Row 0 belongs to type 2376 and row 1 to 2377, each with 19 environment columns; other types
+	/// Row 0 belongs to type 2377 and row 1 to 2376, each with 19 environment columns; other types
 	/// give 0.0.
 	/// </summary>
 	private static double LookupSulfurRate(int environment, int typeCode)
@@ -634,9 +634,9 @@ internal partial class EmissionFactorCalculator
 		switch (typeCode)
 		{
 			case 2376:
-				return array[0, MapPartIndex(environment)];
-			case 2377:
 				return array[1, MapPartIndex(environment)];
+			case 2377:
+				return array[0, MapPartIndex(environment)];
 			default:
 				return 0.0;
 		}
@@ -683,7 +683,7 @@ internal partial class EmissionFactorCalculator
 			}
 			if (typeCode == 2370)
 			{
-				baseRate = 0.08;
+				baseRate = 0.008;
 			}
 			if (typeCode == 2371)
 			{
@@ -800,7 +800,7 @@ internal partial class EmissionFactorCalculator
 				0.14,
 				0.072,
 				0.18,
-				0.208,
+				0.4,
 				0.16,
 				0.48,
 				0.1,
@@ -902,7 +902,7 @@ internal partial class EmissionFactorCalculator
 				12.0,
 				32.0,
 				16.0,
-				140.0,
+				14.0,
 				7.2,
 				18.0,
 				40.0,
