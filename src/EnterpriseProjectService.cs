@@ -789,9 +789,11 @@ internal class EnterpriseProjectService
         }
         catch (Exception)
         {
+            groups.Clear();
+            return false;
         }
-        // Exceptions are swallowed, and true is returned with whatever groups were built before
-        // the failure.
+        // Exceptions discard any groups built so far, and false is returned, never a partial
+        // tree.
         return true;
     }
 
