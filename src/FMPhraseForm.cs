@@ -232,8 +232,8 @@ internal class FMPhraseForm : Form
 		{
 			return;
 		}
-		// The old Level must already be within 0..59 before it is replaced.
-		if (this.fieldCombo.SelectedIndex >= 0 && this.entry.Level != this.fieldCombo.SelectedIndex && this.entry.Level >= 0 && this.entry.Level < 60)
+		// The chosen field must be within 0..59 before it replaces Level.
+		if (this.fieldCombo.SelectedIndex >= 0 && this.entry.Level != this.fieldCombo.SelectedIndex && this.fieldCombo.SelectedIndex < 60)
 		{
 			this.entry.Level = this.fieldCombo.SelectedIndex;
 		}
