@@ -100,7 +100,7 @@ internal class FTETCustomOptionsForm : System.Windows.Forms.Form
         }
         // Combinatorial set generation needs the three options checked below. Each rule stops at
         // the first one that fails.
-        if (model.FilterRecursive && !model.ShowNodeLines)
+        if (model.FilterRecursive && !model.NodeLazyLoad)
         {
             MessageHelper.ShowMessage(Translator.Translate("'Always modularise initiator gates' must be set on if 'Combinatorial set generation' is set on"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
