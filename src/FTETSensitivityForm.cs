@@ -795,9 +795,9 @@ internal class FTETSensitivityForm : Form
             {
               ListViewItem listViewItem = selectionList.Items.Add(gate.Name);
               listViewItem.SubItems.Add(gate.Description);
-              // For gates the tag is the terminal index i, while the selection handler uses it as
-              // a gate index; both sides read this tag, so any change must keep them in step.
-              listViewItem.Tag = i;
+              // For gates the tag is the gate index taken from the branch target, matching how the
+              // selection handler reads it; both sides read this tag, so any change must keep them in step.
+              listViewItem.Tag = branch.Target;
               // Selection is restored from the model flags, so reopening the dialog shows the
               // previous targets.
               if (gate.IsHidden)
@@ -1155,10 +1155,10 @@ internal class FTETSensitivityForm : Form
         dataGridViewRowArray[i].Cells[2].Value = entry.Path;
         dataGridViewRowArray[i].Cells[3].Value = entry.Source;
 
-        // Values beyond the column count would index past the row's cells, so each entry is
-        // expected to carry at most IconPadding values; fewer values simply leave trailing cells
+        // Values beyond the column count would index past the row's cells, so only the first
+        // IconPadding values are shown; fewer values simply leave trailing cells
         // blank.
-        for (int index2 = 0; index2 < entry.Values.Count; ++index2)
+        for (int index2 = 0; index2 < entry.Values.Count && 4 + index2 < num1; ++index2)
           dataGridViewRowArray[i].Cells[4 + index2].Value = ValueConverter.FormatNumberWithSettings(entry.Values[index2], true);
       }
 
