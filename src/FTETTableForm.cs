@@ -536,7 +536,7 @@ internal partial class FTETTableForm : Form
 			// that block, starting after state.SecondIndex. Once none is left, the method falls
 			// back to the block itself. If that block was already the current one, it returns
 			// false, which ends the cycle.
-			if (state.FirstIndex != -1)
+			if (state.FirstIndex != -1 && state.FirstIndex == slot.Index)
 			{
 				int i;
 				for (i = state.SecondIndex + 1; i < model.RbdRepeatBlockCount(); i++)
