@@ -304,8 +304,8 @@ internal partial class FailureRateCalculator
 		if (modelType == 0)
 		{
 			// The base rate is 0.05 * exp(0.354 * current + 0.00558 * power); e.g. both at zero
-			// give 0.05.
-			baseRate = 0.05 * Math.Exp(0.354 * ratedCurrent + 0.00558 * powerDissipation);
+			// give 0.05 before the scale factor and quantity.
+			baseRate = 0.05 * Math.Exp(0.354 * ratedCurrent + 0.00558 * powerDissipation) * FailureRateCalculator.ScaleFactor * quantity;
 			double environmentFactor = FailureRateCalculator.LookupSwitchingValue(environment);
 			double voltageFactor;
 			double qualityFactor = FailureRateCalculator.GetSwitchingDriveFactor(quality);
