@@ -199,7 +199,12 @@ internal class FaultTreeConverter
 				toGate = nodeGates[connection.SecondaryReference.Index];
 			}
 			// Each RBD connection makes the source's gate an input of the target's gate. If a
-			// connection end is not a block, repeat block or node, the index stays -1.
+			// connection end is not a block, repeat block or node, the index stays -1 and the
+			// connection is skipped.
+			if (fromGate == -1 || toGate == -1)
+			{
+				continue;
+			}
 			LogicGate target = model.GetGate(toGate);
 			target.AddEntry(LogicGate.EntryKind.Gate, fromGate);
 		}
