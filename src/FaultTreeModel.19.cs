@@ -1164,11 +1164,11 @@ internal partial class FaultTreeModel
 							{
 								string groupName = sourceModel.GetLabel(kind, k);
 								// A group is matched by name. An existing group of the same name
-								// is reused, unless the source reports it as a pending failure. In
+								// is reused, unless this model reports it as a pending failure. In
 								// that case a copy is made under a unique name instead.
 								int groupIndex = groupNames.GetNameIndex(groupName);
 								bool isPendingFailure = false;
-								if (groupIndex != -1 && sourceModel.IsPendingFailure(kind, groupIndex))
+								if (groupIndex != -1 && this.IsPendingFailure(kind, groupIndex))
 								{
 									isPendingFailure = true;
 								}
