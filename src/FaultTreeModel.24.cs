@@ -267,12 +267,12 @@ internal partial class FaultTreeModel
 				genericParameter.Limit = ValueConverter.RoundToDigits(genericParameter.Limit * timeFactor, ValueConverter.DigitPrecision.Digits6);
 				return;
 			}
-			// A repair rate is divided by the rate factor here, the same way the time-like
-			// measures above are.
+			// A repair rate is given in the rate unit, so it is multiplied by the rate factor
+			// like a failure rate.
 			if (genericParameter.Measure == ReliabilityParameter.MeasureType.RepairRate && rateFactor != 1.0)
 			{
-				genericParameter.Value = ValueConverter.RoundToDigits(genericParameter.Value / rateFactor, ValueConverter.DigitPrecision.Digits6);
-				genericParameter.Limit = ValueConverter.RoundToDigits(genericParameter.Limit / rateFactor, ValueConverter.DigitPrecision.Digits6);
+				genericParameter.Value = ValueConverter.RoundToDigits(genericParameter.Value * rateFactor, ValueConverter.DigitPrecision.Digits6);
+				genericParameter.Limit = ValueConverter.RoundToDigits(genericParameter.Limit * rateFactor, ValueConverter.DigitPrecision.Digits6);
 			}
 		}
 		else if (targetType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
