@@ -621,6 +621,7 @@ class FormulaLibrary
 	private static int CalculateFormula108(int componentId, int formulaCode, int designCount, int[] designIds, Reading[] design, int operatingCount, int[] operatingIds, Reading[] operating, int factorCount, int[] factorIds, ref double failureRate, double[] factors)
 	{
 		double factor82 = 0.0;
+		design322 = 0.0;
 		int index = 0;
 		while (index < operatingCount)
 		{
@@ -652,8 +653,8 @@ class FormulaLibrary
 			++index1;
 		}
 		double baseRate;
-		// Unlike formula 107, this routine does not clear design322 first. A positive value stored
-		// by an earlier call is therefore still used when the current input omits id 322.
+		// Like formula 107, this routine clears design322 first. Only a positive value supplied in
+		// the current input replaces the computed base rate.
 		if (design322 > 0.0)
 		{
 			baseRate = design322;
@@ -1674,6 +1675,7 @@ class FormulaLibrary
 		// For example, operating259 at 1.2 × design342 gives 120 percent. design342 must be
 		// nonzero.
 		double deflectionPercent = operating259 / design342 * 100.0;
+		term1 = term2 = term3 = term4 = 0.0;
 		// Level 685 uses a cubic below 100%, a flat 1 from 100% to 110%, and linear interpolation
 		// from the table above 110%.
 		if (designLevel343 == 685)
@@ -1771,6 +1773,7 @@ class FormulaLibrary
 				quantity = operating[index1].Level;
 			++index1;
 		}
+		design322 = 0.0;
 		int index2 = 0;
 		while (index2 < designCount)
 		{
