@@ -214,7 +214,7 @@ class GenericDataGroupForm : Form
 		this.parent.Size = new Size(342, 21);
 		this.parent.Sorted = true;
 		this.parent.TabIndex = 1;
-		this.parent.Click += new EventHandler(this.parent_Click);
+		this.parent.SelectedIndexChanged += new EventHandler(this.parent_Click);
 
 		this.idTextBox.Location = new Point(81, 28);
 		this.idTextBox.Name = "id";
