@@ -363,11 +363,20 @@ class GrowthPlotForm : Form
 	
 	/// <summary>
 	/// The OK button has no DialogResult of its own, so the dialog closes only when HasValidData
-	/// accepts the input. All fields are written to the analysis before that check, so a rejected
-	/// entry stays in the analysis while the dialog remains open.
+	/// accepts the input. All fields are written to the analysis before that check, and a rejected
+	/// entry is replaced by the previous values while the dialog remains open.
 	/// </summary>
 	private void ok_Click(object sender, EventArgs e)
 	{
+		double oldAxisMinX = this.analysis.AxisMinX;
+		double oldAxisMaxX = this.analysis.AxisMaxX;
+		double oldAxisMinY = this.analysis.AxisMinY;
+		double oldAxisMaxY = this.analysis.AxisMaxY;
+		double oldOffsetX = this.analysis.OffsetX;
+		double oldScaleX = this.analysis.ScaleX;
+		double oldOffsetY = this.analysis.OffsetY;
+		double oldScaleY = this.analysis.ScaleY;
+		bool oldShowGrid = this.analysis.ShowGrid;
 		this.analysis.AxisMinX = ValueConverter.ParseDouble(this.cumTimeMin.Text);
 		this.analysis.AxisMaxX = ValueConverter.ParseDouble(this.cumTimeMax.Text);
 		this.analysis.AxisMinY = ValueConverter.ParseDouble(this.rateMttfTimeMin.Text);
@@ -380,6 +389,18 @@ class GrowthPlotForm : Form
 		if (this.analysis.HasValidData())
 		{
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;
+		}
+		else
+		{
+			this.analysis.AxisMinX = oldAxisMinX;
+			this.analysis.AxisMaxX = oldAxisMaxX;
+			this.analysis.AxisMinY = oldAxisMinY;
+			this.analysis.AxisMaxY = oldAxisMaxY;
+			this.analysis.OffsetX = oldOffsetX;
+			this.analysis.ScaleX = oldScaleX;
+			this.analysis.OffsetY = oldOffsetY;
+			this.analysis.ScaleY = oldScaleY;
+			this.analysis.ShowGrid = oldShowGrid;
 		}
 	}
 	
