@@ -307,7 +307,6 @@ internal class GrowthSetTypeForm : Form
 		this.Text = "Growth Set Type Properties";
 		this.Load += new EventHandler(this.GrowthSetTypeForm_Load);
 		this.HelpButtonClicked += new CancelEventHandler(this.GrowthSetTypeForm_HelpButtonClicked);
-		this.Click += new EventHandler(this.GrowthSetTypeForm_Click);
 		this.HelpRequested += new HelpEventHandler(this.GrowthSetTypeForm_HelpRequested);
 		this.tabControl1.ResumeLayout(false);
 		this.tabPage1.ResumeLayout(false);
