@@ -793,6 +793,7 @@ internal partial class ImportExportForm : System.Windows.Forms.Form
 						if (cm.applicationColumnID != tag.Label)
 						{
 							cm.applicationColumnID = tag.Label;
+							template.changeMade = true;
 
 							RefreshControls(11);
 						}
