@@ -364,6 +364,8 @@ internal class LibraryBitmapForm : Form
 		// Choosing the same file again reloads nothing.
 		if (!(openFileDialog.FileName == imageItem.FilePath))
 		{
+			string oldPath = imageItem.FilePath;
+			byte[] oldContent = imageItem.Content;
 			imageItem.FilePath = openFileDialog.FileName;
 			// The cached bitmap is dropped so the new file is read. When the item is stored inline
 			// it is loaded now to check its size.
@@ -371,6 +373,9 @@ internal class LibraryBitmapForm : Form
 			if (imageItem.IsStoredInline && !imageItem.TryLoadBitmap())
 			{
 				MessageHelper.ShowMessage(Translator.Translate("Bitmap too large to store in project"), Translator.Translate("Error Message"), MessageBoxButtons.OK);
+				imageItem.FilePath = oldPath;
+				imageItem.Content = oldContent;
+				pictureBox.Invalidate();
 			}
 			else
 			{
