@@ -15,7 +15,7 @@ internal class LinkedTextBuilder
     for (int i = 0; i < model.EtBranchCount(); ++i)
     {
       EventNode node = model.GetEtBranch(i);
-      if (byGroup && node.GroupIndex == index && node.TopIndex != -1 || !byGroup && node.TopIndex == index)
+      if (byGroup && node.GroupIndex == index && node.TopIndex != -1 || !byGroup && node.TopIndex == index && node.GroupIndex != -1)
       {
         if (!byGroup)
         {
