@@ -88,6 +88,8 @@ internal class ModelData
 		this.IsHidden = other.IsHidden;
 		this.Scale = other.Scale;
 		this.Coefficient28 = other.Coefficient28;
+		this.Coefficient29 = other.Coefficient29;
+		this.Group = other.Group;
 		this.MaxValue = other.MaxValue;
 		this.IsVisible = other.IsVisible;
 		this.Mode = other.Mode;
