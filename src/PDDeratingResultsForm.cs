@@ -194,6 +194,7 @@ internal class PDDeratingResultsForm : Form
 					}
 					ChangeNotifier.smethod_15(new ObjectSlot(FaultTreeModel.ObjectType.PDBLOCK, this.project, num, -1, -1));
 					ChartPlotter.UpdateChart2();
+					this.PopulateLists(1);
 				}
 			}
 		}
