@@ -110,14 +110,21 @@ internal class PDTaskInstanceForm : System.Windows.Forms.Form
 
     private void OkButton_Click(object sender, System.EventArgs e)
     {
-        // Fields are written before validation, so a failed Validate leaves them changed and the
+        // Fields are written before validation; a failed Validate restores them and leaves the
         // dialog open.
+        string oldNotes = link.Notes;
+        double oldQuantity = link.Quantity;
         link.Notes = notes.Text.Trim();
         link.Quantity = ValueConverter.ParseDouble(quantity.Text);
 
         if(link.Validate() == true)
         {
             this.DialogResult = DialogResult.OK;
+        }
+        else
+        {
+            link.Notes = oldNotes;
+            link.Quantity = oldQuantity;
         }
     }
 
