@@ -577,7 +577,7 @@ internal class PartsSelectionForm : Form
 		if (category != sourceCategory)
 		{
 			sourceCategory = category;
-			string groupName = GetSelectedGroupName();
+			string groupName = filterBySelection ? GetSelectedGroupName() : "";
 			PartsLibrary.LoadPartsInto(parts, sourceCategory, groupName, filterPart, maxRows);
 			UpdateControls(1);
 			UpdateControls(2);
@@ -591,7 +591,7 @@ internal class PartsSelectionForm : Form
 		if (num != maxRows)
 		{
 			maxRows = num;
-			string groupName = GetSelectedGroupName();
+			string groupName = filterBySelection ? GetSelectedGroupName() : "";
 			PartsLibrary.LoadPartsInto(parts, sourceCategory, groupName, filterPart, maxRows);
 			UpdateControls(1);
 			UpdateControls(4);
@@ -603,7 +603,7 @@ internal class PartsSelectionForm : Form
 		// Commits any cell still being edited, so CellEndEdit stores its text in filterPart before
 		// the reload uses it.
 		partsGrid.EndEdit();
-		string groupName = GetSelectedGroupName();
+		string groupName = filterBySelection ? GetSelectedGroupName() : "";
 		PartsLibrary.LoadPartsInto(parts, sourceCategory, groupName, filterPart, maxRows);
 		UpdateControls(1);
 	}
@@ -684,7 +684,7 @@ internal class PartsSelectionForm : Form
 		// Replaced with an empty part rather than cleared field by field. Any pending edit is
 		// committed first, so it is thrown away too.
 		filterPart = new Part2();
-		string groupName = GetSelectedGroupName();
+		string groupName = filterBySelection ? GetSelectedGroupName() : "";
 		PartsLibrary.LoadPartsInto(parts, sourceCategory, groupName, filterPart, maxRows);
 		UpdateControls(1);
 	}
@@ -693,9 +693,9 @@ internal class PartsSelectionForm : Form
 	{
 		partsGrid.EndEdit();
 		// Toggles the value. The reload then uses the current tree selection, or ignores it when
-		// toggled off according to the library's handling.
+		// toggled off.
 		filterBySelection = ((!filterBySelection) ? true : false);
-		string groupName = GetSelectedGroupName();
+		string groupName = filterBySelection ? GetSelectedGroupName() : "";
 		PartsLibrary.LoadPartsInto(parts, sourceCategory, groupName, filterPart, maxRows);
 		UpdateControls(1);
 		UpdateControls(3);
