@@ -327,7 +327,10 @@ internal class ProbabilityMath
                 double reliability = WeibullReliability(scale, shape, location, start + (double)i * width);
 				reliabilitySum += (double)which * reliability;
                 // Adds R(t)·h(t), the Weibull density at each node.
-                hazardSum = hazardSum + (double)which * reliability * shape * Math.Pow((start + (double)i * width - location) / scale, shape - 1.0) / scale;
+                if (start + (double)i * width >= location)
+                {
+                    hazardSum = hazardSum + (double)which * reliability * shape * Math.Pow((start + (double)i * width - location) / scale, shape - 1.0) / scale;
+                }
 			}
             double startReliability = WeibullReliability(scale, shape, location, start);
 			rate.Numerator = 1.0;
