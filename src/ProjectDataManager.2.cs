@@ -444,7 +444,7 @@ internal class ProjectDataManager
         {
             string tableName = dataSet.Tables[tableIndex].TableName;
             TableDefinition table = ProjectDataManager.FindTableByName(tableName);
-            if (table != null)
+            if (table != null && (copyAll || table.enum58_0 == kind))
             {
                 int columnCount = dataSet.Tables[tableIndex].Columns.Count;
                 // This maps each field to a column position, with -1 when no column has the
