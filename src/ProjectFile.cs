@@ -425,6 +425,7 @@ internal class ProjectFile
 					int objectIndex = -1;
 					int groupIndex = -1;
 					int itemIndex = -1;
+					bool skipRow = false;
 					for (int m = 0; m < columnCount; m++)
 					{
 						bool flag2 = columnTypes[m] == 0;
@@ -456,7 +457,7 @@ internal class ProjectFile
 								}
 							}
 						}
-						bool flag6 = columnIndices[m] != -1;
+						bool flag6 = columnIndices[m] != -1 && !skipRow;
 						if (flag6)
 						{
 							AnalysisOptions column = table.method_62(columnIndices[m]);
@@ -469,13 +470,15 @@ internal class ProjectFile
 								bool flag8 = value.Label.Length == 0;
 								if (flag8)
 								{
-									break;
+									skipRow = true;
+									continue;
 								}
 								objectIndex = project.ResolveId(table.objectType_0, value.Label);
 								bool flag9 = objectIndex == -1;
 								if (flag9)
 								{
-									break;
+									skipRow = true;
+									continue;
 								}
 							}
 							else
