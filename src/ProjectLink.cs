@@ -29,8 +29,8 @@ internal class ProjectLink
 
 	/// <summary>
 	/// Builds a query from the non-empty parts in a fixed order, adding "&amp;" only after the
-	/// first pair. For example, a file only gives "projectFile=C:\p.rwb". The result is normalised
-	/// through System.Uri, so AbsoluteUri escapes it.
+	/// first pair. For example, a file only gives "projectFile=C:\p.rwb"; an "&" in the file is
+	/// written as "%26". The result is normalised through System.Uri, so AbsoluteUri escapes it.
 	/// </summary>
 	public void BuildUri()
 	{
@@ -49,7 +49,7 @@ internal class ProjectLink
 			{
 				uriString += "&";
 			}
-			uriString = uriString + "projectFile=" + this.ProjectFile;
+			uriString = uriString + "projectFile=" + this.ProjectFile.Replace("&", "%26");
 		}
 		if (this.TableId.Length > 0)
 		{
@@ -99,8 +99,7 @@ internal class ProjectLink
 			if (uri.Query.Length != 0 && uri.Query.Substring(0, 1) == "?")
 			{
 				string text = uri.Query.Substring(1);
-				// The query is unescaped before it is split on "&".
-				text = System.Uri.UnescapeDataString(text);
+				// Each pair is unescaped after the query is split on "&".
 				this.ProjectGuid = "";
 				this.ProjectFile = "";
 				this.TableId = "";
@@ -112,6 +111,7 @@ internal class ProjectLink
 				}, StringSplitOptions.None);
 				for (int i = 0; i < array.Length; i++)
 				{
+					array[i] = System.Uri.UnescapeDataString(array[i]);
 					if (array[i].Length > 12 && ValueConverter.CompareIgnoreCase(array[i].Substring(0, 12), "projectGuid=") == 0)
 					{
 						this.ProjectGuid = array[i].Substring(12);
