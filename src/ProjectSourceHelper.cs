@@ -967,7 +967,7 @@ internal class ProjectSourceHelper
                     }
                     if (applyValues)
                     {
-                        result = failureModel.Settings.MatchesParameters(converted);
+                        result = !failureModel.Settings.MatchesParameters(converted);
                         failureModel.Settings.CopyFrom(converted);
                         link.IsRegex = true;
                     }
