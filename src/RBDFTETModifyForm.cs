@@ -127,8 +127,7 @@ internal class RBDFTETModifyForm : System.Windows.Forms.Form
 			{
 				// With one primary event group as scope, ValidateItem runs first. Only events are
 				// flagged, and an event counts if one of its child links points to a group whose
-				// ImageIndex is 1. Events that don't match keep the Weight they already had,
-				// because nothing here sets it back to 0.
+				// ImageIndex is 1. Events that don't match have their Weight set back to 0.
 				model.ValidateItem(slot);
 				for (int i = 0; i < model.FailureModelCount(); i++)
 				{
@@ -143,6 +142,7 @@ internal class RBDFTETModifyForm : System.Windows.Forms.Form
 				for (int i = 0; i < model.MemoryCount(); i++)
 				{
 					EventData eventData = model.GetMemory(i);
+					eventData.Weight = 0;
 					for (int j = 0; j < eventData.ChildCount(); j++)
 					{
 						EventLink link = eventData.GetChild(j);
