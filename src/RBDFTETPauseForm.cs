@@ -229,7 +229,7 @@ internal class RBDFTETPauseForm : Form
 		this.okButton.Text = "Continue";
 		this.okButton.UseVisualStyleBackColor = true;
 		this.okButton.Click += new EventHandler(this.okButton_Click);
-		base.AcceptButton = this.abortButton;
+		base.AcceptButton = this.okButton;
 		base.AutoScaleDimensions = new SizeF(6f, 13f);
 		base.AutoScaleMode = AutoScaleMode.Font;
 		base.ClientSize = new Size(289, 384);
