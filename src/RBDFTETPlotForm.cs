@@ -2634,6 +2634,7 @@ class RBDFTETPlotForm : Form
         this.model.OptionOne = this.ftProfileShowGrid.Checked;
         this.model.OptionTwo = this.ftProfileLogScale.Checked;
         this.model.OptionEleven = this.ftConfidenceShowGrid.Checked;
+        this.model.OptionTwentyEight = this.etConfidenceShowGrid.Checked;
         this.model.OptionThirteen = this.etFNShowGrid.Checked;
         this.model.OptionFifteen = this.etProfileShowGrid.Checked;
         this.model.OptionSixteen = this.etProfileLogScale.Checked;
