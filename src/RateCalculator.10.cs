@@ -200,9 +200,9 @@ internal partial class RateCalculator
 			double result;
 			int valid;
 			// The validity check is called with mode 0, which tests only that row is not above 4.
-			// Row 4 passes even though the table has 4 rows, and column and negative rows are not
-			// checked, so an out-of-range index throws rather than falling back to 1.
-			if ((valid = RateCalculator.IsTableIndexValid(0, column, row)) == 0) {
+			// Row 4 passes even though the table has 4 rows, so row and column are also checked
+			// against the table bounds here, and an out-of-range index falls back to 1.
+			if ((valid = RateCalculator.IsTableIndexValid(0, column, row)) == 0 || row < 0 || row >= LookupTable.GetLength(0) || column < 0 || column >= LookupTable.GetLength(1)) {
 				result = 1;
 			} else {
 				result = LookupTable[row, column];
