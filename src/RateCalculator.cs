@@ -396,6 +396,13 @@ internal partial class RateCalculator {
 		double temperatureFactor = 0;
 		double environmentFactor = 0;
 		double qualityFactor = 0;
+		Temperature = 0;
+		Grade = 0;
+		Environment = 0;
+		Quantity = 0;
+		ModeCode = 0;
+		MaterialCode = 0;
+		LoadLevel = 0;
 		for (int i = 0; i < sharedCount; i++) {
 			if (sharedKeys[i] == 52) {
 				Temperature = sharedReadings[i].Weight;
