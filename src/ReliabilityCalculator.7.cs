@@ -163,9 +163,9 @@ internal partial class ReliabilityCalculator
       ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, resultValues, 233, familyFactor);
       ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, resultValues, 234, constructionFactor);
       ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, resultValues, 230, temperatureFactor);
-      // The temperature factor is written to key 230 but does not enter this product; only base,
-      // environment, quality, family and construction factors and the quantity do.
-      failureRate = baseRate * environmentFactor * qualityFactor * familyFactor * constructionFactor * (double) quantity;
+      // The temperature factor is written to key 230 and enters this product together with base,
+      // environment, quality, family and construction factors and the quantity.
+      failureRate = baseRate * environmentFactor * qualityFactor * familyFactor * constructionFactor * temperatureFactor * (double) quantity;
       // When bool_232 is set, every value computed above is overwritten. The rate becomes a
       // per-environment table value times the quality factor, and the other factor keys are
       // reported as 1.0 so the stored breakdown still multiplies out to the rate.
