@@ -1412,7 +1412,7 @@ internal partial class ReliabilityCalculator
         ReliabilityCalculator.SetValueForKey(resultCount, resultIds, resultValues, 228, qualityFactor);
         // The temperature factor is stored for reporting.
         ReliabilityCalculator.SetValueForKey(resultCount, resultIds, resultValues, 230, temperatureFactor);
-        failureRate = (double)(baseRate * environmentFactor * qualityFactor * (double)quantity);
+        failureRate = (double)(baseRate * environmentFactor * qualityFactor * temperatureFactor * (double)quantity);
         if (mode == 1)
         {
             failureRate = 0.0;
