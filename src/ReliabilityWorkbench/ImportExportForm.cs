@@ -1181,6 +1181,7 @@ using ReliabilityWorkbench;
 						}
 						if (tableMatch != null && catalog != null)
 						{
+							ImportExportTemplate.CloseADOXCatalog(catalog);
 							catalog = this.template.GetADOXCatalog(false);
 							for (int i = 0; i < catalog.Tables.Count; i++)
 							{
@@ -1453,7 +1454,11 @@ using ReliabilityWorkbench;
 					for (int columnIndex = 0; columnIndex < exportTable.NoExportColumns(); columnIndex++)
 					{
 						ExportColumn exportColumn = exportTable.GetExportColumn(columnIndex);
-						AnalysisOptions columnOptions = tableDefinition.FindColumn(exportColumn.columnID);
+						AnalysisOptions columnOptions = tableDefinition != null ? tableDefinition.FindColumn(exportColumn.columnID) : null;
+						if (columnOptions == null)
+						{
+							continue;
+						}
 						ListViewItem listViewItem = this.exportColumnList2.Items.Add(exportColumn.columnID);
 						ColumnTypeData columnTypeData = new ColumnTypeData();
 						columnTypeData.dataType = columnOptions.DataType;
