@@ -518,8 +518,8 @@ namespace ReliabilityWorkbench
                   else if ((importColumn.dataType == TableDefinition.ColumnDataType.Real) && (!importColumn.ApplyDefaults))
                   {
                     // double
-                    sql += AddSingleQuote(columnItem.Amount.ToString());
-                    sqlInsert2 += ", " + AddSingleQuote(columnItem.Amount.ToString());
+                    sql += columnItem.Amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    sqlInsert2 += ", " + columnItem.Amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
                   }
                   else if (importColumn.dataType == TableDefinition.ColumnDataType.Boolean)
                   {
