@@ -225,7 +225,8 @@ namespace ReliabilityWorkbench
                                         }
                                     }
                                 }
-                                else if (nonIdColumnAppl != -1 && nonIdColumnExt != -1)
+                                else if (nonIdColumnAppl != -1 && nonIdColumnExt != -1 && nMColumnPartnerObjectIDExt != -1
+                                    && (!nMObjUsingTextID || nMColumnPartnerSubObjectIDExt != -1))
                                 {
                                     if (usingTextID == true)
                                     {
@@ -554,26 +555,26 @@ namespace ReliabilityWorkbench
 
 
                                 if (column.EnableRepair == true )
-                                    row[m] = cellValue.Label;
+                                    row[column.Name] = cellValue.Label;
                                 else if (column.DataType == TableDefinition.ColumnDataType.TEXT)
-                                    row[m] = cellValue.Label;
+                                    row[column.Name] = cellValue.Label;
                                 else if (column.DataType == TableDefinition.ColumnDataType.INTEGER)
                                 {
                                     if (!column.RecalculateOnOpen && column.SampleSize <= 0)
-                                        row[m] = cellValue.Number;
+                                        row[column.Name] = cellValue.Number;
                                     else
-                                        row[m] = cellValue.Label;
+                                        row[column.Name] = cellValue.Label;
                                 }
                                 else if (column.DataType == TableDefinition.ColumnDataType.DOUBLE && column.ApplyDefaults)
                                 {
-                                    row[m] = ValueConverter.FormatDateTime(cellValue.Amount);
+                                    row[column.Name] = ValueConverter.FormatDateTime(cellValue.Amount);
                                 }
                                 else if (column.DataType == TableDefinition.ColumnDataType.DOUBLE && !column.ApplyDefaults)
                                 {
-                                    row[m] = cellValue.Amount;
+                                    row[column.Name] = cellValue.Amount;
                                 }
                                 else if (column.DataType == TableDefinition.ColumnDataType.BOOLEAN)
-                                    row[m] = cellValue.IsActive;
+                                    row[column.Name] = cellValue.IsActive;
                             }
                             if (!filteredOut)
                                 dataTable.Rows.Add( row);
@@ -703,7 +704,11 @@ namespace ReliabilityWorkbench
                                     ExportColumn exportColumn = exportTable.GetExportColumn(m);
 
                                     int col = table.GetColumnIndex(exportColumn.columnID);
-                                    if (col == -1) continue;
+                                    if (col == -1)
+                                    {
+                                        if (m > 0) rowText += delimiter;
+                                        continue;
+                                    }
 
                                     AnalysisOptions column;
                                     column = table.GetColumn(col);
@@ -716,8 +721,8 @@ namespace ReliabilityWorkbench
                                     }
 
                                     // The delimiter goes before every column but the first export
-                                    // position. A missing column skips both its value and its
-                                    // delimiter.
+                                    // position. A missing column keeps its delimiter but writes
+                                    // no value.
                                     if (m > 0) rowText += delimiter;
 
                                     if (column.EnableRepair || column.DataType == TableDefinition.ColumnDataType.TEXT)
@@ -746,7 +751,11 @@ namespace ReliabilityWorkbench
                                     {
                                         // Doubles use the current culture here, so the decimal
                                         // separator follows the machine setting.
-                                        rowText += cellValue.Amount.ToString();
+                                        string amountText = cellValue.Amount.ToString();
+                                        if (amountText.Contains(delimiter))
+                                            rowText += "\"" + amountText + "\"";
+                                        else
+                                            rowText += amountText;
                                     }
                                     else if (column.DataType == TableDefinition.ColumnDataType.BOOLEAN)
                                         rowText += BooleanValue(cellValue.IsActive);
