@@ -400,14 +400,14 @@ namespace ReliabilityWorkbench
                                     {
                                         // A Text column can receive integer source values
                                         // unconverted; the string-typed DataColumn converts them.
-                                        // Null becomes "" and other values are read with GetString
-                                        // and trimmed, which throws for types such as double or
+                                        // Null becomes "" and other values are converted to text
+                                        // and trimmed, including types such as double or
                                         // DateTime.
                                         if (reader.IsDBNull(j)) row[j] = "";
                                         else if (reader.GetFieldType(j) == typeof(int)) row[j] = reader.GetInt32(j);
                                         else if (reader.GetFieldType(j) == typeof(short)) row[j] = reader.GetInt16(j);
                                         else if (reader.GetFieldType(j) == typeof(long)) row[j] = reader.GetInt64(j);
-                                        else row[j] = reader.GetString(j).Trim();
+                                        else row[j] = reader.GetValue(j).ToString().Trim();
                                     }
                                     else if (columns[j].DataType == TableDefinition.ColumnDataType.Integer)
                                     {
@@ -483,10 +483,9 @@ namespace ReliabilityWorkbench
                                     {
                                         if (reader.GetFieldType(j) == typeof(DateTime))
                                         {
-                                            // A null date assigns 0 to a DateTime column, which
-                                            // DataRow conversion rejects. Non-DateTime source
-                                            // types leave the cell unset.
-                                            if (reader.IsDBNull(j)) row[j] = 0;
+                                            // A null date leaves the cell as DBNull. Non-DateTime
+                                            // source types leave the cell unset.
+                                            if (reader.IsDBNull(j)) row[j] = DBNull.Value;
                                             else row[j] = reader.GetDateTime(j);
                                         }
                                     }
@@ -594,9 +593,8 @@ namespace ReliabilityWorkbench
                                     {
                                         if (reader.GetFieldType(j) == typeof(DateTime))
                                         {
-                                            // Same null-date handling as the OLE DB path, here
-                                            // with 0.0.
-                                            if (reader.IsDBNull(j)) row[j] = 0.0;
+                                            // Same null-date handling as the OLE DB path.
+                                            if (reader.IsDBNull(j)) row[j] = DBNull.Value;
                                             else row[j] = reader.GetDateTime(j);
                                         }
                                     }
