@@ -437,9 +437,9 @@ namespace ReliabilityWorkbench
                                             // cells are OLE automation serial dates, so, for
                                             // example, 45000.5 is noon on the 45000th day after
                                             // 1899-12-30. This test indexes the schema columns
-                                            // with sourceColumnIndices[n], so it expects that
-                                            // column to have a match.
-                                            if(excelSchema.tables[sheetIndex].columns[sourceColumnIndices[n]].type.DataType == TableDefinition.ColumnDataType.Text)
+                                            // with sourceColumnIndices[n] only when that column
+                                            // has a match.
+                                            if(sourceColumnIndices[n] != -1 && excelSchema.tables[sheetIndex].columns[sourceColumnIndices[n]].type.DataType == TableDefinition.ColumnDataType.Text)
                                             {
                                                 DateTime dt = new DateTime((long)ValueConverter.ParseDateTicks(text));
                                                 dataRow[n] = dt;
