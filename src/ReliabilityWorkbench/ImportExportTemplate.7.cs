@@ -227,7 +227,7 @@ namespace ReliabilityWorkbench
                 int start = 0;
                 for (int i = 0; i < (this.NoFixedColumnPositions() + 1); i++)
                 {
-                    int end = line.Length - 1;
+                    int end = line.Length;
                     if (i < this.NoFixedColumnPositions())
                     {
                         end = this.GetFixedColumnPosition(i);
@@ -237,7 +237,7 @@ namespace ReliabilityWorkbench
                     // same number of fields.
                     if (end >= line.Length)
                     {
-                        end = line.Length - 1;
+                        end = line.Length;
                     }
                     if ((start < line.Length) && (end > start))
                     {
