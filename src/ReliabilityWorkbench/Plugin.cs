@@ -139,15 +139,11 @@ namespace ReliabilityWorkbench
                         sourceCode[0] += sourceCodeLines[index];
                     }
                     compilerResults = provider.CompileAssemblyFromSource(myParameters, sourceCode);
-
-                    errorMessages = new string[compilerResults.Errors.Count];
-                    for (index = 0; index < compilerResults.Errors.Count; index++)
-                    {
-                        errorMessages[index] = compilerResults.Errors[index].ToString();
-                    }
                 }
 
-                if (compilerResults.Errors.Count <= 0 && !validateOnly)
+                errorMessages = compilerResults.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.ToString()).ToArray();
+
+                if (!compilerResults.Errors.HasErrors && !validateOnly)
                 {
                     // The script must define class Plugin.PluginCode with a public RunCode that
                     // takes the data set and returns bool.
