@@ -48,12 +48,18 @@ namespace ReliabilityWorkbench
         {
             List<SqlServerInstance> returnValue = new List<SqlServerInstance>();
 
-            returnValue.AddRange(DiscoverServers32Bit());
+            foreach (var sqlServerInstance in DiscoverServers32Bit())
+            {
+                if (returnValue.SingleOrDefault(s => s.ToString().ToLower() == sqlServerInstance.ToString().ToLower()) == null)
+                {
+                    returnValue.Add(sqlServerInstance);
+                }
+            }
 
             foreach (var sqlServerInstance in GetLocalServersFromRegistry(false))
             {
                 // SingleOrDefault throws if two entries already match, so the list must never hold
-                // duplicates; the checks below keep that true.
+                // duplicates; the check in each loop keeps that true.
                 if (returnValue.SingleOrDefault(s => s.ToString().ToLower() == sqlServerInstance.ToString().ToLower()) == null)
                 {
                     returnValue.Add(sqlServerInstance);
