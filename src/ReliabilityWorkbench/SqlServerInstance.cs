@@ -87,7 +87,7 @@ namespace ReliabilityWorkbench
             // position.
             for (int i = 0; i < array.Length; i += 2)
             {
-                switch (array[i].ToLower())
+                switch (array[i].ToLowerInvariant())
                 {
                     case "servername":
                         this.ServerName = array[i + 1];
