@@ -1849,10 +1849,10 @@ internal class ReportCatalog
             System.IO.Directory.CreateDirectory(fmecaFolder);
         }
 
-        string isoTemplate = "C:\\Visual Studio 2005\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\ReportTemplates\\iso26262Text.rwb-repx";
+        string isoTemplate = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\ReportTemplates\\iso26262Text.rwb-repx";
         if (letter == true)
         {
-            isoTemplate = "C:\\Visual Studio 2005\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\ReportTemplates\\iso26262LetterText.rwb-repx";
+            isoTemplate = "C:\\Visual Studio 2010\\ReliabilityWorkbench64\\ReliabilityWorkbench64\\ReportTemplates\\iso26262LetterText.rwb-repx";
         }
         string isoReport = fmecaFolder + "\\ISO 26262.rwb-repx";
         System.IO.File.Copy(isoTemplate, isoReport, true);
