@@ -697,6 +697,8 @@ internal class ReportDatabaseBuilder
             }
         }
         sqlServerTable.InsertRows(sqlConnection);
+        sqlCommand.Dispose();
+        sqlConnection.Dispose();
         return true;
     }
 
@@ -808,6 +810,8 @@ internal class ReportDatabaseBuilder
         measurementGraphics.ReleaseHdc();
         measurementGraphics.Dispose();
         sqlServerTable.InsertRows(sqlConnection);
+        sqlCommand.Dispose();
+        sqlConnection.Dispose();
         // Every page creates a metafile, fonts and brushes. A collection is forced once after the
         // batch is inserted so this memory is freed before control returns to the designer.
         GC.Collect();
