@@ -595,8 +595,9 @@ namespace Sentry
         {
             // The StringBuilder is passed as is, with the caller's blkLen and blkSz. blkSz must
             // not be larger than the real capacity, because the engine works within the size it is
-            // given.
-            return SSCE_OpenBlock(sid, block, blkLen, blkSz, copyBlock);
+            // given. The marshalled text only lives for the call, so the engine always keeps its
+            // own copy of the block.
+            return SSCE_OpenBlock(sid, block, blkLen, blkSz, (short)1);
         }
 
         [DllImport("ssce5532.dll")]
@@ -621,8 +622,9 @@ namespace Sentry
         private static extern int SSCE_ReplaceStringWord(short sid, [MarshalAs(UnmanagedType.LPStr)] StringBuilder str, int strSz, int cursor, [MarshalAs(UnmanagedType.LPStr)] string word);
         public static int ReplaceStringWord(short sid, ref StringBuilder str, int cursor, string word) 
         {
-            // The buffer is not grown before the call. A replacement longer than the spare
-            // capacity must fit within str.Capacity, which is passed as the limit.
+            // The buffer is grown by the replacement length plus one before the call, and
+            // str.Capacity is passed as the limit.
+            str.EnsureCapacity(str.Length + word.Length + 1);
             return SSCE_ReplaceStringWord(sid, str, str.Capacity, cursor, word);
         }
 
@@ -970,13 +972,12 @@ namespace Sentry
         {
             int index = 0;
             int pos = 0;
+            // The scratch array holds the whole buffer, so an entry of any length before its
+            // terminator fits in it.
+            char[] array = new char[buffer.Length];
 
             while (pos < buffer.Length && buffer[pos] != 0 && index < words.Length)
             {
-                // The scratch array holds MAX_WORD_SZ chars, so a word of more than MAX_WORD_SZ
-                // bytes before its terminator would index past it; the engine's word limit is what
-                // keeps words inside that size.
-                char[] array = new char[MAX_WORD_SZ];
                 int start = pos;
                 while (pos < buffer.Length)
                 {
