@@ -728,9 +728,9 @@ internal class SolverWorker2
 				{
 					target.double_3 += transition.Y * source.double_7;
 					source.double_3 -= transition.Y * source.double_7;
-					// The second vector only moves probability out of non-bool_0 states, matching
-					// the filter used in the continuous integration.
-					if (!source.bool_0)
+					// The second vector skips transfers from bool_0 states to non-bool_0 states,
+					// matching the filter used in the continuous integration.
+					if (!source.bool_0 || target.bool_0)
 					{
 						target.double_4 += transition.Y * previousValues[transition.EndIndex];
 						source.double_4 -= transition.Y * previousValues[transition.EndIndex];
