@@ -683,6 +683,7 @@ internal class SpellingForm : Form
 				// The flag is cleared after pruning so a freshly opened template counts as
 				// unchanged.
 				Template.changeMade = false;
+				ApplyEngineOptions();
 				// The check position indexes into the template's lists and is only valid for the
 				// template that set it.
 				ResetPosition();
