@@ -24,8 +24,8 @@ class Translator
     }
 
     /// <summary>
-    /// Loads the table only once. If the load fails, the half-built table stays assigned, so later
-    /// calls return true and Translate uses it.
+    /// Loads the table only once. If the load fails, the table is cleared, so later
+    /// calls try the load again and Translate uses Service.ST.
     /// </summary>
     public static bool LoadTable()
     {
@@ -41,6 +41,7 @@ class Translator
             }
             catch (Exception)
             {
+                Table = null;
                 loaded = false;
             }
 
