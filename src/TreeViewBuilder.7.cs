@@ -28,8 +28,9 @@ internal partial class TreeViewBuilder
 		Font font = null;
 		System.Drawing.Color foreColor = System.Drawing.Color.Black;
 		// The project node is never created here; the call only refreshes the label of a node that
-		// already exists. With forceNew set it returns without doing anything. parentNode stays
-		// null, so the shared steps below also return before applying anything.
+		// already exists. With forceNew set it returns without doing anything. Otherwise the label
+		// is set to the title here, as the tree build sets it, and the call returns before the
+		// shared steps below.
 		if (slot.Kind == FaultTreeModel.ObjectType.PROJECT)
 		{
 			existingNode = model.ItemNode;
@@ -40,6 +41,8 @@ internal partial class TreeViewBuilder
 			text = model.Title;
 			description = model.Comment;
 			imageIndex = existingNode.ImageIndex;
+			existingNode.Text = text;
+			return;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.GATE)
 		{
