@@ -203,7 +203,6 @@ internal class WeibullSetTypeForm : Form
         this.Text = "Weibull Set Type Properties";
         base.Load += new EventHandler(this.WeibullSetTypeForm_Load);
         base.HelpButtonClicked += new CancelEventHandler(this.WeibullSetTypeForm_HelpButtonClicked);
-        base.Click += new EventHandler(this.WeibullSetTypeForm_Click);
         base.HelpRequested += new HelpEventHandler(this.WeibullSetTypeForm_HelpRequested);
         this.tabControl1.ResumeLayout(false);
         this.tabPage1.ResumeLayout(false);
@@ -231,7 +230,7 @@ internal class WeibullSetTypeForm : Form
     }
 
     /// <summary>
-    /// Handles both OK and clicks on the form itself. It trims and stores the fields into the entry
+    /// Handles OK. It trims and stores the fields into the entry
     /// before validation, so a rejected attempt still leaves the edited values in the entry.
     /// </summary>
     private void WeibullSetTypeForm_Click(object sender, EventArgs e)
