@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 public class SpellingTests
@@ -23,6 +25,26 @@ public class SpellingTests
 			}
 			while (!(bool)typeof(SpellingForm).GetMethod("MoveToNextField", hidden).Invoke(form, null));
 			Assert.Contains("Top evnt of the systm", texts);
+		}
+	}
+
+	// The user dictionary's word list is read past an auto-change pair whose replacement makes the
+	// entry longer than a word; the list shows the dictionary's ignored words.
+	[Fact]
+	public void The_word_list_reads_a_user_dictionary_with_a_long_auto_change_pair()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "SpellingTests-user.tlx");
+		File.WriteAllText(file, "asap\tc\tas soon as possible after the scheduled maintenance inspection has been completed\nFMECA\ti\n");
+		ReliabilityWorkbench.SpellingTemplate template = new ReliabilityWorkbench.SpellingTemplate();
+		template.SetAllTablesAndColumns();
+		template.userDictionaryFileName = file;
+		using (SpellingForm form = new SpellingForm(Workbench.NewProject(), template))
+		{
+			BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+			typeof(SpellingForm).GetMethod("SpellingForm_Load", hidden).Invoke(form, new object[] { form, System.EventArgs.Empty });
+			ComboBox words = (ComboBox)typeof(SpellingForm).GetField("wordCombo", hidden).GetValue(form);
+			Assert.Equal(1, words.Items.Count);
+			Assert.Equal("FMECA", words.Items[0]);
 		}
 	}
 }
