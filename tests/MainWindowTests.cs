@@ -82,4 +82,19 @@ public class MainWindowTests
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
 		}
 	}
+
+	// Project properties' OK refreshes the project's node, which then shows the new title as the tree build labels it.
+	[Fact]
+	public void The_project_node_shows_the_title_given_in_the_project_properties()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			form.RefreshModuleViews();
+			model.Title = "Pump station";
+			model.Comment = "Cooling water";
+			TreeViewBuilder.RefreshNode(new ObjectSlot(FaultTreeModel.ObjectType.PROJECT, model, -1, -1, -1));
+			Assert.Equal("Pump station", model.ItemNode.Text);
+		}
+	}
 }
