@@ -109,6 +109,53 @@ public class FaultTreeTests
 		Assert.Equal(rows[0].Values, rows[5].Values);
 	}
 
+	// A 1-of-3 vote gate fails on any one input: cut sets A, B, C, so 0.1 + 0.2 + 0.3 by rare event.
+	[Fact]
+	public void A_one_out_of_three_vote_gate_fails_on_any_input()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Vote;
+		model.GetGate(top).InputCount = 1;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "A", 0.1));
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "B", 0.2));
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "C", 0.3));
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(0.6, model.GetTerminal(top).Calculation.Unavailability, 9);
+	}
+
+	// TOP = OR(AND(B, C), AND(A, D), A), q 0.1 each: {A} subsumes {A,D}, which came in with an earlier input, so
+	// the minimal cut sets are {B,C} and {A}: 0.01 + 0.1 by rare event.
+	[Fact]
+	public void An_or_gate_drops_a_cut_set_that_a_later_input_subsumes()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
+		int a = Workbench.AddEvent(model, "A", 0.1);
+		int b = Workbench.AddEvent(model, "B", 0.1);
+		int c = Workbench.AddEvent(model, "C", 0.1);
+		int d = Workbench.AddEvent(model, "D", 0.1);
+		int top = model.AddGate("TOP");
+		int g1 = model.AddGate("G1");
+		int g2 = model.AddGate("G2");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Or;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.Gate, g1);
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.Gate, g2);
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		model.GetGate(g1).Logic = LogicGate.LogicType.And;
+		model.GetGate(g1).AddEntry(LogicGate.EntryKind.PrimaryEvent, b);
+		model.GetGate(g1).AddEntry(LogicGate.EntryKind.PrimaryEvent, c);
+		model.GetGate(g2).Logic = LogicGate.LogicType.And;
+		model.GetGate(g2).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		model.GetGate(g2).AddEntry(LogicGate.EntryKind.PrimaryEvent, d);
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(2, model.GetTerminal(top).TrueBranch.Entries.Count);
+		Assert.Equal(0.11, model.GetTerminal(top).Calculation.Unavailability, 9);
+	}
+
 	[Fact]
 	public void A_tree_with_no_gate_keeping_results_is_refused()
 	{
