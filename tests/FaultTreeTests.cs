@@ -156,6 +156,29 @@ public class FaultTreeTests
 		Assert.Equal(0.11, model.GetTerminal(top).Calculation.Unavailability, 9);
 	}
 
+	// Non-repairable, mission 1000: TOP = AND(A, B), failure rates 0.001, fails by T with Q(T) = q(T)^2, q = 1 - e^-0.001t.
+	// Its mean time to failure within the mission, integral of 1 - Q over [0, 1000] / Q(1000), is 2081.98.
+	[Fact]
+	public void A_non_repairable_and_gate_has_its_mean_time_to_failure_over_the_mission()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.RepairMode = AnalysisState.RepairMode.Unrepairable;
+		model.Height = 1000.0;
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.And;
+		foreach (string name in new[] { "A", "B" })
+		{
+			int e = Workbench.AddEvent(model, name, 0.0);
+			ReliabilityModel rates = model.GetFailureModel(model.GetMemory(e).ParentIndex).Settings;
+			rates.Kind = ReliabilityModel.ModelType.Rate;
+			rates.FailureRate = 0.001;
+			model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, e);
+		}
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(2082.0, model.GetTerminal(top).Calculation.Mttf, 0);
+	}
+
 	[Fact]
 	public void A_tree_with_no_gate_keeping_results_is_refused()
 	{
