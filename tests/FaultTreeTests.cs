@@ -179,6 +179,29 @@ public class FaultTreeTests
 		Assert.Equal(2082.0, model.GetTerminal(top).Calculation.Mttf, 0);
 	}
 
+	// An IEC 61508 event whose failures are all revealed (both shares 100%), rate 1e-4, MTTR 10, time-averaged: it
+	// is down for repair only, 1e-3 / (1 + 1e-3), and fails at (1 - that) x 1e-4.
+	[Fact]
+	public void A_fully_revealed_iec_61508_event_is_unavailable_while_repaired()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.ApproximationMethod = AnalysisState.ApproximationMethod2.TimeAveraged;
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Null;
+		int a = Workbench.AddEvent(model, "A", 0.0);
+		ReliabilityModel settings = model.GetFailureModel(model.GetMemory(a).ParentIndex).Settings;
+		settings.Kind = ReliabilityModel.ModelType.Iec61508;
+		settings.FailureRate = 0.0001;
+		settings.MissionTime = 100;
+		settings.MaxValue = 100;
+		settings.Mttr = 10;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(0.001 / 1.001, model.GetTerminal(top).Calculation.Unavailability, 12);
+		Assert.Equal(0.0001 / 1.001, model.GetTerminal(top).Calculation.FailureFrequency, 12);
+	}
+
 	[Fact]
 	public void A_tree_with_no_gate_keeping_results_is_refused()
 	{
