@@ -70,6 +70,34 @@ public class LegacyProjectFileTests
 		Assert.Equal(0.2, loaded.GetFailureModel(blockB.Index).Settings.Unavailability, 9);
 	}
 
+	// File > Export > Project version 10 writes a block's Weibull failure model in the compact record as scale,
+	// shape, shape deviation and Tau; File > Import > Project version 10 reads each back into its field.
+	[Fact]
+	public void An_rbd_block_exported_as_version_10_keeps_its_weibull_model()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int system = model.AddRbdBlock("S");
+		model.RootBlockIndex = system;
+		int a = Workbench.AddBlock(model, system, "A", 0.1);
+		ReliabilityModel settings = model.GetFailureModel(model.GetRbdBlock(a).Index).Settings;
+		settings.Kind = ReliabilityModel.ModelType.Weibull;
+		settings.ScaleParameter = 1000.0;
+		settings.ShapeParameter = 2.0;
+		settings.ShapeDeviation = 0.25;
+		settings.Tau = 500.0;
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy-weibull.wkb");
+		Assert.True(BinaryDiagramReader.SaveProject(model, file));
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
+		File.Delete(file);
+		ReliabilityModel read = loaded.GetFailureModel(loaded.GetRbdBlock(loaded.FindRbdBlock("A")).Index).Settings;
+		Assert.Equal(ReliabilityModel.ModelType.Weibull, read.Kind);
+		Assert.Equal(2.0, read.ShapeParameter, 6);
+		Assert.Equal(0.25, read.ShapeDeviation, 6);
+		Assert.Equal(500.0, read.Tau, 6);
+	}
+
 	// File > Import > AWB project: the old tables are renamed to the schema's (RcmLocations to FMBlocks, RcmCauses to
 	// FMModes with Parent, the MTTF as FailureRate and DetectionMethod as Text01) and read as a project.
 	[Fact]
