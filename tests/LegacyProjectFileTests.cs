@@ -98,6 +98,34 @@ public class LegacyProjectFileTests
 		Assert.Equal(500.0, read.Tau, 6);
 	}
 
+	// Tools > Options: non-standard encoding on, with a code page this machine lacks. The export then writes
+	// each text in the plain form, and the import reads it so.
+	[Fact]
+	public void A_version_10_export_with_a_missing_code_page_imports_its_names()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int g = model.AddGate("TOP");
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "Pump fails", 0.01));
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy-codepage.wkb");
+		int codePage = StartupSettings.Settings.legacyCodePage;
+		StartupSettings.Settings.legacyNonStandardEncoding = true;
+		StartupSettings.Settings.legacyCodePage = 99999;
+		try
+		{
+			Assert.True(BinaryDiagramReader.SaveProject(model, file));
+			FaultTreeModel loaded = Workbench.NewProject();
+			WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
+			Assert.Equal("TOP", loaded.GetGate(0).Name);
+			Assert.Equal("Pump fails", loaded.GetMemory(0).Name);
+		}
+		finally
+		{
+			StartupSettings.Settings.legacyNonStandardEncoding = false;
+			StartupSettings.Settings.legacyCodePage = codePage;
+			File.Delete(file);
+		}
+	}
+
 	// File > Import > AWB project: the old tables are renamed to the schema's (RcmLocations to FMBlocks, RcmCauses to
 	// FMModes with Parent, the MTTF as FailureRate and DetectionMethod as Text01) and read as a project.
 	[Fact]
