@@ -126,6 +126,27 @@ public class LegacyProjectFileTests
 		}
 	}
 
+	// A version 10 file whose header says it holds no cross-reference entries (first header int 0, as the
+	// export writes 1) still holds the model, project, diagram and header sections after the records.
+	[Fact]
+	public void A_version_10_file_without_cross_references_imports_its_fault_tree()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int g = model.AddGate("TOP");
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "Pump fails", 0.01));
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy-nolinks.wkb");
+		Assert.True(BinaryDiagramReader.SaveProject(model, file));
+		byte[] bytes = File.ReadAllBytes(file);
+		Array.Clear(bytes, 6, 4);
+		File.WriteAllBytes(file, bytes);
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
+		File.Delete(file);
+		Assert.Equal("TOP", loaded.GetGate(0).Name);
+		Assert.Equal("Pump fails", loaded.GetMemory(0).Name);
+	}
+
 	// File > Import > AWB project: the old tables are renamed to the schema's (RcmLocations to FMBlocks, RcmCauses to
 	// FMModes with Parent, the MTTF as FailureRate and DetectionMethod as Text01) and read as a project.
 	[Fact]
