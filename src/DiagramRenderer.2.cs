@@ -374,8 +374,8 @@ internal partial class DiagramRenderer
 			if (straightLine)
 			{
 				// The arrow position is a fraction t along the line, where 1 is at the start and 0
-				// at the end. With distance 200, spacing 100 and offset 7, measure is 93 and t =
-				// (50 + 46.5) / 200 ≈ 0.48. A zero-length line gives t = 0 and avoids dividing by
+				// at the end. With distance 200, spacing 100 and offset 7, measure is 143 and t =
+				// (50 + 71.5) / 200 ≈ 0.61. A zero-length line gives t = 0 and avoids dividing by
 				// zero.
 				double measure = (startX - endX) * (startX - endX) + (startY - endY) * (startY - endY);
 				double distance = 0.0;
@@ -393,8 +393,8 @@ internal partial class DiagramRenderer
 					measure = 0.0;
 				}
 				double arrowPosition;
-				// A node joined to a block puts the arrow nearer the block side. If both ends are
-				// nodes, or neither is, the arrow goes at the midpoint.
+				// A node joined to a block centres the arrow on the part of the line outside the
+				// block. If both ends are nodes, or neither is, the arrow goes at the midpoint.
 				if (connection.PrimaryReference.Kind == FaultTreeModel.ObjectType.RBDNODE && connection.SecondaryReference.Kind != FaultTreeModel.ObjectType.RBDNODE)
 				{
 					arrowPosition = measure;
