@@ -399,12 +399,22 @@ class WeibullPlotForm : Form
     }
 
     /// <summary>
-    /// Every field is written into analysis before IsValid runs, so a rejected entry stays in
-    /// analysis while the dialog remains open. Unlike cancel, the ok button has no DialogResult of
+    /// Every field is written into analysis before IsValid runs, and a rejected entry is replaced
+    /// by the previous values while the dialog remains open. Unlike cancel, the ok button has no DialogResult of
     /// its own, so the form closes only when DialogResult is set here.
     /// </summary>
     private void ok_Click(object sender, EventArgs e)
     {
+        double oldChartMinX = analysis.ChartMinX;
+        double oldChartMaxX = analysis.ChartMaxX;
+        double oldChartMinY = analysis.ChartMinY;
+        double oldChartMaxY = analysis.ChartMaxY;
+        double oldChartOffsetX = analysis.ChartOffsetX;
+        double oldChartScaleX = analysis.ChartScaleX;
+        double oldChartOffsetY = analysis.ChartOffsetY;
+        double oldChartScaleY = analysis.ChartScaleY;
+        bool oldShowLegend = analysis.ShowLegend;
+        int oldDecimalPlaces = analysis.DecimalPlaces;
         analysis.ChartMinX = ValueConverter.ParseDouble(cumTimeMin.Text);
         analysis.ChartMaxX = ValueConverter.ParseDouble(cumTimeMax.Text);
         analysis.ChartMinY = ValueConverter.ParseDouble(ratePdfTimeMin.Text);
@@ -419,6 +429,19 @@ class WeibullPlotForm : Form
         if (analysis.IsValid())
         {
             DialogResult = DialogResult.OK;
+        }
+        else
+        {
+            analysis.ChartMinX = oldChartMinX;
+            analysis.ChartMaxX = oldChartMaxX;
+            analysis.ChartMinY = oldChartMinY;
+            analysis.ChartMaxY = oldChartMaxY;
+            analysis.ChartOffsetX = oldChartOffsetX;
+            analysis.ChartScaleX = oldChartScaleX;
+            analysis.ChartOffsetY = oldChartOffsetY;
+            analysis.ChartScaleY = oldChartScaleY;
+            analysis.ShowLegend = oldShowLegend;
+            analysis.DecimalPlaces = oldDecimalPlaces;
         }
     }
 
