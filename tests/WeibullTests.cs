@@ -99,6 +99,29 @@ public class WeibullTests
 		Assert.Equal(new[] { false, true, true }, new[] { 0, 1, 2 }.Select(i => layout.IsExcluded(items.Kind, new ObjectSlot(FaultTreeModel.ObjectType.WEIBULLSET, model, 0, i, 0, true, items.Kind))));
 	}
 
+	// The failure rate plot of a fitted set, in two regions, over failures at 100, 200, 250 and five at 300: each
+	// region ends at a distinct time, so both steps are finite.
+	[Fact]
+	public void The_failure_rate_plot_steps_over_distinct_times_when_failures_share_a_time()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			WeibullAnalysis set = model.GetWeibullSet(model.AddWeibullSet("Bearings"));
+			foreach (double time in new[] { 100.0, 200.0, 250.0, 300.0, 300.0, 300.0, 300.0, 300.0 })
+			{
+				set.GetItem(set.AddItem()).Offset = time;
+			}
+			set.DecimalPlaces = 2;
+			Assert.True(ProbabilityMath.ComputeComponentFlags(model).HasSuccesses);
+			model.TemplateRevision = 0;
+			ChartPlotter.ShowReliabilityPlot(ChartPlotter.ChoiceSet192.Option1);
+			Calbezo.Reporting.Graphs.Data.Line steps = ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[1];
+			Assert.Equal(new[] { 0.0, 200.0, 200.0, 300.0 }, Enumerable.Range(0, steps.Count).Select(i => steps[i].X));
+			Assert.All(Enumerable.Range(0, steps.Count), i => Assert.True(steps[i].Y > 0.0 && !double.IsInfinity(steps[i].Y)));
+		}
+	}
+
 	private static void AddFailures(WeibullAnalysis set, double beta, double eta, int n)
 	{
 		for (int i = 1; i <= n; i++)
