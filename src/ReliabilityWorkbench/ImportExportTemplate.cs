@@ -553,8 +553,8 @@ namespace ReliabilityWorkbench
                                                         }
                                                         else if ((projectColumn.type == TableDefinition.ColumnDataType.REAL) && (projectColumn.ApplyDefaults == false))
                                                         {
-                                                            sqlSetText += AddSingleQuote(tableDataValue.Amount.ToString());
-                                                            sqlAttributeList2 += ", " + AddSingleQuote(tableDataValue.Amount.ToString());
+                                                            sqlSetText += tableDataValue.Amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                                                            sqlAttributeList2 += ", " + tableDataValue.Amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                                         }
                                                         else if (projectColumn.type == TableDefinition.ColumnDataType.BOOLEAN)
                                                         {
@@ -728,8 +728,8 @@ namespace ReliabilityWorkbench
                                                         }
                                                         else if ((projectColumn.type == TableDefinition.ColumnDataType.REAL) && (projectColumn.ApplyDefaults == false))
                                                         {
-                                                            sqlSetText += AddSingleQuote(tableDataValue.Amount.ToString());
-                                                            sqlAttributeList2 += ", " + AddSingleQuote(tableDataValue.Amount.ToString());
+                                                            sqlSetText += tableDataValue.Amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                                                            sqlAttributeList2 += ", " + tableDataValue.Amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                                         }
                                                         else if (projectColumn.type == TableDefinition.ColumnDataType.BOOLEAN)
                                                         {
