@@ -851,7 +851,11 @@ namespace ReliabilityWorkbench
                                     ExportColumn exportColumn = exportTable.GetExportColumn(l);
 
                                     int col = table.GetColumnIndex(exportColumn.columnID);
-                                    if (col == -1) continue;
+                                    if (col == -1)
+                                    {
+                                        if (l > 0) rowText += delimiter;
+                                        continue;
+                                    }
 
                                     AnalysisOptions column;
                                     column = table.GetColumn(col);
