@@ -520,7 +520,7 @@ namespace ReliabilityWorkbench
                                         else if (reader.GetFieldType(j) == typeof(int)) row[j] = reader.GetInt32(j);
                                         else if (reader.GetFieldType(j) == typeof(short)) row[j] = reader.GetInt16(j);
                                         else if (reader.GetFieldType(j) == typeof(long)) row[j] = reader.GetInt64(j);
-                                        else row[j] = reader.GetString(j).Trim();
+                                        else row[j] = reader.GetValue(j).ToString().Trim();
                                     }
                                     else if (columns[j].DataType == TableDefinition.ColumnDataType.Integer)
                                     {
