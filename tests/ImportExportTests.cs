@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using ReliabilityWorkbench;
 using Xunit;
 
@@ -77,6 +79,43 @@ public class ImportExportTests
 			Assert.Empty(import.Import());
 		}
 		Assert.Equal(before, Rows(loaded));
+	}
+
+	// The same export and import on a machine whose culture writes a decimal comma (0,01): the real
+	// numbers reach the database as numbers, and a text file keeps each one in its own field.
+	[Theory]
+	[InlineData(ImportExportTemplate.DatabaseType.SQLSERVER, "")]
+	[InlineData(ImportExportTemplate.DatabaseType.TEXTFILECSV, ".csv")]
+	public void A_fault_tree_exported_under_a_decimal_comma_imports_with_the_same_rows(ImportExportTemplate.DatabaseType type, string extension)
+	{
+		CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+		Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			A_fault_tree_exported_imports_into_a_new_project_with_the_same_rows(type, extension);
+		}
+		finally
+		{
+			Thread.CurrentThread.CurrentCulture = culture;
+		}
+	}
+
+	// A fixed-width text file, its columns split at position 8: the last field keeps its last
+	// character, in the header (the column's name) as in the rows.
+	[Fact]
+	public void A_fixed_width_file_imports_its_last_column_whole()
+	{
+		FaultTreeModel loaded = Workbench.NewProject();
+		string file = Path.Combine(Path.GetTempPath(), "t1-fixed_Gates.txt");
+		File.WriteAllLines(file, new[] { "ID      Description", "TOP     Loss of flow" });
+		ImportExportTemplate import = Target(ImportExportTemplate.ImportExportMode.IMPORT, ImportExportTemplate.DatabaseType.TEXTFILEFIXED, file);
+		import.AddFixedColumnPosition(8);
+		TableMatch match = import.GetTableMatch(import.AddTableMatch("Gates", "Gates"));
+		match.AddColumnMatch("ID", "ID");
+		match.AddColumnMatch("Description", "Description");
+		Assert.Empty(import.Import());
+		File.Delete(file);
+		Assert.Equal("Loss of flow", loaded.GetGate(0).Description);
 	}
 
 	// The events alone, without the failure models they link to: the validation after the import
