@@ -72,4 +72,30 @@ public class PluginTests
 		Assert.Contains("SetText", errors[0]);
 		Assert.Equal("Loss of flow", StartupManager.GetCurrentProject().GetGate(0).Description);
 	}
+
+	// A warning (a variable never used) is no error: the plug-in runs.
+	[Fact]
+	public void A_plugin_with_a_warning_runs()
+	{
+		Tree();
+		string[] lines = (string[])code.Clone();
+		lines[13] = "            int unused = 0; return true;";
+		using (mainForm form = new mainForm())
+		{
+			Assert.Empty(Make(lines).Execute(false));
+		}
+		Assert.Equal("Loss of flow (checked)", StartupManager.GetCurrentProject().GetGate(0).Description);
+	}
+
+	// Run again (as a timed plug-in is), code that does not compile returns its errors again.
+	[Fact]
+	public void A_plugin_that_does_not_compile_returns_its_errors_when_run_again()
+	{
+		Tree();
+		string[] lines = (string[])code.Clone();
+		lines[11] = "                description.SetText(1);";
+		Plugin plugin = Make(lines);
+		plugin.Execute(false);
+		Assert.Single(plugin.Execute(false));
+	}
 }
