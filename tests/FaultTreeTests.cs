@@ -202,6 +202,32 @@ public class FaultTreeTests
 		Assert.Equal(0.0001 / 1.001, model.GetTerminal(top).Calculation.FailureFrequency, 12);
 	}
 
+	// TOP = OR(A, B), B never failing; A a Weibull event (eta 1000, beta 1.5, location 500) tested every 1000 h, at
+	// 800 h: over the test interval 0-1000
+	// (Simpson, nodes 0, 250, 500, 750, 1000) the hazard counts only from the location on, so
+	// w = 250 / 3000 x (4 x e^-0.125 x 0.00075 + e^-0.35355 x 0.0010607) = 2.8269e-4.
+	[Fact]
+	public void A_tested_weibull_event_fails_only_after_its_location()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
+		model.Height = 800.0;
+		int a = Workbench.AddEvent(model, "A", 0.0);
+		ReliabilityModel weibull = model.GetFailureModel(model.GetMemory(a).ParentIndex).Settings;
+		weibull.Kind = ReliabilityModel.ModelType.Weibull;
+		weibull.ScaleParameter = 1000.0;
+		weibull.ShapeParameter = 1.5;
+		weibull.ShapeDeviation = 500.0;
+		weibull.Tau = 1000.0;
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Or;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "B", 0.0));
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(2.8269e-4, model.GetTerminal(top).Calculation.FailureFrequency, 8);
+	}
+
 	[Fact]
 	public void A_tree_with_no_gate_keeping_results_is_refused()
 	{
