@@ -34,6 +34,41 @@ public class EventTreeTests
 		Assert.Equal(0.45, model.GetTerminal(first + safe).Calculation.FailureFrequency, 9);
 	}
 
+	// Initiator I (frequency 0.5) then column gate G = AND(A, B) (q 0.1 x 0.2), with combinatorial set generation on
+	// (custom options): the gate is solved first, then the sequences, Damage 0.5 x 0.02 and Safe 0.5 x 0.98.
+	[Fact]
+	public void Sequences_under_a_gate_are_solved_with_combinatorial_set_generation()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.ShowRowNumbers = true;
+		model.FilterRecursive = true;
+		int initiator = Workbench.AddEvent(model, "I", 0.0);
+		RuleGroup initiatorModel = model.GetFailureModel(model.GetMemory(initiator).ParentIndex);
+		initiatorModel.Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
+		initiatorModel.Settings.WeightFactor = 0.5;
+		int gate = model.AddGate("G");
+		model.GetGate(gate).Logic = LogicGate.LogicType.And;
+		model.GetGate(gate).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "A", 0.1));
+		model.GetGate(gate).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "B", 0.2));
+		int damage = model.AddConsequence("Damage");
+		int safe = model.AddConsequence("Safe");
+		int root = AddBranch(model, -1, EventNode.EventKind.Failure, 0, -1);
+		AddBranch(model, root, EventNode.EventKind.Failure, 1, damage);
+		AddBranch(model, root, EventNode.EventKind.Success, 1, safe);
+		EventSequence columns = model.GetEtColumnHeader(model.AddEtColumnHeader("Tree"));
+		columns.Index = root;
+		SequenceItem first = columns.GetItem(columns.AddItem());
+		first.Kind = SequenceItem.NodeKind.Event;
+		first.EventIndex = initiator;
+		SequenceItem second = columns.GetItem(columns.AddItem());
+		second.Kind = SequenceItem.NodeKind.Gate;
+		second.GateIndex = gate;
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		int results = model.GateCount() + model.EtBranchCount();
+		Assert.Equal(0.01, model.GetTerminal(results + damage).Calculation.FailureFrequency, 9);
+		Assert.Equal(0.49, model.GetTerminal(results + safe).Calculation.FailureFrequency, 9);
+	}
+
 	// Initiator IE (2/h), then A (q 0.05) and B (q 0.3): Damage unless both work, W = 2 (1 - 0.95 x 0.7) = 0.67.
 	// Plot Options > Birnbaum (stored by the plot form as EtImportanceMeasure): the importance plot of Damage
 	// shows dW/dq, B 2 x 0.95 = 1.9 and A 2 x 0.7 = 1.4, under the measure's title.
