@@ -145,6 +145,38 @@ public class PredictionTests
 		Assert.Equal("", ProjectDataManager.FindTableByKind(TableDefinition.TableKind.Standard).GetValue(model, 0, 0, 0, 18).Label);
 	}
 
+	// GJB/Z 299D's parts-count tables (the project's GJB parts count option) give the base rate times the environment
+	// factor of the stress models: sulphur part 2376 and secondary parts 2370, 2373 (environment column 7, 4 x 3.5)
+	// and 2368 (column 10, 0.04 x 10); a gate array's table (base rate, 274) repeats the first environment column in
+	// column 16.
+	[Fact]
+	public void Gjb299d_parts_count_tables_agree_with_the_stress_models()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock[] parts = { Part(model, 272, 763, 1746, 982, 2376), Part(model, 271, 763, 1746, 980, 2370), Part(model, 271, 763, 1753, 980, 2373), Part(model, 271, 763, 1756, 980, 2368) };
+		RbdBlock gates = Part(model, 278, 763, 1761, 1000, 2486, 1001, 40000);
+		RbdBlock gatesFirstColumn = Part(model, 278, 763, 1746, 1000, 2486, 1001, 40000);
+		CodeRegistry.CalculatePredictions();
+		double[] stress = parts.Select(p => p.Minimum * 1e6).ToArray();
+		model.ReportShowFooter = true;
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(stress.Select(r => System.Math.Round(r, 9)), parts.Select(p => System.Math.Round(p.Minimum * 1e6, 9)));
+		Assert.Equal(gatesFirstColumn.Values[0], gates.Values[0]);
+	}
+
+	// GJB/Z 299D's stress factors (278) are products of their grids' axes: memory 2458's at usage 0.1 and applied
+	// ratio 0.8 is 0.3 x 1.2, resistor 2445's at power ratio 0.7 and voltage ratio 0.4 is 1.6 x 0.8.
+	[Fact]
+	public void Gjb299d_stress_factors_follow_their_grids()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock memory = Part(model, 276, 993, 2458, 366, 8, 367, 10, 368, 1, 369, 10);
+		RbdBlock resistor = Part(model, 275, 989, 2445, 54, 7, 370, 10, 366, 4, 367, 10);
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(0.36, memory.Values[CodeRegistry.list_0[276].Offsets.IndexOf(278)], 9);
+		Assert.Equal(1.28, resistor.Values[CodeRegistry.list_0[275].Offsets.IndexOf(278)], 9);
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
