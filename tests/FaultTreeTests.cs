@@ -109,6 +109,125 @@ public class FaultTreeTests
 		Assert.Equal(rows[0].Values, rows[5].Values);
 	}
 
+	// A 1-of-3 vote gate fails on any one input: cut sets A, B, C, so 0.1 + 0.2 + 0.3 by rare event.
+	[Fact]
+	public void A_one_out_of_three_vote_gate_fails_on_any_input()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Vote;
+		model.GetGate(top).InputCount = 1;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "A", 0.1));
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "B", 0.2));
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "C", 0.3));
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(0.6, model.GetTerminal(top).Calculation.Unavailability, 9);
+	}
+
+	// TOP = OR(AND(B, C), AND(A, D), A), q 0.1 each: {A} subsumes {A,D}, which came in with an earlier input, so
+	// the minimal cut sets are {B,C} and {A}: 0.01 + 0.1 by rare event.
+	[Fact]
+	public void An_or_gate_drops_a_cut_set_that_a_later_input_subsumes()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
+		int a = Workbench.AddEvent(model, "A", 0.1);
+		int b = Workbench.AddEvent(model, "B", 0.1);
+		int c = Workbench.AddEvent(model, "C", 0.1);
+		int d = Workbench.AddEvent(model, "D", 0.1);
+		int top = model.AddGate("TOP");
+		int g1 = model.AddGate("G1");
+		int g2 = model.AddGate("G2");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Or;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.Gate, g1);
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.Gate, g2);
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		model.GetGate(g1).Logic = LogicGate.LogicType.And;
+		model.GetGate(g1).AddEntry(LogicGate.EntryKind.PrimaryEvent, b);
+		model.GetGate(g1).AddEntry(LogicGate.EntryKind.PrimaryEvent, c);
+		model.GetGate(g2).Logic = LogicGate.LogicType.And;
+		model.GetGate(g2).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		model.GetGate(g2).AddEntry(LogicGate.EntryKind.PrimaryEvent, d);
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(2, model.GetTerminal(top).TrueBranch.Entries.Count);
+		Assert.Equal(0.11, model.GetTerminal(top).Calculation.Unavailability, 9);
+	}
+
+	// Non-repairable, mission 1000: TOP = AND(A, B), failure rates 0.001, fails by T with Q(T) = q(T)^2, q = 1 - e^-0.001t.
+	// Its mean time to failure within the mission, integral of 1 - Q over [0, 1000] / Q(1000), is 2081.98.
+	[Fact]
+	public void A_non_repairable_and_gate_has_its_mean_time_to_failure_over_the_mission()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.RepairMode = AnalysisState.RepairMode.Unrepairable;
+		model.Height = 1000.0;
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.And;
+		foreach (string name in new[] { "A", "B" })
+		{
+			int e = Workbench.AddEvent(model, name, 0.0);
+			ReliabilityModel rates = model.GetFailureModel(model.GetMemory(e).ParentIndex).Settings;
+			rates.Kind = ReliabilityModel.ModelType.Rate;
+			rates.FailureRate = 0.001;
+			model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, e);
+		}
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(2082.0, model.GetTerminal(top).Calculation.Mttf, 0);
+	}
+
+	// An IEC 61508 event whose failures are all revealed (both shares 100%), rate 1e-4, MTTR 10, time-averaged: it
+	// is down for repair only, 1e-3 / (1 + 1e-3), and fails at (1 - that) x 1e-4.
+	[Fact]
+	public void A_fully_revealed_iec_61508_event_is_unavailable_while_repaired()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.ApproximationMethod = AnalysisState.ApproximationMethod2.TimeAveraged;
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Null;
+		int a = Workbench.AddEvent(model, "A", 0.0);
+		ReliabilityModel settings = model.GetFailureModel(model.GetMemory(a).ParentIndex).Settings;
+		settings.Kind = ReliabilityModel.ModelType.Iec61508;
+		settings.FailureRate = 0.0001;
+		settings.MissionTime = 100;
+		settings.MaxValue = 100;
+		settings.Mttr = 10;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(0.001 / 1.001, model.GetTerminal(top).Calculation.Unavailability, 12);
+		Assert.Equal(0.0001 / 1.001, model.GetTerminal(top).Calculation.FailureFrequency, 12);
+	}
+
+	// TOP = OR(A, B), B never failing; A a Weibull event (eta 1000, beta 1.5, location 500) tested every 1000 h, at
+	// 800 h: over the test interval 0-1000
+	// (Simpson, nodes 0, 250, 500, 750, 1000) the hazard counts only from the location on, so
+	// w = 250 / 3000 x (4 x e^-0.125 x 0.00075 + e^-0.35355 x 0.0010607) = 2.8269e-4.
+	[Fact]
+	public void A_tested_weibull_event_fails_only_after_its_location()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
+		model.Height = 800.0;
+		int a = Workbench.AddEvent(model, "A", 0.0);
+		ReliabilityModel weibull = model.GetFailureModel(model.GetMemory(a).ParentIndex).Settings;
+		weibull.Kind = ReliabilityModel.ModelType.Weibull;
+		weibull.ScaleParameter = 1000.0;
+		weibull.ShapeParameter = 1.5;
+		weibull.ShapeDeviation = 500.0;
+		weibull.Tau = 1000.0;
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Or;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "B", 0.0));
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(2.8269e-4, model.GetTerminal(top).Calculation.FailureFrequency, 8);
+	}
+
 	[Fact]
 	public void A_tree_with_no_gate_keeping_results_is_refused()
 	{

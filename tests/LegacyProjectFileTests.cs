@@ -70,6 +70,83 @@ public class LegacyProjectFileTests
 		Assert.Equal(0.2, loaded.GetFailureModel(blockB.Index).Settings.Unavailability, 9);
 	}
 
+	// File > Export > Project version 10 writes a block's Weibull failure model in the compact record as scale,
+	// shape, shape deviation and Tau; File > Import > Project version 10 reads each back into its field.
+	[Fact]
+	public void An_rbd_block_exported_as_version_10_keeps_its_weibull_model()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int system = model.AddRbdBlock("S");
+		model.RootBlockIndex = system;
+		int a = Workbench.AddBlock(model, system, "A", 0.1);
+		ReliabilityModel settings = model.GetFailureModel(model.GetRbdBlock(a).Index).Settings;
+		settings.Kind = ReliabilityModel.ModelType.Weibull;
+		settings.ScaleParameter = 1000.0;
+		settings.ShapeParameter = 2.0;
+		settings.ShapeDeviation = 0.25;
+		settings.Tau = 500.0;
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy-weibull.wkb");
+		Assert.True(BinaryDiagramReader.SaveProject(model, file));
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
+		File.Delete(file);
+		ReliabilityModel read = loaded.GetFailureModel(loaded.GetRbdBlock(loaded.FindRbdBlock("A")).Index).Settings;
+		Assert.Equal(ReliabilityModel.ModelType.Weibull, read.Kind);
+		Assert.Equal(2.0, read.ShapeParameter, 6);
+		Assert.Equal(0.25, read.ShapeDeviation, 6);
+		Assert.Equal(500.0, read.Tau, 6);
+	}
+
+	// Tools > Options: non-standard encoding on, with a code page this machine lacks. The export then writes
+	// each text in the plain form, and the import reads it so.
+	[Fact]
+	public void A_version_10_export_with_a_missing_code_page_imports_its_names()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int g = model.AddGate("TOP");
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "Pump fails", 0.01));
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy-codepage.wkb");
+		int codePage = StartupSettings.Settings.legacyCodePage;
+		StartupSettings.Settings.legacyNonStandardEncoding = true;
+		StartupSettings.Settings.legacyCodePage = 99999;
+		try
+		{
+			Assert.True(BinaryDiagramReader.SaveProject(model, file));
+			FaultTreeModel loaded = Workbench.NewProject();
+			WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
+			Assert.Equal("TOP", loaded.GetGate(0).Name);
+			Assert.Equal("Pump fails", loaded.GetMemory(0).Name);
+		}
+		finally
+		{
+			StartupSettings.Settings.legacyNonStandardEncoding = false;
+			StartupSettings.Settings.legacyCodePage = codePage;
+			File.Delete(file);
+		}
+	}
+
+	// A version 10 file whose header says it holds no cross-reference entries (first header int 0, as the
+	// export writes 1) still holds the model, project, diagram and header sections after the records.
+	[Fact]
+	public void A_version_10_file_without_cross_references_imports_its_fault_tree()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int g = model.AddGate("TOP");
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "Pump fails", 0.01));
+		string file = Path.Combine(Path.GetTempPath(), "s2-legacy-nolinks.wkb");
+		Assert.True(BinaryDiagramReader.SaveProject(model, file));
+		byte[] bytes = File.ReadAllBytes(file);
+		Array.Clear(bytes, 6, 4);
+		File.WriteAllBytes(file, bytes);
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
+		File.Delete(file);
+		Assert.Equal("TOP", loaded.GetGate(0).Name);
+		Assert.Equal("Pump fails", loaded.GetMemory(0).Name);
+	}
+
 	// File > Import > AWB project: the old tables are renamed to the schema's (RcmLocations to FMBlocks, RcmCauses to
 	// FMModes with Parent, the MTTF as FailureRate and DetectionMethod as Text01) and read as a project.
 	[Fact]
