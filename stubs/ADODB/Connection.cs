@@ -1,5 +1,5 @@
 // Stand-in for the ADODB COM library (not on this machine), written from its callers in
-// ImportExportTemplate.7.cs and ReliabilityToolkit.cs: a connection that ADOX.Catalog reads its
+// ImportExportTemplate.TextImport.cs and ReliabilityToolkit.cs: a connection that ADOX.Catalog reads its
 // schema through. The database file of the connection string ("Data Source=...") is an SQLite
 // file, opened through Microsoft.Data.Sqlite; a SQL Server database (Provider=sqloledb) is the
 // SqlClient stand-in's file of that server and catalogue.
