@@ -69,7 +69,7 @@ internal partial class ReliabilityCalculator
     /// Checks the size inputs of one part and returns SuccessCode or ErrorCode. On failure the
     /// reason is written to message. When the project flag bool_232 is set and GetFlagAsInt() is
     /// not 1, only the parts-count upper limits are checked, and the method returns before any
-    /// stress checks or the smethod_100 call run.
+    /// stress checks or the CalculateMonolithicStressRate call run.
     /// </summary>
     private static int CalculatePartsCount(int mode, int partType, int count, int[] keys, Reading[] readings, int defaultCount, int[] defaultKeys, Reading[] defaultReadings, ref string message)
     {
@@ -334,13 +334,13 @@ internal partial class ReliabilityCalculator
 
         // Any result other than 1 is a failure, even though the call is handed SuccessCode as
         // input.
-        smethod_100(partType, qualityCode, typeCode, technologyCode, styleCode, packageCode, temperature, powerValue, stressValue, ref rate, SuccessCode, ref message, ref result);
+        CalculateMonolithicStressRate(partType, qualityCode, typeCode, technologyCode, styleCode, packageCode, temperature, powerValue, stressValue, ref rate, SuccessCode, ref message, ref result);
         if (result != 1)
         {
             return ErrorCode;
         }
 
-        // Memory limits that depend on the bit type run only after smethod_100 succeeds. Types
+        // Memory limits that depend on the bit type run only after CalculateMonolithicStressRate succeeds. Types
         // 2232 and 1984 are limited by read/write cycles rather than bits.
         if (partType == 236)
         {

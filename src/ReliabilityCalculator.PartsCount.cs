@@ -5,7 +5,7 @@ internal partial class ReliabilityCalculator
     /// <summary>
     /// Monolithic microcircuits (part types 233 to 236 and 260). Under bool_232, outside a hybrid,
     /// the rate is the parts-count rate of the environment and size band times the quantity, in the
-    /// same bands CalculatePartsCount checks. Otherwise the stress rate comes from smethod_100.
+    /// same bands CalculatePartsCount checks. Otherwise the stress rate comes from CalculateMonolithicStressRate.
     /// </summary>
     private static int CalculatePartsCountRate(int mode, int partType, int count, int[] keys, Reading[] readings, int defaultCount, int[] defaultKeys, Reading[] defaultReadings, int resultCount, int[] resultKeys, ref double failureRate, double[] results)
     {
@@ -103,7 +103,7 @@ internal partial class ReliabilityCalculator
             temperature = 35d;
             technologyCode = 1945;
         }
-        smethod_100(partType, environment, stressTypeCode, technologyCode, styleCode, packageCode, temperature, powerValue, stressValue, ref rate, SuccessCode, ref message, ref result);
+        CalculateMonolithicStressRate(partType, environment, stressTypeCode, technologyCode, styleCode, packageCode, temperature, powerValue, stressValue, ref rate, SuccessCode, ref message, ref result);
         if (result != 1)
         {
             return ErrorCode;
@@ -117,7 +117,7 @@ internal partial class ReliabilityCalculator
     /// The stress rate of a monolithic microcircuit and its limit check. The stress model's factors
     /// for these part types are not in the program, so result is ErrorCode and message says so.
     /// </summary>
-    private static void smethod_100(int partType, int qualityCode, int typeCode, int technologyCode, int styleCode, int packageCode, double temperature, double powerValue, double stressValue, ref double rate, int successCode, ref string message, ref int result)
+    private static void CalculateMonolithicStressRate(int partType, int qualityCode, int typeCode, int technologyCode, int styleCode, int packageCode, double temperature, double powerValue, double stressValue, ref double rate, int successCode, ref string message, ref int result)
     {
         rate = 0d;
         message = "The stress data for " + CodeRegistry.list_0[partType].Notes + " is not in the program.";
