@@ -12,10 +12,10 @@ using Calbezo.Reporting;
 class PDBlockForm : Form
 {
   /// <summary>The page the form opens on.</summary>
-  public enum Enum296
+  public enum StartPage
   {
-    const_0 = 0,
-    const_3 = 3
+    General = 0,
+    Parameters = 3
   }
 
   private IContainer components;
@@ -45,7 +45,7 @@ class PDBlockForm : Form
   private RbdBlock block;
   private FaultTreeModel model;
   private int blockIndex;
-  private Enum296 startPage;
+  private StartPage startPage;
   private bool readOnly;
   private bool updating;
   private string originalName;
@@ -55,10 +55,10 @@ class PDBlockForm : Form
   /// Set on OK when the ID or the category changed, so the caller rebuilds the trees rather
   /// than only refreshing them.
   /// </summary>
-  public bool bool_3;
+  public bool NameOrKindChanged;
 
   public PDBlockForm(FaultTreeModel model, int index, RbdBlock block)
-    : this(model, index, block, Enum296.const_0, false)
+    : this(model, index, block, StartPage.General, false)
   {
   }
 
@@ -66,7 +66,7 @@ class PDBlockForm : Form
   /// Index is the block's position in the model's PD block list, used to exclude the block itself
   /// from the duplicate-ID check. With readOnly set the values are shown but cannot be kept.
   /// </summary>
-  public PDBlockForm(FaultTreeModel model, int index, RbdBlock block, Enum296 page, bool readOnly)
+  public PDBlockForm(FaultTreeModel model, int index, RbdBlock block, StartPage page, bool readOnly)
   {
     this.InitializeComponent();
     Service.SetFormLanguage((Form) this, false);
@@ -83,7 +83,7 @@ class PDBlockForm : Form
   {
     this.UpdateControls(0);
     // Opened from the derating results, the form shows the parameters first.
-    this.tabControl.SelectedIndex = this.startPage == Enum296.const_0 ? 0 : 1;
+    this.tabControl.SelectedIndex = this.startPage == StartPage.General ? 0 : 1;
     if (this.readOnly)
     {
       this.ok.Enabled = false;
@@ -260,7 +260,7 @@ class PDBlockForm : Form
     // The category chosen sets the project's standard (its phases, derating and parts library).
     if (!CodeRegistry.IsNonPdComponent(this.block.Kind))
       this.model.RegistryCatalogKind = (CodeRegistry.CatalogKind) component.MinIndex;
-    this.bool_3 = this.block.Name != this.originalName || this.block.Kind != this.originalKind;
+    this.NameOrKindChanged = this.block.Name != this.originalName || this.block.Kind != this.originalKind;
     this.DialogResult = DialogResult.OK;
   }
 

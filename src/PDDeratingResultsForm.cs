@@ -172,7 +172,7 @@ internal class PDDeratingResultsForm : Form
 				// The dialog edits a copy, so a cancelled edit leaves the stored block untouched.
 				RbdBlock editedBlock = new RbdBlock("");
 				editedBlock.CopyFrom(block, true);
-				PDBlockForm pDBlockForm = new PDBlockForm(this.project, num, editedBlock, PDBlockForm.Enum296.const_3, false);
+				PDBlockForm pDBlockForm = new PDBlockForm(this.project, num, editedBlock, PDBlockForm.StartPage.Parameters, false);
 				pDBlockForm.ShowDialog();
 				bool flag3 = pDBlockForm.DialogResult == DialogResult.OK;
 				if (flag3)
@@ -183,7 +183,7 @@ internal class PDDeratingResultsForm : Form
 					CodeRegistry.smethod_94(this.project, num, editedBlock);
 					block.CopyFrom(editedBlock, true);
 					CodeRegistry.smethod_15();
-					bool refreshAll = pDBlockForm.bool_3;
+					bool refreshAll = pDBlockForm.NameOrKindChanged;
 					if (refreshAll)
 					{
 						TreeViewBuilder.RefreshTreesWithFlag(true);
