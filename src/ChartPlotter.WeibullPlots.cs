@@ -722,8 +722,8 @@ internal partial class ChartPlotter
 	public static void UpdateLegend(WeibullAnalysis weibullSet, bool showRateLegend)
 	{
 		IsLayoutDirty = false;
-		string string_ = WeibullAnalysis.GetDistributionName(weibullSet.Distribution);
-		string string_2 = WeibullAnalysis.GetRankingName(weibullSet.Ranking);
+		string distributionName = WeibullAnalysis.GetDistributionName(weibullSet.Distribution);
+		string rankingName = WeibullAnalysis.GetRankingName(weibullSet.Ranking);
 		Calbezo.Reporting.Drawing.Color fontColour = new Calbezo.Reporting.Drawing.Color(Color.Black);
 		// The Symbol font renders the Latin letters h, b, g, r and e as Greek glyphs on the slots
 		// that use it.
@@ -738,8 +738,8 @@ internal partial class ChartPlotter
 			// Fifteen slots, plus three more when rate entries are shown. The skipped indices
 			// leave blank lines between groups.
 			AllocateLegend(15 + num);
-            PlotLabels[0] = string_;
-			PlotLabels[1] = string_2;
+            PlotLabels[0] = distributionName;
+			PlotLabels[1] = rankingName;
 			PlotLabels[3] = "h: " + ValueConverter.FormatNumberWithSettings(weibullSet.CharacteristicLife, true);
 			legendFonts[3] = item;
 			PlotLabels[4] = "b: " + ValueConverter.FormatNumberWithSettings(weibullSet.ShapeParameter, true); ;
@@ -775,8 +775,8 @@ internal partial class ChartPlotter
 		{
 			// Without a fit, only the distribution and ranking names are shown.
 			AllocateLegend(2);
-            PlotLabels[0] = string_;
-			PlotLabels[1] = string_2;
+            PlotLabels[0] = distributionName;
+			PlotLabels[1] = rankingName;
 		}
 	}
 
