@@ -22,7 +22,7 @@ internal class PDDeratingResultsForm : Form
 
 	private Button detailsButton;
 
-	private Button button1;
+	private Button closeButton;
 
 	private ListView resultsList;
 
@@ -38,7 +38,7 @@ internal class PDDeratingResultsForm : Form
 
 	private ComboBox categoryCombo;
 
-	private System.Windows.Forms.Label label1;
+	private System.Windows.Forms.Label categoryFilterLabel;
 
 	public PDDeratingResultsForm(FaultTreeModel project)
 	{
@@ -241,7 +241,7 @@ internal class PDDeratingResultsForm : Form
 	private void InitializeComponent()
 	{
 		this.detailsButton = new Button();
-		this.button1 = new Button();
+		this.closeButton = new Button();
 		this.resultsList = new ListView();
 		this.categoryColumn = new ColumnHeader();
 		this.subCategoryColumn = new ColumnHeader();
@@ -249,7 +249,7 @@ internal class PDDeratingResultsForm : Form
 		this.partNumberColumn = new ColumnHeader();
 		this.descriptionColumn = new ColumnHeader();
 		this.categoryCombo = new ComboBox();
-		this.label1 = new System.Windows.Forms.Label();
+		this.categoryFilterLabel = new System.Windows.Forms.Label();
 		base.SuspendLayout();
 		this.detailsButton.Anchor = (AnchorStyles.Left | AnchorStyles.Bottom);
 		this.detailsButton.Location = new Point(12, 312);
@@ -259,14 +259,14 @@ internal class PDDeratingResultsForm : Form
 		this.detailsButton.Text = "Edit...";
 		this.detailsButton.UseVisualStyleBackColor = true;
 		this.detailsButton.Click += new EventHandler(this.detailsButton_Click);
-		this.button1.Anchor = (AnchorStyles.Right | AnchorStyles.Bottom);
-		this.button1.DialogResult = DialogResult.Cancel;
-		this.button1.Location = new Point(490, 312);
-		this.button1.Name = "button1";
-		this.button1.Size = new Size(75, 23);
-		this.button1.TabIndex = 3;
-		this.button1.Text = "Close";
-		this.button1.UseVisualStyleBackColor = true;
+		this.closeButton.Anchor = (AnchorStyles.Right | AnchorStyles.Bottom);
+		this.closeButton.DialogResult = DialogResult.Cancel;
+		this.closeButton.Location = new Point(490, 312);
+		this.closeButton.Name = "button1";
+		this.closeButton.Size = new Size(75, 23);
+		this.closeButton.TabIndex = 3;
+		this.closeButton.Text = "Close";
+		this.closeButton.UseVisualStyleBackColor = true;
 		this.resultsList.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 		this.resultsList.Columns.AddRange(new ColumnHeader[]
 		{
@@ -301,20 +301,20 @@ internal class PDDeratingResultsForm : Form
 		this.categoryCombo.Size = new Size(211, 21);
 		this.categoryCombo.TabIndex = 0;
 		this.categoryCombo.SelectedIndexChanged += new EventHandler(this.categoryCombo_SelectedIndexChanged);
-		this.label1.AutoSize = true;
-		this.label1.Location = new Point(9, 9);
-		this.label1.Name = "label1";
-		this.label1.Size = new Size(74, 13);
-		this.label1.TabIndex = 55;
-		this.label1.Text = "Category filter:";
+		this.categoryFilterLabel.AutoSize = true;
+		this.categoryFilterLabel.Location = new Point(9, 9);
+		this.categoryFilterLabel.Name = "label1";
+		this.categoryFilterLabel.Size = new Size(74, 13);
+		this.categoryFilterLabel.TabIndex = 55;
+		this.categoryFilterLabel.Text = "Category filter:";
 		base.AutoScaleDimensions = new SizeF(6f, 13f);
 		base.AutoScaleMode = AutoScaleMode.Font;
 		base.ClientSize = new Size(577, 343);
-		base.Controls.Add(this.label1);
+		base.Controls.Add(this.categoryFilterLabel);
 		base.Controls.Add(this.categoryCombo);
 		base.Controls.Add(this.resultsList);
 		base.Controls.Add(this.detailsButton);
-		base.Controls.Add(this.button1);
+		base.Controls.Add(this.closeButton);
 		this.HelpButton = true;
 		this.MaximizeBox = false;
 		this.MinimizeBox = false;
