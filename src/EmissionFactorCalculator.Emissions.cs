@@ -515,7 +515,7 @@ internal partial class EmissionFactorCalculator
 		int environment = FindIntParameter(count, keys, readings, baseCount, baseKeys, baseReadings, 763);
 		int typeCode = FindIntParameter(count, keys, readings, baseCount, baseKeys, baseReadings, 982);
 		int qualityCode = FindIntParameter(count, keys, readings, baseCount, baseKeys, baseReadings, 983);
-		// With bool_232 set, the looked-up base rate already depends on environment, so the
+		// With the GJB parts-count flag set, the looked-up base rate already depends on environment, so the
 		// environment factor is recorded as 1.0 and left out of the product.
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
@@ -986,7 +986,7 @@ internal partial class EmissionFactorCalculator
 	}
 	/// <summary>
 	/// Besides keys 274, 275 and 276 this writes 280 (extra rate), 277 (temperature) and 278
-	/// (stress). With bool_232 set those extra factors are recorded as 1.0 and left out of the
+	/// (stress). With the GJB parts-count flag set those extra factors are recorded as 1.0 and left out of the
 	/// product.
 	/// </summary>
 	private static int CalculateTertiaryEmission(int mode, int partType, int count, int[] keys, Reading[] readings, int baseCount, int[] baseKeys, Reading[] baseReadings, int outputCount, int[] outputKeys, ref double result, double[] outputs)
@@ -1090,7 +1090,7 @@ internal partial class EmissionFactorCalculator
 	{
 		List<int> list = new List<int>();
 		// Temperature, operating power, rated power and pin count indices are collected only when
-		// bool_232 is set; otherwise the list is empty.
+		// the GJB parts-count flag is set; otherwise the list is empty.
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			list.Add(IndexOfKey(count, keys, 5));

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 internal partial class EmissionFactorCalculator
 {
 	/// <summary>
-	/// Parts-count style failure rate for a gate-array device. Mode 0 with bool_232 set uses the
+	/// Parts-count style failure rate for a gate-array device. Mode 0 with the GJB parts-count flag set uses the
 	/// gate-count table: rate = table value × ScaleFactor × quality factor × quantity. Mode 0
 	/// without it uses (complexity × temperature factor + package × base) × quality × ScaleFactor ×
 	/// quantity. Any other mode uses the same formula but with the temperature fixed and the base
@@ -116,7 +116,7 @@ internal partial class EmissionFactorCalculator
 	/// <summary>
 	/// Returns the positions of the parameters to report. When the parts-count flag is 1, these are
 	/// temperature (5) and category (763). Otherwise they are temperature (5), package (997) and
-	/// pin count (998), but only if bool_232 is set; if not, the list is empty.
+	/// pin count (998), but only if the GJB parts-count flag is set; if not, the list is empty.
 	/// </summary>
 	private static List<int> GetReportedParameterIds(int count, int[] ids, Reading[] readings)
 	{
@@ -158,7 +158,7 @@ internal partial class EmissionFactorCalculator
 		}
 		else
 		{
-			// The gate-count limits depend on bool_232: 50 to 60000 for 2486 and 50 to 10000000
+			// The gate-count limits depend on the GJB parts-count flag: 50 to 60000 for 2486 and 50 to 10000000
 			// for 2487 when it is off, with the lower bound dropping to 1 when it is on. Other
 			// technology codes skip the gate check entirely.
 			if (!StartupManager.GetCurrentProject().ReportShowFooter && technology == 2486 && (gateCount < 50 || gateCount > 60000))
@@ -1350,7 +1350,7 @@ internal partial class EmissionFactorCalculator
 	}
 
 	/// <summary>
-	/// Failure rate for a memory device, keyed by device type. Mode 0 with bool_232 set takes the
+	/// Failure rate for a memory device, keyed by device type. Mode 0 with the GJB parts-count flag set takes the
 	/// table path: LookupCoefficient times ScaleFactor, times the application factor, times
 	/// quantity. Mode 0 without it builds a base rate from device type and size, then multiplies in
 	/// the pin, application, stress and current factors. Any other mode uses a fixed base rate per

@@ -799,7 +799,7 @@ internal partial class EmissionFactorCalculator
         // code.
         if (mode == 0)
         {
-            // When the project flag bool_232 is set, the banded transistor table replaces the full
+            // When the project's GJB parts-count flag is set, the banded transistor table replaces the full
             // model. The slots not used by that model are forced to 1.0 so that old values do not
             // linger. For example, a factor of 0.0126, quality 2.0 and quantity 3 give 0.0126 x
             // ScaleFactor x 2.0 x 3.
@@ -872,7 +872,7 @@ internal partial class EmissionFactorCalculator
 
     /// <summary>
     /// Returns positions within keys, not the keys themselves. The list is empty when neither
-    /// parts-count mode nor bool_232 applies, and a position is -1 when its key is absent.
+    /// parts-count mode nor the GJB parts-count flag applies, and a position is -1 when its key is absent.
     /// </summary>
     private static List<int> GetRequiredChildIds(int keyCount, int[] keys, Reading[] readings)
     {
@@ -897,7 +897,7 @@ internal partial class EmissionFactorCalculator
     /// <summary>
     /// Checks run in this order, and the first failure sets message and returns InvalidResult. The
     /// temperature check applies only outside parts-count mode. The transistor range depends on
-    /// bool_232: 50-5000 for the full model and 1-5000 for the parts-count table. The pin limits
+    /// the GJB parts-count flag: 50-5000 for the full model and 1-5000 for the parts-count table. The pin limits
     /// depend on the package code.
     /// </summary>
     private static int ValidatePartInputs(int mode, int partType, int primaryCount, int[] primaryKeys, Reading[] primaryReadings, int secondaryCount, int[] secondaryKeys, Reading[] secondaryReadings, ref string message)

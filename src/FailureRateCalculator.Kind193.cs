@@ -109,7 +109,7 @@ internal partial class FailureRateCalculator
             // Example: base 0.02, environment factor 2.0, quality 0.5 gives a failure rate of
             // 0.02.
             failureRate = baseRate * environmentFactor * qualityFactor;
-            // When bool_232 is set, the model result computed above is discarded and replaced by a
+            // When the GJB parts-count flag is set, the model result computed above is discarded and replaced by a
             // table rate, so the environment factor is reported as 1.0 because the table already
             // depends on environment.
             if (StartupManager.GetCurrentProject().ReportShowFooter)
@@ -170,7 +170,7 @@ internal partial class FailureRateCalculator
         switch (qualityCode)
         {
             case 1128:
-                // Code 1128 gives 0.05 normally but 0.1 when bool_232 is set, matching code 1129
+                // Code 1128 gives 0.05 normally but 0.1 when the GJB parts-count flag is set, matching code 1129
                 // in that case.
                 if (!StartupManager.GetCurrentProject().ReportShowFooter)
                 {
@@ -235,7 +235,7 @@ internal partial class FailureRateCalculator
         }
         else
         {
-            // With bool_232 set, every temperature and stress parameter is listed whatever the
+            // With the GJB parts-count flag set, every temperature and stress parameter is listed whatever the
             // part type.
             list.Add(FailureRateCalculator.IndexOfCode(parameterCount, parameterCodes, 5));
             list.Add(FailureRateCalculator.IndexOfCode(parameterCount, parameterCodes, 669));
@@ -270,7 +270,7 @@ internal partial class FailureRateCalculator
         {
             int environment = FailureRateCalculator.LookupInt(parameterCount, parameterCodes, parameterReadings, defaultCount, defaultCodes, defaultReadings, 556);
             int partType = FailureRateCalculator.LookupInt(parameterCount, parameterCodes, parameterReadings, defaultCount, defaultCodes, defaultReadings, 680);
-            // Only part types 1400 and 1402 are restricted, and only when bool_232 is set, because
+            // Only part types 1400 and 1402 are restricted, and only when the GJB parts-count flag is set, because
             // FactorTable is consulted in that case.
             if ((partType == 1400 || partType == 1402) && (environment == 1107 || environment == 1111 || environment == 1109))
             {

@@ -396,7 +396,7 @@ internal partial class ReliabilityCalculator {
                     codes.Add(IndexOfValue(count, keys, 775));
                 }
             } else {
-                // When bool_232 is set the temperature and voltage inputs are always listed
+                // When the GJB parts-count flag is set the temperature and voltage inputs are always listed
                 // whatever the style; only the later style tests still vary.
                 codes.Add(IndexOfValue(count, keys, 778));
                 codes.Add(IndexOfValue(count, keys, 779));
@@ -617,7 +617,7 @@ internal partial class ReliabilityCalculator {
         // The rate multiplies every factor and the quantity; any factor of 0 from an unknown code,
         // or a quantity of 0, gives 0.
         failureRate = baseRate * thermalFactor * voltageFactor * temperatureFactor * lifeFactor * reliabilityFactor * quantity;
-        // With bool_232 set the detailed result is overwritten: the base rate comes from the pin
+        // With the GJB parts-count flag set the detailed result is overwritten: the base rate comes from the pin
         // table, only the quality factor remains, and the other stored factors are reset to 1 so
         // the factor list matches the product.
         if (StartupManager.GetCurrentProject().ReportShowFooter) {
@@ -814,7 +814,7 @@ internal partial class ReliabilityCalculator {
         SetValueForKey(factorCount, factorKeys, factors, 231, terminalFactor);
         SetValueForKey(factorCount, factorKeys, factors, 228, baseFactor);
         failureRate = baseRate * terminalFactor * baseFactor * quantity;
-        // With bool_232 set the base rate comes from GetTableValue and the environment factor is
+        // With the GJB parts-count flag set the base rate comes from GetTableValue and the environment factor is
         // stored as 1, so it drops out of the product.
         if (StartupManager.GetCurrentProject().ReportShowFooter) {
             baseRate = GetTableValue(environment, terminalType) * ScaleFactor;

@@ -9,7 +9,7 @@ internal partial class ReliabilityCalculator
     // skipped.
     if (ReliabilityCalculator.GetFlagAsInt() == 1)
       return ReliabilityCalculator.SuccessCode;
-    // The stress and temperature range check applies only when bool_232 is off.
+    // The stress and temperature range check applies only when the GJB parts-count flag is off.
     if (!StartupManager.GetCurrentProject().ReportShowFooter)
     {
       int stressType = ReliabilityCalculator.FindIntValue(count, keys, readings, parentCount, parentKeys, parentReadings, 883);
@@ -166,7 +166,7 @@ internal partial class ReliabilityCalculator
       // The temperature factor is written to key 230 and enters this product together with base,
       // environment, quality, family and construction factors and the quantity.
       failureRate = baseRate * environmentFactor * qualityFactor * familyFactor * constructionFactor * temperatureFactor * (double) quantity;
-      // When bool_232 is set, every value computed above is overwritten. The rate becomes a
+      // When the GJB parts-count flag is set, every value computed above is overwritten. The rate becomes a
       // per-environment table value times the quality factor, and the other factor keys are
       // reported as 1.0 so the stored breakdown still multiplies out to the rate.
       if (StartupManager.GetCurrentProject().ReportShowFooter)
@@ -222,7 +222,7 @@ internal partial class ReliabilityCalculator
   }
 
   /// <summary>
-  /// Quality factors differ between the two branches of bool_232, for example 1777 on style 1830
+  /// Quality factors differ between the two branches of the GJB parts-count flag, for example 1777 on style 1830
   /// gives 0.3 in one and 0.6 in the other. Style 2216 is keyed on chipQuality, not quality. An
   /// unmatched code gives 0.0, which zeroes the rate.
   /// </summary>
@@ -400,7 +400,7 @@ internal partial class ReliabilityCalculator
 
   /// <summary>
   /// Returns the positions of attributes that are excluded for the current style, such as 786 when
-  /// the style is not 1829. The two branches of bool_232 select different sets. The hybrid flag
+  /// the style is not 1829. The two branches of the GJB parts-count flag select different sets. The hybrid flag
   /// path delegates entirely to CollectMappedIds.
   /// </summary>
   private static List<int> BuildPartAttributeList(int count, int[] keys, Reading[] readings)
@@ -440,7 +440,7 @@ internal partial class ReliabilityCalculator
           list.Add(ReliabilityCalculator.IndexOfValue(count, keys, 784));
         else
           list.Add(ReliabilityCalculator.IndexOfValue(count, keys, 935));
-        // Under bool_232 the temperature inputs and insulation class are always listed, because
+        // Under the GJB parts-count flag the temperature inputs and insulation class are always listed, because
         // that rate path does not use hot-spot temperature.
         list.Add(ReliabilityCalculator.IndexOfValue(count, keys, 788));
         list.Add(ReliabilityCalculator.IndexOfValue(count, keys, 5));
@@ -1024,7 +1024,7 @@ internal partial class ReliabilityCalculator
     ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, resultValues, 234, deviceFactor);
     ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, resultValues, 250, powerFactor);
     failureRate = scaledRate * environmentFactor * qualityFactor * powerFactor * deviceFactor * (double) quantity;
-    // Under bool_232 the rate is replaced by an environment and device table times the quality
+    // Under the GJB parts-count flag the rate is replaced by an environment and device table times the quality
     // factor. The other factors are reported as 1.0.
     if (StartupManager.GetCurrentProject().ReportShowFooter)
     {
@@ -1091,7 +1091,7 @@ internal partial class ReliabilityCalculator
   private static List<int> BuildMicrowaveAttributeList(int count, int[] keys, Reading[] readings)
   {
     List<int> list = new List<int>();
-    // Without bool_232, power and frequency are listed only for type 2095, whose fixed base rate
+    // Without the GJB parts-count flag, power and frequency are listed only for type 2095, whose fixed base rate
     // ignores them.
     if (!StartupManager.GetCurrentProject().ReportShowFooter)
     {

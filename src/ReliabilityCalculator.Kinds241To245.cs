@@ -23,7 +23,7 @@ internal partial class ReliabilityCalculator
     {
         List<int> codes = new List<int>();
 
-        // The extra input is listed only when the project flag bool_232 is set. The list holds
+        // The extra input is listed only when the project's GJB parts-count flag is set. The list holds
         // positions within ids, found by IndexOfValue, not the ids themselves.
         if (StartupManager.GetCurrentProject().ReportShowFooter)
         {
@@ -175,7 +175,7 @@ internal partial class ReliabilityCalculator
                         var_double_Case_am_Piall *
                         int_GetCalculationMethod;
 
-            // When bool_232 is set, the detailed result above is replaced. The base rate comes
+            // When the GJB parts-count flag is set, the detailed result above is replaced. The base rate comes
             // from GetStressTableValue, keyed by quality level and device type, and only the
             // environment factor is kept. The other factors are overwritten with 1 in the outputs,
             // and the last write to an output id wins.
@@ -237,8 +237,8 @@ internal partial class ReliabilityCalculator
     }
 
     /// <summary>
-    /// Environment factor for the vacuum-tube path. Without bool_232, codes 1777, 1778 and 1779 get
-    /// 0.03, 0.05 and 0.1. With bool_232, all three share 0.1. The other codes keep the same values
+    /// Environment factor for the vacuum-tube path. Without the GJB parts-count flag, codes 1777, 1778 and 1779 get
+    /// 0.03, 0.05 and 0.1. With the GJB parts-count flag, all three share 0.1. The other codes keep the same values
     /// in both modes. Unknown codes give 0.
     /// </summary>
     private static double GetQualityFactor2(int code)
@@ -443,7 +443,7 @@ internal partial class ReliabilityCalculator
         }
         else
         {
-            // With bool_232, all ten stress inputs are listed, whatever the device type.
+            // With the GJB parts-count flag, all ten stress inputs are listed, whatever the device type.
             codes.Add(IndexOfValue(count, ids, 875));
             codes.Add(IndexOfValue(count, ids, 876));
             codes.Add(IndexOfValue(count, ids, 877));
@@ -460,7 +460,7 @@ internal partial class ReliabilityCalculator
     }
 
     /// <summary>
-    /// Range checks for the detailed path. They are skipped entirely when the flag is 1 or bool_232
+    /// Range checks for the detailed path. They are skipped entirely when the flag is 1 or the GJB parts-count flag
     /// is set, and return on the first failure with message set.
     /// </summary>
     private static int ValidateTemperatures(int method, int partId, int count, int[] ids, Reading[] readings, int extraCount, int[] extraIds, Reading[] extraReadings, ref string message)
@@ -633,7 +633,7 @@ internal partial class ReliabilityCalculator
                          var_double_Case_cur_Pie_lambda_I *
                          int_GetCalculationMethod);
 
-            // With bool_232, the rate is replaced by a table value keyed by quality level, times
+            // With the GJB parts-count flag, the rate is replaced by a table value keyed by quality level, times
             // the environment factor. The remaining outputs are set to 1.
             if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
@@ -677,7 +677,7 @@ internal partial class ReliabilityCalculator
     }
 
     /// <summary>
-    /// Like GetQualityFactor2, except that code 1781 gives 0.5 instead of 0.4. With bool_232, codes
+    /// Like GetQualityFactor2, except that code 1781 gives 0.5 instead of 0.4. With the GJB parts-count flag, codes
     /// 1777–1779 collapse to 0.1.
     /// </summary>
     private static double GetAlternateQualityFactor(int code)
@@ -768,7 +768,7 @@ internal partial class ReliabilityCalculator
     }
 
     /// <summary>
-    /// Without bool_232, no extra inputs are listed for this model. With it, all five are listed.
+    /// Without the GJB parts-count flag, no extra inputs are listed for this model. With it, all five are listed.
     /// </summary>
     private static List<int> GetAlternateParameterCodes(int count, int[] ids, Reading[] readings)
     {
@@ -793,7 +793,7 @@ internal partial class ReliabilityCalculator
 
     /// <summary>
     /// Upper limits only, with equal values passing: power up to 8, frequency up to 18, temperature
-    /// up to 120. The checks are skipped when bool_232 is set.
+    /// up to 120. The checks are skipped when the GJB parts-count flag is set.
     /// </summary>
     private static int ValidateOperatingLimits2(int method, int partId, int count, int[] ids, Reading[] readings, int extraCount, int[] extraIds, Reading[] extraReadings, ref string message)
     {
@@ -925,7 +925,7 @@ internal partial class ReliabilityCalculator
         return FactorTableC[MapCodeToIndex(code)];
     }
     /// <summary>
-    /// The two modes differ only for code 2230, which gives 0.25 without bool_232 and 0.2 with it.
+    /// The two modes differ only for code 2230, which gives 0.25 without the GJB parts-count flag and 0.2 with it.
     /// </summary>
     private static double GetFrequencyFactor2(int code)
     {
@@ -1087,7 +1087,7 @@ internal partial class ReliabilityCalculator
     }
 
     /// <summary>
-    /// Without bool_232, the value is checked against the same table the factor is read from.
+    /// Without the GJB parts-count flag, the value is checked against the same table the factor is read from.
     /// Mediums other than 2098 and 2099 pass unchecked.
     /// </summary>
     private static int ValidateTemperatureLimits2(int method, int partId, int count, int[] ids, Reading[] readings, int extraCount, int[] extraIds, Reading[] extraReadings, ref string message)

@@ -8,7 +8,7 @@ internal partial class ReliabilityCalculator
 {
 	/// <summary>
 	/// Predicted failure rate = base rate × environment × quality × current-ratio × auxiliary
-	/// factors × quantity, with each factor stored under its result key. When bool_232 is set, the
+	/// factors × quantity, with each factor stored under its result key. When the GJB parts-count flag is set, the
 	/// base rate comes from a per-environment table and only quality and quantity are applied. Mode
 	/// 1 forces the rate to zero. The method always returns SuccessCode.
 	/// </summary>
@@ -48,7 +48,7 @@ internal partial class ReliabilityCalculator
 		double qualityFactor = ReliabilityCalculator.GetRatingFactor(quality);
 		double currentFactor = ReliabilityCalculator.GetRatioCurveFactor(currentMode, operatingCurrent, ratedCurrent);
 		double auxiliaryFactor = ReliabilityCalculator.GetCurrentFactor(auxiliaryValue);
-		// The factors are recorded before the bool_232 branch, which overwrites the same keys, so
+		// The factors are recorded before the GJB parts-count branch, which overwrites the same keys, so
 		// the stored values always match the formula that produced failureRate.
 		ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 227, baseRate);
 		ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 228, qualityFactor);
@@ -58,7 +58,7 @@ internal partial class ReliabilityCalculator
 		// Any single factor of 0.0 (an unknown quality code, an unknown current mode, or an
 		// unknown technology) makes the whole product zero.
 		failureRate = (double)(baseRate * environmentFactor * qualityFactor * currentFactor * auxiliaryFactor * quantity);
-		// Under bool_232 the environment, current and auxiliary factors are recorded as 1.0 so the
+		// Under the GJB parts-count flag the environment, current and auxiliary factors are recorded as 1.0 so the
 		// stored breakdown still multiplies out to failureRate.
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
@@ -86,7 +86,7 @@ internal partial class ReliabilityCalculator
 	}
 
 	/// <summary>
-	/// The quality codes give the same factors whether or not bool_232 is set: 1773→0.3, 1781→0.6,
+	/// The quality codes give the same factors whether or not the GJB parts-count flag is set: 1773→0.3, 1781→0.6,
 	/// 1782→1.0, 1783→5.0. Any other code gives 0.0, which zeroes the product.
 	/// </summary>
 	private static double GetRatingFactor(int quality)
@@ -177,7 +177,7 @@ internal partial class ReliabilityCalculator
 	}
 
 	/// <summary>
-	/// Returns the input positions that apply to this calculation. Under bool_232 these are listed;
+	/// Returns the input positions that apply to this calculation. Under the GJB parts-count flag these are listed;
 	/// otherwise the list is empty.
 	/// </summary>
 	private static List<int> GetCurrentModeParameterIds(int count, int[] keys, Reading[] readings)
@@ -413,7 +413,7 @@ internal partial class ReliabilityCalculator
 			ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 258, currentFactor);
 			ReliabilityCalculator.SetValueForKey(resultCount, resultKeys, results, 254, voltageFactor);
 			failureRate = (double)(baseRate * environmentFactor * qualityFactor * currentFactor * voltageFactor * quantity);
-			// bool_232 replaces the table result with the per-environment coefficient and keeps
+			// The GJB parts-count flag replaces the table result with the per-environment coefficient and keeps
 			// only the quality factor and quantity.
 			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
@@ -446,7 +446,7 @@ internal partial class ReliabilityCalculator
 	}
 
 	/// <summary>
-	/// Under bool_232, codes 1778 and 1779 both map to 0.1. Otherwise 1778 maps to 0.05, 1779 falls
+	/// Under the GJB parts-count flag, codes 1778 and 1779 both map to 0.1. Otherwise 1778 maps to 0.05, 1779 falls
 	/// through the break to 0.1, and 1780 maps to 0.0. In both branches 2229→0.2, 1781→0.5,
 	/// 1782→1.0 and 1783→5.0, and unknown codes give 0.0.
 	/// </summary>
@@ -600,7 +600,7 @@ internal partial class ReliabilityCalculator
 	}
 
 	/// <summary>
-	/// Without bool_232, only Ts and Tm are listed, and only when the stress mode is not 2027,
+	/// Without the GJB parts-count flag, only Ts and Tm are listed, and only when the stress mode is not 2027,
 	/// because that mode does not use them. Under the flag, all inputs are listed. When
 	/// GetFlagAsInt() is 1, the mapped ids for group 243 are returned instead.
 	/// </summary>
@@ -637,7 +637,7 @@ internal partial class ReliabilityCalculator
 	/// <summary>
 	/// The checks run in order and the first failure sets the message: Ts ≤ Tm, rated forward
 	/// current &gt; 0.1, and voltage ratio ≤ 1.0. After those, the derived stress and temperature
-	/// must lie inside the table. Under bool_232, or when GetFlagAsInt() is 1, every input passes.
+	/// must lie inside the table. Under the GJB parts-count flag, or when GetFlagAsInt() is 1, every input passes.
 	/// </summary>
 	private static int ValidateElectricalStress(int mode, int componentId, int count, int[] keys, Reading[] readings, int parentCount, int[] parentKeys, Reading[] parentReadings, ref string message)
 	{
@@ -733,7 +733,7 @@ internal partial class ReliabilityCalculator
 
 	/// <summary>
 	/// The base rate comes from a two-axis table over frequency and rated power, then is multiplied
-	/// by the environment and quality factors. Under bool_232 a per-environment coefficient is used
+	/// by the environment and quality factors. Under the GJB parts-count flag a per-environment coefficient is used
 	/// instead. Mode 1 zeroes the result after all keys are written.
 	/// </summary>
 	private static int ComputeTertiaryLoss(int mode, int componentId, int count, int[] keys, Reading[] readings, int parentCount, int[] parentKeys, Reading[] parentReadings, int resultCount, int[] resultKeys, ref double failureRate, double[] results)
@@ -936,7 +936,7 @@ internal partial class ReliabilityCalculator
 	}
 
 	/// <summary>
-	/// This matches GetDutyFactor except that under bool_232 code 1781 gives 0.6, while without the
+	/// This matches GetDutyFactor except that under the GJB parts-count flag code 1781 gives 0.6, while without the
 	/// flag it gives 0.5.
 	/// </summary>
 	private static double GetPulseDutyFactor(int quality)
@@ -1104,7 +1104,7 @@ internal partial class ReliabilityCalculator
 	/// <summary>
 	/// This follows the same pattern as the other stress-table parts. The stress comes from the
 	/// current ratio and mode 2037 is the mode that does not use Ts and Tm. A clamp factor is also
-	/// applied, and it is reset to 1.0 under bool_232. Outside mode 0 the fixed base is 0.0385 ×
+	/// applied, and it is reset to 1.0 under the GJB parts-count flag. Outside mode 0 the fixed base is 0.0385 ×
 	/// ScaleFactor.
 	/// </summary>
 	private static int ComputeQuinaryLoss(int mode, int componentId, int count, int[] keys, Reading[] readings, int parentCount, int[] parentKeys, Reading[] parentReadings, int resultCount, int[] resultKeys, ref double failureRate, double[] results)
@@ -1173,7 +1173,7 @@ internal partial class ReliabilityCalculator
 	}
 
 	/// <summary>
-	/// Under bool_232, codes 1777, 1778 and 1779 all map to 0.1. Without the flag, 1777→0.03,
+	/// Under the GJB parts-count flag, codes 1777, 1778 and 1779 all map to 0.1. Without the flag, 1777→0.03,
 	/// 1778→0.05 and 1779→0.1. The rest matches GetDutyFactor.
 	/// </summary>
 	private static double GetPulseWidthFactor(int quality)
@@ -1266,7 +1266,7 @@ internal partial class ReliabilityCalculator
 	}
 
 	/// <summary>
-	/// Without bool_232, Ts and Tm are listed only when the stress mode is not 2037. When
+	/// Without the GJB parts-count flag, Ts and Tm are listed only when the stress mode is not 2037. When
 	/// GetFlagAsInt() is 1, the ids for group 246 are returned.
 	/// </summary>
 	private static List<int> GetQuinaryParameterIds(int count, int[] keys, Reading[] readings)

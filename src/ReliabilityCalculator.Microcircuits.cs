@@ -67,7 +67,7 @@ internal partial class ReliabilityCalculator
 
     /// <summary>
     /// Checks the size inputs of one part and returns SuccessCode or ErrorCode. On failure the
-    /// reason is written to message. When the project flag bool_232 is set and GetFlagAsInt() is
+    /// reason is written to message. When the project's GJB parts-count flag is set and GetFlagAsInt() is
     /// not 1, only the parts-count upper limits are checked, and the method returns before any
     /// stress checks or the CalculateMonolithicStressRate call run.
     /// </summary>
@@ -600,7 +600,7 @@ internal partial class ReliabilityCalculator
             // If any factor is 0 (an unknown environment or package code), the failure rate
             // becomes 0. A quantity of 0 has the same effect.
             failureRate = baseRate * dieFactor * environmentFactor * packageFactor * quantity;
-            // With bool_232 set, the detailed result just computed is overwritten. Only a fixed
+            // With the GJB parts-count flag set, the detailed result just computed is overwritten. Only a fixed
             // die factor and the environment factor are used, and the die and package entries are
             // reported as 1.
             if (StartupManager.GetCurrentProject().ReportShowFooter)
@@ -634,7 +634,7 @@ internal partial class ReliabilityCalculator
     }
 
     /// <summary>
-    /// The environment multipliers depend on bool_232. With the flag set, codes 1777 to 1779 all
+    /// The environment multipliers depend on the GJB parts-count flag. With the flag set, codes 1777 to 1779 all
     /// collapse to 0.1; without it they stay distinct at 0.03, 0.05 and 0.1. Unknown codes return
     /// 0.
     /// </summary>

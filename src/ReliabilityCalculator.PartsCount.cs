@@ -3,7 +3,7 @@ using System.Collections.Generic;
 internal partial class ReliabilityCalculator
 {
     /// <summary>
-    /// Monolithic microcircuits (part types 233 to 236 and 260). Under bool_232, outside a hybrid,
+    /// Monolithic microcircuits (part types 233 to 236 and 260). Under the GJB parts-count flag, outside a hybrid,
     /// the rate is the parts-count rate of the environment and size band times the quantity, in the
     /// same bands CalculatePartsCount checks. Otherwise the stress rate comes from CalculateMonolithicStressRate.
     /// </summary>

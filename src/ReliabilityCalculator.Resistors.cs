@@ -234,14 +234,14 @@ internal partial class ReliabilityCalculator
             SetValueForKey(resultCount, resultKeys, resultValues, 0xe9, voltageFactor);
             // Worked example: base 0.01, all factors 1.0 except stress 4.0, quantity 3 gives 0.12.
             failureRate = (((((baseRate * tableFactor) * powerFactor) * stressFactor) * thermalFactor) * voltageFactor) * quantity;
-            // When bool_232 is set, the product above is discarded. The base rate comes from the
+            // When the GJB parts-count flag is set, the product above is discarded. The base rate comes from the
             // combined quality/type table, only the stress factor is applied, and the other four
             // slots are reset to 1.0 so the stored factors still multiply to the reported rate.
             if (StartupManager.GetCurrentProject().ReportShowFooter)
             {
                 baseRate = LookupBaseFailureRate(qualityCode, componentType, voltageCode) * ScaleFactor;
                 // This recomputation gives the same result as the call above, because
-                // GetStressFactor itself checks bool_232.
+                // GetStressFactor itself checks the GJB parts-count flag.
                 stressFactor = GetStressFactor(componentType, stressCodeA, stressCodeB, stressCodeC);
                 SetValueForKey(resultCount, resultKeys, resultValues, 0xe3, baseRate);
                 SetValueForKey(resultCount, resultKeys, resultValues, 0xe4, stressFactor);
@@ -362,7 +362,7 @@ internal partial class ReliabilityCalculator
     /// </summary>
     private static double GetStressFactor(int componentType, int stressCodeA, int stressCodeB, int stressCodeC)
     {
-        // Under bool_232 every type reads stressCodeA with one shared scale, in which 0x8ae maps
+        // Under the GJB parts-count flag every type reads stressCodeA with one shared scale, in which 0x8ae maps
         // to 0.1.
         if (!StartupManager.GetCurrentProject().ReportShowFooter)
         {
@@ -770,7 +770,7 @@ internal partial class ReliabilityCalculator
             }
             return list;
         }
-        // Under bool_232 only quality and stress code A feed the rate, so every other input is
+        // Under the GJB parts-count flag only quality and stress code A feed the rate, so every other input is
         // excluded regardless of type.
         list.Add(IndexOfValue(itemCount, itemKeys, 0x2f9));
         list.Add(IndexOfValue(itemCount, itemKeys, 0x2fa));
@@ -813,7 +813,7 @@ internal partial class ReliabilityCalculator
         }
         else
         {
-            // This is computed before the bool_232 early return but used only after it. A
+            // This is computed before the GJB parts-count early return but used only after it. A
             // ratedPower of 0 gives Infinity or NaN, which then reaches the range checks.
             double powerRatio = operatingPower / ratedPower;
             if (StartupManager.GetCurrentProject().ReportShowFooter)
@@ -902,7 +902,7 @@ internal partial class ReliabilityCalculator
     }
 
     /// <summary>
-    /// The combined table used under bool_232 has rows per type (0x6c9 takes two rows by voltage
+    /// The combined table used under the GJB parts-count flag has rows per type (0x6c9 takes two rows by voltage
     /// code) and columns per quality code. Its row order differs from BaseRateTable.
     /// </summary>
     private static double LookupBaseFailureRate(int qualityCode, int componentType, int voltageCode)
@@ -1068,7 +1068,7 @@ internal partial class ReliabilityCalculator
         SetValueForKey(resultCount, resultKeys, resultValues, 0x10c, loadFactor);
         // Every factor is part of the product, so a 0.0 from any lookup zeroes the total.
         failureRate = (((((((((((baseRate * reliabilityFactor) * qualityFactor) * codeFactor) * powerFactor) * capacitanceFactor) * cycleCountFactor) * packageFactor) * currentStressFactor) * switchingFactor) * environmentFactor) * loadFactor) * quantity;
-        // Under bool_232 only the base and quality factor are kept, and the other slots are reset
+        // Under the GJB parts-count flag only the base and quality factor are kept, and the other slots are reset
         // to 1.0 so the stored values still multiply to the rate.
         if (StartupManager.GetCurrentProject().ReportShowFooter)
         {
