@@ -71,7 +71,7 @@ internal class PDDeratingResultsForm : Form
 			{
 				RbdBlock block = this.project.GetPdBlock(i);
 				ScenarioData category = CodeRegistry.list_0[(int)block.Kind];
-				// Only categories whose MinIndex equals the project's enum261_0 are listed, the
+				// Only categories whose MinIndex equals the project's RegistryCatalogKind are listed, the
 				// same test used for the combo entries.
 				if ((int)this.project.RegistryCatalogKind == category.MinIndex)
 				{
