@@ -409,10 +409,10 @@ internal partial class ChartPlotter
                     double mainValue = GetBlockValue(selected);
 
                     // Fill
-                    LabelPair _project = CodeRegistry.list_2[allEnvironments[j]];
+                    LabelPair environmentLabel = CodeRegistry.list_2[allEnvironments[j]];
                     mainValues.Add(mainValue);
-                    xlabels.Add(_project.Title);
-                    popups.Add(_project.Description + " " + GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
+                    xlabels.Add(environmentLabel.Title);
+                    popups.Add(environmentLabel.Description + " " + GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
                 }
                 // Finished
                 builder.Restore();
