@@ -453,7 +453,7 @@ internal partial class AnalysisState
         // only when it reports IsSet. If it does not, the product rule result stays.
         if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option2) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option3))
         {
-            MinMaxRange basket = PriceBasket(model, group, AnalysisState.SearchMode.FaultTree);
+            MinMaxRange basket = CalculateTestedGroup(model, group, AnalysisState.SearchMode.FaultTree);
             if (basket.IsSet)
             {
                 result.Numerator = basket.Minimum;
@@ -711,7 +711,7 @@ internal partial class AnalysisState
         }
         if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option2) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option3))
         {
-            MinMaxRange basket = PriceBasket(model, group, AnalysisState.SearchMode.BlockDiagram);
+            MinMaxRange basket = CalculateTestedGroup(model, group, AnalysisState.SearchMode.BlockDiagram);
             if (basket.IsSet)
             {
                 result.Numerator = basket.Minimum;

@@ -890,11 +890,11 @@ partial class AnalysisState
 		{
 			if (i == 0)
 			{
-				ApplyScenarioShock(model, AnalysisStage.Decreased);
+				FillNodeParameters(model, AnalysisStage.Decreased);
 			}
 			else if (i == 1)
 			{
-				ApplyScenarioShock(model, AnalysisStage.Increased);
+				FillNodeParameters(model, AnalysisStage.Increased);
 			}
 			for (int j = 0; j < model.TerminalCount(); j++)
 			{
@@ -950,7 +950,7 @@ partial class AnalysisState
 			}
 		}
 		// recalculate 
-		ApplyScenarioShock(model, AnalysisStage.Baseline);
+		FillNodeParameters(model, AnalysisStage.Baseline);
 		return SolveStatus.Success;
 	}
 }

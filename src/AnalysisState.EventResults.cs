@@ -51,7 +51,7 @@ internal partial class AnalysisState
 	/// phases in order and wraps to phase 0 until the elapsed time reaches the requested time.
 	/// Fixed phases are skipped and consume no time.
 	/// </summary>
-	public static MarkovRate EstimateExposureLoss(ReliabilityModel model, double time)
+	public static MarkovRate CalculateRatePhased(ReliabilityModel model, double time)
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
 		MarkovRate result = new MarkovRate();
@@ -421,7 +421,7 @@ internal partial class AnalysisState
 				model.FailureRate = SampleParameter(project, model.FailureRateDistribution, model.FailureRate, model.FailureRateDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 				model.Mttr = SampleParameter(project, model.MttrDistribution, model.Mttr, model.MttrDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 			}
-			MinMaxRange range = PriceSingleName(project, model);
+			MinMaxRange range = CalculateTestedPart(project, model);
 			if (outcome == FaultTreeNode.OutcomeKind.Failure)
 			{
 				result.Numerator = range.Minimum;
@@ -441,7 +441,7 @@ internal partial class AnalysisState
 				model.FailureRate = SampleParameter(project, model.FailureRateDistribution, model.FailureRate, model.FailureRateDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 				model.Mttr = SampleParameter(project, model.MttrDistribution, model.Mttr, model.MttrDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 			}
-			MinMaxRange range = PriceSingleName(project, model);
+			MinMaxRange range = CalculateTestedPart(project, model);
 			if (outcome == FaultTreeNode.OutcomeKind.Failure)
 			{
 				result.Numerator = range.Minimum;
@@ -682,7 +682,7 @@ internal partial class AnalysisState
 				model.FailureRate = SampleParameter(project, model.FailureRateDistribution, model.FailureRate, model.FailureRateDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 				model.RepairRate = SampleParameter(project, model.RepairRateDistribution, model.RepairRate, model.RepairRateDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 			}
-			result = EstimateExposureLoss(model, time);
+			result = CalculateRatePhased(model, time);
 			if (outcome == FaultTreeNode.OutcomeKind.Success)
 			{
 				result.Numerator = 1.0 - result.Numerator;

@@ -410,7 +410,7 @@ internal partial class AnalysisState
 				channel.ResizeSamples(model.SelectedIndex);
 			}
 		}
-		AnalysisState.ApplyScenarioShock(model, AnalysisState.AnalysisStage.Initial);
+		AnalysisState.FillNodeParameters(model, AnalysisState.AnalysisStage.Initial);
 		AnalysisState.ResolveActivationStates(model);
 		return AnalysisState.SolveStatus.Success;
 	}
@@ -583,7 +583,7 @@ internal partial class AnalysisState
 				block.SetChildCount(model.SearchLimit);
 			}
 		}
-		AnalysisState.RecomputeCashFlows(model);
+		AnalysisState.FillBlockParameters(model);
 		return AnalysisState.SolveStatus.Success;
 	}
 	public static void MarkSelectedTargets(FaultTreeModel model)

@@ -74,7 +74,7 @@ internal partial class AnalysisState
 	/// Totals each consequence frequency times its weight into slots 0..DefaultPrecision-1.
 	/// Consequences whose index falls outside that range are dropped.
 	/// </summary>
-	public static AnalysisState.SolveStatus AccumulateExposureTotals(FaultTreeModel model)
+	public static AnalysisState.SolveStatus AccumulateConsequenceTotals(FaultTreeModel model)
 	{
 		for (int i = 0; i < StartupManager.DefaultPrecision; i++)
 		{
@@ -120,7 +120,7 @@ internal partial class AnalysisState
 	/// by ±LinkScale percent. Then, if FilterRegex is set, the common-cause shares are split off
 	/// member events into the CCF nodes.
 	/// </summary>
-	public static void ApplyScenarioShock(FaultTreeModel model, AnalysisState.AnalysisStage stage)
+	public static void FillNodeParameters(FaultTreeModel model, AnalysisState.AnalysisStage stage)
 	{
 		// LinkScale is a percentage. Example: 20 gives a lower factor of 0.8 and an upper factor
 		// of 1.2. A value above 100 would make the lower factor negative, so it is floored at 0.
@@ -419,11 +419,11 @@ internal partial class AnalysisState
 	}
 
 	/// <summary>
-	/// This is the block-diagram counterpart of ApplyScenarioShock. Selected blocks are forced to
+	/// This is the block-diagram counterpart of FillNodeParameters. Selected blocks are forced to
 	/// zero. The others are taken from their failure or Markov model, passed through the voting
 	/// logic, and then have their CCF share split off in the same order.
 	/// </summary>
-	public static void RecomputeCashFlows(FaultTreeModel model)
+	public static void FillBlockParameters(FaultTreeModel model)
 	{
 		for (int i = 0; i < model.ButtonCount(); i++)
 		{

@@ -41,7 +41,7 @@ internal partial class AnalysisState
          // Switches the model to its sampled inputs for this pass. The Nominal call at the end of
          // the method puts the nominal inputs back, so an early return from inside the loop leaves
          // the sampled state in place.
-         ApplyScenarioShock(fta, AnalysisStage.Sampled);
+         FillNodeParameters(fta, AnalysisStage.Sampled);
 
          // Branches are visited in the order given by fta.Children rather than by raw index, so
          // results already set through SetGateProbabilities are in place for the branches computed
@@ -476,7 +476,7 @@ internal partial class AnalysisState
       }
 
       // Puts the nominal inputs back so later analyses do not see the last sampled values.
-      ApplyScenarioShock(fta, AnalysisStage.Nominal);
+      FillNodeParameters(fta, AnalysisStage.Nominal);
       return SolveStatus.Success;
    }
 
@@ -628,7 +628,7 @@ internal partial class AnalysisState
          else
             fta.Height = fOriginalMissionTime - fOddIncrementValue * (fta.SearchLimit - t - 1);
          
-         ApplyScenarioShock(fta, AnalysisStage.Nominal);
+         FillNodeParameters(fta, AnalysisStage.Nominal);
 
          for (int j = 0; j < fta.TerminalCount(); j++)
          {
@@ -646,7 +646,7 @@ internal partial class AnalysisState
             if (result.Status != SolveStatus.Success)
             {
                fta.Height = fOriginalMissionTime;
-               ApplyScenarioShock(fta, AnalysisStage.Nominal);
+               FillNodeParameters(fta, AnalysisStage.Nominal);
                return result.Status;
             }
 
@@ -728,7 +728,7 @@ internal partial class AnalysisState
       // mission time.
       fta.Height = fOriginalMissionTime;
 
-      ApplyScenarioShock(fta, AnalysisStage.Nominal);
+      FillNodeParameters(fta, AnalysisStage.Nominal);
       return SolveStatus.Success;
    }
 

@@ -221,7 +221,7 @@ internal partial class AnalysisState
 				}
 				// IEC 61508 results come back as a range whose Minimum is stored as probability
 				// and Maximum as frequency.
-				MinMaxRange range = PriceSingleName(model, reliability);
+				MinMaxRange range = CalculateTestedPart(model, reliability);
 				node.FirstParameter = range.Minimum;
 				node.SecondParameter = range.Maximum;
 			}
@@ -243,7 +243,7 @@ internal partial class AnalysisState
 					}
 					reliability.Tau *= model.Coefficients[factorIndex];
 				}
-				MinMaxRange range = PriceSingleName(model, reliability);
+				MinMaxRange range = CalculateTestedPart(model, reliability);
 				node.FirstParameter = range.Minimum;
 				node.SecondParameter = range.Maximum;
 			}
@@ -528,7 +528,7 @@ internal partial class AnalysisState
 					}
 					reliability.RepairRate *= model.Coefficients[factorIndex];
 				}
-				MarkovRate result = EstimateExposureLoss(reliability, model.Height);
+				MarkovRate result = CalculateRatePhased(reliability, model.Height);
 				node.FirstParameter = result.Numerator;
 				node.SecondParameter = result.Value;
 			}

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 internal partial class AnalysisState {
-	public static MinMaxRange PriceBasket(FaultTreeModel model, GroupItem group, AnalysisState.SearchMode mode) {
+	public static MinMaxRange CalculateTestedGroup(FaultTreeModel model, GroupItem group, AnalysisState.SearchMode mode) {
 		MinMaxRange result = new MinMaxRange();
 		int count = group.Indices.Count;
 		int timedCount = 0;
@@ -390,7 +390,7 @@ internal partial class AnalysisState {
 		return average;
 	}
 
-	public static MinMaxRange PriceSingleName(FaultTreeModel model, ReliabilityModel settings) {
+	public static MinMaxRange CalculateTestedPart(FaultTreeModel model, ReliabilityModel settings) {
 		MinMaxRange result = new MinMaxRange();
 		double rate = settings.FailureRate;
 		double revealedRate = 0;

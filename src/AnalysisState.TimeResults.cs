@@ -36,7 +36,7 @@ internal partial class AnalysisState
 				// SearchLimit - 1) always falls exactly on missionTime.
 				model.Height = missionTime - lateStep * (model.SearchLimit - i - 1);
 			}
-			AnalysisState.RecomputeCashFlows(model);
+			AnalysisState.FillBlockParameters(model);
 			for (int j = 0; j < model.LampCount(); j++)
 			{
 				int index = model.ContributorIndices[j];
@@ -111,7 +111,7 @@ internal partial class AnalysisState
 		// Model.Height was overwritten by the sweep, so it is restored and recomputed before
 		// returning, leaving the model at mission time.
 		model.Height = missionTime;
-		AnalysisState.RecomputeCashFlows(model);
+		AnalysisState.FillBlockParameters(model);
 		return AnalysisState.SolveStatus.Success;
 	}
 
@@ -149,7 +149,7 @@ internal partial class AnalysisState
 							{
 								model.Height = time + step;
 							}
-							AnalysisState.ApplyScenarioShock(model, AnalysisState.AnalysisStage.Initial);
+							AnalysisState.FillNodeParameters(model, AnalysisState.AnalysisStage.Initial);
 							bool found = false;
 							DistributionParameters target = default(DistributionParameters);
 							for (int j = 0; j < model.TerminalCount(); j++)
@@ -286,7 +286,7 @@ internal partial class AnalysisState
 							{
 								model.Height = time + step;
 							}
-							AnalysisState.ApplyScenarioShock(model, AnalysisState.AnalysisStage.Initial);
+							AnalysisState.FillNodeParameters(model, AnalysisState.AnalysisStage.Initial);
 							bool found = false;
 							DistributionParameters target = default(DistributionParameters);
 							for (int l = 0; l < model.TerminalCount(); l++)
@@ -394,7 +394,7 @@ internal partial class AnalysisState
 						{
 							model.Height = longTime;
 						}
-						AnalysisState.ApplyScenarioShock(model, AnalysisState.AnalysisStage.Initial);
+						AnalysisState.FillNodeParameters(model, AnalysisState.AnalysisStage.Initial);
 						bool found = false;
 						for (int n = 0; n < model.TerminalCount(); n++)
 						{
@@ -461,7 +461,7 @@ internal partial class AnalysisState
 		// The mission time is restored after the probes changed Height, and the model is
 		// re-evaluated there.
 		model.Height = missionTime;
-		AnalysisState.ApplyScenarioShock(model, AnalysisState.AnalysisStage.Initial);
+		AnalysisState.FillNodeParameters(model, AnalysisState.AnalysisStage.Initial);
 		return AnalysisState.SolveStatus.Success;
 	}
 
@@ -505,7 +505,7 @@ internal partial class AnalysisState
 							{
 								model.Height = time + step;
 							}
-							AnalysisState.RecomputeCashFlows(model);
+							AnalysisState.FillBlockParameters(model);
 							bool found = false;
 							DistributionParameters target = default(DistributionParameters);
 							for (int j = 0; j < model.LampCount(); j++)
@@ -623,7 +623,7 @@ internal partial class AnalysisState
 						{
 							model.Height = time + step;
 						}
-						AnalysisState.RecomputeCashFlows(model);
+						AnalysisState.FillBlockParameters(model);
 						bool found = false;
 						DistributionParameters target = default(DistributionParameters);
 						for (int l = 0; l < model.LampCount(); l++)
@@ -721,7 +721,7 @@ internal partial class AnalysisState
 						{
 							model.Height = longTime;
 						}
-						AnalysisState.RecomputeCashFlows(model);
+						AnalysisState.FillBlockParameters(model);
 						bool found = false;
 						for (int n = 0; n < model.LampCount(); n++)
 						{
@@ -778,7 +778,7 @@ internal partial class AnalysisState
 			}
 		}
 		model.Height = missionTime;
-		AnalysisState.RecomputeCashFlows(model);
+		AnalysisState.FillBlockParameters(model);
 		return AnalysisState.SolveStatus.Success;
 	}
 

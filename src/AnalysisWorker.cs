@@ -545,7 +545,7 @@ internal class AnalysisWorker
 		StatusDisplay.SetStatusSafe(Translator.Translate("Sorting cut sets"));
 		AnalysisState.ApplyLevelToSets(this.Model);
 		StatusDisplay.SetStatusSafe(Translator.Translate("Assigning category risk"));
-		AnalysisState.AccumulateExposureTotals(this.Model);
+		AnalysisState.AccumulateConsequenceTotals(this.Model);
 		this.Model.IsIndexed = true;
 		this.Model.LinkSecure = AnalysisState.UseSizeLimit;
 		return AnalysisState.SolveStatus.const_0;
