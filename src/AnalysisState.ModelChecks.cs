@@ -7,7 +7,7 @@ internal partial class AnalysisState
 	/// <summary>
 	/// Runs every pre-analysis check for one model and collects the findings. const_0 checks the
 	/// fault tree and event tree side, const_1 checks the block diagram side. Checks run in a fixed
-	/// order and report in that order. Several of them write scratch flags onto the model (int_6,
+	/// order and report in that order. Several of them write scratch flags onto the model (UsageMark,
 	/// Rank, Margin) and read them back within this same call.
 	/// </summary>
 	public static ValidationResult ValidateModel(FaultTreeModel model, AnalysisState.SearchMode mode)
@@ -19,7 +19,7 @@ internal partial class AnalysisState
 		{
 			// Clears the "in use" mark on every Markov model. Without this, a mark left by an
 			// earlier call would report a model that is no longer referenced.
-			model.GetMarkovModel(i).int_6 = 0;
+			model.GetMarkovModel(i).UsageMark = 0;
 		}
 		if (mode == AnalysisState.SearchMode.const_0)
 		{
@@ -30,7 +30,7 @@ internal partial class AnalysisState
 				if (eventData.LinkMode == AnalysisState.LinkKind.MarkovModel && eventData.TreeIndex != -1)
 				{
 					MarkovModel markov = model.GetMarkovModel(eventData.TreeIndex);
-					markov.int_6 = 1;
+					markov.UsageMark = 1;
 				}
 			}
 		}
@@ -42,7 +42,7 @@ internal partial class AnalysisState
 				if (block.LinkType == AnalysisState.LinkKind.MarkovModel && block.ParentIndex != -1)
 				{
 					MarkovModel markov = model.GetMarkovModel(block.ParentIndex);
-					markov.int_6 = 1;
+					markov.UsageMark = 1;
 				}
 			}
 		}
@@ -51,7 +51,7 @@ internal partial class AnalysisState
 			MarkovModel markov = model.GetMarkovModel(i);
 			// Only Markov models referenced in the current mode are checked. An unreferenced model
 			// whose calculation is out of date produces no message.
-			if (markov.int_6 == 1 && !markov.class232_0.bool_0)
+			if (markov.UsageMark == 1 && !markov.Results.IsCurrent)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.MARKOVMODEL, model, i, -1, -1);
 				result.Add(slot, true, Translator.Translate("Calculation out of date for assigned Markov model"));

@@ -116,38 +116,22 @@ internal class Box
 		MeanProbability = source.MeanProbability;
 	}
 
-	public void method_0(Box source)
-	{
-		CopyFrom(source);
-	}
-
 	public bool Validate()
 	{
 		return ProjectDataManager.ValidateMarkovAction(this);
 	}
 
 	// Names the solver, the diagram and the file reader/writer use for the same fields.
-	public bool bool_0 { get { return IsUnavailable; } set { IsUnavailable = value; } }
 	public bool IsFailed { get { return IsUnavailable; } set { IsUnavailable = value; } }
 	public bool IsFailureState { get { return IsUnavailable; } set { IsUnavailable = value; } }
 	public bool IsInitial { get { return IsUnavailable; } set { IsUnavailable = value; } }
-	public bool bool_1 { get { return IsSelected; } set { IsSelected = value; } }
-	public Point2D class96_0 { get { return Position; } }
 	public double X { get { return Position.X; } set { Position.X = value; } }
 	public double Y { get { return Position.Y; } set { Position.Y = value; } }
 	public double Left { get { return Position.X; } set { Position.X = value; } }
 	public double Top { get { return Position.Y; } set { Position.Y = value; } }
-	public double double_1 { get { return Width; } set { Width = value; } }
 	public double Radius { get { return Width; } set { Width = value; } }
-	public double double_2 { get { return Height; } set { Height = value; } }
 	public double LineWidth { get { return Height; } set { Height = value; } }
 	public double[] Bounds { get { return Margins; } }
 	public Point2D Anchor { get { return LabelOffset; } }
-	public double double_0 { get { return InitialProbability; } set { InitialProbability = value; } }
 	public double Value { get { return InitialProbability; } set { InitialProbability = value; } }
-	public double double_3 { get { return Probability; } set { Probability = value; } }
-	public double double_4 { get { return AbsorbedProbability; } set { AbsorbedProbability = value; } }
-	public double double_5 { get { return MeanProbability; } set { MeanProbability = value; } }
-	public double[] double_6 { get { return StageSums; } }
-	public double double_7 { get { return PreviousProbability; } set { PreviousProbability = value; } }
 }

@@ -132,12 +132,12 @@ partial class DiagramRenderer
             return hit;
         }
         MarkovModel model = project.GetMarkovModel(project.BlockCount);
-        for (int i = 0; i < model.method_5(); i++)
+        for (int i = 0; i < model.StateCount(); i++)
         {
-            Box box = model.method_6(i);
-            PointF2D screenPos = ModelToScreen2(box.class96_0);
-            float width = ModelLengthToScreen(box.double_1);
-            float height = ModelLengthToScreen(box.double_2);
+            Box box = model.GetState(i);
+            PointF2D screenPos = ModelToScreen2(box.Position);
+            float width = ModelLengthToScreen(box.Width);
+            float height = ModelLengthToScreen(box.Height);
             // Boxes are tested first, in index order, and the first hit wins, so a box always
             // takes priority over a link drawn across it.
             if ((x >= screenPos.X) && (x <= (screenPos.X + width)) && (y >= screenPos.Y) && (y <= (screenPos.Y + height)))
@@ -160,19 +160,19 @@ partial class DiagramRenderer
         Point2D modelPoint = ScreenToModel(screenPoint);
         double bestDistance = -1.0;
         bool bestSelected = false;
-        for (int j = 0; j < model.method_9(); j++)
+        for (int j = 0; j < model.TransitionCount(); j++)
         {
-            SimulationSettings link = model.method_10(j);
-            // Only links whose StartIndex equals model.int_1 are tested. The line runs between the
-            // centres of the EndIndex and SourceIndex boxes, in model units.
-            if (link.StartIndex == model.int_1)
+            SimulationSettings link = model.GetTransition(j);
+            // Only links whose StartIndex equals model.CurrentViewIndex are tested. The line runs
+            // between the centres of the EndIndex and SourceIndex boxes, in model units.
+            if (link.StartIndex == model.CurrentViewIndex)
             {
-                Box endBox = model.method_6(link.EndIndex);
-                fromX = endBox.class96_0.X + (0.5 * endBox.double_1);
-                fromY = endBox.class96_0.Y + (0.5 * endBox.double_2);
-                endBox = model.method_6(link.SourceIndex);
-                toX = endBox.class96_0.X + (0.5 * endBox.double_1);
-                toY = endBox.class96_0.Y + (0.5 * endBox.double_2);
+                Box endBox = model.GetState(link.EndIndex);
+                fromX = endBox.Position.X + (0.5 * endBox.Width);
+                fromY = endBox.Position.Y + (0.5 * endBox.Height);
+                endBox = model.GetState(link.SourceIndex);
+                toX = endBox.Position.X + (0.5 * endBox.Width);
+                toY = endBox.Position.Y + (0.5 * endBox.Height);
                 if (!link.IsVisible)
                 {
                     // Cheap bounding-box pre-test: the point must lie within tolerance of the box
@@ -346,26 +346,26 @@ partial class DiagramRenderer
         double maxX = 0.0;
         double maxY = 0.0;
         bool found = false;
-        for (int i = 0; i < model.method_5(); i++)
+        for (int i = 0; i < model.StateCount(); i++)
         {
-            Box box = model.method_6(i);
-            if (!selectedOnly || box.bool_1)
+            Box box = model.GetState(i);
+            if (!selectedOnly || box.IsSelected)
             {
-                if (!found || (box.class96_0.X < bounds.Left))
+                if (!found || (box.Position.X < bounds.Left))
                 {
-                    bounds.Left = box.class96_0.X;
+                    bounds.Left = box.Position.X;
                 }
-                if (!found || ((box.class96_0.X + box.double_1) > maxX))
+                if (!found || ((box.Position.X + box.Width) > maxX))
                 {
-                    maxX = box.class96_0.X + box.double_1;
+                    maxX = box.Position.X + box.Width;
                 }
-                if (!found || (box.class96_0.Y < bounds.Top))
+                if (!found || (box.Position.Y < bounds.Top))
                 {
-                    bounds.Top = box.class96_0.Y;
+                    bounds.Top = box.Position.Y;
                 }
-                if (!found || ((box.class96_0.Y + box.double_2) > maxY))
+                if (!found || ((box.Position.Y + box.Height) > maxY))
                 {
-                    maxY = box.class96_0.Y + box.double_2;
+                    maxY = box.Position.Y + box.Height;
                 }
                 found = true;
             }
@@ -392,12 +392,12 @@ partial class DiagramRenderer
             return bounds;
         }
         MarkovModel model = project.GetMarkovModel(project.BlockCount);
-        bounds.Left = model.class96_0.X;
-        bounds.Top = model.class96_0.Y;
-        // The visible size is the canvas minus the scrollbars, scaled by model.double_0 into model
+        bounds.Left = model.ViewOrigin.X;
+        bounds.Top = model.ViewOrigin.Y;
+        // The visible size is the canvas minus the scrollbars, scaled by model.Zoom into model
         // units; Right and Bottom are again extents.
-        bounds.Right = model.double_0 * (Canvas.Width - verticalScrollBar.Width);
-        bounds.Bottom = model.double_0 * (Canvas.Height - horizontalScrollBar.Height);
+        bounds.Right = model.Zoom * (Canvas.Width - verticalScrollBar.Width);
+        bounds.Bottom = model.Zoom * (Canvas.Height - horizontalScrollBar.Height);
         return bounds;
     }
 
@@ -423,10 +423,10 @@ partial class DiagramRenderer
         // All combines both passes. Nodes are listed before links, each in index order.
         if ((filter == MarkovModel.ElementFilter.Nodes2) || (filter == MarkovModel.ElementFilter.All))
         {
-            for (int i = 0; i < model.method_5(); i++)
+            for (int i = 0; i < model.StateCount(); i++)
             {
-                Box box = model.method_6(i);
-                if (box.bool_1)
+                Box box = model.GetState(i);
+                if (box.IsSelected)
                 {
                     ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.MARKOVMODEL, project, project.BlockCount, i, -1, true, TableDefinition.TableKind.NodeHit);
                     slots.Add(slot);
@@ -435,10 +435,10 @@ partial class DiagramRenderer
         }
         if ((filter == MarkovModel.ElementFilter.Links) || (filter == MarkovModel.ElementFilter.All))
         {
-            for (int j = 0; j < model.method_9(); j++)
+            for (int j = 0; j < model.TransitionCount(); j++)
             {
-                SimulationSettings link = model.method_10(j);
-                // For links, IsEnabled serves as the selected flag, while boxes use bool_1.
+                SimulationSettings link = model.GetTransition(j);
+                // For links, IsEnabled serves as the selected flag, while boxes use IsSelected.
                 // ClearSelection resets both.
                 if (link.IsEnabled)
                 {
@@ -458,14 +458,14 @@ partial class DiagramRenderer
             return;
         }
         MarkovModel model = project.GetMarkovModel(project.BlockCount);
-        for (int i = 0; i < model.method_5(); i++)
+        for (int i = 0; i < model.StateCount(); i++)
         {
-            Box box = model.method_6(i);
-            box.bool_1 = false;
+            Box box = model.GetState(i);
+            box.IsSelected = false;
         }
-        for (int j = 0; j < model.method_9(); j++)
+        for (int j = 0; j < model.TransitionCount(); j++)
         {
-            SimulationSettings link = model.method_10(j);
+            SimulationSettings link = model.GetTransition(j);
             link.IsEnabled = false;
         }
     }
@@ -583,14 +583,14 @@ partial class DiagramRenderer
             return true;
         }
         MarkovModel model = project.GetMarkovModel(project.BlockCount);
-        for (int i = 0; i < model.method_5(); i++)
+        for (int i = 0; i < model.StateCount(); i++)
         {
-            Box box = model.method_6(i);
-            if (!ignoreSelected || !box.bool_1)
+            Box box = model.GetState(i);
+            if (!ignoreSelected || !box.IsSelected)
             {
                 // Overlap test using Right and Bottom as width and height. Edges that only touch
                 // are not treated as overlap.
-                if (((rect.Left + rect.Right) > box.class96_0.X) && ((rect.Left < (box.class96_0.X + box.double_1)) && (((rect.Top + rect.Bottom) > box.class96_0.Y) && (rect.Top < (box.class96_0.Y + box.double_2)))))
+                if (((rect.Left + rect.Right) > box.Position.X) && ((rect.Left < (box.Position.X + box.Width)) && (((rect.Top + rect.Bottom) > box.Position.Y) && (rect.Top < (box.Position.Y + box.Height)))))
                 {
                     return false;
                 }
@@ -627,7 +627,7 @@ partial class DiagramRenderer
         ObjectSlot hit = HitTest2(point.X, point.Y);
         if ((hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL) && hit.IsEnabled && (hit.TableKind == TableDefinition.TableKind.NodeHit))
         {
-            model.method_6(hit.Index);
+            model.GetState(hit.Index);
         }
     }
 

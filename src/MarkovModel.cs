@@ -67,20 +67,10 @@ internal class MarkovModel
 		}
 
 		// Names the callers use for the same values.
-		public bool bool_0 { get { return IsCurrent; } set { IsCurrent = value; } }
 		public bool IsUpToDate { get { return IsCurrent; } set { IsCurrent = value; } }
 		public bool IsAvailable { get { return IsCurrent; } set { IsCurrent = value; } }
 		public bool IsCalculated { get { return IsCurrent; } set { IsCurrent = value; } }
 		public bool IsSolved { get { return IsCurrent; } set { IsCurrent = value; } }
-		public double double_0 { get { return MeanUnavailability; } set { MeanUnavailability = value; } }
-		public double double_1 { get { return MeanAvailability; } set { MeanAvailability = value; } }
-		public double double_2 { get { return DownTime; } set { DownTime = value; } }
-		public double double_3 { get { return UpTime; } set { UpTime = value; } }
-		public double double_4 { get { return MaxError; } set { MaxError = value; } }
-		public double double_5 { get { return FinalError; } set { FinalError = value; } }
-		public double double_6 { get { return ProbabilityDrift; } set { ProbabilityDrift = value; } }
-		public double double_7 { get { return MinStepUsed; } set { MinStepUsed = value; } }
-		public double double_8 { get { return MaxStepUsed; } set { MaxStepUsed = value; } }
 		public double MeanValue1 { get { return MeanUnavailability; } }
 		public double MeanValue2 { get { return MeanAvailability; } }
 		public double LifetimeValue1 { get { return DownTime; } }
@@ -624,65 +614,40 @@ internal class MarkovModel
 
 	//-----------------------------------------------------------------------
 	// Other names the callers use for the members above.
-	public int method_5() { return StateCount(); }
 	public int GetStateCount() { return StateCount(); }
 	public int BoxCount() { return StateCount(); }
-	public Box method_6(int index) { return GetState(index); }
 	public Box GetBox(int index) { return GetState(index); }
-	public int method_7() { return AddState(); }
 	public int AddBox() { return AddState(); }
-	public int method_9() { return TransitionCount(); }
 	public int GetTransitionCount() { return TransitionCount(); }
 	public int SimulationSettingsCount() { return TransitionCount(); }
 	public int GetSettingsCount() { return TransitionCount(); }
-	public SimulationSettings method_10(int index) { return GetTransition(index); }
 	public SimulationSettings GetSimulationSettings(int index) { return GetTransition(index); }
 	public SimulationSettings GetSettings(int index) { return GetTransition(index); }
-	public int method_11() { return AddTransition(); }
 	public int AddSimulationSettings() { return AddTransition(); }
 	public int GetParameterCount() { return ParameterCount(); }
 	public int PlacementCount() { return ParameterCount(); }
 	public int GetPlacementCount() { return ParameterCount(); }
-	public Placement2 method_18(int index) { return GetParameter(index); }
 	public Placement2 GetPlacement(int index) { return GetParameter(index); }
-	public int method_19() { return AddParameter(); }
 	public int AddPlacement() { return AddParameter(); }
-	public int method_13() { return PhaseCount(); }
 	public int ViewSettingsCount() { return PhaseCount(); }
 	public int GetViewSettingsCount() { return PhaseCount(); }
-	public ViewSettings method_14(int index) { return GetPhase(index); }
 	public ViewSettings GetViewSettings(int index) { return GetPhase(index); }
 	public ViewSettings GetView(int index) { return GetPhase(index); }
-	public int method_15() { return AddPhase(); }
 	public int AddView() { return AddPhase(); }
-	public int method_22() { return ResultCount(); }
 	public int GetPointCount() { return ResultCount(); }
 	public int GetResultCount() { return ResultCount(); }
-	public Dimensions method_25(int index) { return GetResult(index); }
 	public Dimensions GetPoint(int index) { return GetResult(index); }
-	public void method_0(MarkovModel source) { CopyFrom(source); }
-	public void method_27(FaultTreeModel project) { Recalculate(project); }
-	public void method_2() { ApplyParameters(); }
-	public void method_26() { CreateResultPoints(); }
 	public static int GetTimeDependenceTypeCount() { return TimeDependenceTypeCount(); }
 	public static string GetTimeDependenceName(TimeDependenceType type) { return GetTimeDependenceTypeName(type); }
 	public string Id { get { return Name; } set { Name = value; } }
-	public string string_0 { get { return Name; } set { Name = value; } }
 	public string Title { get { return Name; } set { Name = value; } }
-	public double double_1 { get { return Lifetime; } set { Lifetime = value; } }
 	public double MissionTime { get { return Lifetime; } set { Lifetime = value; } }
-	public double double_2 { get { return MinTimeStep; } set { MinTimeStep = value; } }
 	public double StepSize { get { return MinTimeStep; } set { MinTimeStep = value; } }
 	public double TimeStep { get { return MinTimeStep; } set { MinTimeStep = value; } }
-	public double double_3 { get { return MaxTimeStep; } set { MaxTimeStep = value; } }
 	public double Tolerance { get { return MaxTimeStep; } set { MaxTimeStep = value; } }
-	public double double_4 { get { return AccuracyIndicator; } set { AccuracyIndicator = value; } }
-	public double double_0 { get { return Zoom; } set { Zoom = value; } }
 	public double Scale { get { return Zoom; } set { Zoom = value; } }
 	public double ConvergenceLimit { get { return Zoom; } set { Zoom = value; } }
-	public Point2D class96_0 { get { return ViewOrigin; } }
 	public Point2D Origin { get { return ViewOrigin; } }
-	public int int_1 { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
 	public int ActiveIndex { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
 	public int ActiveViewIndex { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
 	public int ActiveSettingsIndex { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
@@ -692,10 +657,8 @@ internal class MarkovModel
 	public bool IsSteadyState { get { return UseMean; } set { UseMean = value; } }
 	public bool IncludeRepairs { get { return UseMean; } set { UseMean = value; } }
 	public bool ShowGrid { get { return UseMean; } set { UseMean = value; } }
-	public MarkovResults class232_0 { get { return Results; } }
 	public MarkovResults Solution { get { return Results; } }
 	public MarkovResults SteadyStateResult { get { return Results; } }
 	public bool IsCalculated { get { return Results.IsCurrent; } }
-	public int int_6 { get { return UsageMark; } set { UsageMark = value; } }
 	public FaultTreeModel.ItemKind ItemKind { get { return ItemState; } set { ItemState = value; } }
 }

@@ -636,9 +636,9 @@ internal class ProjectDataManager
     public static bool ValidateMarkovModel(MarkovModel markovModel)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddMarkovModel(markovModel.string_0);
+        int index = model.AddMarkovModel(markovModel.Name);
         MarkovModel copy = model.GetMarkovModel(index);
-        copy.method_0(markovModel);
+        copy.CopyFrom(markovModel);
         return ValidateTableData(model, TableDefinition.TableKind.const_44);
     }
     public static bool ValidateFailureModel(RuleGroup group)
@@ -1021,8 +1021,8 @@ internal class ProjectDataManager
         MarkovModel markovModel = model.GetMarkovModel(index);
         // The Markov validators add an empty item to a scratch model and then copy the edited item
         // over it. They return only the table check result and apply no assignment test.
-        int itemIndex = markovModel.method_19();
-        Placement2 copy = markovModel.method_18(itemIndex);
+        int itemIndex = markovModel.AddParameter();
+        Placement2 copy = markovModel.GetParameter(itemIndex);
         copy.CopyFrom(placement);
         if (!ValidateTableData(model, TableDefinition.TableKind.const_47))
         {
@@ -1036,8 +1036,8 @@ internal class ProjectDataManager
         FaultTreeModel model = new FaultTreeModel("dummyProject");
         int index = model.AddMarkovModel("dummyMarkovModel");
         MarkovModel markovModel = model.GetMarkovModel(index);
-        int itemIndex = markovModel.method_11();
-        SimulationSettings copy = markovModel.method_10(itemIndex);
+        int itemIndex = markovModel.AddTransition();
+        SimulationSettings copy = markovModel.GetTransition(itemIndex);
         copy.CopyFrom(settings);
         if (!ValidateTableData(model, TableDefinition.TableKind.LinkHit))
         {
@@ -1051,8 +1051,8 @@ internal class ProjectDataManager
         FaultTreeModel model = new FaultTreeModel("dummyProject");
         int index = model.AddMarkovModel("dummyMarkovModel");
         MarkovModel markovModel = model.GetMarkovModel(index);
-        int itemIndex = markovModel.method_15();
-        ViewSettings copy = markovModel.method_14(itemIndex);
+        int itemIndex = markovModel.AddPhase();
+        ViewSettings copy = markovModel.GetPhase(itemIndex);
         copy.CopyFrom(settings);
         if (!ValidateTableData(model, TableDefinition.TableKind.const_48))
         {
@@ -1066,9 +1066,9 @@ internal class ProjectDataManager
         FaultTreeModel model = new FaultTreeModel("dummyProject");
         int index = model.AddMarkovModel("dummyMarkovModel");
         MarkovModel markovModel = model.GetMarkovModel(index);
-        int itemIndex = markovModel.method_7();
-        Box copy = markovModel.method_6(itemIndex);
-        copy.method_0(box);
+        int itemIndex = markovModel.AddState();
+        Box copy = markovModel.GetState(itemIndex);
+        copy.CopyFrom(box);
         if (!ValidateTableData(model, TableDefinition.TableKind.NodeHit))
         {
             return false;

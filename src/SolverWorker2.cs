@@ -47,13 +47,13 @@ internal class SolverWorker2
 	private void Run()
 	{
 		State = WorkerState.Running;
-		model.method_27(faultTree);
-		model.method_2();
-		model.method_26();
-		int pointCount = model.method_22();
+		model.Recalculate(faultTree);
+		model.ApplyParameters();
+		model.CreateResultPoints();
+		int pointCount = model.ResultCount();
 		// A mission time of zero or less, or fewer than two output points, leaves nothing to
 		// integrate and counts as success.
-		if (!(model.double_1 <= 0.0) && pointCount > 1)
+		if (!(model.Lifetime <= 0.0) && pointCount > 1)
 		{
 			Progress = 0.0;
 			if (!Integrate(fullStep: true))
@@ -61,14 +61,14 @@ internal class SolverWorker2
 				double[] fullStepValues = new double[pointCount];
 				for (int i = 0; i < pointCount; i++)
 				{
-					fullStepValues[i] = model.method_25(i).Width;
+					fullStepValues[i] = model.GetResult(i).Width;
 				}
 				if (!Integrate(fullStep: false))
 				{
 					double maxDifference = 0.0;
 					for (int i = 0; i < pointCount; i++)
 					{
-						Dimensions point = model.method_25(i);
+						Dimensions point = model.GetResult(i);
 						// Relative difference against the mean of the two runs. For example, 0.010
 						// and 0.012 give a mean of 0.011 and a difference of about 0.18. A zero
 						// mean yields 0 and avoids a division by zero.
@@ -84,17 +84,17 @@ internal class SolverWorker2
 						}
 						if (i == pointCount - 1)
 						{
-							model.class232_0.double_5 = difference;
+							model.Results.FinalError = difference;
 						}
 					}
-					model.class232_0.double_4 = maxDifference;
-					model.class232_0.double_6 = 0.0;
+					model.Results.MaxError = maxDifference;
+					model.Results.ProbabilityDrift = 0.0;
 					// Records how far Width plus Height at each point drifts from its value at
 					// time zero. Probability should be conserved, so this measures leakage.
 					double initialTotal = 0.0;
 					for (int i = 0; i < pointCount; i++)
 					{
-						Dimensions point = model.method_25(i);
+						Dimensions point = model.GetResult(i);
 						if (i == 0)
 						{
 							initialTotal = point.Width + point.Height;
@@ -102,13 +102,13 @@ internal class SolverWorker2
 						else
 						{
 							double drift = Math.Abs(initialTotal - point.Width - point.Height);
-							if (drift > model.class232_0.double_6)
+							if (drift > model.Results.ProbabilityDrift)
 							{
-								model.class232_0.double_6 = drift;
+								model.Results.ProbabilityDrift = drift;
 							}
 						}
 					}
-					model.class232_0.bool_0 = true;
+					model.Results.IsCurrent = true;
 					State = WorkerState.Succeeded;
 					return;
 				}
@@ -127,8 +127,8 @@ internal class SolverWorker2
 	/// </summary>
 	private bool Integrate(bool fullStep)
 	{
-		int pointCount = model.method_22();
-		int phaseCount = model.method_13();
+		int pointCount = model.ResultCount();
+		int phaseCount = model.PhaseCount();
 		// The pass ends early only when every phase is discrete, since such a model has no time to
 		// advance through.
 		bool allDiscrete = false;
@@ -138,7 +138,7 @@ internal class SolverWorker2
 		}
 		for (int i = 0; i < phaseCount; i++)
 		{
-			ViewSettings phase = model.method_14(i);
+			ViewSettings phase = model.GetPhase(i);
 			if (!phase.ShowGrid)
 			{
 				allDiscrete = false;
@@ -158,7 +158,7 @@ internal class SolverWorker2
 		double upFlow = 0.0;
 		double downFlow = 0.0;
 		AccumulateWeibullGradients(phaseIndex, 0.0, elapsedTime, phaseTime);
-		Dimensions point = model.method_25(0);
+		Dimensions point = model.GetResult(0);
 		point.Depth = 0.0;
 		point.Width = 0.0;
 		point.Height = 0.0;
@@ -170,53 +170,53 @@ internal class SolverWorker2
 		point.Angle = 0.0;
 		point.Offset = 0.0;
 		point.Spacing = 0.0;
-		int stateCount = model.method_5();
+		int stateCount = model.StateCount();
 		for (int i = 0; i < stateCount; i++)
 		{
-			Box state = model.method_6(i);
-			// double_3 and double_4 are two state vectors integrated side by side from the same
-			// initial value. The second vector skips transitions that lead from a bool_0 state to
-			// a non-bool_0 state.
-			state.double_3 = state.double_0;
-			state.double_5 = 0.0;
-			if (state.bool_0)
+			Box state = model.GetState(i);
+			// Probability and AbsorbedProbability are two state vectors integrated side by side from
+			// the same initial value. The second vector skips transitions that lead from an
+			// unavailable state to an available one.
+			state.Probability = state.InitialProbability;
+			state.MeanProbability = 0.0;
+			if (state.IsUnavailable)
 			{
-				point.Width += state.double_0;
+				point.Width += state.InitialProbability;
 			}
 			else
 			{
-				point.Height += state.double_0;
+				point.Height += state.InitialProbability;
 			}
-			state.double_4 = state.double_0;
-			if (state.bool_0)
+			state.AbsorbedProbability = state.InitialProbability;
+			if (state.IsUnavailable)
 			{
-				point.Left += state.double_0;
+				point.Left += state.InitialProbability;
 			}
 			else
 			{
-				point.Top += state.double_0;
+				point.Top += state.InitialProbability;
 			}
 		}
-		int transitionCount = model.method_9();
+		int transitionCount = model.TransitionCount();
 		for (int i = 0; i < transitionCount; i++)
 		{
-			SimulationSettings transition = model.method_10(i);
-			Box source = model.method_6(transition.EndIndex);
-			Box target = model.method_6(transition.SourceIndex);
+			SimulationSettings transition = model.GetTransition(i);
+			Box source = model.GetState(transition.EndIndex);
+			Box target = model.GetState(transition.SourceIndex);
 			// Initial flow rates count only transitions active in phase 0 or in all phases
 			// (StartIndex below 1) that cross between the two state groups.
-			if (transition.StartIndex < 1 && !source.bool_0 && target.bool_0)
+			if (transition.StartIndex < 1 && !source.IsUnavailable && target.IsUnavailable)
 			{
-				point.Right += source.double_0 * transition.Weights[0];
+				point.Right += source.InitialProbability * transition.Weights[0];
 			}
-			else if (transition.StartIndex < 1 && source.bool_0 && !target.bool_0)
+			else if (transition.StartIndex < 1 && source.IsUnavailable && !target.IsUnavailable)
 			{
-				point.Bottom += source.double_0 * transition.Weights[0];
+				point.Bottom += source.InitialProbability * transition.Weights[0];
 			}
 		}
 		// The mission time is split evenly over the gaps between points. For example, a mission
 		// time of 100 with 11 points gives an interval of 10.
-		double outputInterval = model.double_1 / (pointCount - 1);
+		double outputInterval = model.Lifetime / (pointCount - 1);
 		int nextPoint = 1;
 		bool firstStep = true;
 		bool finished = false;
@@ -228,7 +228,7 @@ internal class SolverWorker2
 				// discrete and exhausted, the pass ends.
 				while (true)
 				{
-					ViewSettings phase = model.method_14(phaseIndex);
+					ViewSettings phase = model.GetPhase(phaseIndex);
 					phase.Priority++;
 					if (phase.Priority >= phase.Rows)
 					{
@@ -246,35 +246,35 @@ internal class SolverWorker2
 					}
 				}
 			}
-			double phaseDuration = model.double_1;
+			double phaseDuration = model.Lifetime;
 			if (phaseIndex != -1)
 			{
-				phaseDuration = model.method_14(phaseIndex).Zoom;
+				phaseDuration = model.GetPhase(phaseIndex).Zoom;
 			}
 			// The step starts at the mission time and shrinks so that rate times step stays within
-			// double_4 for every active transition. It is then clamped to the range double_2 to
-			// double_3, and finally to at most half the output interval and half the phase
-			// duration.
-			double step = model.double_1;
+			// AccuracyIndicator for every active transition. It is then clamped to the range
+			// MinTimeStep to MaxTimeStep, and finally to at most half the output interval and half
+			// the phase duration.
+			double step = model.Lifetime;
 			for (int i = 0; i < transitionCount; i++)
 			{
-				SimulationSettings transition = model.method_10(i);
+				SimulationSettings transition = model.GetTransition(i);
 				if (transition.StartIndex == phaseIndex && transition.Weights[0] != 0.0)
 				{
-					double rateLimit = model.double_4 / transition.Weights[0];
+					double rateLimit = model.AccuracyIndicator / transition.Weights[0];
 					if (rateLimit < step)
 					{
 						step = rateLimit;
 					}
 				}
 			}
-			if (step < model.double_2)
+			if (step < model.MinTimeStep)
 			{
-				step = model.double_2;
+				step = model.MinTimeStep;
 			}
-			if (step > model.double_3)
+			if (step > model.MaxTimeStep)
 			{
-				step = model.double_3;
+				step = model.MaxTimeStep;
 			}
 			// A zero or negative step would never advance time, so it falls back to half the
 			// output interval.
@@ -292,13 +292,13 @@ internal class SolverWorker2
 			}
 			// Records the smallest and largest step before halving, so both passes report the same
 			// range.
-			if (firstStep || step < model.class232_0.double_7)
+			if (firstStep || step < model.Results.MinStepUsed)
 			{
-				model.class232_0.double_7 = step;
+				model.Results.MinStepUsed = step;
 			}
-			if (firstStep || step > model.class232_0.double_8)
+			if (firstStep || step > model.Results.MaxStepUsed)
 			{
-				model.class232_0.double_8 = step;
+				model.Results.MaxStepUsed = step;
 			}
 			firstStep = false;
 			if (!fullStep)
@@ -334,13 +334,13 @@ internal class SolverWorker2
 				AccumulateWeibullGradients(phaseIndex, dt, elapsedTime, phaseTime);
 				for (int i = 0; i < stateCount; i++)
 				{
-					Box state = model.method_6(i);
+					Box state = model.GetState(i);
 					// Keeps the value at the start of the step for the trapezoid sums below.
-					state.double_7 = state.double_3;
+					state.PreviousProbability = state.Probability;
 				}
 				// A discrete phase applies its jumps once and takes no time, then moves on to the
 				// next phase.
-				if (phaseIndex != -1 && model.method_14(phaseIndex).ShowGrid)
+				if (phaseIndex != -1 && model.GetPhase(phaseIndex).ShowGrid)
 				{
 					PropagateFlows(phaseIndex);
 					phaseIndex++;
@@ -357,166 +357,166 @@ internal class SolverWorker2
 				}
 				// Classic fourth-order Runge-Kutta over the flows. Stage two and stage three use
 				// the midpoint rate Weights[1], and stage four uses the end rate Weights[2]. Each
-				// stage must finish over all transitions before the next one reads double_6.
+				// stage must finish over all transitions before the next one reads StageSums.
 				for (int i = 0; i < stateCount; i++)
 				{
-					Box state = model.method_6(i);
-					state.double_6[0] = 0.0;
-					state.double_6[1] = 0.0;
-					state.double_6[2] = 0.0;
-					state.double_6[3] = 0.0;
+					Box state = model.GetState(i);
+					state.StageSums[0] = 0.0;
+					state.StageSums[1] = 0.0;
+					state.StageSums[2] = 0.0;
+					state.StageSums[3] = 0.0;
 				}
 				for (int i = 0; i < transitionCount; i++)
 				{
-					SimulationSettings transition = model.method_10(i);
-					Box source = model.method_6(transition.EndIndex);
-					Box target = model.method_6(transition.SourceIndex);
-					if (transition.StartIndex == phaseIndex && (!source.bool_0 || target.bool_0))
+					SimulationSettings transition = model.GetTransition(i);
+					Box source = model.GetState(transition.EndIndex);
+					Box target = model.GetState(transition.SourceIndex);
+					if (transition.StartIndex == phaseIndex && (!source.IsUnavailable || target.IsUnavailable))
 					{
-						double flow = source.double_4 * transition.Weights[0] * dt;
-						source.double_6[0] -= flow;
-						target.double_6[0] += flow;
+						double flow = source.AbsorbedProbability * transition.Weights[0] * dt;
+						source.StageSums[0] -= flow;
+						target.StageSums[0] += flow;
 					}
 				}
 				for (int i = 0; i < transitionCount; i++)
 				{
-					SimulationSettings transition = model.method_10(i);
-					Box source = model.method_6(transition.EndIndex);
-					Box target = model.method_6(transition.SourceIndex);
-					if (transition.StartIndex == phaseIndex && (!source.bool_0 || target.bool_0))
+					SimulationSettings transition = model.GetTransition(i);
+					Box source = model.GetState(transition.EndIndex);
+					Box target = model.GetState(transition.SourceIndex);
+					if (transition.StartIndex == phaseIndex && (!source.IsUnavailable || target.IsUnavailable))
 					{
-						double flow = (source.double_4 + 0.5 * source.double_6[0]) * transition.Weights[1] * dt;
-						source.double_6[1] -= flow;
-						target.double_6[1] += flow;
+						double flow = (source.AbsorbedProbability + 0.5 * source.StageSums[0]) * transition.Weights[1] * dt;
+						source.StageSums[1] -= flow;
+						target.StageSums[1] += flow;
 					}
 				}
 				for (int i = 0; i < transitionCount; i++)
 				{
-					SimulationSettings transition = model.method_10(i);
-					Box source = model.method_6(transition.EndIndex);
-					Box target = model.method_6(transition.SourceIndex);
-					if (transition.StartIndex == phaseIndex && (!source.bool_0 || target.bool_0))
+					SimulationSettings transition = model.GetTransition(i);
+					Box source = model.GetState(transition.EndIndex);
+					Box target = model.GetState(transition.SourceIndex);
+					if (transition.StartIndex == phaseIndex && (!source.IsUnavailable || target.IsUnavailable))
 					{
-						double flow = (source.double_4 + 0.5 * source.double_6[1]) * transition.Weights[1] * dt;
-						source.double_6[2] -= flow;
-						target.double_6[2] += flow;
+						double flow = (source.AbsorbedProbability + 0.5 * source.StageSums[1]) * transition.Weights[1] * dt;
+						source.StageSums[2] -= flow;
+						target.StageSums[2] += flow;
 					}
 				}
 				for (int i = 0; i < transitionCount; i++)
 				{
-					SimulationSettings transition = model.method_10(i);
-					Box source = model.method_6(transition.EndIndex);
-					Box target = model.method_6(transition.SourceIndex);
-					if (transition.StartIndex == phaseIndex && (!source.bool_0 || target.bool_0))
+					SimulationSettings transition = model.GetTransition(i);
+					Box source = model.GetState(transition.EndIndex);
+					Box target = model.GetState(transition.SourceIndex);
+					if (transition.StartIndex == phaseIndex && (!source.IsUnavailable || target.IsUnavailable))
 					{
-						double flow = (source.double_4 + source.double_6[2]) * transition.Weights[2] * dt;
-						source.double_6[3] -= flow;
-						target.double_6[3] += flow;
+						double flow = (source.AbsorbedProbability + source.StageSums[2]) * transition.Weights[2] * dt;
+						source.StageSums[3] -= flow;
+						target.StageSums[3] += flow;
 					}
 				}
 				for (int i = 0; i < stateCount; i++)
 				{
-					Box state = model.method_6(i);
+					Box state = model.GetState(i);
 					// Weighted RK4 sum (k1+2k2+2k3+k4)/6. The flow is taken from the source and
 					// added to the target, so the total is conserved.
-					state.double_4 += (state.double_6[0] + 2.0 * state.double_6[1] + 2.0 * state.double_6[2] + state.double_6[3]) / 6.0;
+					state.AbsorbedProbability += (state.StageSums[0] + 2.0 * state.StageSums[1] + 2.0 * state.StageSums[2] + state.StageSums[3]) / 6.0;
 				}
 				for (int i = 0; i < stateCount; i++)
 				{
-					Box state = model.method_6(i);
-					state.double_6[0] = 0.0;
-					state.double_6[1] = 0.0;
-					state.double_6[2] = 0.0;
-					state.double_6[3] = 0.0;
+					Box state = model.GetState(i);
+					state.StageSums[0] = 0.0;
+					state.StageSums[1] = 0.0;
+					state.StageSums[2] = 0.0;
+					state.StageSums[3] = 0.0;
 				}
 				for (int i = 0; i < transitionCount; i++)
 				{
-					SimulationSettings transition = model.method_10(i);
-					Box source = model.method_6(transition.EndIndex);
-					Box target = model.method_6(transition.SourceIndex);
+					SimulationSettings transition = model.GetTransition(i);
+					Box source = model.GetState(transition.EndIndex);
+					Box target = model.GetState(transition.SourceIndex);
 					if (transition.StartIndex == phaseIndex)
 					{
-						double flow = source.double_3 * transition.Weights[0] * dt;
-						source.double_6[0] -= flow;
-						target.double_6[0] += flow;
+						double flow = source.Probability * transition.Weights[0] * dt;
+						source.StageSums[0] -= flow;
+						target.StageSums[0] += flow;
 					}
 				}
 				for (int i = 0; i < transitionCount; i++)
 				{
-					SimulationSettings transition = model.method_10(i);
-					Box source = model.method_6(transition.EndIndex);
-					Box target = model.method_6(transition.SourceIndex);
+					SimulationSettings transition = model.GetTransition(i);
+					Box source = model.GetState(transition.EndIndex);
+					Box target = model.GetState(transition.SourceIndex);
 					if (transition.StartIndex == phaseIndex)
 					{
-						double flow = (source.double_3 + 0.5 * source.double_6[0]) * transition.Weights[1] * dt;
-						source.double_6[1] -= flow;
-						target.double_6[1] += flow;
+						double flow = (source.Probability + 0.5 * source.StageSums[0]) * transition.Weights[1] * dt;
+						source.StageSums[1] -= flow;
+						target.StageSums[1] += flow;
 					}
 				}
 				for (int i = 0; i < transitionCount; i++)
 				{
-					SimulationSettings transition = model.method_10(i);
-					Box source = model.method_6(transition.EndIndex);
-					Box target = model.method_6(transition.SourceIndex);
+					SimulationSettings transition = model.GetTransition(i);
+					Box source = model.GetState(transition.EndIndex);
+					Box target = model.GetState(transition.SourceIndex);
 					if (transition.StartIndex == phaseIndex)
 					{
-						double flow = (source.double_3 + 0.5 * source.double_6[1]) * transition.Weights[1] * dt;
-						source.double_6[2] -= flow;
-						target.double_6[2] += flow;
+						double flow = (source.Probability + 0.5 * source.StageSums[1]) * transition.Weights[1] * dt;
+						source.StageSums[2] -= flow;
+						target.StageSums[2] += flow;
 					}
 				}
 				for (int i = 0; i < transitionCount; i++)
 				{
-					SimulationSettings transition = model.method_10(i);
-					Box source = model.method_6(transition.EndIndex);
-					Box target = model.method_6(transition.SourceIndex);
+					SimulationSettings transition = model.GetTransition(i);
+					Box source = model.GetState(transition.EndIndex);
+					Box target = model.GetState(transition.SourceIndex);
 					if (transition.StartIndex == phaseIndex)
 					{
-						double flow = (source.double_3 + source.double_6[2]) * transition.Weights[2] * dt;
-						source.double_6[3] -= flow;
-						target.double_6[3] += flow;
+						double flow = (source.Probability + source.StageSums[2]) * transition.Weights[2] * dt;
+						source.StageSums[3] -= flow;
+						target.StageSums[3] += flow;
 					}
 				}
 				for (int i = 0; i < stateCount; i++)
 				{
-					Box state = model.method_6(i);
-					state.double_3 += (state.double_6[0] + 2.0 * state.double_6[1] + 2.0 * state.double_6[2] + state.double_6[3]) / 6.0;
+					Box state = model.GetState(i);
+					state.Probability += (state.StageSums[0] + 2.0 * state.StageSums[1] + 2.0 * state.StageSums[2] + state.StageSums[3]) / 6.0;
 					// Trapezoid integral of the state probability over time. It is divided by the
 					// mission time at the end to give a time average.
-					state.double_5 += (state.double_3 + state.double_7) * 0.5 * dt;
+					state.MeanProbability += (state.Probability + state.PreviousProbability) * 0.5 * dt;
 				}
 				for (int i = 0; i < transitionCount; i++)
 				{
-					SimulationSettings transition = model.method_10(i);
-					Box source = model.method_6(transition.EndIndex);
-					Box target = model.method_6(transition.SourceIndex);
-					if (transition.StartIndex == phaseIndex && !source.bool_0 && target.bool_0)
+					SimulationSettings transition = model.GetTransition(i);
+					Box source = model.GetState(transition.EndIndex);
+					Box target = model.GetState(transition.SourceIndex);
+					if (transition.StartIndex == phaseIndex && !source.IsUnavailable && target.IsUnavailable)
 					{
-						upFlow += (source.double_3 + source.double_7) * transition.Weights[0] * 0.5 * dt;
+						upFlow += (source.Probability + source.PreviousProbability) * transition.Weights[0] * 0.5 * dt;
 					}
-					else if (transition.StartIndex == phaseIndex && source.bool_0 && !target.bool_0)
+					else if (transition.StartIndex == phaseIndex && source.IsUnavailable && !target.IsUnavailable)
 					{
-						downFlow += (source.double_3 + source.double_7) * transition.Weights[0] * 0.5 * dt;
+						downFlow += (source.Probability + source.PreviousProbability) * transition.Weights[0] * 0.5 * dt;
 					}
 				}
 				elapsedTime += dt;
 				phaseTime += dt;
 				sinceOutput += dt;
-				if (model.double_1 > 0.0)
+				if (model.Lifetime > 0.0)
 				{
 					if (fullStep)
 					{
 						// Each pass covers half of the progress bar.
-						Progress = 0.5 * elapsedTime / model.double_1;
+						Progress = 0.5 * elapsedTime / model.Lifetime;
 					}
 					else
 					{
-						Progress = 0.5 + 0.5 * elapsedTime / model.double_1;
+						Progress = 0.5 + 0.5 * elapsedTime / model.Lifetime;
 					}
 				}
 				if (reachedOutput)
 				{
-					point = model.method_25(nextPoint);
+					point = model.GetResult(nextPoint);
 					point.Width = 0.0;
 					point.Height = 0.0;
 					point.Right = 0.0;
@@ -529,36 +529,36 @@ internal class SolverWorker2
 					point.Spacing = 0.0;
 					for (int i = 0; i < stateCount; i++)
 					{
-						Box state = model.method_6(i);
-						if (state.bool_0)
+						Box state = model.GetState(i);
+						if (state.IsUnavailable)
 						{
-							point.Width += state.double_3;
+							point.Width += state.Probability;
 						}
 						else
 						{
-							point.Height += state.double_3;
+							point.Height += state.Probability;
 						}
-						if (state.bool_0)
+						if (state.IsUnavailable)
 						{
-							point.Left += state.double_4;
+							point.Left += state.AbsorbedProbability;
 						}
 						else
 						{
-							point.Top += state.double_4;
+							point.Top += state.AbsorbedProbability;
 						}
 					}
 					for (int i = 0; i < transitionCount; i++)
 					{
-						SimulationSettings transition = model.method_10(i);
-						Box source = model.method_6(transition.EndIndex);
-						Box target = model.method_6(transition.SourceIndex);
-						if (transition.StartIndex == phaseIndex && !source.bool_0 && target.bool_0)
+						SimulationSettings transition = model.GetTransition(i);
+						Box source = model.GetState(transition.EndIndex);
+						Box target = model.GetState(transition.SourceIndex);
+						if (transition.StartIndex == phaseIndex && !source.IsUnavailable && target.IsUnavailable)
 						{
-							point.Right += source.double_3 * transition.Weights[0];
+							point.Right += source.Probability * transition.Weights[0];
 						}
-						else if (transition.StartIndex == phaseIndex && source.bool_0 && !target.bool_0)
+						else if (transition.StartIndex == phaseIndex && source.IsUnavailable && !target.IsUnavailable)
 						{
-							point.Bottom += source.double_3 * transition.Weights[0];
+							point.Bottom += source.Probability * transition.Weights[0];
 						}
 					}
 					point.Offset = upFlow;
@@ -566,7 +566,7 @@ internal class SolverWorker2
 					double previousTime = 0.0;
 					if (nextPoint > 0)
 					{
-						previousTime = model.method_25(nextPoint - 1).Depth;
+						previousTime = model.GetResult(nextPoint - 1).Depth;
 					}
 					// Point times build up from the previous point, so they stay exact multiples
 					// of the interval.
@@ -596,33 +596,33 @@ internal class SolverWorker2
 				}
 			}
 		}
-		// Converts the integrated totals to time averages. double_1 is positive here, because Run
+		// Converts the integrated totals to time averages. Lifetime is positive here, because Run
 		// returns before integrating when it is not.
 		for (int i = 0; i < stateCount; i++)
 		{
-			Box state = model.method_6(i);
-			state.double_5 /= model.double_1;
+			Box state = model.GetState(i);
+			state.MeanProbability /= model.Lifetime;
 		}
-		model.class232_0.double_0 = 0.0;
-		model.class232_0.double_1 = 0.0;
+		model.Results.MeanUnavailability = 0.0;
+		model.Results.MeanAvailability = 0.0;
 		for (int i = 0; i < stateCount; i++)
 		{
-			Box state = model.method_6(i);
-			if (state.bool_0)
+			Box state = model.GetState(i);
+			if (state.IsUnavailable)
 			{
-				model.class232_0.double_0 += state.double_5;
+				model.Results.MeanUnavailability += state.MeanProbability;
 			}
 			else
 			{
-				model.class232_0.double_1 += state.double_5;
+				model.Results.MeanAvailability += state.MeanProbability;
 			}
 		}
-		model.class232_0.double_2 = model.class232_0.double_0 * model.double_1;
-		model.class232_0.double_3 = model.class232_0.double_1 * model.double_1;
+		model.Results.DownTime = model.Results.MeanUnavailability * model.Lifetime;
+		model.Results.UpTime = model.Results.MeanAvailability * model.Lifetime;
 		for (int i = 0; i < pointCount; i++)
 		{
-			point = model.method_25(i);
-			// Rate ratio: flow into the bool_0 group divided by the non-bool_0 probability. It is
+			point = model.GetResult(i);
+			// Rate ratio: flow into the unavailable group divided by the available probability. It is
 			// 0 when that probability is zero.
 			if (point.Height != 0.0)
 			{
@@ -652,10 +652,10 @@ internal class SolverWorker2
 	/// </summary>
 	public void AccumulateWeibullGradients(int phase, double step, double elapsedTime, double phaseTime)
 	{
-		int transitionCount = model.method_9();
+		int transitionCount = model.TransitionCount();
 		for (int i = 0; i < transitionCount; i++)
 		{
-			SimulationSettings transition = model.method_10(i);
+			SimulationSettings transition = model.GetTransition(i);
 			double scale = 1.0;
 			if (transition.GroupIndex != -1)
 			{
@@ -707,33 +707,33 @@ internal class SolverWorker2
 	/// </summary>
 	public void PropagateFlows(int phaseIndex)
 	{
-		ViewSettings phase = model.method_14(phaseIndex);
-		int stateCount = model.method_5();
+		ViewSettings phase = model.GetPhase(phaseIndex);
+		int stateCount = model.StateCount();
 		double[] previousValues = new double[stateCount];
 		for (int repeat = 0; repeat < phase.Columns; repeat++)
 		{
 			for (int i = 0; i < stateCount; i++)
 			{
-				Box state = model.method_6(i);
-				state.double_7 = state.double_3;
-				previousValues[i] = state.double_4;
+				Box state = model.GetState(i);
+				state.PreviousProbability = state.Probability;
+				previousValues[i] = state.AbsorbedProbability;
 			}
-			int transitionCount = model.method_9();
+			int transitionCount = model.TransitionCount();
 			for (int i = 0; i < transitionCount; i++)
 			{
-				SimulationSettings transition = model.method_10(i);
-				Box source = model.method_6(transition.EndIndex);
-				Box target = model.method_6(transition.SourceIndex);
+				SimulationSettings transition = model.GetTransition(i);
+				Box source = model.GetState(transition.EndIndex);
+				Box target = model.GetState(transition.SourceIndex);
 				if (transition.StartIndex == phaseIndex)
 				{
-					target.double_3 += transition.Y * source.double_7;
-					source.double_3 -= transition.Y * source.double_7;
-					// The second vector skips transfers from bool_0 states to non-bool_0 states,
+					target.Probability += transition.Y * source.PreviousProbability;
+					source.Probability -= transition.Y * source.PreviousProbability;
+					// The second vector skips transfers from unavailable states to available states,
 					// matching the filter used in the continuous integration.
-					if (!source.bool_0 || target.bool_0)
+					if (!source.IsUnavailable || target.IsUnavailable)
 					{
-						target.double_4 += transition.Y * previousValues[transition.EndIndex];
-						source.double_4 -= transition.Y * previousValues[transition.EndIndex];
+						target.AbsorbedProbability += transition.Y * previousValues[transition.EndIndex];
+						source.AbsorbedProbability -= transition.Y * previousValues[transition.EndIndex];
 					}
 				}
 			}
