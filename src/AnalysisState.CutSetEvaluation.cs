@@ -60,7 +60,7 @@ internal partial class AnalysisState
 		}
 		result.Variance = frequency;
 		result.Shape = upperFrequency;
-		result.Dependence = AnalysisState.DependenceMethod.const_0;
+		result.Dependence = AnalysisState.DependenceMethod.Independent;
 		return result;
 	}
 
@@ -149,7 +149,7 @@ internal partial class AnalysisState
 		bool hasInvalid = false;
 		for (int i = 0; i < cutSets.Entries.Count; i++)
 		{
-			MarkovRate rate = ((mode != AnalysisState.SearchMode.const_0) ? ComputeGroupedTotalsAlt(model, cutSets.Entries[i]) : ComputeGroupedTotals(model, cutSets.Entries[i]));
+			MarkovRate rate = ((mode != AnalysisState.SearchMode.FaultTree) ? ComputeGroupedTotalsAlt(model, cutSets.Entries[i]) : ComputeGroupedTotals(model, cutSets.Entries[i]));
 			// When any cut set reports IsValid, the expansion is skipped and only the sum of
 			// single cut-set terms is returned.
 			if (rate.IsValid)
@@ -164,7 +164,7 @@ internal partial class AnalysisState
 			bool hasSuccessEvents;
 			bool hasCcfEvents;
 			int combinationLimit;
-			if (mode == AnalysisState.SearchMode.const_0)
+			if (mode == AnalysisState.SearchMode.FaultTree)
 			{
 				hasSuccessEvents = ContainsFixedFailureEvent(model, cutSets);
 				hasCcfEvents = ContainsSpecialEvent(model, cutSets);
@@ -220,7 +220,7 @@ internal partial class AnalysisState
 			for (int order = 2; order <= maxOrder; order++)
 			{
 				ScaledDistribution term;
-				if (mode == AnalysisState.SearchMode.const_0)
+				if (mode == AnalysisState.SearchMode.FaultTree)
 				{
 					term = ExpandCombinationTermsExact(model, order, hasSuccessEvents, hasCcfEvents, cutSets);
 				}
@@ -305,7 +305,7 @@ internal partial class AnalysisState
 		double frequency = 0.0;
 		for (int i = 0; i < cutSets.Entries.Count; i++)
 		{
-			MarkovRate rate = ((mode != AnalysisState.SearchMode.const_0) ? ComputeGroupedTotalsAlt(model, cutSets.Entries[i]) : ComputeGroupedTotals(model, cutSets.Entries[i]));
+			MarkovRate rate = ((mode != AnalysisState.SearchMode.FaultTree) ? ComputeGroupedTotalsAlt(model, cutSets.Entries[i]) : ComputeGroupedTotals(model, cutSets.Entries[i]));
 			probability += rate.Numerator;
 			frequency += rate.Value;
 		}
@@ -341,13 +341,13 @@ internal partial class AnalysisState
 		MarkovRate commonRate = new MarkovRate();
 		if (common.Indices.Count > 0)
 		{
-			commonRate = ((mode != AnalysisState.SearchMode.const_0) ? ComputeGroupedTotalsAlt(model, common) : ComputeGroupedTotals(model, common));
+			commonRate = ((mode != AnalysisState.SearchMode.FaultTree) ? ComputeGroupedTotalsAlt(model, common) : ComputeGroupedTotals(model, common));
 		}
 		double product = 1.0;
 		double unconditionalProduct = 1.0;
 		for (int i = 0; i < cutSets.Entries.Count; i++)
 		{
-			MarkovRate rate = ((mode != AnalysisState.SearchMode.const_0) ? ComputeGroupedTotalsAlt(model, cutSets.Entries[i]) : ComputeGroupedTotals(model, cutSets.Entries[i]));
+			MarkovRate rate = ((mode != AnalysisState.SearchMode.FaultTree) ? ComputeGroupedTotalsAlt(model, cutSets.Entries[i]) : ComputeGroupedTotals(model, cutSets.Entries[i]));
 			unconditionalProduct *= 1.0 - rate.Numerator;
 			if (common.Indices.Count > 0 && commonRate.Numerator != 0.0)
 			{
@@ -360,7 +360,7 @@ internal partial class AnalysisState
 		// the unconditioned probabilities. A cut set with probability 1 is skipped.
 		for (int j = 0; j < cutSets.Entries.Count; j++)
 		{
-			MarkovRate rate = ((mode != AnalysisState.SearchMode.const_0) ? ComputeGroupedTotalsAlt(model, cutSets.Entries[j]) : ComputeGroupedTotals(model, cutSets.Entries[j]));
+			MarkovRate rate = ((mode != AnalysisState.SearchMode.FaultTree) ? ComputeGroupedTotalsAlt(model, cutSets.Entries[j]) : ComputeGroupedTotals(model, cutSets.Entries[j]));
 			double survival = 1.0 - rate.Numerator;
 			if (survival != 0.0)
 			{
@@ -731,7 +731,7 @@ internal partial class AnalysisState
 		int count = cutSets.Entries.Count;
 		if (count == 0)
 		{
-			return AnalysisState.SolveStatus.const_0;
+			return AnalysisState.SolveStatus.Success;
 		}
 		ElementGroup reduced = new ElementGroup();
 		GroupItem common = IntersectCutSets(cutSets);
@@ -762,17 +762,17 @@ internal partial class AnalysisState
 			{
 				cutSets.Entries.Clear();
 				cutSets.IsEnabled = true;
-				return AnalysisState.SolveStatus.const_0;
+				return AnalysisState.SolveStatus.Success;
 			}
 			reduced.Entries.Add(cutSet);
 		}
-		AnalysisState.SolveStatus status = GenerateMinimalCutSets(model, AnalysisState.SearchMode.const_0, 0, reduced);
-		if (status != AnalysisState.SolveStatus.const_0)
+		AnalysisState.SolveStatus status = GenerateMinimalCutSets(model, AnalysisState.SearchMode.FaultTree, 0, reduced);
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
 		cutSets.CopyFrom(reduced);
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 
 	/// <summary>
@@ -845,28 +845,28 @@ internal partial class AnalysisState
 	{
 		if (cutSets.Entries.Count == 0)
 		{
-			return AnalysisState.SolveStatus.const_0;
+			return AnalysisState.SolveStatus.Success;
 		}
 		int[] flattened = new int[0];
 		AnalysisState.SolveStatus status = FlattenGroups(cutSets, ref flattened);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
-		int[] workspace = ((mode != AnalysisState.SearchMode.const_0) ? new int[model.ButtonCount()] : new int[model.SwitchCount()]);
+		int[] workspace = ((mode != AnalysisState.SearchMode.FaultTree) ? new int[model.ButtonCount()] : new int[model.SwitchCount()]);
 		AnalysisState.SearchState state = default(AnalysisState.SearchState);
 		state.Depth = cutSets.Entries.Count;
-		state.Index = ((mode != AnalysisState.SearchMode.const_0) ? model.ButtonCount() : model.SwitchCount());
+		state.Index = ((mode != AnalysisState.SearchMode.FaultTree) ? model.ButtonCount() : model.SwitchCount());
 		state.Position = limit;
 		state.Count = 0;
 		int resultCount = 0;
 		status = RemoveNonMinimalRows(state, flattened, workspace, ref resultCount);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
 		FillGroup(resultCount, flattened, cutSets);
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 
 	/// <summary>
@@ -1014,7 +1014,7 @@ internal partial class AnalysisState
 
 	public static AnalysisState.SolveStatus EvaluateNode(FaultTreeModel model, int index, int option, bool reduce)
 	{
-		AnalysisState.SolveStatus status = AnalysisState.SolveStatus.const_0;
+		AnalysisState.SolveStatus status = AnalysisState.SolveStatus.Success;
 		EventTreeBranch branch = model.GetTerminal(index);
 		switch (branch.Logic)
 		{
@@ -1037,7 +1037,7 @@ internal partial class AnalysisState
 			status = ApplyKCombinations(model, index);
 			break;
 		}
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
@@ -1054,7 +1054,7 @@ internal partial class AnalysisState
 				isBranch = true;
 			}
 			DistributionParameters parameters = ComputeResult(model, isBranch, branch.TrueBranch);
-			if (parameters.Status != AnalysisState.SolveStatus.const_0)
+			if (parameters.Status != AnalysisState.SolveStatus.Success)
 			{
 				return parameters.Status;
 			}
@@ -1065,7 +1065,7 @@ internal partial class AnalysisState
 			TimeInterval bounds = CreateNodeBounds(model, index);
 			UndoState built = BuildSetsFromFamily(model, bounds, branch.TrueBranch);
 			status = built.Status;
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
@@ -1076,7 +1076,7 @@ internal partial class AnalysisState
 
 	public static AnalysisState.SolveStatus EvaluateGate(FaultTreeModel model, int index)
 	{
-		AnalysisState.SolveStatus status = AnalysisState.SolveStatus.const_0;
+		AnalysisState.SolveStatus status = AnalysisState.SolveStatus.Success;
 		Block block = model.GetLamp(index);
 		// No inputs or Index 1 resolves directly; Index equal to the input count merges inputs one
 		// after another; anything else takes the product over combinations.
@@ -1092,14 +1092,14 @@ internal partial class AnalysisState
 		{
 			status = ProductOfCombinations(model, index);
 		}
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
 		if (block.Column != -1)
 		{
 			DistributionParameters parameters = ComputeSimpleResult(model, block.Start);
-			if (parameters.Status != AnalysisState.SolveStatus.const_0)
+			if (parameters.Status != AnalysisState.SolveStatus.Success)
 			{
 				return parameters.Status;
 			}
@@ -1198,7 +1198,7 @@ internal partial class AnalysisState
 		}
 		if (block.Indices.Count == 0)
 		{
-			return AnalysisState.SolveStatus.const_0;
+			return AnalysisState.SolveStatus.Success;
 		}
 		for (int j = 0; j < block.Indices.Count; j++)
 		{
@@ -1207,7 +1207,7 @@ internal partial class AnalysisState
 			// sets are kept.
 			if (child.Start.Entries.Count == 0 && !child.Start.IsEnabled)
 			{
-				return AnalysisState.SolveStatus.const_0;
+				return AnalysisState.SolveStatus.Success;
 			}
 		}
 		UndoState product = new UndoState();
@@ -1217,7 +1217,7 @@ internal partial class AnalysisState
 		{
 			Block next = model.GetLamp(block.Indices[k]);
 			product = MultiplySetsExact(model, bounds, product.Data, next.Start);
-			if (product.Status != AnalysisState.SolveStatus.const_0)
+			if (product.Status != AnalysisState.SolveStatus.Success)
 			{
 				return product.Status;
 			}
@@ -1227,7 +1227,7 @@ internal partial class AnalysisState
 				continue;
 			}
 			status = RemoveContradictorySets(model, product.Data);
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
@@ -1235,12 +1235,12 @@ internal partial class AnalysisState
 		// The product over children is joined with this block's own single-event sets, then
 		// minimized in block mode.
 		product = UnionSets(product.Data, block.Start);
-		AnalysisState.SolveStatus minimizeStatus = GenerateMinimalCutSets(model, AnalysisState.SearchMode.const_1, 0, product.Data);
-		if (minimizeStatus != AnalysisState.SolveStatus.const_0)
+		AnalysisState.SolveStatus minimizeStatus = GenerateMinimalCutSets(model, AnalysisState.SearchMode.BlockDiagram, 0, product.Data);
+		if (minimizeStatus != AnalysisState.SolveStatus.Success)
 		{
 			return minimizeStatus;
 		}
 		block.Start.CopyFrom(product.Data);
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 }

@@ -85,8 +85,8 @@ internal partial class AnalysisState
 		}
 		catch (Exception)
 		{
-			return AnalysisState.SolveStatus.const_2;
+			return AnalysisState.SolveStatus.Cancelled;
 		}
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 }

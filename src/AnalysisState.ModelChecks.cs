@@ -5,8 +5,8 @@ using ReliabilityWorkbench;
 internal partial class AnalysisState
 {
 	/// <summary>
-	/// Runs every pre-analysis check for one model and collects the findings. const_0 checks the
-	/// fault tree and event tree side, const_1 checks the block diagram side. Checks run in a fixed
+	/// Runs every pre-analysis check for one model and collects the findings. FaultTree checks the
+	/// fault tree and event tree side, BlockDiagram checks the block diagram side. Checks run in a fixed
 	/// order and report in that order. Several of them write scratch flags onto the model (UsageMark,
 	/// Rank, Margin) and read them back within this same call.
 	/// </summary>
@@ -21,7 +21,7 @@ internal partial class AnalysisState
 			// earlier call would report a model that is no longer referenced.
 			model.GetMarkovModel(i).UsageMark = 0;
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			for (int i = 0; i < model.MemoryCount(); i++)
 			{
@@ -57,7 +57,7 @@ internal partial class AnalysisState
 				result.Add(slot, true, Translator.Translate("Calculation out of date for assigned Markov model"));
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_1)
+		if (mode == AnalysisState.SearchMode.BlockDiagram)
 		{
 			// Finds at most one block in the diagram loop, so only one circular-logic error is
 			// reported per run.
@@ -77,7 +77,7 @@ internal partial class AnalysisState
 				result.Add(slot, true, Translator.Translate("Circular logic associated with the specified gate"));
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_1)
+		if (mode == AnalysisState.SearchMode.BlockDiagram)
 		{
 			for (int i = 0; i < model.RbdBlockCount(); i++)
 			{
@@ -104,7 +104,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_1)
+		if (mode == AnalysisState.SearchMode.BlockDiagram)
 		{
 			for (int i = 0; i < model.RbdNodeCount(); i++)
 			{
@@ -135,7 +135,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_1)
+		if (mode == AnalysisState.SearchMode.BlockDiagram)
 		{
 			for (int i = 0; i < model.RbdBlockCount(); i++)
 			{
@@ -154,7 +154,7 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.MemoryCount(); i++)
 			{
 				EventData eventData = model.GetMemory(i);
-				// In const_0 the failure model index is held in ParentIndex, not in Index as it is
+				// In FaultTree the failure model index is held in ParentIndex, not in Index as it is
 				// for blocks.
 				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex == -1)
 				{
@@ -163,7 +163,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_1)
+		if (mode == AnalysisState.SearchMode.BlockDiagram)
 		{
 			for (int i = 0; i < model.RbdBlockCount(); i++)
 			{
@@ -201,7 +201,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			for (int i = 0; i < model.MemoryCount(); i++)
 			{
@@ -223,7 +223,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_1)
+		if (mode == AnalysisState.SearchMode.BlockDiagram)
 		{
 			for (int i = 0; i < model.RbdBlockCount(); i++)
 			{
@@ -260,7 +260,7 @@ internal partial class AnalysisState
 			}
 		}
 		// The priority sequence check runs only when BuildOnSave is set.
-		if (mode == AnalysisState.SearchMode.const_0 && model.BuildOnSave)
+		if (mode == AnalysisState.SearchMode.FaultTree && model.BuildOnSave)
 		{
 			for (int i = 0; i < model.GateCount(); i++)
 			{
@@ -333,7 +333,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			for (int i = 0; i < model.EtBranchCount(); i++)
 			{
@@ -355,7 +355,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			for (int i = 0; i < model.EtBranchCount(); i++)
 			{
@@ -373,7 +373,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			for (int i = 0; i < model.EtBranchCount(); i++)
 			{
@@ -389,7 +389,7 @@ internal partial class AnalysisState
 		}
 		// ScrollStep is the displayed branch and is used as a branch index. -1 means none is
 		// displayed, and the check is then skipped.
-		if (mode == AnalysisState.SearchMode.const_0 && model.ShowNodeIcons && model.ScrollStep != -1)
+		if (mode == AnalysisState.SearchMode.FaultTree && model.ShowNodeIcons && model.ScrollStep != -1)
 		{
 			EventNode displayedBranch = model.GetEtBranch(model.ScrollStep);
 			if (displayedBranch.Kind == EventNode.EventKind.SecondaryEventTree)
@@ -419,7 +419,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			for (int i = 0; i < model.EtBranchCount(); i++)
 			{
@@ -473,7 +473,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			for (int i = 0; i < model.GateCount(); i++)
 			{
@@ -486,7 +486,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			for (int i = 0; i < model.EtColumnHeaderCount(); i++)
 			{
@@ -514,7 +514,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			// IsCollapsed and IsRepairable are read right after this call, so the gate states must
 			// be recomputed before the loop.
@@ -542,7 +542,7 @@ internal partial class AnalysisState
 			}
 		}
 		// Applies only when the global UseSizeLimit setting is on.
-		if (mode == AnalysisState.SearchMode.const_0 && AnalysisState.UseSizeLimit)
+		if (mode == AnalysisState.SearchMode.FaultTree && AnalysisState.UseSizeLimit)
 		{
 			for (int i = 0; i < model.GateCount(); i++)
 			{
@@ -554,7 +554,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			for (int i = 0; i < model.GateCount(); i++)
 			{
@@ -567,7 +567,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			// Gate states: -1 not yet resolved, 0 mixed, 1 all inputs enabling, 2 initiating. A
 			// gate resolves only after all its child gates have resolved, so the loop repeats
@@ -680,7 +680,7 @@ internal partial class AnalysisState
 			while (progress);
 		}
 		// Event names that match a gate name are checked only when SearchAnchored is off.
-		if (mode == AnalysisState.SearchMode.const_0 && !model.SearchAnchored)
+		if (mode == AnalysisState.SearchMode.FaultTree && !model.SearchAnchored)
 		{
 			for (int i = 0; i < model.MemoryCount(); i++)
 			{
@@ -731,7 +731,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static void ResetMismatchedBranches(FaultTreeModel model, AnalysisState.SearchMode mode)
 	{
-		if (mode != AnalysisState.SearchMode.const_0)
+		if (mode != AnalysisState.SearchMode.FaultTree)
 		{
 			return;
 		}
@@ -754,13 +754,13 @@ internal partial class AnalysisState
 	}
 
 	/// <summary>
-	/// Pushes the probability band down from collapsed top gates, or top-level systems in const_1,
+	/// Pushes the probability band down from collapsed top gates, or top-level systems in BlockDiagram,
 	/// to everything beneath them. Each item takes the highest band of any ancestor. Events and
-	/// blocks then get a risk class, which in const_0 is rolled back up to the gates.
+	/// blocks then get a risk class, which in FaultTree is rolled back up to the gates.
 	/// </summary>
 	public static void PropagateRiskLevels(FaultTreeModel model, AnalysisState.SearchMode mode)
 	{
-		if (mode == AnalysisState.SearchMode.const_0)
+		if (mode == AnalysisState.SearchMode.FaultTree)
 		{
 			model.RecomputeGateStates();
 			for (int i = 0; i < model.GateCount(); i++)
@@ -834,8 +834,8 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.MemoryCount(); i++)
 			{
 				EventData eventData = model.GetMemory(i);
-				// Events without a failure model keep const_0.
-				eventData.Classes = AnalysisState.ClassCount.const_0;
+				// Events without a failure model keep NotSet.
+				eventData.Classes = AnalysisState.ClassCount.NotSet;
 				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel)
 				{
 					eventData.Classes = AnalysisState.ComputeRiskLevel(model, eventData.Band, eventData.ParentIndex);
@@ -844,7 +844,7 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.GateCount(); i++)
 			{
 				LogicGate gate = model.GetGate(i);
-				gate.ClassCount = AnalysisState.ClassCount.const_0;
+				gate.ClassCount = AnalysisState.ClassCount.NotSet;
 			}
 			do
 			{
@@ -881,7 +881,7 @@ internal partial class AnalysisState
 			}
 			while (changed);
 		}
-		if (mode == AnalysisState.SearchMode.const_1)
+		if (mode == AnalysisState.SearchMode.BlockDiagram)
 		{
 			for (int i = 0; i < model.RbdBlockCount(); i++)
 			{
@@ -927,9 +927,9 @@ internal partial class AnalysisState
 			for (int i = 0; i < model.RbdBlockCount(); i++)
 			{
 				ComponentRecord block = model.GetRbdBlock(i);
-				block.CountClass = AnalysisState.ClassCount.const_0;
+				block.CountClass = AnalysisState.ClassCount.NotSet;
 				// Only hidden blocks linked to a failure model get a class. All other blocks stay
-				// at const_0.
+				// at NotSet.
 				if (!block.IsVisible && block.LinkType == AnalysisState.LinkKind.FailureModel)
 				{
 					block.CountClass = AnalysisState.ComputeRiskLevel(model, block.Band, block.Index);
@@ -939,34 +939,34 @@ internal partial class AnalysisState
 	}
 
 	/// <summary>
-	/// Bands use inclusive upper bounds. For example, 100.0 gives const_0, 100.5 gives const_1,
-	/// 1000.0 gives const_1, and anything above 10000.0 gives const_3.
+	/// Bands use inclusive upper bounds. For example, 100.0 gives Level1, 100.5 gives Level2,
+	/// 1000.0 gives Level2, and anything above 10000.0 gives Level4.
 	/// </summary>
 	public static AnalysisState.ProbabilityBand ClassifyProbability(double value)
 	{
 		if (value <= 100.0)
 		{
-			return AnalysisState.ProbabilityBand.const_0;
+			return AnalysisState.ProbabilityBand.Level1;
 		}
 		if (value <= 1000.0)
 		{
-			return AnalysisState.ProbabilityBand.const_1;
+			return AnalysisState.ProbabilityBand.Level2;
 		}
 		if (value <= 10000.0)
 		{
-			return AnalysisState.ProbabilityBand.const_2;
+			return AnalysisState.ProbabilityBand.Level3;
 		}
-		return AnalysisState.ProbabilityBand.const_3;
+		return AnalysisState.ProbabilityBand.Level4;
 	}
 
 	/// <summary>
-	/// Looks up the class from the failure model's coverage and the given band. It returns const_0
+	/// Looks up the class from the failure model's coverage and the given band. It returns NotSet
 	/// when no failure model is given, when the model type is neither IEC 61508 variant, or when
-	/// the approximation method is neither const_0 nor const_1.
+	/// the approximation method is neither TypeA nor TypeB.
 	/// </summary>
 	public static AnalysisState.ClassCount ComputeRiskLevel(FaultTreeModel model, AnalysisState.ProbabilityBand band, int failureModelIndex)
 	{
-		AnalysisState.ClassCount result = AnalysisState.ClassCount.const_0;
+		AnalysisState.ClassCount result = AnalysisState.ClassCount.NotSet;
 		if (failureModelIndex == -1)
 		{
 			return result;
@@ -978,162 +978,162 @@ internal partial class AnalysisState
 			// For example, MissionTime 50 with MaxValue 80 gives 100 - 50 * 0.2 = 90. That falls
 			// in the 90 to 99 row.
 			coverage = 100.0 - failureModel.Settings.MissionTime * (1.0 - 0.01 * failureModel.Settings.MaxValue);
-			if (failureModel.Settings.Approximation == AnalysisState.ApproximationMethod.const_0)
+			if (failureModel.Settings.Approximation == AnalysisState.ApproximationMethod.TypeA)
 			{
 				// The coverage rows are below 60, 60 to below 90, 90 to below 99, and 99 and
 				// above. Each lower bound is inclusive. Higher coverage never gives a higher class
 				// for the same band.
 				if (coverage < 60.0)
 				{
-					if (band == AnalysisState.ProbabilityBand.const_0)
+					if (band == AnalysisState.ProbabilityBand.Level1)
 					{
-						result = AnalysisState.ClassCount.const_1;
+						result = AnalysisState.ClassCount.Zero;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_1)
+					else if (band == AnalysisState.ProbabilityBand.Level2)
 					{
-						result = AnalysisState.ClassCount.const_2;
+						result = AnalysisState.ClassCount.One;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_2)
+					else if (band == AnalysisState.ProbabilityBand.Level3)
 					{
-						result = AnalysisState.ClassCount.const_3;
+						result = AnalysisState.ClassCount.Two;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_3)
+					else if (band == AnalysisState.ProbabilityBand.Level4)
 					{
-						result = AnalysisState.ClassCount.const_4;
+						result = AnalysisState.ClassCount.Three;
 					}
 				}
 				else if (coverage < 90.0)
 				{
-					if (band == AnalysisState.ProbabilityBand.const_0)
+					if (band == AnalysisState.ProbabilityBand.Level1)
 					{
-						result = AnalysisState.ClassCount.const_1;
+						result = AnalysisState.ClassCount.Zero;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_1)
+					else if (band == AnalysisState.ProbabilityBand.Level2)
 					{
-						result = AnalysisState.ClassCount.const_1;
+						result = AnalysisState.ClassCount.Zero;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_2)
+					else if (band == AnalysisState.ProbabilityBand.Level3)
 					{
-						result = AnalysisState.ClassCount.const_2;
+						result = AnalysisState.ClassCount.One;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_3)
+					else if (band == AnalysisState.ProbabilityBand.Level4)
 					{
-						result = AnalysisState.ClassCount.const_3;
+						result = AnalysisState.ClassCount.Two;
 					}
 				}
 				else if (coverage < 99.0)
 				{
-					if (band == AnalysisState.ProbabilityBand.const_0)
+					if (band == AnalysisState.ProbabilityBand.Level1)
 					{
-						result = AnalysisState.ClassCount.const_1;
+						result = AnalysisState.ClassCount.Zero;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_1)
+					else if (band == AnalysisState.ProbabilityBand.Level2)
 					{
-						result = AnalysisState.ClassCount.const_1;
+						result = AnalysisState.ClassCount.Zero;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_2)
+					else if (band == AnalysisState.ProbabilityBand.Level3)
 					{
-						result = AnalysisState.ClassCount.const_1;
+						result = AnalysisState.ClassCount.Zero;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_3)
+					else if (band == AnalysisState.ProbabilityBand.Level4)
 					{
-						result = AnalysisState.ClassCount.const_2;
+						result = AnalysisState.ClassCount.One;
 					}
 				}
-				else if (band == AnalysisState.ProbabilityBand.const_0)
+				else if (band == AnalysisState.ProbabilityBand.Level1)
 				{
-					result = AnalysisState.ClassCount.const_1;
+					result = AnalysisState.ClassCount.Zero;
 				}
-				else if (band == AnalysisState.ProbabilityBand.const_1)
+				else if (band == AnalysisState.ProbabilityBand.Level2)
 				{
-					result = AnalysisState.ClassCount.const_1;
+					result = AnalysisState.ClassCount.Zero;
 				}
-				else if (band == AnalysisState.ProbabilityBand.const_2)
+				else if (band == AnalysisState.ProbabilityBand.Level3)
 				{
-					result = AnalysisState.ClassCount.const_1;
+					result = AnalysisState.ClassCount.Zero;
 				}
-				else if (band == AnalysisState.ProbabilityBand.const_3)
+				else if (band == AnalysisState.ProbabilityBand.Level4)
 				{
-					result = AnalysisState.ClassCount.const_2;
+					result = AnalysisState.ClassCount.One;
 				}
 			}
-			else if (failureModel.Settings.Approximation == AnalysisState.ApproximationMethod.const_1)
+			else if (failureModel.Settings.Approximation == AnalysisState.ApproximationMethod.TypeB)
 			{
-				// const_1 gives the same class as const_0 or a higher one for the same coverage
-				// and band. For example, below 60 coverage with const_3 gives const_5 instead of
-				// const_4.
+				// TypeB gives the same class as TypeA or a higher one for the same coverage
+				// and band. For example, below 60 coverage with Level4 gives Four instead of
+				// Three.
 				if (coverage < 60.0)
 				{
-					if (band == AnalysisState.ProbabilityBand.const_0)
+					if (band == AnalysisState.ProbabilityBand.Level1)
 					{
-						result = AnalysisState.ClassCount.const_2;
+						result = AnalysisState.ClassCount.One;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_1)
+					else if (band == AnalysisState.ProbabilityBand.Level2)
 					{
-						result = AnalysisState.ClassCount.const_3;
+						result = AnalysisState.ClassCount.Two;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_2)
+					else if (band == AnalysisState.ProbabilityBand.Level3)
 					{
-						result = AnalysisState.ClassCount.const_4;
+						result = AnalysisState.ClassCount.Three;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_3)
+					else if (band == AnalysisState.ProbabilityBand.Level4)
 					{
-						result = AnalysisState.ClassCount.const_5;
+						result = AnalysisState.ClassCount.Four;
 					}
 				}
 				else if (coverage < 90.0)
 				{
-					if (band == AnalysisState.ProbabilityBand.const_0)
+					if (band == AnalysisState.ProbabilityBand.Level1)
 					{
-						result = AnalysisState.ClassCount.const_1;
+						result = AnalysisState.ClassCount.Zero;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_1)
+					else if (band == AnalysisState.ProbabilityBand.Level2)
 					{
-						result = AnalysisState.ClassCount.const_2;
+						result = AnalysisState.ClassCount.One;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_2)
+					else if (band == AnalysisState.ProbabilityBand.Level3)
 					{
-						result = AnalysisState.ClassCount.const_3;
+						result = AnalysisState.ClassCount.Two;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_3)
+					else if (band == AnalysisState.ProbabilityBand.Level4)
 					{
-						result = AnalysisState.ClassCount.const_4;
+						result = AnalysisState.ClassCount.Three;
 					}
 				}
 				else if (coverage < 99.0)
 				{
-					if (band == AnalysisState.ProbabilityBand.const_0)
+					if (band == AnalysisState.ProbabilityBand.Level1)
 					{
-						result = AnalysisState.ClassCount.const_1;
+						result = AnalysisState.ClassCount.Zero;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_1)
+					else if (band == AnalysisState.ProbabilityBand.Level2)
 					{
-						result = AnalysisState.ClassCount.const_1;
+						result = AnalysisState.ClassCount.Zero;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_2)
+					else if (band == AnalysisState.ProbabilityBand.Level3)
 					{
-						result = AnalysisState.ClassCount.const_2;
+						result = AnalysisState.ClassCount.One;
 					}
-					else if (band == AnalysisState.ProbabilityBand.const_3)
+					else if (band == AnalysisState.ProbabilityBand.Level4)
 					{
-						result = AnalysisState.ClassCount.const_3;
+						result = AnalysisState.ClassCount.Two;
 					}
 				}
-				else if (band == AnalysisState.ProbabilityBand.const_0)
+				else if (band == AnalysisState.ProbabilityBand.Level1)
 				{
-					result = AnalysisState.ClassCount.const_1;
+					result = AnalysisState.ClassCount.Zero;
 				}
-				else if (band == AnalysisState.ProbabilityBand.const_1)
+				else if (band == AnalysisState.ProbabilityBand.Level2)
 				{
-					result = AnalysisState.ClassCount.const_1;
+					result = AnalysisState.ClassCount.Zero;
 				}
-				else if (band == AnalysisState.ProbabilityBand.const_2)
+				else if (band == AnalysisState.ProbabilityBand.Level3)
 				{
-					result = AnalysisState.ClassCount.const_1;
+					result = AnalysisState.ClassCount.Zero;
 				}
-				else if (band == AnalysisState.ProbabilityBand.const_3)
+				else if (band == AnalysisState.ProbabilityBand.Level4)
 				{
-					result = AnalysisState.ClassCount.const_2;
+					result = AnalysisState.ClassCount.One;
 				}
 			}
 		}

@@ -513,7 +513,7 @@ internal partial class AnalysisState
             if (!blocked)
             {
                 LogicGate gate = model.GetGate(current);
-                if (gate.EventKind != EventKind.const_2)
+                if (gate.EventKind != EventKind.Voting)
                 {
                     EventTreeBranch branch = model.GetTerminal(current);
                     // The two switches point to each other through LeftIndex. This lets either
@@ -778,7 +778,7 @@ internal partial class AnalysisState
                 }
             }
         }
-        return SolveStatus.const_0;
+        return SolveStatus.Success;
     }
 
     /// <summary>
@@ -804,12 +804,12 @@ internal partial class AnalysisState
         if (rowCount == 0)
         {
             resultCount = -1;
-            return SolveStatus.const_0;
+            return SolveStatus.Success;
         }
         if (rowCount == -1)
         {
             resultCount = 0;
-            return SolveStatus.const_0;
+            return SolveStatus.Success;
         }
         int[] marks = new int[model.SwitchCount()];
         resultCount = 0;
@@ -895,7 +895,7 @@ internal partial class AnalysisState
                     foundCount = 0;
 
                     SolveStatus status = RunBoundedSearch(settings, pairs, resultRows, ref found, CutSetRows, marks, ref foundCount);
-                    if (status == SolveStatus.const_0)
+                    if (status == SolveStatus.Success)
                     {
                         if (resultRows.Length < found.Length)
                         {
@@ -906,7 +906,7 @@ internal partial class AnalysisState
                         // Conflict removal runs after every merge, so contradictory rows never
                         // carry into the next step.
                         status = RemoveConflictingRows(model, ref resultCount, ref resultRows);
-                        if (status != SolveStatus.const_0)
+                        if (status != SolveStatus.Success)
                         {
                             return status;
                         }
@@ -919,7 +919,7 @@ internal partial class AnalysisState
             }
             position = (position + length) + 1;
         }
-        return SolveStatus.const_0;
+        return SolveStatus.Success;
     }
 
     ///  В наборах должны быть данные! 
@@ -1042,6 +1042,6 @@ internal partial class AnalysisState
             }
             rowCount = kept;
         }
-        return SolveStatus.const_0;
+        return SolveStatus.Success;
     }
 }

@@ -11,7 +11,7 @@ internal partial class AnalysisState
 	public static ItemBuffer ComputeFullScore(FaultTreeModel model, ElementGroup group, bool perGroup, bool extended)
 	{
 		ItemBuffer result = new ItemBuffer();
-		result.Items = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.const_0, perGroup);
+		result.Items = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.FaultTree, perGroup);
 		if (group.IsEnabled)
 		{
 			result.Ratio0 = 1.0;
@@ -83,7 +83,7 @@ internal partial class AnalysisState
 		}
 		result.Ratio1 = total;
 		result.Offset2 = partial;
-		result.Dependence = AnalysisState.DependenceMethod.const_0;
+		result.Dependence = AnalysisState.DependenceMethod.Independent;
 		return result;
 	}
 
@@ -96,7 +96,7 @@ internal partial class AnalysisState
 	public static ItemState ScoreCombinationsWeighted(FaultTreeModel model, int order, bool option, bool extended, ElementGroup group, bool useValue, bool perGroup)
 	{
 		ItemState result = new ItemState();
-		result.Items = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.const_0, perGroup);
+		result.Items = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.FaultTree, perGroup);
 		result.Toggle0 = true;
 		if (order > group.Entries.Count)
 		{
@@ -351,7 +351,7 @@ internal partial class AnalysisState
 							break;
 						}
 						int member = combination.Indices[a];
-						int target = AnalysisState.GetSingleTargetIndex(AnalysisState.SearchMode.const_0, model, member);
+						int target = AnalysisState.GetSingleTargetIndex(AnalysisState.SearchMode.FaultTree, model, member);
 						bool noTarget = target == -1;
 						if (noTarget)
 						{
@@ -419,7 +419,7 @@ internal partial class AnalysisState
 							r++;
 						}
 						rate = AnalysisState.ComputeGroupedTotals(model, others);
-						int target = AnalysisState.GetSingleTargetIndex(AnalysisState.SearchMode.const_0, model, member);
+						int target = AnalysisState.GetSingleTargetIndex(AnalysisState.SearchMode.FaultTree, model, member);
 						bool noTarget = target == -1;
 						if (noTarget)
 						{
@@ -545,7 +545,7 @@ internal partial class AnalysisState
 	public static ItemState ScoreCombinationsSimple(FaultTreeModel model, int order, bool option, ElementGroup group)
 	{
 		ItemState result = new ItemState();
-		result.Items = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.const_1, false);
+		result.Items = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.BlockDiagram, false);
 		result.Toggle0 = true;
 		if (order > group.Entries.Count)
 		{
@@ -789,7 +789,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static int GetSingleTargetIndex(AnalysisState.SearchMode mode, FaultTreeModel model, int index)
 	{
-		bool blockMode = mode == AnalysisState.SearchMode.const_1;
+		bool blockMode = mode == AnalysisState.SearchMode.BlockDiagram;
 		int result;
 		if (blockMode)
 		{
@@ -973,7 +973,7 @@ internal partial class AnalysisState
 
 	public static void SnapshotGraph(FaultTreeModel model, AnalysisState.SearchMode mode, bool includeBranches, bool includeRows)
 	{
-		bool treeMode = mode == AnalysisState.SearchMode.const_0;
+		bool treeMode = mode == AnalysisState.SearchMode.FaultTree;
 		if (treeMode)
 		{
 			if (includeBranches)
@@ -1059,7 +1059,7 @@ internal partial class AnalysisState
 
 	/// <summary>
 	/// Packs each entry as its count followed by its indices. For example, {[3,5],[7]} becomes
-	/// [2,3,5,1,7]. Any exception is reported as const_2.
+	/// [2,3,5,1,7]. Any exception is reported as Cancelled.
 	/// </summary>
 	public static AnalysisState.SolveStatus FlattenGroups(ElementGroup group, ref int[] flattened)
 	{
@@ -1089,10 +1089,10 @@ internal partial class AnalysisState
 		}
 		catch (Exception)
 		{
-			result = AnalysisState.SolveStatus.const_2;
+			result = AnalysisState.SolveStatus.Cancelled;
 			return result;
 		}
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 
 	/// <summary>
@@ -1124,7 +1124,7 @@ internal partial class AnalysisState
 			{
 				AnalysisState.CopyRows(rightTotal, rightRows, output);
 				rowCount = rightTotal;
-				result = AnalysisState.SolveStatus.const_0;
+				result = AnalysisState.SolveStatus.Success;
 			}
 			else
 			{
@@ -1133,7 +1133,7 @@ internal partial class AnalysisState
 				{
 					rowCount = leftTotal;
 					AnalysisState.CopyRows(leftTotal, leftRows, output);
-					result = AnalysisState.SolveStatus.const_0;
+					result = AnalysisState.SolveStatus.Success;
 				}
 				else
 				{
@@ -1160,7 +1160,7 @@ internal partial class AnalysisState
 						}
 						catch (Exception)
 						{
-							result = AnalysisState.SolveStatus.const_2;
+							result = AnalysisState.SolveStatus.Cancelled;
 							return result;
 						}
 						// AbsorbRows runs first and consumes rows from the copies. Its output
@@ -1170,7 +1170,7 @@ internal partial class AnalysisState
 						if (nothingLeft)
 						{
 							rowCount = mergedCount[0];
-							return AnalysisState.SolveStatus.const_0;
+							return AnalysisState.SolveStatus.Success;
 						}
 						// The block merge appends after the rows AbsorbRows already wrote.
 						// GetRowsLength returns that start position.
@@ -1512,21 +1512,21 @@ internal partial class AnalysisState
 					// RemoveNonMinimalRows may shrink written further, and the final row count is taken
 					// from it.
 					AnalysisState.SolveStatus status = AnalysisState.RemoveNonMinimalRows(searchState, output, marks, ref written);
-					bool failedStatus = status != AnalysisState.SolveStatus.const_0;
+					bool failedStatus = status != AnalysisState.SolveStatus.Success;
 					if (failedStatus)
 					{
 						result = status;
 						return result;
 					}
 					rowCount = written;
-					return AnalysisState.SolveStatus.const_0;
+					return AnalysisState.SolveStatus.Success;
 				}
 			}
 		}
 		else
 		{
 			rowCount = 0;
-			result = AnalysisState.SolveStatus.const_0;
+			result = AnalysisState.SolveStatus.Success;
 		}
 		return result;
 	}

@@ -10,11 +10,6 @@ internal partial class AnalysisState
 		Cancelled = 2,
 		NotConverged = 3,
 		InvalidModel = 4,
-		const_1 = 1,
-		const_2 = 2,
-		const_3 = 3,
-		const_4 = 4,
-		const_0 = 0,
 		InvalidInputCount = 5,
 		CircularLogic = 6,
 		Completed = Success,
@@ -47,7 +42,6 @@ internal partial class AnalysisState
 		Normal = Automatic,
 		None = Automatic,
 		Excluded = ForcedOff,
-		const_2 = Voting
 	}
 
 	public enum SearchMode
@@ -57,8 +51,6 @@ internal partial class AnalysisState
 		Primary = FaultTree,
 		Secondary = BlockDiagram,
 		Alternate = BlockDiagram,
-		const_0 = FaultTree,
-		const_1 = BlockDiagram,
 		Value0 = FaultTree,
 		Value1 = BlockDiagram,
 		Rbd = BlockDiagram,
@@ -89,7 +81,6 @@ internal partial class AnalysisState
 		Independent = 0,
 		Parallel = 1,
 		Standby = 2,
-		const_0 = Independent,
 		Normal = Independent,
 		Probabilistic = Independent
 	}
@@ -104,10 +95,6 @@ internal partial class AnalysisState
 		Medium = Level2,
 		High = Level3,
 		VeryHigh = Level4,
-		const_0 = Level1,
-		const_1 = Level2,
-		const_2 = Level3,
-		const_3 = Level4
 	}
 
 	public enum ApproximationMethod
@@ -116,8 +103,6 @@ internal partial class AnalysisState
 		TypeB = 1,
 		Exact = TypeA,
 		Approximate = TypeB,
-		const_0 = TypeA,
-		const_1 = TypeB
 	}
 
 	public enum ClassCount
@@ -128,12 +113,6 @@ internal partial class AnalysisState
 		Two = 3,
 		Three = 4,
 		Four = 5,
-		const_0 = NotSet,
-		const_1 = Zero,
-		const_2 = One,
-		const_3 = Two,
-		const_4 = Three,
-		const_5 = Four
 	}
 
 	public enum RateUnit
@@ -225,7 +204,6 @@ internal partial class AnalysisState
 		Positive = 1,
 		Negative = 2,
 		Complete = 3,
-		const_0 = 0,
 		Shapley = 4,
 		Multiplicative = 5,
 		Marginal = 6,
@@ -419,10 +397,6 @@ internal partial class AnalysisState
 		Failed = 1,
 		Repaired = 2,
 		Bypassed = 3,
-		const_0 = 0,
-		const_1 = 1,
-		const_2 = 2,
-		const_3 = 3,
 		Error = 4,
 		Passed = 5,
 		Unknown = 6,

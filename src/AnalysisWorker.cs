@@ -22,9 +22,9 @@ internal class AnalysisWorker
 
 	/// <summary>
 	/// Thread body. It prepares the layout, copies the graph, runs the fault-tree or RBD cut set
-	/// analysis, and then maps the result onto State. const_1 maps to Completed, including when an
-	/// abort was confirmed. const_3 and const_4 map to Errored, and const_2 maps to Cancelled. An
-	/// exception is kept in LastException.
+	/// analysis, and then maps the result onto State. Failed maps to Completed, including when an
+	/// abort was confirmed. NotConverged and InvalidModel map to Errored, and Cancelled maps to
+	/// Cancelled. An exception is kept in LastException.
 	/// </summary>
 	private void Run()
 	{
@@ -32,11 +32,11 @@ internal class AnalysisWorker
 		try
 		{
 			// Event sequence item counts are synchronised only in fault-tree mode.
-			if (this.Mode == AnalysisState.SearchMode.const_0)
+			if (this.Mode == AnalysisState.SearchMode.FaultTree)
 			{
 				EventSequence.SyncItemCounts(this.Model, -1);
 			}
-			if (this.Mode == AnalysisState.SearchMode.const_0)
+			if (this.Mode == AnalysisState.SearchMode.FaultTree)
 			{
 				this.Model.NodeCatalogValue.Reset();
 			}
@@ -46,7 +46,7 @@ internal class AnalysisWorker
 			}
 			StatusDisplay.SetStatusSafe(Translator.Translate("Creating pseudo objects"));
 			AnalysisState.SolveStatus status;
-			if (this.Mode == AnalysisState.SearchMode.const_0)
+			if (this.Mode == AnalysisState.SearchMode.FaultTree)
 			{
 				status = AnalysisState.PlanLayout(this.Model);
 			}
@@ -54,20 +54,20 @@ internal class AnalysisWorker
 			{
 				status = AnalysisState.PlanFlagLayout(this.Model);
 			}
-			// An early const_1 from layout planning ends the run as Completed without analysing
+			// An early Failed from layout planning ends the run as Completed without analysing
 			// anything.
-			if (status == AnalysisState.SolveStatus.const_1)
+			if (status == AnalysisState.SolveStatus.Failed)
 			{
 				this.State = AnalysisWorker.WorkerState.Completed;
 				return;
 			}
-			if (status == AnalysisState.SolveStatus.const_2 || status == AnalysisState.SolveStatus.const_3 || status == AnalysisState.SolveStatus.const_4)
+			if (status == AnalysisState.SolveStatus.Cancelled || status == AnalysisState.SolveStatus.NotConverged || status == AnalysisState.SolveStatus.InvalidModel)
 			{
 				this.State = AnalysisWorker.WorkerState.Errored;
 				return;
 			}
 			AnalysisState.SnapshotGraph(this.Model, this.Mode, false, true);
-			if (this.Mode == AnalysisState.SearchMode.const_0)
+			if (this.Mode == AnalysisState.SearchMode.FaultTree)
 			{
 				status = this.RunFaultTreeAnalysis();
 			}
@@ -75,15 +75,15 @@ internal class AnalysisWorker
 			{
 				status = this.RunRbdAnalysis();
 			}
-			if (status == AnalysisState.SolveStatus.const_1)
+			if (status == AnalysisState.SolveStatus.Failed)
 			{
 				this.State = AnalysisWorker.WorkerState.Completed;
 			}
-			else if (status == AnalysisState.SolveStatus.const_3 || status == AnalysisState.SolveStatus.const_4)
+			else if (status == AnalysisState.SolveStatus.NotConverged || status == AnalysisState.SolveStatus.InvalidModel)
 			{
 				this.State = AnalysisWorker.WorkerState.Errored;
 			}
-			else if (status == AnalysisState.SolveStatus.const_2)
+			else if (status == AnalysisState.SolveStatus.Cancelled)
 			{
 				this.State = AnalysisWorker.WorkerState.Cancelled;
 			}
@@ -106,7 +106,7 @@ internal class AnalysisWorker
 	/// </summary>
 	public void ResetModelFlags()
 	{
-		if (this.Mode == AnalysisState.SearchMode.const_0)
+		if (this.Mode == AnalysisState.SearchMode.FaultTree)
 		{
 			if (this.Model.ShowRowNumbers)
 			{
@@ -226,7 +226,7 @@ internal class AnalysisWorker
 
 	/// <summary>
 	/// Fault-tree pipeline. Gate cut sets are solved in parallel, in dependency order, and then the
-	/// post-processing steps run in a fixed order. Any step that returns other than const_0 stops
+	/// post-processing steps run in a fixed order. Any step that returns other than Success stops
 	/// the pipeline and passes its status back.
 	/// </summary>
 	public AnalysisState.SolveStatus RunFaultTreeAnalysis()
@@ -237,7 +237,7 @@ internal class AnalysisWorker
 		if (this.Model.EmbedResources)
 		{
 			status = this.AnalyzeGates();
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
@@ -291,7 +291,7 @@ internal class AnalysisWorker
 		{
 			if (this.AbortRequested && this.ConfirmAbort(true))
 			{
-				return AnalysisState.SolveStatus.const_1;
+				return AnalysisState.SolveStatus.Failed;
 			}
 			bool memoryHigh = false;
 			if (pending.Count > 0)
@@ -348,7 +348,7 @@ internal class AnalysisWorker
 					}
 					if (ready)
 					{
-						SolverWorker worker = new SolverWorker(this.Model, this, AnalysisState.SearchMode.const_0, index, this.HasSuccessItems);
+						SolverWorker worker = new SolverWorker(this.Model, this, AnalysisState.SearchMode.FaultTree, index, this.HasSuccessItems);
 						worker.Start();
 						workers.Add(worker);
 						started[index] = true;
@@ -364,11 +364,11 @@ internal class AnalysisWorker
 				{
 					if (workers[w].state == SolverWorker.WorkerState.Failed)
 					{
-						return AnalysisState.SolveStatus.const_4;
+						return AnalysisState.SolveStatus.InvalidModel;
 					}
 					if (workers[w].state == SolverWorker.WorkerState.Cancelled)
 					{
-						return AnalysisState.SolveStatus.const_2;
+						return AnalysisState.SolveStatus.Cancelled;
 					}
 					if (workers[w].state == SolverWorker.WorkerState.Completed)
 					{
@@ -436,7 +436,7 @@ internal class AnalysisWorker
 			}
 		}
 		status = AnalysisState.ClearUnmarkedNodes(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
@@ -447,21 +447,21 @@ internal class AnalysisWorker
 			for (int level = 0; level < StartupManager.DefaultPrecision; level++)
 			{
 				status = AnalysisState.PruneDominatedEntries(this.Model, level);
-				if (status != AnalysisState.SolveStatus.const_0)
+				if (status != AnalysisState.SolveStatus.Success)
 				{
 					return status;
 				}
 			}
 		}
 		status = AnalysisState.FilterNodesByCost(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
 		if (this.HasSuccessItems)
 		{
 			status = AnalysisState.ReduceAllGroups(this.Model);
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
@@ -472,7 +472,7 @@ internal class AnalysisWorker
 		{
 			StatusDisplay.SetStatusSafe(Translator.Translate("Processing success States"));
 			status = AnalysisState.ValidateGroups(this.Model);
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
@@ -483,7 +483,7 @@ internal class AnalysisWorker
 			{
 				StatusDisplay.SetStatusSafe(Translator.Translate("Processing success States"));
 				status = AnalysisState.FilterSetsByStatus(this.Model);
-				if (status != AnalysisState.SolveStatus.const_0)
+				if (status != AnalysisState.SolveStatus.Success)
 				{
 					return status;
 				}
@@ -493,7 +493,7 @@ internal class AnalysisWorker
 		{
 			StatusDisplay.SetStatusSafe(Translator.Translate("Expanding cut sets"));
 			status = AnalysisState.ProcessNodeCandidates(this.Model);
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
@@ -503,7 +503,7 @@ internal class AnalysisWorker
 			StatusDisplay.SetStatusSafe(Translator.Translate("Performing sensitivity analysis"));
 		}
 		status = AnalysisState.RunTwoPassAnalysis(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
@@ -512,7 +512,7 @@ internal class AnalysisWorker
 			StatusDisplay.SetStatusSafe(Translator.Translate("Performing confidence analysis"));
 		}
 		status = AnalysisState.ComputeSampleStatistics(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
@@ -520,20 +520,20 @@ internal class AnalysisWorker
 		{
 			StatusDisplay.SetStatusSafe(Translator.Translate("Performing time-dependent analysis"));
 			status = AnalysisState.ComputeIntegratedSensitivity(this.Model);
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
 		}
 		StatusDisplay.SetStatusSafe(Translator.Translate("Calculating MTTF/MTBF/MTTR"));
 		status = AnalysisState.SolveStepResponse(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
 		StatusDisplay.SetStatusSafe(Translator.Translate("Performing quantitative analysis"));
 		status = AnalysisState.UpdateBranchResults(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
@@ -548,7 +548,7 @@ internal class AnalysisWorker
 		AnalysisState.AccumulateConsequenceTotals(this.Model);
 		this.Model.IsIndexed = true;
 		this.Model.LinkSecure = AnalysisState.UseSizeLimit;
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 
 	/// <summary>
@@ -587,7 +587,7 @@ internal class AnalysisWorker
 		{
 			if (this.AbortRequested && this.ConfirmAbort(true))
 			{
-				return AnalysisState.SolveStatus.const_1;
+				return AnalysisState.SolveStatus.Failed;
 			}
 			bool memoryHigh = false;
 			if (pending.Count > 0)
@@ -642,7 +642,7 @@ internal class AnalysisWorker
 						}
 						if (ready)
 						{
-							SolverWorker worker = new SolverWorker(this.Model, this, AnalysisState.SearchMode.const_1, index, false);
+							SolverWorker worker = new SolverWorker(this.Model, this, AnalysisState.SearchMode.BlockDiagram, index, false);
 							worker.Start();
 							workers.Add(worker);
 							started[index] = true;
@@ -657,11 +657,11 @@ internal class AnalysisWorker
 				{
 					if (workers[w].state == SolverWorker.WorkerState.Failed)
 					{
-						return AnalysisState.SolveStatus.const_4;
+						return AnalysisState.SolveStatus.InvalidModel;
 					}
 					if (workers[w].state == SolverWorker.WorkerState.Cancelled)
 					{
-						return AnalysisState.SolveStatus.const_2;
+						return AnalysisState.SolveStatus.Cancelled;
 					}
 					if (workers[w].state == SolverWorker.WorkerState.Completed)
 					{
@@ -730,12 +730,12 @@ internal class AnalysisWorker
 			}
 		}
 		status = AnalysisState.ClearUnmarkedLeaves(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
 		status = AnalysisState.FilterLeavesByCost(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
@@ -743,7 +743,7 @@ internal class AnalysisWorker
 		{
 			StatusDisplay.SetStatusSafe(Translator.Translate("Expanding cut sets"));
 			status = AnalysisState.ProcessLeafCandidates(this.Model);
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
@@ -752,20 +752,20 @@ internal class AnalysisWorker
 		{
 			StatusDisplay.SetStatusSafe(Translator.Translate("Performing time-dependent analysis"));
 			status = AnalysisState.SolveProfile(this.Model);
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
 		}
 		StatusDisplay.SetStatusSafe(Translator.Translate("Calculating MTTF/MTBF/MTTR"));
 		status = AnalysisState.SolveLinkStepResponse(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
 		StatusDisplay.SetStatusSafe(Translator.Translate("Performing quantitative analysis"));
 		status = AnalysisState.UpdateLinkResults(this.Model);
-		if (status != AnalysisState.SolveStatus.const_0)
+		if (status != AnalysisState.SolveStatus.Success)
 		{
 			return status;
 		}
@@ -776,7 +776,7 @@ internal class AnalysisWorker
 		StatusDisplay.SetStatusSafe(Translator.Translate("Sorting cut sets"));
 		AnalysisState.ApplyLevelToGates(this.Model);
 		this.Model.ShowSplash = true;
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 
 	/// <summary>
@@ -957,7 +957,7 @@ internal class AnalysisWorker
 				for (int order = 0; order <= limit; order++)
 				{
 					AnalysisState.SolveStatus status = this.AssessCombinations(order, gateCount, gates, eventCount, events, gateMarks, eventMarks, inputStates, label);
-					if (status != AnalysisState.SolveStatus.const_0)
+					if (status != AnalysisState.SolveStatus.Success)
 					{
 						return status;
 					}
@@ -970,7 +970,7 @@ internal class AnalysisWorker
 						isBranch = true;
 					}
 					DistributionParameters result = AnalysisState.ComputeResult(this.Model, isBranch, branch.TrueBranch);
-					if (result.Status != AnalysisState.SolveStatus.const_0)
+					if (result.Status != AnalysisState.SolveStatus.Success)
 					{
 						return result.Status;
 					}
@@ -978,7 +978,7 @@ internal class AnalysisWorker
 				}
 			}
 		}
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 
 	/// <summary>
@@ -996,7 +996,7 @@ internal class AnalysisWorker
 		if (order == 0)
 		{
 			status = this.EvaluateCombination(order, combination, gateCount, gates, eventCount, events, gateStates, eventStates, inputStates);
-			if (status != AnalysisState.SolveStatus.const_0)
+			if (status != AnalysisState.SolveStatus.Success)
 			{
 				return status;
 			}
@@ -1015,7 +1015,7 @@ internal class AnalysisWorker
 				}
 				combination[0] = i0;
 				status = this.EvaluateCombination(order, combination, gateCount, gates, eventCount, events, gateStates, eventStates, inputStates);
-				if (status != AnalysisState.SolveStatus.const_0)
+				if (status != AnalysisState.SolveStatus.Success)
 				{
 					return status;
 				}
@@ -1051,7 +1051,7 @@ internal class AnalysisWorker
 					}
 					combination[1] = i1;
 					status = this.EvaluateCombination(order, combination, gateCount, gates, eventCount, events, gateStates, eventStates, inputStates);
-					if (status != AnalysisState.SolveStatus.const_0)
+					if (status != AnalysisState.SolveStatus.Success)
 					{
 						return status;
 					}
@@ -1116,7 +1116,7 @@ internal class AnalysisWorker
 						}
 						combination[2] = i2;
 						status = this.EvaluateCombination(order, combination, gateCount, gates, eventCount, events, gateStates, eventStates, inputStates);
-						if (status != AnalysisState.SolveStatus.const_0)
+						if (status != AnalysisState.SolveStatus.Success)
 						{
 							return status;
 						}
@@ -1191,7 +1191,7 @@ internal class AnalysisWorker
 							}
 							combination[3] = i3;
 							status = this.EvaluateCombination(order, combination, gateCount, gates, eventCount, events, gateStates, eventStates, inputStates);
-							if (status != AnalysisState.SolveStatus.const_0)
+							if (status != AnalysisState.SolveStatus.Success)
 							{
 								return status;
 							}
@@ -1278,7 +1278,7 @@ internal class AnalysisWorker
 								}
 								combination[4] = i4;
 								status = this.EvaluateCombination(order, combination, gateCount, gates, eventCount, events, gateStates, eventStates, inputStates);
-								if (status != AnalysisState.SolveStatus.const_0)
+								if (status != AnalysisState.SolveStatus.Success)
 								{
 									return status;
 								}
@@ -1377,7 +1377,7 @@ internal class AnalysisWorker
 									}
 									combination[5] = i5;
 									status = this.EvaluateCombination(order, combination, gateCount, gates, eventCount, events, gateStates, eventStates, inputStates);
-									if (status != AnalysisState.SolveStatus.const_0)
+									if (status != AnalysisState.SolveStatus.Success)
 									{
 										return status;
 									}
@@ -1405,7 +1405,7 @@ internal class AnalysisWorker
 				}
 			}
 		}
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 
 	/// <summary>
@@ -1416,14 +1416,14 @@ internal class AnalysisWorker
 	/// </summary>
 	public AnalysisState.SolveStatus EvaluateCombination(int order, int[] combination, int gateCount, int[] gates, int eventCount, int[] events, int[] gateStates, int[] eventStates, int[] inputStates)
 	{
-		// A combination that contains any event whose EventState is not const_0 is dropped quietly.
-		// It returns const_0 so that the enumeration carries on.
+		// A combination that contains any event whose EventState is not Independent is dropped quietly.
+		// It returns Success so that the enumeration carries on.
 		for (int i = 0; i < order; i++)
 		{
 			FaultTreeNode node = this.Model.GetSwitch(events[combination[i]]);
-			if (node.EventState != AnalysisState.EventState.const_0)
+			if (node.EventState != AnalysisState.EventState.Independent)
 			{
-				return AnalysisState.SolveStatus.const_0;
+				return AnalysisState.SolveStatus.Success;
 			}
 		}
 		// Resets every candidate event before the combination is applied. Events that are failed
@@ -1453,7 +1453,7 @@ internal class AnalysisWorker
 		// large sixth-order sweep.
 		if (this.AbortRequested && this.ConfirmAbort(true))
 		{
-			return AnalysisState.SolveStatus.const_1;
+			return AnalysisState.SolveStatus.Failed;
 		}
 		for (int g = 0; g < gateCount; g++)
 		{
@@ -1645,7 +1645,7 @@ internal class AnalysisWorker
 				}
 			}
 		}
-		return AnalysisState.SolveStatus.const_0;
+		return AnalysisState.SolveStatus.Success;
 	}
 
 	/// <summary>

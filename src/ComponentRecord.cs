@@ -126,7 +126,7 @@ internal partial class ComponentRecord
 		// Scale is compared exactly as a double, so any difference, however small, forces a reset.
 		if (oldRecord.Level != newRecord.Level || oldRecord.Index != newRecord.Index || oldRecord.State != newRecord.State || oldRecord.ParentIndex != newRecord.ParentIndex || oldRecord.LinkType != newRecord.LinkType || oldRecord.EventType != newRecord.EventType || oldRecord.Step != newRecord.Step || oldRecord.Scale != newRecord.Scale || oldRecord.Band != newRecord.Band || oldRecord.Divisor != newRecord.Divisor)
 		{
-			model.ResetState(AnalysisState.SearchMode.const_1);
+			model.ResetState(AnalysisState.SearchMode.BlockDiagram);
 		}
 	}
 

@@ -214,7 +214,7 @@ internal partial class ComponentSpec
 	{
 		if (original.Kind != edited.Kind || original.Enabled != edited.Enabled || original.PrimaryValue != edited.PrimaryValue || original.MglSecondary != edited.MglSecondary || original.MglTertiary != edited.MglTertiary || original.AlphaPrimary != edited.AlphaPrimary || original.AlphaSecondary != edited.AlphaSecondary || original.AlphaTertiary != edited.AlphaTertiary || original.AlphaQuaternary != edited.AlphaQuaternary || original.BfrPrimary != edited.BfrPrimary || original.BfrSecondary != edited.BfrSecondary || original.BfrTertiary != edited.BfrTertiary)
 		{
-			model.ResetState(AnalysisState.SearchMode.const_0);
+			model.ResetState(AnalysisState.SearchMode.FaultTree);
 		}
 	}
 }

@@ -108,23 +108,23 @@ internal partial class DiagramRenderer
         System.Drawing.Pen outlinePen;
         // A monochrome print with state const_0 gets a black outline even though print fill is
         // white. Other states fall through to the later branches.
-        if (isPrinting && !StartupSettings.Settings.diagramReportColorDiagrams && gate.State == AnalysisState.EventState2.const_0)
+        if (isPrinting && !StartupSettings.Settings.diagramReportColorDiagrams && gate.State == AnalysisState.EventState2.Normal)
         {
             outlinePen = CreatePen(System.Drawing.Color.Black, lineWidth);
         }
-        else if (!isMarked && gate.State == AnalysisState.EventState2.const_0)
+        else if (!isMarked && gate.State == AnalysisState.EventState2.Normal)
         {
             outlinePen = CreatePen(System.Drawing.Color.Black, lineWidth);
         }
-        else if (!isMarked && gate.State == AnalysisState.EventState2.const_1)
+        else if (!isMarked && gate.State == AnalysisState.EventState2.Failed)
         {
             outlinePen = CreatePen(System.Drawing.Color.Red, lineWidth);
         }
-        else if (!isMarked && gate.State == AnalysisState.EventState2.const_2)
+        else if (!isMarked && gate.State == AnalysisState.EventState2.Repaired)
         {
             outlinePen = CreatePen(System.Drawing.Color.Red, lineWidth);
         }
-        else if (!isMarked && gate.State == AnalysisState.EventState2.const_3)
+        else if (!isMarked && gate.State == AnalysisState.EventState2.Bypassed)
         {
             outlinePen = CreatePen(System.Drawing.Color.LightGreen, lineWidth);
         }
@@ -760,7 +760,7 @@ internal partial class DiagramRenderer
 
         // The analysis message appears only for state const_1 and only when the message is
         // non-empty. It goes in a 200×60 area right of the gate, in red.
-        if (gate.State == AnalysisState.EventState2.const_1 && AnalysisState.LastMessage.Length > 0)
+        if (gate.State == AnalysisState.EventState2.Failed && AnalysisState.LastMessage.Length > 0)
         {
             PointF2D messageTopLeft = WorldToScreen(left + 102.0, top + 2.0);
             // The bottom-right corner lies 200 and 60 world units from the top-left corner.

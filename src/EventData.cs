@@ -260,7 +260,7 @@ internal partial class EventData
 	{
 		if (first.Position != second.Position || first.ParentIndex != second.ParentIndex || first.State != second.State || first.TreeIndex != second.TreeIndex || first.LinkMode != second.LinkMode || first.Clamp != second.Clamp)
 		{
-			model.ResetState(AnalysisState.SearchMode.const_0);
+			model.ResetState(AnalysisState.SearchMode.FaultTree);
 		}
 	}
 }

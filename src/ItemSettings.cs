@@ -66,7 +66,7 @@ internal class ItemSettings
 		// change.
 		if (oldSettings.Index != newSettings.Index || oldSettings.IsEnabled != newSettings.IsEnabled || oldSettings.Weight != newSettings.Weight)
 		{
-			model.ResetState(AnalysisState.SearchMode.const_0);
+			model.ResetState(AnalysisState.SearchMode.FaultTree);
 		}
 	}
 
