@@ -282,37 +282,37 @@ internal partial class AnalysisState
 						else if (entry.Kind == LogicGate.EntryKind.PrimaryEvent && sequencePosition < 6)
 						{
 							EventData eventData = model.GetMemory(entry.Index);
-							// An event in const_9 does not take part in the ordering and does not
+							// An event in Exclude does not take part in the ordering and does not
 							// advance the position.
-							if (eventData.Clamp != AnalysisState.ClampMode.const_9)
+							if (eventData.Clamp != AnalysisState.ClampMode.Exclude)
 							{
-								// Positions 0 to 4 expect const_4 to const_8 in turn, and position
-								// 5 expects const_3. For example, the second primary event after
-								// one gate input sits at position 2 and must be const_6.
-								AnalysisState.ClampMode expected = AnalysisState.ClampMode.const_0;
+								// Positions 0 to 4 expect First to Fifth in turn, and position
+								// 5 expects Last. For example, the second primary event after
+								// one gate input sits at position 2 and must be Third.
+								AnalysisState.ClampMode expected = AnalysisState.ClampMode.Off;
 								if (sequencePosition == 0)
 								{
-									expected = AnalysisState.ClampMode.const_4;
+									expected = AnalysisState.ClampMode.First;
 								}
 								else if (sequencePosition == 1)
 								{
-									expected = AnalysisState.ClampMode.const_5;
+									expected = AnalysisState.ClampMode.Second;
 								}
 								else if (sequencePosition == 2)
 								{
-									expected = AnalysisState.ClampMode.const_6;
+									expected = AnalysisState.ClampMode.Third;
 								}
 								else if (sequencePosition == 3)
 								{
-									expected = AnalysisState.ClampMode.const_7;
+									expected = AnalysisState.ClampMode.Fourth;
 								}
 								else if (sequencePosition == 4)
 								{
-									expected = AnalysisState.ClampMode.const_8;
+									expected = AnalysisState.ClampMode.Fifth;
 								}
 								else
 								{
-									expected = AnalysisState.ClampMode.const_3;
+									expected = AnalysisState.ClampMode.Last;
 								}
 								if (eventData.Clamp != expected)
 								{
@@ -615,11 +615,11 @@ internal partial class AnalysisState
 						else if (entry.Kind == LogicGate.EntryKind.PrimaryEvent)
 						{
 							EventData eventData = model.GetMemory(entry.Index);
-							if (eventData.Clamp == AnalysisState.ClampMode.const_2)
+							if (eventData.Clamp == AnalysisState.ClampMode.EnablerOnly)
 							{
 								enablerCount++;
 							}
-							else if (eventData.Clamp == AnalysisState.ClampMode.const_1)
+							else if (eventData.Clamp == AnalysisState.ClampMode.InitiatorOnly)
 							{
 								initiatorCount++;
 							}

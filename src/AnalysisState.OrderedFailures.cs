@@ -704,7 +704,7 @@ internal partial class AnalysisState
                     // Each position rule pins a member to one slot of this ordering: const_4 to
                     // const_8 mean positions 0 to 4, and const_3 means the last position. A
                     // permutation breaking any rule is dropped and adds nothing to either sum.
-                    if (node.ClampMode == AnalysisState.ClampMode.const_3 && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.const_4 && position != 0 || node.ClampMode == AnalysisState.ClampMode.const_5 && position != 1 || node.ClampMode == AnalysisState.ClampMode.const_6 && position != 2 || node.ClampMode == AnalysisState.ClampMode.const_7 && position != 3 || node.ClampMode == AnalysisState.ClampMode.const_8 && position != 4)
+                    if (node.ClampMode == AnalysisState.ClampMode.Last && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.First && position != 0 || node.ClampMode == AnalysisState.ClampMode.Second && position != 1 || node.ClampMode == AnalysisState.ClampMode.Third && position != 2 || node.ClampMode == AnalysisState.ClampMode.Fourth && position != 3 || node.ClampMode == AnalysisState.ClampMode.Fifth && position != 4)
                     {
                         orderAllowed = false;
                         break;
@@ -811,7 +811,7 @@ internal partial class AnalysisState
             {
                 members[position] = group.Indices[permutation[position]];
                 node = model.GetSwitch(members[position]);
-                if (node.ClampMode == AnalysisState.ClampMode.const_3 && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.const_4 && position != 0 || node.ClampMode == AnalysisState.ClampMode.const_5 && position != 1 || node.ClampMode == AnalysisState.ClampMode.const_6 && position != 2 || node.ClampMode == AnalysisState.ClampMode.const_7 && position != 3 || node.ClampMode == AnalysisState.ClampMode.const_8 && position != 4)
+                if (node.ClampMode == AnalysisState.ClampMode.Last && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.First && position != 0 || node.ClampMode == AnalysisState.ClampMode.Second && position != 1 || node.ClampMode == AnalysisState.ClampMode.Third && position != 2 || node.ClampMode == AnalysisState.ClampMode.Fourth && position != 3 || node.ClampMode == AnalysisState.ClampMode.Fifth && position != 4)
                 {
                     orderAllowed = false;
                     break;

@@ -722,13 +722,13 @@ internal partial class AnalysisState
                     {
                         inputs++;
                         EventData data = model.GetMemory(entry.Index);
-                        // A primary event clamped to const_2 counts as a true input and const_1 as
-                        // a false input. Other modes count only toward inputs.
-                        if (data.Clamp == ClampMode.const_2)
+                        // A primary event clamped to AlwaysTrue counts as a true input and AlwaysFalse
+                        // as a false input. Other modes count only toward inputs.
+                        if (data.Clamp == ClampMode.AlwaysTrue)
                         {
                             trueInputs++;
                         }
-                        else if (data.Clamp == ClampMode.const_1)
+                        else if (data.Clamp == ClampMode.AlwaysFalse)
                         {
                             falseInputs++;
                         }
@@ -768,13 +768,13 @@ internal partial class AnalysisState
             {
                 if (states[node.OwnerIndex] == 1)
                 {
-                    // The true/false mapping matches the primary-event convention above: const_2
-                    // means true and const_1 means false.
-                    node.ClampMode = ClampMode.const_2;
+                    // The true/false mapping matches the primary-event convention above: AlwaysTrue
+                    // means true and AlwaysFalse means false.
+                    node.ClampMode = ClampMode.AlwaysTrue;
                 }
                 else if (states[node.OwnerIndex] == 2)
                 {
-                    node.ClampMode = ClampMode.const_1;
+                    node.ClampMode = ClampMode.AlwaysFalse;
                 }
             }
         }
