@@ -701,8 +701,8 @@ internal partial class AnalysisState
                 {
                     members[position] = group.Indices[permutation[position]];
                     node = model.GetSwitch(members[position]);
-                    // Each position rule pins a member to one slot of this ordering: const_4 to
-                    // const_8 mean positions 0 to 4, and const_3 means the last position. A
+                    // Each position rule pins a member to one slot of this ordering: First to
+                    // Fifth mean positions 0 to 4, and Last means the last position. A
                     // permutation breaking any rule is dropped and adds nothing to either sum.
                     if (node.ClampMode == AnalysisState.ClampMode.Last && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.First && position != 0 || node.ClampMode == AnalysisState.ClampMode.Second && position != 1 || node.ClampMode == AnalysisState.ClampMode.Third && position != 2 || node.ClampMode == AnalysisState.ClampMode.Fourth && position != 3 || node.ClampMode == AnalysisState.ClampMode.Fifth && position != 4)
                     {

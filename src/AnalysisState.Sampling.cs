@@ -681,9 +681,9 @@ internal partial class AnalysisState
 
          if(fta.SearchLimit > 0)
          {
-              BranchTiming sp_0 = ft.GetItem(0);
+              BranchTiming firstPoint = ft.GetItem(0);
               // Cumulative unreliability at the first point, time 0, is zero.
-              sp_0.Duration = 0.0;
+              firstPoint.Duration = 0.0;
          }
 
          // Trapezoid rule over neighbouring time points, so the spacing may be uneven. For times 0

@@ -257,7 +257,7 @@ internal class AnalysisWorker
 			EventTreeBranch branch = this.Model.GetTerminal(index);
 			if (!this.Model.EmbedResources || (branch.Kind != EventTreeBranch.EventKind.Gate && branch.Kind != EventTreeBranch.EventKind.Ccf))
 			{
-				// With the size limit on, branches of kind const_0 are marked done without being
+				// With the size limit on, branches at stage First are marked done without being
 				// solved, so the branches that depend on them are not held back.
 				if (AnalysisState.UseSizeLimit && branch.CurrentStage == EventTreeBranch.Stage.First)
 				{

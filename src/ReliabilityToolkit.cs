@@ -680,13 +680,13 @@ internal class ReliabilityToolkit
 	public static void ShowPromptWhenSetsChange()
 	{
 		FaultTreeModel db = StartupManager.GetCurrentProject();
-		EventTreeBranch predictionStatus_1 = db.GetTerminal(448);
-		if (predictionStatus_1.TrueBranch.Entries.Count == 1 && !promptShown)
+		EventTreeBranch terminal = db.GetTerminal(448);
+		if (terminal.TrueBranch.Entries.Count == 1 && !promptShown)
 		{
 			MessageBox.Show("Hello");
 			promptShown = true;
 		}
-		if (predictionStatus_1.TrueBranch.Entries.Count == 0 && promptShown)
+		if (terminal.TrueBranch.Entries.Count == 0 && promptShown)
 		{
 			MessageBox.Show("Hello");
 		}
