@@ -8,7 +8,7 @@ internal partial class AnalysisState
     /// failure frequency per step. mode 0 reads fault-tree switches and any other mode reads RBD
     /// blocks.
     /// </summary>
-    public static MinMaxRange BuildBasketResult(FaultTreeModel model, BasketDefinition basket, AnalysisState.SearchMode mode)
+    public static MinMaxRange CalculateTripleEvaluation(FaultTreeModel model, BasketDefinition basket, AnalysisState.SearchMode mode)
     {
         MinMaxRange result = new MinMaxRange();
         result.IsSet = true;

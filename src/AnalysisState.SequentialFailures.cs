@@ -6,7 +6,7 @@ internal partial class AnalysisState
 	/// Returns a Minimum/Maximum pair for two components with rates, test intervals and durations,
 	/// and reorders its inputs so the shorter interval comes first.
 	/// </summary>
-	public static MinMaxRange CalculateLossPair(double firstRate, double firstInterval, double firstDuration, double secondRate, double secondInterval, double secondDuration)
+	public static MinMaxRange CalculateTestedPair(double firstRate, double firstInterval, double firstDuration, double secondRate, double secondInterval, double secondDuration)
 	{
 		MinMaxRange range = new MinMaxRange();
 		MinMaxRange result;
@@ -940,7 +940,7 @@ internal partial class AnalysisState
 	}
 
 	/// <summary>
-	/// Dispatches by basket size: 2 members go to the pair evaluation, 3 go to BuildBasketResult.
+	/// Dispatches by basket size: 2 members go to the pair evaluation, 3 go to CalculateTripleEvaluation.
 	/// Any other size returns a default range.
 	/// </summary>
 	public static MinMaxRange CalculateForElementSet(FaultTreeModel model, BasketDefinition basket, AnalysisState.SearchMode mode)
@@ -956,7 +956,7 @@ internal partial class AnalysisState
 			bool isTriple = basket.Indices.Count == 3;
 			if (isTriple)
 			{
-				result = AnalysisState.BuildBasketResult(model, basket, mode);
+				result = AnalysisState.CalculateTripleEvaluation(model, basket, mode);
 			}
 			else
 			{
