@@ -131,7 +131,7 @@ internal partial class AnalysisState
 	{
 		MarkovRate result = new MarkovRate();
 		MarkovModel markov = project.GetMarkovModel(markovIndex);
-		if (!markov.IsSteadyState && markov.GetPointCount() > 0)
+		if (!markov.UseMean && markov.GetPointCount() > 0)
 		{
 			int lower = -1;
 			int upper = -1;
@@ -211,9 +211,10 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		else if (markov.IsSteadyState)
+		else if (markov.UseMean)
 		{
-			result.Numerator = markov.SteadyStateResult.Probability;
+			// Down time over the lifetime: divided by the lifetime it would be the mean unavailability.
+			result.Numerator = markov.Results.DownTime;
 			if (markov.GetPointCount() > 0 && markov.MissionTime > 0.0)
 			{
 				Dimensions last = markov.GetPoint(markov.GetPointCount() - 1);

@@ -333,12 +333,12 @@ internal partial class BinaryDiagramReader
 		BinaryDiagramReader.ReadFixedString(reader, 7);
 		model.MissionTime = BinaryDiagramReader.ReadDoubleValue(reader);
 		model.StepSize = BinaryDiagramReader.ReadDoubleValue(reader);
-		model.Tolerance = BinaryDiagramReader.ReadDoubleValue(reader);
+		model.MaxTimeStep = BinaryDiagramReader.ReadDoubleValue(reader);
 		model.ViewOrigin.X = BinaryDiagramReader.ReadDoubleValue(reader);
 		model.ViewOrigin.Y = BinaryDiagramReader.ReadDoubleValue(reader);
-		model.ConvergenceLimit = BinaryDiagramReader.ReadDoubleValue(reader);
+		model.Zoom = BinaryDiagramReader.ReadDoubleValue(reader);
 		// The stored index is 1-based and is converted to 0-based here. A stored 0 becomes -1.
-		model.InitialStateIndex = reader.ReadInt32() - 1;
+		model.CurrentViewIndex = reader.ReadInt32() - 1;
 		// These blocks of doubles carry nothing this reader uses. Their counts must match the file
 		// layout, or every later field is misread.
 		for (int k = 0; k < 1111; k++)
@@ -349,7 +349,7 @@ internal partial class BinaryDiagramReader
 		{
 			BinaryDiagramReader.ReadDoubleValue(reader);
 		}
-		model.IncludeRepairs = BinaryDiagramReader.IntToBool(reader.ReadInt32());
+		model.UseMean = BinaryDiagramReader.IntToBool(reader.ReadInt32());
 		// The sections follow in a fixed order: boxes, simulation settings, views, placements.
 		// Each record ends in fixed padding bytes, so the fields must be read in exactly this
 		// order and size.
@@ -363,14 +363,14 @@ internal partial class BinaryDiagramReader
 			box.IsFailureState = BinaryDiagramReader.IntToBool(reader.ReadInt32());
 			box.Left = BinaryDiagramReader.ReadDoubleValue(reader);
 			box.Top = BinaryDiagramReader.ReadDoubleValue(reader);
-			box.Radius = BinaryDiagramReader.ReadDoubleValue(reader);
-			box.Bounds[0] = BinaryDiagramReader.ReadDoubleValue(reader);
-			box.Bounds[1] = BinaryDiagramReader.ReadDoubleValue(reader);
-			box.Bounds[2] = BinaryDiagramReader.ReadDoubleValue(reader);
-			box.Bounds[3] = BinaryDiagramReader.ReadDoubleValue(reader);
-			box.LineWidth = BinaryDiagramReader.ReadDoubleValue(reader);
-			box.Anchor.X = BinaryDiagramReader.ReadDoubleValue(reader);
-			box.Anchor.Y = BinaryDiagramReader.ReadDoubleValue(reader);
+			box.Width = BinaryDiagramReader.ReadDoubleValue(reader);
+			box.Margins[0] = BinaryDiagramReader.ReadDoubleValue(reader);
+			box.Margins[1] = BinaryDiagramReader.ReadDoubleValue(reader);
+			box.Margins[2] = BinaryDiagramReader.ReadDoubleValue(reader);
+			box.Margins[3] = BinaryDiagramReader.ReadDoubleValue(reader);
+			box.Height = BinaryDiagramReader.ReadDoubleValue(reader);
+			box.LabelOffset.X = BinaryDiagramReader.ReadDoubleValue(reader);
+			box.LabelOffset.Y = BinaryDiagramReader.ReadDoubleValue(reader);
 			reader.ReadBytes(112);
 		}
 		for (int n = 0; n < settingsCount; n++)

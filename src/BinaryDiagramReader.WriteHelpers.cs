@@ -822,12 +822,12 @@ partial class BinaryDiagramReader
 		WriteFixedString(writer, 7, "");
 		WriteDouble(writer, markovModel.MissionTime);
 		WriteDouble(writer, markovModel.TimeStep);
-		WriteDouble(writer, markovModel.Tolerance);
+		WriteDouble(writer, markovModel.MaxTimeStep);
 		WriteDouble(writer, markovModel.ViewOrigin.X);
 		WriteDouble(writer, markovModel.ViewOrigin.Y);
 		WriteDouble(writer, markovModel.Zoom);
 		// Written as a count, so a LastStateIndex of -1 (no states) is stored as 0.
-		WriteInt32(writer, markovModel.LastStateIndex + 1);
+		WriteInt32(writer, markovModel.CurrentViewIndex + 1);
 		// Reserved block of 1111 + 7 zero doubles (8944 bytes). The counts must stay as they are,
 		// because the fields after it sit at fixed offsets.
 		for (int k = 0; k < 1111; k++)
@@ -838,7 +838,7 @@ partial class BinaryDiagramReader
 		{
 			WriteDouble(writer, 0.0);
 		}
-		WriteInt32(writer, BoolToInt(markovModel.ShowGrid));
+		WriteInt32(writer, BoolToInt(markovModel.UseMean));
 		// Each box record is 358 bytes: 33 + 121 name/description bytes, 11 doubles (88), one
 		// Int32 and 112 zero bytes.
 		for (int m = 0; m < markovModel.BoxCount(); m++)
@@ -847,7 +847,7 @@ partial class BinaryDiagramReader
 			WriteFixedString(writer, 33, box.Name);
 			WriteFixedString(writer, 121, box.Description);
 			WriteDouble(writer, box.Value);
-			WriteInt32(writer, BoolToInt(box.IsInitial));
+			WriteInt32(writer, BoolToInt(box.IsUnavailable));
 			WriteDouble(writer, box.X);
 			WriteDouble(writer, box.Y);
 			WriteDouble(writer, box.Width);

@@ -124,14 +124,9 @@ internal class Box
 	// Names the solver, the diagram and the file reader/writer use for the same fields.
 	public bool IsFailed { get { return IsUnavailable; } set { IsUnavailable = value; } }
 	public bool IsFailureState { get { return IsUnavailable; } set { IsUnavailable = value; } }
-	public bool IsInitial { get { return IsUnavailable; } set { IsUnavailable = value; } }
 	public double X { get { return Position.X; } set { Position.X = value; } }
 	public double Y { get { return Position.Y; } set { Position.Y = value; } }
 	public double Left { get { return Position.X; } set { Position.X = value; } }
 	public double Top { get { return Position.Y; } set { Position.Y = value; } }
-	public double Radius { get { return Width; } set { Width = value; } }
-	public double LineWidth { get { return Height; } set { Height = value; } }
-	public double[] Bounds { get { return Margins; } }
-	public Point2D Anchor { get { return LabelOffset; } }
 	public double Value { get { return InitialProbability; } set { InitialProbability = value; } }
 }

@@ -22,7 +22,7 @@ internal partial class DiagramRenderer
             }
             result = result + Translator.Translate("Pi=") + ValueConverter.FormatNumberWithSettings(state.InitialProbability, true);
         }
-        if (project.HighlightMatches && model.Results.IsAvailable)
+        if (project.HighlightMatches && model.Results.IsCurrent)
         {
             if (result.Length > 0)
             {
@@ -30,7 +30,7 @@ internal partial class DiagramRenderer
             }
             result = result + Translator.Translate("P=") + ValueConverter.FormatNumberWithSettings(state.Probability, true);
         }
-        if (project.HighlightWarnings && model.Results.IsAvailable)
+        if (project.HighlightWarnings && model.Results.IsCurrent)
         {
             if (result.Length > 0)
             {

@@ -68,20 +68,8 @@ internal class MarkovModel
 
 		// Names the callers use for the same values.
 		public bool IsUpToDate { get { return IsCurrent; } set { IsCurrent = value; } }
-		public bool IsAvailable { get { return IsCurrent; } set { IsCurrent = value; } }
 		public bool IsCalculated { get { return IsCurrent; } set { IsCurrent = value; } }
 		public bool IsSolved { get { return IsCurrent; } set { IsCurrent = value; } }
-		public double MeanValue1 { get { return MeanUnavailability; } }
-		public double MeanValue2 { get { return MeanAvailability; } }
-		public double LifetimeValue1 { get { return DownTime; } }
-		public double LifetimeValue2 { get { return UpTime; } }
-		public double ErrorFactor1 { get { return MaxError; } }
-		public double ErrorFactor2 { get { return FinalError; } }
-		public double ErrorFactor3 { get { return ProbabilityDrift; } }
-		/// <summary>
-		/// Down time over the lifetime: divided by the lifetime it is the mean unavailability.
-		/// </summary>
-		public double Probability { get { return DownTime; } }
 	}
 
 	public string Name;
@@ -644,21 +632,13 @@ internal class MarkovModel
 	public double MissionTime { get { return Lifetime; } set { Lifetime = value; } }
 	public double StepSize { get { return MinTimeStep; } set { MinTimeStep = value; } }
 	public double TimeStep { get { return MinTimeStep; } set { MinTimeStep = value; } }
-	public double Tolerance { get { return MaxTimeStep; } set { MaxTimeStep = value; } }
 	public double Scale { get { return Zoom; } set { Zoom = value; } }
-	public double ConvergenceLimit { get { return Zoom; } set { Zoom = value; } }
 	public Point2D Origin { get { return ViewOrigin; } }
 	public int ActiveIndex { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
 	public int ActiveViewIndex { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
 	public int ActiveSettingsIndex { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
 	public int PhaseIndex { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
-	public int InitialStateIndex { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
-	public int LastStateIndex { get { return CurrentViewIndex; } set { CurrentViewIndex = value; } }
-	public bool IsSteadyState { get { return UseMean; } set { UseMean = value; } }
-	public bool IncludeRepairs { get { return UseMean; } set { UseMean = value; } }
-	public bool ShowGrid { get { return UseMean; } set { UseMean = value; } }
 	public MarkovResults Solution { get { return Results; } }
-	public MarkovResults SteadyStateResult { get { return Results; } }
 	public bool IsCalculated { get { return Results.IsCurrent; } }
 	public FaultTreeModel.ItemKind ItemKind { get { return ItemState; } set { ItemState = value; } }
 }

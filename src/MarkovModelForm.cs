@@ -1152,13 +1152,13 @@ internal class MarkovModelForm : Form
             item = this.resultsList.Items.Add("");
             labelText = modelTable.GetFieldCaption(21) + ":";
             item.SubItems.Add(labelText);
-            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.LifetimeValue1, true);
+            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.DownTime, true);
             item.SubItems.Add(valueText);
 
             item = this.resultsList.Items.Add("");
             labelText = modelTable.GetFieldCaption(22) + ":";
             item.SubItems.Add(labelText);
-            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.LifetimeValue2, true);
+            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.UpTime, true);
             item.SubItems.Add(valueText);
 
             // The Mean Values and Error Factors headings are always red, whatever the results
@@ -1171,13 +1171,13 @@ internal class MarkovModelForm : Form
             item = this.resultsList.Items.Add("");
             labelText = modelTable.GetFieldCaption(19) + ":";
             item.SubItems.Add(labelText);
-            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.MeanValue1, true);
+            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.MeanUnavailability, true);
             item.SubItems.Add(valueText);
 
             item = this.resultsList.Items.Add("");
             labelText = modelTable.GetFieldCaption(20) + ":";
             item.SubItems.Add(labelText);
-            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.MeanValue2, true);
+            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.MeanAvailability, true);
             item.SubItems.Add(valueText);
 
             item = this.resultsList.Items.Add("");
@@ -1188,19 +1188,19 @@ internal class MarkovModelForm : Form
             item = this.resultsList.Items.Add("");
             labelText = modelTable.GetFieldCaption(23) + ":";
             item.SubItems.Add(labelText);
-            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.ErrorFactor1, true);
+            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.MaxError, true);
             item.SubItems.Add(valueText);
 
             item = this.resultsList.Items.Add("");
             labelText = modelTable.GetFieldCaption(24) + ":";
             item.SubItems.Add(labelText);
-            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.ErrorFactor2, true);
+            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.FinalError, true);
             item.SubItems.Add(valueText);
 
             item = this.resultsList.Items.Add("");
             labelText = modelTable.GetFieldCaption(25) + ":";
             item.SubItems.Add(labelText);
-            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.ErrorFactor3, true);
+            valueText = ValueConverter.FormatNumberWithSettings(this.markovModel.Results.ProbabilityDrift, true);
             item.SubItems.Add(valueText);
 
             this.resultsList.EndUpdate();
