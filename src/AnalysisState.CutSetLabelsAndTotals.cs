@@ -451,7 +451,7 @@ internal partial class AnalysisState
         }
         // Under these approximation choices the basket result replaces the simple product, but
         // only when it reports IsSet. If it does not, the product rule result stays.
-        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option2) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option3))
+        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Iec61508) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Iec61508Extended))
         {
             MinMaxRange basket = CalculateTestedGroup(model, group, AnalysisState.SearchMode.FaultTree);
             if (basket.IsSet)
@@ -521,7 +521,7 @@ internal partial class AnalysisState
                 if (((basketGroup.Index != -1) && (basketGroup.Indices.Count >= 2)) && (basketGroup.Indices.Count <= 3))
                 {
                     bool useElementSet = false;
-                    if (model.ApproximationMode == AnalysisState.ApproximationMode.Option1)
+                    if (model.ApproximationMode == AnalysisState.ApproximationMode.Extended)
                     {
                         useElementSet = true;
                     }
@@ -709,7 +709,7 @@ internal partial class AnalysisState
             previous = result.Numerator;
             result.Numerator = previous * block.Probability;
         }
-        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option2) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option3))
+        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Iec61508) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Iec61508Extended))
         {
             MinMaxRange basket = CalculateTestedGroup(model, group, AnalysisState.SearchMode.BlockDiagram);
             if (basket.IsSet)
@@ -769,7 +769,7 @@ internal partial class AnalysisState
                 if (((basketGroup.Index != -1) && (basketGroup.Indices.Count >= 2)) && (basketGroup.Indices.Count <= 3))
                 {
                     bool useElementSet = false;
-                    if (model.ApproximationMode == AnalysisState.ApproximationMode.Option1)
+                    if (model.ApproximationMode == AnalysisState.ApproximationMode.Extended)
                     {
                         useElementSet = true;
                     }

@@ -51,8 +51,6 @@ internal partial class AnalysisState
 		Primary = FaultTree,
 		Secondary = BlockDiagram,
 		Alternate = BlockDiagram,
-		Value0 = FaultTree,
-		Value1 = BlockDiagram,
 		Rbd = BlockDiagram,
 		Node = FaultTree,
 		Leaf = BlockDiagram,
@@ -163,8 +161,6 @@ internal partial class AnalysisState
 		TimeAveraged = Mean,
 		Peak = Maximum,
 		FullInterval = Maximum,
-		Option2 = Iec61508,
-		Option3 = Iec61508Extended,
 		Simple = 4
 	}
 
@@ -173,7 +169,6 @@ internal partial class AnalysisState
 		Standard = 0,
 		Extended = 1,
 		Detailed = Extended,
-		Option1 = Extended,
 		Exact = 2
 	}
 
@@ -191,7 +186,6 @@ internal partial class AnalysisState
 		CrossProduct = OptimumUpperBound,
 		Exact = OptimumUpperBound,
 		Extended = OptimumUpperBound,
-		Value2 = OptimumUpperBound,
 		// The importance measures' names of the same bounds.
 		Marginal = Rare,
 		Multiplicative = EsaryProschan,

@@ -384,7 +384,7 @@ internal partial class DiagramRenderer
 				{
 					ItemSettings consequence = model.GetConsequence(TreeViewBuilder.CurrentTarget.Index);
 					branch.StateValues[consequence.Index] = TreeViewBuilder.CurrentTarget.Index;
-					model.ResetState(AnalysisState.SearchMode.Value0);
+					model.ResetState(AnalysisState.SearchMode.FaultTree);
 					DiagramRenderer.RefreshDiagram();
 				}
 			}
@@ -412,14 +412,14 @@ internal partial class DiagramRenderer
 				{
 					item.GateIndex = TreeViewBuilder.CurrentTarget.Index;
 					item.Kind = SequenceItem.NodeKind.Gate;
-					model.ResetState(AnalysisState.SearchMode.Value0);
+					model.ResetState(AnalysisState.SearchMode.FaultTree);
 					DiagramRenderer.RefreshDiagram();
 				}
 				else if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 				{
 					item.EventIndex = TreeViewBuilder.CurrentTarget.Index;
 					item.Kind = SequenceItem.NodeKind.Event;
-					model.ResetState(AnalysisState.SearchMode.Value0);
+					model.ResetState(AnalysisState.SearchMode.FaultTree);
 					DiagramRenderer.RefreshDiagram();
 				}
 			}

@@ -200,7 +200,7 @@ partial class DiagramRenderer {
 			// The undo step is recorded before the model changes, so undo restores the state
 			// before the addition.
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Block"));
-			model.ResetState(AnalysisState.SearchMode.Value1);
+			model.ResetState(AnalysisState.SearchMode.BlockDiagram);
 			string code = model.GetObjectCode(FaultTreeModel.ObjectType.RBDBLOCK);
 			int index = model.AddRbdBlock(code);
 			if (index != -1)

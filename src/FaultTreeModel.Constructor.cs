@@ -860,9 +860,9 @@ internal partial class FaultTreeModel
 		ImportCount = 10;
 		GateWeights = new double[10];
 		IsFixed = new bool[10];
-		BoundMethod = AnalysisState.BoundMethod.Value2;
-		BoundMethod2 = AnalysisState.BoundMethod.Value2;
-		BoundMethod5 = AnalysisState.BoundMethod.Value2;
+		BoundMethod = AnalysisState.BoundMethod.OptimumUpperBound;
+		BoundMethod2 = AnalysisState.BoundMethod.OptimumUpperBound;
+		BoundMethod5 = AnalysisState.BoundMethod.OptimumUpperBound;
 		CollapseGroups = true;
 		ExpandGroups = true;
 		NodeLazyLoad = true;
