@@ -451,9 +451,9 @@ internal partial class AnalysisState
         }
         // Under these approximation choices the basket result replaces the simple product, but
         // only when it reports IsSet. If it does not, the product rule result stays.
-        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option2) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option3))
+        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Iec61508) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Iec61508Extended))
         {
-            MinMaxRange basket = PriceBasket(model, group, AnalysisState.SearchMode.FaultTree);
+            MinMaxRange basket = CalculateTestedGroup(model, group, AnalysisState.SearchMode.FaultTree);
             if (basket.IsSet)
             {
                 result.Numerator = basket.Minimum;
@@ -521,7 +521,7 @@ internal partial class AnalysisState
                 if (((basketGroup.Index != -1) && (basketGroup.Indices.Count >= 2)) && (basketGroup.Indices.Count <= 3))
                 {
                     bool useElementSet = false;
-                    if (model.ApproximationMode == AnalysisState.ApproximationMode.Option1)
+                    if (model.ApproximationMode == AnalysisState.ApproximationMode.Extended)
                     {
                         useElementSet = true;
                     }
@@ -709,9 +709,9 @@ internal partial class AnalysisState
             previous = result.Numerator;
             result.Numerator = previous * block.Probability;
         }
-        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option2) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Option3))
+        if ((model.ApproximationMethod == AnalysisState.ApproximationMethod2.Iec61508) || (model.ApproximationMethod == AnalysisState.ApproximationMethod2.Iec61508Extended))
         {
-            MinMaxRange basket = PriceBasket(model, group, AnalysisState.SearchMode.BlockDiagram);
+            MinMaxRange basket = CalculateTestedGroup(model, group, AnalysisState.SearchMode.BlockDiagram);
             if (basket.IsSet)
             {
                 result.Numerator = basket.Minimum;
@@ -769,7 +769,7 @@ internal partial class AnalysisState
                 if (((basketGroup.Index != -1) && (basketGroup.Indices.Count >= 2)) && (basketGroup.Indices.Count <= 3))
                 {
                     bool useElementSet = false;
-                    if (model.ApproximationMode == AnalysisState.ApproximationMode.Option1)
+                    if (model.ApproximationMode == AnalysisState.ApproximationMode.Extended)
                     {
                         useElementSet = true;
                     }

@@ -51,7 +51,7 @@ internal partial class AnalysisState
 	/// phases in order and wraps to phase 0 until the elapsed time reaches the requested time.
 	/// Fixed phases are skipped and consume no time.
 	/// </summary>
-	public static MarkovRate EstimateExposureLoss(ReliabilityModel model, double time)
+	public static MarkovRate CalculateRatePhased(ReliabilityModel model, double time)
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
 		MarkovRate result = new MarkovRate();
@@ -131,7 +131,7 @@ internal partial class AnalysisState
 	{
 		MarkovRate result = new MarkovRate();
 		MarkovModel markov = project.GetMarkovModel(markovIndex);
-		if (!markov.IsSteadyState && markov.GetPointCount() > 0)
+		if (!markov.UseMean && markov.GetPointCount() > 0)
 		{
 			int lower = -1;
 			int upper = -1;
@@ -211,9 +211,10 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		else if (markov.IsSteadyState)
+		else if (markov.UseMean)
 		{
-			result.Numerator = markov.SteadyStateResult.Probability;
+			// Down time over the lifetime: divided by the lifetime it would be the mean unavailability.
+			result.Numerator = markov.Results.DownTime;
 			if (markov.GetPointCount() > 0 && markov.MissionTime > 0.0)
 			{
 				Dimensions last = markov.GetPoint(markov.GetPointCount() - 1);
@@ -421,7 +422,7 @@ internal partial class AnalysisState
 				model.FailureRate = SampleParameter(project, model.FailureRateDistribution, model.FailureRate, model.FailureRateDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 				model.Mttr = SampleParameter(project, model.MttrDistribution, model.Mttr, model.MttrDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 			}
-			MinMaxRange range = PriceSingleName(project, model);
+			MinMaxRange range = CalculateTestedPart(project, model);
 			if (outcome == FaultTreeNode.OutcomeKind.Failure)
 			{
 				result.Numerator = range.Minimum;
@@ -441,7 +442,7 @@ internal partial class AnalysisState
 				model.FailureRate = SampleParameter(project, model.FailureRateDistribution, model.FailureRate, model.FailureRateDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 				model.Mttr = SampleParameter(project, model.MttrDistribution, model.Mttr, model.MttrDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 			}
-			MinMaxRange range = PriceSingleName(project, model);
+			MinMaxRange range = CalculateTestedPart(project, model);
 			if (outcome == FaultTreeNode.OutcomeKind.Failure)
 			{
 				result.Numerator = range.Minimum;
@@ -682,7 +683,7 @@ internal partial class AnalysisState
 				model.FailureRate = SampleParameter(project, model.FailureRateDistribution, model.FailureRate, model.FailureRateDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 				model.RepairRate = SampleParameter(project, model.RepairRateDistribution, model.RepairRate, model.RepairRateDeviation, 0.0, ValueConverter.GetLargeDouble(), random);
 			}
-			result = EstimateExposureLoss(model, time);
+			result = CalculateRatePhased(model, time);
 			if (outcome == FaultTreeNode.OutcomeKind.Success)
 			{
 				result.Numerator = 1.0 - result.Numerator;

@@ -8,7 +8,7 @@ internal partial class AnalysisState
     /// failure frequency per step. mode 0 reads fault-tree switches and any other mode reads RBD
     /// blocks.
     /// </summary>
-    public static MinMaxRange BuildBasketResult(FaultTreeModel model, BasketDefinition basket, AnalysisState.SearchMode mode)
+    public static MinMaxRange CalculateTripleEvaluation(FaultTreeModel model, BasketDefinition basket, AnalysisState.SearchMode mode)
     {
         MinMaxRange result = new MinMaxRange();
         result.IsSet = true;
@@ -701,10 +701,10 @@ internal partial class AnalysisState
                 {
                     members[position] = group.Indices[permutation[position]];
                     node = model.GetSwitch(members[position]);
-                    // Each position rule pins a member to one slot of this ordering: const_4 to
-                    // const_8 mean positions 0 to 4, and const_3 means the last position. A
+                    // Each position rule pins a member to one slot of this ordering: First to
+                    // Fifth mean positions 0 to 4, and Last means the last position. A
                     // permutation breaking any rule is dropped and adds nothing to either sum.
-                    if (node.ClampMode == AnalysisState.ClampMode.const_3 && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.const_4 && position != 0 || node.ClampMode == AnalysisState.ClampMode.const_5 && position != 1 || node.ClampMode == AnalysisState.ClampMode.const_6 && position != 2 || node.ClampMode == AnalysisState.ClampMode.const_7 && position != 3 || node.ClampMode == AnalysisState.ClampMode.const_8 && position != 4)
+                    if (node.ClampMode == AnalysisState.ClampMode.Last && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.First && position != 0 || node.ClampMode == AnalysisState.ClampMode.Second && position != 1 || node.ClampMode == AnalysisState.ClampMode.Third && position != 2 || node.ClampMode == AnalysisState.ClampMode.Fourth && position != 3 || node.ClampMode == AnalysisState.ClampMode.Fifth && position != 4)
                     {
                         orderAllowed = false;
                         break;
@@ -811,7 +811,7 @@ internal partial class AnalysisState
             {
                 members[position] = group.Indices[permutation[position]];
                 node = model.GetSwitch(members[position]);
-                if (node.ClampMode == AnalysisState.ClampMode.const_3 && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.const_4 && position != 0 || node.ClampMode == AnalysisState.ClampMode.const_5 && position != 1 || node.ClampMode == AnalysisState.ClampMode.const_6 && position != 2 || node.ClampMode == AnalysisState.ClampMode.const_7 && position != 3 || node.ClampMode == AnalysisState.ClampMode.const_8 && position != 4)
+                if (node.ClampMode == AnalysisState.ClampMode.Last && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.First && position != 0 || node.ClampMode == AnalysisState.ClampMode.Second && position != 1 || node.ClampMode == AnalysisState.ClampMode.Third && position != 2 || node.ClampMode == AnalysisState.ClampMode.Fourth && position != 3 || node.ClampMode == AnalysisState.ClampMode.Fifth && position != 4)
                 {
                     orderAllowed = false;
                     break;
