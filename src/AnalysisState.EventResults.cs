@@ -213,8 +213,7 @@ internal partial class AnalysisState
 		}
 		else if (markov.UseMean)
 		{
-			// Down time over the lifetime: divided by the lifetime it would be the mean unavailability.
-			result.Numerator = markov.Results.DownTime;
+			result.Numerator = markov.Results.MeanUnavailability;
 			if (markov.GetPointCount() > 0 && markov.MissionTime > 0.0)
 			{
 				Dimensions last = markov.GetPoint(markov.GetPointCount() - 1);

@@ -17,6 +17,18 @@ public class MarkovTests
 		Assert.Equal(expected, model.GetResult(model.ResultCount() - 1).Width, 5);
 	}
 
+	// An event linked to a model that gives its mean values takes the mean unavailability, not the down time.
+	[Fact]
+	public void An_event_on_a_model_using_mean_values_takes_its_mean_unavailability()
+	{
+		FaultTreeModel project = Workbench.NewProject();
+		MarkovModel model = TwoStateModel(project, 0.0, 0.01);
+		model.UseMean = true;
+		Assert.True(Calculate());
+		Assert.InRange(model.Results.MeanUnavailability, 0.01, 0.09);
+		Assert.Equal(model.Results.MeanUnavailability, AnalysisState.InterpolateCurvePoint(project, 0, 20.0).Numerator, 5);
+	}
+
 	[Fact]
 	public void A_model_whose_initial_probabilities_do_not_sum_to_one_is_refused()
 	{
