@@ -400,56 +400,56 @@ internal partial class FaultTreeModel
     public string GetLabel(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        // The label is read with Step0, the same mode SetLabel writes with.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step0, true, ref entry);
+        // The label is read with Label, the same mode SetLabel writes with.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Label, true, ref entry);
         return entry.Name;
     }
     public string GetName(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        // The name is read with Step1.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step1, true, ref entry);
+        // The name is read with Identifier.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Identifier, true, ref entry);
         return entry.Name;
     }
     public string GetText(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        // The text is read with Step2, and it also comes back through entry.Name.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step2, true, ref entry);
+        // The text is read with Text, and it also comes back through entry.Name.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Text, true, ref entry);
         return entry.Name;
     }
     /// <summary>
-    /// The integer value is carried in entry.Order, under mode Step3.
+    /// The integer value is carried in entry.Order, under mode IntValue.
     /// </summary>
     public int GetIntValue(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step3, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.IntValue, true, ref entry);
         return entry.Order;
     }
     /// <summary>
-    /// The value set is read through entry.Details under mode Step6.
+    /// The value set is read through entry.Details under mode ValueSet.
     /// </summary>
     public SearchState GetValueSet(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step6, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.ValueSet, true, ref entry);
         return entry.Details;
     }
     /// <summary>
-    /// GetNumber and GetSecondaryNumber both return entry.Amount. Only the mode, Step7 or Step8,
+    /// GetNumber and GetSecondaryNumber both return entry.Amount. Only the mode, Number or SecondaryNumber,
     /// picks which stored number is read.
     /// </summary>
     public double GetNumber(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step7, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Number, true, ref entry);
         return entry.Amount;
     }
     public double GetSecondaryNumber(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step8, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.SecondaryNumber, true, ref entry);
         return entry.Amount;
     }
 
@@ -527,17 +527,17 @@ internal partial class FaultTreeModel
             // the result.
             return null;
         }
-        // For an ordinary index, the node comes from the entry filled under mode Step4.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step4, true, ref entry);
+        // For an ordinary index, the node comes from the entry filled under mode Node.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Node, true, ref entry);
         return entry.Node;
     }
     /// <summary>
-    /// The item state travels in entry.Kind under mode Step5.
+    /// The item state travels in entry.Kind under mode ItemState.
     /// </summary>
     public FaultTreeModel.ItemKind GetItemState(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step5, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.ItemState, true, ref entry);
         return entry.Kind;
     }
     /// <summary>
@@ -549,20 +549,20 @@ internal partial class FaultTreeModel
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Name = text;
-        // Step0 matches GetLabel, so a label that is set can be read back with GetLabel.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step0, false, ref entry);
+        // Label matches GetLabel, so a label that is set can be read back with GetLabel.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Label, false, ref entry);
     }
     public void SetName(FaultTreeModel.ObjectType objectType, int index, string text)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Name = text;
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step2, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Text, false, ref entry);
     }
     public void SetIntValue(FaultTreeModel.ObjectType objectType, int index, int value)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Order = value;
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step3, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.IntValue, false, ref entry);
     }
     public void SetValueSet(FaultTreeModel.ObjectType objectType, int index, SearchState valueSet)
     {
@@ -570,22 +570,22 @@ internal partial class FaultTreeModel
         // The incoming set is copied into the entry's own Details with CopyFrom instead of
         // assigning the caller's instance.
         entry.Details.CopyFrom(valueSet);
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step6, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.ValueSet, false, ref entry);
     }
     public void SetNumber(FaultTreeModel.ObjectType objectType, int index, double value)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Amount = value;
-        // Step7 matches GetNumber.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step7, false, ref entry);
+        // Number matches GetNumber.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Number, false, ref entry);
     }
     public void SetSecondaryNumber(FaultTreeModel.ObjectType objectType, int index, double value)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Amount = value;
-        // Step8 matches GetSecondaryNumber. Both setters use entry.Amount, so the mode is the only
+        // SecondaryNumber matches GetSecondaryNumber. Both setters use entry.Amount, so the mode is the only
         // thing that separates the two numbers.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step8, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.SecondaryNumber, false, ref entry);
     }
 
     /// <summary>
@@ -596,13 +596,13 @@ internal partial class FaultTreeModel
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Node = node;
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step4, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Node, false, ref entry);
     }
     public void SetItemState(FaultTreeModel.ObjectType objectType, int index, FaultTreeModel.ItemKind kind)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Kind = kind;
-        // Step5 matches GetItemState.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step5, false, ref entry);
+        // ItemState matches GetItemState.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.ItemState, false, ref entry);
     }
 }

@@ -189,17 +189,17 @@ internal partial class FaultTreeModel
     }
     private enum AccessMode
     {
-        Step0,
-        Step1,
-        Step2,
-        Step3,
-        Step4,
-        Step5,
-        Step6,
-        Step7,
-        Step8,
-        Step9,
-        Step10
+        Label,
+        Identifier,
+        Text,
+        IntValue,
+        Node,
+        ItemState,
+        ValueSet,
+        Number,
+        SecondaryNumber,
+        RateUnit,
+        RateMode
     }
     /// <summary>
     /// ObjectSlot kinds, NameGenerator scopes and reference targets all use these values.
