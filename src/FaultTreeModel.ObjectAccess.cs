@@ -552,7 +552,7 @@ internal partial class FaultTreeModel
         // Label matches GetLabel, so a label that is set can be read back with GetLabel.
         SyncProperty(objectType, index, FaultTreeModel.AccessMode.Label, false, ref entry);
     }
-    public void SetName(FaultTreeModel.ObjectType objectType, int index, string text)
+    public void SetText(FaultTreeModel.ObjectType objectType, int index, string text)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Name = text;
