@@ -124,12 +124,6 @@ internal static class ChangeNotifier
 		return ChangeNotifier.GetTableKind(moduleKind);
 	}
 
-	/// <summary>The table kind saved with the project for the module.</summary>
-	public static TableDefinition.TableKind smethod_8(ModuleLicense.ModuleKind moduleKind)
-	{
-		return ChangeNotifier.GetTableKind(moduleKind);
-	}
-
 	public static void SetActiveTable(ModuleLicense.ModuleKind moduleKind, TableDefinition.TableKind tableKind)
 	{
 		if (activeTables == null)
@@ -137,12 +131,6 @@ internal static class ChangeNotifier
 			ChangeNotifier.Initialize();
 		}
 		activeTables[(int)moduleKind] = tableKind;
-	}
-
-	/// <summary>Restores the module's table from the project (other names of SetActiveTable).</summary>
-	public static void smethod_7(ModuleLicense.ModuleKind moduleKind, TableDefinition.TableKind tableKind)
-	{
-		ChangeNotifier.SetActiveTable(moduleKind, tableKind);
 	}
 
 	public static void SetModuleMode(ModuleLicense.ModuleKind moduleKind, TableDefinition.TableKind tableKind)
@@ -427,17 +415,7 @@ internal static class ChangeNotifier
 		ChangeNotifier.NotifyChanged(objectType);
 	}
 
-	public static void smethod_19(FaultTreeModel.ObjectType objectType)
-	{
-		ChangeNotifier.NotifyChanged(objectType);
-	}
-
 	public static void NotifyObjectChanged(ObjectSlot slot)
-	{
-		ChangeNotifier.NotifyChanged(slot.Kind);
-	}
-
-	public static void smethod_15(ObjectSlot slot)
 	{
 		ChangeNotifier.NotifyChanged(slot.Kind);
 	}

@@ -429,7 +429,7 @@ internal partial class DiagramRenderer
 			{
 				label.kind = Annotation.AnnotationKind.Hyperlink;
 			}
-			ChangeNotifier.smethod_19(FaultTreeModel.ObjectType.ETLABEL);
+			ChangeNotifier.NotifyObjectAdded(FaultTreeModel.ObjectType.ETLABEL);
 			DiagramRenderer.RefreshDiagram();
 		}
 	}

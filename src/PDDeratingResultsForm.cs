@@ -192,7 +192,7 @@ internal class PDDeratingResultsForm : Form
 					{
 						TreeViewBuilder.ResetTrees();
 					}
-					ChangeNotifier.smethod_15(new ObjectSlot(FaultTreeModel.ObjectType.PDBLOCK, this.project, num, -1, -1));
+					ChangeNotifier.NotifyObjectChanged(new ObjectSlot(FaultTreeModel.ObjectType.PDBLOCK, this.project, num, -1, -1));
 					ChartPlotter.UpdateChart2();
 					this.PopulateLists(1);
 				}

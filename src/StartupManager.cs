@@ -63,16 +63,16 @@ internal class StartupManager
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.ViewKind9);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.ViewKind7);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.ViewKind10);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
 				// Navigation comes after the saved views are applied so that the module and view
 				// chosen by the link override them.
 				StartupManager.NavigateToLink(StartupManager.currentProject, link);
@@ -98,16 +98,16 @@ internal class StartupManager
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.ViewKind9);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.ViewKind7);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.ViewKind10);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
 			}
 		}
 		// Each remembered library first gets a fresh "LibraryN" entry and is then loaded into it.
