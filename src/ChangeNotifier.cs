@@ -437,13 +437,13 @@ internal static class ChangeNotifier
 	}
 
 	/// <summary>True when a grid has the focus.</summary>
-	public static bool smethod_23()
+	public static bool HasFocus()
 	{
 		return primaryGrid != null && primaryGrid.ContainsFocus || secondaryGrid != null && secondaryGrid.ContainsFocus;
 	}
 
 	/// <summary>The objects of the selected rows of the focused grid.</summary>
-	public static SlotList smethod_11()
+	public static SlotList GetSelectionList()
 	{
 		SlotList selection = new SlotList();
 		DataGridView grid = ChangeNotifier.FocusedGrid();
@@ -463,7 +463,7 @@ internal static class ChangeNotifier
 	}
 
 	/// <summary>The grid's current row, or -1.</summary>
-	public static int smethod_27()
+	public static int GetCurrentRow()
 	{
 		if (primaryGrid == null || primaryGrid.CurrentCell == null)
 		{
@@ -473,7 +473,7 @@ internal static class ChangeNotifier
 	}
 
 	/// <summary>Clears the grid's selection.</summary>
-	public static void smethod_24()
+	public static void ClearSelection()
 	{
 		if (primaryGrid != null)
 		{

@@ -410,9 +410,9 @@ internal class StartupManager
 		}
 		else
 		{
-			if (ChangeNotifier.smethod_23())
+			if (ChangeNotifier.HasFocus())
 			{
-				return ChangeNotifier.smethod_11();
+				return ChangeNotifier.GetSelectionList();
 			}
 			if (DiagramRenderer.HasFocus())
 			{
@@ -469,9 +469,9 @@ internal class StartupManager
 		}
 		else
 		{
-			if (ChangeNotifier.smethod_23())
+			if (ChangeNotifier.HasFocus())
 			{
-				return ChangeNotifier.smethod_11();
+				return ChangeNotifier.GetSelectionList();
 			}
 			if (DiagramRenderer.HasFocus())
 			{
@@ -538,12 +538,12 @@ internal class StartupManager
 	/// </summary>
 	public static void RefreshViews(bool refreshGrid, bool refreshDiagram)
 	{
-		if (refreshGrid && !ChangeNotifier.smethod_23())
+		if (refreshGrid && !ChangeNotifier.HasFocus())
 		{
-			int row = ChangeNotifier.smethod_27();
+			int row = ChangeNotifier.GetCurrentRow();
 			if (row != -1 && (ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Grid || ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Diagram_and_Grid || ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Plot_and_Grid))
 			{
-				ChangeNotifier.smethod_24();
+				ChangeNotifier.ClearSelection();
 			}
 		}
 		if (refreshDiagram && !DiagramRenderer.HasFocus() && (ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Diagram || ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Diagram_and_Grid))
