@@ -372,7 +372,7 @@ internal partial class DiagramRenderer
 				DiagramRenderer.FillColorIndex = hit.Row;
 				DiagramRenderer.RefreshDiagram();
 			}
-			DiagramRenderer.ParentForm.method_20();
+			DiagramRenderer.ParentForm.RefreshMenus();
 			return;
 		}
 		// Only the three add-annotation modes (label, note, hyperlink) go past this point, and

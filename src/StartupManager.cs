@@ -174,7 +174,7 @@ internal class StartupManager
 			DialogResult dialogResult2 = MessageHelper.ShowMessage(Translator.Translate("Would you like to save project changes ?"), Translator.Translate("Query"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 			// If the user chose Yes but the save did not complete, exit is cancelled so no changes
 			// are lost.
-			if (dialogResult2 == DialogResult.Yes && !form.method_41())
+			if (dialogResult2 == DialogResult.Yes && !form.SaveProject())
 			{
 				return false;
 			}

@@ -338,12 +338,6 @@ namespace ReliabilityWorkbench
 			this.RefreshView();
 		}
 
-		/// <summary>Called after the diagram selection changes.</summary>
-		public void method_20()
-		{
-			this.RefreshMenus();
-		}
-
 		// ---- diagram and plot ----
 
 		private void diagramPictureBox_Paint(object sender, PaintEventArgs e)
@@ -493,7 +487,7 @@ namespace ReliabilityWorkbench
 
 		private void saveMenuItem_Click(object sender, EventArgs e)
 		{
-			this.method_41();
+			this.SaveProject();
 		}
 
 		private void saveAsMenuItem_Click(object sender, EventArgs e)
@@ -504,7 +498,7 @@ namespace ReliabilityWorkbench
 		/// <summary>
 		/// Saves the project under its file name, asking for one when it has none; true when saved.
 		/// </summary>
-		public bool method_41()
+		public bool SaveProject()
 		{
 			FaultTreeModel project = StartupManager.GetCurrentProject();
 			if (project.FileName.Length == 0 || ProjectFile.GetAccessMode(project.FileName) == ProjectFile.CatalogKind.ReadOnly)
@@ -560,7 +554,7 @@ namespace ReliabilityWorkbench
 			{
 				return false;
 			}
-			return result == DialogResult.No || this.method_41();
+			return result == DialogResult.No || this.SaveProject();
 		}
 
 		private void exitMenuItem_Click(object sender, EventArgs e)
