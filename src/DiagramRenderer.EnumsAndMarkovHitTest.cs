@@ -34,20 +34,20 @@ partial class DiagramRenderer
 
     public enum CursorMode
     {
-        Value0,
-        Value1,
-        Value2,
-        Value3,
-        Value4,
-        Value5,
-        Value6,
-        Value7,
-        Value8,
-        Value9,
-        Value10,
-        Value11,
-        Value12,
-        Value13
+        Select,
+        Block,
+        Node,
+        Connection,
+        DiagonalConnection,
+        Gate,
+        Event,
+        Label,
+        Note,
+        Hyperlink,
+        State,
+        Transition,
+        TransitionBC,
+        TransitionBA
     }
 
     public enum DragMode

@@ -433,7 +433,7 @@ internal partial class DiagramRenderer
 		Canvas.AllowDrop = true;
 		horizontalScrollBar = horizontal;
 		verticalScrollBar = vertical;
-		cursorMode = CursorMode.Value0;
+		cursorMode = CursorMode.Select;
 		addBlockCursor = new System.Windows.Forms.Cursor(owner.GetType(), "ResourceLibrary.AddBlock.cur");
 		addNodeCursor = new System.Windows.Forms.Cursor(owner.GetType(), "ResourceLibrary.AddNode.cur");
 		addHVConnectionCursor = new System.Windows.Forms.Cursor(owner.GetType(), "ResourceLibrary.AddHVConnection.cur");
@@ -633,55 +633,55 @@ internal partial class DiagramRenderer
 
 	public static void UpdateCursor(System.EventArgs e)
 	{
-		if (cursorMode == CursorMode.Value1)
+		if (cursorMode == CursorMode.Block)
 		{
 			Canvas.Cursor = addBlockCursor;
 		}
-		else if (cursorMode == CursorMode.Value2)
+		else if (cursorMode == CursorMode.Node)
 		{
 			Canvas.Cursor = addNodeCursor;
 		}
-		else if (cursorMode == CursorMode.Value3)
+		else if (cursorMode == CursorMode.Connection)
 		{
 			Canvas.Cursor = addHVConnectionCursor;
 		}
-		else if (cursorMode == CursorMode.Value4)
+		else if (cursorMode == CursorMode.DiagonalConnection)
 		{
 			Canvas.Cursor = addDiagonalConnectionCursor;
 		}
-		else if (cursorMode == CursorMode.Value5)
+		else if (cursorMode == CursorMode.Gate)
 		{
 			Canvas.Cursor = addGateCursor;
 		}
-		else if (cursorMode == CursorMode.Value6)
+		else if (cursorMode == CursorMode.Event)
 		{
 			Canvas.Cursor = addPrimaryEventCursor;
 		}
-		else if (cursorMode == CursorMode.Value7)
+		else if (cursorMode == CursorMode.Label)
 		{
 			Canvas.Cursor = addTextLabelCursor;
 		}
-		else if (cursorMode == CursorMode.Value8)
+		else if (cursorMode == CursorMode.Note)
 		{
 			Canvas.Cursor = addNoteLabelCursor;
 		}
-		else if (cursorMode == CursorMode.Value9)
+		else if (cursorMode == CursorMode.Hyperlink)
 		{
 			Canvas.Cursor = addHyperlinkLabelCursor;
 		}
-		else if (cursorMode == CursorMode.Value10)
+		else if (cursorMode == CursorMode.State)
 		{
 			Canvas.Cursor = addStateCursor;
 		}
-		else if (cursorMode == CursorMode.Value11)
+		else if (cursorMode == CursorMode.Transition)
 		{
 			Canvas.Cursor = addTransitionCursor;
 		}
-		else if (cursorMode == CursorMode.Value12)
+		else if (cursorMode == CursorMode.TransitionBC)
 		{
 			Canvas.Cursor = addTransitionBCCursor;
 		}
-		else if (cursorMode == CursorMode.Value13)
+		else if (cursorMode == CursorMode.TransitionBA)
 		{
 			Canvas.Cursor = addTransitionBACursor;
 		}

@@ -316,7 +316,7 @@ internal partial class DiagramRenderer
 		// hyperlink icon, then a header link icon. Only after those does the click change the
 		// selection. A click on an enabled header icon while enum228_0 is not Value1 leaves the
 		// selection as it was.
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
 			ObjectSlot hit = DiagramRenderer.HitTest(e.X, e.Y);
 			DiagramRenderer.DragMode dragMode = DiagramRenderer.GetHandleAt(e);
@@ -377,7 +377,7 @@ internal partial class DiagramRenderer
 		}
 		// Only the three add-annotation modes (label, note, hyperlink) go past this point, and
 		// only in the event tree module.
-		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value7 && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value8 && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value9)
+		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Label && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Note && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Hyperlink)
 		{
 			return;
 		}
@@ -388,16 +388,16 @@ internal partial class DiagramRenderer
 		if (model.CharSpacing == -1)
 		{
 			MessageHelper.ShowMessage(Translator.Translate("You must first add an event tree to the project"));
-			DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+			DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 			StatusDisplay.SetStatus("");
 			return;
 		}
 		// The undo step is recorded before the annotation is added, so undo removes it.
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 		{
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Note"));
 		}
-		else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+		else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 		{
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Hyperlink"));
 		}
@@ -417,15 +417,15 @@ internal partial class DiagramRenderer
 			// position then stays valid when the view scrolls or zooms.
 			position = DiagramRenderer.NormalizePoint(position);
 			label.format = DiagramRenderer.ScreenToModel(position);
-			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7)
+			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Label)
 			{
 				label.kind = Annotation.AnnotationKind.Text;
 			}
-			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 			{
 				label.kind = Annotation.AnnotationKind.Note;
 			}
-			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 			{
 				label.kind = Annotation.AnnotationKind.Hyperlink;
 			}
@@ -462,7 +462,7 @@ internal partial class DiagramRenderer
 			DiagramRenderer.RefreshDiagram();
 			return;
 		}
-		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Select)
 		{
 			return;
 		}

@@ -551,7 +551,7 @@ internal partial class DiagramRenderer
 			return;
 		}
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
 			ObjectSlot hit = DiagramRenderer.HitTest4(e.X, e.Y);
 			DiagramRenderer.DragMode dragMode = DiagramRenderer.HitTestHandles(e);
@@ -627,14 +627,14 @@ internal partial class DiagramRenderer
 			DiagramRenderer.ParentForm.RefreshToolbar();
 			return;
 		}
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value5 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value6)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Gate || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Event)
 		{
 			// Adding gates or events needs a top gate to attach them to. Without one, the mode
 			// reverts to the plain cursor.
 			if (model.RootGateIndex == -1)
 			{
 				MessageHelper.ShowMessage(Translator.Translate("You must first add a top event to the project"));
-				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 				StatusDisplay.SetStatus("");
 				return;
 			}
@@ -648,7 +648,7 @@ internal partial class DiagramRenderer
 				{
 					return;
 				}
-				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value5)
+				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Gate)
 				{
 					// A right-click links an existing gate that the user picks. A left-click
 					// creates a new Transfer gate and adds it as an input of the clicked gate.
@@ -706,20 +706,20 @@ internal partial class DiagramRenderer
 				DiagramRenderer.RefreshDiagram();
 			}
 		}
-		else if ((DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9) && ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
+		else if ((DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Label || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink) && ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
 		{
 			if (model.RootGateIndex == -1)
 			{
 				MessageHelper.ShowMessage(Translator.Translate("You must first add a top event to the project"));
-				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 				StatusDisplay.SetStatus("");
 				return;
 			}
-			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 			{
 				model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Note"));
 			}
-			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 			{
 				model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Hyperlink"));
 			}
@@ -738,15 +738,15 @@ internal partial class DiagramRenderer
 				label.Index = model.RootGateIndex;
 				PointF2D labelPoint = new PointF2D((float)e.X, (float)e.Y);
 				label.Style = DiagramRenderer.ScreenToSnappedWorld(labelPoint);
-				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7)
+				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Label)
 				{
 					label.Kind = Annotation3.AnnotationKind.Text;
 				}
-				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 				{
 					label.Kind = Annotation3.AnnotationKind.Note;
 				}
-				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 				{
 					label.Kind = Annotation3.AnnotationKind.Hyperlink;
 				}
@@ -798,7 +798,7 @@ internal partial class DiagramRenderer
 			DiagramRenderer.RefreshDiagram();
 			return;
 		}
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
 			DiagramRenderer.HitTestHandles(e);
 			if (!DiagramRenderer.IsDragInProgress)

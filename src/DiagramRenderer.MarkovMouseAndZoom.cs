@@ -826,12 +826,12 @@ internal partial class DiagramRenderer
         if (project.BlockCount == -1)
         {
             MessageHelper.ShowMessage(Translator.Translate("You must first add a Markov model to the project"));
-            SetCursorMode(CursorMode.Value0);
+            SetCursorMode(CursorMode.Select);
             StatusDisplay.SetStatus("");
             return;
         }
         MarkovModel model = project.GetMarkovModel(project.BlockCount);
-        if (cursorMode == CursorMode.Value0)
+        if (cursorMode == CursorMode.Select)
         {
             ObjectSlot hit = HitTest2(e.X, e.Y);
             // A drag starts when UpdateCursor reports a handle or body under the pointer. It takes
@@ -893,7 +893,7 @@ internal partial class DiagramRenderer
             }
             ParentForm.RefreshSelectionInfo();
         }
-        else if (cursorMode == CursorMode.Value10)
+        else if (cursorMode == CursorMode.State)
         {
             // A default Box supplies the size of a new state. Its snapped top-left must be
             // placeable before an undo step is recorded or the model is touched.
@@ -919,7 +919,7 @@ internal partial class DiagramRenderer
         }
         else
         {
-            if (cursorMode != CursorMode.Value11 && cursorMode != CursorMode.Value12 && cursorMode != CursorMode.Value13)
+            if (cursorMode != CursorMode.Transition && cursorMode != CursorMode.TransitionBC && cursorMode != CursorMode.TransitionBA)
             {
                 return;
             }
@@ -960,16 +960,16 @@ internal partial class DiagramRenderer
                     transition.EndIndex = BorderColorIndex;
                     transition.SourceIndex = hit.Row;
                     transition.StartIndex = model.CurrentViewIndex;
-                    // Value12 and Value13 both set IsVisible. Value12 also flips the sign of
+                    // TransitionBC and TransitionBA both set IsVisible. TransitionBC also flips the sign of
                     // Padding and Margin, so it is drawn on the opposite side of the same two
                     // states.
-                    if (cursorMode == CursorMode.Value12)
+                    if (cursorMode == CursorMode.TransitionBC)
                     {
                         transition.IsVisible = true;
                         transition.Padding = 0.0 - transition.Padding;
                         transition.Margin = 0.0 - transition.Margin;
                     }
-                    else if (cursorMode == CursorMode.Value13)
+                    else if (cursorMode == CursorMode.TransitionBA)
                     {
                         transition.IsVisible = true;
                     }
@@ -1032,7 +1032,7 @@ internal partial class DiagramRenderer
             cachedTarget.Kind = FaultTreeModel.ObjectType.NULLOBJECT;
             RefreshDiagram();
         }
-        else if (cursorMode == CursorMode.Value0)
+        else if (cursorMode == CursorMode.Select)
         {
             UpdateCursor(e);
         }

@@ -3,9 +3,9 @@ using System.Windows.Forms;
 using ReliabilityWorkbench;
 partial class DiagramRenderer {
 	/// <summary>
-	/// The cursor mode picks the action. Value0 selects, drags or opens items. Value1 adds a block
-	/// and Value2 adds a node. Value3 and Value4 join two items with a connection. Value7, Value8
-	/// and Value9 add a label, a note and a hyperlink in the RBD module. Clicks are ignored while
+	/// The cursor mode picks the action. Select selects, drags or opens items. Block adds a block
+	/// and Node adds a node. Connection and DiagonalConnection join two items with a connection. Label, Note
+	/// and Hyperlink add a label, a note and a hyperlink in the RBD module. Clicks are ignored while
 	/// an analysis runs.
 	/// </summary>
 	public static void HandleMouseDown3(MouseEventArgs e)
@@ -15,7 +15,7 @@ partial class DiagramRenderer {
 			return;
 		}
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
 			ObjectSlot hit = DiagramRenderer.HitTest3(e.X, e.Y);
 			// A handle hit makes the block the current diagram. For a repeat block, the diagram
@@ -178,12 +178,12 @@ partial class DiagramRenderer {
 			DiagramRenderer.ParentForm.UpdateControls();
 			return;
 		}
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value1)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Block)
 		{
 			if (model.RootBlockIndex == -1)
 			{
 				MessageHelper.ShowMessage(Translator.Translate("You must first add a RBD system block to the project"));
-				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 				StatusDisplay.SetStatus("");
 				return;
 			}
@@ -222,12 +222,12 @@ partial class DiagramRenderer {
 		}
 		else
 		{
-			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value3 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value4)
+			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Connection || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.DiagonalConnection)
 			{
 				if (model.RootBlockIndex == -1)
 				{
 					MessageHelper.ShowMessage(Translator.Translate("You must first add a RBD system block to the project"));
-					DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+					DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 					StatusDisplay.SetStatus("");
 					return;
 				}
@@ -267,7 +267,7 @@ partial class DiagramRenderer {
 							connection.PrimaryReference.CopyFrom(DiagramRenderer.DragItem);
 							connection.SecondaryReference.CopyFrom(target);
 							connection.GroupId = model.RootBlockIndex;
-							if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value3)
+							if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Connection)
 							{
 								connection.Orientation = SectionLayout.Orientation2.Horizontal;
 							}
@@ -287,12 +287,12 @@ partial class DiagramRenderer {
 			}
 			else
 			{
-				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value2)
+				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Node)
 				{
 					if (model.RootBlockIndex == -1)
 					{
 						MessageHelper.ShowMessage(Translator.Translate("You must first add a RBD system block to the project"));
-						DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+						DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 						StatusDisplay.SetStatus("");
 						return;
 					}
@@ -325,12 +325,12 @@ partial class DiagramRenderer {
 						return;
 					}
 				}
-				else if ((DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9) && ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)
+				else if ((DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Label || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink) && ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)
 				{
 					if (model.RootBlockIndex == -1)
 					{
 						MessageHelper.ShowMessage(Translator.Translate("You must first add a RBD system block to the project"));
-						DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+						DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 						StatusDisplay.SetStatus("");
 						return;
 					}
@@ -338,7 +338,7 @@ partial class DiagramRenderer {
 					PointF2D screenPoint = new PointF2D((float)e.X, (float)e.Y);
 					Point2D position = DiagramRenderer.ToSnappedModelPoint(screenPoint);
 					BoundsD area;
-					if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7)
+					if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Label)
 					{
 						area = new BoundsD(position.X, position.Y, template.Width, template.Height);
 					}
@@ -352,11 +352,11 @@ partial class DiagramRenderer {
 					{
 						return;
 					}
-					if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+					if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 					{
 						model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Note"));
 					}
-					else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+					else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 					{
 						model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Hyperlink"));
 					}
@@ -371,15 +371,15 @@ partial class DiagramRenderer {
 						TextAnnotation label = model.GetRbdLabel(index);
 						label.Index = model.RootBlockIndex;
 						label.Format.CopyFrom(position);
-						if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7)
+						if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Label)
 						{
 							label.Kind = TextAnnotation.AnnotationKind.Text;
 						}
-						else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+						else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 						{
 							label.Kind = TextAnnotation.AnnotationKind.Note;
 						}
-						else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+						else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 						{
 							label.Kind = TextAnnotation.AnnotationKind.Hyperlink;
 						}
@@ -433,7 +433,7 @@ partial class DiagramRenderer {
 			DiagramRenderer.RefreshDiagram();
 			return;
 		}
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
 			DiagramRenderer.GetHitPart(e);
 			if (!DiagramRenderer.IsDragInProgress && DiagramRenderer.UpdateHoverTarget(e))

@@ -27,20 +27,20 @@ namespace ReliabilityWorkbench
 			this.diagramToolStrip.Name = "diagramToolStrip";
 			this.diagramToolStrip.Dock = DockStyle.Top;
 			this.diagramToolStrip.GripStyle = ToolStripGripStyle.Hidden;
-			this.AddDiagramModeButton("Select", DiagramRenderer.CursorMode.Value0, "", null);
-			this.AddDiagramModeButton("Block", DiagramRenderer.CursorMode.Value1, "", ModuleLicense.ModuleKind.RBD);
-			this.AddDiagramModeButton("Node", DiagramRenderer.CursorMode.Value2, "", ModuleLicense.ModuleKind.RBD);
-			this.AddDiagramModeButton("Connection", DiagramRenderer.CursorMode.Value3, "Select input block or node", ModuleLicense.ModuleKind.RBD);
-			this.AddDiagramModeButton("Diagonal Connection", DiagramRenderer.CursorMode.Value4, "Select input block or node", ModuleLicense.ModuleKind.RBD);
-			this.AddDiagramModeButton("Gate", DiagramRenderer.CursorMode.Value5, "", ModuleLicense.ModuleKind.Fault_Tree);
-			this.AddDiagramModeButton("Event", DiagramRenderer.CursorMode.Value6, "", ModuleLicense.ModuleKind.Fault_Tree);
-			this.AddDiagramModeButton("State", DiagramRenderer.CursorMode.Value10, "", ModuleLicense.ModuleKind.Markov);
-			this.AddDiagramModeButton("Transition", DiagramRenderer.CursorMode.Value11, "Select origin state", ModuleLicense.ModuleKind.Markov);
-			this.AddDiagramModeButton("Transition B-C", DiagramRenderer.CursorMode.Value12, "Select origin state", ModuleLicense.ModuleKind.Markov);
-			this.AddDiagramModeButton("Transition B-A", DiagramRenderer.CursorMode.Value13, "Select origin state", ModuleLicense.ModuleKind.Markov);
-			this.AddDiagramModeButton("Label", DiagramRenderer.CursorMode.Value7, "", null);
-			this.AddDiagramModeButton("Note", DiagramRenderer.CursorMode.Value8, "", null);
-			this.AddDiagramModeButton("Hyperlink", DiagramRenderer.CursorMode.Value9, "", null);
+			this.AddDiagramModeButton("Select", DiagramRenderer.CursorMode.Select, "", null);
+			this.AddDiagramModeButton("Block", DiagramRenderer.CursorMode.Block, "", ModuleLicense.ModuleKind.RBD);
+			this.AddDiagramModeButton("Node", DiagramRenderer.CursorMode.Node, "", ModuleLicense.ModuleKind.RBD);
+			this.AddDiagramModeButton("Connection", DiagramRenderer.CursorMode.Connection, "Select input block or node", ModuleLicense.ModuleKind.RBD);
+			this.AddDiagramModeButton("Diagonal Connection", DiagramRenderer.CursorMode.DiagonalConnection, "Select input block or node", ModuleLicense.ModuleKind.RBD);
+			this.AddDiagramModeButton("Gate", DiagramRenderer.CursorMode.Gate, "", ModuleLicense.ModuleKind.Fault_Tree);
+			this.AddDiagramModeButton("Event", DiagramRenderer.CursorMode.Event, "", ModuleLicense.ModuleKind.Fault_Tree);
+			this.AddDiagramModeButton("State", DiagramRenderer.CursorMode.State, "", ModuleLicense.ModuleKind.Markov);
+			this.AddDiagramModeButton("Transition", DiagramRenderer.CursorMode.Transition, "Select origin state", ModuleLicense.ModuleKind.Markov);
+			this.AddDiagramModeButton("Transition B-C", DiagramRenderer.CursorMode.TransitionBC, "Select origin state", ModuleLicense.ModuleKind.Markov);
+			this.AddDiagramModeButton("Transition B-A", DiagramRenderer.CursorMode.TransitionBA, "Select origin state", ModuleLicense.ModuleKind.Markov);
+			this.AddDiagramModeButton("Label", DiagramRenderer.CursorMode.Label, "", null);
+			this.AddDiagramModeButton("Note", DiagramRenderer.CursorMode.Note, "", null);
+			this.AddDiagramModeButton("Hyperlink", DiagramRenderer.CursorMode.Hyperlink, "", null);
 			this.diagramToolStrip.Items.Add(new ToolStripSeparator());
 			this.diagramToolStrip.Items.Add(this.AddZoomItem(this.CreateDiagramCommand("Zoom In", (sender, e) => this.ZoomDiagram(1))));
 			this.diagramToolStrip.Items.Add(this.AddZoomItem(this.CreateDiagramCommand("Zoom Out", (sender, e) => this.ZoomDiagram(-1))));
@@ -166,7 +166,7 @@ namespace ReliabilityWorkbench
 				if (this.diagramModeModules.TryGetValue(item, out module))
 				{
 					DiagramRenderer.CursorMode mode = (DiagramRenderer.CursorMode)item.Tag;
-					bool labels = mode == DiagramRenderer.CursorMode.Value7 || mode == DiagramRenderer.CursorMode.Value8 || mode == DiagramRenderer.CursorMode.Value9;
+					bool labels = mode == DiagramRenderer.CursorMode.Label || mode == DiagramRenderer.CursorMode.Note || mode == DiagramRenderer.CursorMode.Hyperlink;
 					item.Visible = module.HasValue ? module.Value == active : !labels || active != ModuleLicense.ModuleKind.Markov;
 					((ToolStripButton)item).Checked = DiagramRenderer.GetCursorMode() == mode;
 				}
@@ -274,7 +274,7 @@ namespace ReliabilityWorkbench
 
 		private void diagramCanvas_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
-			if (DiagramRenderer.GetCursorMode() != DiagramRenderer.CursorMode.Value0 || AnalysisState.IsAnalysisRunning())
+			if (DiagramRenderer.GetCursorMode() != DiagramRenderer.CursorMode.Select || AnalysisState.IsAnalysisRunning())
 			{
 				return;
 			}
@@ -378,7 +378,7 @@ namespace ReliabilityWorkbench
 					break;
 				case Keys.Escape:
 					DiagramRenderer.DragItem.Kind = FaultTreeModel.ObjectType.NULLOBJECT;
-					DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+					DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 					StatusDisplay.SetStatus("");
 					this.RefreshDiagramCommands();
 					return;

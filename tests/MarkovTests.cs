@@ -122,7 +122,7 @@ public class MarkovTests
 	// The transition tool clicked on the two states' centres; the new transition takes the rate.
 	private static void Draw(MarkovModel model, int from, int to, double rate)
 	{
-		DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value11);
+		DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Transition);
 		foreach (int state in new[] { from, to })
 		{
 			Box box = model.GetState(state);
@@ -131,7 +131,7 @@ public class MarkovTests
 			DiagramRenderer.HandleMouseDown2(click);
 			DiagramRenderer.HandleMouseUp2(click);
 		}
-		DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+		DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 		model.GetTransition(model.TransitionCount() - 1).X = rate;
 	}
 
