@@ -88,10 +88,10 @@ partial class DiagramRenderer
 
     public enum NudgeDirection
     {
-        Value0,
-        Value1,
-        Value2,
-        Value3
+        Left,
+        Right,
+        Up,
+        Down
     }
 
     public enum GridMode

@@ -505,22 +505,22 @@ internal partial class DiagramRenderer
 		// An unknown direction keeps originX and originY as the step.
 		double dx = DiagramRenderer.originX;
 		double dy = DiagramRenderer.originY;
-		if (direction == DiagramRenderer.NudgeDirection.Value0)
+		if (direction == DiagramRenderer.NudgeDirection.Left)
 		{
 			dx = -1.0;
 			dy = 0.0;
 		}
-		else if (direction == DiagramRenderer.NudgeDirection.Value1)
+		else if (direction == DiagramRenderer.NudgeDirection.Right)
 		{
 			dx = 1.0;
 			dy = 0.0;
 		}
-		else if (direction == DiagramRenderer.NudgeDirection.Value2)
+		else if (direction == DiagramRenderer.NudgeDirection.Up)
 		{
 			dx = 0.0;
 			dy = -1.0;
 		}
-		else if (direction == DiagramRenderer.NudgeDirection.Value3)
+		else if (direction == DiagramRenderer.NudgeDirection.Down)
 		{
 			dx = 0.0;
 			dy = 1.0;

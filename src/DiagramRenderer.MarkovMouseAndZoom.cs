@@ -778,22 +778,22 @@ internal partial class DiagramRenderer
         SlotList hits = GetAllHitObjects();
         double deltaX = GridStepX;
         double deltaY = GridHeight;
-        if (direction == NudgeDirection.Value0)
+        if (direction == NudgeDirection.Left)
         {
             deltaX = 0.0 - GridStepX;
             deltaY = 0.0;
         }
-        else if (direction == NudgeDirection.Value1)
+        else if (direction == NudgeDirection.Right)
         {
             deltaX = GridStepX;
             deltaY = 0.0;
         }
-        else if (direction == NudgeDirection.Value2)
+        else if (direction == NudgeDirection.Up)
         {
             deltaX = 0.0;
             deltaY = 0.0 - GridHeight;
         }
-        else if (direction == NudgeDirection.Value3)
+        else if (direction == NudgeDirection.Down)
         {
             deltaX = 0.0;
             deltaY = GridHeight;

@@ -726,22 +726,22 @@ internal partial class DiagramRenderer
         // diagonal.
         double deltaX = originX;
         double deltaY = originY;
-        if (direction == NudgeDirection.Value0)
+        if (direction == NudgeDirection.Left)
         {
             deltaX = -originX;
             deltaY = 0d;
         }
-        else if (direction == NudgeDirection.Value1)
+        else if (direction == NudgeDirection.Right)
         {
             deltaX = originX;
             deltaY = 0d;
         }
-        else if (direction == NudgeDirection.Value2)
+        else if (direction == NudgeDirection.Up)
         {
             deltaX = 0d;
             deltaY = -originY;
         }
-        else if (direction == NudgeDirection.Value3)
+        else if (direction == NudgeDirection.Down)
         {
             deltaX = 0d;
             deltaY = originY;

@@ -365,16 +365,16 @@ namespace ReliabilityWorkbench
 			switch (e.KeyCode)
 			{
 				case Keys.Left:
-					direction = DiagramRenderer.NudgeDirection.Value0;
+					direction = DiagramRenderer.NudgeDirection.Left;
 					break;
 				case Keys.Right:
-					direction = DiagramRenderer.NudgeDirection.Value1;
+					direction = DiagramRenderer.NudgeDirection.Right;
 					break;
 				case Keys.Up:
-					direction = DiagramRenderer.NudgeDirection.Value2;
+					direction = DiagramRenderer.NudgeDirection.Up;
 					break;
 				case Keys.Down:
-					direction = DiagramRenderer.NudgeDirection.Value3;
+					direction = DiagramRenderer.NudgeDirection.Down;
 					break;
 				case Keys.Escape:
 					DiagramRenderer.DragItem.Kind = FaultTreeModel.ObjectType.NULLOBJECT;
