@@ -658,7 +658,7 @@ internal partial class BinaryDiagramReader
 			// After the import, the selection is cleared, the layout is redone, and trees, charts
 			// and the view are refreshed to show the new objects.
 			DiagramRenderer.ResetSelection();
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 			AnalysisState.UpdateEventSelection(model, AnalysisState.MarkMode.None);
 			TreeViewBuilder.RefreshTreesWithFlag(false);
 			ChangeNotifier.NotifyAll();

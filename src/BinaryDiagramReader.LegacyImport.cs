@@ -743,7 +743,7 @@ internal partial class BinaryDiagramReader
 						}
 					}
 				}
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 				ProgressIndicator.HideProgress();
 				StatusDisplay.SetStatus("");
 				ResultList validation = ProjectDataManager.ValidateProjectData(project, true);

@@ -704,7 +704,7 @@ internal partial class BinaryDiagramReader
 				}
 				// The diagram is laid out before validation, so the validation dialog sees the
 				// refreshed layout.
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 				ProgressIndicator.HideProgress();
 				StatusDisplay.SetStatus("");
 				ResultList validation = ProjectDataManager.ValidateProjectData(model, true);

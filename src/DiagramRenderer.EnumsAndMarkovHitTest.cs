@@ -66,10 +66,10 @@ partial class DiagramRenderer
 
     public enum RefreshKind
     {
-        Value0,
-        Value1,
-        Value2,
-        Value3
+        KeepView,
+        CentreTop,
+        Centre,
+        FitAndCentre
     }
 
     public enum DashStyle2

@@ -573,7 +573,7 @@ internal partial class DiagramRenderer
 		{
 			if (moved)
 			{
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 			}
 			DiagramRenderer.RefreshDiagram();
 		}
@@ -685,7 +685,7 @@ internal partial class DiagramRenderer
 						input.Parameters.X += shift;
 						// The layout must be rebuilt before the overlap test, and the step is
 						// undone if it causes an overlap.
-						DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+						DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 						if (!DiagramRenderer.HasNoOverlaps())
 						{
 							input.Parameters.X -= shift;
@@ -708,7 +708,7 @@ internal partial class DiagramRenderer
 		}
 		// Cleanup removes the offsets this added that came back to zero.
 		DiagramRenderer.CleanupGateInputs();
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 	}
 
 	/// <summary>
@@ -729,7 +729,7 @@ internal partial class DiagramRenderer
 				}
 			}
 		}
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 	}
 
 	/// <summary>
@@ -1085,7 +1085,7 @@ internal partial class DiagramRenderer
 					// Cleanup and layout run after each level, so the next level uses current
 					// positions.
 					DiagramRenderer.CleanupGateInputs();
-					DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+					DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 				}
 			}
 		}

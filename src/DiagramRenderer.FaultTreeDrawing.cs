@@ -251,7 +251,7 @@ internal partial class DiagramRenderer
 		// that repaints keep any positions moved by the user.
 		if (StartupManager.isFaultTreeSelected)
 		{
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 			StartupManager.isFaultTreeSelected = false;
 		}
 		SolidBrush backgroundBrush = new SolidBrush(Color.White);
@@ -505,13 +505,13 @@ internal partial class DiagramRenderer
 				}
 			}
 		}
-		if (refreshKind != DiagramRenderer.RefreshKind.Value0)
+		if (refreshKind != DiagramRenderer.RefreshKind.KeepView)
 		{
 			BoundsD viewBounds = DiagramRenderer.GetViewBounds();
 			BoundsD diagramBounds = DiagramRenderer.GetDiagramBounds(false);
 			// Fit mode only ever zooms out. The scale grows when the diagram exceeds 95 % of the
 			// view, and ratio 0 is skipped to avoid dividing by it.
-			if (refreshKind == DiagramRenderer.RefreshKind.Value3 && diagramBounds.Right != 0.0 && diagramBounds.Bottom != 0.0)
+			if (refreshKind == DiagramRenderer.RefreshKind.FitAndCentre && diagramBounds.Right != 0.0 && diagramBounds.Bottom != 0.0)
 			{
 				double ratioX = viewBounds.Right / diagramBounds.Right;
 				double ratioY = viewBounds.Bottom / diagramBounds.Bottom;
@@ -527,14 +527,14 @@ internal partial class DiagramRenderer
 					viewBounds = DiagramRenderer.GetViewBounds();
 				}
 			}
-			// This centres the diagram horizontally. Value1 aligns it 10 units below the top,
-			// while Value2 and Value3 also centre it vertically.
+			// This centres the diagram horizontally. CentreTop aligns it 10 units below the top,
+			// while Centre and FitAndCentre also centre it vertically.
 			model.Layout.X = diagramBounds.Left - 0.5 * (viewBounds.Right - diagramBounds.Right);
-			if (refreshKind == DiagramRenderer.RefreshKind.Value1)
+			if (refreshKind == DiagramRenderer.RefreshKind.CentreTop)
 			{
 				model.Layout.Y = diagramBounds.Top - 10.0;
 			}
-			else if (refreshKind == DiagramRenderer.RefreshKind.Value2 || refreshKind == DiagramRenderer.RefreshKind.Value3)
+			else if (refreshKind == DiagramRenderer.RefreshKind.Centre || refreshKind == DiagramRenderer.RefreshKind.FitAndCentre)
 			{
 				model.Layout.Y = diagramBounds.Top - 0.5 * (viewBounds.Bottom - diagramBounds.Bottom);
 			}

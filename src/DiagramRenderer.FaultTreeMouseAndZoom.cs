@@ -699,7 +699,7 @@ internal partial class DiagramRenderer
 				// layout is rebuilt, and views and charts are notified, in that order.
 				DiagramRenderer.NormalizeGateType(gate);
 				AnalysisState.AssignGroupRanks(model);
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 				ChangeNotifier.NotifyChanged(FaultTreeModel.ObjectType.GATE);
 				ChangeNotifier.NotifyChanged(FaultTreeModel.ObjectType.PRIMARYEVENT);
 				ChartPlotter.UpdateChart2();
@@ -768,7 +768,7 @@ internal partial class DiagramRenderer
 			DiagramRenderer.focusDragMode = DiagramRenderer.DragMode.None;
 			if (changed)
 			{
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 			}
 			DiagramRenderer.RefreshDiagram();
 		}

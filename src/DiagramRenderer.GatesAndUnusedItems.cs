@@ -189,7 +189,7 @@ internal partial class DiagramRenderer
         // the diagram shows the new input order.
         AnalysisState.AssignGroupRanks(model);
         model.ResetState(AnalysisState.SearchMode.Default);
-        LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+        LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
         model.FlagOne = true;
         RefreshDiagram();
     }
@@ -253,7 +253,7 @@ internal partial class DiagramRenderer
         }
         AnalysisState.AssignGroupRanks(model);
         model.ResetState(AnalysisState.SearchMode.Default);
-        LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+        LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
         model.FlagOne = true;
         RefreshDiagram();
         // The trees are reset only on removal, since it changes the structure and not just the

@@ -926,7 +926,7 @@ internal partial class FTETTableForm : Form
 				TreeViewBuilder.ClearSelectionOfKind(FaultTreeModel.ObjectType.GATE);
 			}
 			model.RootGateIndex = state.SecondIndex;
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 			DiagramRenderer.RefreshDiagram();
 			DiagramRenderer.ParentForm.UpdateMenus();
 			DiagramRenderer.ParentForm.UpdateStatus();
@@ -953,7 +953,7 @@ internal partial class FTETTableForm : Form
 				TreeViewBuilder.ClearSelectionOfKind(FaultTreeModel.ObjectType.GATE);
 			}
 			model.RootGateIndex = state.SecondIndex;
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 			DiagramRenderer.RefreshDiagram();
 			DiagramRenderer.ParentForm.UpdateMenus();
 			DiagramRenderer.ParentForm.UpdateStatus();
@@ -980,7 +980,7 @@ internal partial class FTETTableForm : Form
 				TreeViewBuilder.ClearSelectionOfKind(FaultTreeModel.ObjectType.GATE);
 			}
 			model.RootGateIndex = state.SecondIndex;
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 			DiagramRenderer.RefreshDiagram();
 			DiagramRenderer.ParentForm.UpdateMenus();
 			DiagramRenderer.ParentForm.UpdateStatus();

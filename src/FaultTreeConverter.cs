@@ -477,7 +477,7 @@ internal class FaultTreeConverter
 		}
 		model.RepairOrphanedFailureModes();
 		DiagramRenderer.CleanupGateInputs();
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 		AnalysisState.UpdateEventSelection(model, AnalysisState.MarkMode.None);
 		// Restores display and search settings from the saved option values after layout has been
 		// rebuilt.
@@ -934,7 +934,7 @@ internal class FaultTreeConverter
 		ChangeNotifier.NotifyProjectChanged();
 		ChartPlotter.UpdateChart2();
 		AnalysisState.AssignGroupRanks(model);
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 		DiagramRenderer.RefreshDiagram();
 		DiagramRenderer.ParentForm.RefreshView();
 		return true;

@@ -826,7 +826,7 @@ internal partial class FaultTreeModel
 		RepairOrphanedFailureModes();
 		DiagramRenderer.NormalizeGateType(gate);
 		AnalysisState.AssignGroupRanks(this);
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 		result.IsLocked = true;
 		return result;
 	}
@@ -888,7 +888,7 @@ internal partial class FaultTreeModel
 				label.ItemType = FaultTreeModel.ItemKind.Empty;
 			}
 			AnalysisState.AssignGroupRanks(this);
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 			result.IsLocked = true;
 			return result;
 		}
@@ -969,7 +969,7 @@ internal partial class FaultTreeModel
 			}
 			DiagramRenderer.NormalizeGateType(gate);
 			AnalysisState.AssignGroupRanks(this);
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 			result.IsLocked = true;
 			return result;
 		}

@@ -918,7 +918,7 @@ internal partial class FaultTreeModel
 		}
 		this.RepairOrphanedFailureModes();
 		AnalysisState.AssignGroupRanks(this);
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 		result.IsLocked = true;
 		result.IsDirty = listsCompacted;
 		return result;

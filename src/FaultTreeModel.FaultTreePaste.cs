@@ -765,7 +765,7 @@ internal partial class FaultTreeModel
         // groups and lay out the diagram again.
         this.RepairOrphanedFailureModes();
         AnalysisState.AssignGroupRanks(this);
-        DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+        DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
         result.IsLocked = true;
         return result;
     }

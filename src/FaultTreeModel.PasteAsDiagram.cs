@@ -901,7 +901,7 @@ using System;
             DiagramRenderer.NormalizeAllGates(this);
             DiagramRenderer.CleanupGateInputs();
             AnalysisState.AssignGroupRanks(this);
-            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 
             result.IsLocked = true;
             return result; 
@@ -1148,7 +1148,7 @@ using System;
             DiagramRenderer.NormalizeAllGates(this);
             DiagramRenderer.CleanupGateInputs();
             AnalysisState.AssignGroupRanks(this);
-            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 
             result.IsLocked = true;
             return result;

@@ -745,7 +745,7 @@ internal partial class FaultTreeModel
             DiagramRenderer.NormalizeAllGates(this);
             DiagramRenderer.RefreshDiagram();
             AnalysisState.AssignGroupRanks(this);
-            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
             result.IsLocked = true;
         }
         return result;

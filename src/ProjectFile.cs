@@ -209,7 +209,7 @@ internal class ProjectFile
 			ValidateProjectForm validateProjectForm = new ValidateProjectForm(project, validation);
 			validateProjectForm.ShowDialog();
 		}
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 		CodeRegistry.smethod_99(project);
 		CodeRegistry.smethod_15();
 		FmeaFileTransfer.ClearRootCauseFlags(project);

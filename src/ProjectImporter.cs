@@ -82,7 +82,7 @@ internal class ProjectImporter
 
         // Layout, code registration and flag resets run after validation. The file name and data
         // version are set last, once the import has succeeded.
-        DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+        DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
         CodeRegistry.RegisterProjectCodes(faultTreeModel);
         CodeRegistry.RefreshCodes();
         FmeaFileTransfer.ResetStructureFlags(faultTreeModel);

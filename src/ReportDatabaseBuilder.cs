@@ -1150,7 +1150,7 @@ internal class ReportDatabaseBuilder
             DiagramRenderer.isPrinting = true;
             // Nodes are laid out for the page's root gate before the bounds are read, because the
             // bounds come from that layout.
-            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
             DiagramRenderer.isPrinting = false;
             BoundsD bounds = DiagramRenderer.GetDiagramBounds(false);
             if (bounds.Right != 0.0 && bounds.Bottom != 0.0)
@@ -1188,7 +1188,7 @@ internal class ReportDatabaseBuilder
                 model.Layout.X = bounds.Left - ((double)ReportDatabaseBuilder.pageWidth / scale - bounds.Right) * 0.5;
                 model.Layout.Y = bounds.Top - ((double)ReportDatabaseBuilder.pageHeight / scale - bounds.Bottom) * 0.5;
                 DiagramRenderer.isPrinting = true;
-                DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value3);
+                DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.FitAndCentre);
                 DiagramRenderer.RenderDiagram(ReportDatabaseBuilder.pageWidth, ReportDatabaseBuilder.pageHeight, graphics);
                 DiagramRenderer.isPrinting = false;
                 model.Scale = savedScale;
@@ -1201,7 +1201,7 @@ internal class ReportDatabaseBuilder
                 ReportDatabaseBuilder.ApplyFaultTreeRepeat(pageIndex);
                 // This lays the tree out again with the restored root and scale, so the screen
                 // view matches the model again.
-                DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+                DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
                 return;
             }
         }

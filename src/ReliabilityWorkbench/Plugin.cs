@@ -197,7 +197,7 @@ namespace ReliabilityWorkbench
                             TreeViewBuilder.RefreshTreesWithFlag(true);
                             ChangeNotifier.RefreshGrids();
                             ChartPlotter.UpdateChart2();
-                            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+                            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
                             DiagramRenderer.RefreshDiagram();
                             DiagramRenderer.ParentForm.UpdateControls();
                         }

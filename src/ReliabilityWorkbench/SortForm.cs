@@ -145,7 +145,7 @@ namespace ReliabilityWorkbench
 			// Only gate tables change the diagram, which is laid out before it is redrawn.
 			if (tableDefinition.ObjectKind == FaultTreeModel.ObjectType.GATE)
 			{
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 				DiagramRenderer.RefreshDiagram();
 			}
 		}
