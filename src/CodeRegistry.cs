@@ -492,7 +492,7 @@ internal partial class CodeRegistry
 		// calculator scales them to per hour.
 		FailureRateCalculator.ScaleFactor = RateScale;
 		RateCalculator.Scale = RateScale;
-		ResultCalculator.BaseRate = PhysicalConstants.double_0;
+		ResultCalculator.BaseRate = PhysicalConstants.FitToPerHour;
 		ComponentCalculator.Scale = RateScale;
 		FormulaLibrary.ScaleFactor = RateScale;
 		EmissionFactorCalculator.ScaleFactor = RateScale;

@@ -1,9 +1,9 @@
 /// <summary>
-/// Constants of the rate calculations. double_0 turns a rate in failures per 10^9 hours (FIT),
+/// Constants of the rate calculations. FitToPerHour turns a rate in failures per 10^9 hours (FIT),
 /// as Telcordia's base rates and the test-data rate of RateCalculator.EvaluateArrheniusRate come
 /// out, into failures per hour.
 /// </summary>
 internal class PhysicalConstants
 {
-	public static double double_0 = 1E-09;
+	public static double FitToPerHour = 1E-09;
 }

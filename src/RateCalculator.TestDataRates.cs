@@ -163,7 +163,7 @@ internal partial class RateCalculator
 					// A reference rate is divided here and multiplied back by the same constant
 					// below, so its net scale is unchanged; a test-derived rate is instead scaled
 					// up by that constant.
-					baseRate /= PhysicalConstants.double_0;
+					baseRate /= PhysicalConstants.FitToPerHour;
 				}
 				if (fromTest) {
 					// Temperatures are in Celsius; the thermal factor times power adds
@@ -178,7 +178,7 @@ internal partial class RateCalculator
 				// 0.0000862 is about -4.36, so the acceleration is about 0.013.
 				double exponent = activationEnergy * (1 / testKelvin - 1 / useKelvin) / 0.0000862;
 				double acceleration = Math.Exp(exponent);
-				rate = quantity * (PhysicalConstants.double_0 * baseRate * acceleration);
+				rate = quantity * (PhysicalConstants.FitToPerHour * baseRate * acceleration);
 				// Only factor slots whose code is 175 or 176 are written; other slots keep their
 				// caller's values.
 				for (int j = 0; j < factorCount; j++) {
@@ -186,7 +186,7 @@ internal partial class RateCalculator
 						factors[j] = acceleration;
 					}
 					if (factorCodes[j] == 176) {
-						factors[j] = PhysicalConstants.double_0 * baseRate;
+						factors[j] = PhysicalConstants.FitToPerHour * baseRate;
 					}
 				}
 				return 1;
