@@ -15,9 +15,9 @@ internal class CurveItem
   public int ParentId;
   public string Uid;
 
-  public CurveItem(string string_2)
+  public CurveItem(string name)
   {
-    this.Name = string_2;
+    this.Name = name;
     this.ParentId = -1;
     this.SortOrder = -1;
     this.Options = new Point2D();

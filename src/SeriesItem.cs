@@ -16,9 +16,9 @@ internal class SeriesItem
   public FaultTreeModel.ItemKind State;
   public string Uid;
 
-  public SeriesItem(string string_2)
+  public SeriesItem(string name)
   {
-    this.Name = string_2;
+    this.Name = name;
     this.ParentId = -1;
     this.SortOrder = -1;
     this.Width = 100.0;
