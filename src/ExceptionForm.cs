@@ -101,11 +101,11 @@ internal class ExceptionForm : Form
 	/// </summary>
 	private void ExceptionForm_Load(object sender, EventArgs e)
 	{
-		this.method_0(0);
+		this.FillText(0);
 	}
-	private void method_0(int int_0)
+	private void FillText(int mode)
 	{
-		if (int_0 == 0 || int_0 == 1)
+		if (mode == 0 || mode == 1)
 		{
 			this.Text = this.genericMessage;
 			string text = this.messageText;
