@@ -74,14 +74,14 @@ internal partial class FaultTreeModel
 		/// True only for a failure model whose IsUnconditional flag is unset; every other object
 		/// type returns false.
 		/// </summary>
-		public bool IsPendingFailure(FaultTreeModel.ObjectType objectType_0, int int_120)
+		public bool IsPendingFailure(FaultTreeModel.ObjectType objectType, int index)
 		{
 			bool result;
-			if (objectType_0 == FaultTreeModel.ObjectType.FAILUREMODEL)
+			if (objectType == FaultTreeModel.ObjectType.FAILUREMODEL)
 			{
-				RuleGroup @class = this.GetFailureModel(int_120);
-				bool bool_ = @class.IsUnconditional;
-				if (!bool_)
+				RuleGroup failureModel = this.GetFailureModel(index);
+				bool isUnconditional = failureModel.IsUnconditional;
+				if (!isUnconditional)
 				{
 					result = true;
 					return result;
