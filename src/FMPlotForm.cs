@@ -790,8 +790,8 @@ internal class FMPlotForm : Form
 
 	private void contributionBlockButton_Click(object sender, EventArgs e)
 	{
-		FaultTreeModel @class = StartupManager.GetCurrentProject();
-		ObjectSlot classFromTree = @class.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, @class, this.settings.DisplayRows, -1, -1));
+		FaultTreeModel model = StartupManager.GetCurrentProject();
+		ObjectSlot classFromTree = model.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, this.settings.DisplayRows, -1, -1));
 		// Anything other than a block returned by the picker is ignored.
 		if (classFromTree.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 		{
@@ -847,7 +847,7 @@ internal class FMPlotForm : Form
 
 	private void contributionBlock_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		FaultTreeModel @class = StartupManager.GetCurrentProject();
+		FaultTreeModel model = StartupManager.GetCurrentProject();
 		string blockName;
 		if (this.contributionBlock.SelectedIndex >= 0)
 		{
@@ -859,7 +859,7 @@ internal class FMPlotForm : Form
 		}
 		// The selection is mapped back by name. With no selection the empty string is looked up,
 		// and whatever FindLayerIndex returns for it is stored.
-		int blockIndexFromString = @class.FindLayerIndex(blockName);
+		int blockIndexFromString = model.FindLayerIndex(blockName);
 		if (blockIndexFromString != this.settings.DisplayRows)
 		{
 			this.settings.DisplayRows = blockIndexFromString;

@@ -7,63 +7,63 @@ internal partial class FaultTreeModel
 		/// </summary>
 		public void RebuildLinkLabels()
 		{
-			RuleGroup @class;
+			RuleGroup failureModel;
 			for (int i = 0; i < this.FailureModelCount(); i++)
 			{
-				@class = this.GetFailureModel(i);
+				failureModel = this.GetFailureModel(i);
 				// Both lists are cleared first, so a model that nothing links to ends with empty
 				// strings.
-				@class.Unit = "";
-				@class.Format = "";
+				failureModel.Unit = "";
+				failureModel.Format = "";
 			}
-			ComponentRecord class2;
-			RuleGroup class3;
+			ComponentRecord block;
+			RuleGroup linkedModel;
 			for (int i = 0; i < this.RbdBlockCount(); i++)
 			{
-				class2 = this.GetRbdBlock(i);
-				if (class2.Index != -1)
+				block = this.GetRbdBlock(i);
+				if (block.Index != -1)
 				{
-					class3 = this.GetFailureModel(class2.Index);
+					linkedModel = this.GetFailureModel(block.Index);
 					// Once a list reaches RowLimit, later names are skipped entirely rather than
 					// appended.
-					bool flag2 = class3.Format.Length >= ProjectDataManager.RowLimit;
+					bool flag2 = linkedModel.Format.Length >= ProjectDataManager.RowLimit;
 					if (!flag2)
 					{
-						bool flag3 = class3.Format.Length > 0;
+						bool flag3 = linkedModel.Format.Length > 0;
 						if (flag3)
 						{
-							class3.Format += ", ";
+							linkedModel.Format += ", ";
 						}
-						class3.Format += class2.Name;
+						linkedModel.Format += block.Name;
 						// Only the append that crosses RowLimit triggers truncation.
-						bool flag4 = class3.Format.Length > ProjectDataManager.RowLimit;
+						bool flag4 = linkedModel.Format.Length > ProjectDataManager.RowLimit;
 						if (flag4)
 						{
-							class3.Format = TableDefinition.TruncateText(class3.Format, TableDefinition.LengthLimit.Standard);
+							linkedModel.Format = TableDefinition.TruncateText(linkedModel.Format, TableDefinition.LengthLimit.Standard);
 						}
 					}
 				}
 			}
 			for (int i = 0; i < this.MemoryCount(); i++)
 			{
-				EventData class4 = this.GetMemory(i);
+				EventData memoryEntry = this.GetMemory(i);
 				// A ParentIndex of -1 means the entry links to no failure model.
-				if (class4.ParentIndex != -1)
+				if (memoryEntry.ParentIndex != -1)
 				{
-					class3 = this.GetFailureModel(class4.ParentIndex);
-					bool flag2 = class3.Unit.Length >= ProjectDataManager.RowLimit;
+					linkedModel = this.GetFailureModel(memoryEntry.ParentIndex);
+					bool flag2 = linkedModel.Unit.Length >= ProjectDataManager.RowLimit;
 					if (!flag2)
 					{
-						bool flag3 = class3.Unit.Length > 0;
+						bool flag3 = linkedModel.Unit.Length > 0;
 						if (flag3)
 						{
-							class3.Unit += ", ";
+							linkedModel.Unit += ", ";
 						}
-						class3.Unit += class4.Name;
-						bool flag4 = class3.Unit.Length > ProjectDataManager.RowLimit;
+						linkedModel.Unit += memoryEntry.Name;
+						bool flag4 = linkedModel.Unit.Length > ProjectDataManager.RowLimit;
 						if (flag4)
 						{
-							class3.Unit = TableDefinition.TruncateText(class3.Unit, TableDefinition.LengthLimit.Standard);
+							linkedModel.Unit = TableDefinition.TruncateText(linkedModel.Unit, TableDefinition.LengthLimit.Standard);
 						}
 					}
 				}

@@ -1417,8 +1417,8 @@ internal class MarkovModelForm : Form
             // The form edited a detached object. Its values are copied into the slot that
             // AddParameter returns.
             int num = this.markovModel.AddParameter();
-            Placement2 @class = this.markovModel.GetParameter(num);
-            @class.CopyFrom(newParameter);
+            Placement2 parameter = this.markovModel.GetParameter(num);
+            parameter.CopyFrom(newParameter);
             this.RefreshFields(8);
         }
     }
@@ -1438,26 +1438,26 @@ internal class MarkovModelForm : Form
             return;
         }
         int num = (int)this.parameterList.SelectedItems[0].Tag;
-        Placement2 @class = new Placement2();
-        Placement2 class2 = this.markovModel.GetParameter(num);
-        @class.CopyFrom(class2);
-        MarkovParameterForm markovParameterForm = new MarkovParameterForm(this.project, this.modelIndex, @class);
+        Placement2 copy = new Placement2();
+        Placement2 parameter = this.markovModel.GetParameter(num);
+        copy.CopyFrom(parameter);
+        MarkovParameterForm markovParameterForm = new MarkovParameterForm(this.project, this.modelIndex, copy);
         markovParameterForm.ShowDialog();
         if (markovParameterForm.DialogResult == DialogResult.OK)
         {
             // Recorded before the model is altered. Keep it ahead of the change.
             this.project.RecordUndoStep(UndoAction.UndoKind.Edit, Translator.Translate("Markov Parameter"));
             // The old and new values are compared before the copy overwrites the original.
-            Placement2.NotifyIfChanged(this.markovModel, class2, @class);
-            class2.CopyFrom(@class);
+            Placement2.NotifyIfChanged(this.markovModel, parameter, copy);
+            parameter.CopyFrom(copy);
             this.RefreshFields(8);
         }
     }
 
     private void button12_Click(object sender, EventArgs e)
     {
-        ViewSettings @class = new ViewSettings();
-        MarkovPhaseForm markovPhaseForm = new MarkovPhaseForm(this.project, this.modelIndex, @class);
+        ViewSettings newPhase = new ViewSettings();
+        MarkovPhaseForm markovPhaseForm = new MarkovPhaseForm(this.project, this.modelIndex, newPhase);
         markovPhaseForm.ShowDialog();
         if (markovPhaseForm.DialogResult == DialogResult.OK)
         {
@@ -1466,8 +1466,8 @@ internal class MarkovModelForm : Form
             // values.
             this.markovModel.InvalidateResults();
             int num = this.markovModel.AddPhase();
-            ViewSettings class2 = this.markovModel.GetPhase(num);
-            class2.CopyFrom(@class);
+            ViewSettings phase = this.markovModel.GetPhase(num);
+            phase.CopyFrom(newPhase);
             this.markovModel.UpdatePhases();
             this.RefreshFields(9);
         }
@@ -1485,17 +1485,17 @@ internal class MarkovModelForm : Form
             return;
         }
         int num = (int)this.phaseList.SelectedItems[0].Tag;
-        ViewSettings @class = new ViewSettings();
-        ViewSettings class2 = this.markovModel.GetPhase(num);
-        @class.CopyFrom(class2);
-        MarkovPhaseForm markovPhaseForm = new MarkovPhaseForm(this.project, this.modelIndex, @class);
+        ViewSettings copy = new ViewSettings();
+        ViewSettings phase = this.markovModel.GetPhase(num);
+        copy.CopyFrom(phase);
+        MarkovPhaseForm markovPhaseForm = new MarkovPhaseForm(this.project, this.modelIndex, copy);
         markovPhaseForm.ShowDialog();
         if (markovPhaseForm.DialogResult == DialogResult.OK)
         {
             this.project.RecordUndoStep(UndoAction.UndoKind.Edit, Translator.Translate("Markov Phase"));
             // The old and new values are compared before the original is overwritten.
-            ViewSettings.NotifyIfChanged(this.markovModel, class2, @class);
-            class2.CopyFrom(@class);
+            ViewSettings.NotifyIfChanged(this.markovModel, phase, copy);
+            phase.CopyFrom(copy);
             this.RefreshFields(9);
         }
     }
@@ -1559,11 +1559,11 @@ internal class MarkovModelForm : Form
         }
         // Describes this model as the target. The -1 arguments fill the slot's remaining
         // positions.
-        ObjectSlot @class = new ObjectSlot(FaultTreeModel.ObjectType.MARKOVMODEL, this.project, this.modelIndex, -1, -1);
+        ObjectSlot target = new ObjectSlot(FaultTreeModel.ObjectType.MARKOVMODEL, this.project, this.modelIndex, -1, -1);
         // NULLOBJECT is passed as the kind filter for the search for objects that refer to this
         // model.
-        SlotList class2 = this.project.FindReferences(@class, FaultTreeModel.ObjectType.NULLOBJECT);
-        DependenciesForm dependenciesForm = new DependenciesForm(@class, class2);
+        SlotList references = this.project.FindReferences(target, FaultTreeModel.ObjectType.NULLOBJECT);
+        DependenciesForm dependenciesForm = new DependenciesForm(target, references);
         dependenciesForm.ShowDialog(this);
     }
 

@@ -119,17 +119,17 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
 
                         for (int index = 0; index < model2.TimerCount(); index++)
                         {
-                            NodeData class2 = model2.GetTimer(index);
+                            NodeData phrase = model2.GetTimer(index);
                             // With a type chosen, only timers whose Level is not 0 are listed;
                             // with no type chosen, every timer is listed whatever its level.
-                            if ((this.InitialPhrase.Length <= 0) || (class2.Level != 0))
+                            if ((this.InitialPhrase.Length <= 0) || (phrase.Level != 0))
                             {
                                 bool flag = true;
                                 bool flag2 = true;
 
                                 // Matching is a case-insensitive substring test under the current
                                 // culture. An empty filterText lets every phrase through.
-                                if ((this.filterText.Length > 0) && !class2.Description.ToUpper(System.Globalization.CultureInfo.CurrentCulture).Contains(this.filterText.ToUpper(System.Globalization.CultureInfo.CurrentCulture)))
+                                if ((this.filterText.Length > 0) && !phrase.Description.ToUpper(System.Globalization.CultureInfo.CurrentCulture).Contains(this.filterText.ToUpper(System.Globalization.CultureInfo.CurrentCulture)))
                                 {
                                     flag2 = false;
                                 }
@@ -163,7 +163,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
             DataGridViewRow[] array = new DataGridViewRow[phrases.Count];
             for (int j = 0; j < phrases.Count; j++)
             {
-                NodeData class3 = phrases[j].Target.GetTimer(phrases[j].Index);
+                NodeData phrase = phrases[j].Target.GetTimer(phrases[j].Index);
 
                 array[j] = new DataGridViewRow();
                 array[j].Tag = phrases[j];
@@ -173,7 +173,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
                 DataGridViewCell cell = new DataGridViewTextBoxCell();
 
                 array[j].Cells.Add(cell);
-                array[j].Cells[0].Value = class3.Description;
+                array[j].Cells[0].Value = phrase.Description;
             }
             this.objectGrid.Rows.AddRange(array);
 
@@ -197,8 +197,8 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
             bool flag7 = false;
             for (int k = 0; k < this.objectGrid.Rows.Count; k++)
             {
-                ObjectSlot class4 = (ObjectSlot)this.objectGrid.Rows[k].Tag;
-                if ((class4.Target == this.SelectedPhrase.Target) && (class4.Index == this.SelectedPhrase.Index))
+                ObjectSlot slot = (ObjectSlot)this.objectGrid.Rows[k].Tag;
+                if ((slot.Target == this.SelectedPhrase.Target) && (slot.Index == this.SelectedPhrase.Index))
                 {
                     this.objectGrid.Rows[k].Selected = true;
                     if (!this.objectGrid.Rows[k].Displayed)
@@ -266,18 +266,18 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
 
                         for (int j = 0; j < model2.CounterCount(); j++)
                         {
-                            TreeItemData class2 = model2.GetCounter(j);
-                            string str = class2.Label;
+                            TreeItemData typeEntry = model2.GetCounter(j);
+                            string str = typeEntry.Label;
                             // Entries with a label are shown as "label - note", for example "A1 -
                             // Pumps". The tag is always the bare label, which is what
                             // InitialPhrase is compared with.
                             if (str.Length > 0)
                             {
-                                str = str + " - " + class2.Note;
+                                str = str + " - " + typeEntry.Note;
                             }
-                            TaggedItem class3 = new TaggedItem(str, class2.Label);
+                            TaggedItem filterItem = new TaggedItem(str, typeEntry.Label);
 
-                            this.typeFilter.Items.Add(class3);
+                            this.typeFilter.Items.Add(filterItem);
                         }
                     }
                 }
@@ -287,13 +287,13 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
             // tag instead. If no tag matches, nothing is selected.
             for (int k = 0; k < this.typeFilter.Items.Count; k++)
             {
-                TaggedItem class4 = (TaggedItem)this.typeFilter.Items[k];
-                if (this.InitialPhrase == (string)class4.Tag)
+                TaggedItem filterItem = (TaggedItem)this.typeFilter.Items[k];
+                if (this.InitialPhrase == (string)filterItem.Tag)
                 {
                     this.typeFilter.SelectedIndex = k;
                     break;
                 }
-                if ((this.InitialPhrase.Length == 0) && (ValueConverter.GetNotSetLabel() == (string)class4.Tag))
+                if ((this.InitialPhrase.Length == 0) && (ValueConverter.GetNotSetLabel() == (string)filterItem.Tag))
                 {
                     this.typeFilter.SelectedIndex = k;
                     break;
@@ -420,8 +420,8 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
         string str = "";
         if (this.typeFilter.SelectedIndex >= 0)
         {
-            TaggedItem class2 = (TaggedItem)this.typeFilter.Items[this.typeFilter.SelectedIndex];
-            str = (string)class2.Tag;
+            TaggedItem selected = (TaggedItem)this.typeFilter.Items[this.typeFilter.SelectedIndex];
+            str = (string)selected.Tag;
         }
         if (ValueConverter.CompareIgnoreCase(str, ValueConverter.GetNotSetLabel()) == 0)
         {
