@@ -314,7 +314,7 @@ internal partial class DiagramRenderer
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		// In pointer mode the order matters. A resize or move handle wins first, then a clickable
 		// hyperlink icon, then a header link icon. Only after those does the click change the
-		// selection. A click on an enabled header icon while enum228_0 is not Value1 leaves the
+		// selection. A click on an enabled header icon while the model's DashStyle is not Value1 leaves the
 		// selection as it was.
 		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{

@@ -771,7 +771,7 @@ internal class EnterpriseProjectService
                 for (int i = 0; i < groups.Count; i++)
                 {
                     PartGroup2 group = groups[i];
-                    // A group at -1 always has a non-negative ParentIndex, because step 684 gave
+                    // A group at -1 always has a non-negative ParentIndex, because the loop above gave
                     // every ParentIndex of -1 a position of 0. So indexing groups by ParentIndex
                     // here never uses -1.
                     if (group.Position == -1)
