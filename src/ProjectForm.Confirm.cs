@@ -4,7 +4,7 @@ using System.Windows.Forms;
 internal partial class ProjectForm : Form {
     /// <summary>
     /// Handler for the confirm button. It copies every control on the dialog into data, then checks
-    /// the cut-set delimiter and asks data.method_3 whether to accept. The dialog closes with OK
+    /// the cut-set delimiter and asks data.CanCheckIn whether to accept. The dialog closes with OK
     /// only when both pass. On every other path DialogResult is left unset, so the form stays open.
     /// </summary>
     private void button_0_Click(object sender, EventArgs e) {
@@ -40,7 +40,7 @@ internal partial class ProjectForm : Form {
         // TreeNodeCollection's string indexer returns null for a missing key, so renaming a node
         // in the designer makes these lookups throw.
         TreeNode treeNode = rcmLabelsList.Nodes["rbdBlockNote"];
-        // An empty label is never written: the previous value in data.string_15 stays. Clearing a
+        // An empty label is never written: the previous value in data.ReferenceNames stays. Clearing a
         // label in the tree therefore does not clear it in the project. Only non-empty text
         // replaces it, and whitespace-only text counts as non-empty because it is not trimmed.
         if (treeNode.Nodes["rbdBlockNoteLabel1"].Text.Length > 0) {
@@ -96,7 +96,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["gateNoteLabel8"].Text.Length > 0) {
             data.ReferencePaths[7] = treeNode.Nodes["gateNoteLabel8"].Text;
         }
-        // Same pattern; primary event note labels go to data.string_17.
+        // Same pattern; primary event note labels go to data.ImportNames.
         treeNode = rcmLabelsList.Nodes["primaryEventNote"];
         if (treeNode.Nodes["primaryEventNoteLabel1"].Text.Length > 0) {
             data.ImportNames[0] = treeNode.Nodes["primaryEventNoteLabel1"].Text;
@@ -122,7 +122,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["primaryEventNoteLabel8"].Text.Length > 0) {
             data.ImportNames[7] = treeNode.Nodes["primaryEventNoteLabel8"].Text;
         }
-        // Same pattern; failure model note labels go to data.string_18.
+        // Same pattern; failure model note labels go to data.Aliases.
         treeNode = rcmLabelsList.Nodes["failureModelNote"];
         if (treeNode.Nodes["failureModelNoteLabel1"].Text.Length > 0) {
             data.Aliases[0] = treeNode.Nodes["failureModelNoteLabel1"].Text;
@@ -148,7 +148,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["failureModelNoteLabel8"].Text.Length > 0) {
             data.Aliases[7] = treeNode.Nodes["failureModelNoteLabel8"].Text;
         }
-        // Same pattern; derating note labels go to data.string_27.
+        // Same pattern; derating note labels go to data.ModuleNames.
         treeNode = rcmLabelsList.Nodes["pdDeratingNote"];
         if (treeNode.Nodes["pdDeratingNoteLabel1"].Text.Length > 0) {
             data.ModuleNames[0] = treeNode.Nodes["pdDeratingNoteLabel1"].Text;
@@ -174,7 +174,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["pdDeratingNoteLabel8"].Text.Length > 0) {
             data.ModuleNames[7] = treeNode.Nodes["pdDeratingNoteLabel8"].Text;
         }
-        // Same pattern; task note labels go to data.string_26.
+        // Same pattern; task note labels go to data.ScriptPaths.
         treeNode = rcmLabelsList.Nodes["pdTaskNote"];
         if (treeNode.Nodes["pdTaskNoteLabel1"].Text.Length > 0) {
             data.ScriptPaths[0] = treeNode.Nodes["pdTaskNoteLabel1"].Text;
@@ -200,7 +200,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["pdTaskNoteLabel8"].Text.Length > 0) {
             data.ScriptPaths[7] = treeNode.Nodes["pdTaskNoteLabel8"].Text;
         }
-        // Same pattern; block note labels for this group go to data.string_25.
+        // Same pattern; block note labels for this group go to data.ScriptNames.
         treeNode = rcmLabelsList.Nodes["pdBlockNote"];
         if (treeNode.Nodes["pdBlockNoteLabel1"].Text.Length > 0) {
             data.ScriptNames[0] = treeNode.Nodes["pdBlockNoteLabel1"].Text;
@@ -226,7 +226,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["pdBlockNoteLabel8"].Text.Length > 0) {
             data.ScriptNames[7] = treeNode.Nodes["pdBlockNoteLabel8"].Text;
         }
-        // Same pattern; allocation block note labels go to data.string_28.
+        // Same pattern; allocation block note labels go to data.ModulePaths.
         treeNode = rcmLabelsList.Nodes["allocationBlockNote"];
         if (treeNode.Nodes["allocationBlockNoteLabel1"].Text.Length > 0) {
             data.ModulePaths[0] = treeNode.Nodes["allocationBlockNoteLabel1"].Text;
@@ -252,7 +252,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["allocationBlockNoteLabel8"].Text.Length > 0) {
             data.ModulePaths[7] = treeNode.Nodes["allocationBlockNoteLabel8"].Text;
         }
-        // Same pattern; Markov model note labels go to data.string_24.
+        // Same pattern; Markov model note labels go to data.AssetPaths.
         treeNode = rcmLabelsList.Nodes["markovModelNote"];
         if (treeNode.Nodes["markovModelNoteLabel1"].Text.Length > 0) {
             data.AssetPaths[0] = treeNode.Nodes["markovModelNoteLabel1"].Text;
@@ -278,7 +278,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["markovModelNoteLabel8"].Text.Length > 0) {
             data.AssetPaths[7] = treeNode.Nodes["markovModelNoteLabel8"].Text;
         }
-        // Same pattern; consequence note labels go to data.string_23.
+        // Same pattern; consequence note labels go to data.AssetNames.
         treeNode = rcmLabelsList.Nodes["consequenceNote"];
         if (treeNode.Nodes["consequenceNoteLabel1"].Text.Length > 0) {
             data.AssetNames[0] = treeNode.Nodes["consequenceNoteLabel1"].Text;
@@ -304,7 +304,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["consequenceNoteLabel8"].Text.Length > 0) {
             data.AssetNames[7] = treeNode.Nodes["consequenceNoteLabel8"].Text;
         }
-        // Same pattern; CCF model note labels go to data.string_22.
+        // Same pattern; CCF model note labels go to data.ResourcePaths.
         treeNode = rcmLabelsList.Nodes["ccfModelNote"];
         if (treeNode.Nodes["ccfModelNoteLabel1"].Text.Length > 0) {
             data.ResourcePaths[0] = treeNode.Nodes["ccfModelNoteLabel1"].Text;
@@ -330,7 +330,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["ccfModelNoteLabel8"].Text.Length > 0) {
             data.ResourcePaths[7] = treeNode.Nodes["ccfModelNoteLabel8"].Text;
         }
-        // Same pattern; Weibull set note labels go to data.string_20.
+        // Same pattern; Weibull set note labels go to data.ExportPaths.
         treeNode = rcmLabelsList.Nodes["weibullSetNote"];
         if (treeNode.Nodes["weibullSetNoteLabel1"].Text.Length > 0) {
             data.ExportPaths[0] = treeNode.Nodes["weibullSetNoteLabel1"].Text;
@@ -356,7 +356,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["weibullSetNoteLabel8"].Text.Length > 0) {
             data.ExportPaths[7] = treeNode.Nodes["weibullSetNoteLabel8"].Text;
         }
-        // Same pattern; growth set note labels go to data.string_21.
+        // Same pattern; growth set note labels go to data.ResourceNames.
         treeNode = rcmLabelsList.Nodes["growthSetNote"];
         if (treeNode.Nodes["growthSetNoteLabel1"].Text.Length > 0) {
             data.ResourceNames[0] = treeNode.Nodes["growthSetNoteLabel1"].Text;
@@ -382,7 +382,7 @@ internal partial class ProjectForm : Form {
         if (treeNode.Nodes["growthSetNoteLabel8"].Text.Length > 0) {
             data.ResourceNames[7] = treeNode.Nodes["growthSetNoteLabel8"].Text;
         }
-        // Same pattern; generic parameter note labels go to data.string_19.
+        // Same pattern; generic parameter note labels go to data.ExportNames.
         treeNode = rcmLabelsList.Nodes["genericParameterNote"];
         if (treeNode.Nodes["genericParameterNoteLabel1"].Text.Length > 0) {
             data.ExportNames[0] = treeNode.Nodes["genericParameterNoteLabel1"].Text;
@@ -517,7 +517,7 @@ internal partial class ProjectForm : Form {
         data.SnapToGrid = setLifetimeToPhaseDur.Checked;
         data.ResolveConflicts = phaseUseAbsolute.Checked;
         // Ten mission phases, with phaseDurationN stored at index N-1. The durations are stored as
-        // typed; disabling a phase in bool_92 does not clear its duration.
+        // typed; disabling a phase in IsFixed does not clear its duration.
         data.GateWeights[0] = ValueConverter.ParseDouble(phaseDuration1.Text);
         data.GateWeights[1] = ValueConverter.ParseDouble(phaseDuration2.Text);
         data.GateWeights[2] = ValueConverter.ParseDouble(phaseDuration3.Text);
@@ -890,11 +890,11 @@ internal partial class ProjectForm : Form {
         data.SearchBoosts[7] = ValueConverter.ParseDouble(detProb8.Text.Trim());
         data.SearchBoosts[8] = ValueConverter.ParseDouble(detProb9.Text.Trim());
         data.SearchBoosts[9] = ValueConverter.ParseDouble(detProb10.Text.Trim());
-        // FirstItems holds two blocks. Entries before index 60 belong to string_29 and the rest to
-        // string_57. The loop bound is Count - 60: with 100 items it visits indices 0 to 39; with
+        // FirstItems holds two blocks. Entries before index 60 belong to PackageNames and the rest to
+        // SearchTerms. The loop bound is Count - 60: with 100 items it visits indices 0 to 39; with
         // 60 or fewer items it does not run at all.
         for (int n = 0; n < FirstItems.Count - 60; n++) {
-            // Caps writes at 60 entries, so string_29 needs room for 60.
+            // Caps writes at 60 entries, so PackageNames needs room for 60.
             if (n < 60) {
                 data.PackageNames[n] = FirstItems[n].TextBox.Text.Trim();
             }
@@ -907,13 +907,13 @@ internal partial class ProjectForm : Form {
                 data.SearchTerms[slot] = FirstItems[itemIndex].TextBox.Text.Trim();
             }
         }
-        // Items past index 59 are ignored, so at most 60 entries are ever written to string_30.
+        // Items past index 59 are ignored, so at most 60 entries are ever written to PackagePaths.
         for (int secondIndex = 0; secondIndex < SecondItems.Count; secondIndex++) {
             if (secondIndex < 60) {
                 data.PackagePaths[secondIndex] = SecondItems[secondIndex].TextBox.Text.Trim();
             }
         }
-        // Same 60-entry cap, applied to string_31.
+        // Same 60-entry cap, applied to TagNames.
         for (int entryIndex = 0; entryIndex < Entries.Count; entryIndex++) {
             if (entryIndex < 60) {
                 data.TagNames[entryIndex] = Entries[entryIndex].TextBox.Text.Trim();
@@ -1051,7 +1051,7 @@ internal partial class ProjectForm : Form {
         data.Tags[8] = eGroupCatDes9.Text.Trim();
         data.Tags[9] = eGroupCatDes10.Text.Trim();
         // This check runs after everything above has already been written into data. A rejected
-        // delimiter leaves those new values in place, with string_14 now empty, and the dialog
+        // delimiter leaves those new values in place, with Category2 now empty, and the dialog
         // stays open so the user can correct it.
         if (data.Category2.Length == 0) {
             MessageHelper.ShowMessage(Translator.Translate("Sets delimiter cannot be null"), Translator.Translate("Data Validation"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
