@@ -7,7 +7,7 @@ internal partial class ProjectForm : Form {
     /// the cut-set delimiter and asks data.CanCheckIn whether to accept. The dialog closes with OK
     /// only when both pass. On every other path DialogResult is left unset, so the form stays open.
     /// </summary>
-    private void button_0_Click(object sender, EventArgs e) {
+    private void okButton_Click(object sender, EventArgs e) {
         // Free-text fields are trimmed before storing, so leading and trailing whitespace never
         // reaches the project. The note labels further down are not trimmed.
         data.Title = projectName.Text.Trim();

@@ -5848,7 +5848,7 @@ internal partial class ProjectForm : Form
         this.okButton.TabIndex = 1;
         this.okButton.Text = "OK";
         this.okButton.UseVisualStyleBackColor = true;
-        this.okButton.Click += new System.EventHandler(this.button_0_Click);
+        this.okButton.Click += new System.EventHandler(this.okButton_Click);
         // 
         // cancel
         // 
