@@ -4,7 +4,6 @@
 /// </summary>
 internal partial class AnalysisOptions
 {
-	public TableDefinition.ColumnDataType enum53_0 => DataType;
 	public TableDefinition.ColumnDataType type => DataType;
 	public TableDefinition.ColumnDataType dataType => DataType;
 	public TableDefinition.LengthLimit Limit => LengthLimit;

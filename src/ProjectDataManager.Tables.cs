@@ -338,7 +338,7 @@ internal class ProjectDataManager
                         // values stay aligned by position.
                         if (!field.ShowDetails && !field.ExportResults)
                         {
-                            if (field.enum53_0 == TableDefinition.ColumnDataType.const_0)
+                            if (field.DataType == TableDefinition.ColumnDataType.const_0)
                             {
                                 // A string or integer field with EnableRepair becomes the key
                                 // column. If several fields qualify, the last one wins.
@@ -349,7 +349,7 @@ internal class ProjectDataManager
                                 else
                                     dataTable.Columns.Add(field.Name, typeof(System.String));
                             }
-                            else if (field.enum53_0 == TableDefinition.ColumnDataType.const_1)
+                            else if (field.DataType == TableDefinition.ColumnDataType.const_1)
                             {
                                 if (field.EnableRepair)
                                 {
@@ -358,11 +358,11 @@ internal class ProjectDataManager
                                 else
                                     dataTable.Columns.Add(field.Name, typeof(System.Int32));
                             }
-                            else if (field.enum53_0 == TableDefinition.ColumnDataType.const_2)
+                            else if (field.DataType == TableDefinition.ColumnDataType.const_2)
                             {
                                 dataTable.Columns.Add(field.Name, typeof(System.Double));
                             }
-                            else if (field.enum53_0 == TableDefinition.ColumnDataType.const_3)
+                            else if (field.DataType == TableDefinition.ColumnDataType.const_3)
                             {
                                 dataTable.Columns.Add(field.Name, typeof(System.Boolean));
                             }
@@ -392,7 +392,7 @@ internal class ProjectDataManager
 
                                     if (!field.ShowDetails && !field.ExportResults)
                                     {
-                                        if (field.enum53_0 == TableDefinition.ColumnDataType.const_0)
+                                        if (field.DataType == TableDefinition.ColumnDataType.const_0)
                                         {
                                             value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             // Each column type reads the matching member of the
@@ -401,18 +401,18 @@ internal class ProjectDataManager
                                             // IsActive.
                                             dataRow[columnIndex] = value.Label;
                                         }
-                                        else if (field.enum53_0 == TableDefinition.ColumnDataType.const_1)
+                                        else if (field.DataType == TableDefinition.ColumnDataType.const_1)
                                         {
                                             value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             dataRow[columnIndex] = value.Number;
                                         }
 
-                                        else if (field.enum53_0 == TableDefinition.ColumnDataType.const_2)
+                                        else if (field.DataType == TableDefinition.ColumnDataType.const_2)
                                         {
                                             value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             dataRow[columnIndex] = value.Amount;
                                         }
-                                        else if (field.enum53_0 == TableDefinition.ColumnDataType.const_3)
+                                        else if (field.DataType == TableDefinition.ColumnDataType.const_3)
                                         {
                                             value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             dataRow[columnIndex] = value.IsActive;
@@ -525,25 +525,25 @@ internal class ProjectDataManager
                             }
 
                             // Fields with no matching column are left unchanged in the model.
-                            if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_0)
+                            if (columnMap[fieldIndex] != -1 && field.DataType == TableDefinition.ColumnDataType.const_0)
                             {
                                 value.Label = (string)dataRow[columnMap[fieldIndex]];
                                 // The same value object is reused for every field and row. Each
                                 // branch sets only the member it needs before the call.
                                 table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
-                            else if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_1)
+                            else if (columnMap[fieldIndex] != -1 && field.DataType == TableDefinition.ColumnDataType.const_1)
                             {
                                 value.Number = (int)dataRow[columnMap[fieldIndex]];
                                 table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
 
-                            else if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_2)
+                            else if (columnMap[fieldIndex] != -1 && field.DataType == TableDefinition.ColumnDataType.const_2)
                             {
                                 value.Amount = (double)dataRow[columnMap[fieldIndex]];
                                 table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
-                            else if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_3)
+                            else if (columnMap[fieldIndex] != -1 && field.DataType == TableDefinition.ColumnDataType.const_3)
                             {
                                 value.IsActive = (bool)dataRow[columnMap[fieldIndex]];
                                 table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);

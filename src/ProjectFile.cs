@@ -289,7 +289,7 @@ internal class ProjectFile
 				{
 					AnalysisOptions column = table.method_62(columnIndices[l]);
 					binaryWriter.Write(column.Name);
-					binaryWriter.Write((int)column.enum53_0);
+					binaryWriter.Write((int)column.DataType);
 				}
 				// The row count comes before the rows, so a first pass counts them. It must walk
 				// objects, groups and items exactly as the writing pass does. For example, an
@@ -319,7 +319,7 @@ internal class ProjectFile
 							for (int columnIndex = 0; columnIndex < columnIndices.Count; columnIndex++)
 							{
 								AnalysisOptions column = table.method_62(columnIndices[columnIndex]);
-								bool flag2 = column.enum53_0 == TableDefinition.ColumnDataType.const_0;
+								bool flag2 = column.DataType == TableDefinition.ColumnDataType.const_0;
 								if (flag2)
 								{
 									PropertyValue value = table.method_68(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
@@ -327,7 +327,7 @@ internal class ProjectFile
 								}
 								else
 								{
-									bool flag3 = column.enum53_0 == TableDefinition.ColumnDataType.const_1;
+									bool flag3 = column.DataType == TableDefinition.ColumnDataType.const_1;
 									if (flag3)
 									{
 										PropertyValue value = table.method_68(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
@@ -335,7 +335,7 @@ internal class ProjectFile
 									}
 									else
 									{
-										bool flag4 = column.enum53_0 == TableDefinition.ColumnDataType.const_2;
+										bool flag4 = column.DataType == TableDefinition.ColumnDataType.const_2;
 										if (flag4)
 										{
 											PropertyValue value = table.method_68(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
@@ -343,7 +343,7 @@ internal class ProjectFile
 										}
 										else
 										{
-											bool flag5 = column.enum53_0 == TableDefinition.ColumnDataType.const_3;
+											bool flag5 = column.DataType == TableDefinition.ColumnDataType.const_3;
 											if (flag5)
 											{
 												PropertyValue value = table.method_68(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
@@ -526,28 +526,28 @@ internal class ProjectFile
 									}
 								}
 							}
-							bool flag16 = column.enum53_0 == TableDefinition.ColumnDataType.const_0;
+							bool flag16 = column.DataType == TableDefinition.ColumnDataType.const_0;
 							if (flag16)
 							{
 								table.method_69(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
 							}
 							else
 							{
-								bool flag17 = column.enum53_0 == TableDefinition.ColumnDataType.const_1;
+								bool flag17 = column.DataType == TableDefinition.ColumnDataType.const_1;
 								if (flag17)
 								{
 									table.method_69(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
 								}
 								else
 								{
-									bool flag18 = column.enum53_0 == TableDefinition.ColumnDataType.const_2;
+									bool flag18 = column.DataType == TableDefinition.ColumnDataType.const_2;
 									if (flag18)
 									{
 										table.method_69(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
 									}
 									else
 									{
-										bool flag19 = column.enum53_0 == TableDefinition.ColumnDataType.const_3;
+										bool flag19 = column.DataType == TableDefinition.ColumnDataType.const_3;
 										if (flag19)
 										{
 											table.method_69(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
