@@ -748,8 +748,8 @@ internal partial class BinaryDiagramReader
 			reader.ReadBytes(104);
 			if (usage == 0 && textKind == 1)
 			{
-				int key = model.AddRegister(name);
-				Annotation3 annotation = model.GetRegister(key);
+				int key = model.AddFtLabel(name);
+				Annotation3 annotation = model.GetFtLabel(key);
 				annotation.Alignment = alignment;
 				annotation.ZOrder = zOrder;
 				if (pinned == 1)
@@ -775,8 +775,8 @@ internal partial class BinaryDiagramReader
 			}
 			else if (usage == 0 && textKind == 3)
 			{
-				int key = model.AddClock(name);
-				Annotation note = model.GetClock(key);
+				int key = model.AddEtLabel(name);
+				Annotation note = model.GetEtLabel(key);
 				note.alignment = alignment;
 				note.groupIndex = zOrder;
 				if (pinned == 1)

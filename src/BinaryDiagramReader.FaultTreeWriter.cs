@@ -267,7 +267,7 @@ internal partial class BinaryDiagramReader
 		// those that get written. Progress advances per failure model, including skipped ones, and
 		// per token, but not per register or clock. So the final value does not always equal the
 		// maximum.
-		int totalItems = model.MemoryCount() + model.GateCount() + model.FailureModelCount() + model.EtBranchCount() + model.EtColumnHeaderCount() + model.ConsequenceCount() + model.CcfModelCount() + model.RegisterCount() + model.ClockCount() + model.LibraryBitmapCount() + model.MarkovModelCount() + model.PrimaryEventGroupCount() + model.GenericParameterCount() + model.GenericDataGroupCount() + extraCount;
+		int totalItems = model.MemoryCount() + model.GateCount() + model.FailureModelCount() + model.EtBranchCount() + model.EtColumnHeaderCount() + model.ConsequenceCount() + model.CcfModelCount() + model.FtLabelCount() + model.EtLabelCount() + model.LibraryBitmapCount() + model.MarkovModelCount() + model.PrimaryEventGroupCount() + model.GenericParameterCount() + model.GenericDataGroupCount() + extraCount;
 		ProgressIndicator.SetMaximum(totalItems);
 		ProgressIndicator.ShowProgress();
 		int progress = 0;
@@ -874,9 +874,9 @@ internal partial class BinaryDiagramReader
 		// therefore unique across the whole label section, for example LABEL1 to LABEL3 for
 		// registers and LABEL4 onward for clocks.
 		int labelIndex = 0;
-		for (int j = 0; j < model.RegisterCount(); j++)
+		for (int j = 0; j < model.FtLabelCount(); j++)
 		{
-			Annotation3 register = model.GetRegister(j);
+			Annotation3 register = model.GetFtLabel(j);
 			// Only text registers are written. Other kinds get no record and use no label number.
 			if (register.Kind == Annotation3.AnnotationKind.Text)
 			{
@@ -916,9 +916,9 @@ internal partial class BinaryDiagramReader
 				BinaryDiagramReader.WritePadding(writer, 104);
 			}
 		}
-		for (int j = 0; j < model.ClockCount(); j++)
+		for (int j = 0; j < model.EtLabelCount(); j++)
 		{
-			Annotation clock = model.GetClock(j);
+			Annotation clock = model.GetEtLabel(j);
 			if (clock.kind == Annotation.AnnotationKind.Text)
 			{
 				labelIndex++;

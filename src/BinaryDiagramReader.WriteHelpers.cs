@@ -677,17 +677,17 @@ partial class BinaryDiagramReader
 	private static int CountNonEmptyLabels(FaultTreeModel model)
 	{
 		int num = 0;
-		for (int i = 0; i < model.RegisterCount(); i++)
+		for (int i = 0; i < model.FtLabelCount(); i++)
 		{
-			Annotation3 register = model.GetRegister(i);
+			Annotation3 register = model.GetFtLabel(i);
 			if (register.Kind == 0)
 			{
 				num++;
 			}
 		}
-		for (int j = 0; j < model.ClockCount(); j++)
+		for (int j = 0; j < model.EtLabelCount(); j++)
 		{
-			Annotation clock = model.GetClock(j);
+			Annotation clock = model.GetEtLabel(j);
 			if (clock.kind == 0)
 			{
 				num++;

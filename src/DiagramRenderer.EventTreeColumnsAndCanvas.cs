@@ -113,9 +113,9 @@ internal partial class DiagramRenderer
 				branch.TopIndex = newRootIndex;
 			}
 		}
-		for (int n = 0; n < model.ClockCount(); n++)
+		for (int n = 0; n < model.EtLabelCount(); n++)
 		{
-			Annotation annotation = model.GetClock(n);
+			Annotation annotation = model.GetEtLabel(n);
 			if (annotation.parentIndex == rootIndex)
 			{
 				annotation.parentIndex = newRootIndex;
@@ -393,7 +393,7 @@ internal partial class DiagramRenderer
 		{
 			if (TreeViewBuilder.CurrentTarget.Index != -1)
 			{
-				Annotation annotation = model.GetClock(hit.Index);
+				Annotation annotation = model.GetEtLabel(hit.Index);
 				if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.LIBRARYBITMAP)
 				{
 					annotation.groupIndex = TreeViewBuilder.CurrentTarget.Index;

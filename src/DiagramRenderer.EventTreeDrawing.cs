@@ -786,9 +786,9 @@ internal partial class DiagramRenderer
 		{
 			lineWidth = model.ColumnCount * lineWidth;
 		}
-		for (int i = 0; i < model.ClockCount(); i++)
+		for (int i = 0; i < model.EtLabelCount(); i++)
 		{
-			Annotation annotation = model.GetClock(i);
+			Annotation annotation = model.GetEtLabel(i);
 			bool highlighted = false;
 			if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL && DiagramRenderer.DragCount == i && !DiagramRenderer.isPrinting)
 			{

@@ -916,8 +916,8 @@ partial class DiagramRenderer {
         int i;
         Annotation annotation;
         ImageItem image;
-        for (i = 0; (i < model.ClockCount()); i = (i + 1)) {
-            annotation = model.GetClock(i);
+        for (i = 0; (i < model.EtLabelCount()); i = (i + 1)) {
+            annotation = model.GetEtLabel(i);
             if ((annotation.groupIndex != -1)) {
                 image = model.GetLibraryBitmap(annotation.groupIndex);
                 if ((image.Mode == ImageItem.DisplayMode.Resize)) {

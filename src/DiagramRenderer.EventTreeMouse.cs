@@ -188,9 +188,9 @@ internal partial class DiagramRenderer
 				slot.IsEnabled = true;
 			}
 		}
-		for (int j = 0; j < model.ClockCount(); j++)
+		for (int j = 0; j < model.EtLabelCount(); j++)
 		{
-			Annotation annotation = model.GetClock(j);
+			Annotation annotation = model.GetEtLabel(j);
 			Point2D screenPoint = DiagramRenderer.ModelToScreen(annotation.format);
 			PointF2D corner = DiagramRenderer.ToFloatPoint(screenPoint);
 			// Text annotations hit-test against their own scaled size. Notes and hyperlinks use a
@@ -334,7 +334,7 @@ internal partial class DiagramRenderer
 			}
 			else if (!DiagramRenderer.IsReadOnly && DiagramRenderer.ActiveSelection.Column == 2 && DiagramRenderer.ActiveSelection.Kind == FaultTreeModel.ObjectType.ETLABEL)
 			{
-				Annotation annotation = model.GetClock(DiagramRenderer.ActiveSelection.Index);
+				Annotation annotation = model.GetEtLabel(DiagramRenderer.ActiveSelection.Index);
 				if (annotation.kind == Annotation.AnnotationKind.Hyperlink && annotation.comment.Length > 0)
 				{
 					DiagramRenderer.OpenHyperlink(annotation.comment);
@@ -406,10 +406,10 @@ internal partial class DiagramRenderer
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Label"));
 		}
 		string code = model.GetObjectCode(FaultTreeModel.ObjectType.ETLABEL);
-		int labelIndex = model.AddClock(code);
+		int labelIndex = model.AddEtLabel(code);
 		if (labelIndex != -1)
 		{
-			Annotation label = model.GetClock(labelIndex);
+			Annotation label = model.GetEtLabel(labelIndex);
 			label.parentIndex = model.CharSpacing;
 			PointF2D clickPoint = new PointF2D((float)e.X, (float)e.Y);
 			Point2D position = DiagramRenderer.FromFloatPoint(clickPoint);
@@ -608,9 +608,9 @@ internal partial class DiagramRenderer
 		double right = 0.0;
 		double bottom = 0.0;
 		bool first = true;
-		for (int i = 0; i < model.ClockCount(); i++)
+		for (int i = 0; i < model.EtLabelCount(); i++)
 		{
-			Annotation annotation = model.GetClock(i);
+			Annotation annotation = model.GetEtLabel(i);
 			double width = DiagramRenderer.ToScreenX(annotation.lineWidth);
 			double height = DiagramRenderer.ToScreenY(annotation.lineSpacing);
 			if (annotation.kind == Annotation.AnnotationKind.Note || annotation.kind == Annotation.AnnotationKind.Hyperlink)
@@ -664,7 +664,7 @@ internal partial class DiagramRenderer
 			offset.Y = DiagramRenderer.dragPoint2.Y - DiagramRenderer.dragBounds2.Top - DiagramRenderer.dragOffset3.Y;
 			if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL)
 			{
-				Annotation annotation = model.GetClock(DiagramRenderer.DragCount);
+				Annotation annotation = model.GetEtLabel(DiagramRenderer.DragCount);
 				annotation.format.X += DiagramRenderer.ToModelX(offset.X);
 				annotation.format.Y += DiagramRenderer.ToModelY(offset.Y);
 				annotation.format = DiagramRenderer.ScaleToGrid(annotation.format);
@@ -741,7 +741,7 @@ internal partial class DiagramRenderer
 			}
 			if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL)
 			{
-				Annotation label = model.GetClock(DiagramRenderer.DragCount);
+				Annotation label = model.GetEtLabel(DiagramRenderer.DragCount);
 				label.format = DiagramRenderer.ScreenToModel(topLeft);
 				label.lineWidth = DiagramRenderer.ToModelX(bottomRight.X - topLeft.X);
 				label.lineSpacing = DiagramRenderer.ToModelY(bottomRight.Y - topLeft.Y);
@@ -851,7 +851,7 @@ internal partial class DiagramRenderer
 		// and get only the move anchor.
 		if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL && DiagramRenderer.DragCount != -1)
 		{
-			Annotation selected = model.GetClock(DiagramRenderer.DragCount);
+			Annotation selected = model.GetEtLabel(DiagramRenderer.DragCount);
 			if (selected.kind == Annotation.AnnotationKind.Text)
 			{
 				showHandles = true;
@@ -888,7 +888,7 @@ internal partial class DiagramRenderer
 		}
 		if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL)
 		{
-			Annotation annotation = model.GetClock(DiagramRenderer.DragCount);
+			Annotation annotation = model.GetEtLabel(DiagramRenderer.DragCount);
 			if (annotation.kind == Annotation.AnnotationKind.Note || annotation.kind == Annotation.AnnotationKind.Hyperlink)
 			{
 				DiagramRenderer.autoCompressEnabled = true;

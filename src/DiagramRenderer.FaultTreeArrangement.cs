@@ -139,9 +139,9 @@ internal partial class DiagramRenderer
 					}
 				}
 			}
-			for (int k = 0; k < model.RegisterCount(); k++)
+			for (int k = 0; k < model.FtLabelCount(); k++)
 			{
-				Annotation3 label = model.GetRegister(k);
+				Annotation3 label = model.GetFtLabel(k);
 				double width = label.Width;
 				double height = label.Height;
 				// Notes and hyperlinks are drawn as 16x16 icons, so their stored size is ignored
@@ -393,7 +393,7 @@ internal partial class DiagramRenderer
 				}
 				if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL)
 				{
-					Annotation3 label = model.GetRegister(DiagramRenderer.SelectedIndex);
+					Annotation3 label = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 					label.Style.X = snapped.X;
 					label.Style.Y = snapped.Y;
 				}
@@ -477,7 +477,7 @@ internal partial class DiagramRenderer
 				if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL)
 				{
 					model.RecordUndoStep(UndoAction.UndoKind.ScaleOperation, "");
-					Annotation3 label = model.GetRegister(DiagramRenderer.SelectedIndex);
+					Annotation3 label = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 					label.Style.CopyFrom(topLeft);
 					label.Width = bottomRight.X - topLeft.X;
 					label.Height = bottomRight.Y - topLeft.Y;
@@ -565,7 +565,7 @@ internal partial class DiagramRenderer
 		// Labels move as well, but the refresh below runs only when a node moved.
 		if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL)
 		{
-			Annotation3 label = model.GetRegister(DiagramRenderer.SelectedIndex);
+			Annotation3 label = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 			label.Style.X += dx;
 			label.Style.Y += dy;
 		}

@@ -804,9 +804,9 @@ internal partial class DiagramRenderer
 			// When printing, the line width is multiplied by LastChildIndex.
 			lineWidth = model.LastChildIndex * lineWidth;
 		}
-		for (int i = 0; i < model.RegisterCount(); i++)
+		for (int i = 0; i < model.FtLabelCount(); i++)
 		{
-			Annotation3 annotation = model.GetRegister(i);
+			Annotation3 annotation = model.GetFtLabel(i);
 			if (!DiagramRenderer.IsRegionOffscreen(model, FaultTreeModel.ObjectType.FTLABEL, annotation.Style, annotation.Width, annotation.Height, width, height))
 			{
 				bool isSelected = false;

@@ -768,9 +768,9 @@ internal partial class DiagramRenderer
 		public static void RefreshElementSizes()
 		{
 			FaultTreeModel lProject = StartupManager.GetCurrentProject();
-			for (int i = 0; i < lProject.RegisterCount(); i++)
+			for (int i = 0; i < lProject.FtLabelCount(); i++)
 			{
-				Annotation3 label = lProject.GetRegister(i);
+				Annotation3 label = lProject.GetFtLabel(i);
 				if (label.ZOrder != -1)
 				{
 					ImageItem t_ojbject = lProject.GetLibraryBitmap(label.ZOrder);
@@ -1017,7 +1017,7 @@ internal partial class DiagramRenderer
 			}
 			else if (lReliabilityCNode.Kind == FaultTreeModel.ObjectType.FTLABEL && TreeViewBuilder.CurrentTarget.Index != -1)
 			{
-				Annotation3 eventTreeLabel = lProject.GetRegister(lReliabilityCNode.Index);
+				Annotation3 eventTreeLabel = lProject.GetFtLabel(lReliabilityCNode.Index);
 				if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.LIBRARYBITMAP)
 				{
 					lProject.RecordUndoStep(UndoAction.UndoKind.DragAndDrop, Translator.Translate("Bitmap"));

@@ -45,7 +45,7 @@ internal partial class DiagramRenderer
 		Annotation3 annotation;
 		if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL && DiagramRenderer.SelectedIndex != -1)
 		{
-			annotation = model.GetRegister(DiagramRenderer.SelectedIndex);
+			annotation = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 			if (annotation.Kind == Annotation3.AnnotationKind.Text)
 			{
 				showHandles = true;
@@ -86,7 +86,7 @@ internal partial class DiagramRenderer
 		}
 		if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL)
 		{
-			annotation = model.GetRegister(DiagramRenderer.SelectedIndex);
+			annotation = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 			if (annotation.Kind == Annotation3.AnnotationKind.Note || annotation.Kind == Annotation3.AnnotationKind.Hyperlink)
 			{
 				DiagramRenderer.IsInitialized = true;
@@ -593,7 +593,7 @@ internal partial class DiagramRenderer
 			}
 			else if (!DiagramRenderer.IsReadOnly && DiagramRenderer.dragStartHit.Column == 2 && DiagramRenderer.dragStartHit.Kind == FaultTreeModel.ObjectType.FTLABEL)
 			{
-				Annotation3 annotation = model.GetRegister(DiagramRenderer.dragStartHit.Index);
+				Annotation3 annotation = model.GetFtLabel(DiagramRenderer.dragStartHit.Index);
 				if (annotation.Kind == Annotation3.AnnotationKind.Hyperlink && annotation.Content.Length > 0)
 				{
 					DiagramRenderer.OpenHyperlink(annotation.Content);
@@ -728,10 +728,10 @@ internal partial class DiagramRenderer
 				model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Label"));
 			}
 			string labelCode = model.GetObjectCode(FaultTreeModel.ObjectType.FTLABEL);
-			int labelIndex = model.AddRegister(labelCode);
+			int labelIndex = model.AddFtLabel(labelCode);
 			if (labelIndex != -1)
 			{
-				Annotation3 label = model.GetRegister(labelIndex);
+				Annotation3 label = model.GetFtLabel(labelIndex);
 				// The label belongs to the current top gate, and HitTest4 finds only labels whose
 				// Index matches RootGateIndex. Its position is the snapped world point under the
 				// mouse.
@@ -909,9 +909,9 @@ internal partial class DiagramRenderer
 			return result;
 		}
 		Point2D worldPoint = DiagramRenderer.ScreenToWorld((float)x, (float)y);
-		for (int i = model.RegisterCount() - 1; i >= 0; i--)
+		for (int i = model.FtLabelCount() - 1; i >= 0; i--)
 		{
-			Annotation3 label = model.GetRegister(i);
+			Annotation3 label = model.GetFtLabel(i);
 			PointF2D labelCorner = DiagramRenderer.WorldToScreen(label.Style);
 			if (model.RootGateIndex == label.Index && label.Kind == Annotation3.AnnotationKind.Text && (float)x >= labelCorner.X && (float)x <= labelCorner.X + DiagramRenderer.WorldLengthToScreen(label.Width) && (float)y >= labelCorner.Y && (float)y <= labelCorner.Y + DiagramRenderer.WorldLengthToScreen(label.Height))
 			{

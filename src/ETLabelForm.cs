@@ -645,7 +645,7 @@ internal class ETLabelForm : Form
         this.annotation.locked = this.bitmapOn.Checked;
         // Another annotation with the same name is a duplicate. The match at this annotation's own
         // index is allowed, so an unchanged name passes.
-        int num = this.faultTree.FindClockIndex(this.annotation.name);
+        int num = this.faultTree.FindEtLabelIndex(this.annotation.name);
         if (num != -1 && this.annotationIndex != num)
         {
             MessageHelper.ShowMessage(Translator.Translate("ID exists already - specify a unique ID"), Translator.Translate("Error Message"), MessageBoxButtons.OK);

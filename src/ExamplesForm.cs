@@ -298,9 +298,9 @@ internal class SSAPhraseTypeForm : Form
             parent.Items.Clear();
             parent.Items.Add(ValueConverter.GetNotSetLabel());
 
-            for (int i = 0; i < model.CounterCount(); i++)
+            for (int i = 0; i < model.SsaPhraseTypeCount(); i++)
             {
-                TreeItemData counter = model.GetCounter(i);
+                TreeItemData counter = model.GetSsaPhraseType(i);
                 parent.Items.Add(counter.Label);
             }
 
@@ -314,7 +314,7 @@ internal class SSAPhraseTypeForm : Form
             }
             else
             {
-                TreeItemData parentCounter = model.GetCounter(item.Index);
+                TreeItemData parentCounter = model.GetSsaPhraseType(item.Index);
                 selectedIndex = parent.FindStringExact(parentCounter.Label);
             }
 
@@ -340,7 +340,7 @@ internal class SSAPhraseTypeForm : Form
         // still leaves the trimmed text on the item even though the dialog stays open.
         item.Label = id.Text.Trim();
         item.Note = description.Text.Trim();
-        int existingIndex = model.FindCounterIndex(item.Label);
+        int existingIndex = model.FindSsaPhraseTypeIndex(item.Label);
 
         // An existing ID only conflicts when it belongs to a different type; finding this form's
         // own index means the ID was kept unchanged, so saving proceeds. New types use index -1,
@@ -369,10 +369,10 @@ internal class SSAPhraseTypeForm : Form
             parentId = (string)parent.Items[parent.SelectedIndex];
         }
 
-        int parentIndex = model.FindCounterIndex(parentId);
+        int parentIndex = model.FindSsaPhraseTypeIndex(parentId);
 
         // Selecting the not-set entry or any label the model cannot find yields -1 from
-        // FindCounterIndex, which clears the parent.
+        // FindSsaPhraseTypeIndex, which clears the parent.
         if (parentIndex != item.Index)
         {
             item.Index = parentIndex;

@@ -588,7 +588,7 @@ internal partial class FTETTableForm : Form
 			{
 				return false;
 			}
-			Annotation3 label = model.GetRegister(slot.Index);
+			Annotation3 label = model.GetFtLabel(slot.Index);
 			state.FirstIndex = slot.Index;
 			state.SecondIndex = label.Index;
 			state.ThirdIndex = -1;
@@ -599,7 +599,7 @@ internal partial class FTETTableForm : Form
 			{
 				return false;
 			}
-			Annotation label = model.GetClock(slot.Index);
+			Annotation label = model.GetEtLabel(slot.Index);
 			state.FirstIndex = slot.Index;
 			state.FourthIndex = label.parentIndex;
 			if (label.parentIndex != -1)

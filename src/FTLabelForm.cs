@@ -360,7 +360,7 @@ internal class FTLabelForm: System.Windows.Forms.Form
         labelData.Pinned = bitmapOn.Checked;
 
         //check the id
-        int id = faultTree.FindRegisterIndex(labelData.Name);
+        int id = faultTree.FindFtLabelIndex(labelData.Name);
         // A match at this annotation's own index is not a clash. Only another entry with the same
         // name is rejected.
         if(id != -1 && index != id)

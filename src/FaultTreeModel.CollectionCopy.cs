@@ -244,17 +244,17 @@ internal partial class FaultTreeModel {
         }
 
         Collection21.Clear();
-        for (int i = 0; i < other.RegisterCount(); i++) {
-            Annotation3 source = other.GetRegister(i);
-            Annotation3 copy = GetRegister(AddRegister(source.Name));
+        for (int i = 0; i < other.FtLabelCount(); i++) {
+            Annotation3 source = other.GetFtLabel(i);
+            Annotation3 copy = GetFtLabel(AddFtLabel(source.Name));
             copy.CopyFrom(source);
             copy.Identifier = source.Identifier;
         }
 
         Anchors.Clear();
-        for (int i = 0; i < other.ClockCount(); i++) {
-            Annotation source = other.GetClock(i);
-            Annotation copy = GetClock(AddClock(source.name));
+        for (int i = 0; i < other.EtLabelCount(); i++) {
+            Annotation source = other.GetEtLabel(i);
+            Annotation copy = GetEtLabel(AddEtLabel(source.name));
             copy.CopyFrom(source);
             copy.guid = source.guid;
         }
@@ -465,17 +465,17 @@ internal partial class FaultTreeModel {
         }
 
         Collection52.Clear();
-        for (int i = 0; i < other.TimerCount(); i++) {
-            NodeData source = other.GetTimer(i);
-            NodeData copy = GetTimer(AddTimer(source.Name));
+        for (int i = 0; i < other.SsaPhraseCount(); i++) {
+            NodeData source = other.GetSsaPhrase(i);
+            NodeData copy = GetSsaPhrase(AddSsaPhrase(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection53.Clear();
-        for (int i = 0; i < other.CounterCount(); i++) {
-            TreeItemData source = other.GetCounter(i);
-            TreeItemData copy = GetCounter(AddCounter(source.Label));
+        for (int i = 0; i < other.SsaPhraseTypeCount(); i++) {
+            TreeItemData source = other.GetSsaPhraseType(i);
+            TreeItemData copy = GetSsaPhraseType(AddSsaPhraseType(source.Label));
             copy.CopyFrom(source);
             copy.Id = source.Id;
         }

@@ -986,7 +986,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection21.Count; j++)
 		{
-			Annotation3 annotation3 = this.GetRegister(j);
+			Annotation3 annotation3 = this.GetFtLabel(j);
 			if (annotation3.Layer == 0)
 			{
 				if (i != j)
@@ -1005,7 +1005,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Anchors.Count; j++)
 		{
-			Annotation annotation = this.GetClock(j);
+			Annotation annotation = this.GetEtLabel(j);
 			if (annotation.sortIndex == 0)
 			{
 				if (i != j)
@@ -1423,7 +1423,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection52.Count; j++)
 		{
-			NodeData nodeData = this.GetTimer(j);
+			NodeData nodeData = this.GetSsaPhrase(j);
 			if (nodeData.Level == 0)
 			{
 				if (i != j)
@@ -1442,7 +1442,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection53.Count; j++)
 		{
-			TreeItemData treeItemData = this.GetCounter(j);
+			TreeItemData treeItemData = this.GetSsaPhraseType(j);
 			if (treeItemData.Depth == 0)
 			{
 				if (i != j)

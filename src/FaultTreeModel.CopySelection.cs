@@ -245,7 +245,7 @@ partial class FaultTreeModel {
 			}
 		}
 		for(int ti=0; ti<Collection21.Count; ti++) {
-			Annotation3 object1=GetRegister(ti);
+			Annotation3 object1=GetFtLabel(ti);
 			if(object1.ItemType!=ItemKind.Empty && object1.ZOrder!=-1) {
 				ImageItem object2=GetLibraryBitmap(object1.ZOrder);
 				if(object2.Kind==ItemKind.Empty) {
@@ -254,7 +254,7 @@ partial class FaultTreeModel {
 			}
 		}
 		for(int ti=0; ti<Anchors.Count; ti++) {
-			Annotation object1=GetClock(ti);
+			Annotation object1=GetEtLabel(ti);
 			if(object1.itemKind!=ItemKind.Empty && object1.groupIndex!=-1) {
 				ImageItem object2=GetLibraryBitmap(object1.groupIndex);
 				if(object2.Kind==ItemKind.Empty) {
@@ -631,9 +631,9 @@ partial class FaultTreeModel {
 			}
 		} while(done);
 		for(int ti=0; ti<Collection52.Count; ti++) {
-			NodeData object1=GetTimer(ti);
+			NodeData object1=GetSsaPhrase(ti);
 			if(object1.State==ItemKind.Group && object1.ParentId!=-1) {
-				TreeItemData object2=GetCounter(object1.ParentId);
+				TreeItemData object2=GetSsaPhraseType(object1.ParentId);
 				if(object2.ItemKind==ItemKind.Empty) {
 					object2.ItemKind=ItemKind.Group;
 				}
@@ -642,9 +642,9 @@ partial class FaultTreeModel {
 		do {
 			done=false;
 			for(int ti=0; ti<Collection53.Count; ti++) {
-				TreeItemData object1=GetCounter(ti);
+				TreeItemData object1=GetSsaPhraseType(ti);
 				if(object1.ItemKind!=ItemKind.Empty && object1.Index!=-1) {
-					TreeItemData object2=GetCounter(object1.Index);
+					TreeItemData object2=GetSsaPhraseType(object1.Index);
 					if(object2.ItemKind==ItemKind.Empty) {
 						object2.ItemKind=ItemKind.Group;
 						done=true;

@@ -470,7 +470,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAPHRASE)
 			{
-				NodeData phrase = GetTimer(item.Index);
+				NodeData phrase = GetSsaPhrase(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 				{
 					phrase.ParentId = target.Index;
@@ -482,7 +482,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 			{
-				TreeItemData phraseType = GetCounter(item.Index);
+				TreeItemData phraseType = GetSsaPhraseType(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 				{
 					phraseType.Index = target.Index;
@@ -857,7 +857,7 @@ internal partial class FaultTreeModel
 		ObjectSlot source = StartupManager.clipboard.GetAt(0);
 		if (source.Kind == FaultTreeModel.ObjectType.FTLABEL)
 		{
-			Annotation3 label = GetRegister(source.Index);
+			Annotation3 label = GetFtLabel(source.Index);
 			// A label pasted onto the gate it already belongs to is a no-op.
 			if (source.Target == target.Target && target.Index == label.Index)
 			{

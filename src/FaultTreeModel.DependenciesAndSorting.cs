@@ -799,7 +799,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection53.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				TreeItemData item = GetCounter(tag.Index);
+				TreeItemData item = GetSsaPhraseType(tag.Index);
 				sorted.Add(item);
 			}
 			Collection53 = sorted;
@@ -898,7 +898,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection52.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				NodeData item = GetTimer(tag.Index);
+				NodeData item = GetSsaPhrase(tag.Index);
 				sorted.Add(item);
 			}
 			Collection52 = sorted;

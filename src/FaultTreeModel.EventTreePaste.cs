@@ -293,13 +293,13 @@ internal partial class FaultTreeModel
 		}
 		if (source == this || this.AllowRelinkAll)
 		{
-			for (int i = 0; i < source.ClockCount(); i++)
+			for (int i = 0; i < source.EtLabelCount(); i++)
 			{
-				Annotation label = source.GetClock(i);
+				Annotation label = source.GetEtLabel(i);
 				if (label.itemKind == FaultTreeModel.ItemKind.Element)
 				{
-					label.sortIndex = this.AddClock("");
-					Annotation copy = this.GetClock(label.sortIndex);
+					label.sortIndex = this.AddEtLabel("");
+					Annotation copy = this.GetEtLabel(label.sortIndex);
 					copy.CopyFrom(label);
 					copy.name = "$@*" + label.name;
 				}
@@ -386,13 +386,13 @@ internal partial class FaultTreeModel
 		}
 		if (source == this || this.AllowRelinkAll)
 		{
-			for (int i = 0; i < source.RegisterCount(); i++)
+			for (int i = 0; i < source.FtLabelCount(); i++)
 			{
-				Annotation3 note = source.GetRegister(i);
+				Annotation3 note = source.GetFtLabel(i);
 				if (note.ItemType == FaultTreeModel.ItemKind.Element)
 				{
-					note.Layer = this.AddRegister("");
-					Annotation3 copy = this.GetRegister(note.Layer);
+					note.Layer = this.AddFtLabel("");
+					Annotation3 copy = this.GetFtLabel(note.Layer);
 					copy.CopyFrom(note);
 					copy.Name = "$@*" + note.Name;
 				}
@@ -483,9 +483,9 @@ internal partial class FaultTreeModel
 		}
 		branchNames.Reset();
 		NameGenerator labelNames = new NameGenerator(this, FaultTreeModel.ObjectType.ETLABEL);
-		for (int i = initialCounts[22]; i < this.ClockCount(); i++)
+		for (int i = initialCounts[22]; i < this.EtLabelCount(); i++)
 		{
-			Annotation label = this.GetClock(i);
+			Annotation label = this.GetEtLabel(i);
 			if (label.parentIndex != -1)
 			{
 				EventNode sourceBranch = source.GetEtBranch(label.parentIndex);
@@ -556,9 +556,9 @@ internal partial class FaultTreeModel
 		}
 		eventNames.Reset();
 		NameGenerator noteNames = new NameGenerator(this, FaultTreeModel.ObjectType.FTLABEL);
-		for (int i = initialCounts[11]; i < this.RegisterCount(); i++)
+		for (int i = initialCounts[11]; i < this.FtLabelCount(); i++)
 		{
-			Annotation3 note = this.GetRegister(i);
+			Annotation3 note = this.GetFtLabel(i);
 			if (note.Index != -1)
 			{
 				LogicGate sourceGate = source.GetGate(note.Index);
@@ -626,12 +626,12 @@ internal partial class FaultTreeModel
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.PRIMARYEVENT, this, i, -1, -1);
 				pastedSlots.Add(slot);
 			}
-			for (int i = initialCounts[11]; i < this.RegisterCount(); i++)
+			for (int i = initialCounts[11]; i < this.FtLabelCount(); i++)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FTLABEL, this, i, -1, -1);
 				pastedSlots.Add(slot);
 			}
-			for (int i = initialCounts[22]; i < this.ClockCount(); i++)
+			for (int i = initialCounts[22]; i < this.EtLabelCount(); i++)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.ETLABEL, this, i, -1, -1);
 				pastedSlots.Add(slot);
@@ -883,7 +883,7 @@ internal partial class FaultTreeModel
 					}
 					else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
 					{
-						Annotation3 note = this.GetRegister(itemIndex);
+						Annotation3 note = this.GetFtLabel(itemIndex);
 						if (note.ZOrder != -1)
 						{
 							ImageItem sourceBitmap = source.GetLibraryBitmap(note.ZOrder);
@@ -892,7 +892,7 @@ internal partial class FaultTreeModel
 					}
 					else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
 					{
-						Annotation label = this.GetClock(itemIndex);
+						Annotation label = this.GetEtLabel(itemIndex);
 						if (label.groupIndex != -1)
 						{
 							ImageItem sourceBitmap = source.GetLibraryBitmap(label.groupIndex);

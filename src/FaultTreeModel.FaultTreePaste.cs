@@ -325,13 +325,13 @@ internal partial class FaultTreeModel
         // labels are appended.
         if (ReferenceEquals(source, this) || AllowRelinkAll)
         {
-            for (eventIndex = 0; eventIndex < source.RegisterCount(); eventIndex++)
+            for (eventIndex = 0; eventIndex < source.FtLabelCount(); eventIndex++)
             {
-                Annotation3 sourceLabel = source.GetRegister(eventIndex);
+                Annotation3 sourceLabel = source.GetFtLabel(eventIndex);
                 if (sourceLabel.ItemType == ItemKind.Element)
                 {
-                    sourceLabel.Layer = AddRegister("");
-                    Annotation3 newLabel = GetRegister(sourceLabel.Layer);
+                    sourceLabel.Layer = AddFtLabel("");
+                    Annotation3 newLabel = GetFtLabel(sourceLabel.Layer);
                     newLabel.CopyFrom(sourceLabel);
                     newLabel.Name = "$@*" + sourceLabel.Name;
                 }
@@ -398,9 +398,9 @@ internal partial class FaultTreeModel
         }
         eventNames.Reset();
         NameGenerator labelNames = new NameGenerator(this, ObjectType.FTLABEL);
-        for (itemIndex = originalCounts[11]; itemIndex < RegisterCount(); itemIndex++)
+        for (itemIndex = originalCounts[11]; itemIndex < FtLabelCount(); itemIndex++)
         {
-            Annotation3 label = GetRegister(itemIndex);
+            Annotation3 label = GetFtLabel(itemIndex);
             if (label.Index != -1)
             {
                 LogicGate labelGate = source.GetGate(label.Index);
@@ -484,7 +484,7 @@ internal partial class FaultTreeModel
                 ObjectSlot slot = new ObjectSlot(ObjectType.PRIMARYEVENT, this, m, -1, -1);
                 pastedSlots.Add(slot);
             }
-            for (int n = originalCounts[11]; n < RegisterCount(); n++)
+            for (int n = originalCounts[11]; n < FtLabelCount(); n++)
             {
                 ObjectSlot slot = new ObjectSlot(ObjectType.FTLABEL, this, n, -1, -1);
                 pastedSlots.Add(slot);
@@ -638,7 +638,7 @@ internal partial class FaultTreeModel
                     }
                     else if (type == ObjectType.FTLABEL)
                     {
-                        Annotation3 label = GetRegister(objectIndex);
+                        Annotation3 label = GetFtLabel(objectIndex);
                         if (label.ZOrder != -1)
                         {
                             ImageItem sourceBitmap = source.GetLibraryBitmap(label.ZOrder);

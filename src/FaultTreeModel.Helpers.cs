@@ -195,14 +195,14 @@ internal partial class FaultTreeModel
 			TextAnnotation rbdLabel = GetRbdLabel(i);
 			rbdLabel.Content = "";
 		}
-		for (int i = 0; i < RegisterCount(); i++)
+		for (int i = 0; i < FtLabelCount(); i++)
 		{
-			Annotation3 ftLabel = GetRegister(i);
+			Annotation3 ftLabel = GetFtLabel(i);
 			ftLabel.Content = "";
 		}
-		for (int i = 0; i < ClockCount(); i++)
+		for (int i = 0; i < EtLabelCount(); i++)
 		{
-			Annotation etLabel = GetClock(i);
+			Annotation etLabel = GetEtLabel(i);
 			etLabel.comment = "";
 		}
 		for (int i = 0; i < PdBlockCount(); i++)
@@ -324,14 +324,14 @@ internal partial class FaultTreeModel
 			ReportItem output = GetOutput(i);
 			output.text = "";
 		}
-		for (int i = 0; i < TimerCount(); i++)
+		for (int i = 0; i < SsaPhraseCount(); i++)
 		{
-			NodeData timer = GetTimer(i);
+			NodeData timer = GetSsaPhrase(i);
 			timer.Description = "";
 		}
-		for (int i = 0; i < CounterCount(); i++)
+		for (int i = 0; i < SsaPhraseTypeCount(); i++)
 		{
-			TreeItemData counter = GetCounter(i);
+			TreeItemData counter = GetSsaPhraseType(i);
 			counter.Note = "";
 		}
 	}

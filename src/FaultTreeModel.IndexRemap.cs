@@ -330,7 +330,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection21.Count; i++)
 		{
-			Annotation3 gateLabel = this.GetRegister(i);
+			Annotation3 gateLabel = this.GetFtLabel(i);
 			if (objectType == ObjectType.GATE && gateLabel.Index != -1)
 			{
 				gateLabel.Index = indexMap[gateLabel.Index];
@@ -342,7 +342,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Anchors.Count; i++)
 		{
-			Annotation branchLabel = this.GetClock(i);
+			Annotation branchLabel = this.GetEtLabel(i);
 			if (objectType == ObjectType.ETBRANCH && branchLabel.parentIndex != -1)
 			{
 				branchLabel.parentIndex = indexMap[branchLabel.parentIndex];
@@ -641,7 +641,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection52.Count; i++)
 		{
-			NodeData phrase = this.GetTimer(i);
+			NodeData phrase = this.GetSsaPhrase(i);
 			if (objectType == ObjectType.SSAPHRASETYPE && phrase.ParentId != -1)
 			{
 				phrase.ParentId = indexMap[phrase.ParentId];
@@ -649,7 +649,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection53.Count; i++)
 		{
-			TreeItemData phraseType = this.GetCounter(i);
+			TreeItemData phraseType = this.GetSsaPhraseType(i);
 			if (objectType == ObjectType.SSAPHRASETYPE && phraseType.Index != -1)
 			{
 				phraseType.Index = indexMap[phraseType.Index];

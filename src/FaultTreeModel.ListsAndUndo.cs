@@ -518,24 +518,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddTimer(string name)
+	public int AddSsaPhrase(string name)
 	{
 		NodeData value = new NodeData(name);
 		Collection52.Add(value);
 		return Collection52.Count - 1;
 	}
 
-	public int TimerCount()
+	public int SsaPhraseCount()
 	{
 		return Collection52.Count;
 	}
 
-	public NodeData GetTimer(int index)
+	public NodeData GetSsaPhrase(int index)
 	{
 		return (NodeData)Collection52[index];
 	}
 
-	public int FindTimerIndex(string name)
+	public int FindSsaPhraseIndex(string name)
 	{
 		for (int i = 0; i < Collection52.Count; i++)
 		{
@@ -547,24 +547,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddCounter(string name)
+	public int AddSsaPhraseType(string name)
 	{
 		TreeItemData value = new TreeItemData(name);
 		Collection53.Add(value);
 		return Collection53.Count - 1;
 	}
 
-	public int CounterCount()
+	public int SsaPhraseTypeCount()
 	{
 		return Collection53.Count;
 	}
 
-	public TreeItemData GetCounter(int index)
+	public TreeItemData GetSsaPhraseType(int index)
 	{
 		return (TreeItemData)Collection53[index];
 	}
 
-	public int FindCounterIndex(string name)
+	public int FindSsaPhraseTypeIndex(string name)
 	{
 		for (int i = 0; i < Collection53.Count; i++)
 		{
@@ -634,24 +634,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddRegister(string name)
+	public int AddFtLabel(string name)
 	{
 		Annotation3 value = new Annotation3(name);
 		Collection21.Add(value);
 		return Collection21.Count - 1;
 	}
 
-	public int RegisterCount()
+	public int FtLabelCount()
 	{
 		return Collection21.Count;
 	}
 
-	public Annotation3 GetRegister(int index)
+	public Annotation3 GetFtLabel(int index)
 	{
 		return (Annotation3)Collection21[index];
 	}
 
-	public int FindRegisterIndex(string name)
+	public int FindFtLabelIndex(string name)
 	{
 		for (int i = 0; i < Collection21.Count; i++)
 		{
@@ -663,24 +663,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddClock(string name)
+	public int AddEtLabel(string name)
 	{
 		Annotation value = new Annotation(name);
 		Anchors.Add(value);
 		return Anchors.Count - 1;
 	}
 
-	public int ClockCount()
+	public int EtLabelCount()
 	{
 		return Anchors.Count;
 	}
 
-	public Annotation GetClock(int index)
+	public Annotation GetEtLabel(int index)
 	{
 		return (Annotation)Anchors[index];
 	}
 
-	public int FindClockIndex(string name)
+	public int FindEtLabelIndex(string name)
 	{
 		for (int i = 0; i < Anchors.Count; i++)
 		{

@@ -70,9 +70,9 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
             return AddMemory(name);
         else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
-            return AddRegister(name);
+            return AddFtLabel(name);
         else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
-            return AddClock(name);
+            return AddEtLabel(name);
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSET)
             return AddWeibullSet(name);
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
@@ -116,9 +116,9 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
             return AddOutput(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
-            return AddTimer(name);
+            return AddSsaPhrase(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
-            return AddCounter(name);
+            return AddSsaPhraseType(name);
 
         // Reached only for kinds with no Add branch. Callers must treat -1 as "nothing was
         // created" and not use it as an index.
@@ -194,9 +194,9 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
             return FindMemoryIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
-            return FindRegisterIndex(name);
+            return FindFtLabelIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
-            return FindClockIndex(name);
+            return FindEtLabelIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSET)
             return FindWeibullSet(name);
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
@@ -240,9 +240,9 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
             return FindOutputIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
-            return FindTimerIndex(name);
+            return FindSsaPhraseIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
-            return FindCounterIndex(name);
+            return FindSsaPhraseTypeIndex(name);
 
         // Reached only for kinds with no Find branch, so -1 here means the kind is unsupported,
         // not just that the name is missing.
@@ -338,9 +338,9 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
             return MemoryCount();
         else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
-            return RegisterCount();
+            return FtLabelCount();
         else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
-            return ClockCount();
+            return EtLabelCount();
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSET)
             return WeibullSetCount();
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
@@ -384,9 +384,9 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
             return OutputCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
-            return TimerCount();
+            return SsaPhraseCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
-            return CounterCount();
+            return SsaPhraseTypeCount();
 
         // An unsupported kind reports zero items, so loops such as IndexOfName run no iterations
         // instead of failing.

@@ -267,16 +267,16 @@ internal partial class FaultTreeModel
 																															{
 																																if (objectType == FaultTreeModel.ObjectType.FTLABEL)
 																																{
-																																	Annotation3 target = this.GetRegister(index);
-																																	Annotation3 template = source.GetRegister(sourceIndex);
+																																	Annotation3 target = this.GetFtLabel(index);
+																																	Annotation3 template = source.GetFtLabel(sourceIndex);
 																																	target.CopyFrom(template);
 																																}
 																																else
 																																{
 																																	if (objectType == FaultTreeModel.ObjectType.ETLABEL)
 																																	{
-																																		Annotation target = this.GetClock(index);
-																																		Annotation template = source.GetClock(sourceIndex);
+																																		Annotation target = this.GetEtLabel(index);
+																																		Annotation template = source.GetEtLabel(sourceIndex);
 																																		target.CopyFrom(template);
 																																	}
 																																	else
@@ -451,16 +451,16 @@ internal partial class FaultTreeModel
 																																																						{
 																																																							if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
 																																																							{
-																																																								NodeData target = this.GetTimer(index);
-																																																								NodeData template = source.GetTimer(sourceIndex);
+																																																								NodeData target = this.GetSsaPhrase(index);
+																																																								NodeData template = source.GetSsaPhrase(sourceIndex);
 																																																								target.CopyFrom(template);
 																																																							}
 																																																							else
 																																																							{
 																																																								if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 																																																								{
-																																																									TreeItemData target = this.GetCounter(index);
-																																																									TreeItemData template = source.GetCounter(sourceIndex);
+																																																									TreeItemData target = this.GetSsaPhraseType(index);
+																																																									TreeItemData template = source.GetSsaPhraseType(sourceIndex);
 																																																									// SSAPHRASETYPE is the last type handled. Any later
 																																																									// ObjectType value is silently ignored unless a
 																																																									// branch is added here.

@@ -508,7 +508,7 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.FTLABEL)
 					{
-						Annotation3 item = this.GetRegister(j);
+						Annotation3 item = this.GetFtLabel(j);
 						if (item.Index != -1)
 						{
 							LogicGate sourceGate = sourceModel.GetGate(item.Index);
@@ -524,7 +524,7 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.ETLABEL)
 					{
-						Annotation item = this.GetClock(j);
+						Annotation item = this.GetEtLabel(j);
 						if (item.parentIndex != -1)
 						{
 							EventNode sourceParent = sourceModel.GetEtBranch(item.parentIndex);
@@ -1105,10 +1105,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAPHRASE)
 					{
-						NodeData item = this.GetTimer(j);
+						NodeData item = this.GetSsaPhrase(j);
 						if (item.ParentId != -1)
 						{
-							TreeItemData sourceParent = sourceModel.GetCounter(item.ParentId);
+							TreeItemData sourceParent = sourceModel.GetSsaPhraseType(item.ParentId);
 							item.ParentId = sourceParent.Depth;
 						}
 						if (item.ParentId == -1)
@@ -1121,10 +1121,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 					{
-						TreeItemData item = this.GetCounter(j);
+						TreeItemData item = this.GetSsaPhraseType(j);
 						if (item.Index != -1)
 						{
-							TreeItemData sourceParent = sourceModel.GetCounter(item.Index);
+							TreeItemData sourceParent = sourceModel.GetSsaPhraseType(item.Index);
 							item.Index = sourceParent.Depth;
 						}
 						if (item.Index == -1)
@@ -1640,19 +1640,19 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAPHRASE)
 						{
-							NodeData item = this.GetTimer(k);
+							NodeData item = this.GetSsaPhrase(k);
 							if (item.ParentId != -1)
 							{
-								TreeItemData sourceParent = sourceModel.GetCounter(item.ParentId);
+								TreeItemData sourceParent = sourceModel.GetSsaPhraseType(item.ParentId);
 								item.ParentId = sourceParent.Depth;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 						{
-							TreeItemData item = this.GetCounter(k);
+							TreeItemData item = this.GetSsaPhraseType(k);
 							if (item.Index != -1)
 							{
-								TreeItemData sourceParent = sourceModel.GetCounter(item.Index);
+								TreeItemData sourceParent = sourceModel.GetSsaPhraseType(item.Index);
 								item.Index = sourceParent.Depth;
 							}
 						}
@@ -1963,11 +1963,11 @@ internal partial class FaultTreeModel
 			}
 			// Gate labels pasted onto a gate are placed 60 units below the selected gate's bounds
 			// and snapped to the grid.
-			if (target.Kind == FaultTreeModel.ObjectType.GATE && startCounts[11] < this.RegisterCount())
+			if (target.Kind == FaultTreeModel.ObjectType.GATE && startCounts[11] < this.FtLabelCount())
 			{
-				for (int j = startCounts[11]; j < this.RegisterCount(); j++)
+				for (int j = startCounts[11]; j < this.FtLabelCount(); j++)
 				{
-					Annotation3 gateLabel = this.GetRegister(j);
+					Annotation3 gateLabel = this.GetFtLabel(j);
 					if (gateLabel.Index == target.Index)
 					{
 						gateLabel.Style.X = gateBounds.Left;
@@ -1980,10 +1980,10 @@ internal partial class FaultTreeModel
 			// original (0.1, 0.25), so the two do not sit exactly on top of each other.
 			if (sourceModel == this && target.Kind == FaultTreeModel.ObjectType.ETBRANCH && firstItem.Kind == FaultTreeModel.ObjectType.ETLABEL && firstItem.Index != -1)
 			{
-				Annotation copiedLabel = sourceModel.GetClock(firstItem.Index);
-				for (int j = startCounts[22]; j < this.ClockCount(); j++)
+				Annotation copiedLabel = sourceModel.GetEtLabel(firstItem.Index);
+				for (int j = startCounts[22]; j < this.EtLabelCount(); j++)
 				{
-					Annotation etLabel = this.GetClock(j);
+					Annotation etLabel = this.GetEtLabel(j);
 					if (etLabel.parentIndex == copiedLabel.parentIndex)
 					{
 						etLabel.format.X = etLabel.format.X + 0.1;

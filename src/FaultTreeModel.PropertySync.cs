@@ -1057,7 +1057,7 @@ internal partial class FaultTreeModel
         {
             // Fault tree labels have no tree node branch. Text maps to Content and IntValue to
             // Layer.
-            Annotation3 ftLabel = GetRegister( id );
+            Annotation3 ftLabel = GetFtLabel( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1087,7 +1087,7 @@ internal partial class FaultTreeModel
         {
             // Event tree labels are accessed through lower-case fields. Kind is the only property
             // here with an upper-case name.
-            Annotation etLabel = GetClock( id );
+            Annotation etLabel = GetEtLabel( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1482,7 +1482,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.SSAPHRASETYPE )
         {
             // For phrase types, Label maps to Label and Text to Note.
-            TreeItemData phraseType = GetCounter( id );
+            TreeItemData phraseType = GetSsaPhraseType( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1792,7 +1792,7 @@ internal partial class FaultTreeModel
         {
             // The Text test comes before the Identifier test here. The modes exclude each other, so
             // the order does not change the result.
-            NodeData ssaPhrase = GetTimer( id );
+            NodeData ssaPhrase = GetSsaPhrase( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )

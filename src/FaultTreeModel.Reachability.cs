@@ -290,10 +290,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection53.Count; i++)
 			{
-				TreeItemData item = this.GetCounter(i);
+				TreeItemData item = this.GetSsaPhraseType(i);
 				if (item.Index != -1)
 				{
-					TreeItemData parent = this.GetCounter(item.Index);
+					TreeItemData parent = this.GetSsaPhraseType(item.Index);
 					if (item.Depth == 0 && parent.Depth == 1)
 					{
 						item.Depth = 1;
@@ -886,7 +886,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Collection21.Count; i++)
 		{
-			Annotation3 annotation = this.GetRegister(i);
+			Annotation3 annotation = this.GetFtLabel(i);
 			if (annotation.Index != -1)
 			{
 				LogicGate gate = this.GetGate(annotation.Index);
@@ -900,7 +900,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Anchors.Count; i++)
 		{
-			Annotation annotation = this.GetClock(i);
+			Annotation annotation = this.GetEtLabel(i);
 			if (annotation.parentIndex != -1)
 			{
 				EventNode branch = this.GetEtBranch(annotation.parentIndex);
@@ -966,10 +966,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Collection52.Count; i++)
 		{
-			NodeData item = this.GetTimer(i);
+			NodeData item = this.GetSsaPhrase(i);
 			if (item.ParentId != -1)
 			{
-				TreeItemData parent = this.GetCounter(item.ParentId);
+				TreeItemData parent = this.GetSsaPhraseType(item.ParentId);
 				if (parent.Depth == 1)
 				{
 					item.Level = 1;

@@ -389,7 +389,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Collection21.Count; i++)
 				{
-					Annotation3 item = this.GetRegister(i);
+					Annotation3 item = this.GetFtLabel(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.GATE && item.Index == slot.Index)
 					{
@@ -409,7 +409,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Anchors.Count; i++)
 				{
-					Annotation item = this.GetClock(i);
+					Annotation item = this.GetEtLabel(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.ETBRANCH && item.parentIndex == slot.Index)
 					{
@@ -842,7 +842,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Collection53.Count; i++)
 				{
-					TreeItemData item = this.GetCounter(i);
+					TreeItemData item = this.GetSsaPhraseType(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE && item.Index == slot.Index)
 					{
@@ -858,7 +858,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Collection52.Count; i++)
 				{
-					NodeData item = this.GetTimer(i);
+					NodeData item = this.GetSsaPhrase(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE && item.ParentId == slot.Index)
 					{

@@ -668,8 +668,8 @@ internal class ProjectDataManager
     public static bool ValidateAsset(Annotation3 annotation)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddRegister(annotation.Name);
-        Annotation3 copy = model.GetRegister(index);
+        int index = model.AddFtLabel(annotation.Name);
+        Annotation3 copy = model.GetFtLabel(index);
         copy.CopyFrom(annotation);
         return ValidateTableData(model, TableDefinition.TableKind.const_70);
     }
@@ -678,8 +678,8 @@ internal class ProjectDataManager
     public static bool ValidateVulnerability(Annotation annotation)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddClock(annotation.name);
-        Annotation copy = model.GetClock(index);
+        int index = model.AddEtLabel(annotation.name);
+        Annotation copy = model.GetEtLabel(index);
         copy.CopyFrom(annotation);
         return ValidateTableData(model, TableDefinition.TableKind.const_71);
     }
@@ -1194,16 +1194,16 @@ internal class ProjectDataManager
     public static bool ValidateCondition(NodeData data)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddTimer(data.Name);
-        NodeData copy = model.GetTimer(index);
+        int index = model.AddSsaPhrase(data.Name);
+        NodeData copy = model.GetSsaPhrase(index);
         copy.CopyFrom(data);
         return ValidateTableData(model, TableDefinition.TableKind.const_120);
     }
     public static bool ValidateSignal(TreeItemData data)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddCounter(data.Label);
-        TreeItemData copy = model.GetCounter(index);
+        int index = model.AddSsaPhraseType(data.Label);
+        TreeItemData copy = model.GetSsaPhraseType(index);
         copy.CopyFrom(data);
         return ValidateTableData(model, TableDefinition.TableKind.const_110);
     }

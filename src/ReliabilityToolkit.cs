@@ -2766,30 +2766,30 @@ internal class ReliabilityToolkit
 			ReportItem phase = db.GetOutput(o);
 			phase.name = phase.notes;
 		}
-		int functionsGroup = db.AddCounter("FUNCTIONS");
-		db.GetCounter(functionsGroup).Note = "Functions";
-		int functionDescriptions = db.AddCounter("FU-DESCRIPTIONS");
-		db.GetCounter(functionDescriptions).Note = "Descriptions";
-		db.GetCounter(functionDescriptions).Index = functionsGroup;
+		int functionsGroup = db.AddSsaPhraseType("FUNCTIONS");
+		db.GetSsaPhraseType(functionsGroup).Note = "Functions";
+		int functionDescriptions = db.AddSsaPhraseType("FU-DESCRIPTIONS");
+		db.GetSsaPhraseType(functionDescriptions).Note = "Descriptions";
+		db.GetSsaPhraseType(functionDescriptions).Index = functionsGroup;
 		db.PrimaryKeyword = "FU-DESCRIPTIONS";
-		int failuresGroup = db.AddCounter("FAILURES");
-		db.GetCounter(failuresGroup).Note = "Failures";
-		int failureDescriptions = db.AddCounter("FA-DESCRIPTIONS");
-		db.GetCounter(failureDescriptions).Note = "Descriptions";
-		db.GetCounter(failureDescriptions).Index = failuresGroup;
+		int failuresGroup = db.AddSsaPhraseType("FAILURES");
+		db.GetSsaPhraseType(failuresGroup).Note = "Failures";
+		int failureDescriptions = db.AddSsaPhraseType("FA-DESCRIPTIONS");
+		db.GetSsaPhraseType(failureDescriptions).Note = "Descriptions";
+		db.GetSsaPhraseType(failureDescriptions).Index = failuresGroup;
 		db.AuthorName = "FA-DESCRIPTIONS";
-		int effectsGroup = db.AddCounter("EFFECTS");
-		db.GetCounter(effectsGroup).Note = "Effects";
-		int effectDescriptions = db.AddCounter("EF-DESCRIPTIONS");
-		db.GetCounter(effectDescriptions).Note = "Descriptions";
-		db.GetCounter(effectDescriptions).Index = effectsGroup;
+		int effectsGroup = db.AddSsaPhraseType("EFFECTS");
+		db.GetSsaPhraseType(effectsGroup).Note = "Effects";
+		int effectDescriptions = db.AddSsaPhraseType("EF-DESCRIPTIONS");
+		db.GetSsaPhraseType(effectDescriptions).Note = "Descriptions";
+		db.GetSsaPhraseType(effectDescriptions).Index = effectsGroup;
 		int[] textGroups = new int[9];
 		for (int g = 0; g < 9; g++)
 		{
 			int textNo = g + 1;
-			textGroups[g] = db.AddCounter("FA-TEXT" + textNo.ToString());
-			db.GetCounter(textGroups[g]).Note = db.AliasList[g];
-			db.GetCounter(textGroups[g]).Index = failuresGroup;
+			textGroups[g] = db.AddSsaPhraseType("FA-TEXT" + textNo.ToString());
+			db.GetSsaPhraseType(textGroups[g]).Note = db.AliasList[g];
+			db.GetSsaPhraseType(textGroups[g]).Index = failuresGroup;
 			db.NoteList[g] = "FA-TEXT" + textNo.ToString();
 		}
 		for (int p = 0; p < db.ProbeCount(); p++)
@@ -2797,8 +2797,8 @@ internal class ReliabilityToolkit
 			IntervalItem effect = db.GetProbe(p);
 			if (effect.Description.Length > 0)
 			{
-				int textIndex = db.AddTimer("EFD-" + effect.Name);
-				NodeData text = db.GetTimer(textIndex);
+				int textIndex = db.AddSsaPhrase("EFD-" + effect.Name);
+				NodeData text = db.GetSsaPhrase(textIndex);
 				text.Description = effect.Description;
 				text.ParentId = effectDescriptions;
 			}
@@ -2808,8 +2808,8 @@ internal class ReliabilityToolkit
 			ModelNodeData function = db.GetInput(i);
 			if (function.Comment.Length > 0)
 			{
-				int textIndex = db.AddTimer("FUD-" + function.ModelName);
-				NodeData text = db.GetTimer(textIndex);
+				int textIndex = db.AddSsaPhrase("FUD-" + function.ModelName);
+				NodeData text = db.GetSsaPhrase(textIndex);
 				text.Description = function.Comment;
 				text.ParentId = functionDescriptions;
 			}
@@ -2819,8 +2819,8 @@ internal class ReliabilityToolkit
 			EventNode2 failure = db.GetModule(m);
 			if (failure.Comment.Length > 0)
 			{
-				int textIndex = db.AddTimer("FAD-" + failure.Label);
-				NodeData text = db.GetTimer(textIndex);
+				int textIndex = db.AddSsaPhrase("FAD-" + failure.Label);
+				NodeData text = db.GetSsaPhrase(textIndex);
 				text.Description = failure.Comment;
 				text.ParentId = failureDescriptions;
 			}
@@ -2832,9 +2832,9 @@ internal class ReliabilityToolkit
 				if (failure.Texts[g].Length > 0)
 				{
 					bool exists = false;
-					for (int k = 0; k < db.TimerCount(); k++)
+					for (int k = 0; k < db.SsaPhraseCount(); k++)
 					{
-						NodeData existing = db.GetTimer(k);
+						NodeData existing = db.GetSsaPhrase(k);
 						if (existing.Description == failure.Texts[g])
 						{
 							exists = true;
@@ -2843,8 +2843,8 @@ internal class ReliabilityToolkit
 					}
 					if (!exists)
 					{
-						int textIndex = db.AddTimer("FAT-" + failure.Label + "-" + textNo.ToString());
-						NodeData text = db.GetTimer(textIndex);
+						int textIndex = db.AddSsaPhrase("FAT-" + failure.Label + "-" + textNo.ToString());
+						NodeData text = db.GetSsaPhrase(textIndex);
 						text.Description = failure.Texts[g];
 						text.ParentId = textGroups[g];
 					}

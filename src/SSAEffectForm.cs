@@ -594,22 +594,22 @@ class SSAEffectForm : Form
         NodeData newPhrase = new NodeData(this.model.GetObjectCode(FaultTreeModel.ObjectType.SSAPHRASE));
         if (this.focusTarget == SSAEffectForm.FocusTarget.DescriptionFocused || this.focusTarget == SSAEffectForm.FocusTarget.LongDescriptionFocused)
         {
-            newPhrase.ParentId = this.model.FindCounterIndex(this.model.VersionText);
+            newPhrase.ParentId = this.model.FindSsaPhraseTypeIndex(this.model.VersionText);
         }
         newPhrase.Description = str;
         SSAPhraseForm sSAPhraseForm = new SSAPhraseForm(this.model, -1, newPhrase);
         sSAPhraseForm.ShowDialog();
         if (sSAPhraseForm.DialogResult == System.Windows.Forms.DialogResult.OK)
         {
-            // The undo step is recorded before AddTimer so undo covers the addition.
+            // The undo step is recorded before AddSsaPhrase so undo covers the addition.
             this.model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Phrase"));
-            int num = this.model.AddTimer(newPhrase.Name);
-            NodeData phrase = this.model.GetTimer(num);
+            int num = this.model.AddSsaPhrase(newPhrase.Name);
+            NodeData phrase = this.model.GetSsaPhrase(num);
             // Copies everything the user entered in the phrase dialog onto the stored phrase.
             phrase.CopyFrom(newPhrase);
             if (phrase.ParentId != -1)
             {
-                TreeItemData group = this.model.GetCounter(phrase.ParentId);
+                TreeItemData group = this.model.GetSsaPhraseType(phrase.ParentId);
                 if (this.focusTarget == SSAEffectForm.FocusTarget.DescriptionFocused || this.focusTarget == SSAEffectForm.FocusTarget.LongDescriptionFocused)
                 {
                     // Makes the phrase's group the current group for later phrase prompts.

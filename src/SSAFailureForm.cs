@@ -1515,17 +1515,17 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		}
 		string str1 = this.project.GetObjectCode(FaultTreeModel.ObjectType.SSAPHRASE);
 		NodeData phrase = new NodeData(str1);
-		// The phrase group defaults to the one remembered for that box; FindCounterIndex gives the
+		// The phrase group defaults to the one remembered for that box; FindSsaPhraseTypeIndex gives the
 		// group index, or -1.
 		if (this.focusTarget == SSAFailureForm.FocusTarget.PhraseBox && this.focusedTextIndex != -1)
 		{
 			string str2 = this.project.NoteList[this.focusedTextIndex];
-			phrase.ParentId = this.project.FindCounterIndex(str2);
+			phrase.ParentId = this.project.FindSsaPhraseTypeIndex(str2);
 		}
 		else if (this.focusTarget == SSAFailureForm.FocusTarget.Description)
 		{
 			string str3 = this.project.AuthorName;
-			phrase.ParentId = this.project.FindCounterIndex(str3);
+			phrase.ParentId = this.project.FindSsaPhraseTypeIndex(str3);
 		}
 		phrase.Description = str;
 		SSAPhraseForm sSAPhraseForm = new SSAPhraseForm(this.project, -1, phrase);
@@ -1535,14 +1535,14 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		if (sSAPhraseForm.DialogResult == System.Windows.Forms.DialogResult.OK)
 		{
 			this.project.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Phrase"));
-			int num = this.project.AddTimer(phrase.Name);
-			NodeData addedPhrase = this.project.GetTimer(num);
+			int num = this.project.AddSsaPhrase(phrase.Name);
+			NodeData addedPhrase = this.project.GetSsaPhrase(num);
 			addedPhrase.CopyFrom(phrase);
 			// The group chosen in the dialog becomes the remembered group for the box the phrase
 			// came from.
 			if (addedPhrase.ParentId != -1)
 			{
-				TreeItemData group = this.project.GetCounter(addedPhrase.ParentId);
+				TreeItemData group = this.project.GetSsaPhraseType(addedPhrase.ParentId);
 				if (this.focusTarget == SSAFailureForm.FocusTarget.PhraseBox && this.focusedTextIndex != -1)
 				{
 					this.project.NoteList[this.focusedTextIndex] = group.Label;

@@ -68,9 +68,9 @@ internal class SSAPhraseForm : Form
 			this.type.BeginUpdate();
 			this.type.Items.Clear();
 			this.type.Items.Add(ValueConverter.GetNotSetLabel());
-			for (int i = 0; i < this.model.CounterCount(); i++)
+			for (int i = 0; i < this.model.SsaPhraseTypeCount(); i++)
 			{
-				TreeItemData item = this.model.GetCounter(i);
+				TreeItemData item = this.model.GetSsaPhraseType(i);
 				this.type.Items.Add(item.Label);
 			}
 			int num = -1;
@@ -81,7 +81,7 @@ internal class SSAPhraseForm : Form
 			}
 			else
 			{
-				TreeItemData selected = this.model.GetCounter(this.phrase.ParentId);
+				TreeItemData selected = this.model.GetSsaPhraseType(this.phrase.ParentId);
 				num = this.type.FindStringExact(selected.Label);
 			}
 			this.type.SelectedIndex = num;
@@ -95,7 +95,7 @@ internal class SSAPhraseForm : Form
 		// caller's object.
 		this.phrase.Name = this.id.Text.Trim();
 		this.phrase.Description = this.text.Text.Trim();
-		int num = this.model.FindTimerIndex(this.phrase.Name);
+		int num = this.model.FindSsaPhraseIndex(this.phrase.Name);
 		// The match is accepted when it is this phrase's own index, so keeping the existing ID is
 		// not reported as a duplicate.
 		if (num != -1 && this.phraseIndex != num)
@@ -121,7 +121,7 @@ internal class SSAPhraseForm : Form
 			// is looked up by name instead.
 			selectedLabel = (string)this.type.Items[this.type.SelectedIndex];
 		}
-		int num = this.model.FindCounterIndex(selectedLabel);
+		int num = this.model.FindSsaPhraseTypeIndex(selectedLabel);
 		if (num != this.phrase.ParentId)
 		{
 			this.phrase.ParentId = num;

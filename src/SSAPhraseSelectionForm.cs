@@ -108,7 +108,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
                             // When a type is chosen, a source with no matching counter adds no
                             // rows at all. This is the usual case for libraries that don't define
                             // that type.
-                            num2 = model2.FindCounterIndex(this.InitialPhrase);
+                            num2 = model2.FindSsaPhraseTypeIndex(this.InitialPhrase);
                             if (num2 == -1)
                             {
                                 continue;
@@ -117,9 +117,9 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
                             model2.ValidateItem(new ObjectSlot(FaultTreeModel.ObjectType.SSAPHRASETYPE, model2, num2, -1, -1));
                         }
 
-                        for (int index = 0; index < model2.TimerCount(); index++)
+                        for (int index = 0; index < model2.SsaPhraseCount(); index++)
                         {
-                            NodeData phrase = model2.GetTimer(index);
+                            NodeData phrase = model2.GetSsaPhrase(index);
                             // With a type chosen, only timers whose Level is not 0 are listed;
                             // with no type chosen, every timer is listed whatever its level.
                             if ((this.InitialPhrase.Length <= 0) || (phrase.Level != 0))
@@ -163,7 +163,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
             DataGridViewRow[] array = new DataGridViewRow[phrases.Count];
             for (int j = 0; j < phrases.Count; j++)
             {
-                NodeData phrase = phrases[j].Target.GetTimer(phrases[j].Index);
+                NodeData phrase = phrases[j].Target.GetSsaPhrase(phrases[j].Index);
 
                 array[j] = new DataGridViewRow();
                 array[j].Tag = phrases[j];
@@ -264,9 +264,9 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
                         }
 
 
-                        for (int j = 0; j < model2.CounterCount(); j++)
+                        for (int j = 0; j < model2.SsaPhraseTypeCount(); j++)
                         {
-                            TreeItemData typeEntry = model2.GetCounter(j);
+                            TreeItemData typeEntry = model2.GetSsaPhraseType(j);
                             string str = typeEntry.Label;
                             // Entries with a label are shown as "label - note", for example "A1 -
                             // Pumps". The tag is always the bare label, which is what
@@ -315,7 +315,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
         // slot's own model, which may be a library.
         if ((this.SelectedPhrase.Index != -1) && (this.SelectedPhrase.Kind != FaultTreeModel.ObjectType.SSAPHRASETYPE))
         {
-            this.SelectedText = this.SelectedPhrase.Target.GetTimer(this.SelectedPhrase.Index).Description;
+            this.SelectedText = this.SelectedPhrase.Target.GetSsaPhrase(this.SelectedPhrase.Index).Description;
             base.DialogResult = System.Windows.Forms.DialogResult.OK;
         }
         else
@@ -328,7 +328,7 @@ internal class SSAPhraseSelectionForm : System.Windows.Forms.Form
     {
         if ((this.SelectedPhrase.Index != -1) && (this.SelectedPhrase.Kind != FaultTreeModel.ObjectType.SSAPHRASETYPE))
         {
-            this.SelectedText = this.SelectedPhrase.Target.GetTimer(this.SelectedPhrase.Index).Description;
+            this.SelectedText = this.SelectedPhrase.Target.GetSsaPhrase(this.SelectedPhrase.Index).Description;
 
             try
             {

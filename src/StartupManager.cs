@@ -702,7 +702,7 @@ internal class StartupManager
 				}
 				else if (table.objectType_0 == FaultTreeModel.ObjectType.FTLABEL)
 				{
-					Annotation3 label = project.GetRegister(index);
+					Annotation3 label = project.GetFtLabel(index);
 					gateIndex = label.Index;
 				}
 				else if (table.objectType_0 == FaultTreeModel.ObjectType.FAILUREMODEL)

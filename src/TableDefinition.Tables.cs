@@ -54,13 +54,13 @@ internal partial class TableDefinition
 		{ FaultTreeModel.ObjectType.RBDNODE, "GetRbdNode" }, { FaultTreeModel.ObjectType.RBDCONNECTION, "GetRbdConnection" },
 		{ FaultTreeModel.ObjectType.RBDLABEL, "GetRbdLabel" }, { FaultTreeModel.ObjectType.LIBRARYBITMAP, "GetLibraryBitmap" },
 		{ FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE, "GetLibraryBitmapType" }, { FaultTreeModel.ObjectType.GATE, "GetGate" },
-		{ FaultTreeModel.ObjectType.PRIMARYEVENT, "GetMemory" }, { FaultTreeModel.ObjectType.FTLABEL, "GetRegister" },
+		{ FaultTreeModel.ObjectType.PRIMARYEVENT, "GetMemory" }, { FaultTreeModel.ObjectType.FTLABEL, "GetFtLabel" },
 		{ FaultTreeModel.ObjectType.FAILUREMODEL, "GetFailureModel" }, { FaultTreeModel.ObjectType.GENERICPARAMETER, "GetGenericParameter" },
 		{ FaultTreeModel.ObjectType.GENERICDATAGROUP, "GetGenericDataGroup" }, { FaultTreeModel.ObjectType.WEIBULLSET, "GetWeibullSet" },
 		{ FaultTreeModel.ObjectType.WEIBULLSETTYPE, "GetWeibullSetType" }, { FaultTreeModel.ObjectType.PRIMARYEVENTGROUP, "GetPrimaryEventGroup" },
 		{ FaultTreeModel.ObjectType.CCFMODELGROUP, "GetCcfModelGroup" }, { FaultTreeModel.ObjectType.CCFMODEL, "GetCcfModel" },
 		{ FaultTreeModel.ObjectType.ETCOLUMNHEADER, "GetEtColumnHeader" }, { FaultTreeModel.ObjectType.ETBRANCH, "GetEtBranch" },
-		{ FaultTreeModel.ObjectType.ETLABEL, "GetClock" }, { FaultTreeModel.ObjectType.CONSEQUENCE, "GetConsequence" },
+		{ FaultTreeModel.ObjectType.ETLABEL, "GetEtLabel" }, { FaultTreeModel.ObjectType.CONSEQUENCE, "GetConsequence" },
 		{ FaultTreeModel.ObjectType.MARKOVMODELGROUP, "GetMarkovModelGroup" }, { FaultTreeModel.ObjectType.MARKOVMODEL, "GetMarkovModel" },
 		{ FaultTreeModel.ObjectType.PSEUDOGATE, "GetTerminal" }, { FaultTreeModel.ObjectType.PSEUDOEVENT, "GetSwitch" },
 		{ FaultTreeModel.ObjectType.PSEUDOMODEL, "GetDisplay" }, { FaultTreeModel.ObjectType.RBDPSEUDOGATE, "GetLamp" },
@@ -76,7 +76,7 @@ internal partial class TableDefinition
 		{ FaultTreeModel.ObjectType.SSAEFFECT, "GetProbe" }, { FaultTreeModel.ObjectType.SSAEFFECTTYPE, "GetSignal" },
 		{ FaultTreeModel.ObjectType.SSAENVIRONMENT, "GetSource" }, { FaultTreeModel.ObjectType.SSAFAILURE, "GetModule" },
 		{ FaultTreeModel.ObjectType.SSAFUNCTION, "GetInput" }, { FaultTreeModel.ObjectType.SSAPHASE, "GetOutput" },
-		{ FaultTreeModel.ObjectType.SSAPHRASE, "GetTimer" }, { FaultTreeModel.ObjectType.SSAPHRASETYPE, "GetCounter" }
+		{ FaultTreeModel.ObjectType.SSAPHRASE, "GetSsaPhrase" }, { FaultTreeModel.ObjectType.SSAPHRASETYPE, "GetSsaPhraseType" }
 	};
 
 	/// <summary>The table of the objects that hold the entries of each table of entries (its ObjectIndex refers to it).</summary>

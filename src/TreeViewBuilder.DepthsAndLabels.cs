@@ -518,10 +518,10 @@ internal partial class TreeViewBuilder
         }
         while (changed);
 
-        count = model.CounterCount();
+        count = model.SsaPhraseTypeCount();
         for (int i = 0; i < count; i++)
         {
-            TreeItemData item = model.GetCounter(i);
+            TreeItemData item = model.GetSsaPhraseType(i);
             if (item.Index == -1)
             {
                 item.Position = 0;
@@ -536,10 +536,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                TreeItemData item = model.GetCounter(i);
+                TreeItemData item = model.GetSsaPhraseType(i);
                 if (item.Position == -1)
                 {
-                    TreeItemData parent = model.GetCounter(item.Index);
+                    TreeItemData parent = model.GetSsaPhraseType(item.Index);
                     if (parent.Position != -1)
                     {
                         item.Position = parent.Position + 1;

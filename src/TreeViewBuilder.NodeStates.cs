@@ -724,9 +724,9 @@ internal partial class TreeViewBuilder
 				signal.IsSelected = false;
 			}
 		}
-		for (int i = 0; i < model.CounterCount(); i++)
+		for (int i = 0; i < model.SsaPhraseTypeCount(); i++)
 		{
-			TreeItemData counter = model.GetCounter(i);
+			TreeItemData counter = model.GetSsaPhraseType(i);
 			if (counter.Node != null)
 			{
 				counter.IsSelected = counter.Node.IsExpanded;
@@ -841,9 +841,9 @@ internal partial class TreeViewBuilder
 				output.enabled = false;
 			}
 		}
-		for (int i = 0; i < model.TimerCount(); i++)
+		for (int i = 0; i < model.SsaPhraseCount(); i++)
 		{
-			NodeData timer = model.GetTimer(i);
+			NodeData timer = model.GetSsaPhrase(i);
 			if (treeView != null && timer.Node != null && timer.Node == treeView.SelectedNode)
 			{
 				timer.IsExpanded = true;

@@ -791,7 +791,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 		{
-			TreeItemData phraseType = model.GetCounter(index);
+			TreeItemData phraseType = model.GetSsaPhraseType(index);
 			existingNode = phraseType.Node;
 			text = phraseType.Label;
 			description = phraseType.Note;
@@ -801,7 +801,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				TreeItemData parentType = model.GetCounter(phraseType.Index);
+				TreeItemData parentType = model.GetSsaPhraseType(phraseType.Index);
 				parentNode = parentType.Node;
 			}
 			itemKind = phraseType.ItemKind;
@@ -810,7 +810,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASE)
 		{
-			NodeData phrase = model.GetTimer(index);
+			NodeData phrase = model.GetSsaPhrase(index);
 			existingNode = phrase.Node;
 			text = phrase.Name;
 			description = phrase.Description;
@@ -820,7 +820,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				TreeItemData phraseType = model.GetCounter(phrase.ParentId);
+				TreeItemData phraseType = model.GetSsaPhraseType(phrase.ParentId);
 				parentNode = phraseType.Node;
 			}
 			itemKind = phrase.State;
@@ -1342,12 +1342,12 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASE)
 		{
-			NodeData phrase = model.GetTimer(index);
+			NodeData phrase = model.GetSsaPhrase(index);
 			phrase.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 		{
-			TreeItemData phraseType = model.GetCounter(index);
+			TreeItemData phraseType = model.GetSsaPhraseType(index);
 			phraseType.Node = node;
 		}
 		// After the first node is created while SuppressSelection is set, its parent is expanded

@@ -808,12 +808,12 @@ partial class TreeViewBuilder
           project.ExportsNode.Tag = headerSlot;
         }
 
-        int phraseTypeCount = project.CounterCount();
+        int phraseTypeCount = project.SsaPhraseTypeCount();
         maxLevel = -1;
 
         for (int j = 0; j < phraseTypeCount; ++j)
         {
-          TreeItemData phraseType = project.GetCounter(j);
+          TreeItemData phraseType = project.GetSsaPhraseType(j);
 
           if (phraseType.Position > maxLevel)
           {
@@ -825,7 +825,7 @@ partial class TreeViewBuilder
         {
           for (int k = 0; k < phraseTypeCount; ++k)
           {
-            TreeItemData phraseType = project.GetCounter(k);
+            TreeItemData phraseType = project.GetSsaPhraseType(k);
 
             if (phraseType.Position == j)
             {
@@ -837,11 +837,11 @@ partial class TreeViewBuilder
         ProgressIndicator.SetValue(progress);
         progress++;
 
-        int phraseCount = project.TimerCount();
+        int phraseCount = project.SsaPhraseCount();
 
         for (int j = 0; j < phraseCount; ++j)
         {
-          project.GetTimer(j);
+          project.GetSsaPhrase(j);
           SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.SSAPHRASE, project, j, -1, -1), rebuild);
         }
 
@@ -2324,9 +2324,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.CounterCount(); ++j)
+        for (int j = 0; j < project.SsaPhraseTypeCount(); ++j)
         {
-          TreeItemData phraseType = project.GetCounter(j);
+          TreeItemData phraseType = project.GetSsaPhraseType(j);
 
           if ((phraseType.Node != null) && phraseType.IsSelected)
           {
@@ -2424,9 +2424,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.TimerCount(); ++j)
+        for (int j = 0; j < project.SsaPhraseCount(); ++j)
         {
-          NodeData phrase = project.GetTimer(j);
+          NodeData phrase = project.GetSsaPhrase(j);
 
           if ((phrase.Node != null) && phrase.IsExpanded)
           {

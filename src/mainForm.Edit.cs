@@ -322,7 +322,7 @@ namespace ReliabilityWorkbench
 					model.GetProbe(index).ParentId = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAPHRASE:
-					model.GetTimer(index).ParentId = parentIndex;
+					model.GetSsaPhrase(index).ParentId = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAFUNCTION:
 					model.GetInput(index).ParentIndex = parentIndex;

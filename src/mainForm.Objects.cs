@@ -97,7 +97,7 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.PRIMARYEVENTGROUP:
 					return model.AddPrimaryEventGroup(name);
 				case FaultTreeModel.ObjectType.FTLABEL:
-					return model.AddRegister(name);
+					return model.AddFtLabel(name);
 				case FaultTreeModel.ObjectType.RBDBLOCK:
 					return model.AddRbdBlock(name);
 				case FaultTreeModel.ObjectType.RBDCONNECTION:
@@ -123,7 +123,7 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.ETCOLUMNHEADER:
 					return model.AddEtColumnHeader(name);
 				case FaultTreeModel.ObjectType.ETLABEL:
-					return model.AddClock(name);
+					return model.AddEtLabel(name);
 				case FaultTreeModel.ObjectType.CONSEQUENCE:
 					return model.AddConsequence(name);
 				case FaultTreeModel.ObjectType.MARKOVMODELGROUP:
@@ -179,9 +179,9 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.SSAPHASE:
 					return model.AddOutput(name);
 				case FaultTreeModel.ObjectType.SSAPHRASE:
-					return model.AddTimer(name);
+					return model.AddSsaPhrase(name);
 				case FaultTreeModel.ObjectType.SSAPHRASETYPE:
-					return model.AddCounter(name);
+					return model.AddSsaPhraseType(name);
 				case FaultTreeModel.ObjectType.PRIMARYEVENT:
 					return model.AddMemory(name);
 				case FaultTreeModel.ObjectType.RBDREPEATBLOCK:
@@ -302,7 +302,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FTLABEL:
 				{
-					Annotation3 original = model.GetRegister(index);
+					Annotation3 original = model.GetFtLabel(index);
 					Annotation3 edited = new Annotation3("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FTLabelForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -406,7 +406,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.ETLABEL:
 				{
-					Annotation original = model.GetClock(index);
+					Annotation original = model.GetEtLabel(index);
 					Annotation edited = new Annotation("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new ETLabelForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -639,7 +639,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAPHRASE:
 				{
-					NodeData original = model.GetTimer(index);
+					NodeData original = model.GetSsaPhrase(index);
 					NodeData edited = new NodeData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAPhraseForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -647,7 +647,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAPHRASETYPE:
 				{
-					TreeItemData original = model.GetCounter(index);
+					TreeItemData original = model.GetSsaPhraseType(index);
 					TreeItemData edited = new TreeItemData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAPhraseTypeForm(model, index, edited), delegate { original.CopyFrom(edited); });

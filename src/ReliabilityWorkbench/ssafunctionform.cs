@@ -1097,12 +1097,12 @@ namespace ReliabilityWorkbench
 				if(lastSelectedTextBoxOrRichTextBox == FocusTarget.PhraseRow && lastSelectedTextBox != -1)
 				{
 					string phraseIndexString = ssaProject.KeywordList[lastSelectedTextBox];
-					phraseToAdd.ParentId = ssaProject.FindCounterIndex(phraseIndexString);
+					phraseToAdd.ParentId = ssaProject.FindSsaPhraseTypeIndex(phraseIndexString);
 				}
 				else if(lastSelectedTextBoxOrRichTextBox == FocusTarget.Description)
 				{
 					string phraseIndexString = ssaProject.PrimaryKeyword;
-					phraseToAdd.ParentId = ssaProject.FindCounterIndex(phraseIndexString);
+					phraseToAdd.ParentId = ssaProject.FindSsaPhraseTypeIndex(phraseIndexString);
 				}
 				
 				phraseToAdd.Description = description;   // The text content
@@ -1116,14 +1116,14 @@ namespace ReliabilityWorkbench
 				{
 					// Add a new Phrase with the required text
 					ssaProject.RecordUndoStep( UndoAction.UndoKind.Add, Translator.Translate("Phrase") );
-					int destinationPhraseIndex = ssaProject.AddTimer(phraseToAdd.Name);
-					NodeData destinationPhrase = ssaProject.GetTimer(destinationPhraseIndex);
+					int destinationPhraseIndex = ssaProject.AddSsaPhrase(phraseToAdd.Name);
+					NodeData destinationPhrase = ssaProject.GetSsaPhrase(destinationPhraseIndex);
 					destinationPhrase.CopyFrom(phraseToAdd);
 					
 					// Link the phrase we just added to this
 					if(destinationPhrase.ParentId != -1)    // The phrase is now associated with a textbox
 					{
-						TreeItemData destinationText = ssaProject.GetCounter(destinationPhrase.ParentId);
+						TreeItemData destinationText = ssaProject.GetSsaPhraseType(destinationPhrase.ParentId);
 						if(lastSelectedTextBoxOrRichTextBox == FocusTarget.PhraseRow && lastSelectedTextBox != -1)
 						{
 							// The field's keyword is pointed at the new phrase's group so the next
