@@ -651,9 +651,9 @@ internal class AnalysisHelpers
     if (objectType == FaultTreeModel.ObjectType.GATE)
     {
       LogicGate gate = model.GetGate(index);
-      if (model.IsIndexed && gate.IsRepairable && index < model.TerminalCount())
+      if (model.IsIndexed && gate.IsRepairable && index < model.PseudoGateCount())
       {
-        EventTreeBranch branch = model.GetTerminal(index);
+        EventTreeBranch branch = model.GetPseudoGate(index);
         yearly = !model.SyncLocalOnly ? branch.Calculation.FailureFrequency : branch.Calculation.UnavailabilityPerTime;
       }
     }
@@ -661,15 +661,15 @@ internal class AnalysisHelpers
     {
       ComponentRecord record = model.GetRbdBlock(index);
       Block block = null;
-      if (record.IsVisible && model.ShowSplash && index < model.LampCount())
+      if (record.IsVisible && model.ShowSplash && index < model.RbdPseudoGateCount())
       {
-        Block lamp = model.GetLamp(index);
+        Block lamp = model.GetRbdPseudoGate(index);
         if (lamp.Level != -1)
-          block = model.GetLamp(lamp.Level);
+          block = model.GetRbdPseudoGate(lamp.Level);
       }
       BlockGroup blockGroup = null;
-      if (!record.IsVisible && model.ShowSplash && index < model.ButtonCount())
-        blockGroup = model.GetButton(index);
+      if (!record.IsVisible && model.ShowSplash && index < model.RbdPseudoEventCount())
+        blockGroup = model.GetRbdPseudoEvent(index);
       if (block != null)
         yearly = !model.SyncLocalOnly ? block.Layout.FailureFrequency : block.Layout.UnavailabilityPerTime;
       else if (blockGroup != null)
@@ -805,10 +805,10 @@ internal class AnalysisHelpers
     {
       if (mode == AnalysisState.SearchMode.FaultTree)
       {
-        FaultTreeNode node = model.GetSwitch(group.Indices[index]);
+        FaultTreeNode node = model.GetPseudoEvent(group.Indices[index]);
         if (node.Outcome == FaultTreeNode.OutcomeKind.Failure && node.Kind == FaultTreeNode.NodeKind.Event)
         {
-          EventData eventData = model.GetMemory(node.OwnerIndex);
+          EventData eventData = model.GetPrimaryEvent(node.OwnerIndex);
           if (summary.LevelCode.Length > 0)
             summary.LevelCode += "-";
           if (eventData.IsIncluded)
@@ -822,7 +822,7 @@ internal class AnalysisHelpers
       }
       else
       {
-        BlockGroup blockGroup = model.GetButton(group.Indices[index]);
+        BlockGroup blockGroup = model.GetRbdPseudoEvent(group.Indices[index]);
         if (blockGroup.Kind == BlockGroup.BlockKind.Block)
         {
           ComponentRecord record = model.GetRbdBlock(blockGroup.Index);

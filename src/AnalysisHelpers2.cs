@@ -344,9 +344,9 @@ class AnalysisHelpers2
       {
          LogicGate myGate = db.GetGate(parentID);
 
-         if ((db.IsIndexed == true) && (myGate.IsRepairable) && (parentID < db.TerminalCount()))
+         if ((db.IsIndexed == true) && (myGate.IsRepairable) && (parentID < db.PseudoGateCount()))
          {
-            EventTreeBranch myGateResult = db.GetTerminal(parentID);
+            EventTreeBranch myGateResult = db.GetPseudoGate(parentID);
             value1 = myGateResult.Calculation.Intensity;
          }
       }
@@ -355,15 +355,15 @@ class AnalysisHelpers2
          ComponentRecord myBlock = db.GetRbdBlock(parentID);
          Block blockResult = null;
 
-         if ((myBlock.IsVisible == true) && (db.ShowSplash == true) && (parentID < db.LampCount()))
+         if ((myBlock.IsVisible == true) && (db.ShowSplash == true) && (parentID < db.RbdPseudoGateCount()))
          {
-            Block lamp = db.GetLamp(parentID);
-            if (lamp.Level != -1) blockResult = db.GetLamp(lamp.Level);
+            Block lamp = db.GetRbdPseudoGate(parentID);
+            if (lamp.Level != -1) blockResult = db.GetRbdPseudoGate(lamp.Level);
          }
          BlockGroup failureResult = null;
-         if ((myBlock.IsVisible == false) && (db.ShowSplash == true) && (parentID < db.ButtonCount()))
+         if ((myBlock.IsVisible == false) && (db.ShowSplash == true) && (parentID < db.RbdPseudoEventCount()))
          {
-            failureResult = db.GetButton(parentID);
+            failureResult = db.GetRbdPseudoEvent(parentID);
          }
 
          if (blockResult != null)

@@ -103,7 +103,7 @@ internal partial class AnalysisState
 						for (int l = 0; l < count; l++)
 						{
 							int eventIndex = group.Entries[i].Indices[l];
-							model.GetSwitch(eventIndex);
+							model.GetPseudoEvent(eventIndex);
 							if (!AnalysisState.IsLinkedTo(model, index, eventIndex))
 							{
 								reduced.Indices.Add(group.Entries[i].Indices[l]);
@@ -480,7 +480,7 @@ internal partial class AnalysisState
 						for (int l = 0; l < count; l++)
 						{
 							int eventIndex = group.Entries[i].Indices[l];
-							model.GetSwitch(eventIndex);
+							model.GetPseudoEvent(eventIndex);
 							if (!AnalysisState.IsLinkedTo(model, index, eventIndex))
 							{
 								reduced.Indices.Add(group.Entries[i].Indices[l]);
@@ -749,7 +749,7 @@ internal partial class AnalysisState
 							for (int n = 0; n < count; n++)
 							{
 								int eventIndex = remainder.Indices[n];
-								model.GetSwitch(eventIndex);
+								model.GetPseudoEvent(eventIndex);
 								if (!AnalysisState.IsLinkedTo(model, index, eventIndex))
 								{
 									reduced.Indices.Add(remainder.Indices[n]);
@@ -864,7 +864,7 @@ internal partial class AnalysisState
 							for (int n = 0; n < count; n++)
 							{
 								int eventIndex = group.Entries[e].Indices[n];
-								model.GetSwitch(eventIndex);
+								model.GetPseudoEvent(eventIndex);
 								if (!AnalysisState.IsLinkedTo(model, index, eventIndex))
 								{
 									reduced.Indices.Add(group.Entries[e].Indices[n]);
@@ -1045,7 +1045,7 @@ internal partial class AnalysisState
 						for (int g = 0; g < common.Indices.Count; g++)
 						{
 							int eventIndex = common.Indices[g];
-							FaultTreeNode node = model.GetSwitch(eventIndex);
+							FaultTreeNode node = model.GetPseudoEvent(eventIndex);
 							if (AnalysisState.IsLinkedTo(model, index, eventIndex))
 							{
 								// A linked common event in a Failure or Success outcome sets the
@@ -1100,7 +1100,7 @@ internal partial class AnalysisState
 						// earlier value.
 						if (target == -1)
 						{
-							FaultTreeNode node = model.GetSwitch(eventIndex);
+							FaultTreeNode node = model.GetPseudoEvent(eventIndex);
 							buffer.Items[eventIndex].Metric1 = buffer.Ratio0;
 							if (node.FirstParameter != 0.0)
 							{
@@ -1109,7 +1109,7 @@ internal partial class AnalysisState
 						}
 						else if (target != -1 && commonRate.Numerator != 0.0 && mode == AnalysisState.SearchMode.Primary)
 						{
-							FaultTreeNode node = model.GetSwitch(target);
+							FaultTreeNode node = model.GetPseudoEvent(target);
 							// Divides by 1 - p of the target. A target with p exactly 1 keeps its
 							// earlier measures.
 							if (node.FirstParameter != 1.0)

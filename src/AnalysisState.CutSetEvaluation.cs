@@ -14,7 +14,7 @@ internal partial class AnalysisState
 			bool found = false;
 			for (int j = 0; j < cutSets.Entries[i].Indices.Count; j++)
 			{
-				FaultTreeNode node = model.GetSwitch(cutSets.Entries[i].Indices[j]);
+				FaultTreeNode node = model.GetPseudoEvent(cutSets.Entries[i].Indices[j]);
 				if (node.Outcome == FaultTreeNode.OutcomeKind.Failure && node.FirstParameter == 0.0)
 				{
 					found = true;
@@ -54,7 +54,7 @@ internal partial class AnalysisState
 		{
 			ElementGroup conditioned = ConditionOnEvent(lst_mostInformativeEvents.Indices[i], cutSets);
 			DistributionParameters conditionedResult = ComputeCombinedResult(model, isBranch, conditioned);
-			FaultTreeNode node = model.GetSwitch(lst_mostInformativeEvents.Indices[i]);
+			FaultTreeNode node = model.GetPseudoEvent(lst_mostInformativeEvents.Indices[i]);
 			frequency += node.SecondParameter * conditionedResult.Mean;
 			upperFrequency += node.SecondParameter * conditionedResult.UpperBound;
 		}
@@ -105,7 +105,7 @@ internal partial class AnalysisState
 			for (int j = 0; j < count; j++)
 			{
 				int eventIndex = cutSets.Entries[i].Indices[j];
-				FaultTreeNode node = model.GetSwitch(eventIndex);
+				FaultTreeNode node = model.GetPseudoEvent(eventIndex);
 				if (node.Outcome == FaultTreeNode.OutcomeKind.Failure && node.FirstParameter == 0.0)
 				{
 					bool present = false;
@@ -399,7 +399,7 @@ internal partial class AnalysisState
 			return result;
 		}
 		// Sized to the event count because the union holds each distinct event once.
-		int[] events = new int[model.SwitchCount()];
+		int[] events = new int[model.PseudoEventCount()];
 		int size = order;
 		// Index arrays are fixed at 100, so order is capped there; orders above 100 enumerate
 		// 100-set combinations.
@@ -426,7 +426,7 @@ internal partial class AnalysisState
 				for (int k = 0; k < cutSet.Indices.Count && consistent; k++)
 				{
 					int eventIndex = cutSet.Indices[k];
-					FaultTreeNode node = model.GetSwitch(eventIndex);
+					FaultTreeNode node = model.GetPseudoEvent(eventIndex);
 					bool present = false;
 					for (int l = 0; l < eventCount; l++)
 					{
@@ -436,7 +436,7 @@ internal partial class AnalysisState
 							present = true;
 							break;
 						}
-						FaultTreeNode other = model.GetSwitch(otherIndex);
+						FaultTreeNode other = model.GetPseudoEvent(otherIndex);
 						// A union that holds both outcomes of the same owner and kind, or two
 						// common-cause failures of the same owner, cannot occur. The whole
 						// combination is dropped and adds nothing.
@@ -449,8 +449,8 @@ internal partial class AnalysisState
 						// checked primary group are also treated as mutually exclusive.
 						if (other.Kind == FaultTreeNode.NodeKind.Event && node.Kind == FaultTreeNode.NodeKind.Event && other.OwnerIndex != node.OwnerIndex && other.Outcome == FaultTreeNode.OutcomeKind.Failure && node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 						{
-							EventData otherData = model.GetMemory(other.OwnerIndex);
-							EventData nodeData = model.GetMemory(node.OwnerIndex);
+							EventData otherData = model.GetPrimaryEvent(other.OwnerIndex);
+							EventData nodeData = model.GetPrimaryEvent(node.OwnerIndex);
 							for (int m = 0; m < otherData.ChildCount() && consistent; m++)
 							{
 								EventLink otherLink = otherData.GetChild(m);
@@ -489,11 +489,11 @@ internal partial class AnalysisState
 				result.IsEnabled = false;
 				for (int s = 0; s < eventCount; s++)
 				{
-					FaultTreeNode node = model.GetSwitch(events[s]);
+					FaultTreeNode node = model.GetPseudoEvent(events[s]);
 					double term = node.SecondParameter;
 					for (int t = 0; t < eventCount; t++)
 					{
-						FaultTreeNode other = model.GetSwitch(events[t]);
+						FaultTreeNode other = model.GetPseudoEvent(events[t]);
 						if (t != s)
 						{
 							term *= other.FirstParameter;
@@ -553,7 +553,7 @@ internal partial class AnalysisState
 		{
 			return result;
 		}
-		int[] events = new int[model.ButtonCount()];
+		int[] events = new int[model.RbdPseudoEventCount()];
 		int size = order;
 		if (order > 100)
 		{
@@ -578,7 +578,7 @@ internal partial class AnalysisState
 				for (int k = 0; k < cutSet.Indices.Count && consistent; k++)
 				{
 					int eventIndex = cutSet.Indices[k];
-					BlockGroup block = model.GetButton(eventIndex);
+					BlockGroup block = model.GetRbdPseudoEvent(eventIndex);
 					bool present = false;
 					for (int l = 0; l < eventCount; l++)
 					{
@@ -588,7 +588,7 @@ internal partial class AnalysisState
 							present = true;
 							break;
 						}
-						BlockGroup other = model.GetButton(otherIndex);
+						BlockGroup other = model.GetRbdPseudoEvent(otherIndex);
 						if (other.Index == block.Index && other.Kind == BlockGroup.BlockKind.Ccf && block.Kind == BlockGroup.BlockKind.Ccf)
 						{
 							consistent = false;
@@ -609,11 +609,11 @@ internal partial class AnalysisState
 				result.IsEnabled = false;
 				for (int s = 0; s < eventCount; s++)
 				{
-					BlockGroup block = model.GetButton(events[s]);
+					BlockGroup block = model.GetRbdPseudoEvent(events[s]);
 					double term = block.Value;
 					for (int t = 0; t < eventCount; t++)
 					{
-						BlockGroup other = model.GetButton(events[t]);
+						BlockGroup other = model.GetRbdPseudoEvent(events[t]);
 						if (t != s)
 						{
 							term *= other.Probability;
@@ -679,7 +679,7 @@ internal partial class AnalysisState
 		{
 			for (int j = 0; j < cutSets.Entries[i].Indices.Count; j++)
 			{
-				FaultTreeNode node = model.GetSwitch(cutSets.Entries[i].Indices[j]);
+				FaultTreeNode node = model.GetPseudoEvent(cutSets.Entries[i].Indices[j]);
 				if (node.Outcome == FaultTreeNode.OutcomeKind.Success)
 				{
 					return true;
@@ -695,7 +695,7 @@ internal partial class AnalysisState
 		{
 			for (int j = 0; j < cutSets.Entries[i].Indices.Count; j++)
 			{
-				FaultTreeNode node = model.GetSwitch(cutSets.Entries[i].Indices[j]);
+				FaultTreeNode node = model.GetPseudoEvent(cutSets.Entries[i].Indices[j]);
 				if (node.Kind == FaultTreeNode.NodeKind.CommonCauseFailure)
 				{
 					return true;
@@ -711,7 +711,7 @@ internal partial class AnalysisState
 		{
 			for (int j = 0; j < cutSets.Entries[i].Indices.Count; j++)
 			{
-				BlockGroup block = model.GetButton(cutSets.Entries[i].Indices[j]);
+				BlockGroup block = model.GetRbdPseudoEvent(cutSets.Entries[i].Indices[j]);
 				if (block.Kind == BlockGroup.BlockKind.Ccf)
 				{
 					return true;
@@ -741,7 +741,7 @@ internal partial class AnalysisState
 			GroupItem cutSet = new GroupItem();
 			for (int j = 0; j < eventCount; j++)
 			{
-				FaultTreeNode node = model.GetSwitch(cutSets.Entries[i].Indices[j]);
+				FaultTreeNode node = model.GetPseudoEvent(cutSets.Entries[i].Indices[j]);
 				if (node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 				{
 					cutSet.Indices.Add(cutSets.Entries[i].Indices[j]);
@@ -853,10 +853,10 @@ internal partial class AnalysisState
 		{
 			return status;
 		}
-		int[] workspace = ((mode != AnalysisState.SearchMode.const_0) ? new int[model.ButtonCount()] : new int[model.SwitchCount()]);
+		int[] workspace = ((mode != AnalysisState.SearchMode.const_0) ? new int[model.RbdPseudoEventCount()] : new int[model.PseudoEventCount()]);
 		AnalysisState.SearchState state = default(AnalysisState.SearchState);
 		state.Depth = cutSets.Entries.Count;
-		state.Index = ((mode != AnalysisState.SearchMode.const_0) ? model.ButtonCount() : model.SwitchCount());
+		state.Index = ((mode != AnalysisState.SearchMode.const_0) ? model.RbdPseudoEventCount() : model.PseudoEventCount());
 		state.Position = limit;
 		state.Count = 0;
 		int resultCount = 0;
@@ -877,7 +877,7 @@ internal partial class AnalysisState
 	{
 		if (failureIndex != -1)
 		{
-			FaultTreeNode node = model.GetSwitch(failureIndex);
+			FaultTreeNode node = model.GetPseudoEvent(failureIndex);
 			MarkovRate rate;
 			if (total > 1)
 			{
@@ -914,7 +914,7 @@ internal partial class AnalysisState
 		{
 			return;
 		}
-		FaultTreeNode successNode = model.GetSwitch(successIndex);
+		FaultTreeNode successNode = model.GetPseudoEvent(successIndex);
 		MarkovRate successRate;
 		if (total > 1)
 		{
@@ -950,7 +950,7 @@ internal partial class AnalysisState
 	{
 		if (index != -1)
 		{
-			BlockGroup block = model.GetButton(index);
+			BlockGroup block = model.GetRbdPseudoEvent(index);
 			if (block.Kind == BlockGroup.BlockKind.Block)
 			{
 				ComponentRecord component = model.GetRbdBlock(block.Index);
@@ -1015,7 +1015,7 @@ internal partial class AnalysisState
 	public static AnalysisState.SolveStatus EvaluateNode(FaultTreeModel model, int index, int option, bool reduce)
 	{
 		AnalysisState.SolveStatus status = AnalysisState.SolveStatus.const_0;
-		EventTreeBranch branch = model.GetTerminal(index);
+		EventTreeBranch branch = model.GetPseudoGate(index);
 		switch (branch.Logic)
 		{
 		case LogicGate.LogicType.Or:
@@ -1077,7 +1077,7 @@ internal partial class AnalysisState
 	public static AnalysisState.SolveStatus EvaluateGate(FaultTreeModel model, int index)
 	{
 		AnalysisState.SolveStatus status = AnalysisState.SolveStatus.const_0;
-		Block block = model.GetLamp(index);
+		Block block = model.GetRbdPseudoGate(index);
 		// No inputs or Index 1 resolves directly; Index equal to the input count merges inputs one
 		// after another; anything else takes the product over combinations.
 		if (block.Indices.Count == 0 || block.Index == 1)
@@ -1110,13 +1110,13 @@ internal partial class AnalysisState
 
 	public static AnalysisState.SolveStatus ResolveGateInputs(FaultTreeModel model, int index)
 	{
-		Block block = model.GetLamp(index);
+		Block block = model.GetRbdPseudoGate(index);
 		TimeInterval bounds = CreateLeafBounds(model, index);
 		block.Start.Entries.Clear();
 		if (block.Kind == Block.BlockKind.Block)
 		{
 			ComponentRecord component = model.GetRbdBlock(block.Depth);
-			BlockGroup blockGroup = model.GetButton(block.Depth);
+			BlockGroup blockGroup = model.GetRbdPseudoEvent(block.Depth);
 			// A hidden standby block can never fail (no cut sets); a hidden parallel block always
 			// fails (IsEnabled).
 			if (!component.IsVisible && blockGroup.State == AnalysisState.EventState.Standby)
@@ -1131,7 +1131,7 @@ internal partial class AnalysisState
 				}
 				else if (block.Level != -1)
 				{
-					Block source = model.GetLamp(block.Level);
+					Block source = model.GetRbdPseudoGate(block.Level);
 					// A source without its own event passes on its cut sets; otherwise this block
 					// stands in as a single-event cut set.
 					if (source.Column == -1)
@@ -1157,7 +1157,7 @@ internal partial class AnalysisState
 		{
 			SeriesItem repeat = model.GetRbdRepeatBlock(block.Depth);
 			ComponentRecord component = model.GetRbdBlock(repeat.ParentId);
-			BlockGroup blockGroup = model.GetButton(repeat.ParentId);
+			BlockGroup blockGroup = model.GetRbdPseudoEvent(repeat.ParentId);
 			if (!component.IsVisible && blockGroup.State == AnalysisState.EventState.Standby)
 			{
 				block.Start.IsEnabled = false;
@@ -1170,7 +1170,7 @@ internal partial class AnalysisState
 				}
 				else if (block.Level != -1)
 				{
-					Block source = model.GetLamp(block.Level);
+					Block source = model.GetRbdPseudoGate(block.Level);
 					if (source.Column == -1)
 					{
 						block.Start.CopyFrom(source.Start);
@@ -1202,7 +1202,7 @@ internal partial class AnalysisState
 		}
 		for (int j = 0; j < block.Indices.Count; j++)
 		{
-			Block child = model.GetLamp(block.Indices[j]);
+			Block child = model.GetRbdPseudoGate(block.Indices[j]);
 			// A child that can never fail makes the product empty, so only this block's own cut
 			// sets are kept.
 			if (child.Start.Entries.Count == 0 && !child.Start.IsEnabled)
@@ -1211,11 +1211,11 @@ internal partial class AnalysisState
 			}
 		}
 		UndoState product = new UndoState();
-		Block first = model.GetLamp(block.Indices[0]);
+		Block first = model.GetRbdPseudoGate(block.Indices[0]);
 		product.Data.CopyFrom(first.Start);
 		for (int k = 1; k < block.Indices.Count; k++)
 		{
-			Block next = model.GetLamp(block.Indices[k]);
+			Block next = model.GetRbdPseudoGate(block.Indices[k]);
 			product = MultiplySetsExact(model, bounds, product.Data, next.Start);
 			if (product.Status != AnalysisState.SolveStatus.const_0)
 			{

@@ -30,7 +30,7 @@ internal partial class AnalysisState
                     }
                     else if ((entry.Kind == LogicGate.EntryKind.PrimaryEvent) && (position < 6))
                     {
-                        EventData eventData = model.GetMemory(entry.Index);
+                        EventData eventData = model.GetPrimaryEvent(entry.Index);
                         if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
                         {
                             RuleGroup failureModel = model.GetFailureModel(eventData.ParentIndex);
@@ -227,7 +227,7 @@ internal partial class AnalysisState
                 FaultTreeNode node;
                 if (mode == AnalysisState.SearchMode.FaultTree)
                 {
-                    node = model.GetSwitch(group.Indices[k]);
+                    node = model.GetPseudoEvent(group.Indices[k]);
                     string str = FormatOperandLabel(model, group.Indices[k], useDescription).ToUpper();
                     // The leading "-" that FormatOperandLabel puts on success states is ignored,
                     // so a filter still matches the event name.
@@ -243,7 +243,7 @@ internal partial class AnalysisState
                 }
                 else
                 {
-                    model.GetButton(group.Indices[k]);
+                    model.GetRbdPseudoEvent(group.Indices[k]);
                     string blockText = FormatAlternateOperandLabel(model, group.Indices[k], useDescription).ToUpper();
                     if ((blockText.Length >= list[j].Length) && (blockText.Substring(0, list[j].Length) == list[j]))
                     {
@@ -272,14 +272,14 @@ internal partial class AnalysisState
         ComponentSpec ccfModel;
         int k;
         string str = "";
-        FaultTreeNode node = model.GetSwitch(index);
+        FaultTreeNode node = model.GetPseudoEvent(index);
         if (node.Outcome == FaultTreeNode.OutcomeKind.Success)
         {
             str = "-";
         }
         if (node.Kind == FaultTreeNode.NodeKind.Event)
         {
-            eventData = model.GetMemory(node.OwnerIndex);
+            eventData = model.GetPrimaryEvent(node.OwnerIndex);
             if (useDescription && (eventData.Description.Length > 0))
             {
                 return (str + eventData.Description);
@@ -316,7 +316,7 @@ internal partial class AnalysisState
         string[] names = new string[node.Multiplicity];
         for (k = 0; k < node.Multiplicity; k++)
         {
-            EventData member = model.GetMemory(node.Indices[k]);
+            EventData member = model.GetPrimaryEvent(node.Indices[k]);
             if (useDescription && (member.Description.Length > 0))
             {
                 names[k] = member.Description;
@@ -351,7 +351,7 @@ internal partial class AnalysisState
         ComponentSpec ccfModel;
         int k;
         string str = "";
-        BlockGroup block = model.GetButton(index);
+        BlockGroup block = model.GetRbdPseudoEvent(index);
         if (block.Kind == BlockGroup.BlockKind.Block)
         {
             record = model.GetRbdBlock(block.Index);
@@ -431,12 +431,12 @@ internal partial class AnalysisState
         for (int i = 0; i < count; i++)
         {
             int nodeIndex = group.Indices[i];
-            FaultTreeNode node = model.GetSwitch(nodeIndex);
+            FaultTreeNode node = model.GetPseudoEvent(nodeIndex);
             double term = 1.0;
             for (int j = 0; j < count; j++)
             {
                 int otherIndex = group.Indices[j];
-                FaultTreeNode other = model.GetSwitch(otherIndex);
+                FaultTreeNode other = model.GetPseudoEvent(otherIndex);
                 if (j == i)
                 {
                     term *= other.SecondParameter;
@@ -469,12 +469,12 @@ internal partial class AnalysisState
         for (int k = 0; k < count; k++)
         {
             int nodeIndex = group.Indices[k];
-            FaultTreeNode node = model.GetSwitch(nodeIndex);
+            FaultTreeNode node = model.GetPseudoEvent(nodeIndex);
             RuleGroup failureModel = null;
             int groupIndex = -1;
             if ((node.Kind == FaultTreeNode.NodeKind.Event) && (node.Outcome == FaultTreeNode.OutcomeKind.Failure))
             {
-                EventData eventData = model.GetMemory(node.OwnerIndex);
+                EventData eventData = model.GetPrimaryEvent(node.OwnerIndex);
                 if (eventData.ParentIndex != -1)
                 {
                     failureModel = model.GetFailureModel(eventData.ParentIndex);
@@ -560,11 +560,11 @@ internal partial class AnalysisState
                 product = 1.0;
                 for (memberPosition = 0; memberPosition < basketGroup.Indices.Count; memberPosition++)
                 {
-                    FaultTreeNode member = model.GetSwitch((basketGroup.Indices)[memberPosition]);
+                    FaultTreeNode member = model.GetPseudoEvent((basketGroup.Indices)[memberPosition]);
                     term = 1.0;
                     for (int q = 0; q < basketGroup.Indices.Count; q++)
                     {
-                        FaultTreeNode other = model.GetSwitch((basketGroup.Indices)[q]);
+                        FaultTreeNode other = model.GetPseudoEvent((basketGroup.Indices)[q]);
                         if (q == memberPosition)
                         {
                             term *= other.SecondParameter;
@@ -607,7 +607,7 @@ internal partial class AnalysisState
         for (int r = 0; r < count; r++)
         {
             int nodeIndex = group.Indices[r];
-            FaultTreeNode node = model.GetSwitch(nodeIndex);
+            FaultTreeNode node = model.GetPseudoEvent(nodeIndex);
             if ((((node.ClampMode != AnalysisState.ClampMode.None) && (node.ClampMode != AnalysisState.ClampMode.Constant)) && (node.ClampMode != AnalysisState.ClampMode.Option1)) && (node.ClampMode != AnalysisState.ClampMode.Option2))
             {
                 hasOrdering = true;
@@ -621,7 +621,7 @@ internal partial class AnalysisState
             for (int s = 0; s < count; s++)
             {
                 int nodeIndex = group.Indices[s];
-                FaultTreeNode node = model.GetSwitch(nodeIndex);
+                FaultTreeNode node = model.GetPseudoEvent(nodeIndex);
                 if (node.ClampMode == AnalysisState.ClampMode.Constant)
                 {
                     constantGroup.Indices.Add(nodeIndex);
@@ -632,7 +632,7 @@ internal partial class AnalysisState
             for (int t = 0; t < orderedGroup.Indices.Count; t++)
             {
                 int nodeIndex = orderedGroup.Indices[t];
-                FaultTreeNode node = model.GetSwitch(nodeIndex);
+                FaultTreeNode node = model.GetPseudoEvent(nodeIndex);
                 // If any ordered member has FirstParameter within 1e-10 of 1, the method returns
                 // the result as it stands and skips the ordered calculation.
                 if ((1.0 - node.FirstParameter) < 1E-10)
@@ -649,12 +649,12 @@ internal partial class AnalysisState
                 for (int u = 0; u < constantGroup.Indices.Count; u++)
                 {
                     int nodeIndex = constantGroup.Indices[u];
-                    FaultTreeNode node = model.GetSwitch(nodeIndex);
+                    FaultTreeNode node = model.GetPseudoEvent(nodeIndex);
                     double term = 1.0;
                     for (int v = 0; v < constantGroup.Indices.Count; v++)
                     {
                         int otherIndex = constantGroup.Indices[v];
-                        FaultTreeNode other = model.GetSwitch(otherIndex);
+                        FaultTreeNode other = model.GetPseudoEvent(otherIndex);
                         if (v == u)
                         {
                             term *= other.SecondParameter;
@@ -691,12 +691,12 @@ internal partial class AnalysisState
         for (int i = 0; i < count; i++)
         {
             int blockIndex = group.Indices[i];
-            BlockGroup block = model.GetButton(blockIndex);
+            BlockGroup block = model.GetRbdPseudoEvent(blockIndex);
             double term = 1.0;
             for (int j = 0; j < count; j++)
             {
                 int otherIndex = group.Indices[j];
-                BlockGroup other = model.GetButton(otherIndex);
+                BlockGroup other = model.GetRbdPseudoEvent(otherIndex);
                 if (j == i)
                 {
                     term *= other.Value;
@@ -723,7 +723,7 @@ internal partial class AnalysisState
         for (int k = 0; k < count; k++)
         {
             int blockIndex = group.Indices[k];
-            BlockGroup block = model.GetButton(blockIndex);
+            BlockGroup block = model.GetRbdPseudoEvent(blockIndex);
             RuleGroup failureModel = null;
             int groupIndex = -1;
             // Selected blocks and CCF entries always go into the -1 bucket.
@@ -804,11 +804,11 @@ internal partial class AnalysisState
                 product = 1.0;
                 for (memberPosition = 0; memberPosition < basketGroup.Indices.Count; memberPosition++)
                 {
-                    BlockGroup member = model.GetButton((basketGroup.Indices)[memberPosition]);
+                    BlockGroup member = model.GetRbdPseudoEvent((basketGroup.Indices)[memberPosition]);
                     term = 1.0;
                     for (int q = 0; q < basketGroup.Indices.Count; q++)
                     {
-                        BlockGroup other = model.GetButton((basketGroup.Indices)[q]);
+                        BlockGroup other = model.GetRbdPseudoEvent((basketGroup.Indices)[q]);
                         if (q == memberPosition)
                         {
                             term *= other.Value;

@@ -9,7 +9,7 @@ partial class AnalysisState
 	/// </summary>
 	static public SolveStatus ExpandEventSets(FaultTreeModel model, int blockIndex)
 	{
-		Block oGraph = model.GetLamp(blockIndex);
+		Block oGraph = model.GetRbdPseudoGate(blockIndex);
 		// Nothing to expand when the option is off, and oGraph.End is left unchanged.
 		if (model.OptionNu == false)
 		{
@@ -35,18 +35,18 @@ partial class AnalysisState
 				for (int j = 0; j < iNumberfEvents; j++)
 				{
 					int iCurrentEvent = ptspCutSets.Entries[i].Indices[j];
-					BlockGroup oCurrentEvent = model.GetButton(iCurrentEvent);
+					BlockGroup oCurrentEvent = model.GetRbdPseudoEvent(iCurrentEvent);
 					if (oCurrentEvent.Kind != BlockGroup.BlockKind.Block || oCurrentEvent.IsSelected == false)
 					{
 						continue;
 					}
 					int iNodeIndex = oCurrentEvent.Order;
-					Block oNodeCandidate = model.GetLamp(iNodeIndex);
+					Block oNodeCandidate = model.GetRbdPseudoGate(iNodeIndex);
 					if (oNodeCandidate.Column == -1)
 					{
 						continue;
 					}
-					BlockGroup oNodeTempEvent = model.GetButton(oNodeCandidate.Column);
+					BlockGroup oNodeTempEvent = model.GetRbdPseudoEvent(oNodeCandidate.Column);
 					if (oNodeTempEvent.Kind != BlockGroup.BlockKind.Block)
 					{
 						continue;
@@ -163,7 +163,7 @@ partial class AnalysisState
 
 	static public SolveStatus ReduceAllGroups(FaultTreeModel model)
 	{
-		int iCount = model.TerminalCount();
+		int iCount = model.PseudoGateCount();
 		for (int i = 0; i < iCount; i++)
 		{
 			ReduceGroup(model, i);
@@ -177,7 +177,7 @@ partial class AnalysisState
 	/// </summary>
 	static public void ReduceGroup(FaultTreeModel model, int terminalIndex)
 	{
-		EventTreeBranch oGraph = model.GetTerminal(terminalIndex);
+		EventTreeBranch oGraph = model.GetPseudoGate(terminalIndex);
 		int iCutSetsCount = oGraph.TrueBranch.Entries.Count;
 		if (iCutSetsCount == 0)
 		{
@@ -193,13 +193,13 @@ partial class AnalysisState
 			for (int j = 0; j < iCutSetEventsCount - 1 && !bDelete; j++)
 			{
 				int iSgateIndex = oGraph.TrueBranch.Entries[i].Indices[j];
-				FaultTreeNode oSgate = model.GetSwitch(iSgateIndex);
+				FaultTreeNode oSgate = model.GetPseudoEvent(iSgateIndex);
 				if ((oSgate.Kind != FaultTreeNode.NodeKind.Event) || (oSgate.Outcome != FaultTreeNode.OutcomeKind.Failure))
 				{
 					continue;
 				}
 				int iLinX = oSgate.OwnerIndex;
-				EventData oLinX = model.GetMemory(iLinX);
+				EventData oLinX = model.GetPrimaryEvent(iLinX);
 				int iLinXCurrentModesCOunt = oLinX.ChildCount();
 				for (int l = 0; l < iLinXCurrentModesCOunt && !bDelete; l++)
 				{
@@ -212,11 +212,11 @@ partial class AnalysisState
 					for (int n = j + 1; n < iCutSetEventsCount && !bDelete; n++)
 					{
 						int iSgateIndexCurrent1 = oGraph.TrueBranch.Entries[i].Indices[n];
-						FaultTreeNode oSgateCurrent1 = model.GetSwitch(iSgateIndexCurrent1);
+						FaultTreeNode oSgateCurrent1 = model.GetPseudoEvent(iSgateIndexCurrent1);
 						if ((oSgateCurrent1.Kind == FaultTreeNode.NodeKind.Event) && (oSgateCurrent1.Outcome == FaultTreeNode.OutcomeKind.Failure))
 						{
 							int iLinXCurrent1 = oSgateCurrent1.OwnerIndex;
-							EventData oLinXCurrent1 = model.GetMemory(iLinXCurrent1);
+							EventData oLinXCurrent1 = model.GetPrimaryEvent(iLinXCurrent1);
 							int iLinXCurrent1ModesCOunt = oLinXCurrent1.ChildCount();
 							for (int k = 0; k < iLinXCurrent1ModesCOunt; k++)
 							{
@@ -248,10 +248,10 @@ partial class AnalysisState
 	/// </summary>
 	static public SolveStatus ValidateGroups(FaultTreeModel model)
 	{
-		int iCount = model.TerminalCount();
+		int iCount = model.PseudoGateCount();
 		for (int i = 0; i < iCount; i++)
 		{
-			EventTreeBranch oGraph = model.GetTerminal(i);
+			EventTreeBranch oGraph = model.GetPseudoGate(i);
 			if (oGraph.IsActive == false)
 			{
 				continue;
@@ -284,10 +284,10 @@ partial class AnalysisState
 	/// </summary>
 	static public SolveStatus FilterSetsByStatus(FaultTreeModel model)
 	{
-		int iCount = model.TerminalCount();
+		int iCount = model.PseudoGateCount();
 		for (int i = 0; i < iCount; i++)
 		{
-			EventTreeBranch oGraph = model.GetTerminal(i);
+			EventTreeBranch oGraph = model.GetPseudoGate(i);
 			if (oGraph.IsActive == false)
 			{
 				continue;
@@ -319,7 +319,7 @@ partial class AnalysisState
 				GroupItem new_ptsp_cs_members = new GroupItem(); // cutset container
 				for (int k = 0; k < iEventsCount; k++) // loop over events
 				{
-					FaultTreeNode oEvent = model.GetSwitch(oGraph.TrueBranch.Entries[j].Indices[k]);
+					FaultTreeNode oEvent = model.GetPseudoEvent(oGraph.TrueBranch.Entries[j].Indices[k]);
 					if (oEvent.Outcome == FaultTreeNode.OutcomeKind.Success)
 					{
 						// Example: q = 0.02 gives 0.98, and the event is kept if 0.98 > LinkAlpha.
@@ -381,10 +381,10 @@ partial class AnalysisState
 
 	static public SolveStatus ApplyLevelToSets(FaultTreeModel model)
 	{
-		int iCount = model.TerminalCount();
+		int iCount = model.PseudoGateCount();
 		for (int i = 0; i < iCount; i++)
 		{
-			EventTreeBranch oGraph = model.GetTerminal(i);
+			EventTreeBranch oGraph = model.GetPseudoGate(i);
 			if (oGraph.IsActive == false)
 			{
 				continue;
@@ -412,10 +412,10 @@ partial class AnalysisState
 
 	static public SolveStatus ApplyLevelToGates(FaultTreeModel model)
 	{
-		int iCount = model.LampCount();
+		int iCount = model.RbdPseudoGateCount();
 		for (int i = 0; i < iCount; i++)
 		{
-			Block oGraph = model.GetLamp(i);
+			Block oGraph = model.GetRbdPseudoGate(i);
 			if (oGraph.IsCollapsed == false)
 			{
 				continue;
@@ -511,14 +511,14 @@ partial class AnalysisState
 		}
 
 		// array for buffer
-		int[] buffer = new int[model.ButtonCount()];
+		int[] buffer = new int[model.RbdPseudoEventCount()];
 
 		// organize data for the function call
 		FilterSettings dataForConstraints = new FilterSettings();
 		dataForConstraints.MaxOrder = model.OptionIndex;
 		dataForConstraints.FirstSetCount = first.Entries.Count;
 		dataForConstraints.SecondSetCount = second.Entries.Count;
-		dataForConstraints.EventCount = model.ButtonCount();
+		dataForConstraints.EventCount = model.RbdPseudoEventCount();
 		dataForConstraints.UseOrderLimit = 0;
 		if (model.OptionPi == true)
 		{
@@ -593,7 +593,7 @@ partial class AnalysisState
 			System.Collections.Generic.List<int> lstFlags = new System.Collections.Generic.List<int>();
 			for (int j = 0; j < iNumberOfBasicEvents; j++)
 			{
-				FaultTreeNode oCurrentSgate = model.GetSwitch(cutSets.Entries[i].Indices[j]);
+				FaultTreeNode oCurrentSgate = model.GetPseudoEvent(cutSets.Entries[i].Indices[j]);
 				int iCurrentConditionNode = oCurrentSgate.LeftIndex;
 				if (iCurrentConditionNode != -1)
 				{
@@ -696,7 +696,7 @@ partial class AnalysisState
 		}
 
 		// array for buffer
-		int[] buffer = new int[model.SwitchCount()];
+		int[] buffer = new int[model.PseudoEventCount()];
 
 		// organize data for the function call
 		FilterSettings dataForConstraints = new FilterSettings();
@@ -708,7 +708,7 @@ partial class AnalysisState
 		dataForConstraints.MaxOrder = limits.Index;
 		dataForConstraints.FirstSetCount = first.Entries.Count;
 		dataForConstraints.SecondSetCount = second.Entries.Count;
-		dataForConstraints.EventCount = model.SwitchCount();
+		dataForConstraints.EventCount = model.PseudoEventCount();
 		dataForConstraints.UseOrderLimit = 0;
 		if (limits.IsLocked == true)
 		{
@@ -761,11 +761,11 @@ partial class AnalysisState
 			for (int j = 0; j < iCutSetElementCount - 1 && !bCompromised; j++)
 			{
 				//cutset element from the first but not the last one
-				BlockGroup oCurrentEvent = model.GetButton(cutSets.Entries[i].Indices[j]); // compare it to any following
+				BlockGroup oCurrentEvent = model.GetRbdPseudoEvent(cutSets.Entries[i].Indices[j]); // compare it to any following
 				for (int l = j + 1; l < iCutSetElementCount; l++)
 				{
 					//next element in the cutset
-					BlockGroup oEventCompareTo = model.GetButton(cutSets.Entries[i].Indices[l]);
+					BlockGroup oEventCompareTo = model.GetRbdPseudoEvent(cutSets.Entries[i].Indices[l]);
 					if (oCurrentEvent.Kind == BlockGroup.BlockKind.Ccf && oEventCompareTo.Kind == BlockGroup.BlockKind.Ccf && oCurrentEvent.Index == oEventCompareTo.Index)
 					{
 						//this are the sam node and it repeated
@@ -846,11 +846,11 @@ partial class AnalysisState
 			for (int j = 0; j < iCutSetElementCount - 1 && !bCompromised; j++)
 			{
 				//cutset element from the first but not the last one
-				FaultTreeNode oCurrentEvent = model.GetSwitch(cutSets.Entries[i].Indices[j]); // compare it to any following
+				FaultTreeNode oCurrentEvent = model.GetPseudoEvent(cutSets.Entries[i].Indices[j]); // compare it to any following
 				for (int l = j + 1; l < iCutSetElementCount; l++)
 				{
 					//next element in the cutset
-					FaultTreeNode oEventCompareTo = model.GetSwitch(cutSets.Entries[i].Indices[l]);
+					FaultTreeNode oEventCompareTo = model.GetPseudoEvent(cutSets.Entries[i].Indices[l]);
 					// Removes sets holding both outcomes of the same owner and kind, since such a
 					// set can never occur.
 					if ((oCurrentEvent.Outcome != oEventCompareTo.Outcome) && (oCurrentEvent.OwnerIndex == oEventCompareTo.OwnerIndex) && (oCurrentEvent.Kind == oEventCompareTo.Kind))
@@ -896,13 +896,13 @@ partial class AnalysisState
 			{
 				ApplyScenarioShock(model, AnalysisStage.Increased);
 			}
-			for (int j = 0; j < model.TerminalCount(); j++)
+			for (int j = 0; j < model.PseudoGateCount(); j++)
 			{
 				// Terminals are visited in the order given by model.Children, not by raw index. j
-				// is a position in that list, so Children must hold at least TerminalCount
+				// is a position in that list, so Children must hold at least PseudoGateCount
 				// entries.
 				int iNodeIndex = model.Children[j];
-				EventTreeBranch oCurrentNode = model.GetTerminal(iNodeIndex);
+				EventTreeBranch oCurrentNode = model.GetPseudoGate(iNodeIndex);
 				if (oCurrentNode.IsActive == true)
 				{
 					// calculate node value

@@ -10,15 +10,15 @@ internal partial class AnalysisState
     {
         // Placement flags per terminal, 0 = not yet placed, 1 = placed; indexed by terminal index,
         // so every entry in Sources must be a valid terminal index.
-        int[] visited = new int[model.TerminalCount()];
+        int[] visited = new int[model.PseudoGateCount()];
 
         // Children is rebuilt with one -1 slot per terminal and is filled in placement order; a
         // slot left at -1 means that position was never filled.
         model.Children.Clear();
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
             model.Children.Add(-1);
-            EventTreeBranch branch = model.GetTerminal(i);
+            EventTreeBranch branch = model.GetPseudoGate(i);
             branch.Rank = -1;
             visited[i] = 0;
         }
@@ -28,9 +28,9 @@ internal partial class AnalysisState
         do
         {
             changed = false;
-            for (int j = 0; j < model.TerminalCount(); j++)
+            for (int j = 0; j < model.PseudoGateCount(); j++)
             {
-                EventTreeBranch current = model.GetTerminal(j);
+                EventTreeBranch current = model.GetPseudoGate(j);
                 if (visited[j] != 0) continue;
                 bool ready = true;
                 for (int k = 0; k < current.Sources.Count; k++)
@@ -47,7 +47,7 @@ internal partial class AnalysisState
                 // terminal no placed terminal lists keeps Rank -1.
                 for (int l = 0; l < current.Sources.Count; l++)
                 {
-                    EventTreeBranch source = model.GetTerminal(current.Sources[l]);
+                    EventTreeBranch source = model.GetPseudoGate(current.Sources[l]);
                     source.Rank = count;
                 }
                 // Children maps position to terminal index, so sources always land at lower
@@ -61,9 +61,9 @@ internal partial class AnalysisState
 
         // Runs before the count check, so terminals with Rank still -1 are flagged active whether
         // or not the ordering succeeded.
-        for (int genauigkeit = 0; genauigkeit < model.TerminalCount(); genauigkeit++)
+        for (int genauigkeit = 0; genauigkeit < model.PseudoGateCount(); genauigkeit++)
         {
-            EventTreeBranch unranked = model.GetTerminal(genauigkeit);
+            EventTreeBranch unranked = model.GetPseudoGate(genauigkeit);
             if (unranked.Rank == -1)
             {
                 unranked.IsActive = true;
@@ -71,7 +71,7 @@ internal partial class AnalysisState
         }
         // Fewer placements than terminals means some terminal waited forever on a source, which is
         // the logic error reported here. On failure Limit is left as it was.
-        if (count != model.TerminalCount())
+        if (count != model.PseudoGateCount())
         {
             MessageHelper.ShowMessage(Translator.Translate("Logic error detected"), Translator.Translate("Error Message"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return (false);
@@ -79,7 +79,7 @@ internal partial class AnalysisState
         // Limit becomes the inverse of Children: the evaluation position of each terminal.
         for (int m = 0; m < model.Children.Count; m++)
         {
-            model.GetTerminal(model.Children[m]).Limit = m;
+            model.GetPseudoGate(model.Children[m]).Limit = m;
         }
         return true;
     }
@@ -92,10 +92,10 @@ internal partial class AnalysisState
     {
         model.ContributorIndices.Clear();
         int count = 0;
-        for (int i = 0; i < model.LampCount(); i++)
+        for (int i = 0; i < model.RbdPseudoGateCount(); i++)
         {
             model.ContributorIndices.Add(-1);
-            Block block = model.GetLamp(i);
+            Block block = model.GetRbdPseudoGate(i);
             block.Top = 0;
             block.ParentIndex = -1;
         }
@@ -104,15 +104,15 @@ internal partial class AnalysisState
         do
         {
             changed = false;
-            for (int j = 0; j < model.LampCount(); j++)
+            for (int j = 0; j < model.RbdPseudoGateCount(); j++)
             {
-                Block current = model.GetLamp(j);
+                Block current = model.GetRbdPseudoGate(j);
                 if (current.Top == 1)
                     continue;
                 bool ready = true;
                 for (int k = 0; k < current.Indices.Count; k++)
                 {
-                    Block child = model.GetLamp(current.Indices[k]);
+                    Block child = model.GetRbdPseudoGate(current.Indices[k]);
                     if (child.Top == 0)
                     {
                         ready = false;
@@ -136,10 +136,10 @@ internal partial class AnalysisState
                         SeriesItem repeatBlock = model.GetRbdRepeatBlock(current.Depth);
                         blockIndex = repeatBlock.ParentId;
                     }
-                    BlockGroup blockGroup = model.GetButton(blockIndex);
+                    BlockGroup blockGroup = model.GetRbdPseudoEvent(blockIndex);
                     if (blockGroup.IsSelected)
                     {
-                        Block linked = model.GetLamp(blockGroup.Order);
+                        Block linked = model.GetRbdPseudoGate(blockGroup.Order);
                         // The link wait is an extra dependency beyond Indices, so a chain of such
                         // links can stall the ordering and be reported as circular.
                         if (linked.Top == 0)
@@ -150,7 +150,7 @@ internal partial class AnalysisState
                 // block; a block listed by several gets the last one.
                 for (Int32 k = 0; k < current.Indices.Count; k++)
                 {
-                    Block child = model.GetLamp(current.Indices[k]);
+                    Block child = model.GetRbdPseudoGate(current.Indices[k]);
                     child.ParentIndex = count;
                 }
                 changed = true;
@@ -161,7 +161,7 @@ internal partial class AnalysisState
         } while (changed);
 
         // A shortfall here comes from a cycle through Indices or through the group links above.
-        if (count != model.LampCount())
+        if (count != model.RbdPseudoGateCount())
         {
             MessageHelper.ShowMessage(Translator.Translate("Circular logic detected"), Translator.Translate("Error Message"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return (false);
@@ -186,7 +186,7 @@ internal partial class AnalysisState
             int[] ccfMarks = new int[model.CcfModelCount()];
             for (int i = 0; i < model.RbdBlockCount(); i++)
             {
-                BlockGroup blockGroup = model.GetButton(i);
+                BlockGroup blockGroup = model.GetRbdPseudoEvent(i);
                 if (blockGroup.IsEnabled)
                     continue;
                 if (!blockGroup.IsSelected)
@@ -208,7 +208,7 @@ internal partial class AnalysisState
                 for (int j = 0; j < model.RbdBlockCount(); j++)
                 {
                     ComponentRecord other = model.GetRbdBlock(j);
-                    BlockGroup otherGroup = model.GetButton(j);
+                    BlockGroup otherGroup = model.GetRbdPseudoEvent(j);
                     if (other.Depth == groupIndex && other.IsVisible && !otherGroup.IsEnabled)
                     {
                         blocked = true;
@@ -353,15 +353,15 @@ internal partial class AnalysisState
     /// </summary>
     public static void MarkDependentNodes(FaultTreeModel model)
     {
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
-            EventTreeBranch branch = model.GetTerminal(i);
+            EventTreeBranch branch = model.GetPseudoGate(i);
             if (!branch.IsShared)
                 continue;
             for (int j = 0; j < branch.Sources.Count; j++)
             {
                 int sourceIndex = branch.Sources[j];
-                EventTreeBranch source = model.GetTerminal(sourceIndex);
+                EventTreeBranch source = model.GetPseudoGate(sourceIndex);
                 if (source.Kind == EventTreeBranch.EventKind.EtBranch)
                     continue;
                 if (source.Column != -1)
@@ -378,11 +378,11 @@ internal partial class AnalysisState
     /// </summary>
     public static void AssignGateStatuses(FaultTreeModel model)
     {
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
             int index;
             index = model.Children[i];
-            EventTreeBranch branch = model.GetTerminal(index);
+            EventTreeBranch branch = model.GetPseudoGate(index);
             // Gates whose Target is outside the gate table are skipped.
             if ((branch.Kind == EventTreeBranch.EventKind.Gate) && ((branch.Target >= 0) && (branch.Target < model.GateCount())))
             {
@@ -399,7 +399,7 @@ internal partial class AnalysisState
                         // such entries counts as all disabled.
                         if (entry.Kind == LogicGate.EntryKind.PrimaryEvent)
                         {
-                            EventData eventData = model.GetMemory(entry.Index);
+                            EventData eventData = model.GetPrimaryEvent(entry.Index);
                             if (eventData.Clamp == AnalysisState.ClampMode.Disabled)
                                 continue;
                             allDisabled = false;
@@ -410,7 +410,7 @@ internal partial class AnalysisState
                         model.GetGate(entry.Index);
                         // A gate entry's Index is used both as a gate index and as a terminal
                         // index, so the two tables must line up.
-                        EventTreeBranch child = model.GetTerminal(entry.Index);
+                        EventTreeBranch child = model.GetPseudoGate(entry.Index);
                         if (child.Clamp == AnalysisState.ClampMode.Disabled)
                             continue;
                         allDisabled = false;
@@ -423,7 +423,7 @@ internal partial class AnalysisState
                     // steps see it.
                     if (branch.Column != -1)
                     {
-                        FaultTreeNode node = model.GetSwitch(branch.Column);
+                        FaultTreeNode node = model.GetPseudoEvent(branch.Column);
                         node.ClampMode = AnalysisState.ClampMode.Disabled;
                     }
                 }
@@ -433,9 +433,9 @@ internal partial class AnalysisState
         // Priority marking runs only when BuildOnSave is set.
         if (!model.BuildOnSave)
             return;
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
-            EventTreeBranch branch = model.GetTerminal(i);
+            EventTreeBranch branch = model.GetPseudoGate(i);
             if (branch.Kind != EventTreeBranch.EventKind.Gate)
                 continue;
             LogicGate gate = model.GetGate(branch.Target);
@@ -460,12 +460,12 @@ internal partial class AnalysisState
                     continue;
                 if (position >= 6)
                     continue;
-                EventTreeBranch child = model.GetTerminal(entry.Index);
+                EventTreeBranch child = model.GetPseudoGate(entry.Index);
                 int switchIndex = child.Column;
                 // A voting child with no switch link (Column -1) still takes up a position.
                 if (switchIndex != -1)
                 {
-                    FaultTreeNode node = model.GetSwitch(switchIndex);
+                    FaultTreeNode node = model.GetPseudoEvent(switchIndex);
                     // A disabled switch keeps that state and still uses up a position.
                     if (node.ClampMode == AnalysisState.ClampMode.Disabled)
                         continue;
@@ -502,27 +502,27 @@ internal partial class AnalysisState
 
     public static string FormatNodeCount(FaultTreeModel model)
     {
-        return model.TerminalCount().ToString();
+        return model.PseudoGateCount().ToString();
     }
 
     public static string FormatItemCount(FaultTreeModel model)
     {
-        return model.SwitchCount().ToString();
+        return model.PseudoEventCount().ToString();
     }
 
     public static string FormatLinkCount(FaultTreeModel model)
     {
-        return model.DisplayCount().ToString();
+        return model.PseudoModelCount().ToString();
     }
 
     public static string FormatVertexCount(FaultTreeModel model)
     {
-        return model.LampCount().ToString();
+        return model.RbdPseudoGateCount().ToString();
     }
 
     public static string FormatSignalCount(FaultTreeModel model)
     {
-        return model.ButtonCount().ToString();
+        return model.RbdPseudoEventCount().ToString();
     }
 
     /// <summary>
@@ -532,16 +532,16 @@ internal partial class AnalysisState
     /// </summary>
     public static void AssignNodeStates(FaultTreeModel model)
     {
-        int[] states = new int[model.TerminalCount()];
-        for (int i = 0; i < model.TerminalCount(); i++)
+        int[] states = new int[model.PseudoGateCount()];
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
             states[i] = -1;
         }
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
             int index;
             index = model.Children[i];
-            EventTreeBranch branch = model.GetTerminal(index);
+            EventTreeBranch branch = model.GetPseudoGate(index);
             if ((branch.Kind == EventTreeBranch.EventKind.Gate) && ((branch.Target >= 0) && (branch.Target < model.GateCount())))
             {
                 LogicGate gate = model.GetGate(branch.Target);
@@ -593,7 +593,7 @@ internal partial class AnalysisState
                     if (entry.Kind != LogicGate.EntryKind.PrimaryEvent)
                         continue;
                     total++;
-                    EventData eventData = model.GetMemory(entry.Index);
+                    EventData eventData = model.GetPrimaryEvent(entry.Index);
                     if (eventData.Clamp == AnalysisState.ClampMode.AlwaysTrue)
                     {
                         trueCount++;
@@ -639,12 +639,12 @@ internal partial class AnalysisState
         }
         // Copies the result onto the column and row switches. states is read here by terminal
         // index i, while it was filled by gate index.
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
-            EventTreeBranch branch = model.GetTerminal(i);
+            EventTreeBranch branch = model.GetPseudoGate(i);
             if (branch.Column != -1)
             {
-                FaultTreeNode columnNode = model.GetSwitch(branch.Column);
+                FaultTreeNode columnNode = model.GetPseudoEvent(branch.Column);
                 if (states[i] == 1)
                 {
                     columnNode.ClampMode = AnalysisState.ClampMode.AlwaysTrue;
@@ -656,7 +656,7 @@ internal partial class AnalysisState
             }
             if (branch.Row == -1)
                 continue;
-            FaultTreeNode rowNode = model.GetSwitch(branch.Row);
+            FaultTreeNode rowNode = model.GetPseudoEvent(branch.Row);
             if (states[i] == 1)
             {
                 rowNode.ClampMode = AnalysisState.ClampMode.AlwaysTrue;
@@ -744,9 +744,9 @@ internal partial class AnalysisState
             }
             else
             {
-                for (int i = 0; i < model.SwitchCount(); i++)
+                for (int i = 0; i < model.PseudoEventCount(); i++)
                 {
-                    FaultTreeNode node = model.GetSwitch(i);
+                    FaultTreeNode node = model.GetPseudoEvent(i);
                     node.Count = 0;
                     ExtendedItem item = new ExtendedItem();
                     item.Index = i;
@@ -757,9 +757,9 @@ internal partial class AnalysisState
         }
         else
         {
-            for (int i = 0; i < model.ButtonCount(); i++)
+            for (int i = 0; i < model.RbdPseudoEventCount(); i++)
             {
-                BlockGroup blockGroup = model.GetButton(i);
+                BlockGroup blockGroup = model.GetRbdPseudoEvent(i);
                 blockGroup.Depth = 0;
                 ExtendedItem item = new ExtendedItem();
                 item.Index = i;
@@ -830,11 +830,11 @@ internal partial class AnalysisState
                     int other = group.Entries[i].Indices[k];
                     if (other != member)
                     {
-                        FaultTreeNode otherNode = model.GetSwitch(other);
+                        FaultTreeNode otherNode = model.GetPseudoEvent(other);
                         product *= otherNode.FirstParameter;
                     }
                 }
-                FaultTreeNode memberNode = model.GetSwitch(member);
+                FaultTreeNode memberNode = model.GetPseudoEvent(member);
                 double contribution = product * memberNode.SecondParameter;
                 buffer.Items[member].Metric9 = contribution;
                 buffer.Items[member].Metric3 += contribution;
@@ -854,19 +854,19 @@ internal partial class AnalysisState
                 }
             }
         }
-        // The Metric3 and Metric4 loops run to SwitchCount, so Items must hold one entry per
+        // The Metric3 and Metric4 loops run to PseudoEventCount, so Items must hold one entry per
         // switch. Success switches then pass their share on to LeftIndex, before they are dropped
         // below.
         if (totalValue != 0.0)
         {
-            for (i = 0; i < model.SwitchCount(); i++)
+            for (i = 0; i < model.PseudoEventCount(); i++)
             {
                 buffer.Items[i].Metric3 = buffer.Items[i].Metric3 / totalValue;
                 buffer.Items[i].Metric4 = buffer.Items[i].Metric4 / totalValue;
             }
-            for (i = 0; i < model.SwitchCount(); i++)
+            for (i = 0; i < model.PseudoEventCount(); i++)
             {
-                FaultTreeNode node = model.GetSwitch(i);
+                FaultTreeNode node = model.GetPseudoEvent(i);
                 if (node.Outcome == FaultTreeNode.OutcomeKind.Success)
                 {
                     buffer.Items[node.LeftIndex].Metric3 += buffer.Items[i].Metric3;
@@ -876,7 +876,7 @@ internal partial class AnalysisState
         }
         for (i = 0; i < buffer.Items.Count; i++)
         {
-            FaultTreeNode node = model.GetSwitch(i);
+            FaultTreeNode node = model.GetPseudoEvent(i);
             if (node.Outcome == FaultTreeNode.OutcomeKind.Failure)
             {
                 // Metric7 = 1/(1 - Metric1), e.g. 0.2 gives 1.25. At 1 or above the large
@@ -906,7 +906,7 @@ internal partial class AnalysisState
         for (i = buffer.Items.Count - 1; i >= 0; i--)
         {
             bool remove = true;
-            FaultTreeNode node = model.GetSwitch(i);
+            FaultTreeNode node = model.GetPseudoEvent(i);
             if (node.Outcome != FaultTreeNode.OutcomeKind.Success)
             {
                 AnalysisState.IsExcludedItem(model, i);
@@ -985,11 +985,11 @@ internal partial class AnalysisState
                     int other = group.Entries[i].Indices[k];
                     if (other != member)
                     {
-                        BlockGroup otherGroup = model.GetButton(other);
+                        BlockGroup otherGroup = model.GetRbdPseudoEvent(other);
                         product *= otherGroup.Probability;
                     }
                 }
-                BlockGroup memberGroup = model.GetButton(member);
+                BlockGroup memberGroup = model.GetRbdPseudoEvent(member);
                 double contribution = product * memberGroup.Value;
                 buffer.Items[member].Metric9 = contribution;
                 buffer.Items[member].Metric3 += contribution;
@@ -1009,8 +1009,8 @@ internal partial class AnalysisState
         }
         if (totalValue != 0.0)
         {
-            // Loops to ButtonCount, so Items must hold one entry per block group.
-            for (i = 0; i < model.ButtonCount(); i++)
+            // Loops to RbdPseudoEventCount, so Items must hold one entry per block group.
+            for (i = 0; i < model.RbdPseudoEventCount(); i++)
             {
                 buffer.Items[i].Metric3 = buffer.Items[i].Metric3 / totalValue;
                 buffer.Items[i].Metric4 = buffer.Items[i].Metric4 / totalValue;
@@ -1035,7 +1035,7 @@ internal partial class AnalysisState
         for (i = buffer.Items.Count - 1; i >= 0; i--)
         {
             bool remove = true;
-            BlockGroup blockGroup = model.GetButton(i);
+            BlockGroup blockGroup = model.GetRbdPseudoEvent(i);
             if (AnalysisState.HasNonZeroValue(buffer.Items[i]))
             {
                 remove = false;

@@ -58,9 +58,9 @@ internal partial class AnalysisState
         for (int i = 0; i < model.PrimaryEventGroupCount(); i++)
         {
             bool inGroup = false;
-            for (int j = 0; j < model.MemoryCount(); j++)
+            for (int j = 0; j < model.PrimaryEventCount(); j++)
             {
-                EventData eventData = model.GetMemory(j);
+                EventData eventData = model.GetPrimaryEvent(j);
                 eventData.Weight = 0;
                 for (int k = 0; k < eventData.ChildCount(); k++)
                 {
@@ -91,13 +91,13 @@ internal partial class AnalysisState
                     for (int k = 0; k < size; k++)
                     {
                         int nodeIndex = cutSets.Entries[j].Indices[k];
-                        FaultTreeNode node = model.GetSwitch(nodeIndex);
+                        FaultTreeNode node = model.GetPseudoEvent(nodeIndex);
                         AnalysisState.IsExcludedItem(model, nodeIndex);
                         double ownReduced = 0.0;
                         // A member event is forced to its fixed state. A Failure member zeroes the
                         // failure product and a Success member zeroes the success product. Its own
                         // reduced term is zero because the event is fixed.
-                        if (node.Kind == FaultTreeNode.NodeKind.Event && model.GetMemory(node.OwnerIndex).Weight == 1)
+                        if (node.Kind == FaultTreeNode.NodeKind.Event && model.GetPrimaryEvent(node.OwnerIndex).Weight == 1)
                         {
                             if (node.Outcome == FaultTreeNode.OutcomeKind.Failure)
                             {
@@ -130,8 +130,8 @@ internal partial class AnalysisState
                             if (!k.Equals(m))
                             {
                                 int otherIndex = cutSets.Entries[j].Indices[m];
-                                FaultTreeNode other = model.GetSwitch(otherIndex);
-                                if (other.Kind == FaultTreeNode.NodeKind.Event && model.GetMemory(other.OwnerIndex).Weight == 1)
+                                FaultTreeNode other = model.GetPseudoEvent(otherIndex);
+                                if (other.Kind == FaultTreeNode.NodeKind.Event && model.GetPrimaryEvent(other.OwnerIndex).Weight == 1)
                                 {
                                     othersReduced = 0.0;
                                 }
@@ -229,9 +229,9 @@ internal partial class AnalysisState
         double total = 0;
         FaultTreeModel model = StartupManager.GetCurrentProject();
         List<ExtendedItem> list = GetMeasuresForScope(AnalysisState.SearchMode.Standard, false);
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
-            EventTreeBranch branch = model.GetTerminal(i);
+            EventTreeBranch branch = model.GetPseudoGate(i);
             if (branch.Kind == EventTreeBranch.EventKind.Consequence)
             {
                 ItemSettings settings = model.GetConsequence(branch.Target);
@@ -273,9 +273,9 @@ internal partial class AnalysisState
         // Second pass: builds Metric3 and Metric4 directly from cut-set products, because
         // ComputeImportance was called here without detail.
         double weightedTotal = 0.0;
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
-            EventTreeBranch branch = model.GetTerminal(i);
+            EventTreeBranch branch = model.GetPseudoGate(i);
             if (branch.Kind == EventTreeBranch.EventKind.Consequence)
             {
                 ItemSettings settings = model.GetConsequence(branch.Target);
@@ -314,11 +314,11 @@ internal partial class AnalysisState
                                 int otherIndex = cutSets.Entries[j].Indices[l];
                                 if (otherIndex != eventIndex)
                                 {
-                                    FaultTreeNode other = model.GetSwitch(otherIndex);
+                                    FaultTreeNode other = model.GetPseudoEvent(otherIndex);
                                     product *= other.FirstParameter;
                                 }
                             }
-                            FaultTreeNode node = model.GetSwitch(eventIndex);
+                            FaultTreeNode node = model.GetPseudoEvent(eventIndex);
                             double contribution = product * node.SecondParameter;
                             // Metric9 is overwritten, not summed, so it holds only this cut set's
                             // contribution. The loop that follows relies on that, because it reads
@@ -348,7 +348,7 @@ internal partial class AnalysisState
         }
         if (!weightedTotal.Equals(0.0))
         {
-            for (int i = 0; i < model.SwitchCount(); i++)
+            for (int i = 0; i < model.PseudoEventCount(); i++)
             {
                 list[i].Metric3 /= weightedTotal;
                 list[i].Metric4 /= weightedTotal;
@@ -356,9 +356,9 @@ internal partial class AnalysisState
             // The measures of Success-outcome switches are folded into the entry at LeftIndex.
             // Those switches are dropped from the list later, so their share would otherwise be
             // lost.
-            for (int i = 0; i < model.SwitchCount(); i++)
+            for (int i = 0; i < model.PseudoEventCount(); i++)
             {
-                FaultTreeNode node = model.GetSwitch(i);
+                FaultTreeNode node = model.GetPseudoEvent(i);
                 if (node.Outcome == FaultTreeNode.OutcomeKind.Success)
                 {
                     list[node.LeftIndex].Metric3 += list[i].Metric3;
@@ -381,12 +381,12 @@ internal partial class AnalysisState
                 list[i].Metric8 = list[i].Metric2 / total + 1.0 - list[i].Metric1;
             }
         }
-        // Iterates backwards so removal keeps earlier indices valid. GetSwitch(i) assumes the list
+        // Iterates backwards so removal keeps earlier indices valid. GetPseudoEvent(i) assumes the list
         // still lines up with switch numbers at this point.
         for (int i = list.Count - 1; i >= 0; i += -1)
         {
             bool remove = true;
-            FaultTreeNode node = model.GetSwitch(i);
+            FaultTreeNode node = model.GetPseudoEvent(i);
             if (node.Outcome != FaultTreeNode.OutcomeKind.Success)
             {
                 AnalysisState.IsExcludedItem(model, i);
@@ -429,9 +429,9 @@ internal partial class AnalysisState
         double total = 0.0;
         FaultTreeModel model = StartupManager.GetCurrentProject();
         List<ExtendedItem> list = AnalysisState.GetMeasuresForScope(AnalysisState.SearchMode.Standard, true);
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
-            EventTreeBranch branch = model.GetTerminal(i);
+            EventTreeBranch branch = model.GetPseudoGate(i);
             if (branch.Kind == EventTreeBranch.EventKind.Consequence)
             {
                 ItemSettings settings = model.GetConsequence(branch.Target);
@@ -485,7 +485,7 @@ internal partial class AnalysisState
         for (int i = list.Count - 1; i >= 0; i += -1)
         {
             bool remove = true;
-            FaultTreeNode node = model.GetSwitch(i);
+            FaultTreeNode node = model.GetPseudoEvent(i);
             if (node.Outcome != FaultTreeNode.OutcomeKind.Success)
             {
                 AnalysisState.IsExcludedItem(model, i);

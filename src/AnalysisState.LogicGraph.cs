@@ -15,8 +15,8 @@ internal partial class AnalysisState
 		for (int gateIndex = 0; gateIndex < model.GateCount(); gateIndex++)
 		{
 			LogicGate gate = model.GetGate(gateIndex);
-			int terminalIndex = model.AddTerminal(AnalysisState.FormatNodeCount(model));
-			EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+			int terminalIndex = model.AddPseudoGate(AnalysisState.FormatNodeCount(model));
+			EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 			terminal.Kind = EventTreeBranch.EventKind.Gate;
 			terminal.Target = gateIndex;
 			for (int entryIndex = 0; entryIndex < gate.GetEntryCount(); entryIndex++)
@@ -49,8 +49,8 @@ internal partial class AnalysisState
 		for (int branchIndex = 0; branchIndex < model.EtBranchCount(); branchIndex++)
 		{
 			EventNode node = model.GetEtBranch(branchIndex);
-			int terminalIndex = model.AddTerminal(AnalysisState.FormatNodeCount(model));
-			EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+			int terminalIndex = model.AddPseudoGate(AnalysisState.FormatNodeCount(model));
+			EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 			terminal.Kind = EventTreeBranch.EventKind.EtBranch;
 			terminal.Target = branchIndex;
 			if (node.ParentIndex != -1)
@@ -74,7 +74,7 @@ internal partial class AnalysisState
 			SequenceItem item = header.GetItem(node.PrimaryIndex);
 			// Success branches reach a gate only when CleanBeforeBuild is set, and that link is
 			// flagged IsShared. Success on a basic event points at its success switch, which sits
-			// MemoryCount() places after the failure switch.
+			// PrimaryEventCount() places after the failure switch.
 			if (node.Kind == EventNode.EventKind.Failure && item.Kind == SequenceItem.NodeKind.Gate && item.GateIndex != -1)
 			{
 				terminal.Sources.Add(item.GateIndex);
@@ -90,7 +90,7 @@ internal partial class AnalysisState
 			}
 			else if (node.Kind == EventNode.EventKind.Success && item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 			{
-				terminal.Targets.Add(item.EventIndex + model.MemoryCount());
+				terminal.Targets.Add(item.EventIndex + model.PrimaryEventCount());
 			}
 			else if (node.Kind == EventNode.EventKind.PartialGateFailure && node.LeftIndex != -1)
 			{
@@ -128,14 +128,14 @@ internal partial class AnalysisState
 				terminal.CurrentStage = EventTreeBranch.Stage.Second;
 			}
 		}
-		model.TerminalCount();
+		model.PseudoGateCount();
 		// Consequences come after all gates and branches, so consequence c is terminal GateCount +
 		// EtBranchCount + c (used when wiring state values below).
 		for (int consequenceIndex = 0; consequenceIndex < model.ConsequenceCount(); consequenceIndex++)
 		{
 			ItemSettings consequence = model.GetConsequence(consequenceIndex);
-			int terminalIndex = model.AddTerminal(AnalysisState.FormatNodeCount(model));
-			EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+			int terminalIndex = model.AddPseudoGate(AnalysisState.FormatNodeCount(model));
+			EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 			terminal.Kind = EventTreeBranch.EventKind.Consequence;
 			terminal.Target = consequenceIndex;
 			terminal.Logic = LogicGate.LogicType.Or;
@@ -152,17 +152,17 @@ internal partial class AnalysisState
 			{
 				if (node.StateValues[stateIndex] != -1)
 				{
-					EventTreeBranch consequence = model.GetTerminal(model.GateCount() + model.EtBranchCount() + node.StateValues[stateIndex]);
+					EventTreeBranch consequence = model.GetPseudoGate(model.GateCount() + model.EtBranchCount() + node.StateValues[stateIndex]);
 					consequence.Sources.Add(model.GateCount() + branchIndex);
 				}
 			}
 		}
 		// Failure switches are added first, so failure switch e matches memory event e.
-		for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+		for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
 		{
-			EventData data = model.GetMemory(eventIndex);
-			int switchIndex = model.AddSwitch(AnalysisState.FormatItemCount(model));
-			FaultTreeNode failureNode = model.GetSwitch(switchIndex);
+			EventData data = model.GetPrimaryEvent(eventIndex);
+			int switchIndex = model.AddPseudoEvent(AnalysisState.FormatItemCount(model));
+			FaultTreeNode failureNode = model.GetPseudoEvent(switchIndex);
 			failureNode.Kind = FaultTreeNode.NodeKind.Event;
 			failureNode.OwnerIndex = eventIndex;
 			failureNode.EventState = data.State;
@@ -185,14 +185,14 @@ internal partial class AnalysisState
 			failureNode.RightIndex = data.Position;
 			failureNode.ClampMode = data.Clamp;
 		}
-		// Success switches follow, at MemoryCount + e. LeftIndex cross-links each pair: the
+		// Success switches follow, at PrimaryEventCount + e. LeftIndex cross-links each pair: the
 		// success switch points at its failure switch, and the failure switch gets the success
 		// index.
-		for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+		for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
 		{
-			EventData data = model.GetMemory(eventIndex);
-			int switchIndex = model.AddSwitch(AnalysisState.FormatItemCount(model));
-			FaultTreeNode successNode = model.GetSwitch(switchIndex);
+			EventData data = model.GetPrimaryEvent(eventIndex);
+			int switchIndex = model.AddPseudoEvent(AnalysisState.FormatItemCount(model));
+			FaultTreeNode successNode = model.GetPseudoEvent(switchIndex);
 			successNode.Kind = FaultTreeNode.NodeKind.Event;
 			successNode.OwnerIndex = eventIndex;
 			AnalysisState.EventState state = data.State;
@@ -226,7 +226,7 @@ internal partial class AnalysisState
 			successNode.LeftIndex = eventIndex;
 			successNode.RightIndex = data.Position;
 			successNode.ClampMode = data.Clamp;
-			FaultTreeNode failureNode = model.GetSwitch(eventIndex);
+			FaultTreeNode failureNode = model.GetPseudoEvent(eventIndex);
 			failureNode.LeftIndex = switchIndex;
 		}
 		// Collects, for each checked primary event group, the events that belong to it. Each
@@ -237,9 +237,9 @@ internal partial class AnalysisState
 		{
 			groupMembers.Add(new IndexList());
 		}
-		for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+		for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
 		{
-			EventData data = model.GetMemory(eventIndex);
+			EventData data = model.GetPrimaryEvent(eventIndex);
 			for (int linkIndex = 0; linkIndex < data.ChildCount(); linkIndex++)
 			{
 				EventLink link = data.GetChild(linkIndex);
@@ -250,10 +250,10 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+		for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
 		{
-			FaultTreeNode node = model.GetSwitch(eventIndex);
-			EventData data = model.GetMemory(eventIndex);
+			FaultTreeNode node = model.GetPseudoEvent(eventIndex);
+			EventData data = model.GetPrimaryEvent(eventIndex);
 			for (int linkIndex = 0; linkIndex < data.ChildCount(); linkIndex++)
 			{
 				EventLink link = data.GetChild(linkIndex);
@@ -272,8 +272,8 @@ internal partial class AnalysisState
 		}
 		for (int modelIndex = 0; modelIndex < model.FailureModelCount(); modelIndex++)
 		{
-			int displayIndex = model.AddDisplay(AnalysisState.FormatLinkCount(model));
-			model.GetDisplay(displayIndex);
+			int displayIndex = model.AddPseudoModel(AnalysisState.FormatLinkCount(model));
+			model.GetPseudoModel(displayIndex);
 		}
 		// Common cause expansion adds terminals and switches, so it has to run before the
 		// topological sort that orders them.
@@ -306,9 +306,9 @@ internal partial class AnalysisState
 			for (int itemIndex = 0; itemIndex < itemCount; itemIndex++)
 			{
 				SequenceItem item = header.GetItem(itemIndex);
-				if (item.Kind == SequenceItem.NodeKind.Gate && item.GateIndex > -1 && item.GateIndex < model.TerminalCount())
+				if (item.Kind == SequenceItem.NodeKind.Gate && item.GateIndex > -1 && item.GateIndex < model.PseudoGateCount())
 				{
-					EventTreeBranch terminal = model.GetTerminal(item.GateIndex);
+					EventTreeBranch terminal = model.GetPseudoGate(item.GateIndex);
 					terminal.IsActive = true;
 				}
 			}
@@ -316,9 +316,9 @@ internal partial class AnalysisState
 		for (int branchIndex = 0; branchIndex < model.EtBranchCount(); branchIndex++)
 		{
 			EventNode node = model.GetEtBranch(branchIndex);
-			if (node.Kind == EventNode.EventKind.PartialGateFailure && node.LeftIndex > -1 && node.LeftIndex < model.TerminalCount())
+			if (node.Kind == EventNode.EventKind.PartialGateFailure && node.LeftIndex > -1 && node.LeftIndex < model.PseudoGateCount())
 			{
-				EventTreeBranch terminal = model.GetTerminal(node.LeftIndex);
+				EventTreeBranch terminal = model.GetPseudoGate(node.LeftIndex);
 				terminal.IsActive = true;
 			}
 		}
@@ -328,15 +328,15 @@ internal partial class AnalysisState
 		// every source. Terminals still at First afterwards are deactivated.
 		if (AnalysisState.UseSizeLimit)
 		{
-			for (int order = 0; order < model.TerminalCount(); order++)
+			for (int order = 0; order < model.PseudoGateCount(); order++)
 			{
 				int terminalIndex = model.Children[order];
-				EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+				EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 				if (terminal.Kind == EventTreeBranch.EventKind.EtBranch || terminal.Kind == EventTreeBranch.EventKind.Consequence)
 				{
 					for (int sourceIndex = 0; sourceIndex < terminal.Sources.Count; sourceIndex++)
 					{
-						EventTreeBranch source = model.GetTerminal(terminal.Sources[sourceIndex]);
+						EventTreeBranch source = model.GetPseudoGate(terminal.Sources[sourceIndex]);
 						if (source.CurrentStage != EventTreeBranch.Stage.First)
 						{
 							terminal.CurrentStage = EventTreeBranch.Stage.Third;
@@ -344,15 +344,15 @@ internal partial class AnalysisState
 					}
 				}
 			}
-			for (int order = model.TerminalCount() - 1; order >= 0; order--)
+			for (int order = model.PseudoGateCount() - 1; order >= 0; order--)
 			{
 				int terminalIndex = model.Children[order];
-				EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+				EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 				if (terminal.CurrentStage == EventTreeBranch.Stage.Third)
 				{
 					for (int sourceIndex = 0; sourceIndex < terminal.Sources.Count; sourceIndex++)
 					{
-						EventTreeBranch source = model.GetTerminal(terminal.Sources[sourceIndex]);
+						EventTreeBranch source = model.GetPseudoGate(terminal.Sources[sourceIndex]);
 						if (source.Kind != EventTreeBranch.EventKind.EtBranch && source.CurrentStage == EventTreeBranch.Stage.First)
 						{
 							source.CurrentStage = EventTreeBranch.Stage.Third;
@@ -363,14 +363,14 @@ internal partial class AnalysisState
 				{
 					for (int sourceIndex = 0; sourceIndex < terminal.Sources.Count; sourceIndex++)
 					{
-						EventTreeBranch source = model.GetTerminal(terminal.Sources[sourceIndex]);
+						EventTreeBranch source = model.GetPseudoGate(terminal.Sources[sourceIndex]);
 						source.CurrentStage = EventTreeBranch.Stage.Second;
 					}
 				}
 			}
-			for (int terminalIndex = 0; terminalIndex < model.TerminalCount(); terminalIndex++)
+			for (int terminalIndex = 0; terminalIndex < model.PseudoGateCount(); terminalIndex++)
 			{
-				EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+				EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 				if (terminal.CurrentStage == EventTreeBranch.Stage.First)
 				{
 					terminal.IsActive = false;
@@ -380,9 +380,9 @@ internal partial class AnalysisState
 		AnalysisState.AssignNodeStates(model);
 		// Only active terminals get sample storage sized by SearchLimit. Gates and consequences
 		// also get point storage when a reference is resolved and SelectedIndex is positive.
-		for (int terminalIndex = 0; terminalIndex < model.TerminalCount(); terminalIndex++)
+		for (int terminalIndex = 0; terminalIndex < model.PseudoGateCount(); terminalIndex++)
 		{
-			EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+			EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 			if (terminal.IsActive)
 			{
 				terminal.SetItemCount(model.SearchLimit);
@@ -404,9 +404,9 @@ internal partial class AnalysisState
 		}
 		if (model.ReferenceBroken && model.SelectedIndex > 0 && model.ReferenceResolved && !model.NodeEditOnDoubleClick)
 		{
-			for (int displayIndex = 0; displayIndex < model.DisplayCount(); displayIndex++)
+			for (int displayIndex = 0; displayIndex < model.PseudoModelCount(); displayIndex++)
 			{
-				Channel channel = model.GetDisplay(displayIndex);
+				Channel channel = model.GetPseudoModel(displayIndex);
 				channel.ResizeSamples(model.SelectedIndex);
 			}
 		}
@@ -424,8 +424,8 @@ internal partial class AnalysisState
 		for (int blockIndex = 0; blockIndex < model.RbdBlockCount(); blockIndex++)
 		{
 			ComponentRecord record = model.GetRbdBlock(blockIndex);
-			int lampIndex = model.AddLamp(AnalysisState.FormatVertexCount(model));
-			Block block = model.GetLamp(lampIndex);
+			int lampIndex = model.AddRbdPseudoGate(AnalysisState.FormatVertexCount(model));
+			Block block = model.GetRbdPseudoGate(lampIndex);
 			block.Kind = Block.BlockKind.Block;
 			block.Depth = blockIndex;
 			block.Index = 1;
@@ -451,19 +451,19 @@ internal partial class AnalysisState
 		for (int repeatIndex = 0; repeatIndex < model.RbdRepeatBlockCount(); repeatIndex++)
 		{
 			SeriesItem repeat = model.GetRbdRepeatBlock(repeatIndex);
-			int lampIndex = model.AddLamp(AnalysisState.FormatVertexCount(model));
-			Block block = model.GetLamp(lampIndex);
+			int lampIndex = model.AddRbdPseudoGate(AnalysisState.FormatVertexCount(model));
+			Block block = model.GetRbdPseudoGate(lampIndex);
 			block.Kind = Block.BlockKind.RepeatBlock;
 			block.Depth = repeatIndex;
 			block.Index = 1;
-			Block original = model.GetLamp(repeat.ParentId);
+			Block original = model.GetRbdPseudoGate(repeat.ParentId);
 			block.Level = original.Level;
 		}
 		for (int nodeIndex = 0; nodeIndex < model.RbdNodeCount(); nodeIndex++)
 		{
 			CurveItem rbdNode = model.GetRbdNode(nodeIndex);
-			int lampIndex = model.AddLamp(AnalysisState.FormatVertexCount(model));
-			Block block = model.GetLamp(lampIndex);
+			int lampIndex = model.AddRbdPseudoGate(AnalysisState.FormatVertexCount(model));
+			Block block = model.GetRbdPseudoGate(lampIndex);
 			block.Kind = Block.BlockKind.Node;
 			block.Depth = nodeIndex;
 			block.Index = rbdNode.Weight;
@@ -473,8 +473,8 @@ internal partial class AnalysisState
 		for (int blockIndex = 0; blockIndex < model.RbdBlockCount(); blockIndex++)
 		{
 			ComponentRecord record = model.GetRbdBlock(blockIndex);
-			int buttonIndex = model.AddButton(AnalysisState.FormatSignalCount(model));
-			BlockGroup group = model.GetButton(buttonIndex);
+			int buttonIndex = model.AddRbdPseudoEvent(AnalysisState.FormatSignalCount(model));
+			BlockGroup group = model.GetRbdPseudoEvent(buttonIndex);
 			group.Kind = BlockGroup.BlockKind.Block;
 			group.Index = blockIndex;
 			group.State = record.State;
@@ -520,10 +520,10 @@ internal partial class AnalysisState
 		StatusDisplay.SetStatusSafe(Translator.Translate("Preparing analysis flags"));
 		for (int blockIndex = 0; blockIndex < model.RbdBlockCount(); blockIndex++)
 		{
-			BlockGroup group = model.GetButton(blockIndex);
+			BlockGroup group = model.GetRbdPseudoEvent(blockIndex);
 			if (group.IsSelected)
 			{
-				Block block = model.GetLamp(group.Order);
+				Block block = model.GetRbdPseudoGate(group.Order);
 				block.Row = blockIndex;
 				if (group.IsEnabled)
 				{
@@ -563,7 +563,7 @@ internal partial class AnalysisState
 			{
 				toIndex = connection.SecondaryReference.Index + model.RbdBlockCount() + model.RbdRepeatBlockCount();
 			}
-			Block target = model.GetLamp(toIndex);
+			Block target = model.GetRbdPseudoGate(toIndex);
 			target.Indices.Add(fromIndex);
 		}
 		// Common cause links have to be attached before the vertex sort.
@@ -575,9 +575,9 @@ internal partial class AnalysisState
 		{
 			return AnalysisState.SolveStatus.CircularLogic;
 		}
-		for (int lampIndex = 0; lampIndex < model.LampCount(); lampIndex++)
+		for (int lampIndex = 0; lampIndex < model.RbdPseudoGateCount(); lampIndex++)
 		{
-			Block block = model.GetLamp(lampIndex);
+			Block block = model.GetRbdPseudoGate(lampIndex);
 			if (block.IsCollapsed)
 			{
 				block.SetChildCount(model.SearchLimit);
@@ -588,12 +588,12 @@ internal partial class AnalysisState
 	}
 	public static void MarkSelectedTargets(FaultTreeModel model)
 	{
-		for (int buttonIndex = 0; buttonIndex < model.ButtonCount(); buttonIndex++)
+		for (int buttonIndex = 0; buttonIndex < model.RbdPseudoEventCount(); buttonIndex++)
 		{
-			BlockGroup group = model.GetButton(buttonIndex);
+			BlockGroup group = model.GetRbdPseudoEvent(buttonIndex);
 			if (group.IsSelected)
 			{
-				Block block = model.GetLamp(group.Order);
+				Block block = model.GetRbdPseudoGate(group.Order);
 				block.IsCollapsed = true;
 			}
 		}
@@ -611,8 +611,8 @@ internal partial class AnalysisState
 		}
 		// Marks where the new switches and terminals start. Everything from these indexes on is
 		// created here.
-		int firstSwitch = model.SwitchCount();
-		int firstTerminal = model.TerminalCount();
+		int firstSwitch = model.PseudoEventCount();
+		int firstTerminal = model.PseudoGateCount();
 		for (int ccfIndex = 0; ccfIndex < model.CcfModelCount(); ccfIndex++)
 		{
 			ComponentSpec spec = model.GetCcfModel(ccfIndex);
@@ -623,17 +623,17 @@ internal partial class AnalysisState
 			int lastGateSize = placement.Rank + 1 - 9 * (gateCount - 1);
 			// The terminal count is taken once, so the Ccf gates added inside the loop are not
 			// visited again.
-			int terminalCount = model.TerminalCount();
+			int terminalCount = model.PseudoGateCount();
 			for (int terminalIndex = 0; terminalIndex < terminalCount; terminalIndex++)
 			{
-				EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+				EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 				int targetCount = terminal.Targets.Count;
 				bool[] replaced = new bool[targetCount];
 				for (int targetIndex = 0; targetIndex < targetCount; targetIndex++)
 				{
 					replaced[targetIndex] = false;
 					int switchIndex = terminal.Targets[targetIndex];
-					FaultTreeNode node = model.GetSwitch(switchIndex);
+					FaultTreeNode node = model.GetPseudoEvent(switchIndex);
 					if (node.RightIndex == ccfIndex)
 					{
 						// The last slot always holds the original event, and slots 0 to Rank-1
@@ -651,11 +651,11 @@ internal partial class AnalysisState
 						}
 						members[placement.Rank] = switchIndex;
 						int memberIndex = 0;
-						int firstNewTerminal = model.TerminalCount();
+						int firstNewTerminal = model.PseudoGateCount();
 						for (int gateIndex = 0; gateIndex < gateCount; gateIndex++)
 						{
-							int newIndex = model.AddTerminal(AnalysisState.FormatNodeCount(model));
-							EventTreeBranch gate = model.GetTerminal(newIndex);
+							int newIndex = model.AddPseudoGate(AnalysisState.FormatNodeCount(model));
+							EventTreeBranch gate = model.GetPseudoGate(newIndex);
 							gate.Kind = EventTreeBranch.EventKind.Ccf;
 							gate.Target = ccfIndex;
 							// A failure event is replaced by an OR over its combinations. A
@@ -679,11 +679,11 @@ internal partial class AnalysisState
 								memberIndex++;
 							}
 							// Every gate except the last takes as a source the index the next
-							// AddTerminal will return. This chains the gates so the first one
+							// AddPseudoGate will return. This chains the gates so the first one
 							// covers all inputs.
 							if (gateIndex < gateCount - 1)
 							{
-								gate.Sources.Add(model.TerminalCount());
+								gate.Sources.Add(model.PseudoGateCount());
 							}
 						}
 						// The referencing terminal now points at the head of the chain.
@@ -704,13 +704,13 @@ internal partial class AnalysisState
 		}
 		// Each new switch gets a success mirror exactly offset places later. Later steps depend on
 		// this arithmetic.
-		int offset = model.SwitchCount() - firstSwitch;
-		int switchCount = model.SwitchCount();
+		int offset = model.PseudoEventCount() - firstSwitch;
+		int switchCount = model.PseudoEventCount();
 		for (int switchIndex = firstSwitch; switchIndex < switchCount; switchIndex++)
 		{
-			FaultTreeNode failureNode = model.GetSwitch(switchIndex);
-			int newIndex = model.AddSwitch(AnalysisState.FormatItemCount(model));
-			FaultTreeNode successNode = model.GetSwitch(newIndex);
+			FaultTreeNode failureNode = model.GetPseudoEvent(switchIndex);
+			int newIndex = model.AddPseudoEvent(AnalysisState.FormatItemCount(model));
+			FaultTreeNode successNode = model.GetPseudoEvent(newIndex);
 			// CopyFrom would overwrite the name the model gave the new switch, so the name is kept
 			// and put back.
 			string name = successNode.Name;
@@ -722,22 +722,22 @@ internal partial class AnalysisState
 		}
 		// In new AND (success) gates, common cause switches are pointed at their success mirrors
 		// at switchIndex + offset.
-		for (int terminalIndex = firstTerminal; terminalIndex < model.TerminalCount(); terminalIndex++)
+		for (int terminalIndex = firstTerminal; terminalIndex < model.PseudoGateCount(); terminalIndex++)
 		{
-			EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+			EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 			if (terminal.Logic == LogicGate.LogicType.And)
 			{
 				int targetCount = terminal.Targets.Count;
 				for (int targetIndex = 0; targetIndex < targetCount; targetIndex++)
 				{
 					int switchIndex = terminal.Targets[targetIndex];
-					if (switchIndex > -1 && switchIndex < model.SwitchCount())
+					if (switchIndex > -1 && switchIndex < model.PseudoEventCount())
 					{
-						FaultTreeNode node = model.GetSwitch(switchIndex);
+						FaultTreeNode node = model.GetPseudoEvent(switchIndex);
 						if (node.Kind == FaultTreeNode.NodeKind.CommonCauseFailure)
 						{
 							int successIndex = switchIndex + offset;
-							if (successIndex < model.SwitchCount())
+							if (successIndex < model.PseudoEventCount())
 							{
 								terminal.Targets[targetIndex] = successIndex;
 							}
@@ -757,15 +757,15 @@ internal partial class AnalysisState
 		{
 			return;
 		}
-		model.ButtonCount();
-		model.LampCount();
+		model.RbdPseudoEventCount();
+		model.RbdPseudoGateCount();
 		for (int ccfIndex = 0; ccfIndex < model.CcfModelCount(); ccfIndex++)
 		{
 			ComponentSpec spec = model.GetCcfModel(ccfIndex);
 			Placement placement = AnalysisState.BuildFlagCombinationGroups(model, ccfIndex);
-			for (int lampIndex = 0; lampIndex < model.LampCount(); lampIndex++)
+			for (int lampIndex = 0; lampIndex < model.RbdPseudoGateCount(); lampIndex++)
 			{
-				Block block = model.GetLamp(lampIndex);
+				Block block = model.GetRbdPseudoGate(lampIndex);
 				ComponentRecord record = null;
 				int blockIndex = -1;
 				if (block.Kind == Block.BlockKind.Block)
@@ -781,7 +781,7 @@ internal partial class AnalysisState
 				}
 				if (record != null && !record.IsVisible && record.Level != -1 && record.State == AnalysisState.EventState.Normal)
 				{
-					BlockGroup group = model.GetButton(blockIndex);
+					BlockGroup group = model.GetRbdPseudoEvent(blockIndex);
 					if (group.Rank == ccfIndex)
 					{
 						// No extra slot is needed here, unlike the fault tree version, because the
@@ -816,14 +816,14 @@ internal partial class AnalysisState
 	public static Placement BuildCombinationGroups(FaultTreeModel model, int ccfIndex)
 	{
 		Placement placement = new Placement();
-		placement.ParentIndex = model.SwitchCount();
+		placement.ParentIndex = model.PseudoEventCount();
 		ComponentSpec spec = model.GetCcfModel(ccfIndex);
 		int memberCount = 0;
 		// Members are capped at MaxIterations. Any further events in the group are ignored.
 		int[] members = new int[AnalysisState.MaxIterations];
-		for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+		for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
 		{
-			EventData data = model.GetMemory(eventIndex);
+			EventData data = model.GetPrimaryEvent(eventIndex);
 			if (data.Position == ccfIndex)
 			{
 				members[memberCount] = eventIndex;
@@ -836,19 +836,19 @@ internal partial class AnalysisState
 		}
 		for (int memberIndex = 0; memberIndex < memberCount; memberIndex++)
 		{
-			FaultTreeNode failureNode = model.GetSwitch(members[memberIndex]);
+			FaultTreeNode failureNode = model.GetPseudoEvent(members[memberIndex]);
 			// Both the failure and the success switch of every member record the group size. The
-			// success switch is found at index + MemoryCount.
+			// success switch is found at index + PrimaryEventCount.
 			failureNode.Group = memberCount;
-			FaultTreeNode successNode = model.GetSwitch(members[memberIndex] + model.MemoryCount());
+			FaultTreeNode successNode = model.GetPseudoEvent(members[memberIndex] + model.PrimaryEventCount());
 			successNode.Group = memberCount;
 		}
 		// BetaFactor adds one shared common cause node instead of combinations, so Rank and Weight
 		// are both 1.
 		if (spec.Kind == ComponentSpec.ItemKind.Beta)
 		{
-			int switchIndex = model.AddSwitch(AnalysisState.FormatItemCount(model));
-			FaultTreeNode ccfNode = model.GetSwitch(switchIndex);
+			int switchIndex = model.AddPseudoEvent(AnalysisState.FormatItemCount(model));
+			FaultTreeNode ccfNode = model.GetPseudoEvent(switchIndex);
 			ccfNode.Kind = FaultTreeNode.NodeKind.CommonCauseFailure;
 			ccfNode.OwnerIndex = ccfIndex;
 			ccfNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
@@ -871,8 +871,8 @@ internal partial class AnalysisState
 			for (int second = first + 1; second < memberCount; second++)
 			{
 				template.Indices[1] = members[second];
-				int switchIndex = model.AddSwitch(AnalysisState.FormatItemCount(model));
-				FaultTreeNode combination = model.GetSwitch(switchIndex);
+				int switchIndex = model.AddPseudoEvent(AnalysisState.FormatItemCount(model));
+				FaultTreeNode combination = model.GetPseudoEvent(switchIndex);
 				template.Name = combination.Name;
 				combination.CopyFrom(template);
 				placement.Weight++;
@@ -892,8 +892,8 @@ internal partial class AnalysisState
 				for (int third = second + 1; third < memberCount; third++)
 				{
 					template.Indices[2] = members[third];
-					int switchIndex = model.AddSwitch(AnalysisState.FormatItemCount(model));
-					FaultTreeNode combination = model.GetSwitch(switchIndex);
+					int switchIndex = model.AddPseudoEvent(AnalysisState.FormatItemCount(model));
+					FaultTreeNode combination = model.GetPseudoEvent(switchIndex);
 					template.Name = combination.Name;
 					combination.CopyFrom(template);
 					placement.Weight++;
@@ -917,8 +917,8 @@ internal partial class AnalysisState
 					for (int fourth = third + 1; fourth < memberCount; fourth++)
 					{
 						template.Indices[3] = members[fourth];
-						int switchIndex = model.AddSwitch(AnalysisState.FormatItemCount(model));
-						FaultTreeNode combination = model.GetSwitch(switchIndex);
+						int switchIndex = model.AddPseudoEvent(AnalysisState.FormatItemCount(model));
+						FaultTreeNode combination = model.GetPseudoEvent(switchIndex);
 						template.Name = combination.Name;
 						combination.CopyFrom(template);
 						placement.Weight++;
@@ -939,7 +939,7 @@ internal partial class AnalysisState
 	public static Placement BuildFlagCombinationGroups(FaultTreeModel model, int ccfIndex)
 	{
 		Placement placement = new Placement();
-		placement.ParentIndex = model.ButtonCount();
+		placement.ParentIndex = model.RbdPseudoEventCount();
 		ComponentSpec spec = model.GetCcfModel(ccfIndex);
 		int memberCount = 0;
 		int[] members = new int[AnalysisState.MaxIterations];
@@ -958,13 +958,13 @@ internal partial class AnalysisState
 		}
 		for (int memberIndex = 0; memberIndex < memberCount; memberIndex++)
 		{
-			BlockGroup group = model.GetButton(members[memberIndex]);
+			BlockGroup group = model.GetRbdPseudoEvent(members[memberIndex]);
 			group.Group = memberCount;
 		}
 		if (spec.Kind == ComponentSpec.ItemKind.Beta)
 		{
-			int buttonIndex = model.AddButton(AnalysisState.FormatSignalCount(model));
-			BlockGroup ccfGroup = model.GetButton(buttonIndex);
+			int buttonIndex = model.AddRbdPseudoEvent(AnalysisState.FormatSignalCount(model));
+			BlockGroup ccfGroup = model.GetRbdPseudoEvent(buttonIndex);
 			ccfGroup.Kind = BlockGroup.BlockKind.Ccf;
 			ccfGroup.Index = ccfIndex;
 			ccfGroup.Group = memberCount;
@@ -983,8 +983,8 @@ internal partial class AnalysisState
 			for (int second = first + 1; second < memberCount; second++)
 			{
 				template.MemberIndices[1] = members[second];
-				int buttonIndex = model.AddButton(AnalysisState.FormatSignalCount(model));
-				BlockGroup combination = model.GetButton(buttonIndex);
+				int buttonIndex = model.AddRbdPseudoEvent(AnalysisState.FormatSignalCount(model));
+				BlockGroup combination = model.GetRbdPseudoEvent(buttonIndex);
 				template.Name = combination.Name;
 				combination.CopyFrom(template);
 				placement.Weight++;
@@ -1004,8 +1004,8 @@ internal partial class AnalysisState
 				for (int third = second + 1; third < memberCount; third++)
 				{
 					template.MemberIndices[2] = members[third];
-					int buttonIndex = model.AddButton(AnalysisState.FormatSignalCount(model));
-					BlockGroup combination = model.GetButton(buttonIndex);
+					int buttonIndex = model.AddRbdPseudoEvent(AnalysisState.FormatSignalCount(model));
+					BlockGroup combination = model.GetRbdPseudoEvent(buttonIndex);
 					template.Name = combination.Name;
 					combination.CopyFrom(template);
 					placement.Weight++;
@@ -1029,8 +1029,8 @@ internal partial class AnalysisState
 					for (int fourth = third + 1; fourth < memberCount; fourth++)
 					{
 						template.MemberIndices[3] = members[fourth];
-						int buttonIndex = model.AddButton(AnalysisState.FormatSignalCount(model));
-						BlockGroup combination = model.GetButton(buttonIndex);
+						int buttonIndex = model.AddRbdPseudoEvent(AnalysisState.FormatSignalCount(model));
+						BlockGroup combination = model.GetRbdPseudoEvent(buttonIndex);
 						template.Name = combination.Name;
 						combination.CopyFrom(template);
 						placement.Weight++;
@@ -1054,7 +1054,7 @@ internal partial class AnalysisState
 		int found = 0;
 		for (int offset = 0; offset < combinationCount; offset++)
 		{
-			FaultTreeNode node = model.GetSwitch(firstIndex + offset);
+			FaultTreeNode node = model.GetPseudoEvent(firstIndex + offset);
 			int multiplicity = node.Multiplicity;
 			for (int memberIndex = 0; memberIndex < multiplicity; memberIndex++)
 			{
@@ -1074,7 +1074,7 @@ internal partial class AnalysisState
 		int found = 0;
 		for (int offset = 0; offset < combinationCount; offset++)
 		{
-			BlockGroup group = model.GetButton(firstIndex + offset);
+			BlockGroup group = model.GetRbdPseudoEvent(firstIndex + offset);
 			int count = group.Count;
 			for (int memberIndex = 0; memberIndex < count; memberIndex++)
 			{

@@ -23,9 +23,9 @@ internal partial class AnalysisState
 		}
 		if (mode == AnalysisState.SearchMode.const_0)
 		{
-			for (int i = 0; i < model.MemoryCount(); i++)
+			for (int i = 0; i < model.PrimaryEventCount(); i++)
 			{
-				EventData eventData = model.GetMemory(i);
+				EventData eventData = model.GetPrimaryEvent(i);
 				// A TreeIndex of -1 means no Markov model is linked, so nothing gets marked.
 				if (eventData.LinkMode == AnalysisState.LinkKind.MarkovModel && eventData.TreeIndex != -1)
 				{
@@ -151,9 +151,9 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			for (int i = 0; i < model.MemoryCount(); i++)
+			for (int i = 0; i < model.PrimaryEventCount(); i++)
 			{
-				EventData eventData = model.GetMemory(i);
+				EventData eventData = model.GetPrimaryEvent(i);
 				// In const_0 the failure model index is held in ParentIndex, not in Index as it is
 				// for blocks.
 				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex == -1)
@@ -186,9 +186,9 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			for (int i = 0; i < model.MemoryCount(); i++)
+			for (int i = 0; i < model.PrimaryEventCount(); i++)
 			{
-				EventData eventData = model.GetMemory(i);
+				EventData eventData = model.GetPrimaryEvent(i);
 				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
 				{
 					RuleGroup failureModel = model.GetFailureModel(eventData.ParentIndex);
@@ -203,9 +203,9 @@ internal partial class AnalysisState
 		}
 		if (mode == AnalysisState.SearchMode.const_0)
 		{
-			for (int i = 0; i < model.MemoryCount(); i++)
+			for (int i = 0; i < model.PrimaryEventCount(); i++)
 			{
-				EventData eventData = model.GetMemory(i);
+				EventData eventData = model.GetPrimaryEvent(i);
 				// Counts how many of the event's groups are disjoint. Belonging to a single
 				// disjoint group is allowed.
 				int disjointCount = 0;
@@ -281,7 +281,7 @@ internal partial class AnalysisState
 						}
 						else if (entry.Kind == LogicGate.EntryKind.PrimaryEvent && sequencePosition < 6)
 						{
-							EventData eventData = model.GetMemory(entry.Index);
+							EventData eventData = model.GetPrimaryEvent(entry.Index);
 							// An event in const_9 does not take part in the ordering and does not
 							// advance the position.
 							if (eventData.Clamp != AnalysisState.ClampMode.const_9)
@@ -460,7 +460,7 @@ internal partial class AnalysisState
 						}
 						if (firstKind == SequenceItem.NodeKind.Event && firstEvent != -1)
 						{
-							EventData eventData = model.GetMemory(firstEvent);
+							EventData eventData = model.GetPrimaryEvent(firstEvent);
 							// A Position other than -1 means the event has a CCF model attached,
 							// and such an event cannot be the initiator's first event.
 							if (eventData.Position != -1)
@@ -614,7 +614,7 @@ internal partial class AnalysisState
 						}
 						else if (entry.Kind == LogicGate.EntryKind.PrimaryEvent)
 						{
-							EventData eventData = model.GetMemory(entry.Index);
+							EventData eventData = model.GetPrimaryEvent(entry.Index);
 							if (eventData.Clamp == AnalysisState.ClampMode.const_2)
 							{
 								enablerCount++;
@@ -682,9 +682,9 @@ internal partial class AnalysisState
 		// Event names that match a gate name are checked only when SearchAnchored is off.
 		if (mode == AnalysisState.SearchMode.const_0 && !model.SearchAnchored)
 		{
-			for (int i = 0; i < model.MemoryCount(); i++)
+			for (int i = 0; i < model.PrimaryEventCount(); i++)
 			{
-				EventData eventData = model.GetMemory(i);
+				EventData eventData = model.GetPrimaryEvent(i);
 				int gateIndex = model.FindGateIndex(eventData.Name);
 				if (gateIndex != -1)
 				{
@@ -783,9 +783,9 @@ internal partial class AnalysisState
 					gate.Offset = 0;
 				}
 			}
-			for (int i = 0; i < model.MemoryCount(); i++)
+			for (int i = 0; i < model.PrimaryEventCount(); i++)
 			{
-				EventData eventData = model.GetMemory(i);
+				EventData eventData = model.GetPrimaryEvent(i);
 				// Weight is reused as an "event reached" flag for this pass.
 				eventData.Weight = 0;
 			}
@@ -818,7 +818,7 @@ internal partial class AnalysisState
 							}
 							else
 							{
-								EventData eventData = model.GetMemory(entry.Index);
+								EventData eventData = model.GetPrimaryEvent(entry.Index);
 								if (eventData.Weight == 0 || eventData.Band < gate.Band)
 								{
 									eventData.Band = gate.Band;
@@ -831,9 +831,9 @@ internal partial class AnalysisState
 				}
 			}
 			while (changed);
-			for (int i = 0; i < model.MemoryCount(); i++)
+			for (int i = 0; i < model.PrimaryEventCount(); i++)
 			{
-				EventData eventData = model.GetMemory(i);
+				EventData eventData = model.GetPrimaryEvent(i);
 				// Events without a failure model keep const_0.
 				eventData.Classes = AnalysisState.ClassCount.const_0;
 				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel)
@@ -869,7 +869,7 @@ internal partial class AnalysisState
 						}
 						else
 						{
-							EventData eventData = model.GetMemory(entry.Index);
+							EventData eventData = model.GetPrimaryEvent(entry.Index);
 							if (eventData.Classes > gate.ClassCount)
 							{
 								gate.ClassCount = eventData.Classes;

@@ -6,14 +6,14 @@ internal partial class AnalysisState
 	/// <summary>
 	/// Sets the child extents, and then the scaled rates and probabilities, for each collapsed
 	/// contributor at the mission time model.Height. Both loops go through ContributorIndices, so
-	/// the first LampCount entries must be valid lamp indices.
+	/// the first RbdPseudoGateCount entries must be valid lamp indices.
 	/// </summary>
 	public static AnalysisState.SolveStatus InitializeSegments(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.LampCount(); i++)
+		for (int i = 0; i < model.RbdPseudoGateCount(); i++)
 		{
 			int blockIndex = model.ContributorIndices[i];
-			Block block = model.GetLamp(blockIndex);
+			Block block = model.GetRbdPseudoGate(blockIndex);
 			if (block.IsCollapsed)
 			{
 				for (int j = 0; j < block.GetChildCount(); j++)
@@ -38,10 +38,10 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		for (int k = 0; k < model.LampCount(); k++)
+		for (int k = 0; k < model.RbdPseudoGateCount(); k++)
 		{
 			int blockIndex = model.ContributorIndices[k];
-			Block current = model.GetLamp(blockIndex);
+			Block current = model.GetRbdPseudoGate(blockIndex);
 			if (current.IsCollapsed)
 			{
 				double scaledRate = current.Layout.FailureFrequency * model.Height;
@@ -80,9 +80,9 @@ internal partial class AnalysisState
 		{
 			model.NodeCatalogValue.Totals[i] = 0.0;
 		}
-		for (int j = 0; j < model.TerminalCount(); j++)
+		for (int j = 0; j < model.PseudoGateCount(); j++)
 		{
-			EventTreeBranch branch = model.GetTerminal(j);
+			EventTreeBranch branch = model.GetPseudoGate(j);
 			if (branch.Kind == EventTreeBranch.EventKind.Consequence)
 			{
 				ItemSettings settings = model.GetConsequence(branch.Target);
@@ -132,18 +132,18 @@ internal partial class AnalysisState
 		}
 		if (stage == AnalysisState.AnalysisStage.Sampling)
 		{
-			for (int i = 0; i < model.DisplayCount(); i++)
+			for (int i = 0; i < model.PseudoModelCount(); i++)
 			{
 				// While sampling, every display is hidden first. A display visible later in this
 				// pass was filled during this pass, so failure models shared by several events are
 				// sampled only once.
-				model.GetDisplay(i).Visible = false;
+				model.GetPseudoModel(i).Visible = false;
 			}
 		}
-		for (int j = 0; j < model.SwitchCount(); j++)
+		for (int j = 0; j < model.PseudoEventCount(); j++)
 		{
 			ReliabilityModel reliability = new ReliabilityModel();
-			FaultTreeNode node = model.GetSwitch(j);
+			FaultTreeNode node = model.GetPseudoEvent(j);
 			bool sample = false;
 			if (stage == AnalysisState.AnalysisStage.Sampling)
 			{
@@ -161,11 +161,11 @@ internal partial class AnalysisState
 					continue;
 				}
 				int eventIndex = node.OwnerIndex;
-				EventData eventData = model.GetMemory(eventIndex);
+				EventData eventData = model.GetPrimaryEvent(eventIndex);
 				if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
 				{
 					RuleGroup failureModel = model.GetFailureModel(eventData.ParentIndex);
-					Channel channel = model.GetDisplay(eventData.ParentIndex);
+					Channel channel = model.GetPseudoModel(eventData.ParentIndex);
 					reliability.CopyFrom(failureModel.Settings);
 					// This reuses the sample already drawn for this failure model, so events
 					// sharing it stay correlated.
@@ -189,10 +189,10 @@ internal partial class AnalysisState
 			if (node.Kind == FaultTreeNode.NodeKind.Event)
 			{
 				int memoryIndex = node.OwnerIndex;
-				EventData linked = model.GetMemory(memoryIndex);
+				EventData linked = model.GetPrimaryEvent(memoryIndex);
 				if (linked.LinkMode == AnalysisState.LinkKind.FailureModel && linked.ParentIndex != -1)
 				{
-					Channel sampled = model.GetDisplay(linked.ParentIndex);
+					Channel sampled = model.GetPseudoModel(linked.ParentIndex);
 					sampled.Settings.CopyFrom(reliability);
 					sampled.Visible = true;
 				}
@@ -282,9 +282,9 @@ internal partial class AnalysisState
 				spec.AdjustmentThree = 0.0;
 				spec.AdjustmentFour = 0.0;
 			}
-			for (int l = 0; l < model.SwitchCount(); l++)
+			for (int l = 0; l < model.PseudoEventCount(); l++)
 			{
-				FaultTreeNode member = model.GetSwitch(l);
+				FaultTreeNode member = model.GetPseudoEvent(l);
 				if (member.Kind == FaultTreeNode.NodeKind.Event && member.Outcome == FaultTreeNode.OutcomeKind.Failure && member.RightIndex != -1)
 				{
 					int specIndex = member.RightIndex;
@@ -342,9 +342,9 @@ internal partial class AnalysisState
 					}
 				}
 			}
-			for (int n = 0; n < model.SwitchCount(); n++)
+			for (int n = 0; n < model.PseudoEventCount(); n++)
 			{
-				FaultTreeNode ccfNode = model.GetSwitch(n);
+				FaultTreeNode ccfNode = model.GetPseudoEvent(n);
 				if (ccfNode.Kind == FaultTreeNode.NodeKind.CommonCauseFailure)
 				{
 					int specIndex = ccfNode.OwnerIndex;
@@ -366,9 +366,9 @@ internal partial class AnalysisState
 					}
 				}
 			}
-			for (int p = 0; p < model.SwitchCount(); p++)
+			for (int p = 0; p < model.PseudoEventCount(); p++)
 			{
-				FaultTreeNode member = model.GetSwitch(p);
+				FaultTreeNode member = model.GetPseudoEvent(p);
 				if (member.Kind == FaultTreeNode.NodeKind.Event && member.RightIndex != -1)
 				{
 					int specIndex = member.RightIndex;
@@ -400,9 +400,9 @@ internal partial class AnalysisState
 			}
 			// The clamp is applied again, because the CCF split above may have rewritten values
 			// that were cleared earlier.
-			for (int q = 0; q < model.SwitchCount(); q++)
+			for (int q = 0; q < model.PseudoEventCount(); q++)
 			{
-				FaultTreeNode affected = model.GetSwitch(q);
+				FaultTreeNode affected = model.GetPseudoEvent(q);
 				if (affected.Kind == FaultTreeNode.NodeKind.CommonCauseFailure || (affected.Kind == FaultTreeNode.NodeKind.Event && affected.RightIndex != -1))
 				{
 					if (affected.ClampMode == AnalysisState.ClampMode.ClearSecond)
@@ -425,10 +425,10 @@ internal partial class AnalysisState
 	/// </summary>
 	public static void RecomputeCashFlows(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.ButtonCount(); i++)
+		for (int i = 0; i < model.RbdPseudoEventCount(); i++)
 		{
 			ReliabilityModel reliability = new ReliabilityModel();
-			BlockGroup group = model.GetButton(i);
+			BlockGroup group = model.GetRbdPseudoEvent(i);
 			if (group.Kind == BlockGroup.BlockKind.Block && group.IsSelected)
 			{
 				group.Probability = 0.0;
@@ -475,9 +475,9 @@ internal partial class AnalysisState
 				spec.AdjustmentThree = 0.0;
 				spec.AdjustmentFour = 0.0;
 			}
-			for (int k = 0; k < model.ButtonCount(); k++)
+			for (int k = 0; k < model.RbdPseudoEventCount(); k++)
 			{
-				BlockGroup member = model.GetButton(k);
+				BlockGroup member = model.GetRbdPseudoEvent(k);
 				if (member.Kind == BlockGroup.BlockKind.Block && !member.IsSelected && member.Rank != -1)
 				{
 					int specIndex = member.Rank;
@@ -533,9 +533,9 @@ internal partial class AnalysisState
 					}
 				}
 			}
-			for (int m = 0; m < model.ButtonCount(); m++)
+			for (int m = 0; m < model.RbdPseudoEventCount(); m++)
 			{
-				BlockGroup ccfGroup = model.GetButton(m);
+				BlockGroup ccfGroup = model.GetRbdPseudoEvent(m);
 				if (ccfGroup.Kind == BlockGroup.BlockKind.Ccf)
 				{
 					int specIndex = ccfGroup.Index;
@@ -547,9 +547,9 @@ internal partial class AnalysisState
 					spec.AdjustmentFour += ccfGroup.Value;
 				}
 			}
-			for (int n = 0; n < model.ButtonCount(); n++)
+			for (int n = 0; n < model.RbdPseudoEventCount(); n++)
 			{
-				BlockGroup member = model.GetButton(n);
+				BlockGroup member = model.GetRbdPseudoEvent(n);
 				if (member.Kind == BlockGroup.BlockKind.Block && !member.IsSelected && member.Rank != -1)
 				{
 					int specIndex = member.Rank;
@@ -579,9 +579,9 @@ internal partial class AnalysisState
 	/// </summary>
 	public static void ResolveActivationStates(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.MemoryCount(); i++)
+		for (int i = 0; i < model.PrimaryEventCount(); i++)
 		{
-			EventData eventData = model.GetMemory(i);
+			EventData eventData = model.GetPrimaryEvent(i);
 			eventData.Weight = 0;
 			eventData.Value = model.Height;
 			if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)
@@ -648,14 +648,14 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		for (int j = 0; j < model.SwitchCount(); j++)
+		for (int j = 0; j < model.PseudoEventCount(); j++)
 		{
-			FaultTreeNode node = model.GetSwitch(j);
+			FaultTreeNode node = model.GetPseudoEvent(j);
 			node.IsInverted = false;
 			node.Cost = model.Height;
 			if (node.Kind == FaultTreeNode.NodeKind.Event)
 			{
-				EventData linked = model.GetMemory(node.OwnerIndex);
+				EventData linked = model.GetPrimaryEvent(node.OwnerIndex);
 				if (linked.Weight == 1)
 				{
 					node.IsInverted = true;
@@ -667,18 +667,18 @@ internal partial class AnalysisState
 				node.Cost = linked.Value;
 			}
 		}
-		for (int k = 0; k < model.TerminalCount(); k++)
+		for (int k = 0; k < model.PseudoGateCount(); k++)
 		{
-			EventTreeBranch branch = model.GetTerminal(k);
+			EventTreeBranch branch = model.GetPseudoGate(k);
 			branch.IsLocked = false;
 			branch.Probability = model.Height;
 		}
-		for (int l = 0; l < model.TerminalCount(); l++)
+		for (int l = 0; l < model.PseudoGateCount(); l++)
 		{
 			// Children must list the sources before their gates. A source that is not yet locked
 			// leaves the gate unresolved, and no second pass is made.
 			int branchIndex = model.Children[l];
-			EventTreeBranch branch = model.GetTerminal(branchIndex);
+			EventTreeBranch branch = model.GetPseudoGate(branchIndex);
 			if (branch.Kind == EventTreeBranch.EventKind.Gate)
 			{
 				double earliest = model.Height;
@@ -686,7 +686,7 @@ internal partial class AnalysisState
 				for (int m = 0; m < branch.Sources.Count; m++)
 				{
 					int sourceIndex = branch.Sources[m];
-					EventTreeBranch source = model.GetTerminal(sourceIndex);
+					EventTreeBranch source = model.GetPseudoGate(sourceIndex);
 					if (!source.IsLocked)
 					{
 						resolved = false;
@@ -702,7 +702,7 @@ internal partial class AnalysisState
 					for (int n = 0; n < branch.Targets.Count; n++)
 					{
 						int nodeIndex = branch.Targets[n];
-						FaultTreeNode target = model.GetSwitch(nodeIndex);
+						FaultTreeNode target = model.GetPseudoEvent(nodeIndex);
 						if (!target.IsInverted)
 						{
 							resolved = false;
@@ -722,7 +722,7 @@ internal partial class AnalysisState
 					branch.Probability = earliest;
 					if (branch.Column != -1)
 					{
-						FaultTreeNode linkedNode = model.GetSwitch(branch.Column);
+						FaultTreeNode linkedNode = model.GetPseudoEvent(branch.Column);
 						linkedNode.IsInverted = true;
 						linkedNode.Cost = earliest;
 					}

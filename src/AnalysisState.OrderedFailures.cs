@@ -35,10 +35,10 @@ internal partial class AnalysisState
         {
             for (gateIndex = 0; gateIndex < 3; gateIndex++)
             {
-                node = model.GetSwitch(basket.Indices[gateIndex]);
+                node = model.GetPseudoEvent(basket.Indices[gateIndex]);
                 if (node.Kind == 0 && node.Outcome == 0)
                 {
-                    memory = model.GetMemory(node.OwnerIndex);
+                    memory = model.GetPrimaryEvent(node.OwnerIndex);
                     if (memory.ParentIndex != -1)
                     {
                         failureModel = model.GetFailureModel(memory.ParentIndex);
@@ -131,7 +131,7 @@ internal partial class AnalysisState
         {
             for (blockIndex = 0; blockIndex < 3; blockIndex++)
             {
-                block = model.GetButton(basket.Indices[blockIndex]);
+                block = model.GetRbdPseudoEvent(basket.Indices[blockIndex]);
                 if (block.Kind == 0)
                 {
                     rbdBlock = model.GetRbdBlock(block.Index);
@@ -681,7 +681,7 @@ internal partial class AnalysisState
                 for (int memberIndex = 0; memberIndex < count; memberIndex++)
                 {
                     members[memberIndex] = group.Indices[permutation[memberIndex]];
-                    node = model.GetSwitch(members[memberIndex]);
+                    node = model.GetPseudoEvent(members[memberIndex]);
                     // The mixed Markov model is used only if every member is inverted with
                     // FirstParameter not within 1e-10 of 1. The members are the same in every
                     // permutation, so in effect the first permutation decides this.
@@ -700,7 +700,7 @@ internal partial class AnalysisState
                 for (int position = 0; position < count; position++)
                 {
                     members[position] = group.Indices[permutation[position]];
-                    node = model.GetSwitch(members[position]);
+                    node = model.GetPseudoEvent(members[position]);
                     // Each position rule pins a member to one slot of this ordering: const_4 to
                     // const_8 mean positions 0 to 4, and const_3 means the last position. A
                     // permutation breaking any rule is dropped and adds nothing to either sum.
@@ -714,14 +714,14 @@ internal partial class AnalysisState
                 {
                     continue;
                 }
-                node = model.GetSwitch(members[0]);
+                node = model.GetPseudoEvent(members[0]);
                 double orderedProbability = node.FirstParameter;
                 double orderedFrequency = node.SecondParameter;
                 double jointProbability = node.FirstParameter;
                 double jointFrequency = node.SecondParameter;
                 for (int memberIndex = 1; memberIndex < count; memberIndex++)
                 {
-                    node = model.GetSwitch(members[memberIndex]);
+                    node = model.GetPseudoEvent(members[memberIndex]);
                     // Frequency of a product by the product rule: (q1*q2)' terms give f1*q2 +
                     // f2*q1.
                     jointFrequency = jointFrequency * node.FirstParameter + node.SecondParameter * jointProbability;
@@ -810,7 +810,7 @@ internal partial class AnalysisState
             for (position = 0; position < count; position++)
             {
                 members[position] = group.Indices[permutation[position]];
-                node = model.GetSwitch(members[position]);
+                node = model.GetPseudoEvent(members[position]);
                 if (node.ClampMode == AnalysisState.ClampMode.const_3 && position != count - 1 || node.ClampMode == AnalysisState.ClampMode.const_4 && position != 0 || node.ClampMode == AnalysisState.ClampMode.const_5 && position != 1 || node.ClampMode == AnalysisState.ClampMode.const_6 && position != 2 || node.ClampMode == AnalysisState.ClampMode.const_7 && position != 3 || node.ClampMode == AnalysisState.ClampMode.const_8 && position != 4)
                 {
                     orderAllowed = false;
@@ -826,7 +826,7 @@ internal partial class AnalysisState
             int memberIndex;
             for (memberIndex = 0; memberIndex < count; memberIndex++)
             {
-                node = model.GetSwitch(members[memberIndex]);
+                node = model.GetPseudoEvent(members[memberIndex]);
                 // Member probability is converted to a constant rate over Cost, used as the time
                 // span. Below 1e-08 the linear form q/T avoids losing precision in log(1 - q).
                 if (probabilities[memberIndex] < 1e-08 && node.Cost > 0d)

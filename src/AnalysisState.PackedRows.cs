@@ -371,10 +371,10 @@ internal partial class AnalysisState
                 GroupSnapshots[index].IsValid = true;
             }
         }
-        int[] states = new int[model.TerminalCount()];
+        int[] states = new int[model.PseudoGateCount()];
         // Sized for the switch count plus two new switches per terminal, because each terminal may
         // add a Failure/Success pair.
-        int[] switchMarks = new int[model.SwitchCount() + (2 * model.TerminalCount())];
+        int[] switchMarks = new int[model.PseudoEventCount() + (2 * model.PseudoGateCount())];
         int[] groupMarks = new int[model.PrimaryEventGroupCount()];
         for (int i = 0; i < GroupSnapshots.Length; i++)
         {
@@ -387,7 +387,7 @@ internal partial class AnalysisState
             {
                 states[j] = 0;
             }
-            for (int j = 0; j < model.SwitchCount(); j++)
+            for (int j = 0; j < model.PseudoEventCount(); j++)
             {
                 switchMarks[j] = 0;
             }
@@ -418,7 +418,7 @@ internal partial class AnalysisState
                         CutSetRow row = CutSetRows[GroupSnapshots[source].Counts[k]];
                         if (hasCheckedGroups && (row.NodeType == FaultTreeNode.NodeKind.Event))
                         {
-                            EventData data = model.GetMemory(row.Group);
+                            EventData data = model.GetPrimaryEvent(row.Group);
                             for (int n = 0; n < data.ChildCount(); n++)
                             {
                                 EventLink link = data.GetChild(n);
@@ -462,7 +462,7 @@ internal partial class AnalysisState
                             CutSetRow row = CutSetRows[switchIndex];
                             if (hasCheckedGroups && (row.NodeType == FaultTreeNode.NodeKind.Event))
                             {
-                                EventData data = model.GetMemory(row.Group);
+                                EventData data = model.GetPrimaryEvent(row.Group);
                                 for (int n = 0; (n < data.ChildCount()) && !linked; n++)
                                 {
                                     EventLink link = data.GetChild(n);
@@ -515,17 +515,17 @@ internal partial class AnalysisState
                 LogicGate gate = model.GetGate(current);
                 if (gate.EventKind != EventKind.const_2)
                 {
-                    EventTreeBranch branch = model.GetTerminal(current);
+                    EventTreeBranch branch = model.GetPseudoGate(current);
                     // The two switches point to each other through LeftIndex. This lets either
                     // outcome find its complement.
-                    int failureSwitch = model.AddSwitch(FormatItemCount(model));
-                    FaultTreeNode failureNode = model.GetSwitch(failureSwitch);
+                    int failureSwitch = model.AddPseudoEvent(FormatItemCount(model));
+                    FaultTreeNode failureNode = model.GetPseudoEvent(failureSwitch);
                     failureNode.Kind = FaultTreeNode.NodeKind.Gate;
                     failureNode.OwnerIndex = current;
                     failureNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
                     branch.Column = failureSwitch;
-                    int successSwitch = model.AddSwitch(FormatItemCount(model));
-                    FaultTreeNode successNode = model.GetSwitch(successSwitch);
+                    int successSwitch = model.AddPseudoEvent(FormatItemCount(model));
+                    FaultTreeNode successNode = model.GetPseudoEvent(successSwitch);
                     successNode.Kind = FaultTreeNode.NodeKind.Gate;
                     successNode.OwnerIndex = current;
                     successNode.Outcome = FaultTreeNode.OutcomeKind.Success;
@@ -541,37 +541,37 @@ internal partial class AnalysisState
         // It creates that source's switch pair if the source has none yet.
         if (model.OptimizeBuild)
         {
-            for (int index = 0; index < model.TerminalCount(); index++)
+            for (int index = 0; index < model.PseudoGateCount(); index++)
             {
-                EventTreeBranch branch = model.GetTerminal(index);
+                EventTreeBranch branch = model.GetPseudoGate(index);
                 if ((branch.Kind == EventTreeBranch.EventKind.EtBranch) && (branch.Target != -1))
                 {
                     EventNode node = model.GetEtBranch(branch.Target);
                     if ((node.ParentIndex == -1) && ((node.Kind != EventNode.EventKind.SecondaryEventTree) && (branch.Sources.Count != 0)))
                     {
                         int sourceIndex = branch.Sources[0];
-                        EventTreeBranch source = model.GetTerminal(sourceIndex);
+                        EventTreeBranch source = model.GetPseudoGate(sourceIndex);
                         if (source.Column != -1)
                         {
                             // These lookups only touch the existing switches; their results are
                             // not used.
-                            model.GetSwitch(source.Column);
+                            model.GetPseudoEvent(source.Column);
                             if (source.Row != -1)
                             {
-                                model.GetSwitch(source.Row);
+                                model.GetPseudoEvent(source.Row);
                             }
                             source.State = EventTreeBranch.AutoState.Forced;
                         }
                         else
                         {
-                            int failureSwitch = model.AddSwitch(FormatItemCount(model));
-                            FaultTreeNode failureNode = model.GetSwitch(failureSwitch);
+                            int failureSwitch = model.AddPseudoEvent(FormatItemCount(model));
+                            FaultTreeNode failureNode = model.GetPseudoEvent(failureSwitch);
                             failureNode.Kind = FaultTreeNode.NodeKind.Gate;
                             failureNode.OwnerIndex = sourceIndex;
                             failureNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
                             source.Column = failureSwitch;
-                            int successSwitch = model.AddSwitch(FormatItemCount(model));
-                            FaultTreeNode successNode = model.GetSwitch(successSwitch);
+                            int successSwitch = model.AddPseudoEvent(FormatItemCount(model));
+                            FaultTreeNode successNode = model.GetPseudoEvent(successSwitch);
                             successNode.Kind = FaultTreeNode.NodeKind.Gate;
                             successNode.OwnerIndex = sourceIndex;
                             successNode.Outcome = FaultTreeNode.OutcomeKind.Success;
@@ -589,9 +589,9 @@ internal partial class AnalysisState
         // created where missing.
         if (model.DebugSymbols)
         {
-            for (int index = 0; index < model.TerminalCount(); index++)
+            for (int index = 0; index < model.PseudoGateCount(); index++)
             {
-                EventTreeBranch branch = model.GetTerminal(index);
+                EventTreeBranch branch = model.GetPseudoGate(index);
                 if ((branch.Kind == EventTreeBranch.EventKind.EtBranch) && (branch.Target != -1))
                 {
                     EventNode node = model.GetEtBranch(branch.Target);
@@ -600,7 +600,7 @@ internal partial class AnalysisState
                         for (int j = 0; j < branch.Sources.Count; j++)
                         {
                             int sourceIndex = branch.Sources[j];
-                            EventTreeBranch source = model.GetTerminal(sourceIndex);
+                            EventTreeBranch source = model.GetPseudoGate(sourceIndex);
                             if (source.Kind == EventTreeBranch.EventKind.Gate)
                             {
                                 if (source.Column != -1)
@@ -609,14 +609,14 @@ internal partial class AnalysisState
                                 }
                                 else
                                 {
-                                    int failureSwitch = model.AddSwitch(FormatItemCount(model));
-                                    FaultTreeNode failureNode = model.GetSwitch(failureSwitch);
+                                    int failureSwitch = model.AddPseudoEvent(FormatItemCount(model));
+                                    FaultTreeNode failureNode = model.GetPseudoEvent(failureSwitch);
                                     failureNode.Kind = FaultTreeNode.NodeKind.Gate;
                                     failureNode.OwnerIndex = sourceIndex;
                                     failureNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
                                     source.Column = failureSwitch;
-                                    int successSwitch = model.AddSwitch(FormatItemCount(model));
-                                    FaultTreeNode successNode = model.GetSwitch(successSwitch);
+                                    int successSwitch = model.AddPseudoEvent(FormatItemCount(model));
+                                    FaultTreeNode successNode = model.GetPseudoEvent(successSwitch);
                                     successNode.Kind = FaultTreeNode.NodeKind.Gate;
                                     successNode.OwnerIndex = sourceIndex;
                                     successNode.Outcome = FaultTreeNode.OutcomeKind.Success;
@@ -632,9 +632,9 @@ internal partial class AnalysisState
                 }
             }
         }
-        for (int index = 0; index < model.TerminalCount(); index++)
+        for (int index = 0; index < model.PseudoGateCount(); index++)
         {
-            EventTreeBranch branch = model.GetTerminal(index);
+            EventTreeBranch branch = model.GetPseudoGate(index);
             // A Gate terminal whose target is a Voting gate is always forced. The pair is created
             // only when its auto state is Off.
             if ((branch.Kind == EventTreeBranch.EventKind.Gate) && (branch.Target != -1) &&
@@ -647,14 +647,14 @@ internal partial class AnalysisState
                 }
                 else
                 {
-                    int failureSwitch = model.AddSwitch(FormatItemCount(model));
-                    FaultTreeNode failureNode = model.GetSwitch(failureSwitch);
+                    int failureSwitch = model.AddPseudoEvent(FormatItemCount(model));
+                    FaultTreeNode failureNode = model.GetPseudoEvent(failureSwitch);
                     failureNode.Kind = FaultTreeNode.NodeKind.Gate;
                     failureNode.OwnerIndex = owner;
                     failureNode.Outcome = FaultTreeNode.OutcomeKind.Failure;
                     branch.Column = failureSwitch;
-                    int successSwitch = model.AddSwitch(FormatItemCount(model));
-                    FaultTreeNode successNode = model.GetSwitch(successSwitch);
+                    int successSwitch = model.AddPseudoEvent(FormatItemCount(model));
+                    FaultTreeNode successNode = model.GetPseudoEvent(successSwitch);
                     successNode.Kind = FaultTreeNode.NodeKind.Gate;
                     successNode.OwnerIndex = owner;
                     successNode.Outcome = FaultTreeNode.OutcomeKind.Success;
@@ -721,7 +721,7 @@ internal partial class AnalysisState
                     if (entry.Kind == LogicGate.EntryKind.PrimaryEvent)
                     {
                         inputs++;
-                        EventData data = model.GetMemory(entry.Index);
+                        EventData data = model.GetPrimaryEvent(entry.Index);
                         // A primary event clamped to const_2 counts as a true input and const_1 as
                         // a false input. Other modes count only toward inputs.
                         if (data.Clamp == ClampMode.const_2)
@@ -759,9 +759,9 @@ internal partial class AnalysisState
             }
         }
         while (changed);
-        for (int index = 0; index < model.SwitchCount(); index++)
+        for (int index = 0; index < model.PseudoEventCount(); index++)
         {
-            FaultTreeNode node = model.GetSwitch(index);
+            FaultTreeNode node = model.GetPseudoEvent(index);
             // Only Failure switches of resolved gates (state 1 or 2) are clamped. Success switches
             // and undetermined gates are left alone.
             if (((node.Kind == FaultTreeNode.NodeKind.Gate) && (node.Outcome == FaultTreeNode.OutcomeKind.Failure)) && (states[node.OwnerIndex] > 0))
@@ -811,7 +811,7 @@ internal partial class AnalysisState
             resultCount = 0;
             return SolveStatus.const_0;
         }
-        int[] marks = new int[model.SwitchCount()];
+        int[] marks = new int[model.PseudoEventCount()];
         resultCount = 0;
         position = 0;
         for (row = 0; row < rowCount; row++)
@@ -872,7 +872,7 @@ internal partial class AnalysisState
                     settings.MaxOrder = interval.Index;
                     settings.FirstSetCount = pairCount;
                     settings.SecondSetCount = resultCount;
-                    settings.EventCount = model.SwitchCount();
+                    settings.EventCount = model.PseudoEventCount();
                     settings.UseOrderLimit = 0;
                     if (interval.IsLocked)
                     {

@@ -46,10 +46,10 @@ internal partial class AnalysisState
          // Branches are visited in the order given by fta.Children rather than by raw index, so
          // results already set through SetGateProbabilities are in place for the branches computed
          // after them.
-         for (int j = 0; j < fta.TerminalCount(); j++)
+         for (int j = 0; j < fta.PseudoGateCount(); j++)
          {
             int iOrder = fta.Children[j];
-            EventTreeBranch ft = fta.GetTerminal(iOrder);
+            EventTreeBranch ft = fta.GetPseudoGate(iOrder);
 
             if (!ft.IsActive) continue;
 
@@ -104,9 +104,9 @@ internal partial class AnalysisState
          if (fta.ReferenceResolved && fta.ReferenceBroken && !fta.NodeEditOnDoubleClick)
          {
             // loop over all failure modes
-            for (int j = 0; j < fta.DisplayCount(); j++)
+            for (int j = 0; j < fta.PseudoModelCount(); j++)
             {
-               Channel fm = fta.GetDisplay(j);
+               Channel fm = fta.GetPseudoModel(j);
                if(fm.Samples.Count == fta.SelectedIndex)
                {
                   fm.Samples[i] = GetSampledValue(fm.Settings);
@@ -134,9 +134,9 @@ internal partial class AnalysisState
       }
 
       // Calculate the mean
-      for (int j = 0; j < fta.TerminalCount(); j++)
+      for (int j = 0; j < fta.PseudoGateCount(); j++)
       {
-         EventTreeBranch ft = fta.GetTerminal(j);
+         EventTreeBranch ft = fta.GetPseudoGate(j);
 
          if (!ft.IsActive) continue;
 
@@ -172,9 +172,9 @@ internal partial class AnalysisState
       if (fta.ReferenceResolved && fta.ReferenceBroken && !fta.NodeEditOnDoubleClick)
       {
          // loop over all failure modes
-         for (int j = 0; j < fta.DisplayCount(); j++)
+         for (int j = 0; j < fta.PseudoModelCount(); j++)
          {
-            Channel fm = fta.GetDisplay(j);
+            Channel fm = fta.GetPseudoModel(j);
 
             // Turns the running sum into the mean of the sampled input. This runs under the same
             // condition as the accumulation, so the sum and the division stay paired.
@@ -209,9 +209,9 @@ internal partial class AnalysisState
       if (!fta.ReferenceResolved)
       {
          // Process result statistics for the top event and its contributions
-         for (int j = 0; j < fta.TerminalCount(); j++)
+         for (int j = 0; j < fta.PseudoGateCount(); j++)
          {
-            EventTreeBranch ft = fta.GetTerminal(j);
+            EventTreeBranch ft = fta.GetPseudoGate(j);
 
             if (!ft.IsActive) continue;
 
@@ -291,9 +291,9 @@ internal partial class AnalysisState
       else
       {
          // process result statistics for the top event and its contributions using the percentile method
-         for (int j = 0; j < fta.TerminalCount(); j++)
+         for (int j = 0; j < fta.PseudoGateCount(); j++)
          {
-            EventTreeBranch ft = fta.GetTerminal(j);
+            EventTreeBranch ft = fta.GetPseudoGate(j);
 
             if (!ft.IsActive) continue;
 
@@ -490,9 +490,9 @@ internal partial class AnalysisState
       FaultTreeModel faultTree = StartupManager.GetCurrentProject();
 
       // Set all correlations to 0
-      for (int i = 0; i < faultTree.DisplayCount(); i++)
+      for (int i = 0; i < faultTree.PseudoModelCount(); i++)
       {
-         Channel fm = faultTree.GetDisplay(i);
+         Channel fm = faultTree.GetPseudoModel(i);
          if (correlationKind == CorrelationKind.Unavailability)
             fm.Maximum = 0.0;
          else if (correlationKind == CorrelationKind.Frequency)
@@ -510,9 +510,9 @@ internal partial class AnalysisState
          return;
       else
       {
-         for (int i = 0; i < faultTree.DisplayCount(); i++)
+         for (int i = 0; i < faultTree.PseudoModelCount(); i++)
          {
-            Channel fm = faultTree.GetDisplay(i);
+            Channel fm = faultTree.GetPseudoModel(i);
 
             // Only channels holding exactly one input per result value are correlated. Other
             // channels keep the zero set above.
@@ -630,10 +630,10 @@ internal partial class AnalysisState
          
          ApplyScenarioShock(fta, AnalysisStage.Nominal);
 
-         for (int j = 0; j < fta.TerminalCount(); j++)
+         for (int j = 0; j < fta.PseudoGateCount(); j++)
          {
             int iOrder = fta.Children[j];
-            EventTreeBranch ft = fta.GetTerminal(iOrder);
+            EventTreeBranch ft = fta.GetPseudoGate(iOrder);
 
             if (!ft.IsActive) continue;
 
@@ -668,10 +668,10 @@ internal partial class AnalysisState
       }
 
       // Calculate the mean values of the reliability metrics
-      for (int j = 0; j < fta.TerminalCount(); j++)
+      for (int j = 0; j < fta.PseudoGateCount(); j++)
       {
          int iOrder = fta.Children[j];
-         EventTreeBranch ft = fta.GetTerminal(iOrder);
+         EventTreeBranch ft = fta.GetPseudoGate(iOrder);
 
          if (!ft.IsActive) continue;
 

@@ -29,7 +29,7 @@ internal partial class AnalysisState
 		{
 			ElementGroup conditioned = AnalysisState.ConditionOnEvent(events.Indices[i], group);
 			ItemBuffer sub = AnalysisState.ComputeFullImportance(model, conditioned, false, perGroup, extended);
-			FaultTreeNode node = model.GetSwitch(events.Indices[i]);
+			FaultTreeNode node = model.GetPseudoEvent(events.Indices[i]);
 			if (perGroup)
 			{
 				int j = 0;
@@ -102,7 +102,7 @@ internal partial class AnalysisState
 		{
 			return result;
 		}
-		int[] selected = new int[model.SwitchCount()];
+		int[] selected = new int[model.PseudoEventCount()];
 		int size = order;
 		// The position arrays hold 100 slots, so at most 100 entries are combined. Larger orders
 		// are silently limited to 100.
@@ -139,7 +139,7 @@ internal partial class AnalysisState
 				while (position < item.Indices.Count && !conflict)
 				{
 					int index = item.Indices[position];
-					FaultTreeNode node = model.GetSwitch(index);
+					FaultTreeNode node = model.GetPseudoEvent(index);
 					bool duplicate = false;
 					for (int k = 0; k < count; k++)
 					{
@@ -150,7 +150,7 @@ internal partial class AnalysisState
 							duplicate = true;
 							break;
 						}
-						FaultTreeNode other = model.GetSwitch(otherIndex);
+						FaultTreeNode other = model.GetPseudoEvent(otherIndex);
 						// Two nodes with the same owner and the same kind but different outcomes
 						// cannot both hold. Two common-cause failures on the same owner are also
 						// treated as exclusive.
@@ -165,8 +165,8 @@ internal partial class AnalysisState
 						bool bothFailed = other.Kind == FaultTreeNode.NodeKind.Event && node.Kind == FaultTreeNode.NodeKind.Event && other.OwnerIndex != node.OwnerIndex && other.Outcome == FaultTreeNode.OutcomeKind.Failure && node.Outcome == FaultTreeNode.OutcomeKind.Failure;
 						if (bothFailed)
 						{
-							EventData otherData = model.GetMemory(other.OwnerIndex);
-							EventData nodeData = model.GetMemory(node.OwnerIndex);
+							EventData otherData = model.GetPrimaryEvent(other.OwnerIndex);
+							EventData nodeData = model.GetPrimaryEvent(node.OwnerIndex);
 							for (int t = 0; t < otherData.ChildCount() && !conflict; t++)
 							{
 								EventLink link = otherData.GetChild(t);
@@ -454,7 +454,7 @@ internal partial class AnalysisState
 					{
 						break;
 					}
-					FaultTreeNode node = model.GetSwitch(selected[s]);
+					FaultTreeNode node = model.GetPseudoEvent(selected[s]);
 					double term = node.SecondParameter;
 					int o = 0;
 					for (;;)
@@ -464,7 +464,7 @@ internal partial class AnalysisState
 						{
 							break;
 						}
-						FaultTreeNode other = model.GetSwitch(selected[o]);
+						FaultTreeNode other = model.GetPseudoEvent(selected[o]);
 						bool differs = o != s;
 						if (differs)
 						{
@@ -551,7 +551,7 @@ internal partial class AnalysisState
 		{
 			return result;
 		}
-		int[] selected = new int[model.ButtonCount()];
+		int[] selected = new int[model.RbdPseudoEventCount()];
 		int size = order;
 		bool capped = order > 100;
 		if (capped)
@@ -586,7 +586,7 @@ internal partial class AnalysisState
 				while (position < item.Indices.Count && !conflict)
 				{
 					int index = item.Indices[position];
-					BlockGroup block = model.GetButton(index);
+					BlockGroup block = model.GetRbdPseudoEvent(index);
 					bool duplicate = false;
 					for (int k = 0; k < count; k++)
 					{
@@ -597,7 +597,7 @@ internal partial class AnalysisState
 							duplicate = true;
 							break;
 						}
-						BlockGroup other = model.GetButton(otherIndex);
+						BlockGroup other = model.GetRbdPseudoEvent(otherIndex);
 						bool excluded = other.Index == block.Index && other.Kind == BlockGroup.BlockKind.Ccf && block.Kind == BlockGroup.BlockKind.Ccf;
 						if (excluded)
 						{
@@ -682,7 +682,7 @@ internal partial class AnalysisState
 					{
 						break;
 					}
-					BlockGroup block = model.GetButton(selected[s]);
+					BlockGroup block = model.GetRbdPseudoEvent(selected[s]);
 					double term = block.Value;
 					int o = 0;
 					for (;;)
@@ -692,7 +692,7 @@ internal partial class AnalysisState
 						{
 							break;
 						}
-						BlockGroup other = model.GetButton(selected[o]);
+						BlockGroup other = model.GetRbdPseudoEvent(selected[o]);
 						bool differs = o != s;
 						if (differs)
 						{
@@ -797,7 +797,7 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			FaultTreeNode node = model.GetSwitch(index);
+			FaultTreeNode node = model.GetPseudoEvent(index);
 			bool success = node.Outcome == FaultTreeNode.OutcomeKind.Success;
 			if (success)
 			{
@@ -813,11 +813,11 @@ internal partial class AnalysisState
 
 	public static bool IsLinkedTo(FaultTreeModel model, int groupIndex, int nodeIndex)
 	{
-		FaultTreeNode node = model.GetSwitch(nodeIndex);
+		FaultTreeNode node = model.GetPseudoEvent(nodeIndex);
 		bool isEvent = node.Kind == FaultTreeNode.NodeKind.Event;
 		if (isEvent)
 		{
-			EventData data = model.GetMemory(node.OwnerIndex);
+			EventData data = model.GetPrimaryEvent(node.OwnerIndex);
 			int i = 0;
 			for (;;)
 			{
@@ -849,11 +849,11 @@ internal partial class AnalysisState
 		int i = 0;
 		while (i < combination.Indices.Count)
 		{
-			FaultTreeNode node = model.GetSwitch(combination.Indices[i]);
+			FaultTreeNode node = model.GetPseudoEvent(combination.Indices[i]);
 			bool isEvent = node.Kind == FaultTreeNode.NodeKind.Event;
 			if (isEvent)
 			{
-				EventData data = model.GetMemory(node.OwnerIndex);
+				EventData data = model.GetPrimaryEvent(node.OwnerIndex);
 				int j = 0;
 				while (j < data.ChildCount())
 				{
@@ -978,10 +978,10 @@ internal partial class AnalysisState
 		{
 			if (includeBranches)
 			{
-				AnalysisState.GroupSnapshots = new AnalysisState.GroupSnapshot[model.TerminalCount()];
-				for (int i = 0; i < model.TerminalCount(); i++)
+				AnalysisState.GroupSnapshots = new AnalysisState.GroupSnapshot[model.PseudoGateCount()];
+				for (int i = 0; i < model.PseudoGateCount(); i++)
 				{
-					EventTreeBranch branch = model.GetTerminal(i);
+					EventTreeBranch branch = model.GetPseudoGate(i);
 					AnalysisState.GroupSnapshots[i] = default(AnalysisState.GroupSnapshot);
 					AnalysisState.GroupSnapshots[i].BranchKind = branch.Kind;
 					AnalysisState.GroupSnapshots[i].GateLogic = branch.Logic;
@@ -999,10 +999,10 @@ internal partial class AnalysisState
 			}
 			if (includeRows)
 			{
-				AnalysisState.CutSetRows = new AnalysisState.CutSetRow[model.SwitchCount()];
-				for (int l = 0; l < model.SwitchCount(); l++)
+				AnalysisState.CutSetRows = new AnalysisState.CutSetRow[model.PseudoEventCount()];
+				for (int l = 0; l < model.PseudoEventCount(); l++)
 				{
-					FaultTreeNode node = model.GetSwitch(l);
+					FaultTreeNode node = model.GetPseudoEvent(l);
 					AnalysisState.CutSetRows[l] = default(AnalysisState.CutSetRow);
 					bool failure = node.Outcome == FaultTreeNode.OutcomeKind.Failure;
 					if (failure)
@@ -1036,10 +1036,10 @@ internal partial class AnalysisState
 		{
 			if (includeRows)
 			{
-				AnalysisState.CutSetRows = new AnalysisState.CutSetRow[model.ButtonCount()];
-				for (int m = 0; m < model.ButtonCount(); m++)
+				AnalysisState.CutSetRows = new AnalysisState.CutSetRow[model.RbdPseudoEventCount()];
+				for (int m = 0; m < model.RbdPseudoEventCount(); m++)
 				{
-					BlockGroup block = model.GetButton(m);
+					BlockGroup block = model.GetRbdPseudoEvent(m);
 					AnalysisState.CutSetRows[m] = default(AnalysisState.CutSetRow);
 					AnalysisState.CutSetRows[m].Index = -1;
 					AnalysisState.CutSetRows[m].Probability = block.Probability;

@@ -10,7 +10,7 @@ internal partial class AnalysisState
 	public static bool ApplyScaling(int nodeIndex, int factorIndex)
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		FaultTreeNode node = model.GetSwitch(nodeIndex);
+		FaultTreeNode node = model.GetPseudoEvent(nodeIndex);
 		if (node.Kind != FaultTreeNode.NodeKind.Event)
 		{
 			return false;
@@ -31,7 +31,7 @@ internal partial class AnalysisState
 			// model nor a Markov model, the branches below run on those defaults.
 			ReliabilityModel reliability = new ReliabilityModel();
 			int ownerIndex = node.OwnerIndex;
-			EventData eventData = model.GetMemory(ownerIndex);
+			EventData eventData = model.GetPrimaryEvent(ownerIndex);
 			// ParentIndex of -1 means no failure model is attached, so the model settings are only
 			// copied when the index is valid.
 			if (eventData.LinkMode == AnalysisState.LinkKind.FailureModel && eventData.ParentIndex != -1)

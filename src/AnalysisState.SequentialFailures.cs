@@ -116,13 +116,13 @@ internal partial class AnalysisState
 		BlockGroup thirdButton = null;
 		if (isFaultTree)
 		{
-			firstSwitch = model.GetSwitch(firstId);
-			secondSwitch = model.GetSwitch(secondId);
+			firstSwitch = model.GetPseudoEvent(firstId);
+			secondSwitch = model.GetPseudoEvent(secondId);
 			thirdSwitch = null;
 			bool isTriple = eventCount == 3;
 			if (isTriple)
 			{
-				thirdSwitch = model.GetSwitch(thirdId);
+				thirdSwitch = model.GetPseudoEvent(thirdId);
 			}
 			// Both modes read the same model.Height as the common test interval for the
 			// full-interval terms.
@@ -130,13 +130,13 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			firstButton = model.GetButton(firstId);
-			secondButton = model.GetButton(secondId);
+			firstButton = model.GetRbdPseudoEvent(firstId);
+			secondButton = model.GetRbdPseudoEvent(secondId);
 			thirdButton = null;
 			bool isTriple = eventCount == 3;
 			if (isTriple)
 			{
-				thirdButton = model.GetButton(thirdId);
+				thirdButton = model.GetRbdPseudoEvent(thirdId);
 			}
 			interval = model.Height;
 		}
@@ -262,13 +262,13 @@ internal partial class AnalysisState
 		bool loadMemories = mode == AnalysisState.SearchMode.FaultTree;
 		if (loadMemories)
 		{
-			firstMemory = model.GetMemory(firstIndex);
-			secondMemory = model.GetMemory(secondIndex);
+			firstMemory = model.GetPrimaryEvent(firstIndex);
+			secondMemory = model.GetPrimaryEvent(secondIndex);
 			thirdMemory = null;
 			bool isTriple = eventCount == 3;
 			if (isTriple)
 			{
-				thirdMemory = model.GetMemory(thirdIndex);
+				thirdMemory = model.GetPrimaryEvent(thirdIndex);
 			}
 		}
 		else
@@ -419,7 +419,7 @@ internal partial class AnalysisState
 		{
 			for (int k = 0; k < eventCount; k++)
 			{
-				EventData memory = model.GetMemory(indices[k]);
+				EventData memory = model.GetPrimaryEvent(indices[k]);
 				RuleGroup failureModel = model.GetFailureModel(memory.ParentIndex);
 				models[k] = failureModel.Settings;
 			}
@@ -989,13 +989,13 @@ internal partial class AnalysisState
 			i = 0;
 			while (i < 2)
 			{
-				FaultTreeNode node = model.GetSwitch(basket.Indices[i]);
+				FaultTreeNode node = model.GetPseudoEvent(basket.Indices[i]);
 				// Events that are not usable, or that have no failure model, leave their rate at
 				// 0. That makes the zero-rate check below return an empty but set range.
 				bool usable = node.EventState == AnalysisState.EventState.Normal && node.Outcome == FaultTreeNode.OutcomeKind.Failure;
 				if (usable)
 				{
-					EventData memory = model.GetMemory(node.OwnerIndex);
+					EventData memory = model.GetPrimaryEvent(node.OwnerIndex);
 					bool linked = memory.ParentIndex != -1;
 					if (linked)
 					{
@@ -1051,7 +1051,7 @@ internal partial class AnalysisState
 			i = 0;
 			while (i < 2)
 			{
-				BlockGroup button = model.GetButton(basket.Indices[i]);
+				BlockGroup button = model.GetRbdPseudoEvent(basket.Indices[i]);
 				bool usable = button.State == AnalysisState.EventState.Normal;
 				if (usable)
 				{

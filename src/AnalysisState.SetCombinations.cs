@@ -12,7 +12,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static SolveStatus ProductOfCombinations(FaultTreeModel model, int blockIndex)
 	{
-        Block block = model.GetLamp(blockIndex);
+        Block block = model.GetRbdPseudoGate(blockIndex);
         TimeInterval bounds = AnalysisState.CreateLeafBounds(model, blockIndex);
         block.Start.Reset();
         if (block.Indices.Count == 0)
@@ -21,7 +21,7 @@ internal partial class AnalysisState
         }
         if (block.Indices.Count == 1)
         {
-            Block child = model.GetLamp(block.Indices[0]);
+            Block child = model.GetRbdPseudoGate(block.Indices[0]);
             block.Start.CopyFrom(child.Start);
             return SolveStatus.Success;
         }
@@ -61,13 +61,13 @@ internal partial class AnalysisState
             {
                 if (l == 1)
                 {
-                    Block first = model.GetLamp(block.Indices[positions[0]]);
-                    Block second = model.GetLamp(block.Indices[positions[1]]);
+                    Block first = model.GetRbdPseudoGate(block.Indices[positions[0]]);
+                    Block second = model.GetRbdPseudoGate(block.Indices[positions[1]]);
                     product = AnalysisState.MultiplySetsExact(model, bounds, first.Start, second.Start);
                 }
                 else
                 {
-                    Block next = model.GetLamp(block.Indices[positions[l]]);
+                    Block next = model.GetRbdPseudoGate(block.Indices[positions[l]]);
                     product = AnalysisState.MultiplySetsExact(model, bounds, product.Data, next.Start);
                 }
                 if (product.Status != SolveStatus.Success)
@@ -131,7 +131,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static SolveStatus MergeSequentially(FaultTreeModel model, int blockIndex)
 	{
-        Block block = model.GetLamp(blockIndex);
+        Block block = model.GetRbdPseudoGate(blockIndex);
         AnalysisState.CreateLeafBounds(model, blockIndex);
         block.Start.Reset();
         if (block.Indices.Count == 0)
@@ -140,12 +140,12 @@ internal partial class AnalysisState
         }
         if (block.Indices.Count == 1)
         {
-            Block child = model.GetLamp(block.Indices[0]);
+            Block child = model.GetRbdPseudoGate(block.Indices[0]);
             block.Start.CopyFrom(child.Start);
             return SolveStatus.Success;
         }
-        Block first = model.GetLamp(block.Indices[0]);
-        Block second = model.GetLamp(block.Indices[1]);
+        Block first = model.GetRbdPseudoGate(block.Indices[0]);
+        Block second = model.GetRbdPseudoGate(block.Indices[1]);
         UndoState result = AnalysisState.UnionSets(first.Start, second.Start);
         if (result.Status != SolveStatus.Success)
         {
@@ -153,7 +153,7 @@ internal partial class AnalysisState
         }
         for (int i = 2; i < block.Indices.Count; i++)
         {
-            Block next = model.GetLamp(block.Indices[i]);
+            Block next = model.GetRbdPseudoGate(block.Indices[i]);
             result = AnalysisState.UnionSets(result.Data, next.Start);
             if (result.Status != SolveStatus.Success)
             {
@@ -176,7 +176,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static TimeInterval CreateNodeBounds(FaultTreeModel model, int index)
 	{
-		EventTreeBranch branch = model.GetTerminal(index);
+		EventTreeBranch branch = model.GetPseudoGate(index);
 		TimeInterval bounds = new TimeInterval();
 		bounds.Start = model.LinkOffsetY;
 		bounds.End = model.LinkOffsetX;
@@ -211,7 +211,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static TimeInterval CreateLeafBounds(FaultTreeModel model, int index)
 	{
-		Block block = model.GetLamp(index);
+		Block block = model.GetRbdPseudoGate(index);
 		TimeInterval bounds = new TimeInterval();
 		bounds.Start = model.OptionWeight;
 		bounds.IsFirst = model.OptionRho;
@@ -226,7 +226,7 @@ internal partial class AnalysisState
     /// </summary>
     public static SolveStatus ApplyCombinations(FaultTreeModel model, int index, int eventIndex)
     {
-        EventTreeBranch branch = model.GetTerminal(index);
+        EventTreeBranch branch = model.GetPseudoGate(index);
        
         ObjectGroup candidates = AnalysisState.BuildCandidates(model, index);
         
@@ -311,7 +311,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static SolveStatus ApplyGroupedCombinations(FaultTreeModel model, int index)
 	{
-		EventTreeBranch branch = model.GetTerminal(index);
+		EventTreeBranch branch = model.GetPseudoGate(index);
 		TimeInterval bounds = AnalysisState.CreateNodeBounds(model, index);
 		TimeInterval innerBounds = new TimeInterval();
 		innerBounds.CopyFrom(bounds);
@@ -386,7 +386,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static SolveStatus ApplySingleChoice(FaultTreeModel model, int index)
 	{
-		EventTreeBranch branch = model.GetTerminal(index);
+		EventTreeBranch branch = model.GetPseudoGate(index);
 		TimeInterval bounds = AnalysisState.CreateNodeBounds(model, index);
 		ObjectGroup candidates = AnalysisState.BuildCandidates(model, index);
 		if (candidates.Items.Count != 1)
@@ -413,7 +413,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static SolveStatus ApplyPairChoice(FaultTreeModel model, int index)
 	{
-		EventTreeBranch branch = model.GetTerminal(index);
+		EventTreeBranch branch = model.GetPseudoGate(index);
 		TimeInterval bounds = AnalysisState.CreateNodeBounds(model, index);
 		ObjectGroup candidates = AnalysisState.BuildCandidates(model, index);
 		if (candidates.Items.Count != 2)
@@ -475,7 +475,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static SolveStatus ApplyAllPairs(FaultTreeModel model, int index)
 	{
-		EventTreeBranch branch = model.GetTerminal(index);
+		EventTreeBranch branch = model.GetPseudoGate(index);
 		TimeInterval bounds = AnalysisState.CreateNodeBounds(model, index);
 		ObjectGroup candidates = AnalysisState.BuildCandidates(model, index);
 		if (candidates.Items.Count < 2)
@@ -564,7 +564,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static SolveStatus ApplyKCombinations(FaultTreeModel model, int index)
 	{
-		EventTreeBranch branch = model.GetTerminal(index);
+		EventTreeBranch branch = model.GetPseudoGate(index);
 		TimeInterval bounds = AnalysisState.CreateNodeBounds(model, index);
 		ObjectGroup candidates = AnalysisState.BuildCandidates(model, index);
 		if (candidates.Items.Count == 1)
@@ -662,11 +662,11 @@ internal partial class AnalysisState
 	public static ObjectGroup BuildCandidates(FaultTreeModel model, int index)
 	{
 		ObjectGroup candidates = new ObjectGroup();
-		EventTreeBranch branch = model.GetTerminal(index);
+		EventTreeBranch branch = model.GetPseudoGate(index);
 		for (int i = 0; i < branch.Sources.Count; i++)
 		{
 			int sourceIndex = branch.Sources[i];
-			EventTreeBranch source = model.GetTerminal(sourceIndex);
+			EventTreeBranch source = model.GetPseudoGate(sourceIndex);
 			ElementGroup group = new ElementGroup();
 			bool flag = false;
 			// A shared branch refers to its non-EtBranch sources through the source's Row or
@@ -723,15 +723,15 @@ internal partial class AnalysisState
 		for (int i = 0; i < branch.Targets.Count; i++)
 		{
 			int eventIndex = branch.Targets[i];
-			FaultTreeNode node = model.GetSwitch(eventIndex);
+			FaultTreeNode node = model.GetPseudoEvent(eventIndex);
 			ElementGroup eventGroup = new ElementGroup();
 			if (node.EventState == AnalysisState.EventState.Normal)
 			{
 				// A success outcome whose left node has links is replaced by one single-member set
 				// for each linked index.
-				if (node.Outcome == FaultTreeNode.OutcomeKind.Success && model.GetSwitch(node.LeftIndex).Links.Count > 0)
+				if (node.Outcome == FaultTreeNode.OutcomeKind.Success && model.GetPseudoEvent(node.LeftIndex).Links.Count > 0)
 				{
-					FaultTreeNode linked = model.GetSwitch(node.LeftIndex);
+					FaultTreeNode linked = model.GetPseudoEvent(node.LeftIndex);
 					for (int j = 0; j < linked.Links.Count; j++)
 					{
 						GroupItem item = new GroupItem();
@@ -760,9 +760,9 @@ internal partial class AnalysisState
 	}
 	public static SolveStatus ClearUnmarkedNodes(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.TerminalCount(); i++)
+		for (int i = 0; i < model.PseudoGateCount(); i++)
 		{
-			EventTreeBranch branch = model.GetTerminal(i);
+			EventTreeBranch branch = model.GetPseudoGate(i);
 			if (!branch.IsActive)
 			{
 				branch.TrueBranch.Entries.Clear();
@@ -772,9 +772,9 @@ internal partial class AnalysisState
 	}
 	public static SolveStatus ClearUnmarkedLeaves(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.LampCount(); i++)
+		for (int i = 0; i < model.RbdPseudoGateCount(); i++)
 		{
-			Block block = model.GetLamp(i);
+			Block block = model.GetRbdPseudoGate(i);
 			if (!block.IsCollapsed)
 			{
 				block.Start.Entries.Clear();
@@ -792,9 +792,9 @@ internal partial class AnalysisState
 		{
 			return SolveStatus.Success;
 		}
-		for (int i = 0; i < model.LampCount(); i++)
+		for (int i = 0; i < model.RbdPseudoGateCount(); i++)
 		{
-			Block block = model.GetLamp(i);
+			Block block = model.GetRbdPseudoGate(i);
 			if (block.IsCollapsed)
 			{
 				int count = block.Start.Entries.Count;
@@ -830,9 +830,9 @@ internal partial class AnalysisState
 		{
 			return SolveStatus.Success;
 		}
-		for (int i = 0; i < model.TerminalCount(); i++)
+		for (int i = 0; i < model.PseudoGateCount(); i++)
 		{
-			EventTreeBranch branch = model.GetTerminal(i);
+			EventTreeBranch branch = model.GetPseudoGate(i);
 			if (branch.IsActive)
 			{
 				int count = branch.TrueBranch.Entries.Count;
@@ -876,9 +876,9 @@ internal partial class AnalysisState
 	/// </summary>
 	public static SolveStatus PruneDominatedEntries(FaultTreeModel model, int stateIndex)
 	{
-		for (int i = 0; i < model.TerminalCount(); i++)
+		for (int i = 0; i < model.PseudoGateCount(); i++)
 		{
-			EventTreeBranch branch = model.GetTerminal(i);
+			EventTreeBranch branch = model.GetPseudoGate(i);
 			if (branch.Kind == EventTreeBranch.EventKind.EtBranch && branch.IsActive)
 			{
 				int eventIndex = branch.Target;
@@ -896,11 +896,11 @@ internal partial class AnalysisState
 							if (count2 >= 0)
 							{
 								bool dominated = false;
-								for (int k = 0; k < model.TerminalCount() && !dominated; k++)
+								for (int k = 0; k < model.PseudoGateCount() && !dominated; k++)
 								{
 									if (i != k)
 									{
-										EventTreeBranch other = model.GetTerminal(k);
+										EventTreeBranch other = model.GetPseudoGate(k);
 										if (other.Kind == EventTreeBranch.EventKind.EtBranch && other.IsActive)
 										{
 											int otherEventIndex = other.Target;
@@ -957,9 +957,9 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		for (int i = 0; i < model.TerminalCount(); i++)
+		for (int i = 0; i < model.PseudoGateCount(); i++)
 		{
-			EventTreeBranch branch = model.GetTerminal(i);
+			EventTreeBranch branch = model.GetPseudoGate(i);
 			if (branch.Kind == EventTreeBranch.EventKind.EtBranch && branch.IsActive && branch.Target != -1)
 			{
 				EventNode eventNode = model.GetEtBranch(branch.Target);
@@ -981,12 +981,12 @@ internal partial class AnalysisState
 	}
 	public static SolveStatus ProcessNodeCandidates(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.TerminalCount(); i++)
+		for (int i = 0; i < model.PseudoGateCount(); i++)
 		{
 			// Visits nodes in model.Children order, so each node may depend on nodes expanded
 			// before it.
 			int index = model.Children[i];
-			EventTreeBranch branch = model.GetTerminal(index);
+			EventTreeBranch branch = model.GetPseudoGate(index);
 			if (branch.IsActive)
 			{
 				SolveStatus status;
@@ -1000,10 +1000,10 @@ internal partial class AnalysisState
 	}
 	public static SolveStatus ProcessLeafCandidates(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.LampCount(); i++)
+		for (int i = 0; i < model.RbdPseudoGateCount(); i++)
 		{
 			int index = model.ContributorIndices[i];
-			Block block = model.GetLamp(index);
+			Block block = model.GetRbdPseudoGate(index);
 			if (block.IsCollapsed)
 			{
 				SolveStatus status;
@@ -1022,7 +1022,7 @@ internal partial class AnalysisState
 	/// </summary>
 	public static SolveStatus ExpandCandidateAlternatives(FaultTreeModel model, int index)
 	{
-		EventTreeBranch branch = model.GetTerminal(index);
+		EventTreeBranch branch = model.GetPseudoGate(index);
 		if (!model.SignAssembly)
 		{
 			return SolveStatus.Success;
@@ -1045,10 +1045,10 @@ internal partial class AnalysisState
 				EventTreeBranch gateBranch = null;
 				for (int i = 0; i < count; i++)
 				{
-					FaultTreeNode node = model.GetSwitch(current.Entries[num].Indices[i]);
+					FaultTreeNode node = model.GetPseudoEvent(current.Entries[num].Indices[i]);
 					if (node.Kind == FaultTreeNode.NodeKind.Gate)
 					{
-						EventTreeBranch candidate = model.GetTerminal(node.OwnerIndex);
+						EventTreeBranch candidate = model.GetPseudoGate(node.OwnerIndex);
 						if (candidate.State != EventTreeBranch.AutoState.Forced)
 						{
 							gatePosition = i;
@@ -1157,7 +1157,7 @@ internal partial class AnalysisState
 										int failureCount = 0;
 										for (int l = 0; l < combined.Indices.Count; l++)
 										{
-											FaultTreeNode member = model.GetSwitch(combined.Indices[l]);
+											FaultTreeNode member = model.GetPseudoEvent(combined.Indices[l]);
 											if (member.Outcome == FaultTreeNode.OutcomeKind.Failure)
 											{
 												failureCount++;

@@ -90,9 +90,9 @@ internal partial class AnalysisState
 			LogicGate gate = model.GetGate(i);
 			gate.State = AnalysisState.EventState2.Unknown;
 		}
-		for (int j = 0; j < model.MemoryCount(); j++)
+		for (int j = 0; j < model.PrimaryEventCount(); j++)
 		{
-			EventData ev = model.GetMemory(j);
+			EventData ev = model.GetPrimaryEvent(j);
 			ev.SecondaryState = AnalysisState.EventState2.Unknown;
 		}
 		for (int k = 0; k < model.EtBranchCount(); k++)
@@ -119,12 +119,12 @@ internal partial class AnalysisState
 		}
 		// Switch settings are applied first, so the cut set entries that follow take precedence
 		// over them.
-		for (int i = 0; i < model.SwitchCount(); i++)
+		for (int i = 0; i < model.PseudoEventCount(); i++)
 		{
-			FaultTreeNode node = model.GetSwitch(i);
+			FaultTreeNode node = model.GetPseudoEvent(i);
 			if (node.Kind == FaultTreeNode.NodeKind.Event)
 			{
-				EventData ev = model.GetMemory(node.OwnerIndex);
+				EventData ev = model.GetPrimaryEvent(node.OwnerIndex);
 				if (node.EventState == AnalysisState.EventState.Parallel && node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 				{
 					ev.SecondaryState = AnalysisState.EventState2.Failed;
@@ -152,15 +152,15 @@ internal partial class AnalysisState
 			int index = cutSet.Indices[j];
 			// One out-of-range index discards everything set so far and leaves every state
 			// Unknown.
-			if (index < 0 || index >= model.SwitchCount())
+			if (index < 0 || index >= model.PseudoEventCount())
 			{
 				AnalysisState.ResetStates(model);
 				return;
 			}
-			FaultTreeNode node = model.GetSwitch(index);
+			FaultTreeNode node = model.GetPseudoEvent(index);
 			if (node.Kind == FaultTreeNode.NodeKind.Event)
 			{
-				EventData ev = model.GetMemory(node.OwnerIndex);
+				EventData ev = model.GetPrimaryEvent(node.OwnerIndex);
 				if (node.Outcome == FaultTreeNode.OutcomeKind.Failure)
 				{
 					ev.SecondaryState = AnalysisState.EventState2.Failed;
@@ -185,9 +185,9 @@ internal partial class AnalysisState
 			else if (node.Kind == FaultTreeNode.NodeKind.CommonCauseFailure)
 			{
 				int group = node.OwnerIndex;
-				for (int k = 0; k < model.MemoryCount(); k++)
+				for (int k = 0; k < model.PrimaryEventCount(); k++)
 				{
-					EventData ev = model.GetMemory(k);
+					EventData ev = model.GetPrimaryEvent(k);
 					if (ev.Position == group)
 					{
 						if (node.Outcome == FaultTreeNode.OutcomeKind.Failure)
@@ -237,7 +237,7 @@ internal partial class AnalysisState
 						}
 						else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
 						{
-							EventData ev = model.GetMemory(input.Index);
+							EventData ev = model.GetPrimaryEvent(input.Index);
 							if (ev.SecondaryState == AnalysisState.EventState2.Failed)
 							{
 								failedCount++;
@@ -328,7 +328,7 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (terminalIndex > -1 && terminalIndex < model.TerminalCount() && model.GetTerminal(terminalIndex).Kind == EventTreeBranch.EventKind.Consequence)
+		if (terminalIndex > -1 && terminalIndex < model.PseudoGateCount() && model.GetPseudoGate(terminalIndex).Kind == EventTreeBranch.EventKind.Consequence)
 		{
 			bool treeChanged = true;
 			// Branches follow the same fixed-point rule: Unknown branches settle one way or the
@@ -409,7 +409,7 @@ internal partial class AnalysisState
 						}
 						else if (node.Kind == EventNode.EventKind.Failure && item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 						{
-							EventData ev = model.GetMemory(item.EventIndex);
+							EventData ev = model.GetPrimaryEvent(item.EventIndex);
 							if (ev.SecondaryState == AnalysisState.EventState2.Failed)
 							{
 								failedCount++;
@@ -422,7 +422,7 @@ internal partial class AnalysisState
 						}
 						else if (node.Kind == EventNode.EventKind.Success && item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 						{
-							EventData ev = model.GetMemory(item.EventIndex);
+							EventData ev = model.GetPrimaryEvent(item.EventIndex);
 							if (ev.SecondaryState == AnalysisState.EventState2.Working)
 							{
 								failedCount++;
@@ -448,7 +448,7 @@ internal partial class AnalysisState
 						}
 						else if (node.Kind == EventNode.EventKind.PartialEventFailure && node.RightIndex != -1)
 						{
-							EventData ev = model.GetMemory(node.RightIndex);
+							EventData ev = model.GetPrimaryEvent(node.RightIndex);
 							if (ev.SecondaryState == AnalysisState.EventState2.Failed)
 							{
 								failedCount++;
@@ -503,7 +503,7 @@ internal partial class AnalysisState
 					node.State = AnalysisState.EventState2.Unknown;
 				}
 			}
-			int consequenceIndex = model.GetTerminal(terminalIndex).Target;
+			int consequenceIndex = model.GetPseudoGate(terminalIndex).Target;
 			ItemSettings consequence = model.GetConsequence(consequenceIndex);
 			for (int c = 0; c < model.EtColumnHeaderCount(); c++)
 			{
@@ -522,9 +522,9 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		if (terminalIndex > -1 && terminalIndex < model.TerminalCount())
+		if (terminalIndex > -1 && terminalIndex < model.PseudoGateCount())
 		{
-			EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+			EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 			// A gate terminal marks its target gate. The bound check compares the target with
 			// GateCount.
 			if (terminal.Kind == EventTreeBranch.EventKind.Gate && terminal.Target < model.GateCount())
@@ -546,11 +546,11 @@ internal partial class AnalysisState
 		int eventCount;
 		if (searchMode == AnalysisState.SearchMode.Standard)
 		{
-			eventCount = model.SwitchCount();
+			eventCount = model.PseudoEventCount();
 		}
 		else
 		{
-			eventCount = model.ButtonCount();
+			eventCount = model.RbdPseudoEventCount();
 		}
 		for (int i = 0; i < eventCount; i++)
 		{
@@ -825,11 +825,11 @@ internal partial class AnalysisState
 	/// </summary>
 	public static bool IsExcludedItem(FaultTreeModel model, int index)
 	{
-		FaultTreeNode node = model.GetSwitch(index);
+		FaultTreeNode node = model.GetPseudoEvent(index);
 		bool result = false;
 		if (node.Kind == FaultTreeNode.NodeKind.Event)
 		{
-			EventData ev = model.GetMemory(node.OwnerIndex);
+			EventData ev = model.GetPrimaryEvent(node.OwnerIndex);
 			if (ev.ParentIndex != -1)
 			{
 				RuleGroup failureModel = model.GetFailureModel(ev.ParentIndex);

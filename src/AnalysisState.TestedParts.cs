@@ -30,7 +30,7 @@ internal partial class AnalysisState {
 			int ccfIndex = -1;
 			int ccfGroup;
 			if (mode == AnalysisState.SearchMode.FaultTree) {
-				node = model.GetSwitch(id);
+				node = model.GetPseudoEvent(id);
 				first = node.FirstParameter;
 				second = node.SecondParameter;
 				if (node.Kind == FaultTreeNode.NodeKind.CommonCauseFailure) {
@@ -40,7 +40,7 @@ internal partial class AnalysisState {
 				ccfIndex = node.RightIndex;
 				ccfGroup = node.Group;
 			} else {
-				block = model.GetButton(id);
+				block = model.GetRbdPseudoEvent(id);
 				first = block.Probability;
 				second = block.Value;
 				if (block.Kind == BlockGroup.BlockKind.Ccf) {
@@ -58,7 +58,7 @@ internal partial class AnalysisState {
 				bool scaled = false;
 				int position = -1;
 				if (mode == AnalysisState.SearchMode.FaultTree) {
-					EventData memory = model.GetMemory(node.OwnerIndex);
+					EventData memory = model.GetPrimaryEvent(node.OwnerIndex);
 					if (memory.LinkMode == AnalysisState.LinkKind.FailureModel) {
 						modelIndex = memory.ParentIndex;
 					}

@@ -37,10 +37,10 @@ internal partial class AnalysisState
 				model.Height = missionTime - lateStep * (model.SearchLimit - i - 1);
 			}
 			AnalysisState.RecomputeCashFlows(model);
-			for (int j = 0; j < model.LampCount(); j++)
+			for (int j = 0; j < model.RbdPseudoGateCount(); j++)
 			{
 				int index = model.ContributorIndices[j];
-				Block block = model.GetLamp(index);
+				Block block = model.GetRbdPseudoGate(index);
 				if (block.IsCollapsed)
 				{
 					DistributionParameters result = AnalysisState.ComputeSimpleResult(model, block.Start);
@@ -61,10 +61,10 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		for (int k = 0; k < model.LampCount(); k++)
+		for (int k = 0; k < model.RbdPseudoGateCount(); k++)
 		{
 			int index = model.ContributorIndices[k];
-			Block block = model.GetLamp(index);
+			Block block = model.GetRbdPseudoGate(index);
 			if (block.IsCollapsed)
 			{
 				double expectedFailures = 0.0;
@@ -125,10 +125,10 @@ internal partial class AnalysisState
 		double[] survivals = new double[5000];
 		if (model.RepairMode != AnalysisState.RepairMode.Unrepairable)
 		{
-			for (int i = 0; i < model.TerminalCount(); i++)
+			for (int i = 0; i < model.PseudoGateCount(); i++)
 			{
 				int index = model.Children[i];
-				EventTreeBranch branch = model.GetTerminal(index);
+				EventTreeBranch branch = model.GetPseudoGate(index);
 				if (branch.IsActive)
 				{
 					branch.Calculation.Mttf = 0.0;
@@ -152,10 +152,10 @@ internal partial class AnalysisState
 							AnalysisState.ApplyScenarioShock(model, AnalysisState.AnalysisStage.Initial);
 							bool found = false;
 							DistributionParameters target = default(DistributionParameters);
-							for (int j = 0; j < model.TerminalCount(); j++)
+							for (int j = 0; j < model.PseudoGateCount(); j++)
 							{
 								int otherIndex = model.Children[j];
-								EventTreeBranch other = model.GetTerminal(otherIndex);
+								EventTreeBranch other = model.GetPseudoGate(otherIndex);
 								if (other.Kind != EventTreeBranch.EventKind.EtBranch && other.Kind != EventTreeBranch.EventKind.Consequence && other.IsActive && (other.Column != -1 || index == otherIndex))
 								{
 									DistributionParameters result = AnalysisState.ComputeResult(model, false, other.TrueBranch);
@@ -262,10 +262,10 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			for (int k = 0; k < model.TerminalCount(); k++)
+			for (int k = 0; k < model.PseudoGateCount(); k++)
 			{
 				int index = model.Children[k];
-				EventTreeBranch branch = model.GetTerminal(index);
+				EventTreeBranch branch = model.GetPseudoGate(index);
 				if (branch.IsActive)
 				{
 					branch.Calculation.Mttf = 0.0;
@@ -289,10 +289,10 @@ internal partial class AnalysisState
 							AnalysisState.ApplyScenarioShock(model, AnalysisState.AnalysisStage.Initial);
 							bool found = false;
 							DistributionParameters target = default(DistributionParameters);
-							for (int l = 0; l < model.TerminalCount(); l++)
+							for (int l = 0; l < model.PseudoGateCount(); l++)
 							{
 								int otherIndex = model.Children[l];
-								EventTreeBranch other = model.GetTerminal(otherIndex);
+								EventTreeBranch other = model.GetPseudoGate(otherIndex);
 								if (other.Kind != EventTreeBranch.EventKind.EtBranch && other.Kind != EventTreeBranch.EventKind.Consequence && other.IsActive && (other.Column != -1 || index == otherIndex))
 								{
 									DistributionParameters result = AnalysisState.ComputeResult(model, false, other.TrueBranch);
@@ -366,10 +366,10 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		for (int m = 0; m < model.TerminalCount(); m++)
+		for (int m = 0; m < model.PseudoGateCount(); m++)
 		{
 			int index = model.Children[m];
-			EventTreeBranch branch = model.GetTerminal(index);
+			EventTreeBranch branch = model.GetPseudoGate(index);
 			if (branch.IsActive)
 			{
 				branch.Calculation.Mtbf = 0.0;
@@ -396,10 +396,10 @@ internal partial class AnalysisState
 						}
 						AnalysisState.ApplyScenarioShock(model, AnalysisState.AnalysisStage.Initial);
 						bool found = false;
-						for (int n = 0; n < model.TerminalCount(); n++)
+						for (int n = 0; n < model.PseudoGateCount(); n++)
 						{
 							int otherIndex = model.Children[n];
-							EventTreeBranch other = model.GetTerminal(otherIndex);
+							EventTreeBranch other = model.GetPseudoGate(otherIndex);
 							if (other.Kind != EventTreeBranch.EventKind.EtBranch && other.Kind != EventTreeBranch.EventKind.Consequence && other.IsActive && (other.Column != -1 || index == otherIndex))
 							{
 								// Other active branches are evaluated first because
@@ -479,10 +479,10 @@ internal partial class AnalysisState
 		double[] survivals = new double[5000];
 		if (model.RepairMode != AnalysisState.RepairMode.Unrepairable)
 		{
-			for (int i = 0; i < model.LampCount(); i++)
+			for (int i = 0; i < model.RbdPseudoGateCount(); i++)
 			{
 				int index = model.ContributorIndices[i];
-				Block block = model.GetLamp(index);
+				Block block = model.GetRbdPseudoGate(index);
 				if (block.IsCollapsed)
 				{
 					block.Layout.Mttf = 0.0;
@@ -508,10 +508,10 @@ internal partial class AnalysisState
 							AnalysisState.RecomputeCashFlows(model);
 							bool found = false;
 							DistributionParameters target = default(DistributionParameters);
-							for (int j = 0; j < model.LampCount(); j++)
+							for (int j = 0; j < model.RbdPseudoGateCount(); j++)
 							{
 								int otherIndex = model.ContributorIndices[j];
-								Block other = model.GetLamp(otherIndex);
+								Block other = model.GetRbdPseudoGate(otherIndex);
 								if (other.IsCollapsed && (other.Row != -1 || index == otherIndex))
 								{
 									DistributionParameters result = AnalysisState.ComputeSimpleResult(model, other.Start);
@@ -601,10 +601,10 @@ internal partial class AnalysisState
 		}
 		else
 		{
-			for (int k = 0; k < model.LampCount(); k++)
+			for (int k = 0; k < model.RbdPseudoGateCount(); k++)
 			{
 				int index = model.ContributorIndices[k];
-				Block block = model.GetLamp(index);
+				Block block = model.GetRbdPseudoGate(index);
 				if (block.IsCollapsed)
 				{
 					block.Layout.Mttf = 0.0;
@@ -626,10 +626,10 @@ internal partial class AnalysisState
 						AnalysisState.RecomputeCashFlows(model);
 						bool found = false;
 						DistributionParameters target = default(DistributionParameters);
-						for (int l = 0; l < model.LampCount(); l++)
+						for (int l = 0; l < model.RbdPseudoGateCount(); l++)
 						{
 							int otherIndex = model.ContributorIndices[l];
-							Block other = model.GetLamp(otherIndex);
+							Block other = model.GetRbdPseudoGate(otherIndex);
 							if (other.IsCollapsed && (other.Row != -1 || index == otherIndex))
 							{
 								DistributionParameters result = AnalysisState.ComputeSimpleResult(model, other.Start);
@@ -695,10 +695,10 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		for (int m = 0; m < model.LampCount(); m++)
+		for (int m = 0; m < model.RbdPseudoGateCount(); m++)
 		{
 			int index = model.ContributorIndices[m];
-			Block block = model.GetLamp(index);
+			Block block = model.GetRbdPseudoGate(index);
 			if (block.IsCollapsed)
 			{
 				block.Layout.Mtbf = 0.0;
@@ -723,10 +723,10 @@ internal partial class AnalysisState
 						}
 						AnalysisState.RecomputeCashFlows(model);
 						bool found = false;
-						for (int n = 0; n < model.LampCount(); n++)
+						for (int n = 0; n < model.RbdPseudoGateCount(); n++)
 						{
 							int otherIndex = model.ContributorIndices[n];
-							Block other = model.GetLamp(otherIndex);
+							Block other = model.GetRbdPseudoGate(otherIndex);
 							if (other.IsCollapsed && (other.Row != -1 || index == otherIndex))
 							{
 								DistributionParameters result = AnalysisState.ComputeSimpleResult(model, other.Start);
@@ -784,10 +784,10 @@ internal partial class AnalysisState
 
 	public static AnalysisState.SolveStatus UpdateBranchResults(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.TerminalCount(); i++)
+		for (int i = 0; i < model.PseudoGateCount(); i++)
 		{
 			int index = model.Children[i];
-			EventTreeBranch branch = model.GetTerminal(index);
+			EventTreeBranch branch = model.GetPseudoGate(index);
 			if (branch.IsActive)
 			{
 				bool terminalEvent = false;
@@ -847,20 +847,20 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		for (int j = 0; j < model.TerminalCount(); j++)
+		for (int j = 0; j < model.PseudoGateCount(); j++)
 		{
 			// This loop takes terminals by position j rather than through Children, so inactive
 			// terminals are reset too.
-			EventTreeBranch consequence = model.GetTerminal(j);
+			EventTreeBranch consequence = model.GetPseudoGate(j);
 			consequence.Calculation.CumulativeFrequency = 0.0;
 			consequence.Calculation.Risk = 0.0;
 			if (consequence.Kind == EventTreeBranch.EventKind.Consequence)
 			{
 				ItemSettings settings = model.GetConsequence(consequence.Target);
 				consequence.Calculation.Risk = consequence.Calculation.FailureFrequency * settings.Weight;
-				for (int k = 0; k < model.TerminalCount(); k++)
+				for (int k = 0; k < model.PseudoGateCount(); k++)
 				{
-					EventTreeBranch other = model.GetTerminal(k);
+					EventTreeBranch other = model.GetPseudoGate(k);
 					if (other.Kind == EventTreeBranch.EventKind.Consequence)
 					{
 						ItemSettings otherSettings = model.GetConsequence(other.Target);
@@ -879,9 +879,9 @@ internal partial class AnalysisState
 		// percentile collapse to the point value, with a standard deviation of zero.
 		if (model.SelectedIndex == 0)
 		{
-			for (int l = 0; l < model.TerminalCount(); l++)
+			for (int l = 0; l < model.PseudoGateCount(); l++)
 			{
-				EventTreeBranch branch = model.GetTerminal(l);
+				EventTreeBranch branch = model.GetPseudoGate(l);
 				if (branch.IsActive)
 				{
 					branch.Calculation.UnavailabilityMean = branch.Calculation.Unavailability;
@@ -924,9 +924,9 @@ internal partial class AnalysisState
 		// values.
 		if (model.LinkScale == 0.0)
 		{
-			for (int m = 0; m < model.TerminalCount(); m++)
+			for (int m = 0; m < model.PseudoGateCount(); m++)
 			{
-				EventTreeBranch branch = model.GetTerminal(m);
+				EventTreeBranch branch = model.GetPseudoGate(m);
 				if (branch.IsActive)
 				{
 					branch.Calculation.UnavailabilityLower = branch.Calculation.Unavailability;
@@ -943,10 +943,10 @@ internal partial class AnalysisState
 
 	public static AnalysisState.SolveStatus UpdateLinkResults(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.LampCount(); i++)
+		for (int i = 0; i < model.RbdPseudoGateCount(); i++)
 		{
 			int index = model.ContributorIndices[i];
-			Block block = model.GetLamp(index);
+			Block block = model.GetRbdPseudoGate(index);
 			if (block.IsCollapsed)
 			{
 				DistributionParameters result = AnalysisState.ComputeSimpleResult(model, block.Start);
@@ -982,10 +982,10 @@ internal partial class AnalysisState
 
 	public static AnalysisState.SolveStatus UpdateDerivedValues(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.TerminalCount(); i++)
+		for (int i = 0; i < model.PseudoGateCount(); i++)
 		{
 			int index = model.Children[i];
-			EventTreeBranch branch = model.GetTerminal(index);
+			EventTreeBranch branch = model.GetPseudoGate(index);
 			if (branch.IsActive)
 			{
 				for (int j = 0; j < branch.GetItemCount(); j++)
@@ -1009,10 +1009,10 @@ internal partial class AnalysisState
 				}
 			}
 		}
-		for (int k = 0; k < model.TerminalCount(); k++)
+		for (int k = 0; k < model.PseudoGateCount(); k++)
 		{
 			int index = model.Children[k];
-			EventTreeBranch branch = model.GetTerminal(index);
+			EventTreeBranch branch = model.GetPseudoGate(index);
 			if (branch.IsActive)
 			{
 				double expectedFailures = branch.Calculation.FailureFrequency * model.Height;

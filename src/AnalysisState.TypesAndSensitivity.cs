@@ -569,12 +569,12 @@ internal partial class AnalysisState
 	{
 		List<ObjectEntry> list = new List<ObjectEntry>();
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		for (int i = 0; i < model.TerminalCount(); i++)
+		for (int i = 0; i < model.PseudoGateCount(); i++)
 		{
-			// Each Limit must lie in [0, TerminalCount) because it is used as an index into order
+			// Each Limit must lie in [0, PseudoGateCount) because it is used as an index into order
 			// below. The check runs before HasPendingChanges is set, so this early return leaves
 			// the flag untouched.
-			if (model.GetTerminal(i).Limit < 0 || model.GetTerminal(i).Limit >= model.TerminalCount())
+			if (model.GetPseudoGate(i).Limit < 0 || model.GetPseudoGate(i).Limit >= model.PseudoGateCount())
 			{
 				return list;
 			}
@@ -582,37 +582,37 @@ internal partial class AnalysisState
 		// Set for the duration of the study; every later return clears it again.
 		AnalysisState.HasPendingChanges = true;
 		List<int> order = new List<int>();
-		for (int j = 0; j < model.TerminalCount(); j++)
+		for (int j = 0; j < model.PseudoGateCount(); j++)
 		{
 			order.Add(-1);
 		}
-		for (int k = 0; k < model.TerminalCount(); k++)
+		for (int k = 0; k < model.PseudoGateCount(); k++)
 		{
 			// order[p] holds the terminal whose Limit is p, so terminals are recomputed by Limit
 			// rather than by storage position. Limits {2, 0, 1} give order {1, 2, 0}.
-			order[model.GetTerminal(k).Limit] = k;
+			order[model.GetPseudoGate(k).Limit] = k;
 		}
 		List<EventTreeBranch> consequenceBranches = new List<EventTreeBranch>();
 		// Snapshot of every switch, put back once the outer loop ends, on success and on failure
 		// alike. This also undoes values left scaled by an early break.
-		double[] savedFirst = new double[model.SwitchCount()];
-		double[] savedSecond = new double[model.SwitchCount()];
-		for (int l = 0; l < model.SwitchCount(); l++)
+		double[] savedFirst = new double[model.PseudoEventCount()];
+		double[] savedSecond = new double[model.PseudoEventCount()];
+		for (int l = 0; l < model.PseudoEventCount(); l++)
 		{
-			savedFirst[l] = model.GetSwitch(l).FirstParameter;
-			savedSecond[l] = model.GetSwitch(l).SecondParameter;
+			savedFirst[l] = model.GetPseudoEvent(l).FirstParameter;
+			savedSecond[l] = model.GetPseudoEvent(l).SecondParameter;
 		}
 		// Indexed by event index. They hold the pre-step values of the events that a failure model
 		// or generic parameter scales together.
-		double[] eventFirst = new double[model.MemoryCount()];
-		double[] eventSecond = new double[model.MemoryCount()];
-		double[] complementFirst = new double[model.MemoryCount()];
-		double[] complementSecond = new double[model.MemoryCount()];
-		// The same index is used for GetMemory and GetSwitch in every event loop, so event e is
+		double[] eventFirst = new double[model.PrimaryEventCount()];
+		double[] eventSecond = new double[model.PrimaryEventCount()];
+		double[] complementFirst = new double[model.PrimaryEventCount()];
+		double[] complementSecond = new double[model.PrimaryEventCount()];
+		// The same index is used for GetPrimaryEvent and GetPseudoEvent in every event loop, so event e is
 		// paired with switch e.
-		for (int m = 0; m < model.MemoryCount(); m++)
+		for (int m = 0; m < model.PrimaryEventCount(); m++)
 		{
-			model.GetSwitch(m).IsSelected = false;
+			model.GetPseudoEvent(m).IsSelected = false;
 		}
 		// Combined-group mode makes a single pass over all matching consequence branches.
 		int targetCount = 0;
@@ -641,11 +641,11 @@ internal partial class AnalysisState
 				LogicGate gate = model.GetGate(n);
 				// A continue inside this switch moves on to the next n. Gate n is paired with
 				// terminal n, so it is taken only when hidden and such a terminal exists.
-				if (!gate.IsHidden || n >= model.TerminalCount())
+				if (!gate.IsHidden || n >= model.PseudoGateCount())
 				{
 					continue;
 				}
-				EventTreeBranch gateBranch = model.GetTerminal(n);
+				EventTreeBranch gateBranch = model.GetPseudoGate(n);
 				group = gateBranch.TrueBranch;
 				text = gate.Name;
 				break;
@@ -658,11 +658,11 @@ internal partial class AnalysisState
 					continue;
 				}
 				int branchIndex = model.ResolveGateIndex(n);
-				if (branchIndex < 0 || branchIndex >= model.TerminalCount())
+				if (branchIndex < 0 || branchIndex >= model.PseudoGateCount())
 				{
 					continue;
 				}
-				EventTreeBranch consequenceBranch = model.GetTerminal(branchIndex);
+				EventTreeBranch consequenceBranch = model.GetPseudoGate(branchIndex);
 				group = consequenceBranch.TrueBranch;
 				text = targetConsequence.Name;
 				break;
@@ -671,9 +671,9 @@ internal partial class AnalysisState
 			{
 				// Runs once, since targetCount is 1 in this mode. Collects every consequence
 				// branch whose consequence Index equals SelectedIndex.
-				for (int index = 0; index < model.TerminalCount(); index++)
+				for (int index = 0; index < model.PseudoGateCount(); index++)
 				{
-					EventTreeBranch candidate = model.GetTerminal(index);
+					EventTreeBranch candidate = model.GetPseudoGate(index);
 					if (candidate.Kind == EventTreeBranch.EventKind.Consequence)
 					{
 						ItemSettings candidateConsequence = model.GetConsequence(candidate.Target);
@@ -702,10 +702,10 @@ internal partial class AnalysisState
 				// A value of -1 takes every event; any other value keeps only events with a child
 				// link of that Index.
 				int linkFilter = model.CachedCount7;
-				for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+				for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
 				{
-					EventData eventData = model.GetMemory(eventIndex);
-					FaultTreeNode node = model.GetSwitch(eventIndex);
+					EventData eventData = model.GetPrimaryEvent(eventIndex);
+					FaultTreeNode node = model.GetPseudoEvent(eventIndex);
 					bool included = true;
 					if (linkFilter != -1)
 					{
@@ -752,7 +752,7 @@ internal partial class AnalysisState
 							// values are saved here and put back after the step.
 							if (node.LeftIndex != -1)
 							{
-								FaultTreeNode complement = model.GetSwitch(node.LeftIndex);
+								FaultTreeNode complement = model.GetPseudoEvent(node.LeftIndex);
 								complementFirstValue = complement.FirstParameter;
 								complementSecondValue = complement.SecondParameter;
 								complement.FirstParameter = 1.0 - node.FirstParameter;
@@ -762,9 +762,9 @@ internal partial class AnalysisState
 							// through SetGateProbabilities, with EtBranch and Consequence
 							// terminals solved conditionally. One failed solve sets failed, which
 							// ends the whole study.
-							for (int t = 0; t < model.TerminalCount() && !failed; t++)
+							for (int t = 0; t < model.PseudoGateCount() && !failed; t++)
 							{
-								EventTreeBranch current = model.GetTerminal(order[t]);
+								EventTreeBranch current = model.GetPseudoGate(order[t]);
 								if (current.IsActive)
 								{
 									bool conditional = false;
@@ -839,7 +839,7 @@ internal partial class AnalysisState
 							case NodeCategory.ByFailureModel:
 							{
 								int terminalIndex = model.ResolveGateIndex(n);
-								EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+								EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 								model.GetConsequence(terminal.Target);
 								DistributionParameters result = AnalysisState.ComputeResult(model, true, group);
 								if (result.Status != SolveStatus.Success)
@@ -878,7 +878,7 @@ internal partial class AnalysisState
 							node.SecondParameter = secondValue;
 							if (node.LeftIndex != -1)
 							{
-								FaultTreeNode complement = model.GetSwitch(node.LeftIndex);
+								FaultTreeNode complement = model.GetPseudoEvent(node.LeftIndex);
 								complement.FirstParameter = complementFirstValue;
 								complement.SecondParameter = complementSecondValue;
 							}
@@ -919,13 +919,13 @@ internal partial class AnalysisState
 							bool found = false;
 							// All events whose ParentIndex is this model are scaled together in
 							// one step, and their previous values go into the per-event arrays.
-							for (int e = 0; e < model.MemoryCount(); e++)
+							for (int e = 0; e < model.PrimaryEventCount(); e++)
 							{
-								EventData eventData = model.GetMemory(e);
+								EventData eventData = model.GetPrimaryEvent(e);
 								if (eventData.ParentIndex == modelIndex)
 								{
 									found = true;
-									FaultTreeNode node = model.GetSwitch(e);
+									FaultTreeNode node = model.GetPseudoEvent(e);
 									eventFirst[e] = node.FirstParameter;
 									eventSecond[e] = node.SecondParameter;
 									if (!AnalysisState.ApplyScaling(e, step))
@@ -934,12 +934,12 @@ internal partial class AnalysisState
 										node.SecondParameter = eventSecond[e];
 										for (int q = e - 1; q >= 0; q--)
 										{
-											if (model.GetMemory(q).ParentIndex == modelIndex)
+											if (model.GetPrimaryEvent(q).ParentIndex == modelIndex)
 											{
-												FaultTreeNode scaled = model.GetSwitch(q);
+												FaultTreeNode scaled = model.GetPseudoEvent(q);
 												if (scaled.LeftIndex != -1)
 												{
-													FaultTreeNode scaledComplement = model.GetSwitch(scaled.LeftIndex);
+													FaultTreeNode scaledComplement = model.GetPseudoEvent(scaled.LeftIndex);
 													scaledComplement.FirstParameter = complementFirst[q];
 													scaledComplement.SecondParameter = complementSecond[q];
 												}
@@ -954,7 +954,7 @@ internal partial class AnalysisState
 									node.Position = step;
 									if (node.LeftIndex != -1)
 									{
-										FaultTreeNode complement = model.GetSwitch(node.LeftIndex);
+										FaultTreeNode complement = model.GetPseudoEvent(node.LeftIndex);
 										complementFirst[e] = complement.FirstParameter;
 										complementSecond[e] = complement.SecondParameter;
 										complement.FirstParameter = 1.0 - node.FirstParameter;
@@ -972,9 +972,9 @@ internal partial class AnalysisState
 								completed = false;
 								break;
 							}
-							for (int t = 0; t < model.TerminalCount() && !failed; t++)
+							for (int t = 0; t < model.PseudoGateCount() && !failed; t++)
 							{
-								EventTreeBranch current = model.GetTerminal(order[t]);
+								EventTreeBranch current = model.GetPseudoGate(order[t]);
 								if (current.IsActive)
 								{
 									bool conditional = false;
@@ -1045,7 +1045,7 @@ internal partial class AnalysisState
 							case NodeCategory.ByFailureModel:
 							{
 								int terminalIndex = model.ResolveGateIndex(n);
-								model.GetTerminal(terminalIndex);
+								model.GetPseudoGate(terminalIndex);
 								model.GetConsequence(n);
 								DistributionParameters result = AnalysisState.ComputeResult(model, true, group);
 								if (result.Status != SolveStatus.Success)
@@ -1079,17 +1079,17 @@ internal partial class AnalysisState
 							}
 							// Only this model's events are restored, because no other event was
 							// scaled in this step.
-							for (int e = 0; e < model.MemoryCount(); e++)
+							for (int e = 0; e < model.PrimaryEventCount(); e++)
 							{
-								EventData eventData = model.GetMemory(e);
+								EventData eventData = model.GetPrimaryEvent(e);
 								if (eventData.ParentIndex == modelIndex)
 								{
-									FaultTreeNode node = model.GetSwitch(e);
+									FaultTreeNode node = model.GetPseudoEvent(e);
 									node.FirstParameter = eventFirst[e];
 									node.SecondParameter = eventSecond[e];
 									if (node.LeftIndex != -1)
 									{
-										FaultTreeNode complement = model.GetSwitch(node.LeftIndex);
+										FaultTreeNode complement = model.GetPseudoEvent(node.LeftIndex);
 										complement.FirstParameter = complementFirst[e];
 										complement.SecondParameter = complementSecond[e];
 									}
@@ -1108,9 +1108,9 @@ internal partial class AnalysisState
 					}
 					// Selection is cleared for all events after each model, so the next model
 					// starts with none marked.
-					for (int s = 0; s < model.MemoryCount(); s++)
+					for (int s = 0; s < model.PrimaryEventCount(); s++)
 					{
-						model.GetSwitch(s).IsSelected = false;
+						model.GetPseudoEvent(s).IsSelected = false;
 					}
 				}
 			}
@@ -1132,9 +1132,9 @@ internal partial class AnalysisState
 						for (int step = 0; step < model.IconPadding; step++)
 						{
 							bool found = false;
-							for (int e = 0; e < model.MemoryCount(); e++)
+							for (int e = 0; e < model.PrimaryEventCount(); e++)
 							{
-								EventData eventData = model.GetMemory(e);
+								EventData eventData = model.GetPrimaryEvent(e);
 								// Events with no failure model cannot use a generic parameter.
 								if (eventData.ParentIndex != -1)
 								{
@@ -1153,7 +1153,7 @@ internal partial class AnalysisState
 									if (usesParameter)
 									{
 										found = true;
-										FaultTreeNode node = model.GetSwitch(e);
+										FaultTreeNode node = model.GetPseudoEvent(e);
 										eventFirst[e] = node.FirstParameter;
 										eventSecond[e] = node.SecondParameter;
 										if (!AnalysisState.ApplyScaling(e, step))
@@ -1162,7 +1162,7 @@ internal partial class AnalysisState
 											node.SecondParameter = eventSecond[e];
 											for (int q = e - 1; q >= 0; q--)
 											{
-												EventData scaledData = model.GetMemory(q);
+												EventData scaledData = model.GetPrimaryEvent(q);
 												if (scaledData.ParentIndex != -1)
 												{
 													RuleGroup scaledModel = model.GetFailureModel(scaledData.ParentIndex);
@@ -1170,10 +1170,10 @@ internal partial class AnalysisState
 													{
 														if (scaledModel.GetEntry(p).Index == parameterIndex)
 														{
-															FaultTreeNode scaled = model.GetSwitch(q);
+															FaultTreeNode scaled = model.GetPseudoEvent(q);
 															if (scaled.LeftIndex != -1)
 															{
-																FaultTreeNode scaledComplement = model.GetSwitch(scaled.LeftIndex);
+																FaultTreeNode scaledComplement = model.GetPseudoEvent(scaled.LeftIndex);
 																scaledComplement.FirstParameter = complementFirst[q];
 																scaledComplement.SecondParameter = complementSecond[q];
 															}
@@ -1191,7 +1191,7 @@ internal partial class AnalysisState
 										node.Position = step;
 										if (node.LeftIndex != -1)
 										{
-											FaultTreeNode complement = model.GetSwitch(node.LeftIndex);
+											FaultTreeNode complement = model.GetPseudoEvent(node.LeftIndex);
 											complementFirst[e] = complement.FirstParameter;
 											complementSecond[e] = complement.SecondParameter;
 											complement.FirstParameter = 1.0 - node.FirstParameter;
@@ -1209,9 +1209,9 @@ internal partial class AnalysisState
 								completed = false;
 								break;
 							}
-							for (int t = 0; t < model.TerminalCount() && !failed; t++)
+							for (int t = 0; t < model.PseudoGateCount() && !failed; t++)
 							{
-								EventTreeBranch current = model.GetTerminal(order[t]);
+								EventTreeBranch current = model.GetPseudoGate(order[t]);
 								if (current.IsActive)
 								{
 									bool conditional = false;
@@ -1282,7 +1282,7 @@ internal partial class AnalysisState
 							case NodeCategory.ByFailureModel:
 							{
 								int terminalIndex = model.ResolveGateIndex(n);
-								EventTreeBranch terminal = model.GetTerminal(terminalIndex);
+								EventTreeBranch terminal = model.GetPseudoGate(terminalIndex);
 								model.GetConsequence(terminal.Target);
 								DistributionParameters result = AnalysisState.ComputeResult(model, true, group);
 								if (result.Status != SolveStatus.Success)
@@ -1314,9 +1314,9 @@ internal partial class AnalysisState
 							{
 								break;
 							}
-							for (int e = 0; e < model.MemoryCount(); e++)
+							for (int e = 0; e < model.PrimaryEventCount(); e++)
 							{
-								EventData eventData = model.GetMemory(e);
+								EventData eventData = model.GetPrimaryEvent(e);
 								if (eventData.ParentIndex != -1)
 								{
 									RuleGroup failureModel = model.GetFailureModel(eventData.ParentIndex);
@@ -1326,12 +1326,12 @@ internal partial class AnalysisState
 									{
 										if (failureModel.GetEntry(p).Index == parameterIndex)
 										{
-											FaultTreeNode node = model.GetSwitch(e);
+											FaultTreeNode node = model.GetPseudoEvent(e);
 											node.FirstParameter = eventFirst[e];
 											node.SecondParameter = eventSecond[e];
 											if (node.LeftIndex != -1)
 											{
-												FaultTreeNode complement = model.GetSwitch(node.LeftIndex);
+												FaultTreeNode complement = model.GetPseudoEvent(node.LeftIndex);
 												complement.FirstParameter = complementFirst[e];
 												complement.SecondParameter = complementSecond[e];
 											}
@@ -1350,17 +1350,17 @@ internal partial class AnalysisState
 							list.Add(entry);
 						}
 					}
-					for (int s = 0; s < model.MemoryCount(); s++)
+					for (int s = 0; s < model.PrimaryEventCount(); s++)
 					{
-						model.GetSwitch(s).IsSelected = false;
+						model.GetPseudoEvent(s).IsSelected = false;
 					}
 				}
 			}
 		}
-		for (int r = 0; r < model.SwitchCount(); r++)
+		for (int r = 0; r < model.PseudoEventCount(); r++)
 		{
-			model.GetSwitch(r).FirstParameter = savedFirst[r];
-			model.GetSwitch(r).SecondParameter = savedSecond[r];
+			model.GetPseudoEvent(r).FirstParameter = savedFirst[r];
+			model.GetPseudoEvent(r).SecondParameter = savedSecond[r];
 		}
 		StatusDisplay.SetStatus("");
 		// A failed solve discards all collected entries and skips the completion message.

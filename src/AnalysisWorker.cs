@@ -209,9 +209,9 @@ internal class AnalysisWorker
 					}
 					if (first.Kind == SequenceItem.NodeKind.Gate)
 					{
-						for (int i = 0; i < this.Model.TerminalCount(); i++)
+						for (int i = 0; i < this.Model.PseudoGateCount(); i++)
 						{
-							EventTreeBranch branch = this.Model.GetTerminal(i);
+							EventTreeBranch branch = this.Model.GetPseudoGate(i);
 							if (branch.Kind == EventTreeBranch.EventKind.Gate && branch.Target == first.GateIndex)
 							{
 								this.TargetIndex = branch.Column;
@@ -245,16 +245,16 @@ internal class AnalysisWorker
 		this.SelectEventTreeTarget();
 		this.UpdateSuccessFlag();
 		int lastPercent = -1;
-		bool[] done = new bool[this.Model.TerminalCount()];
-		bool[] started = new bool[this.Model.TerminalCount()];
-		bool[] cleared = new bool[this.Model.TerminalCount()];
+		bool[] done = new bool[this.Model.PseudoGateCount()];
+		bool[] started = new bool[this.Model.PseudoGateCount()];
+		bool[] cleared = new bool[this.Model.PseudoGateCount()];
 		List<int> pending = new List<int>();
-		for (int i = 0; i < this.Model.TerminalCount(); i++)
+		for (int i = 0; i < this.Model.PseudoGateCount(); i++)
 		{
 			int index = this.Model.Children[i];
 			done[index] = false;
 			started[index] = false;
-			EventTreeBranch branch = this.Model.GetTerminal(index);
+			EventTreeBranch branch = this.Model.GetPseudoGate(index);
 			if (!this.Model.EmbedResources || (branch.Kind != EventTreeBranch.EventKind.Gate && branch.Kind != EventTreeBranch.EventKind.Ccf))
 			{
 				// With the size limit on, branches of kind const_0 are marked done without being
@@ -336,7 +336,7 @@ internal class AnalysisWorker
 				// completed child cut sets.
 				if (!done[index] && !started[index])
 				{
-					EventTreeBranch branch = this.Model.GetTerminal(index);
+					EventTreeBranch branch = this.Model.GetPseudoGate(index);
 					bool ready = true;
 					for (int k = 0; k < branch.Sources.Count; k++)
 					{
@@ -399,7 +399,7 @@ internal class AnalysisWorker
 				for (int m = 0; m < pending.Count; m++)
 				{
 					int index = pending[m];
-					EventTreeBranch branch = this.Model.GetTerminal(index);
+					EventTreeBranch branch = this.Model.GetPseudoGate(index);
 					cleared[index] = done[index] && !branch.IsActive;
 				}
 				bool changed;
@@ -411,7 +411,7 @@ internal class AnalysisWorker
 						int index = pending[n];
 						if (!done[index])
 						{
-							EventTreeBranch branch = this.Model.GetTerminal(index);
+							EventTreeBranch branch = this.Model.GetPseudoGate(index);
 							for (int s = 0; s < branch.Sources.Count; s++)
 							{
 								if (cleared[branch.Sources[s]])
@@ -429,7 +429,7 @@ internal class AnalysisWorker
 					int index = pending[c];
 					if (cleared[index])
 					{
-						EventTreeBranch branch = this.Model.GetTerminal(index);
+						EventTreeBranch branch = this.Model.GetPseudoGate(index);
 						branch.TrueBranch.Entries.Clear();
 					}
 				}
@@ -559,16 +559,16 @@ internal class AnalysisWorker
 	{
 		AnalysisState.SolveStatus status;
 		int lastPercent = -1;
-		bool[] done = new bool[this.Model.LampCount()];
-		bool[] started = new bool[this.Model.LampCount()];
-		bool[] cleared = new bool[this.Model.LampCount()];
+		bool[] done = new bool[this.Model.RbdPseudoGateCount()];
+		bool[] started = new bool[this.Model.RbdPseudoGateCount()];
+		bool[] cleared = new bool[this.Model.RbdPseudoGateCount()];
 		List<int> pending = new List<int>();
-		for (int i = 0; i < this.Model.LampCount(); i++)
+		for (int i = 0; i < this.Model.RbdPseudoGateCount(); i++)
 		{
 			int index = this.Model.ContributorIndices[i];
 			done[index] = false;
 			started[index] = false;
-			this.Model.GetLamp(index);
+			this.Model.GetRbdPseudoGate(index);
 			pending.Add(index);
 		}
 		int completed = 0;
@@ -626,7 +626,7 @@ internal class AnalysisWorker
 				int index = pending[j];
 				if (!done[index] && !started[index])
 				{
-					Block block = this.Model.GetLamp(index);
+					Block block = this.Model.GetRbdPseudoGate(index);
 					// A block waits for its parent (Level; -1 means none) as well as all of its
 					// Indices before it is solved.
 					if (block.Level == -1 || done[block.Level])
@@ -686,7 +686,7 @@ internal class AnalysisWorker
 				for (int m = 0; m < pending.Count; m++)
 				{
 					int index = pending[m];
-					Block block = this.Model.GetLamp(index);
+					Block block = this.Model.GetRbdPseudoGate(index);
 					cleared[index] = done[index] && !block.IsCollapsed;
 				}
 				bool changed;
@@ -698,7 +698,7 @@ internal class AnalysisWorker
 						int index = pending[n];
 						if (!done[index])
 						{
-							Block block = this.Model.GetLamp(index);
+							Block block = this.Model.GetRbdPseudoGate(index);
 							for (int s = 0; s < block.Indices.Count; s++)
 							{
 								if (cleared[block.Indices[s]])
@@ -723,7 +723,7 @@ internal class AnalysisWorker
 					int index = pending[c];
 					if (cleared[index])
 					{
-						Block block = this.Model.GetLamp(index);
+						Block block = this.Model.GetRbdPseudoGate(index);
 						block.Start.Entries.Clear();
 					}
 				}
@@ -800,25 +800,25 @@ internal class AnalysisWorker
 		// inputStates must hold every source and target of the widest gate. It starts at 1 so that
 		// the array is never empty.
 		int maxInputs = 1;
-		for (int i = 0; i < this.Model.TerminalCount(); i++)
+		for (int i = 0; i < this.Model.PseudoGateCount(); i++)
 		{
-			EventTreeBranch branch = this.Model.GetTerminal(i);
+			EventTreeBranch branch = this.Model.GetPseudoGate(i);
 			if (branch.Sources.Count + branch.Targets.Count > maxInputs)
 			{
 				maxInputs = branch.Sources.Count + branch.Targets.Count;
 			}
 		}
-		int[] events = new int[this.Model.SwitchCount()];
-		int[] gates = new int[this.Model.TerminalCount()];
-		int[] eventMarks = new int[this.Model.SwitchCount()];
-		int[] gateMarks = new int[this.Model.TerminalCount()];
+		int[] events = new int[this.Model.PseudoEventCount()];
+		int[] gates = new int[this.Model.PseudoGateCount()];
+		int[] eventMarks = new int[this.Model.PseudoEventCount()];
+		int[] gateMarks = new int[this.Model.PseudoGateCount()];
 		int[] inputStates = new int[maxInputs];
 		// IsInverted is set here for gates that are not the source of any other gate. The next
 		// loop clears it on every gate that is used as a source. Together, these mark the top
 		// gates, which are analysed even when they have no Column.
-		for (int j = 0; j < this.Model.TerminalCount(); j++)
+		for (int j = 0; j < this.Model.PseudoGateCount(); j++)
 		{
-			EventTreeBranch branch = this.Model.GetTerminal(j);
+			EventTreeBranch branch = this.Model.GetPseudoGate(j);
 			if (branch.Kind == EventTreeBranch.EventKind.Gate)
 			{
 				branch.IsInverted = true;
@@ -828,22 +828,22 @@ internal class AnalysisWorker
 				branch.IsInverted = false;
 			}
 		}
-		for (int k = 0; k < this.Model.TerminalCount(); k++)
+		for (int k = 0; k < this.Model.PseudoGateCount(); k++)
 		{
-			EventTreeBranch branch = this.Model.GetTerminal(k);
+			EventTreeBranch branch = this.Model.GetPseudoGate(k);
 			if (branch.Kind == EventTreeBranch.EventKind.Gate)
 			{
 				for (int l = 0; l < branch.Sources.Count; l++)
 				{
-					EventTreeBranch source = this.Model.GetTerminal(branch.Sources[l]);
+					EventTreeBranch source = this.Model.GetPseudoGate(branch.Sources[l]);
 					source.IsInverted = false;
 				}
 			}
 		}
-		for (int m = 0; m < this.Model.TerminalCount(); m++)
+		for (int m = 0; m < this.Model.PseudoGateCount(); m++)
 		{
 			int gateIndex = this.Model.Children[m];
-			EventTreeBranch branch = this.Model.GetTerminal(gateIndex);
+			EventTreeBranch branch = this.Model.GetPseudoGate(gateIndex);
 			if (branch.Kind != EventTreeBranch.EventKind.EtBranch && branch.Kind != EventTreeBranch.EventKind.Consequence && (!AnalysisState.UseSizeLimit || branch.CurrentStage != EventTreeBranch.Stage.First) && (branch.Column != -1 || branch.IsInverted))
 			{
 				LogicGate gate = this.Model.GetGate(branch.Target);
@@ -852,11 +852,11 @@ internal class AnalysisWorker
 				// Mark codes for the expansion: 0 is unvisited, 1 is queued for expansion, and 2
 				// is done. Gate-type sources are queued. Sources that carry a Column are recorded
 				// as events and are not expanded further.
-				for (int n = 0; n < this.Model.TerminalCount(); n++)
+				for (int n = 0; n < this.Model.PseudoGateCount(); n++)
 				{
 					gateMarks[n] = 0;
 				}
-				for (int e = 0; e < this.Model.SwitchCount(); e++)
+				for (int e = 0; e < this.Model.PseudoEventCount(); e++)
 				{
 					eventMarks[e] = 0;
 				}
@@ -869,16 +869,16 @@ internal class AnalysisWorker
 					expanded = false;
 					// Repeats until no new gate is queued, because a pass can queue gates that
 					// were already passed in this sweep.
-					for (int p = this.Model.TerminalCount() - 1; p >= 0; p--)
+					for (int p = this.Model.PseudoGateCount() - 1; p >= 0; p--)
 					{
 						int current = this.Model.Children[p];
 						if (gateMarks[current] == 1)
 						{
-							EventTreeBranch parent = this.Model.GetTerminal(current);
+							EventTreeBranch parent = this.Model.GetPseudoGate(current);
 							for (int s = 0; s < parent.Sources.Count; s++)
 							{
 								int source = parent.Sources[s];
-								EventTreeBranch child = this.Model.GetTerminal(source);
+								EventTreeBranch child = this.Model.GetPseudoGate(source);
 								if (gateMarks[source] == 0 && child.Column == -1)
 								{
 									expanded = true;
@@ -894,7 +894,7 @@ internal class AnalysisWorker
 							for (int t = 0; t < parent.Targets.Count; t++)
 							{
 								int eventIndex = parent.Targets[t];
-								FaultTreeNode node = this.Model.GetSwitch(eventIndex);
+								FaultTreeNode node = this.Model.GetPseudoEvent(eventIndex);
 								if (node.Outcome == FaultTreeNode.OutcomeKind.Success)
 								{
 									eventIndex = node.LeftIndex;
@@ -914,10 +914,10 @@ internal class AnalysisWorker
 				// The gates list is built in Children order, and this includes the analysed gate
 				// itself even when it has a Column. EvaluateCombination depends on this order for
 				// inputs coming before the gates that use them.
-				for (int q = 0; q < this.Model.TerminalCount(); q++)
+				for (int q = 0; q < this.Model.PseudoGateCount(); q++)
 				{
 					int index = this.Model.Children[q];
-					EventTreeBranch member = this.Model.GetTerminal(index);
+					EventTreeBranch member = this.Model.GetPseudoGate(index);
 					if (gateMarks[index] == 2 && (member.Column == -1 || index == gateIndex))
 					{
 						gates[gateCount] = index;
@@ -930,7 +930,7 @@ internal class AnalysisWorker
 				ReliabilityWorkbench.Sorter sorter = new ReliabilityWorkbench.Sorter(ReliabilityWorkbench.Sorter.SortCriteria.DOUBLE, ReliabilityWorkbench.Sorter.SortMethod.DESCENDING, eventCount);
 				for (int r = 0; r < eventCount; r++)
 				{
-					FaultTreeNode node = this.Model.GetSwitch(events[r]);
+					FaultTreeNode node = this.Model.GetPseudoEvent(events[r]);
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.NULLOBJECT, null, events[r], -1, -1);
 					sorter.SetValue(r, slot, node.FirstParameter);
 				}
@@ -943,7 +943,7 @@ internal class AnalysisWorker
 				// starts, because results are appended.
 				for (int v = 0; v < gateCount; v++)
 				{
-					EventTreeBranch member = this.Model.GetTerminal(gates[v]);
+					EventTreeBranch member = this.Model.GetPseudoGate(gates[v]);
 					member.TrueBranch.Reset();
 				}
 				int limit = maxOrder;
@@ -1007,7 +1007,7 @@ internal class AnalysisWorker
 			{
 				if (this.Model.ShowRowHeaders)
 				{
-					products[0] = this.Model.GetSwitch(events[i0]).FirstParameter;
+					products[0] = this.Model.GetPseudoEvent(events[i0]).FirstParameter;
 					if (products[0] < this.Model.LinkOffsetY)
 					{
 						break;
@@ -1032,7 +1032,7 @@ internal class AnalysisWorker
 			{
 				if (this.Model.ShowRowHeaders)
 				{
-					products[0] = this.Model.GetSwitch(events[i0]).FirstParameter;
+					products[0] = this.Model.GetPseudoEvent(events[i0]).FirstParameter;
 					if (products[0] < this.Model.LinkOffsetY)
 					{
 						break;
@@ -1043,7 +1043,7 @@ internal class AnalysisWorker
 				{
 					if (this.Model.ShowRowHeaders)
 					{
-						products[1] = products[0] * this.Model.GetSwitch(events[i1]).FirstParameter;
+						products[1] = products[0] * this.Model.GetPseudoEvent(events[i1]).FirstParameter;
 						if (products[1] < this.Model.LinkOffsetY)
 						{
 							break;
@@ -1086,7 +1086,7 @@ internal class AnalysisWorker
 			{
 				if (this.Model.ShowRowHeaders)
 				{
-					products[0] = this.Model.GetSwitch(events[i0]).FirstParameter;
+					products[0] = this.Model.GetPseudoEvent(events[i0]).FirstParameter;
 					if (products[0] < this.Model.LinkOffsetY)
 					{
 						break;
@@ -1097,7 +1097,7 @@ internal class AnalysisWorker
 				{
 					if (this.Model.ShowRowHeaders)
 					{
-						products[1] = products[0] * this.Model.GetSwitch(events[i1]).FirstParameter;
+						products[1] = products[0] * this.Model.GetPseudoEvent(events[i1]).FirstParameter;
 						if (products[1] < this.Model.LinkOffsetY)
 						{
 							break;
@@ -1108,7 +1108,7 @@ internal class AnalysisWorker
 					{
 						if (this.Model.ShowRowHeaders)
 						{
-							products[2] = products[1] * this.Model.GetSwitch(events[i2]).FirstParameter;
+							products[2] = products[1] * this.Model.GetPseudoEvent(events[i2]).FirstParameter;
 							if (products[2] < this.Model.LinkOffsetY)
 							{
 								break;
@@ -1150,7 +1150,7 @@ internal class AnalysisWorker
 			{
 				if (this.Model.ShowRowHeaders)
 				{
-					products[0] = this.Model.GetSwitch(events[i0]).FirstParameter;
+					products[0] = this.Model.GetPseudoEvent(events[i0]).FirstParameter;
 					if (products[0] < this.Model.LinkOffsetY)
 					{
 						break;
@@ -1161,7 +1161,7 @@ internal class AnalysisWorker
 				{
 					if (this.Model.ShowRowHeaders)
 					{
-						products[1] = products[0] * this.Model.GetSwitch(events[i1]).FirstParameter;
+						products[1] = products[0] * this.Model.GetPseudoEvent(events[i1]).FirstParameter;
 						if (products[1] < this.Model.LinkOffsetY)
 						{
 							break;
@@ -1172,7 +1172,7 @@ internal class AnalysisWorker
 					{
 						if (this.Model.ShowRowHeaders)
 						{
-							products[2] = products[1] * this.Model.GetSwitch(events[i2]).FirstParameter;
+							products[2] = products[1] * this.Model.GetPseudoEvent(events[i2]).FirstParameter;
 							if (products[2] < this.Model.LinkOffsetY)
 							{
 								break;
@@ -1183,7 +1183,7 @@ internal class AnalysisWorker
 						{
 							if (this.Model.ShowRowHeaders)
 							{
-								products[3] = products[2] * this.Model.GetSwitch(events[i3]).FirstParameter;
+								products[3] = products[2] * this.Model.GetPseudoEvent(events[i3]).FirstParameter;
 								if (products[3] < this.Model.LinkOffsetY)
 								{
 									break;
@@ -1226,7 +1226,7 @@ internal class AnalysisWorker
 			{
 				if (this.Model.ShowRowHeaders)
 				{
-					products[0] = this.Model.GetSwitch(events[i0]).FirstParameter;
+					products[0] = this.Model.GetPseudoEvent(events[i0]).FirstParameter;
 					if (products[0] < this.Model.LinkOffsetY)
 					{
 						break;
@@ -1237,7 +1237,7 @@ internal class AnalysisWorker
 				{
 					if (this.Model.ShowRowHeaders)
 					{
-						products[1] = products[0] * this.Model.GetSwitch(events[i1]).FirstParameter;
+						products[1] = products[0] * this.Model.GetPseudoEvent(events[i1]).FirstParameter;
 						if (products[1] < this.Model.LinkOffsetY)
 						{
 							break;
@@ -1248,7 +1248,7 @@ internal class AnalysisWorker
 					{
 						if (this.Model.ShowRowHeaders)
 						{
-							products[2] = products[1] * this.Model.GetSwitch(events[i2]).FirstParameter;
+							products[2] = products[1] * this.Model.GetPseudoEvent(events[i2]).FirstParameter;
 							if (products[2] < this.Model.LinkOffsetY)
 							{
 								break;
@@ -1259,7 +1259,7 @@ internal class AnalysisWorker
 						{
 							if (this.Model.ShowRowHeaders)
 							{
-								products[3] = products[2] * this.Model.GetSwitch(events[i3]).FirstParameter;
+								products[3] = products[2] * this.Model.GetPseudoEvent(events[i3]).FirstParameter;
 								if (products[3] < this.Model.LinkOffsetY)
 								{
 									break;
@@ -1270,7 +1270,7 @@ internal class AnalysisWorker
 							{
 								if (this.Model.ShowRowHeaders)
 								{
-									products[4] = products[3] * this.Model.GetSwitch(events[i4]).FirstParameter;
+									products[4] = products[3] * this.Model.GetPseudoEvent(events[i4]).FirstParameter;
 									if (products[4] < this.Model.LinkOffsetY)
 									{
 										break;
@@ -1314,7 +1314,7 @@ internal class AnalysisWorker
 			{
 				if (this.Model.ShowRowHeaders)
 				{
-					products[0] = this.Model.GetSwitch(events[i0]).FirstParameter;
+					products[0] = this.Model.GetPseudoEvent(events[i0]).FirstParameter;
 					if (products[0] < this.Model.LinkOffsetY)
 					{
 						break;
@@ -1325,7 +1325,7 @@ internal class AnalysisWorker
 				{
 					if (this.Model.ShowRowHeaders)
 					{
-						products[1] = products[0] * this.Model.GetSwitch(events[i1]).FirstParameter;
+						products[1] = products[0] * this.Model.GetPseudoEvent(events[i1]).FirstParameter;
 						if (products[1] < this.Model.LinkOffsetY)
 						{
 							break;
@@ -1336,7 +1336,7 @@ internal class AnalysisWorker
 					{
 						if (this.Model.ShowRowHeaders)
 						{
-							products[2] = products[1] * this.Model.GetSwitch(events[i2]).FirstParameter;
+							products[2] = products[1] * this.Model.GetPseudoEvent(events[i2]).FirstParameter;
 							if (products[2] < this.Model.LinkOffsetY)
 							{
 								break;
@@ -1347,7 +1347,7 @@ internal class AnalysisWorker
 						{
 							if (this.Model.ShowRowHeaders)
 							{
-								products[3] = products[2] * this.Model.GetSwitch(events[i3]).FirstParameter;
+								products[3] = products[2] * this.Model.GetPseudoEvent(events[i3]).FirstParameter;
 								if (products[3] < this.Model.LinkOffsetY)
 								{
 									break;
@@ -1358,7 +1358,7 @@ internal class AnalysisWorker
 							{
 								if (this.Model.ShowRowHeaders)
 								{
-									products[4] = products[3] * this.Model.GetSwitch(events[i4]).FirstParameter;
+									products[4] = products[3] * this.Model.GetPseudoEvent(events[i4]).FirstParameter;
 									if (products[4] < this.Model.LinkOffsetY)
 									{
 										break;
@@ -1369,7 +1369,7 @@ internal class AnalysisWorker
 								{
 									if (this.Model.ShowRowHeaders)
 									{
-										products[5] = products[4] * this.Model.GetSwitch(events[i5]).FirstParameter;
+										products[5] = products[4] * this.Model.GetPseudoEvent(events[i5]).FirstParameter;
 										if (products[5] < this.Model.LinkOffsetY)
 										{
 											break;
@@ -1420,7 +1420,7 @@ internal class AnalysisWorker
 		// It returns const_0 so that the enumeration carries on.
 		for (int i = 0; i < order; i++)
 		{
-			FaultTreeNode node = this.Model.GetSwitch(events[combination[i]]);
+			FaultTreeNode node = this.Model.GetPseudoEvent(events[combination[i]]);
 			if (node.EventState != AnalysisState.EventState.const_0)
 			{
 				return AnalysisState.SolveStatus.const_0;
@@ -1431,8 +1431,8 @@ internal class AnalysisWorker
 		// fails with nothing failed, and Parallel events.
 		for (int j = 0; j < eventCount; j++)
 		{
-			FaultTreeNode node = this.Model.GetSwitch(events[j]);
-			if (node.Kind == FaultTreeNode.NodeKind.Gate && this.Model.GetTerminal(node.OwnerIndex).TrueBranch.IsEnabled)
+			FaultTreeNode node = this.Model.GetPseudoEvent(events[j]);
+			if (node.Kind == FaultTreeNode.NodeKind.Gate && this.Model.GetPseudoGate(node.OwnerIndex).TrueBranch.IsEnabled)
 			{
 				eventStates[events[j]] = -1;
 			}
@@ -1458,7 +1458,7 @@ internal class AnalysisWorker
 		for (int g = 0; g < gateCount; g++)
 		{
 			int gateIndex = gates[g];
-			EventTreeBranch branch = this.Model.GetTerminal(gateIndex);
+			EventTreeBranch branch = this.Model.GetPseudoGate(gateIndex);
 			// The gate starts as working and each logic branch below only ever sets it to failed.
 			// Any type that no branch matches, or a Not gate with more than one input, stays
 			// working.
@@ -1469,7 +1469,7 @@ internal class AnalysisWorker
 			int inputCount = 0;
 			for (int s = 0; s < branch.Sources.Count; s++)
 			{
-				EventTreeBranch source = this.Model.GetTerminal(branch.Sources[s]);
+				EventTreeBranch source = this.Model.GetPseudoGate(branch.Sources[s]);
 				bool negate = source.Kind == EventTreeBranch.EventKind.Gate && invertGates;
 				if (source.Column == -1)
 				{
@@ -1497,7 +1497,7 @@ internal class AnalysisWorker
 			for (int t = 0; t < branch.Targets.Count; t++)
 			{
 				int eventIndex = branch.Targets[t];
-				FaultTreeNode node = this.Model.GetSwitch(eventIndex);
+				FaultTreeNode node = this.Model.GetPseudoEvent(eventIndex);
 				bool negate = false;
 				if (node.Outcome == FaultTreeNode.OutcomeKind.Success)
 				{

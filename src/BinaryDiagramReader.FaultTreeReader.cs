@@ -284,8 +284,8 @@ internal partial class BinaryDiagramReader
 		for (int eventIndex = 0; eventIndex < eventCount; ++eventIndex)
 		{
 			string name = BinaryDiagramReader.ReadFixedString(reader, 33);
-			int key = model.AddMemory(name);
-			EventData eventData = model.GetMemory(key);
+			int key = model.AddPrimaryEvent(name);
+			EventData eventData = model.GetPrimaryEvent(key);
 			eventData.Weight = 0;
 			eventData.EventKind = (EventData.EventType)reader.ReadInt32();
 			eventData.Description = BinaryDiagramReader.ReadFixedString(reader, 121);
@@ -809,7 +809,7 @@ internal partial class BinaryDiagramReader
 					{
 						if (token.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 						{
-							EventData eventData = model.GetMemory(token.Row);
+							EventData eventData = model.GetPrimaryEvent(token.Row);
 							if (token.Column == -1)
 								eventData.Code = text;
 							else if (token.Column == 0)
@@ -1069,9 +1069,9 @@ internal partial class BinaryDiagramReader
 		for (int index = 0; index < 10; ++index)
 			model.Tags[index] = BinaryDiagramReader.ReadFixedString(reader, 33);
 		reader.ReadBytes(120);
-		for (int index = 0; index < model.MemoryCount(); ++index)
+		for (int index = 0; index < model.PrimaryEventCount(); ++index)
 		{
-			EventData eventData = model.GetMemory(index);
+			EventData eventData = model.GetPrimaryEvent(index);
 			if (eventData.ParentIndex >= 0 && eventData.ParentIndex < parameterKeys.Length)
 				eventData.ParentIndex = parameterKeys[eventData.ParentIndex];
 			else
@@ -1087,7 +1087,7 @@ internal partial class BinaryDiagramReader
 				else
 					frame.Markers[link] = -1;
 			}
-			EventData eventData = model.GetMemory(frame.Index);
+			EventData eventData = model.GetPrimaryEvent(frame.Index);
 			eventData.LinkMode = AnalysisState.LinkKind.FailureModel;
 			string modelName = model.GetObjectCodeVariant(FaultTreeModel.ObjectType.FAILUREMODEL, true);
 			int key = model.AddFailureModel(modelName);

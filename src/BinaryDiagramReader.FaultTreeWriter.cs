@@ -63,7 +63,7 @@ internal partial class BinaryDiagramReader
 		// The header always holds 80 Int32 slots. Only slots 0 to 74 are assigned here, and the
 		// rest are written as the array default of zero.
 		int[] headerValues = new int[80];
-		headerValues[0] = model.MemoryCount();
+		headerValues[0] = model.PrimaryEventCount();
 		headerValues[1] = model.GateCount();
 		// Failure models and generic parameters share one section and one record layout, so the
 		// header holds their combined count. Only included failure models count, not
@@ -267,7 +267,7 @@ internal partial class BinaryDiagramReader
 		// those that get written. Progress advances per failure model, including skipped ones, and
 		// per token, but not per register or clock. So the final value does not always equal the
 		// maximum.
-		int totalItems = model.MemoryCount() + model.GateCount() + model.FailureModelCount() + model.EtBranchCount() + model.EtColumnHeaderCount() + model.ConsequenceCount() + model.CcfModelCount() + model.FtLabelCount() + model.EtLabelCount() + model.LibraryBitmapCount() + model.MarkovModelCount() + model.PrimaryEventGroupCount() + model.GenericParameterCount() + model.GenericDataGroupCount() + extraCount;
+		int totalItems = model.PrimaryEventCount() + model.GateCount() + model.FailureModelCount() + model.EtBranchCount() + model.EtColumnHeaderCount() + model.ConsequenceCount() + model.CcfModelCount() + model.FtLabelCount() + model.EtLabelCount() + model.LibraryBitmapCount() + model.MarkovModelCount() + model.PrimaryEventGroupCount() + model.GenericParameterCount() + model.GenericDataGroupCount() + extraCount;
 		ProgressIndicator.SetMaximum(totalItems);
 		ProgressIndicator.ShowProgress();
 		int progress = 0;
@@ -280,9 +280,9 @@ internal partial class BinaryDiagramReader
 		ArrayList tokens = new ArrayList();
 		// This ArrayList is created and never stored.
 		new ArrayList();
-		for (int j = 0; j < model.MemoryCount(); j++)
+		for (int j = 0; j < model.PrimaryEventCount(); j++)
 		{
-			EventData primaryEvent = model.GetMemory(j);
+			EventData primaryEvent = model.GetPrimaryEvent(j);
 			BinaryDiagramReader.WriteFixedString(writer, 33, primaryEvent.Name);
 			// This sets the model's own event Weight to zero as a side effect of saving.
 			primaryEvent.Weight = 0;

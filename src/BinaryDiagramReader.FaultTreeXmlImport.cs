@@ -21,7 +21,7 @@ internal partial class BinaryDiagramReader
 		// these indices, so they must be read before anything is added.
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		int firstGate = model.GateCount();
-		int firstEvent = model.MemoryCount();
+		int firstEvent = model.PrimaryEventCount();
 		OpenFileDialog openFileDialog = new OpenFileDialog();
 		openFileDialog.InitialDirectory = StartupSettings.CachedImportExportTemplateLocation;
 		openFileDialog.FileName = "";
@@ -392,13 +392,13 @@ internal partial class BinaryDiagramReader
 						}
 						else
 						{
-							int index = model.FindMemoryIndex(list[l].Text7);
+							int index = model.FindPrimaryEventIndex(list[l].Text7);
 							// An event with an identifier that already exists is skipped entirely.
 							// Only new events get a kind, a state and a failure model.
 							if (index == -1)
 							{
-								index = model.AddMemory(list[l].Text7);
-								EventData primaryEvent = model.GetMemory(index);
+								index = model.AddPrimaryEvent(list[l].Text7);
+								EventData primaryEvent = model.GetPrimaryEvent(index);
 								if (list[l].Text6.ToUpper() == "BASIC EVENT")
 								{
 									primaryEvent.EventKind = EventData.EventType.Basic;
@@ -564,7 +564,7 @@ internal partial class BinaryDiagramReader
 						}
 						else
 						{
-							int eventIndex = model.FindMemoryIndex(list[m].Text7);
+							int eventIndex = model.FindPrimaryEventIndex(list[m].Text7);
 							if (eventIndex != -1)
 							{
 								int parentIndex = model.FindGateIndex(list[m].Text10);
@@ -647,9 +647,9 @@ internal partial class BinaryDiagramReader
 					gate.Name = model.GetObjectCode(FaultTreeModel.ObjectType.GATE);
 				}
 			}
-			for (int eventIndex = firstEvent; eventIndex < model.MemoryCount(); eventIndex++)
+			for (int eventIndex = firstEvent; eventIndex < model.PrimaryEventCount(); eventIndex++)
 			{
-				EventData primaryEvent = model.GetMemory(eventIndex);
+				EventData primaryEvent = model.GetPrimaryEvent(eventIndex);
 				if (primaryEvent.Name.Length > ProjectDataManager.DefaultWidth)
 				{
 					primaryEvent.Name = model.GetObjectCode(FaultTreeModel.ObjectType.PRIMARYEVENT);

@@ -717,10 +717,10 @@ internal partial class BinaryDiagramReader
 							// either lookup gives -1.
 							if (targetType == FaultTreeModel.ObjectType.FAILUREMODEL && entry.Column == 4)
 							{
-								int memoryIndex = project.FindMemoryIndex(entry.Value);
+								int memoryIndex = project.FindPrimaryEventIndex(entry.Value);
 								if (memoryIndex != -1)
 								{
-									int modelIndex = project.GetMemory(memoryIndex).ParentIndex;
+									int modelIndex = project.GetPrimaryEvent(memoryIndex).ParentIndex;
 									if (modelIndex != -1)
 									{
 										RuleGroup failureModel = project.GetFailureModel(modelIndex);

@@ -21,7 +21,7 @@ internal partial class BinaryDiagramReader
         int bitmapCount = header[9];
         int skipTrailer = header[10];
         int markovModelCount = header[11];
-        if (model.MemoryCount() == 0 && blockCount > 0)
+        if (model.PrimaryEventCount() == 0 && blockCount > 0)
         {
             model.Height = BinaryDiagramReader.ConversionRatio;
             if (BinaryDiagramReader.ControlCodeOne == 0)

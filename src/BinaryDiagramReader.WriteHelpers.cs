@@ -523,7 +523,7 @@ partial class BinaryDiagramReader
 		string text = "";
 		if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
 		{
-			EventData eventData = model.GetMemory(index);
+			EventData eventData = model.GetPrimaryEvent(index);
 			if (labelIndex == 0)
 			{
 				text = eventData.Source;
@@ -693,9 +693,9 @@ partial class BinaryDiagramReader
 				num++;
 			}
 		}
-		for (int k = 0; k < model.MemoryCount(); k++)
+		for (int k = 0; k < model.PrimaryEventCount(); k++)
 		{
-			EventData eventData = model.GetMemory(k);
+			EventData eventData = model.GetPrimaryEvent(k);
 			for (int l = 0; l < 8; l++)
 			{
 				string text = GetObjectLabel(model, FaultTreeModel.ObjectType.PRIMARYEVENT, k, l);

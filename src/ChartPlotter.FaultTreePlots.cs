@@ -120,9 +120,9 @@ internal partial class ChartPlotter
 		// The cache is filled only when results are indexed and OptionNine is a valid terminal
 		// index. Otherwise the empty new ChannelGroup stays in place, count is 0, and the chart is
 		// drawn with no points.
-		if (project.IsIndexed && project.OptionNine > -1 && project.OptionNine < project.TerminalCount())
+		if (project.IsIndexed && project.OptionNine > -1 && project.OptionNine < project.PseudoGateCount())
 		{
-			EventTreeBranch terminal = project.GetTerminal(project.OptionNine);
+			EventTreeBranch terminal = project.GetPseudoGate(project.OptionNine);
 			if (project.OptionFive)
 			{
 				cache = project.NodeCatalogValue.GateGroupImportance;
@@ -287,9 +287,9 @@ internal partial class ChartPlotter
 					ObjectSlot target = null;
 					// Pseudo-events resolve through the switch list to the gate, event or common
 					// cause model that owns them. Other node kinds select nothing.
-					if (source.Kind == FaultTreeModel.ObjectType.PSEUDOEVENT && source.Index < source.Target.SwitchCount())
+					if (source.Kind == FaultTreeModel.ObjectType.PSEUDOEVENT && source.Index < source.Target.PseudoEventCount())
 					{
-						FaultTreeNode node = source.Target.GetSwitch(source.Index);
+						FaultTreeNode node = source.Target.GetPseudoEvent(source.Index);
 						if (node.Kind == FaultTreeNode.NodeKind.Gate)
 						{
 							target = new ObjectSlot(FaultTreeModel.ObjectType.GATE, source.Target, node.OwnerIndex, -1, -1);
@@ -310,9 +310,9 @@ internal partial class ChartPlotter
 						source.Target.GetPrimaryEventGroup(source.Index);
 						target = new ObjectSlot(FaultTreeModel.ObjectType.PRIMARYEVENTGROUP, source.Target, source.Index, -1, -1);
 					}
-					else if (source.Kind == FaultTreeModel.ObjectType.RBDPSEUDOEVENT && source.Index < source.Target.ButtonCount())
+					else if (source.Kind == FaultTreeModel.ObjectType.RBDPSEUDOEVENT && source.Index < source.Target.RbdPseudoEventCount())
 					{
-						BlockGroup block = source.Target.GetButton(source.Index);
+						BlockGroup block = source.Target.GetRbdPseudoEvent(source.Index);
 						if (block.Kind == BlockGroup.BlockKind.Block)
 						{
 							target = new ObjectSlot(FaultTreeModel.ObjectType.RBDBLOCK, source.Target, block.Index, -1, -1);
@@ -361,9 +361,9 @@ internal partial class ChartPlotter
 		// both the terminal count and the gate count.
 		EventTreeBranch terminal = null;
 		string gateName = "";
-		if (project.IsIndexed && project.OptionTwelve > -1 && project.OptionTwelve < project.TerminalCount() && project.OptionTwelve < project.GateCount())
+		if (project.IsIndexed && project.OptionTwelve > -1 && project.OptionTwelve < project.PseudoGateCount() && project.OptionTwelve < project.GateCount())
 		{
-			terminal = project.GetTerminal(project.OptionTwelve);
+			terminal = project.GetPseudoGate(project.OptionTwelve);
 			LogicGate gate = project.GetGate(project.OptionTwelve);
 			gateName = gate.Name;
 		}
@@ -584,7 +584,7 @@ internal partial class ChartPlotter
 				// to a terminal.
 				if (consequence.Index == project.OptionFourteen && terminalIndex != -1)
 				{
-					EventTreeBranch terminal = project.GetTerminal(terminalIndex);
+					EventTreeBranch terminal = project.GetPseudoGate(terminalIndex);
 					double frequency = 0.0;
 					if (project.ChoiceSet190 == ChartPlotter.ChoiceSet190.Option0)
 					{
@@ -723,7 +723,7 @@ internal partial class ChartPlotter
 				EventTreeBranch terminal = null;
 				if (terminalIndex != -1)
 				{
-					terminal = project.GetTerminal(terminalIndex);
+					terminal = project.GetPseudoGate(terminalIndex);
 					itemCount = terminal.GetItemCount();
 				}
 				ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[k].Appearance.Title = name;

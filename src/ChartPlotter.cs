@@ -845,15 +845,15 @@ internal partial class ChartPlotter
 				colorIndex = 0;
 			}
 			ObjectSlot gateSlot = gates.GetAt(k);
-			// A gate whose index is at or beyond TerminalCount keeps its empty line with no
+			// A gate whose index is at or beyond PseudoGateCount keeps its empty line with no
 			// points, because its timings are read from the terminal that has the same index.
-			if (gateSlot.Kind == FaultTreeModel.ObjectType.GATE && gateSlot.Index < project.TerminalCount())
+			if (gateSlot.Kind == FaultTreeModel.ObjectType.GATE && gateSlot.Index < project.PseudoGateCount())
 			{
 				string gateName = "";
 				int pointCount = 0;
 				LogicGate gate = project.GetGate(gateSlot.Index);
 				gateName = gate.Name;
-				EventTreeBranch branch = project.GetTerminal(gateSlot.Index);
+				EventTreeBranch branch = project.GetPseudoGate(gateSlot.Index);
 				pointCount = branch.GetItemCount();
 				ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[k].Appearance.Title = gateName;
 				for (int l = 0; l < pointCount; l++)

@@ -116,7 +116,7 @@ partial class ChartPlotter {
             int specFileIndex = project.ResolveGateIndex(project.OptionTwentySix);
 
             if (specFileIndex != -1) {
-                EventTreeBranch specFile = project.GetTerminal(specFileIndex);
+                EventTreeBranch specFile = project.GetPseudoGate(specFileIndex);
 
                 if (project.OptionTwentyOne) // groups
                 {
@@ -330,7 +330,7 @@ partial class ChartPlotter {
         if (project.IsIndexed && project.OptionThirty > -1 && project.OptionThirty < project.ConsequenceCount()) {
             int specFileIndex = project.ResolveGateIndex(project.OptionThirty);
             if (specFileIndex != -1) {
-                specFile = project.GetTerminal(specFileIndex);
+                specFile = project.GetPseudoGate(specFileIndex);
             }
 
             ItemSettings plot = project.GetConsequence(project.OptionThirty);
@@ -551,7 +551,7 @@ partial class ChartPlotter {
             }
 
             ObjectSlot itemClass = blockList.GetAt(i);
-            if (itemClass.Kind == FaultTreeModel.ObjectType.RBDBLOCK && itemClass.Index < project.LampCount()) {
+            if (itemClass.Kind == FaultTreeModel.ObjectType.RBDBLOCK && itemClass.Index < project.RbdPseudoGateCount()) {
                 string lineLabel = "";
                 int numberResults = 0;
 
@@ -561,12 +561,12 @@ partial class ChartPlotter {
                 int specFileIndex = -1;
 
                 if (project.ShowSplash) {
-                    Block rdbBlockItem = project.GetLamp(itemClass.Index);
+                    Block rdbBlockItem = project.GetRbdPseudoGate(itemClass.Index);
                     specFileIndex = rdbBlockItem.Level;
                 }
 
                 if (specFileIndex != -1) {
-                    Block specFile = project.GetLamp(specFileIndex);
+                    Block specFile = project.GetRbdPseudoGate(specFileIndex);
                     numberResults = specFile.GetChildCount();
 
                     ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[i].Appearance.Title = lineLabel;
@@ -719,17 +719,17 @@ partial class ChartPlotter {
         bool any = false;
 
         if (project.ShowSplash) {
-            if (project.OptionThirtyEight > -1 && project.OptionThirtyEight < project.LampCount()) {
+            if (project.OptionThirtyEight > -1 && project.OptionThirtyEight < project.RbdPseudoGateCount()) {
                 int rdbSpecFileIndex = -1;
 
                 if (project.ShowSplash) {
-                    Block rdbBlockItem = project.GetLamp(project.OptionThirtyEight);
+                    Block rdbBlockItem = project.GetRbdPseudoGate(project.OptionThirtyEight);
 
                     rdbSpecFileIndex = rdbBlockItem.Level;
                 }
 
                 if (rdbSpecFileIndex != -1) {
-                    Block rdbSpecFile = project.GetLamp(rdbSpecFileIndex);
+                    Block rdbSpecFile = project.GetRbdPseudoGate(rdbSpecFileIndex);
 
                     group = project.NodeTemplatesValue.BlockImportance;
 

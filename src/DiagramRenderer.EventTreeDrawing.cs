@@ -430,7 +430,7 @@ internal partial class DiagramRenderer
 					}
 					else if (model.ImportImages && branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex != -1)
 					{
-						text = model.GetMemory(branch.RightIndex).Name;
+						text = model.GetPrimaryEvent(branch.RightIndex).Name;
 					}
 					// Label parts are joined with ':'. The kind or linked name comes first, then
 					// the branch name, then ":Q=" and the probability, then the description. An
@@ -445,9 +445,9 @@ internal partial class DiagramRenderer
 					}
 					if ((model.ImportHeaders || model.ImportFooters) && model.IsIndexed)
 					{
-						if (branch.Kind == EventNode.EventKind.PartialGateFailure && branch.LeftIndex > -1 && branch.LeftIndex < model.TerminalCount())
+						if (branch.Kind == EventNode.EventKind.PartialGateFailure && branch.LeftIndex > -1 && branch.LeftIndex < model.PseudoGateCount())
 						{
-							EventTreeBranch terminal = model.GetTerminal(branch.LeftIndex);
+							EventTreeBranch terminal = model.GetPseudoGate(branch.LeftIndex);
 							if (text.Length > 0)
 							{
 								text += ":Q=";
@@ -457,9 +457,9 @@ internal partial class DiagramRenderer
 								text += ValueConverter.FormatNumberWithSettings(terminal.Calculation.Unavailability, true);
 							}
 						}
-						else if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.SwitchCount())
+						else if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.PseudoEventCount())
 						{
-							FaultTreeNode switchNode = model.GetSwitch(branch.RightIndex);
+							FaultTreeNode switchNode = model.GetPseudoEvent(branch.RightIndex);
 							if (text.Length > 0)
 							{
 								text += ":Q=";

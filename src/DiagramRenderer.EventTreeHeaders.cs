@@ -223,7 +223,7 @@ partial class DiagramRenderer {
                     else if (((item.Kind == SequenceItem.NodeKind.Event) 
                                     && (item.EventIndex != -1))) {
                         EventData eventItem;
-                        eventItem = model.GetMemory(item.EventIndex);
+                        eventItem = model.GetPrimaryEvent(item.EventIndex);
                         if ((eventItem.Description.Length > 0)) {
                             text = eventItem.Description;
                         }
@@ -465,7 +465,7 @@ partial class DiagramRenderer {
                             && StartupSettings.Settings.diagramReportShowNoteSymbols) 
                             && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.Value1))))) {
                     EventData eventData;
-                    eventData = model.GetMemory(eventIndex);
+                    eventData = model.GetPrimaryEvent(eventIndex);
                     PointF2D symbolPoint;
                     float symbolSize;
                     symbolPoint = CreateFloatPoint(cellLeft, headerBottom);
@@ -618,7 +618,7 @@ partial class DiagramRenderer {
                             && StartupSettings.Settings.diagramReportShowNoteSymbols) 
                             && (model.NoteSymbolStyle != DiagramRenderer.DashStyle2.Value1))))) {
                     EventData noteEvent;
-                    noteEvent = model.GetMemory(noteEventIndex);
+                    noteEvent = model.GetPrimaryEvent(noteEventIndex);
                     // The pop-up appears only for the enabled active selection, when it is this
                     // header cell within this header group.
                     if (((((ActiveSelection.Kind == FaultTreeModel.ObjectType.ETCOLUMNHEADER) 

@@ -167,7 +167,7 @@ internal partial class DiagramRenderer
 				SequenceItem item = sequence.GetItem(i);
 				if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 				{
-					EventData eventData = model.GetMemory(item.EventIndex);
+					EventData eventData = model.GetPrimaryEvent(item.EventIndex);
 					if (model.DashStyle == DiagramRenderer.DashStyle2.Value1 && eventData.Code.Length > 0)
 					{
 						slot.Column = 2;
@@ -349,7 +349,7 @@ internal partial class DiagramRenderer
 					SequenceItem item = sequence.GetItem(DiagramRenderer.ActiveSelection.Row);
 					if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 					{
-						EventData eventData = model.GetMemory(item.EventIndex);
+						EventData eventData = model.GetPrimaryEvent(item.EventIndex);
 						if (eventData.Code.Length > 0)
 						{
 							DiagramRenderer.OpenHyperlink(eventData.Code);

@@ -693,7 +693,7 @@ internal partial class DiagramRenderer
 					}
 					if (eventIndex != -1)
 					{
-						EventData primaryEvent = model.GetMemory(eventIndex);
+						EventData primaryEvent = model.GetPrimaryEvent(eventIndex);
 						position.CopyFrom(eventEntry.Parameters);
 						bool eventSelected;
 						if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.PRIMARYEVENT && DiagramRenderer.SelectedIndex == eventIndex && DiagramRenderer.HoverIndex == parentIndex && !DiagramRenderer.isPrinting)
@@ -762,7 +762,7 @@ internal partial class DiagramRenderer
 					}
 					if (eventIndex != -1)
 					{
-						EventData primaryEvent = model.GetMemory(eventIndex);
+						EventData primaryEvent = model.GetPrimaryEvent(eventIndex);
 						position.CopyFrom(eventEntry.Parameters);
 						DiagramRenderer.DrawPrimaryEventLabel(graphics, primaryEvent, eventIndex, parentIndex, position, width, height);
 					}

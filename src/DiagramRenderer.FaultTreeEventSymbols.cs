@@ -676,7 +676,7 @@ internal partial class DiagramRenderer
             }
             else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
             {
-                status = model.GetMemory(input.Index).SecondaryState;
+                status = model.GetPrimaryEvent(input.Index).SecondaryState;
             }
             // Or and Vote gates have a curved base. The start point is raised onto an arc of
             // radius 47.17 and then dropped by 40. Example: an input directly under the centre (dx

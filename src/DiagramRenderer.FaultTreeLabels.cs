@@ -13,7 +13,7 @@ internal partial class DiagramRenderer
 		{
 			string str = "";
 			FaultTreeModel lProject = StartupManager.GetCurrentProject();
-			EventData eventTreeEvent = lProject.GetMemory(index);
+			EventData eventTreeEvent = lProject.GetPrimaryEvent(index);
 			RuleGroup constantLeafEvent = null;
 			// A failure model link is followed only when it points somewhere. -1 means unlinked,
 			// and the lookup is skipped then.
@@ -30,11 +30,11 @@ internal partial class DiagramRenderer
 			FaultTreeNode eventTreeEventResult = null;
 			if (lProject.IsIndexed)
 			{
-				// Switch results exist only for indices below SwitchCount. Past that,
+				// Switch results exist only for indices below PseudoEventCount. Past that,
 				// eventTreeEventResult stays null and the result block at the end is skipped.
-				if (index < lProject.SwitchCount())
+				if (index < lProject.PseudoEventCount())
 				{
-					eventTreeEventResult = lProject.GetSwitch(index);
+					eventTreeEventResult = lProject.GetPseudoEvent(index);
 				}
 			}
 			// Parallel and Standby events show only a fixed True or False line. Every block after
@@ -209,10 +209,10 @@ internal partial class DiagramRenderer
 			if (lProject.DockFloating && lProject.IsIndexed)
 			{
 				// The class code comes from the terminal at the same index as the gate, so it is
-				// read only while index is below TerminalCount.
-				if (index < lProject.TerminalCount())
+				// read only while index is below PseudoGateCount.
+				if (index < lProject.PseudoGateCount())
 				{
-					EventTreeBranch eventTreeNodeResult = lProject.GetTerminal(index);
+					EventTreeBranch eventTreeNodeResult = lProject.GetPseudoGate(index);
 					if (eventTreeNodeResult.Clamp == AnalysisState.ClampMode.Initiating)
 					{
 						str = "I";
@@ -280,7 +280,7 @@ internal partial class DiagramRenderer
 		{
 			string str = "";
 			FaultTreeModel lProject = StartupManager.GetCurrentProject();
-			EventData eventTreeEvent = lProject.GetMemory(index);
+			EventData eventTreeEvent = lProject.GetPrimaryEvent(index);
 			if (lProject.DockFloating)
 			{
 				if (eventTreeEvent.Clamp == AnalysisState.ClampMode.Initiating)
@@ -333,9 +333,9 @@ internal partial class DiagramRenderer
 			string str = "";
 			FaultTreeModel lProject = StartupManager.GetCurrentProject();
 			LogicGate eventTreeNode = lProject.GetGate(index);
-			if (lProject.IsIndexed && eventTreeNode.IsRepairable && index < lProject.TerminalCount())
+			if (lProject.IsIndexed && eventTreeNode.IsRepairable && index < lProject.PseudoGateCount())
 			{
-				EventTreeBranch eventTreeNodeResult = lProject.GetTerminal(index);
+				EventTreeBranch eventTreeNodeResult = lProject.GetPseudoGate(index);
 				bool flag = false;
 				bool flag2 = false;
 				// flag2 forces w for an Initiating terminal under several measures, and flag
@@ -865,7 +865,7 @@ internal partial class DiagramRenderer
 				if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.GENERICPARAMETER)
 				{
 					FaultTreeModel lProject = StartupManager.GetCurrentProject();
-					EventData eventTreeEvent = lProject.GetMemory(lReliabilityCNode.Index);
+					EventData eventTreeEvent = lProject.GetPrimaryEvent(lReliabilityCNode.Index);
 					if (eventTreeEvent.LinkMode == AnalysisState.LinkKind.FailureModel)
 					{
 						if (eventTreeEvent.ParentIndex != -1)
@@ -948,7 +948,7 @@ internal partial class DiagramRenderer
 			}
 			else if (lReliabilityCNode.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && TreeViewBuilder.CurrentTarget.Index != -1)
 			{
-				EventData eventTreeEvent = lProject.GetMemory(lReliabilityCNode.Index);
+				EventData eventTreeEvent = lProject.GetPrimaryEvent(lReliabilityCNode.Index);
 				if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.FAILUREMODEL)
 				{
 					lProject.RecordUndoStep(UndoAction.UndoKind.DragAndDrop, Translator.Translate("Failure Model"));

@@ -609,7 +609,7 @@ internal partial class DiagramRenderer
 			}
 			else if (!DiagramRenderer.IsReadOnly && model.SymbolMode == DiagramRenderer.DashStyle2.Value1 && DiagramRenderer.dragStartHit.Column == 2 && DiagramRenderer.dragStartHit.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 			{
-				EventData primaryEvent = model.GetMemory(DiagramRenderer.dragStartHit.Index);
+				EventData primaryEvent = model.GetPrimaryEvent(DiagramRenderer.dragStartHit.Index);
 				if (primaryEvent.Code.Length > 0)
 				{
 					DiagramRenderer.OpenHyperlink(primaryEvent.Code);
@@ -689,8 +689,8 @@ internal partial class DiagramRenderer
 					model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Primary Event"));
 					model.ResetState(AnalysisState.SearchMode.Default);
 					string eventCode = model.GetObjectCode(FaultTreeModel.ObjectType.PRIMARYEVENT);
-					int eventIndex = model.AddMemory(eventCode);
-					EventData newEvent = model.GetMemory(eventIndex);
+					int eventIndex = model.AddPrimaryEvent(eventCode);
+					EventData newEvent = model.GetPrimaryEvent(eventIndex);
 					newEvent.EventKind = EventData.EventType.Basic;
 					gate.AddEntry(LogicGate.EntryKind.PrimaryEvent, eventIndex);
 					TreeViewBuilder.RefreshNode(new ObjectSlot(FaultTreeModel.ObjectType.PRIMARYEVENT, model, eventIndex, -1, -1));
@@ -1075,7 +1075,7 @@ internal partial class DiagramRenderer
 							{
 								result.Column = 2;
 							}
-							else if (result.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && model.GetMemory(result.Index).Code.Length > 0)
+							else if (result.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && model.GetPrimaryEvent(result.Index).Code.Length > 0)
 							{
 								result.Column = 2;
 							}

@@ -311,9 +311,9 @@ internal partial class DiagramRenderer
                 LogicGate gate = model.GetGate(gateIndex);
                 gate.Offset = 0;
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
-                EventData eventData = model.GetMemory(eventIndex);
+                EventData eventData = model.GetPrimaryEvent(eventIndex);
                 eventData.Weight = 0;
             }
             if (slot.Kind == FaultTreeModel.ObjectType.GATE)
@@ -331,7 +331,7 @@ internal partial class DiagramRenderer
             }
             else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
             {
-                EventData selectedEvent = model.GetMemory(slot.Index);
+                EventData selectedEvent = model.GetPrimaryEvent(slot.Index);
                 if (rename)
                 {
                     if (!keepLockedNames || !selectedEvent.IsVisible)
@@ -364,9 +364,9 @@ internal partial class DiagramRenderer
                     gate.Offset = 0;
                 }
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
-                EventData eventData = model.GetMemory(eventIndex);
+                EventData eventData = model.GetPrimaryEvent(eventIndex);
                 eventData.Weight = 0;
             }
         }
@@ -399,7 +399,7 @@ internal partial class DiagramRenderer
                         }
                         else if (entry.Kind == LogicGate.EntryKind.PrimaryEvent)
                         {
-                            EventData childEvent = model.GetMemory(entry.Index);
+                            EventData childEvent = model.GetPrimaryEvent(entry.Index);
                             if (childEvent.Weight == 0)
                             {
                                 // Events are marked and may be renamed, but they never set
@@ -432,8 +432,8 @@ internal partial class DiagramRenderer
                 return result;
             }
             FaultTreeModel model = selected.Target;
-            int[] eventState = new int[model.MemoryCount()];
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            int[] eventState = new int[model.PrimaryEventCount()];
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 eventState[eventIndex] = 0;
             }
@@ -513,7 +513,7 @@ internal partial class DiagramRenderer
             for (int branchIndex = 0; branchIndex < model.EtBranchCount(); branchIndex++)
             {
                 EventNode branch = model.GetEtBranch(branchIndex);
-                if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.MemoryCount())
+                if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.PrimaryEventCount())
                 {
                     eventState[branch.RightIndex] = 1;
                 }
@@ -524,7 +524,7 @@ internal partial class DiagramRenderer
                 for (int itemIndex = 0; itemIndex < sequence.GetItemCount(); itemIndex++)
                 {
                     SequenceItem item = sequence.GetItem(itemIndex);
-                    if (item.EventIndex > -1 && item.EventIndex < model.MemoryCount())
+                    if (item.EventIndex > -1 && item.EventIndex < model.PrimaryEventCount())
                     {
                         eventState[item.EventIndex] = 1;
                     }
@@ -546,7 +546,7 @@ internal partial class DiagramRenderer
             }
             // Swaps to the final marking, where 0 means unused and 1 means used. For example, with
             // states {1, 0, 2} the results are {1, 1, 0}, and only the third event is listed.
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 if (eventState[eventIndex] == 2)
                 {
@@ -564,7 +564,7 @@ internal partial class DiagramRenderer
                     result.Add(new ObjectSlot(FaultTreeModel.ObjectType.GATE, model, gateIndex, -1, -1));
                 }
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 if (eventState[eventIndex] == 0)
                 {
@@ -575,8 +575,8 @@ internal partial class DiagramRenderer
         else if (scope == DiagramRenderer.SelectionScope.Value1 || scope == DiagramRenderer.SelectionScope.Value2 || scope == DiagramRenderer.SelectionScope.Value3)
         {
             FaultTreeModel model = StartupManager.GetCurrentProject();
-            int[] eventUsed = new int[model.MemoryCount()];
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            int[] eventUsed = new int[model.PrimaryEventCount()];
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 eventUsed[eventIndex] = 0;
             }
@@ -680,7 +680,7 @@ internal partial class DiagramRenderer
                 }
                 while (changed);
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 eventUsed[eventIndex] = 0;
             }
@@ -702,7 +702,7 @@ internal partial class DiagramRenderer
             for (int branchIndex = 0; branchIndex < model.EtBranchCount(); branchIndex++)
             {
                 EventNode branch = model.GetEtBranch(branchIndex);
-                if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.MemoryCount())
+                if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.PrimaryEventCount())
                 {
                     eventUsed[branch.RightIndex] = 1;
                 }
@@ -713,7 +713,7 @@ internal partial class DiagramRenderer
                 for (int itemIndex = 0; itemIndex < sequence.GetItemCount(); itemIndex++)
                 {
                     SequenceItem item = sequence.GetItem(itemIndex);
-                    if (item.EventIndex > -1 && item.EventIndex < model.MemoryCount())
+                    if (item.EventIndex > -1 && item.EventIndex < model.PrimaryEventCount())
                     {
                         eventUsed[item.EventIndex] = 1;
                     }
@@ -728,7 +728,7 @@ internal partial class DiagramRenderer
                     result.Add(new ObjectSlot(FaultTreeModel.ObjectType.GATE, model, gateIndex, -1, -1));
                 }
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 if (eventUsed[eventIndex] == 0)
                 {
@@ -791,8 +791,8 @@ internal partial class DiagramRenderer
                 }
             }
             while (changed);
-            int[] eventUsed = new int[model.MemoryCount()];
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            int[] eventUsed = new int[model.PrimaryEventCount()];
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 eventUsed[eventIndex] = 0;
             }
@@ -814,7 +814,7 @@ internal partial class DiagramRenderer
             for (int branchIndex = 0; branchIndex < model.EtBranchCount(); branchIndex++)
             {
                 EventNode branch = model.GetEtBranch(branchIndex);
-                if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.MemoryCount())
+                if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.PrimaryEventCount())
                 {
                     eventUsed[branch.RightIndex] = 1;
                 }
@@ -825,7 +825,7 @@ internal partial class DiagramRenderer
                 for (int itemIndex = 0; itemIndex < sequence.GetItemCount(); itemIndex++)
                 {
                     SequenceItem item = sequence.GetItem(itemIndex);
-                    if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex > -1 && item.EventIndex < model.MemoryCount())
+                    if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex > -1 && item.EventIndex < model.PrimaryEventCount())
                     {
                         eventUsed[item.EventIndex] = 1;
                     }
@@ -838,7 +838,7 @@ internal partial class DiagramRenderer
                     result.Add(new ObjectSlot(FaultTreeModel.ObjectType.GATE, model, gateIndex, -1, -1));
                 }
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 if (eventUsed[eventIndex] == 0)
                 {
@@ -912,9 +912,9 @@ internal partial class DiagramRenderer
                 // so any earlier value it held is lost.
                 model.GetFailureModel(modelIndex).Priority = 0;
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
-                EventData eventData = model.GetMemory(eventIndex);
+                EventData eventData = model.GetPrimaryEvent(eventIndex);
                 // ParentIndex is taken as a failure model index when it is not -1. The lookup
                 // relies on that index being in range.
                 if (eventData.ParentIndex != -1)
@@ -997,9 +997,9 @@ internal partial class DiagramRenderer
             {
                 model.GetCcfModel(ccfIndex).UsageMark = 0;
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
-                EventData eventData = model.GetMemory(eventIndex);
+                EventData eventData = model.GetPrimaryEvent(eventIndex);
                 // Position on an event and Level on a block are taken as indices into the CCF
                 // model list when they are not -1.
                 if (eventData.Position != -1)
@@ -1030,9 +1030,9 @@ internal partial class DiagramRenderer
             {
                 model.GetMarkovModel(markovIndex).UsageMark = 0;
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
-                EventData eventData = model.GetMemory(eventIndex);
+                EventData eventData = model.GetPrimaryEvent(eventIndex);
                 // TreeIndex on an event and ParentIndex on a block are taken as indices into the
                 // Markov model list when they are not -1.
                 if (eventData.TreeIndex != -1)
@@ -1090,8 +1090,8 @@ internal partial class DiagramRenderer
             {
                 gateUsed[gateIndex] = 1;
             }
-            int[] eventUsed = new int[model.MemoryCount()];
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            int[] eventUsed = new int[model.PrimaryEventCount()];
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 eventUsed[eventIndex] = 0;
             }
@@ -1113,7 +1113,7 @@ internal partial class DiagramRenderer
             for (int branchIndex = 0; branchIndex < model.EtBranchCount(); branchIndex++)
             {
                 EventNode branch = model.GetEtBranch(branchIndex);
-                if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.MemoryCount())
+                if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex > -1 && branch.RightIndex < model.PrimaryEventCount())
                 {
                     eventUsed[branch.RightIndex] = 1;
                 }
@@ -1124,13 +1124,13 @@ internal partial class DiagramRenderer
                 for (int itemIndex = 0; itemIndex < sequence.GetItemCount(); itemIndex++)
                 {
                     SequenceItem item = sequence.GetItem(itemIndex);
-                    if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex > -1 && item.EventIndex < model.MemoryCount())
+                    if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex > -1 && item.EventIndex < model.PrimaryEventCount())
                     {
                         eventUsed[item.EventIndex] = 1;
                     }
                 }
             }
-            for (int eventIndex = 0; eventIndex < model.MemoryCount(); eventIndex++)
+            for (int eventIndex = 0; eventIndex < model.PrimaryEventCount(); eventIndex++)
             {
                 if (eventUsed[eventIndex] == 0)
                 {

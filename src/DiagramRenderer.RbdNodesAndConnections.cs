@@ -609,18 +609,18 @@ internal partial class DiagramRenderer
 		Block resultBlock = null;
 		// The blockIndex < count checks keep the lookup from going past the end of the lamp and
 		// button lists, which can be shorter than the block list.
-		if (block.IsVisible && project.ShowSplash && blockIndex < project.LampCount())
+		if (block.IsVisible && project.ShowSplash && blockIndex < project.RbdPseudoGateCount())
 		{
-			Block lamp = project.GetLamp(blockIndex);
+			Block lamp = project.GetRbdPseudoGate(blockIndex);
 			if (lamp.Level != -1)
 			{
-				resultBlock = project.GetLamp(lamp.Level);
+				resultBlock = project.GetRbdPseudoGate(lamp.Level);
 			}
 		}
 		BlockGroup blockGroup = null;
-		if (!block.IsVisible && project.ShowSplash && blockIndex < project.ButtonCount())
+		if (!block.IsVisible && project.ShowSplash && blockIndex < project.RbdPseudoEventCount())
 		{
-			blockGroup = project.GetButton(blockIndex);
+			blockGroup = project.GetRbdPseudoEvent(blockIndex);
 		}
 		if (block.Repeat != -1)
 		{

@@ -772,9 +772,9 @@ class ETBranchForm : Form
       if (this.branch.Kind == EventNode.EventKind.PartialEventFailure)
       {
         this.objectCombo.Items.Add((object) ValueConverter.GetNotSetLabel());
-        for (int index = 0; index < this.model.MemoryCount(); ++index)
+        for (int index = 0; index < this.model.PrimaryEventCount(); ++index)
         {
-          EventData eventData = this.model.GetMemory(index);
+          EventData eventData = this.model.GetPrimaryEvent(index);
           this.objectCombo.Items.Add((object) eventData.Name);
         }
         int index1 = -1;
@@ -785,7 +785,7 @@ class ETBranchForm : Form
         }
         else
         {
-          EventData eventData = this.model.GetMemory(this.branch.RightIndex);
+          EventData eventData = this.model.GetPrimaryEvent(this.branch.RightIndex);
           index1 = this.objectCombo.FindStringExact(eventData.Name);
         }
         // If the linked name is not in the list, FindStringExact gives -1 and the combo is left
@@ -1011,7 +1011,7 @@ class ETBranchForm : Form
       str = (string) this.objectCombo.Items[this.objectCombo.SelectedIndex];
     if (this.branch.Kind == EventNode.EventKind.PartialEventFailure)
     {
-      int num = this.model.FindMemoryIndex(str);
+      int num = this.model.FindPrimaryEventIndex(str);
       // Writes only on a real change, so reselecting the same entry leaves the branch untouched.
       if (num == this.branch.RightIndex)
         return;

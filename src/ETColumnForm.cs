@@ -143,9 +143,9 @@ internal class ETColumnForm : Form
 			if (this.column.Kind == SequenceItem.NodeKind.Event)
 			{
 				this.objectCombo.Items.Add(ValueConverter.GetNotSetLabel());
-				for (int j = 0; j < this.model.MemoryCount(); j++)
+				for (int j = 0; j < this.model.PrimaryEventCount(); j++)
 				{
-					EventData memory = this.model.GetMemory(j);
+					EventData memory = this.model.GetPrimaryEvent(j);
 					this.objectCombo.Items.Add(memory.Name);
 				}
 				int selectedIndex = -1;
@@ -155,7 +155,7 @@ internal class ETColumnForm : Form
 				}
 				else
 				{
-					EventData memory = this.model.GetMemory(this.column.EventIndex);
+					EventData memory = this.model.GetPrimaryEvent(this.column.EventIndex);
 					selectedIndex = this.objectCombo.FindStringExact(memory.Name);
 				}
 				this.objectCombo.SelectedIndex = selectedIndex;
@@ -291,7 +291,7 @@ internal class ETColumnForm : Form
 			}
 			if (this.column.Kind == SequenceItem.NodeKind.Event)
 			{
-				int eventIndex = this.model.FindMemoryIndex(text);
+				int eventIndex = this.model.FindPrimaryEventIndex(text);
 				if (eventIndex != this.column.EventIndex)
 				{
 					this.column.EventIndex = eventIndex;

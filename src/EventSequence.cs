@@ -185,11 +185,11 @@ class EventSequence
 		// branch.
 		if (item.Kind == SequenceItem.NodeKind.Gate && !showNames)
 		{
-			if (item.GateIndex < 0 || item.GateIndex >= model.TerminalCount())
+			if (item.GateIndex < 0 || item.GateIndex >= model.PseudoGateCount())
 			{
 				return result;
 			}
-			EventTreeBranch branch = model.GetTerminal(item.GateIndex);
+			EventTreeBranch branch = model.GetPseudoGate(item.GateIndex);
 			// Row 0 shows a frequency (w=); later rows show an unavailability (Q=).
 			if (branch.IsActive && index == 0)
 			{
@@ -214,12 +214,12 @@ class EventSequence
 		else if (item.Kind == SequenceItem.NodeKind.Event && !showNames)
 		{
 			// The event index must be valid for both the switch list and the memory list.
-			if (item.EventIndex < 0 || item.EventIndex >= model.SwitchCount() || item.EventIndex >= model.MemoryCount())
+			if (item.EventIndex < 0 || item.EventIndex >= model.PseudoEventCount() || item.EventIndex >= model.PrimaryEventCount())
 			{
 				return result;
 			}
-			model.GetMemory(item.EventIndex);
-			FaultTreeNode faultNode = model.GetSwitch(item.EventIndex);
+			model.GetPrimaryEvent(item.EventIndex);
+			FaultTreeNode faultNode = model.GetPseudoEvent(item.EventIndex);
 			if (index == 0)
 			{
 				result.Text = "w=" + ValueConverter.FormatNumberWithSettings(faultNode.SecondParameter, true);
@@ -256,11 +256,11 @@ class EventSequence
 		}
 		else if (item.Kind == SequenceItem.NodeKind.Event && showNames)
 		{
-			if (item.EventIndex < 0 || item.EventIndex >= model.MemoryCount())
+			if (item.EventIndex < 0 || item.EventIndex >= model.PrimaryEventCount())
 			{
 				return result;
 			}
-			EventData eventData = model.GetMemory(item.EventIndex);
+			EventData eventData = model.GetPrimaryEvent(item.EventIndex);
 			result.Text = eventData.Name;
 		}
 		result.HasValue = true;

@@ -105,9 +105,9 @@ class FTETResultsForm : Form
 				this.selectionList.Columns.Clear();
 				this.selectionList.Columns.Add(Translator.Translate("Gate ID"), 140);
 				this.selectionList.Columns.Add(Translator.Translate("Description"), 380);
-				for (int i = 0; i < this.model.TerminalCount(); i++)
+				for (int i = 0; i < this.model.PseudoGateCount(); i++)
 				{
-					EventTreeBranch branch = this.model.GetTerminal(i);
+					EventTreeBranch branch = this.model.GetPseudoGate(i);
 					if (branch.Kind == EventTreeBranch.EventKind.Gate && branch.IsActive)
 					{
 						LogicGate gate = this.model.GetGate(branch.Target);
@@ -116,7 +116,7 @@ class FTETResultsForm : Form
 							ListViewItem gateItem = new ListViewItem(gate.Name);
 							gateItem.SubItems.Add(gate.Description);
 							// The Tag holds the terminal index. The selection handler
-							// bounds-checks it against TerminalCount and stores it in ActiveIndex.
+							// bounds-checks it against PseudoGateCount and stores it in ActiveIndex.
 							gateItem.Tag = i;
 							list.Add(gateItem);
 						}
@@ -128,9 +128,9 @@ class FTETResultsForm : Form
 				this.selectionList.Columns.Clear();
 				this.selectionList.Columns.Add(Translator.Translate("Consequence ID"), 140);
 				this.selectionList.Columns.Add(Translator.Translate("Description"), 380);
-				for (int j = 0; j < this.model.TerminalCount(); j++)
+				for (int j = 0; j < this.model.PseudoGateCount(); j++)
 				{
-					EventTreeBranch branch = this.model.GetTerminal(j);
+					EventTreeBranch branch = this.model.GetPseudoGate(j);
 					if (branch.Kind == EventTreeBranch.EventKind.Consequence && branch.IsActive)
 					{
 						ItemSettings consequence = this.model.GetConsequence(branch.Target);
@@ -209,11 +209,11 @@ class FTETResultsForm : Form
 			if (this.model.ReportSection == AnalysisState.ReportSection.Summary)
 			{
 				this.resultsList.Columns.Clear();
-				// ActiveIndex is range-checked before GetTerminal. With no valid gate the list
+				// ActiveIndex is range-checked before GetPseudoGate. With no valid gate the list
 				// keeps no columns and no rows.
-				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
+				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.PseudoGateCount())
 				{
-					EventTreeBranch branch = this.model.GetTerminal(this.model.ActiveIndex);
+					EventTreeBranch branch = this.model.GetPseudoGate(this.model.ActiveIndex);
 					this.resultsList.Columns.Add(Translator.Translate("Parameter"), 120);
 					this.resultsList.Columns.Add(Translator.Translate("Point Value"), 120);
 					// Sensitivity columns appear only when LinkScale > 0. Each row adds its two
@@ -529,7 +529,7 @@ class FTETResultsForm : Form
 					// CachedCount2 holds a consequence index, which is mapped to its terminal
 					// here.
 					int terminalIndex = this.model.ResolveGateIndex(this.model.CachedCount2);
-					EventTreeBranch branch = this.model.GetTerminal(terminalIndex);
+					EventTreeBranch branch = this.model.GetPseudoGate(terminalIndex);
 					this.resultsList.Columns.Add(Translator.Translate("Parameter"), 120);
 					this.resultsList.Columns.Add(Translator.Translate("Point Value"), 120);
 					if (this.model.LinkScale > 0.0)
@@ -721,13 +721,13 @@ class FTETResultsForm : Form
 					// totals from NodeCatalogValue. After that it adds one row per consequence
 					// terminal in the selected category. The "All" row has a blank frequency and a
 					// blank weight.
-					for (int n = -1; n < this.model.TerminalCount(); n++)
+					for (int n = -1; n < this.model.PseudoGateCount(); n++)
 					{
 						EventTreeBranch branch = null;
 						ItemSettings consequence = null;
 						if (n > -1)
 						{
-							branch = this.model.GetTerminal(n);
+							branch = this.model.GetPseudoGate(n);
 							if (branch.Kind != EventTreeBranch.EventKind.Consequence)
 							{
 								continue;
@@ -910,9 +910,9 @@ class FTETResultsForm : Form
 					limit = 100000;
 				}
 				this.resultsList.Columns.Clear();
-				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
+				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.PseudoGateCount())
 				{
-					EventTreeBranch branch = this.model.GetTerminal(this.model.ActiveIndex);
+					EventTreeBranch branch = this.model.GetPseudoGate(this.model.ActiveIndex);
 					this.resultsList.Columns.Add(Translator.Translate("No."), 60);
 					if (this.model.EnableValidation)
 					{
@@ -1002,7 +1002,7 @@ class FTETResultsForm : Form
 				else if (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount())
 				{
 					int terminalIndex = this.model.ResolveGateIndex(this.model.CachedCount2);
-					EventTreeBranch branch = this.model.GetTerminal(terminalIndex);
+					EventTreeBranch branch = this.model.GetPseudoGate(terminalIndex);
 					this.resultsList.Columns.Add(Translator.Translate("No."), 60);
 					if (this.model.EnableValidation)
 					{
@@ -1066,9 +1066,9 @@ class FTETResultsForm : Form
 						this.resultsList.Columns.Add(Translator.Translate("Risk"), 120);
 					}
 					this.resultsList.Columns.Add(Translator.Translate("Minimal cut set"), 340);
-					for (int m = 0; m < this.model.TerminalCount(); m++)
+					for (int m = 0; m < this.model.PseudoGateCount(); m++)
 					{
-						EventTreeBranch branch = this.model.GetTerminal(m);
+						EventTreeBranch branch = this.model.GetPseudoGate(m);
 						if (branch.Kind == EventTreeBranch.EventKind.Consequence)
 						{
 							ItemSettings consequence = this.model.GetConsequence(branch.Target);
@@ -1122,17 +1122,17 @@ class FTETResultsForm : Form
 			else if (this.model.ReportSection == AnalysisState.ReportSection.Appearance)
 			{
 				this.resultsList.Columns.Clear();
-				if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
+				if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.PseudoGateCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
 				{
 					EventTreeBranch branch;
 					if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 					{
-						branch = this.model.GetTerminal(this.model.ActiveIndex);
+						branch = this.model.GetPseudoGate(this.model.ActiveIndex);
 					}
 					else
 					{
 						int terminalIndex = this.model.ResolveGateIndex(this.model.CachedCount2);
-						branch = this.model.GetTerminal(terminalIndex);
+						branch = this.model.GetPseudoGate(terminalIndex);
 					}
 					this.resultsList.Columns.Add(Translator.Translate("Event ID"), 120);
 					this.resultsList.Columns.Add(Translator.Translate("Total"), 60);
@@ -1185,7 +1185,7 @@ class FTETResultsForm : Form
 				if (!this.model.EnableTracing)
 				{
 					this.resultsList.Columns.Clear();
-					if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
+					if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.PseudoGateCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
 					{
 						bool cached = false;
 						bool isConsequence = false;
@@ -1193,7 +1193,7 @@ class FTETResultsForm : Form
 						ChannelGroup importances;
 						if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 						{
-							branch = this.model.GetTerminal(this.model.ActiveIndex);
+							branch = this.model.GetPseudoGate(this.model.ActiveIndex);
 							importances = this.model.NodeCatalogValue.GateImportance;
 							// The computed importance list is cached on the model, keyed by the
 							// selected index plus the EnableLogging flag (compact or expanded
@@ -1207,7 +1207,7 @@ class FTETResultsForm : Form
 						else
 						{
 							int terminalIndex = this.model.ResolveGateIndex(this.model.CachedCount2);
-							branch = this.model.GetTerminal(terminalIndex);
+							branch = this.model.GetPseudoGate(terminalIndex);
 							importances = this.model.NodeCatalogValue.ConsequenceImportance;
 							if (this.model.NodeCatalogValue.ConsequenceImportance.Index == this.model.CachedCount2 && this.model.NodeCatalogValue.ConsequenceImportance.IsChecked == this.model.EnableLogging)
 							{
@@ -1324,7 +1324,7 @@ class FTETResultsForm : Form
 				else
 				{
 					this.resultsList.Columns.Clear();
-					if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
+					if ((this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.PseudoGateCount()) || (this.model.NodeKind == AnalysisState.NodeKind.Consequence && this.model.CachedCount2 != -1 && this.model.CachedCount2 < this.model.ConsequenceCount()))
 					{
 						bool cached = false;
 						bool isConsequence = false;
@@ -1332,7 +1332,7 @@ class FTETResultsForm : Form
 						ChannelGroup importances;
 						if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 						{
-							branch = this.model.GetTerminal(this.model.ActiveIndex);
+							branch = this.model.GetPseudoGate(this.model.ActiveIndex);
 							importances = this.model.NodeCatalogValue.GateGroupImportance;
 							if (this.model.NodeCatalogValue.GateGroupImportance.Index == this.model.ActiveIndex && this.model.NodeCatalogValue.GateGroupImportance.IsChecked == this.model.EnableLogging)
 							{
@@ -1342,7 +1342,7 @@ class FTETResultsForm : Form
 						else
 						{
 							int terminalIndex = this.model.ResolveGateIndex(this.model.CachedCount2);
-							branch = this.model.GetTerminal(terminalIndex);
+							branch = this.model.GetPseudoGate(terminalIndex);
 							importances = this.model.NodeCatalogValue.ConsequenceGroupImportance;
 							if (this.model.NodeCatalogValue.ConsequenceGroupImportance.Index == this.model.CachedCount2 && this.model.NodeCatalogValue.ConsequenceGroupImportance.IsChecked == this.model.EnableLogging)
 							{
@@ -1433,12 +1433,12 @@ class FTETResultsForm : Form
 			else if (this.model.ReportSection == AnalysisState.ReportSection.Correlation)
 			{
 				this.resultsList.Columns.Clear();
-				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
+				if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.PseudoGateCount())
 				{
 					bool cached = false;
-					EventTreeBranch branch = this.model.GetTerminal(this.model.ActiveIndex);
+					EventTreeBranch branch = this.model.GetPseudoGate(this.model.ActiveIndex);
 					// The correlation cache is keyed only by the gate index in CachedCount4. The
-					// results are read back through GetDisplay rather than returned.
+					// results are read back through GetPseudoModel rather than returned.
 					if (this.model.CachedCount4 == this.model.ActiveIndex)
 					{
 						cached = true;
@@ -1473,10 +1473,10 @@ class FTETResultsForm : Form
 					{
 						// Rows appear only for failure models that have a matching display entry,
 						// so the list can be shorter than FailureModelCount.
-						if (i < this.model.DisplayCount())
+						if (i < this.model.PseudoModelCount())
 						{
 							RuleGroup failureModel = this.model.GetFailureModel(i);
-							Channel correlation = this.model.GetDisplay(i);
+							Channel correlation = this.model.GetPseudoModel(i);
 							ListViewItem row = this.resultsList.Items.Add(failureModel.Name);
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(correlation.Maximum, true));
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(correlation.Offset, true));
@@ -1489,7 +1489,7 @@ class FTETResultsForm : Form
 				{
 					bool cached = false;
 					int terminalIndex = this.model.ResolveGateIndex(this.model.CachedCount2);
-					EventTreeBranch branch = this.model.GetTerminal(terminalIndex);
+					EventTreeBranch branch = this.model.GetPseudoGate(terminalIndex);
 					if (this.model.ParentIndex == this.model.CachedCount2)
 					{
 						cached = true;
@@ -1508,10 +1508,10 @@ class FTETResultsForm : Form
 					}
 					for (int i = 0; i < this.model.FailureModelCount(); i++)
 					{
-						if (i < this.model.DisplayCount())
+						if (i < this.model.PseudoModelCount())
 						{
 							RuleGroup failureModel = this.model.GetFailureModel(i);
-							Channel correlation = this.model.GetDisplay(i);
+							Channel correlation = this.model.GetPseudoModel(i);
 							ListViewItem row = this.resultsList.Items.Add(failureModel.Name);
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(correlation.Gain, true));
 							row.Tag = i;
@@ -1541,10 +1541,10 @@ class FTETResultsForm : Form
 					}
 					for (int i = 0; i < this.model.FailureModelCount(); i++)
 					{
-						if (i < this.model.DisplayCount())
+						if (i < this.model.PseudoModelCount())
 						{
 							RuleGroup failureModel = this.model.GetFailureModel(i);
-							Channel correlation = this.model.GetDisplay(i);
+							Channel correlation = this.model.GetPseudoModel(i);
 							ListViewItem row = this.resultsList.Items.Add(failureModel.Name);
 							row.SubItems.Add(ValueConverter.FormatNumberWithSettings(correlation.Threshold, true));
 							row.Tag = i;
@@ -1633,7 +1633,7 @@ class FTETResultsForm : Form
 			{
 				// For a frequency-only gate the cut set column already shows frequency, so the
 				// toggle is hidden.
-				if (this.model.ActiveIndex != -1 && this.model.GetTerminal(this.model.ActiveIndex).Clamp == AnalysisState.ClampMode.FrequencyOnly)
+				if (this.model.ActiveIndex != -1 && this.model.GetPseudoGate(this.model.ActiveIndex).Clamp == AnalysisState.ClampMode.FrequencyOnly)
 				{
 					this.showFrequency.Visible = false;
 				}
@@ -1760,7 +1760,7 @@ class FTETResultsForm : Form
 		{
 			// MultiSelect is off, so the count is 0 or 1. Clearing the selection sets ActiveIndex
 			// to -1, and the refresh then shows an empty results list.
-			if (this.selectionList.SelectedItems.Count == 1 && (int)this.selectionList.SelectedItems[0].Tag > -1 && (int)this.selectionList.SelectedItems[0].Tag < this.model.TerminalCount())
+			if (this.selectionList.SelectedItems.Count == 1 && (int)this.selectionList.SelectedItems[0].Tag > -1 && (int)this.selectionList.SelectedItems[0].Tag < this.model.PseudoGateCount())
 			{
 				this.model.ActiveIndex = (int)this.selectionList.SelectedItems[0].Tag;
 				this.RefreshPanels(2);
@@ -2007,7 +2007,7 @@ class FTETResultsForm : Form
 		if (this.resultsList.SelectedItems.Count == 1 && this.resultsList.SelectedItems[0].Tag != null)
 		{
 			GroupItem cutSet = (GroupItem)this.resultsList.SelectedItems[0].Tag;
-			if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.TerminalCount())
+			if (this.model.NodeKind == AnalysisState.NodeKind.Gate && this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.PseudoGateCount())
 			{
 				// Tracing takes a terminal index. Consequences are first mapped from their
 				// consequence index.

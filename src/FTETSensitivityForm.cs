@@ -785,9 +785,9 @@ internal class FTETSensitivityForm : Form
         selectionList.Columns.Add(Translator.Translate("Gate ID"), 100);
         selectionList.Columns.Add(Translator.Translate("Description"), 300);
 
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
-          EventTreeBranch branch = model.GetTerminal(i);
+          EventTreeBranch branch = model.GetPseudoGate(i);
           if (branch.Kind == EventTreeBranch.EventKind.Gate && branch.IsActive)
           {
             LogicGate gate = model.GetGate(branch.Target);
@@ -813,9 +813,9 @@ internal class FTETSensitivityForm : Form
         selectionList.Columns.Add(Translator.Translate("Consequence ID"), 100);
         selectionList.Columns.Add(Translator.Translate("Description"), 300);
 
-        for (int i = 0; i < model.TerminalCount(); i++)
+        for (int i = 0; i < model.PseudoGateCount(); i++)
         {
-          EventTreeBranch branch = model.GetTerminal(i);
+          EventTreeBranch branch = model.GetPseudoGate(i);
           if (branch.Kind == EventTreeBranch.EventKind.Consequence && branch.IsActive)
           {
             ItemSettings consequence = model.GetConsequence(branch.Target);

@@ -147,7 +147,7 @@ internal partial class FTETTableForm : Form
 				}
 				else if (this.reference.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && this.showHouseEventsOnly)
 				{
-					EventData primaryEvent = this.reference.Target.GetMemory(j);
+					EventData primaryEvent = this.reference.Target.GetPrimaryEvent(j);
 					if (primaryEvent.EventKind != EventData.EventType.House)
 					{
 						continue;
@@ -203,7 +203,7 @@ internal partial class FTETTableForm : Form
 				array[j].Cells.Add(dataGridViewTextBoxCell);
 				if (this.reference.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 				{
-					EventData primaryEvent = this.reference.Target.GetMemory(list[j]);
+					EventData primaryEvent = this.reference.Target.GetPrimaryEvent(list[j]);
 					if (this.showHouseEventsOnly)
 					{
 						array[j].Cells[1].Value = AnalysisState.ProbabilityModeLabel(primaryEvent.State);
@@ -1098,7 +1098,7 @@ internal partial class FTETTableForm : Form
 		{
 			return;
 		}
-		EventData primaryEvent = this.reference.Target.GetMemory(this.reference.Index);
+		EventData primaryEvent = this.reference.Target.GetPrimaryEvent(this.reference.Index);
 		// Only the Standby and Parallel states toggle between each other. Any other state is left
 		// as it is.
 		if (primaryEvent.State == AnalysisState.EventState.Standby)

@@ -122,11 +122,11 @@ internal class FaultTreeConverter
 			if (!block.IsVisible)
 			{
 				string objectId = model.FormatObjectName(FaultTreeModel.ObjectType.PRIMARYEVENT, block.Name);
-				int eventIndex = model.AddMemory(objectId);
-				EventData eventData = model.GetMemory(eventIndex);
+				int eventIndex = model.AddPrimaryEvent(objectId);
+				EventData eventData = model.GetPrimaryEvent(eventIndex);
 				// The block name is kept only when no event already uses it; otherwise the
 				// generated name from FormatObjectName stays.
-				if (model.FindMemoryIndex(block.Name) == -1)
+				if (model.FindPrimaryEventIndex(block.Name) == -1)
 				{
 					eventData.Name = block.Name;
 				}
@@ -512,7 +512,7 @@ internal class FaultTreeConverter
 			}
 			if (selection.GetCount() == 1 && selection.GetAt(0).Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 			{
-				selectedEvent = model.GetMemory(selection.GetAt(0).Index);
+				selectedEvent = model.GetPrimaryEvent(selection.GetAt(0).Index);
 			}
 		}
 		if (selectedGate == null && selectedEvent == null)
@@ -548,7 +548,7 @@ internal class FaultTreeConverter
 		int existingEvent = -1;
 		if (selectedGate != null)
 		{
-			existingEvent = model.FindMemoryIndex(selectedGate.Name);
+			existingEvent = model.FindPrimaryEventIndex(selectedGate.Name);
 			if (existingEvent != -1)
 			{
 				string text4 = Translator.Translate("An event of this name already exists. Do you want the program to issue a new name ?");
@@ -645,8 +645,8 @@ internal class FaultTreeConverter
 				{
 					objectId = model.GetObjectCode(FaultTreeModel.ObjectType.PRIMARYEVENT);
 				}
-				eventIndex = model.AddMemory(objectId);
-				EventData eventData = model.GetMemory(eventIndex);
+				eventIndex = model.AddPrimaryEvent(objectId);
+				EventData eventData = model.GetPrimaryEvent(eventIndex);
 				eventData.EventKind = EventData.EventType.Basic;
 				eventData.Description = selectedGate.Description;
 				eventData.ExternalId = selectedGate.ParentIndex;

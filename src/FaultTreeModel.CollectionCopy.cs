@@ -234,9 +234,9 @@ internal partial class FaultTreeModel {
         }
 
         Cells.Clear();
-        for (int i = 0; i < other.MemoryCount(); i++) {
-            EventData source = other.GetMemory(i);
-            EventData copy = GetMemory(AddMemory(source.Name));
+        for (int i = 0; i < other.PrimaryEventCount(); i++) {
+            EventData source = other.GetPrimaryEvent(i);
+            EventData copy = GetPrimaryEvent(AddPrimaryEvent(source.Name));
             copy.CopyFrom(source);
             // For this kind the field carried over after CopyFrom is Timestamp rather than an
             // identifier.
@@ -340,38 +340,38 @@ internal partial class FaultTreeModel {
         }
 
         Collection33.Clear();
-        for (int i = 0; i < other.TerminalCount(); i++) {
+        for (int i = 0; i < other.PseudoGateCount(); i++) {
             // This loop and the next four assign no identifier after CopyFrom.
-            EventTreeBranch source = other.GetTerminal(i);
-            EventTreeBranch copy = GetTerminal(AddTerminal(source.Name));
+            EventTreeBranch source = other.GetPseudoGate(i);
+            EventTreeBranch copy = GetPseudoGate(AddPseudoGate(source.Name));
             copy.CopyFrom(source);
         }
 
         Collection34.Clear();
-        for (int i = 0; i < other.SwitchCount(); i++) {
-            FaultTreeNode source = other.GetSwitch(i);
-            FaultTreeNode copy = GetSwitch(AddSwitch(source.Name));
+        for (int i = 0; i < other.PseudoEventCount(); i++) {
+            FaultTreeNode source = other.GetPseudoEvent(i);
+            FaultTreeNode copy = GetPseudoEvent(AddPseudoEvent(source.Name));
             copy.CopyFrom(source);
         }
 
         Collection35.Clear();
-        for (int i = 0; i < other.DisplayCount(); i++) {
-            Channel source = other.GetDisplay(i);
-            Channel copy = GetDisplay(AddDisplay(source.Label));
+        for (int i = 0; i < other.PseudoModelCount(); i++) {
+            Channel source = other.GetPseudoModel(i);
+            Channel copy = GetPseudoModel(AddPseudoModel(source.Label));
             copy.CopyFrom(source);
         }
 
         Collection36.Clear();
-        for (int i = 0; i < other.LampCount(); i++) {
-            Block source = other.GetLamp(i);
-            Block copy = GetLamp(AddLamp(source.Title));
+        for (int i = 0; i < other.RbdPseudoGateCount(); i++) {
+            Block source = other.GetRbdPseudoGate(i);
+            Block copy = GetRbdPseudoGate(AddRbdPseudoGate(source.Title));
             copy.CopyFrom(source);
         }
 
         Collection37.Clear();
-        for (int i = 0; i < other.ButtonCount(); i++) {
-            BlockGroup source = other.GetButton(i);
-            BlockGroup copy = GetButton(AddButton(source.Name));
+        for (int i = 0; i < other.RbdPseudoEventCount(); i++) {
+            BlockGroup source = other.GetRbdPseudoEvent(i);
+            BlockGroup copy = GetRbdPseudoEvent(AddRbdPseudoEvent(source.Name));
             copy.CopyFrom(source);
         }
 

@@ -967,7 +967,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Cells.Count; j++)
 		{
-			EventData eventData = this.GetMemory(j);
+			EventData eventData = this.GetPrimaryEvent(j);
 			if (eventData.Weight == 0)
 			{
 				if (i != j)
@@ -1119,7 +1119,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection33.Count; j++)
 		{
-			EventTreeBranch eventTreeBranch = this.GetTerminal(j);
+			EventTreeBranch eventTreeBranch = this.GetPseudoGate(j);
 			if (eventTreeBranch.Priority == 0)
 			{
 				if (i != j)
@@ -1138,7 +1138,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection34.Count; j++)
 		{
-			FaultTreeNode faultTreeNode = this.GetSwitch(j);
+			FaultTreeNode faultTreeNode = this.GetPseudoEvent(j);
 			if (faultTreeNode.Count == 0)
 			{
 				if (i != j)
@@ -1157,7 +1157,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection35.Count; j++)
 		{
-			Channel channel = this.GetDisplay(j);
+			Channel channel = this.GetPseudoModel(j);
 			if (channel.Count == 0)
 			{
 				if (i != j)
@@ -1176,7 +1176,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection36.Count; j++)
 		{
-			Block block = this.GetLamp(j);
+			Block block = this.GetRbdPseudoGate(j);
 			if (block.Top == 0)
 			{
 				if (i != j)
@@ -1195,7 +1195,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection37.Count; j++)
 		{
-			BlockGroup blockGroup = this.GetButton(j);
+			BlockGroup blockGroup = this.GetRbdPseudoEvent(j);
 			if (blockGroup.Depth == 0)
 			{
 				if (i != j)

@@ -48,7 +48,7 @@ partial class FaultTreeModel {
 		// An event is also treated as chosen when any of its child event groups is chosen, so
 		// selecting a group brings its events along.
 		for(int ti=0; ti<Cells.Count; ti++) {
-			EventData object2=GetMemory(ti);
+			EventData object2=GetPrimaryEvent(ti);
 			for(int tj=0; tj<object2.ChildCount(); tj++) {
 				EventLink object3=object2.GetChild(tj);
 				TreeItem2 object4=GetPrimaryEventGroup(object3.Index);
@@ -201,7 +201,7 @@ partial class FaultTreeModel {
 			}
 		}
 		for (int ti=0; ti<Cells.Count; ti++) {
-			EventData object1=GetMemory(ti);
+			EventData object1=GetPrimaryEvent(ti);
 			if(object1.ItemKind!=ItemKind.Empty) {
 				if(object1.LinkMode==AnalysisState.LinkKind.FailureModel && object1.ParentIndex!=-1) {
 					RuleGroup object2=GetFailureModel(object1.ParentIndex);
@@ -295,7 +295,7 @@ partial class FaultTreeModel {
 		// Repeats the child-group step for events that are only dependencies, so their groups are
 		// marked before the group parent chain below is walked.
 		for(int ti=0; ti<Cells.Count; ti++) {
-			EventData object1=GetMemory(ti);
+			EventData object1=GetPrimaryEvent(ti);
 			if(object1.ItemKind==ItemKind.Group) {
 				for(int tj=0; tj < object1.ChildCount(); tj++) {
 					TreeItem2 object2=GetPrimaryEventGroup(object1.GetChild(tj).Index);

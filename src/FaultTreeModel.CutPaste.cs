@@ -167,7 +167,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 			{
-				EventData primaryEvent = GetMemory(item.Index);
+				EventData primaryEvent = GetPrimaryEvent(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.PRIMARYEVENTGROUP)
 				{
 					// When the slot carries a valid row, the existing group link at that row is

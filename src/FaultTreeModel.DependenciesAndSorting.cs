@@ -58,7 +58,7 @@ internal partial class FaultTreeModel
 		// models further down in the same iteration.
 		for (int k = 0; k < Cells.Count; k++)
 		{
-			EventData primaryEvent = GetMemory(k);
+			EventData primaryEvent = GetPrimaryEvent(k);
 			if (slot.Kind == ObjectType.PRIMARYEVENTGROUP)
 			{
 				for (int l = 0; l < primaryEvent.ChildCount(); l++)
@@ -403,7 +403,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Cells.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				EventData item = GetMemory(tag.Index);
+				EventData item = GetPrimaryEvent(tag.Index);
 				sorted.Add(item);
 			}
 			Cells = sorted;
@@ -711,7 +711,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection33.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				EventTreeBranch item = GetTerminal(tag.Index);
+				EventTreeBranch item = GetPseudoGate(tag.Index);
 				sorted.Add(item);
 			}
 			Collection33 = sorted;
@@ -722,7 +722,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection34.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				FaultTreeNode item = GetSwitch(tag.Index);
+				FaultTreeNode item = GetPseudoEvent(tag.Index);
 				sorted.Add(item);
 			}
 			Collection34 = sorted;
@@ -733,7 +733,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection35.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				Channel item = GetDisplay(tag.Index);
+				Channel item = GetPseudoModel(tag.Index);
 				sorted.Add(item);
 			}
 			Collection35 = sorted;
@@ -744,7 +744,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection36.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				Block item = GetLamp(tag.Index);
+				Block item = GetRbdPseudoGate(tag.Index);
 				sorted.Add(item);
 			}
 			Collection36 = sorted;
@@ -755,7 +755,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection37.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				BlockGroup item = GetButton(tag.Index);
+				BlockGroup item = GetRbdPseudoEvent(tag.Index);
 				sorted.Add(item);
 			}
 			Collection37 = sorted;

@@ -76,9 +76,9 @@ internal partial class FaultTreeModel
 				// does not allow that kind and already holds an item with the same name.
 				gate.IsExpanded = false;
 			}
-			for (int i = 0; i < source.MemoryCount(); i++)
+			for (int i = 0; i < source.PrimaryEventCount(); i++)
 			{
-				EventData primaryEvent = source.GetMemory(i);
+				EventData primaryEvent = source.GetPrimaryEvent(i);
 				primaryEvent.IsVisible = false;
 			}
 			if (!this.AllowGates)
@@ -102,9 +102,9 @@ internal partial class FaultTreeModel
 			}
 			if (!this.AllowPrimaryEvents)
 			{
-				for (int i = 0; i < source.MemoryCount(); i++)
+				for (int i = 0; i < source.PrimaryEventCount(); i++)
 				{
-					EventData primaryEvent = source.GetMemory(i);
+					EventData primaryEvent = source.GetPrimaryEvent(i);
 					int existingIndex = eventNames.GetNameIndex(primaryEvent.Name);
 					if (existingIndex != -1)
 					{
@@ -159,9 +159,9 @@ internal partial class FaultTreeModel
 			LogicGate gate = source.GetGate(i);
 			gate.Value = 0.0;
 		}
-		for (int i = 0; i < source.MemoryCount(); i++)
+		for (int i = 0; i < source.PrimaryEventCount(); i++)
 		{
-			EventData primaryEvent = source.GetMemory(i);
+			EventData primaryEvent = source.GetPrimaryEvent(i);
 			primaryEvent.Value = 0.0;
 		}
 		for (int i = 0; i < source.EtColumnHeaderCount(); i++)
@@ -174,7 +174,7 @@ internal partial class FaultTreeModel
 					SequenceItem item = header.GetItem(j);
 					if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 					{
-						EventData primaryEvent = source.GetMemory(item.EventIndex);
+						EventData primaryEvent = source.GetPrimaryEvent(item.EventIndex);
 						if (!primaryEvent.IsVisible)
 						{
 							// Items a header refers to are marked for copying unless an existing
@@ -202,7 +202,7 @@ internal partial class FaultTreeModel
 				// through LeftIndex, so those items are marked too.
 				if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex != -1)
 				{
-					EventData primaryEvent = source.GetMemory(branch.RightIndex);
+					EventData primaryEvent = source.GetPrimaryEvent(branch.RightIndex);
 					if (!primaryEvent.IsVisible)
 					{
 						primaryEvent.Value = 1.0;
@@ -250,7 +250,7 @@ internal partial class FaultTreeModel
 						}
 						else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
 						{
-							EventData primaryEvent = source.GetMemory(input.Index);
+							EventData primaryEvent = source.GetPrimaryEvent(input.Index);
 							if (primaryEvent.Value == 0.0 && !primaryEvent.IsVisible)
 							{
 								primaryEvent.Value = 1.0;
@@ -361,13 +361,13 @@ internal partial class FaultTreeModel
 				gate.Offset = -1;
 			}
 		}
-		for (int i = 0; i < source.MemoryCount(); i++)
+		for (int i = 0; i < source.PrimaryEventCount(); i++)
 		{
-			EventData primaryEvent = source.GetMemory(i);
+			EventData primaryEvent = source.GetPrimaryEvent(i);
 			if (primaryEvent.Value == 1.0)
 			{
-				primaryEvent.Weight = this.AddMemory("");
-				EventData copy = this.GetMemory(primaryEvent.Weight);
+				primaryEvent.Weight = this.AddPrimaryEvent("");
+				EventData copy = this.GetPrimaryEvent(primaryEvent.Weight);
 				copy.CopyFrom(primaryEvent);
 				copy.Name = "$@*" + primaryEvent.Name;
 			}
@@ -418,7 +418,7 @@ internal partial class FaultTreeModel
 				SequenceItem item = header.GetItem(j);
 				if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 				{
-					EventData sourceEvent = source.GetMemory(item.EventIndex);
+					EventData sourceEvent = source.GetPrimaryEvent(item.EventIndex);
 					item.EventIndex = sourceEvent.Weight;
 				}
 				else if (item.Kind == SequenceItem.NodeKind.Gate && item.GateIndex != -1)
@@ -462,7 +462,7 @@ internal partial class FaultTreeModel
 			}
 			if (branch.RightIndex != -1)
 			{
-				EventData sourceEvent = source.GetMemory(branch.RightIndex);
+				EventData sourceEvent = source.GetPrimaryEvent(branch.RightIndex);
 				branch.RightIndex = sourceEvent.Weight;
 			}
 			if (branch.LeftIndex != -1)
@@ -518,7 +518,7 @@ internal partial class FaultTreeModel
 					}
 					else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
 					{
-						EventData sourceEvent = source.GetMemory(input.Index);
+						EventData sourceEvent = source.GetPrimaryEvent(input.Index);
 						input.Index = sourceEvent.Weight;
 					}
 				}
@@ -540,9 +540,9 @@ internal partial class FaultTreeModel
 			}
 		}
 		gateNames.Reset();
-		for (int i = initialCounts[10]; i < this.MemoryCount(); i++)
+		for (int i = initialCounts[10]; i < this.PrimaryEventCount(); i++)
 		{
-			EventData primaryEvent = this.GetMemory(i);
+			EventData primaryEvent = this.GetPrimaryEvent(i);
 			string baseName = primaryEvent.Name.Substring(3);
 			if (eventNames.GetNameIndex(baseName) != -1)
 			{
@@ -594,7 +594,7 @@ internal partial class FaultTreeModel
 		}
 		else if (firstSlot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 		{
-			EventData copiedEvent = firstSlot.Target.GetMemory(firstSlot.Index);
+			EventData copiedEvent = firstSlot.Target.GetPrimaryEvent(firstSlot.Index);
 			LogicGate parentGate = targetSlot.Target.GetGate(targetSlot.Index);
 			parentGate.AddEntry(LogicGate.EntryKind.PrimaryEvent, copiedEvent.Weight);
 			DiagramRenderer.NormalizeGateType(parentGate);
@@ -621,7 +621,7 @@ internal partial class FaultTreeModel
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.GATE, this, i, -1, -1);
 				pastedSlots.Add(slot);
 			}
-			for (int i = initialCounts[10]; i < this.MemoryCount(); i++)
+			for (int i = initialCounts[10]; i < this.PrimaryEventCount(); i++)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.PRIMARYEVENT, this, i, -1, -1);
 				pastedSlots.Add(slot);
@@ -809,7 +809,7 @@ internal partial class FaultTreeModel
 					}
 					else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
 					{
-						EventData primaryEvent = this.GetMemory(itemIndex);
+						EventData primaryEvent = this.GetPrimaryEvent(itemIndex);
 						if (primaryEvent.ParentIndex != -1)
 						{
 							RuleGroup sourceModel = source.GetFailureModel(primaryEvent.ParentIndex);

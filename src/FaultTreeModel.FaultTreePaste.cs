@@ -49,9 +49,9 @@ internal partial class FaultTreeModel
                 LogicGate gate = source.GetGate(index);
                 gate.IsExpanded = false;
             }
-            for (eventIndex = 0; eventIndex < source.MemoryCount(); eventIndex++)
+            for (eventIndex = 0; eventIndex < source.PrimaryEventCount(); eventIndex++)
             {
-                EventData primaryEvent = source.GetMemory(eventIndex);
+                EventData primaryEvent = source.GetPrimaryEvent(eventIndex);
                 primaryEvent.IsVisible = false;
             }
             if (!AllowGates)
@@ -74,9 +74,9 @@ internal partial class FaultTreeModel
             }
             if (!AllowPrimaryEvents)
             {
-                for (eventIndex = 0; eventIndex < source.MemoryCount(); eventIndex++)
+                for (eventIndex = 0; eventIndex < source.PrimaryEventCount(); eventIndex++)
                 {
-                    EventData sourceEvent = source.GetMemory(eventIndex);
+                    EventData sourceEvent = source.GetPrimaryEvent(eventIndex);
                     itemIndex = eventNames.GetNameIndex(sourceEvent.Name);
                     if (itemIndex != -1)
                     {
@@ -125,14 +125,14 @@ internal partial class FaultTreeModel
             LogicGate gate = source.GetGate(index);
             gate.Value = 0.0;
         }
-        for (eventIndex = 0; eventIndex < source.MemoryCount(); eventIndex++)
+        for (eventIndex = 0; eventIndex < source.PrimaryEventCount(); eventIndex++)
         {
-            EventData primaryEvent = source.GetMemory(eventIndex);
+            EventData primaryEvent = source.GetPrimaryEvent(eventIndex);
             primaryEvent.Value = 0.0;
         }
         if (first.Kind == ObjectType.PRIMARYEVENT)
         {
-            EventData firstEvent = source.GetMemory(first.Index);
+            EventData firstEvent = source.GetPrimaryEvent(first.Index);
             firstEvent.Value = 1.0;
         }
         else if (first.Kind == ObjectType.GATE)
@@ -202,7 +202,7 @@ internal partial class FaultTreeModel
                         {
                             continue;
                         }
-                        EventData childEvent = source.GetMemory(entry.Index);
+                        EventData childEvent = source.GetPrimaryEvent(entry.Index);
                         // A reachable event is marked only when it has no matching name in the
                         // target. Flagged events are linked to existing ones instead of being
                         // copied.
@@ -284,15 +284,15 @@ internal partial class FaultTreeModel
                 sourceGate.Offset = -1;
             }
         }
-        for (eventIndex = 0; eventIndex < source.MemoryCount(); eventIndex++)
+        for (eventIndex = 0; eventIndex < source.PrimaryEventCount(); eventIndex++)
         {
-            EventData sourceEvent = source.GetMemory(eventIndex);
+            EventData sourceEvent = source.GetPrimaryEvent(eventIndex);
             if (sourceEvent.Value == 1.0)
             {
                 // Weight plays the same role for events that Offset plays for gates: the new index
                 // in this model, or -1.
-                sourceEvent.Weight = AddMemory("");
-                EventData newEvent = GetMemory(sourceEvent.Weight);
+                sourceEvent.Weight = AddPrimaryEvent("");
+                EventData newEvent = GetPrimaryEvent(sourceEvent.Weight);
                 newEvent.CopyFrom(sourceEvent);
                 newEvent.Name = "$@*" + sourceEvent.Name;
             }
@@ -360,7 +360,7 @@ internal partial class FaultTreeModel
                     }
                     else if (entry.Kind == LogicGate.EntryKind.PrimaryEvent)
                     {
-                        EventData childEvent = source.GetMemory(entry.Index);
+                        EventData childEvent = source.GetPrimaryEvent(entry.Index);
                         entry.Index = childEvent.Weight;
                     }
                 }
@@ -382,9 +382,9 @@ internal partial class FaultTreeModel
             }
         }
         gateNames.Reset();
-        for (itemIndex = originalCounts[10]; itemIndex < MemoryCount(); itemIndex++)
+        for (itemIndex = originalCounts[10]; itemIndex < PrimaryEventCount(); itemIndex++)
         {
-            EventData primaryEvent = GetMemory(itemIndex);
+            EventData primaryEvent = GetPrimaryEvent(itemIndex);
             string baseName = primaryEvent.Name.Substring(3);
             if (eventNames.GetNameIndex(baseName) != -1)
             {
@@ -451,7 +451,7 @@ internal partial class FaultTreeModel
         }
         else if (first.Kind == ObjectType.PRIMARYEVENT)
         {
-            EventData pastedEvent = first.Target.GetMemory(first.Index);
+            EventData pastedEvent = first.Target.GetPrimaryEvent(first.Index);
             LogicGate parentGate = destination.Target.GetGate(destination.Index);
             bool linked = false;
             int entryIndex = 0;
@@ -479,7 +479,7 @@ internal partial class FaultTreeModel
                 ObjectSlot slot = new ObjectSlot(ObjectType.GATE, this, k, -1, -1);
                 pastedSlots.Add(slot);
             }
-            for (int m = originalCounts[10]; m < MemoryCount(); m++)
+            for (int m = originalCounts[10]; m < PrimaryEventCount(); m++)
             {
                 ObjectSlot slot = new ObjectSlot(ObjectType.PRIMARYEVENT, this, m, -1, -1);
                 pastedSlots.Add(slot);
@@ -665,7 +665,7 @@ internal partial class FaultTreeModel
                     }
                     else if (type == ObjectType.PRIMARYEVENT)
                     {
-                        EventData primaryEvent = GetMemory(objectIndex);
+                        EventData primaryEvent = GetPrimaryEvent(objectIndex);
                         if (primaryEvent.ParentIndex != -1)
                         {
                             RuleGroup sourceFailureModel = source.GetFailureModel(primaryEvent.ParentIndex);

@@ -164,9 +164,9 @@ internal partial class FaultTreeModel
 			rbdBlock.Formula = "";
 			rbdBlock.Label = "";
 		}
-		for (int i = 0; i < MemoryCount(); i++)
+		for (int i = 0; i < PrimaryEventCount(); i++)
 		{
-			EventData primaryEvent = GetMemory(i);
+			EventData primaryEvent = GetPrimaryEvent(i);
 			primaryEvent.Description = "";
 			primaryEvent.Source = "";
 			primaryEvent.Tag = "";
@@ -1015,9 +1015,9 @@ internal partial class FaultTreeModel
 		}
 		// Primary events refer to their failure model through ParentIndex. The same single-owner
 		// rule applies to them.
-		for (int k = 0; k < MemoryCount(); k++)
+		for (int k = 0; k < PrimaryEventCount(); k++)
 		{
-			EventData primaryEvent = GetMemory(k);
+			EventData primaryEvent = GetPrimaryEvent(k);
 			if (primaryEvent.ParentIndex != -1)
 			{
 				RuleGroup eventFailureModel = GetFailureModel(primaryEvent.ParentIndex);

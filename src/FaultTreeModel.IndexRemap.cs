@@ -300,7 +300,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Cells.Count; i++)
 		{
-			EventData eventData = this.GetMemory(i);
+			EventData eventData = this.GetPrimaryEvent(i);
 			if (objectType == ObjectType.FAILUREMODEL && eventData.ParentIndex != -1)
 			{
 				eventData.ParentIndex = indexMap[eventData.ParentIndex];
@@ -486,7 +486,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection33.Count; i++)
 		{
-			EventTreeBranch treeBranch = this.GetTerminal(i);
+			EventTreeBranch treeBranch = this.GetPseudoGate(i);
 			// Branch targets are remapped without a -1 guard, so Target must always hold a valid
 			// old index of its kind.
 			if (objectType == ObjectType.GATE && treeBranch.Kind == EventTreeBranch.EventKind.Gate)
@@ -508,7 +508,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection34.Count; i++)
 		{
-			FaultTreeNode treeNode = this.GetSwitch(i);
+			FaultTreeNode treeNode = this.GetPseudoEvent(i);
 			// OwnerIndex is remapped only for the node kind matching objectType, and there is no
 			// -1 guard.
 			if (objectType == ObjectType.GATE && treeNode.Kind == FaultTreeNode.NodeKind.Gate)
@@ -526,7 +526,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection36.Count; i++)
 		{
-			Block diagramItem = this.GetLamp(i);
+			Block diagramItem = this.GetRbdPseudoGate(i);
 			// Depth holds the index of whichever kind the item has, so only the matching kind is
 			// remapped.
 			if (objectType == ObjectType.RBDBLOCK && diagramItem.Kind == Block.BlockKind.Block)
@@ -544,7 +544,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection37.Count; i++)
 		{
-			BlockGroup blockGroup = this.GetButton(i);
+			BlockGroup blockGroup = this.GetRbdPseudoEvent(i);
 			if (objectType == ObjectType.RBDBLOCK && blockGroup.Kind == BlockGroup.BlockKind.Block)
 			{
 				blockGroup.Index = indexMap[blockGroup.Index];

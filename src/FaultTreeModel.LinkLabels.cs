@@ -44,9 +44,9 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			for (int i = 0; i < this.MemoryCount(); i++)
+			for (int i = 0; i < this.PrimaryEventCount(); i++)
 			{
-				EventData memoryEntry = this.GetMemory(i);
+				EventData memoryEntry = this.GetPrimaryEvent(i);
 				// A ParentIndex of -1 means the entry links to no failure model.
 				if (memoryEntry.ParentIndex != -1)
 				{

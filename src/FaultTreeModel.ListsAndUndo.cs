@@ -605,24 +605,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddMemory(string name)
+	public int AddPrimaryEvent(string name)
 	{
 		EventData value = new EventData(name);
 		Cells.Add(value);
 		return Cells.Count - 1;
 	}
 
-	public int MemoryCount()
+	public int PrimaryEventCount()
 	{
 		return Cells.Count;
 	}
 
-	public EventData GetMemory(int index)
+	public EventData GetPrimaryEvent(int index)
 	{
 		return (EventData)Cells[index];
 	}
 
-	public int FindMemoryIndex(string name)
+	public int FindPrimaryEventIndex(string name)
 	{
 		for (int i = 0; i < Cells.Count; i++)
 		{
@@ -692,24 +692,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddTerminal(string name)
+	public int AddPseudoGate(string name)
 	{
 		EventTreeBranch value = new EventTreeBranch(name);
 		Collection33.Add(value);
 		return Collection33.Count - 1;
 	}
 
-	public int TerminalCount()
+	public int PseudoGateCount()
 	{
 		return Collection33.Count;
 	}
 
-	public EventTreeBranch GetTerminal(int index)
+	public EventTreeBranch GetPseudoGate(int index)
 	{
 		return (EventTreeBranch)Collection33[index];
 	}
 
-	public int FindTerminalIndex(string name)
+	public int FindPseudoGateIndex(string name)
 	{
 		for (int i = 0; i < Collection33.Count; i++)
 		{
@@ -721,24 +721,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddSwitch(string name)
+	public int AddPseudoEvent(string name)
 	{
 		FaultTreeNode value = new FaultTreeNode(name);
 		Collection34.Add(value);
 		return Collection34.Count - 1;
 	}
 
-	public int SwitchCount()
+	public int PseudoEventCount()
 	{
 		return Collection34.Count;
 	}
 
-	public FaultTreeNode GetSwitch(int index)
+	public FaultTreeNode GetPseudoEvent(int index)
 	{
 		return (FaultTreeNode)Collection34[index];
 	}
 
-	public int FindSwitchIndex(string name)
+	public int FindPseudoEventIndex(string name)
 	{
 		for (int i = 0; i < Collection34.Count; i++)
 		{
@@ -750,24 +750,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddDisplay(string name)
+	public int AddPseudoModel(string name)
 	{
 		Channel value = new Channel(name);
 		Collection35.Add(value);
 		return Collection35.Count - 1;
 	}
 
-	public int DisplayCount()
+	public int PseudoModelCount()
 	{
 		return Collection35.Count;
 	}
 
-	public Channel GetDisplay(int index)
+	public Channel GetPseudoModel(int index)
 	{
 		return (Channel)Collection35[index];
 	}
 
-	public int FindDisplayIndex(string name)
+	public int FindPseudoModelIndex(string name)
 	{
 		for (int i = 0; i < Collection35.Count; i++)
 		{
@@ -779,24 +779,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddLamp(string name)
+	public int AddRbdPseudoGate(string name)
 	{
 		Block value = new Block(name);
 		Collection36.Add(value);
 		return Collection36.Count - 1;
 	}
 
-	public int LampCount()
+	public int RbdPseudoGateCount()
 	{
 		return Collection36.Count;
 	}
 
-	public Block GetLamp(int index)
+	public Block GetRbdPseudoGate(int index)
 	{
 		return (Block)Collection36[index];
 	}
 
-	public int FindLampIndex(string name)
+	public int FindRbdPseudoGateIndex(string name)
 	{
 		for (int i = 0; i < Collection36.Count; i++)
 		{
@@ -808,24 +808,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddButton(string name)
+	public int AddRbdPseudoEvent(string name)
 	{
 		BlockGroup value = new BlockGroup(name);
 		Collection37.Add(value);
 		return Collection37.Count - 1;
 	}
 
-	public int ButtonCount()
+	public int RbdPseudoEventCount()
 	{
 		return Collection37.Count;
 	}
 
-	public BlockGroup GetButton(int index)
+	public BlockGroup GetRbdPseudoEvent(int index)
 	{
 		return (BlockGroup)Collection37[index];
 	}
 
-	public int FindButtonIndex(string name)
+	public int FindRbdPseudoEventIndex(string name)
 	{
 		for (int i = 0; i < Collection37.Count; i++)
 		{
@@ -850,7 +850,7 @@ internal partial class FaultTreeModel
 			return -1;
 		}
 		int num = GateCount() + EtBranchCount() + index;
-		if (num < TerminalCount())
+		if (num < PseudoGateCount())
 		{
 			return num;
 		}

@@ -68,7 +68,7 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.GATE)
             return AddGate(name);
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
-            return AddMemory(name);
+            return AddPrimaryEvent(name);
         else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
             return AddFtLabel(name);
         else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
@@ -78,15 +78,15 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
             return AddWeibullSetType(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
-            return AddTerminal(name);
+            return AddPseudoGate(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
-            return AddSwitch(name);
+            return AddPseudoEvent(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
-            return AddDisplay(name);
+            return AddPseudoModel(name);
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
-            return AddLamp(name);
+            return AddRbdPseudoGate(name);
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
-            return AddButton(name);
+            return AddRbdPseudoEvent(name);
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSET)
             return AddGrowthSet(name);
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSETTYPE)
@@ -192,7 +192,7 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.GATE)
             return FindGateIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
-            return FindMemoryIndex(name);
+            return FindPrimaryEventIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
             return FindFtLabelIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
@@ -202,15 +202,15 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
             return FindWeibullSetType(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
-            return FindTerminalIndex(name);
+            return FindPseudoGateIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
-            return FindSwitchIndex(name);
+            return FindPseudoEventIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
-            return FindDisplayIndex(name);
+            return FindPseudoModelIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
-            return FindLampIndex(name);
+            return FindRbdPseudoGateIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
-            return FindButtonIndex(name);
+            return FindRbdPseudoEventIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSET)
             return FindGrowthSet(name);
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSETTYPE)
@@ -336,7 +336,7 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.GATE)
             return GateCount();
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
-            return MemoryCount();
+            return PrimaryEventCount();
         else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
             return FtLabelCount();
         else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
@@ -346,15 +346,15 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
             return WeibullSetTypeCount();
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
-            return TerminalCount();
+            return PseudoGateCount();
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
-            return SwitchCount();
+            return PseudoEventCount();
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
-            return DisplayCount();
+            return PseudoModelCount();
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
-            return LampCount();
+            return RbdPseudoGateCount();
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
-            return ButtonCount();
+            return RbdPseudoEventCount();
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSET)
             return GrowthSetCount();
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSETTYPE)

@@ -259,8 +259,8 @@ internal partial class FaultTreeModel
 																																// here. Each branch reads the item with one getter
 																																// from both projects, so target and template always
 																																// have the same class.
-																																EventData target = this.GetMemory(index);
-																																EventData template = source.GetMemory(sourceIndex);
+																																EventData target = this.GetPrimaryEvent(index);
+																																EventData template = source.GetPrimaryEvent(sourceIndex);
 																																target.CopyFrom(template);
 																															}
 																															else
@@ -323,40 +323,40 @@ internal partial class FaultTreeModel
 																																						{
 																																							if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
 																																							{
-																																								EventTreeBranch target = this.GetTerminal(index);
-																																								EventTreeBranch template = source.GetTerminal(sourceIndex);
+																																								EventTreeBranch target = this.GetPseudoGate(index);
+																																								EventTreeBranch template = source.GetPseudoGate(sourceIndex);
 																																								target.CopyFrom(template);
 																																							}
 																																							else
 																																							{
 																																								if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
 																																								{
-																																									FaultTreeNode target = this.GetSwitch(index);
-																																									FaultTreeNode template = source.GetSwitch(sourceIndex);
+																																									FaultTreeNode target = this.GetPseudoEvent(index);
+																																									FaultTreeNode template = source.GetPseudoEvent(sourceIndex);
 																																									target.CopyFrom(template);
 																																								}
 																																								else
 																																								{
 																																									if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
 																																									{
-																																										Channel target = this.GetDisplay(index);
-																																										Channel template = source.GetDisplay(sourceIndex);
+																																										Channel target = this.GetPseudoModel(index);
+																																										Channel template = source.GetPseudoModel(sourceIndex);
 																																										target.CopyFrom(template);
 																																									}
 																																									else
 																																									{
 																																										if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
 																																										{
-																																											Block target = this.GetLamp(index);
-																																											Block template = source.GetLamp(sourceIndex);
+																																											Block target = this.GetRbdPseudoGate(index);
+																																											Block template = source.GetRbdPseudoGate(sourceIndex);
 																																											target.CopyFrom(template);
 																																										}
 																																										else
 																																										{
 																																											if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
 																																											{
-																																												BlockGroup target = this.GetButton(index);
-																																												BlockGroup template = source.GetButton(sourceIndex);
+																																												BlockGroup target = this.GetRbdPseudoEvent(index);
+																																												BlockGroup template = source.GetRbdPseudoEvent(sourceIndex);
 																																												target.CopyFrom(template);
 																																											}
 																																											else

@@ -321,9 +321,9 @@ internal partial class FaultTreeModel
 				{
 					this.GetGate(j).ItemKind = FaultTreeModel.ItemKind.Empty;
 				}
-				for (int k = 0; k < this.MemoryCount(); k++)
+				for (int k = 0; k < this.PrimaryEventCount(); k++)
 				{
-					this.GetMemory(k).ItemKind = FaultTreeModel.ItemKind.Empty;
+					this.GetPrimaryEvent(k).ItemKind = FaultTreeModel.ItemKind.Empty;
 				}
 			}
 			// The generic copy for every non-RBD kind. Each selected source item is copied to a
@@ -657,7 +657,7 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 					{
-						EventData item = this.GetMemory(j);
+						EventData item = this.GetPrimaryEvent(j);
 						bool groupAssigned = false;
 						// Group links are walked backwards so that RemoveChildAt does not shift
 						// links that have not been visited yet. Only the first unmapped link is
@@ -1298,7 +1298,7 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 						{
-							EventData item = this.GetMemory(k);
+							EventData item = this.GetPrimaryEvent(k);
 							if (item.ParentIndex != -1)
 							{
 								RuleGroup failureModel = sourceModel.GetFailureModel(item.ParentIndex);
@@ -1668,7 +1668,7 @@ internal partial class FaultTreeModel
 					{
 						if (kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 						{
-							EventData item = this.GetMemory(k);
+							EventData item = this.GetPrimaryEvent(k);
 							if (item.ParentIndex != -1)
 							{
 								RuleGroup failureModel = sourceModel.GetFailureModel(item.ParentIndex);

@@ -669,10 +669,10 @@ using System;
 
             FmeaFileTransfer.ResetStructureFlags(source);
 
-            // Gates are appended, so indices from firstGate upward are new. The MemoryCount result
+            // Gates are appended, so indices from firstGate upward are new. The PrimaryEventCount result
             // is not used.
             int firstGate = GateCount();
-            this.MemoryCount();
+            this.PrimaryEventCount();
 
             int firstFailureModel = FailureModelCount();
 
@@ -841,8 +841,8 @@ using System;
                             string eventName = childGate.Name;
                             if (eventNames.GetNameIndex(eventName) != -1) eventName = eventNames.GenerateUniqueName(eventName, "Renamed");
 
-                            int eventIndex = this.AddMemory(eventName);
-                            EventData primaryEvent = this.GetMemory(eventIndex);
+                            int eventIndex = this.AddPrimaryEvent(eventName);
+                            EventData primaryEvent = this.GetPrimaryEvent(eventIndex);
                          
                             eventNames.Register(eventName, eventIndex);
 
@@ -932,7 +932,7 @@ using System;
             if (!source.SearchExact) FmeaFileTransfer.RecalculateAll();
  
             int firstGate = GateCount();
-            this.MemoryCount();
+            this.PrimaryEventCount();
 
             int firstFailureModel = FailureModelCount();
 
@@ -1091,8 +1091,8 @@ using System;
                             string eventName = childGate.Name;
                             if (eventNames.GetNameIndex(eventName) != -1) eventName = eventNames.GenerateUniqueName(eventName, "Renamed");
 
-                            int eventIndex = this.AddMemory(eventName);
-                            EventData primaryEvent = this.GetMemory(eventIndex);
+                            int eventIndex = this.AddPrimaryEvent(eventName);
+                            EventData primaryEvent = this.GetPrimaryEvent(eventIndex);
                             
                             eventNames.Register(eventName, eventIndex);
 

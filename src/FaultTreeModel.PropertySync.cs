@@ -1023,7 +1023,7 @@ internal partial class FaultTreeModel
         {
             // For primary events, Identifier returns Timestamp as the identifier string, and IntValue is
             // kept in Weight.
-            EventData primaryEvent = GetMemory( id );
+            EventData primaryEvent = GetPrimaryEvent( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1288,7 +1288,7 @@ internal partial class FaultTreeModel
             // The pseudo item types (pseudo gates, events and models, and the block diagram pseudo
             // gates and events) carry only a name (Label) and an ordering value (IntValue). Every
             // other mode does nothing for them.
-            EventTreeBranch pseudoGate = GetTerminal( id );
+            EventTreeBranch pseudoGate = GetPseudoGate( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1307,7 +1307,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.PSEUDOEVENT )
         {
             // IntValue is kept in Count for pseudo events.
-            FaultTreeNode pseudoEvent = GetSwitch( id );
+            FaultTreeNode pseudoEvent = GetPseudoEvent( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1326,7 +1326,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.PSEUDOMODEL )
         {
             // For pseudo models, Label maps to Label.
-            Channel pseudoModel = GetDisplay( id );
+            Channel pseudoModel = GetPseudoModel( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1345,7 +1345,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.RBDPSEUDOGATE )
         {
             // For block diagram pseudo gates, Label maps to Title and IntValue to Top.
-            Block rbdPseudoGate = GetLamp( id );
+            Block rbdPseudoGate = GetRbdPseudoGate( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1364,7 +1364,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.RBDPSEUDOEVENT )
         {
             // IntValue is kept in Depth for block diagram pseudo events.
-            BlockGroup rbdPseudoEvent = GetButton( id );
+            BlockGroup rbdPseudoEvent = GetRbdPseudoEvent( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )

@@ -587,7 +587,7 @@ partial class FaultTreeModel
 					}
 					else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
 					{
-						EventData primaryEvent = this.GetMemory(index);
+						EventData primaryEvent = this.GetPrimaryEvent(index);
 						// This also runs in reverse so that links to uncopied groups can be
 						// removed while iterating.
 						for (int child = primaryEvent.ChildCount() - 1; child >= 0; child--)

@@ -625,7 +625,7 @@ internal partial class FaultTreeModel
 					}
 					if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex != -1)
 					{
-						EventData eventData = this.GetMemory(branch.RightIndex);
+						EventData eventData = this.GetPrimaryEvent(branch.RightIndex);
 						eventData.Weight = 1;
 						changed = true;
 					}
@@ -657,7 +657,7 @@ internal partial class FaultTreeModel
 						}
 						if (followEventLinks && sequenceItem.Kind == SequenceItem.NodeKind.Event && sequenceItem.EventIndex != -1)
 						{
-							EventData eventData = this.GetMemory(sequenceItem.EventIndex);
+							EventData eventData = this.GetPrimaryEvent(sequenceItem.EventIndex);
 							eventData.Weight = 1;
 							changed = true;
 						}
@@ -694,7 +694,7 @@ internal partial class FaultTreeModel
 							}
 							else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
 							{
-								EventData eventData = this.GetMemory(input.Index);
+								EventData eventData = this.GetPrimaryEvent(input.Index);
 								eventData.Weight = 1;
 								changed = true;
 							}

@@ -153,7 +153,7 @@ partial class FaultTreeModel
         // the end backwards so earlier positions stay valid during removal.
         for (int eventIndex = 0; (eventIndex < this.Cells.Count); eventIndex++)
         {
-            EventData eventData = this.GetMemory(eventIndex);
+            EventData eventData = this.GetPrimaryEvent(eventIndex);
             for (int childIndex = (eventData.ChildCount() - 1); (childIndex >= 0); childIndex--)
             {
                 EventLink link = eventData.GetChild(childIndex);

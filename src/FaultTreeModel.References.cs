@@ -365,7 +365,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Cells.Count; i++)
 				{
-					EventData item = this.GetMemory(i);
+					EventData item = this.GetPrimaryEvent(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.FAILUREMODEL && item.ParentIndex == slot.Index)
 					{

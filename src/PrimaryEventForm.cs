@@ -161,7 +161,7 @@ internal class PrimaryEventForm : Form
 		{
 			primaryEvent.ParentIndex = -1;
 		}
-		int existing = model.FindMemoryIndex(primaryEvent.Name);
+		int existing = model.FindPrimaryEventIndex(primaryEvent.Name);
 		if (existing != -1 && eventIndex != existing)
 		{
 			MessageHelper.ShowMessage(Translator.Translate("ID exists already - specify a unique ID"), Translator.Translate("Error Message"), MessageBoxButtons.OK);

@@ -576,7 +576,7 @@ internal partial class FaultTreeModel
         {
             int firstGate = this.GateCount();
             // The return value is discarded.
-            this.MemoryCount();
+            this.PrimaryEventCount();
             int firstModel = this.FailureModelCount();
             TreeViewBuilder.AssignDepths(this);
             NameGenerator gateNames = new NameGenerator(this, FaultTreeModel.ObjectType.GATE);
@@ -685,8 +685,8 @@ internal partial class FaultTreeModel
                             {
                                 eventName = eventNames.GenerateUniqueName(eventName, "Renamed");
                             }
-                            int eventIndex = this.AddMemory(eventName);
-                            EventData primaryEvent = this.GetMemory(eventIndex);
+                            int eventIndex = this.AddPrimaryEvent(eventName);
+                            EventData primaryEvent = this.GetPrimaryEvent(eventIndex);
                             eventNames.Register(eventName, eventIndex);
                             entry.Kind = LogicGate.EntryKind.PrimaryEvent;
                             entry.Index = eventIndex;

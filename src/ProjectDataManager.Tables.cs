@@ -568,8 +568,8 @@ internal class ProjectDataManager
         // project. A pairing between a Validate method and its table kind must match the model
         // collection it adds to; otherwise object 0 of the checked table is not the copy.
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddMemory(eventData.Name);
-        EventData copy = model.GetMemory(index);
+        int index = model.AddPrimaryEvent(eventData.Name);
+        EventData copy = model.GetPrimaryEvent(index);
         copy.CopyFrom(eventData);
         return ValidateTableData(model, TableDefinition.TableKind.const_64);
     }
@@ -961,8 +961,8 @@ internal class ProjectDataManager
     public static bool ValidateEventGroup(EventLink eventLink)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddMemory("dummyPrimaryEvent");
-        EventData eventData = model.GetMemory(index);
+        int index = model.AddPrimaryEvent("dummyPrimaryEvent");
+        EventData eventData = model.GetPrimaryEvent(index);
         int childIndex = eventData.AddChild();
         EventLink copy = eventData.GetChild(childIndex);
         copy.CopyFrom(eventLink);

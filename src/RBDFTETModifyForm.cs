@@ -87,9 +87,9 @@ internal class RBDFTETModifyForm : System.Windows.Forms.Form
 					ReliabilityParameter parameter = model.GetGenericParameter(i);
 					parameter.Decimals = 1;
 				}
-				for (int i = 0; i < model.MemoryCount(); i++)
+				for (int i = 0; i < model.PrimaryEventCount(); i++)
 				{
-					EventData eventData = model.GetMemory(i);
+					EventData eventData = model.GetPrimaryEvent(i);
 					eventData.Weight = 0;
 				}
 				for (int i = 0; i < model.RbdBlockCount(); i++)
@@ -112,9 +112,9 @@ internal class RBDFTETModifyForm : System.Windows.Forms.Form
 					ReliabilityParameter parameter = model.GetGenericParameter(i);
 					parameter.Decimals = 0;
 				}
-				for (int i = 0; i < model.MemoryCount(); i++)
+				for (int i = 0; i < model.PrimaryEventCount(); i++)
 				{
-					EventData eventData = model.GetMemory(i);
+					EventData eventData = model.GetPrimaryEvent(i);
 					eventData.Weight = 1;
 				}
 				for (int i = 0; i < model.RbdBlockCount(); i++)
@@ -139,9 +139,9 @@ internal class RBDFTETModifyForm : System.Windows.Forms.Form
 					ReliabilityParameter parameter = model.GetGenericParameter(i);
 					parameter.Decimals = 0;
 				}
-				for (int i = 0; i < model.MemoryCount(); i++)
+				for (int i = 0; i < model.PrimaryEventCount(); i++)
 				{
-					EventData eventData = model.GetMemory(i);
+					EventData eventData = model.GetPrimaryEvent(i);
 					eventData.Weight = 0;
 					for (int j = 0; j < eventData.ChildCount(); j++)
 					{
@@ -172,9 +172,9 @@ internal class RBDFTETModifyForm : System.Windows.Forms.Form
 					ReliabilityParameter parameter = model.GetGenericParameter(i);
 					parameter.Decimals = 0;
 				}
-				for (int i = 0; i < model.MemoryCount(); i++)
+				for (int i = 0; i < model.PrimaryEventCount(); i++)
 				{
-					EventData eventData = model.GetMemory(i);
+					EventData eventData = model.GetPrimaryEvent(i);
 					eventData.Weight = 0;
 				}
 				for (int i = 0; i < model.RbdBlockCount(); i++)
@@ -287,9 +287,9 @@ internal class RBDFTETModifyForm : System.Windows.Forms.Form
 					listViewItem6.Tag = itemSlot6;
 				}
 			}
-			for (int i = 0; i < model.MemoryCount(); i++)
+			for (int i = 0; i < model.PrimaryEventCount(); i++)
 			{
-				EventData eventData = model.GetMemory(i);
+				EventData eventData = model.GetPrimaryEvent(i);
 				// An event with ParentIndex -1 has no failure model and is skipped. Unconditional
 				// models are skipped as well, since they would already be listed through the
 				// failure-model loop.

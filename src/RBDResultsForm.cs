@@ -448,9 +448,9 @@ class RBDResultsForm : Form
 				this.selectionList.Columns.Clear();
 				this.selectionList.Columns.Add(Translator.Translate("Block ID"), 100);
 				this.selectionList.Columns.Add(Translator.Translate("Description"), 300);
-				for (int i = 0; i < this.model.LampCount(); i++)
+				for (int i = 0; i < this.model.RbdPseudoGateCount(); i++)
 				{
-					Block block = this.model.GetLamp(i);
+					Block block = this.model.GetRbdPseudoGate(i);
 					// Only collapsed lamps linked to a block row are listed, and only those at the
 					// current level. Each item's Tag holds the block row as an int, which
 					// selectionList_SelectedIndexChanged casts back.
@@ -508,17 +508,17 @@ class RBDResultsForm : Form
 				// The results live on another lamp, found through the Level of the lamp at
 				// MaxItems. The bounds check leaves resultIndex at -1, and every section then
 				// shows only empty columns.
-				if (this.model.MaxItems != -1 && this.model.MaxItems < this.model.LampCount())
+				if (this.model.MaxItems != -1 && this.model.MaxItems < this.model.RbdPseudoGateCount())
 				{
-					Block selectedLamp = this.model.GetLamp(this.model.MaxItems);
+					Block selectedLamp = this.model.GetRbdPseudoGate(this.model.MaxItems);
 					resultIndex = selectedLamp.Level;
 				}
 				if (this.model.ReportSection2 == AnalysisState.ReportSection.Summary)
 				{
 					this.resultsList.Columns.Clear();
-					if (resultIndex != -1 && resultIndex < this.model.LampCount())
+					if (resultIndex != -1 && resultIndex < this.model.RbdPseudoGateCount())
 					{
-						Block resultBlock = this.model.GetLamp(resultIndex);
+						Block resultBlock = this.model.GetRbdPseudoGate(resultIndex);
 						this.resultsList.Columns.Add(Translator.Translate("Parameter"), 120);
 						this.resultsList.Columns.Add(Translator.Translate("Point Value"), 120);
 						TableDefinition table = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.RbdResults);
@@ -621,9 +621,9 @@ class RBDResultsForm : Form
 						maxSets = 100000;
 					}
 					this.resultsList.Columns.Clear();
-					if (resultIndex != -1 && resultIndex < this.model.LampCount())
+					if (resultIndex != -1 && resultIndex < this.model.RbdPseudoGateCount())
 					{
-						Block resultBlock = this.model.GetLamp(resultIndex);
+						Block resultBlock = this.model.GetRbdPseudoGate(resultIndex);
 						this.resultsList.Columns.Add(Translator.Translate("No."), 60);
 						if (this.model.ShowDetails)
 						{
@@ -707,9 +707,9 @@ class RBDResultsForm : Form
 				else if (this.model.ReportSection2 == AnalysisState.ReportSection.Appearance)
 				{
 					this.resultsList.Columns.Clear();
-					if (resultIndex != -1 && resultIndex < this.model.LampCount())
+					if (resultIndex != -1 && resultIndex < this.model.RbdPseudoGateCount())
 					{
-						Block resultBlock = this.model.GetLamp(resultIndex);
+						Block resultBlock = this.model.GetRbdPseudoGate(resultIndex);
 						this.resultsList.Columns.Add(Translator.Translate("Event ID"), 120);
 						this.resultsList.Columns.Add(Translator.Translate("Total"), 60);
 						this.resultsList.Columns.Add("1", 60);
@@ -756,9 +756,9 @@ class RBDResultsForm : Form
 				else if (this.model.ReportSection2 == AnalysisState.ReportSection.Importance)
 				{
 					this.resultsList.Columns.Clear();
-					if (resultIndex != -1 && resultIndex < this.model.LampCount())
+					if (resultIndex != -1 && resultIndex < this.model.RbdPseudoGateCount())
 					{
-						Block resultBlock = this.model.GetLamp(resultIndex);
+						Block resultBlock = this.model.GetRbdPseudoGate(resultIndex);
 						bool cached = false;
 						ChannelGroup cache = this.model.NodeTemplatesValue.BlockImportance;
 						this.resultsList.Columns.Add(Translator.Translate("Event ID"), 120);

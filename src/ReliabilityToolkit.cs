@@ -94,11 +94,11 @@ internal class ReliabilityToolkit
     }
 
 
-    int primaryEventCount = db.MemoryCount();
+    int primaryEventCount = db.PrimaryEventCount();
     for (int i = 0; i < primaryEventCount; i++)
     {
       int primaryEventNo = i + 1;
-      EventData rItem = db.GetMemory(i);
+      EventData rItem = db.GetPrimaryEvent(i);
       rItem.Name = "EV" + primaryEventNo.ToString();
       rItem.Source = "RWB notes1 for primaryEvent " + rItem.Name + " in project " + db.Title;
       rItem.Tag = "RWB notes2 for primaryEvent " + rItem.Name + " in project " + db.Title;
@@ -680,7 +680,7 @@ internal class ReliabilityToolkit
 	public static void ShowPromptWhenSetsChange()
 	{
 		FaultTreeModel db = StartupManager.GetCurrentProject();
-		EventTreeBranch predictionStatus_1 = db.GetTerminal(448);
+		EventTreeBranch predictionStatus_1 = db.GetPseudoGate(448);
 		if (predictionStatus_1.TrueBranch.Entries.Count == 1 && !promptShown)
 		{
 			MessageBox.Show("Hello");
@@ -1555,8 +1555,8 @@ internal class ReliabilityToolkit
 					{
 						failureModel.Settings.Kind = ReliabilityModel.ModelType.Rate;
 					}
-					int eventIndex = db.AddMemory(row.values[3] + row.values[1]);
-					EventData primaryEvent = db.GetMemory(eventIndex);
+					int eventIndex = db.AddPrimaryEvent(row.values[3] + row.values[1]);
+					EventData primaryEvent = db.GetPrimaryEvent(eventIndex);
 					primaryEvent.ParentIndex = modelIndex;
 					primaryEvent.Description = row.values[5];
 				}
@@ -1617,7 +1617,7 @@ internal class ReliabilityToolkit
 								if (row.values[column].Substring(0, 2) == "E:")
 								{
 									string eventName = row.values[column].Substring(2) + row.values[1];
-									int eventIndex = db.FindMemoryIndex(eventName);
+									int eventIndex = db.FindPrimaryEventIndex(eventName);
 									if (eventIndex != -1)
 									{
 										gate.AddEntry(LogicGate.EntryKind.PrimaryEvent, eventIndex);
@@ -2697,9 +2697,9 @@ internal class ReliabilityToolkit
 			}
 			failureModel.Index = groupIndex;
 		}
-		for (int e = 0; e < db.MemoryCount(); e++)
+		for (int e = 0; e < db.PrimaryEventCount(); e++)
 		{
-			EventData primaryEvent = db.GetMemory(e);
+			EventData primaryEvent = db.GetPrimaryEvent(e);
 			string groupName = "";
 			if (primaryEvent.Name.Contains("_"))
 			{
@@ -3216,9 +3216,9 @@ internal class ReliabilityToolkit
 		try
 		{
 			logWriter.WriteLine("index,id,originIndex,modularization,modularEvent,retainSets,subGateIndex,superEvent");
-			for (int l = 0; l < project.LampCount(); l++)
+			for (int l = 0; l < project.RbdPseudoGateCount(); l++)
 			{
-				Block lamp = project.GetLamp(l);
+				Block lamp = project.GetRbdPseudoGate(l);
 				string id = "";
 				AnalysisState.EventKind kind = AnalysisState.EventKind.None;
 				if (lamp.Kind == Block.BlockKind.Block)
@@ -3241,9 +3241,9 @@ internal class ReliabilityToolkit
 				logWriter.WriteLine(l.ToString() + "," + id + "," + lamp.Depth.ToString() + "," + kind + "," + lamp.Column.ToString() + "," + lamp.IsCollapsed.ToString() + "," + lamp.Level.ToString() + "," + lamp.Row.ToString());
 			}
 			logWriter.WriteLine("index,id,originIndex,modularization,modular,super,superGateIndex");
-			for (int b = 0; b < project.ButtonCount(); b++)
+			for (int b = 0; b < project.RbdPseudoEventCount(); b++)
 			{
-				BlockGroup button = project.GetButton(b);
+				BlockGroup button = project.GetRbdPseudoEvent(b);
 				string id = "";
 				AnalysisState.EventKind kind = AnalysisState.EventKind.None;
 				if (button.Kind == BlockGroup.BlockKind.Block)
@@ -3548,15 +3548,15 @@ internal class ReliabilityToolkit
 		FaultTreeModel project = StartupManager.GetCurrentProject();
 		FaultTreeModel library = StartupManager.GetLibrary(0);
 		// Terminals are compared by index, so both models must list them in the same order.
-		if (project.TerminalCount() != library.TerminalCount())
+		if (project.PseudoGateCount() != library.PseudoGateCount())
 		{
 			MessageBox.Show("No of pseudo gates differs in project and library");
 			return;
 		}
-		for (int g = 0; g < project.TerminalCount(); g++)
+		for (int g = 0; g < project.PseudoGateCount(); g++)
 		{
-			EventTreeBranch projectGate = project.GetTerminal(g);
-			EventTreeBranch libraryGate = library.GetTerminal(g);
+			EventTreeBranch projectGate = project.GetPseudoGate(g);
+			EventTreeBranch libraryGate = library.GetPseudoGate(g);
 			if (projectGate.IsActive && libraryGate.IsActive)
 			{
 				string name = "";
@@ -3628,9 +3628,9 @@ internal class ReliabilityToolkit
 			}
 		}
 		int differences = 0;
-		for (int l = 0; l < project.TerminalCount(); l++)
+		for (int l = 0; l < project.PseudoGateCount(); l++)
 		{
-			if (project.GetTerminal(l).State != library.GetTerminal(l).State)
+			if (project.GetPseudoGate(l).State != library.GetPseudoGate(l).State)
 			{
 				differences++;
 			}

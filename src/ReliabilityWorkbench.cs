@@ -458,9 +458,9 @@ internal class PasteSpecialForm : System.Windows.Forms.Form
             {
                 if (copied.Kind == FaultTreeModel.ObjectType.GATE || copied.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
                 {
-                    for (int j = 0; j < this.model.MemoryCount(); j++)
+                    for (int j = 0; j < this.model.PrimaryEventCount(); j++)
                     {
-                        EventData primaryEvent = this.model.GetMemory(j);
+                        EventData primaryEvent = this.model.GetPrimaryEvent(j);
                         // This is the same reset as for gates, with IsVisible as the keep-name
                         // mark for primary events.
                         primaryEvent.IsVisible = false;
@@ -518,7 +518,7 @@ internal class PasteSpecialForm : System.Windows.Forms.Form
                 ObjectSlot eventSlot = (ObjectSlot)this.primaryEventList.Items[j].Tag;
                 if (eventSlot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
                 {
-                    EventData primaryEvent = this.model.GetMemory(eventSlot.Index);
+                    EventData primaryEvent = this.model.GetPrimaryEvent(eventSlot.Index);
                     primaryEvent.IsVisible = true;
                 }
             }
@@ -558,9 +558,9 @@ internal class PasteSpecialForm : System.Windows.Forms.Form
         {
             if (copied.Kind == FaultTreeModel.ObjectType.GATE || copied.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
             {
-                for (int j = 0; j < targetModel.MemoryCount(); j++)
+                for (int j = 0; j < targetModel.PrimaryEventCount(); j++)
                 {
-                    EventData primaryEvent = targetModel.GetMemory(j);
+                    EventData primaryEvent = targetModel.GetPrimaryEvent(j);
                     primaryEvent.IsVisible = false;
                     if (primaryEvent.SecondaryState != AnalysisState.EventState2.Unused)
                     {

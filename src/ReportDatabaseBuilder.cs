@@ -312,7 +312,7 @@ internal class ReportDatabaseBuilder
         {
             // Without forceShow, the form opens only when the results are still missing (-1). With
             // forceShow, it always opens, provided there is data to analyse.
-            if ((forceShow || model.ActiveIndex == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.ActiveIndex == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value0;
                 model.ReportSection = AnalysisState.ReportSection.Value2;
@@ -322,7 +322,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Cut_Cons)
         {
-            if ((forceShow || model.CachedCount2 == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.CachedCount2 == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value1;
                 model.ReportSection = AnalysisState.ReportSection.Value2;
@@ -332,7 +332,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Cut_Risk)
         {
-            if (forceShow && model.TerminalCount() > 0 && model.IsIndexed)
+            if (forceShow && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value2;
                 model.ReportSection = AnalysisState.ReportSection.Value2;
@@ -342,7 +342,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.RBDCut_Block)
         {
-            if ((forceShow || model.MaxItems == -1) && model.LampCount() > 0 && model.ShowSplash)
+            if ((forceShow || model.MaxItems == -1) && model.RbdPseudoGateCount() > 0 && model.ShowSplash)
             {
                 model.SystemLevel = AnalysisState.SystemLevel.Value0;
                 model.ReportSection2 = AnalysisState.ReportSection.Value2;
@@ -352,7 +352,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value84)
         {
-            if ((forceShow || model.NodeCatalogValue.GateImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.GateImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value0;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -363,7 +363,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value85)
         {
-            if ((forceShow || model.NodeCatalogValue.ConsequenceImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.ConsequenceImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value1;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -374,7 +374,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value86)
         {
-            if ((forceShow || model.NodeCatalogValue.RiskImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.RiskImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value2;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -385,7 +385,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value87)
         {
-            if ((forceShow || model.NodeCatalogValue.GateGroupImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.GateGroupImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value0;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -396,7 +396,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value88)
         {
-            if ((forceShow || model.NodeCatalogValue.ConsequenceGroupImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.ConsequenceGroupImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value1;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -407,7 +407,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value89)
         {
-            if ((forceShow || model.NodeCatalogValue.RiskGroupImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.RiskGroupImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value2;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -418,7 +418,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value100)
         {
-            if ((forceShow || model.NodeTemplatesValue.BlockImportance.Index == -1) && model.LampCount() > 0 && model.ShowSplash)
+            if ((forceShow || model.NodeTemplatesValue.BlockImportance.Index == -1) && model.RbdPseudoGateCount() > 0 && model.ShowSplash)
             {
                 model.SystemLevel = AnalysisState.SystemLevel.Value0;
                 model.ReportSection2 = AnalysisState.ReportSection.Value1;
@@ -432,7 +432,7 @@ internal class ReportDatabaseBuilder
             // decides which node kind the form shows.
             if (forceShow || model.CachedCount4 == -1 || model.ParentIndex == -1 || model.CachedCount6 == -1)
             {
-                if (model.DisplayCount() > 0 && model.IsIndexed)
+                if (model.PseudoModelCount() > 0 && model.IsIndexed)
                 {
                     if (model.CachedCount4 == -1)
                     {

@@ -444,9 +444,9 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                     // targets are looked up by name pattern, and -1 means not found.
                     if (this.topEvent.Target == FaultTreeModel.ObjectType.RBDBLOCK &&
                         this.topEvent.Scope == ProjectSourceHelper.ProjectScope.ThisProject &&
-                        this.topEvent.Index > -1 && this.topEvent.Index < this.tempProject.LampCount())
+                        this.topEvent.Index > -1 && this.topEvent.Index < this.tempProject.RbdPseudoGateCount())
                     {
-                        Block block = this.tempProject.GetLamp(this.topEvent.Index);
+                        Block block = this.tempProject.GetRbdPseudoGate(this.topEvent.Index);
                         eventIndex = block.Level;
                     }
                     else if (this.topEvent.Target == FaultTreeModel.ObjectType.RBDBLOCK &&
@@ -457,13 +457,13 @@ class SSADALVerificationForm : System.Windows.Forms.Form
 
                         if (i != -1)
                         {
-                            Block block = this.tempProject.GetLamp(i);
+                            Block block = this.tempProject.GetRbdPseudoGate(i);
                             eventIndex = block.Level;
                         }
                     }
                     else if (this.topEvent.Target == FaultTreeModel.ObjectType.GATE &&
                         this.topEvent.Scope == ProjectSourceHelper.ProjectScope.ThisProject &&
-                        this.topEvent.Index > -1 && this.topEvent.Index < this.tempProject.TerminalCount())
+                        this.topEvent.Index > -1 && this.topEvent.Index < this.tempProject.PseudoGateCount())
                     {
                         gateIndex = this.topEvent.Index;
                     }
@@ -474,8 +474,8 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                         gateIndex = this.tempProject.FindGateIndex(this.topEvent.Pattern);
                     }
 
-                    if ((eventIndex != -1 && eventIndex < this.tempProject.LampCount()) ||
-                        (gateIndex != -1 && gateIndex < this.tempProject.TerminalCount()))
+                    if ((eventIndex != -1 && eventIndex < this.tempProject.RbdPseudoGateCount()) ||
+                        (gateIndex != -1 && gateIndex < this.tempProject.PseudoGateCount()))
                     {
                         // Turns the combo choice into a row cap: 1000, 10000 or 100000, and
                         // 10000000 for any other limit.
@@ -496,12 +496,12 @@ class SSADALVerificationForm : System.Windows.Forms.Form
 
                         if (eventIndex != -1)
                         {
-                            block2 = this.tempProject.GetLamp(eventIndex);
+                            block2 = this.tempProject.GetRbdPseudoGate(eventIndex);
                             type = AnalysisState.SearchMode.Block;
                         }
                         else
                         {
-                            gate = this.tempProject.GetTerminal(gateIndex);
+                            gate = this.tempProject.GetPseudoGate(gateIndex);
                             type = AnalysisState.SearchMode.Gate;
                         }
 

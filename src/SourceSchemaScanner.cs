@@ -488,7 +488,7 @@ class SourceSchemaScanner
       {
          for (int j = 0; j < group.Entries[i].Indices.Count; j++)
          {
-            FaultTreeNode componentSet = mainSet.GetSwitch(group.Entries[i].Indices[j]);
+            FaultTreeNode componentSet = mainSet.GetPseudoEvent(group.Entries[i].Indices[j]);
             if (componentSet.Kind == FaultTreeNode.NodeKind.Event)
             {
                // Several group entries may name the same owning event; it is added only once so
@@ -552,7 +552,7 @@ class SourceSchemaScanner
          int paramIdx = modelSet.AddParameter();
          Placement2 parameter = modelSet.GetParameter(paramIdx);
          int number = f + 1;
-         EventData componentSet2 = mainSet.GetMemory(components[f]);
+         EventData componentSet2 = mainSet.GetPrimaryEvent(components[f]);
          parameter.Name = "l" + number;
          parameter.Caption = componentSet2.Name + " failure rate";
          if (componentSet2.LinkMode == AnalysisState.LinkKind.FailureModel && componentSet2.ParentIndex != -1)
@@ -570,7 +570,7 @@ class SourceSchemaScanner
          int paramIdx = modelSet.AddParameter();
          Placement2 parameter = modelSet.GetParameter(paramIdx);
          int number = m + 1;
-         EventData componentSet2 = mainSet.GetMemory(components[m]);
+         EventData componentSet2 = mainSet.GetPrimaryEvent(components[m]);
          parameter.Name = "m" + number;
          parameter.Caption = componentSet2.Name + " repair rate";
          if (componentSet2.LinkMode == AnalysisState.LinkKind.FailureModel && componentSet2.ParentIndex != -1)
@@ -647,7 +647,7 @@ class SourceSchemaScanner
          {
             text += text2;
          }
-         EventData component = mainSet.GetMemory(components[i]);
+         EventData component = mainSet.GetPrimaryEvent(components[i]);
          uint mask2 = mask << i;
          if ((state & mask2) == 0u)
          {
@@ -690,7 +690,7 @@ class SourceSchemaScanner
          bool mismatch = false;
          for (int j = 0; j < group.Entries[i].Indices.Count; j++)
          {
-            FaultTreeNode componentSet = mainSet.GetSwitch(group.Entries[i].Indices[j]);
+            FaultTreeNode componentSet = mainSet.GetPseudoEvent(group.Entries[i].Indices[j]);
             if (componentSet.Kind == FaultTreeNode.NodeKind.Event)
             {
                int ownerIndex = componentSet.OwnerIndex;

@@ -54,7 +54,7 @@ internal partial class TableDefinition
 		{ FaultTreeModel.ObjectType.RBDNODE, "GetRbdNode" }, { FaultTreeModel.ObjectType.RBDCONNECTION, "GetRbdConnection" },
 		{ FaultTreeModel.ObjectType.RBDLABEL, "GetRbdLabel" }, { FaultTreeModel.ObjectType.LIBRARYBITMAP, "GetLibraryBitmap" },
 		{ FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE, "GetLibraryBitmapType" }, { FaultTreeModel.ObjectType.GATE, "GetGate" },
-		{ FaultTreeModel.ObjectType.PRIMARYEVENT, "GetMemory" }, { FaultTreeModel.ObjectType.FTLABEL, "GetFtLabel" },
+		{ FaultTreeModel.ObjectType.PRIMARYEVENT, "GetPrimaryEvent" }, { FaultTreeModel.ObjectType.FTLABEL, "GetFtLabel" },
 		{ FaultTreeModel.ObjectType.FAILUREMODEL, "GetFailureModel" }, { FaultTreeModel.ObjectType.GENERICPARAMETER, "GetGenericParameter" },
 		{ FaultTreeModel.ObjectType.GENERICDATAGROUP, "GetGenericDataGroup" }, { FaultTreeModel.ObjectType.WEIBULLSET, "GetWeibullSet" },
 		{ FaultTreeModel.ObjectType.WEIBULLSETTYPE, "GetWeibullSetType" }, { FaultTreeModel.ObjectType.PRIMARYEVENTGROUP, "GetPrimaryEventGroup" },
@@ -62,9 +62,9 @@ internal partial class TableDefinition
 		{ FaultTreeModel.ObjectType.ETCOLUMNHEADER, "GetEtColumnHeader" }, { FaultTreeModel.ObjectType.ETBRANCH, "GetEtBranch" },
 		{ FaultTreeModel.ObjectType.ETLABEL, "GetEtLabel" }, { FaultTreeModel.ObjectType.CONSEQUENCE, "GetConsequence" },
 		{ FaultTreeModel.ObjectType.MARKOVMODELGROUP, "GetMarkovModelGroup" }, { FaultTreeModel.ObjectType.MARKOVMODEL, "GetMarkovModel" },
-		{ FaultTreeModel.ObjectType.PSEUDOGATE, "GetTerminal" }, { FaultTreeModel.ObjectType.PSEUDOEVENT, "GetSwitch" },
-		{ FaultTreeModel.ObjectType.PSEUDOMODEL, "GetDisplay" }, { FaultTreeModel.ObjectType.RBDPSEUDOGATE, "GetLamp" },
-		{ FaultTreeModel.ObjectType.RBDPSEUDOEVENT, "GetButton" }, { FaultTreeModel.ObjectType.PDBLOCK, "GetPdBlock" },
+		{ FaultTreeModel.ObjectType.PSEUDOGATE, "GetPseudoGate" }, { FaultTreeModel.ObjectType.PSEUDOEVENT, "GetPseudoEvent" },
+		{ FaultTreeModel.ObjectType.PSEUDOMODEL, "GetPseudoModel" }, { FaultTreeModel.ObjectType.RBDPSEUDOGATE, "GetRbdPseudoGate" },
+		{ FaultTreeModel.ObjectType.RBDPSEUDOEVENT, "GetRbdPseudoEvent" }, { FaultTreeModel.ObjectType.PDBLOCK, "GetPdBlock" },
 		{ FaultTreeModel.ObjectType.PDDERATING, "GetPdDerating" }, { FaultTreeModel.ObjectType.PDTASK, "GetPdTask" },
 		{ FaultTreeModel.ObjectType.PDUSERDEFAULT, "GetPdUserDefault" }, { FaultTreeModel.ObjectType.FMBLOCK, "GetLayer" },
 		{ FaultTreeModel.ObjectType.FMMODE, "GetWire" }, { FaultTreeModel.ObjectType.FMSEVERITY, "GetNode" },
@@ -227,7 +227,7 @@ internal partial class TableDefinition
 			case TableKind.const_59: Objects("RBDNodes", "RBD nodes", FaultTreeModel.ObjectType.RBDNODE); break;
 			case TableKind.const_60: Objects("RBDConnections", "RBD connections", FaultTreeModel.ObjectType.RBDCONNECTION); break;
 			case TableKind.const_61:
-				Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.IsIndexed && i < m.TerminalCount() ? i : -1);
+				Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.IsIndexed && i < m.PseudoGateCount() ? i : -1);
 				// The type, tag, modularization and SIL requirement as GateForm lists them.
 				Labels("Logic", k => LogicGate.GetLogicName((LogicGate.LogicType)k));
 				Labels("Mode", k => LogicGate.GetModeName((LogicGate.ModeSetting)k));
@@ -998,8 +998,8 @@ internal partial class TableDefinition
 	private static List<CutSetRow> GateCutSets(FaultTreeModel model)
 	{
 		List<CutSetRow> rows = new List<CutSetRow>();
-		if (model.ActiveIndex >= 0 && model.ActiveIndex < model.TerminalCount() && model.GetTerminal(model.ActiveIndex).Kind == EventTreeBranch.EventKind.Gate)
-			AddSets(rows, model, model.GetTerminal(model.ActiveIndex), null);
+		if (model.ActiveIndex >= 0 && model.ActiveIndex < model.PseudoGateCount() && model.GetPseudoGate(model.ActiveIndex).Kind == EventTreeBranch.EventKind.Gate)
+			AddSets(rows, model, model.GetPseudoGate(model.ActiveIndex), null);
 		return rows;
 	}
 
@@ -1008,8 +1008,8 @@ internal partial class TableDefinition
 	{
 		List<CutSetRow> rows = new List<CutSetRow>();
 		int terminal = model.CachedCount2 >= 0 && model.CachedCount2 < model.ConsequenceCount() ? model.ResolveGateIndex(model.CachedCount2) : -1;
-		if (terminal >= 0 && terminal < model.TerminalCount() && model.GetTerminal(terminal).Kind == EventTreeBranch.EventKind.Consequence)
-			AddSets(rows, model, model.GetTerminal(terminal), null);
+		if (terminal >= 0 && terminal < model.PseudoGateCount() && model.GetPseudoGate(terminal).Kind == EventTreeBranch.EventKind.Consequence)
+			AddSets(rows, model, model.GetPseudoGate(terminal), null);
 		return rows;
 	}
 
@@ -1017,9 +1017,9 @@ internal partial class TableDefinition
 	private static List<CutSetRow> RiskCutSets(FaultTreeModel model)
 	{
 		List<CutSetRow> rows = new List<CutSetRow>();
-		for (int i = 0; model.CachedCount3 >= 0 && i < model.TerminalCount(); i++)
+		for (int i = 0; model.CachedCount3 >= 0 && i < model.PseudoGateCount(); i++)
 		{
-			EventTreeBranch branch = model.GetTerminal(i);
+			EventTreeBranch branch = model.GetPseudoGate(i);
 			if (branch.Kind == EventTreeBranch.EventKind.Consequence && model.GetConsequence(branch.Target).Index == model.CachedCount3)
 				AddSets(rows, model, branch, model.GetConsequence(branch.Target));
 		}
@@ -1030,10 +1030,10 @@ internal partial class TableDefinition
 	private static List<CutSetRow> BlockCutSets(FaultTreeModel model)
 	{
 		List<CutSetRow> rows = new List<CutSetRow>();
-		int index = model.MaxItems >= 0 && model.MaxItems < model.LampCount() ? model.GetLamp(model.MaxItems).Level : -1;
-		if (index < 0 || index >= model.LampCount())
+		int index = model.MaxItems >= 0 && model.MaxItems < model.RbdPseudoGateCount() ? model.GetRbdPseudoGate(model.MaxItems).Level : -1;
+		if (index < 0 || index >= model.RbdPseudoGateCount())
 			return rows;
-		Block block = model.GetLamp(index);
+		Block block = model.GetRbdPseudoGate(index);
 		ElementGroup sets = model.ShowPreview && model.OptionNu ? block.End : block.Start;
 		for (int i = 0; i < sets.Entries.Count; i++)
 			rows.Add(new CutSetRow { Set = sets.Entries[i], Number = i + 1, TotalQ = block.Layout.Unavailability, TotalW = block.Layout.FailureFrequency, Mode = AnalysisState.SearchMode.Rbd });
@@ -1093,9 +1093,9 @@ internal partial class TableDefinition
 	/// <summary>The failure model whose correlation a pseudo model holds: the one at its position.</summary>
 	private static RuleGroup CorrelatedModel(FaultTreeModel model, Channel correlation)
 	{
-		for (int i = 0; i < model.DisplayCount() && i < model.FailureModelCount(); i++)
+		for (int i = 0; i < model.PseudoModelCount() && i < model.FailureModelCount(); i++)
 		{
-			if (model.GetDisplay(i) == correlation)
+			if (model.GetPseudoModel(i) == correlation)
 				return model.GetFailureModel(i);
 		}
 		return new RuleGroup("");
@@ -1160,9 +1160,9 @@ internal partial class TableDefinition
 	/// </summary>
 	private static int ResultsBlock(FaultTreeModel model, int index)
 	{
-		for (int i = 0; i < model.ButtonCount(); i++)
+		for (int i = 0; i < model.RbdPseudoEventCount(); i++)
 		{
-			BlockGroup group = model.GetButton(i);
+			BlockGroup group = model.GetRbdPseudoEvent(i);
 			if (group.IsSelected && group.Order == index)
 				return group.Index;
 		}

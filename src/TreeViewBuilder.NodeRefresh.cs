@@ -18,7 +18,7 @@ internal partial class TreeViewBuilder {
     // A disabled primary event also resyncs each child event, marking every child slot enabled
     // first.
     if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && !slot.IsEnabled) {
-      EventData eventData = slot.Target.GetMemory(slot.Index);
+      EventData eventData = slot.Target.GetPrimaryEvent(slot.Index);
       for (int i = 0; i < eventData.ChildCount(); i++) {
         ObjectSlot childSlot = new ObjectSlot(FaultTreeModel.ObjectType.PRIMARYEVENT, slot.Target, slot.Index, i, -1);
         childSlot.IsEnabled = true;

@@ -564,9 +564,9 @@ internal partial class TreeViewBuilder
 		}
 		// A memory and each of its child links are matched separately. A selected link leaves its
 		// parent memory unselected.
-		for (int i = 0; i < model.MemoryCount(); i++)
+		for (int i = 0; i < model.PrimaryEventCount(); i++)
 		{
-			EventData memory = model.GetMemory(i);
+			EventData memory = model.GetPrimaryEvent(i);
 			if (treeView != null && memory.Node != null && memory.Node == treeView.SelectedNode)
 			{
 				memory.IsExpanded = true;

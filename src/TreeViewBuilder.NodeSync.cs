@@ -539,7 +539,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && !slot.IsEnabled)
 		{
-			EventData primaryEvent = model.GetMemory(index);
+			EventData primaryEvent = model.GetPrimaryEvent(index);
 			// A primary event with no children sits directly under the resources root. One that
 			// has children is placed through its links instead. In that case parentNode stays null
 			// and the call returns early.
@@ -555,7 +555,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && slot.IsEnabled && slot.Row != -1)
 		{
-			EventData primaryEvent = model.GetMemory(index);
+			EventData primaryEvent = model.GetPrimaryEvent(index);
 			text = primaryEvent.Name;
 			description = primaryEvent.Description;
 			// A row beyond the child count leaves parentNode null, so the call returns before
@@ -1243,12 +1243,12 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && !slot.IsEnabled)
 		{
-			EventData primaryEvent = model.GetMemory(index);
+			EventData primaryEvent = model.GetPrimaryEvent(index);
 			primaryEvent.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && slot.IsEnabled && slot.Row != -1)
 		{
-			EventData primaryEvent = model.GetMemory(index);
+			EventData primaryEvent = model.GetPrimaryEvent(index);
 			if (slot.Row < primaryEvent.ChildCount())
 			{
 				EventLink eventLink = primaryEvent.GetChild(slot.Row);

@@ -1200,14 +1200,14 @@ partial class TreeViewBuilder
         ProgressIndicator.SetValue(progress);
         progress++;
 
-        int eventCount = project.MemoryCount();
+        int eventCount = project.PrimaryEventCount();
 
         // An event with no children gets a single node. An event with children gets one slot per
         // child link instead, with the child index in the second position and IsEnabled set on the
         // slot.
         for (int j = 0; j < eventCount; ++j)
         {
-          EventData primaryEvent = project.GetMemory(j);
+          EventData primaryEvent = project.GetPrimaryEvent(j);
 
           if (primaryEvent.ChildCount() == 0)
           {
@@ -2199,9 +2199,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.MemoryCount(); ++j)
+        for (int j = 0; j < project.PrimaryEventCount(); ++j)
         {
-          EventData primaryEvent = project.GetMemory(j);
+          EventData primaryEvent = project.GetPrimaryEvent(j);
 
           if ((primaryEvent.Node != null) && primaryEvent.IsExpanded)
           {

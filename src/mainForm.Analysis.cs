@@ -55,9 +55,9 @@ namespace ReliabilityWorkbench
 			this.verifyAnalysisMenuItem.Visible = cutSetModule || markov || module == ModuleLicense.ModuleKind.FMECA;
 			this.verifyAnalysisMenuItem.Enabled = !running;
 			this.analysisResultsMenuItem.Visible = cutSetModule || markov;
-			this.analysisResultsMenuItem.Enabled = !running && (module == ModuleLicense.ModuleKind.RBD ? project.LampCount() > 0 && project.ShowSplash : markov ? this.GetSelectedMarkovModelIndex() != -1 : project.TerminalCount() > 0 && project.IsIndexed);
+			this.analysisResultsMenuItem.Enabled = !running && (module == ModuleLicense.ModuleKind.RBD ? project.RbdPseudoGateCount() > 0 && project.ShowSplash : markov ? this.GetSelectedMarkovModelIndex() != -1 : project.PseudoGateCount() > 0 && project.IsIndexed);
 			this.sensitivityMenuItem.Visible = module == ModuleLicense.ModuleKind.Fault_Tree || module == ModuleLicense.ModuleKind.Event_Tree;
-			this.sensitivityMenuItem.Enabled = !running && project.TerminalCount() > 0;
+			this.sensitivityMenuItem.Enabled = !running && project.PseudoGateCount() > 0;
 			this.runAnalysisToolButton.Visible = cutSetModule || markov;
 			this.runAnalysisToolButton.Enabled = !running;
 			this.stopAnalysisToolButton.Visible = cutSetModule || markov;

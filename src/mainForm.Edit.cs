@@ -307,7 +307,7 @@ namespace ReliabilityWorkbench
 					model.GetCcfModel(index).Index = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.PRIMARYEVENT:
-					model.GetMemory(index).GetChild(model.GetMemory(index).AddChild()).Index = parentIndex;
+					model.GetPrimaryEvent(index).GetChild(model.GetPrimaryEvent(index).AddChild()).Index = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.MARKOVMODEL:
 					model.GetMarkovModel(index).GroupIndex = parentIndex;

@@ -183,7 +183,7 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.SSAPHRASETYPE:
 					return model.AddSsaPhraseType(name);
 				case FaultTreeModel.ObjectType.PRIMARYEVENT:
-					return model.AddMemory(name);
+					return model.AddPrimaryEvent(name);
 				case FaultTreeModel.ObjectType.RBDREPEATBLOCK:
 					return model.AddRbdRepeatBlock(name);
 				case FaultTreeModel.ObjectType.RBDNODE:
@@ -294,7 +294,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.PRIMARYEVENT:
 				{
-					EventData original = model.GetMemory(index);
+					EventData original = model.GetPrimaryEvent(index);
 					EventData edited = new EventData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new PrimaryEventForm(model, index, edited), delegate { EventData.MarkChangedIfDifferent(model, original, edited); original.CopyFrom(edited); });

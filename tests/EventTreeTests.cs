@@ -10,7 +10,7 @@ public class EventTreeTests
 	{
 		FaultTreeModel model = Workbench.NewProject();
 		int initiator = Workbench.AddEvent(model, "I", 0.0);
-		RuleGroup initiatorModel = model.GetFailureModel(model.GetMemory(initiator).ParentIndex);
+		RuleGroup initiatorModel = model.GetFailureModel(model.GetPrimaryEvent(initiator).ParentIndex);
 		initiatorModel.Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
 		initiatorModel.Settings.WeightFactor = 0.5;
 		int e = Workbench.AddEvent(model, "E", 0.1);
@@ -30,8 +30,8 @@ public class EventTreeTests
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
 		// Consequence c is result GateCount + EtBranchCount + c.
 		int first = model.GateCount() + model.EtBranchCount();
-		Assert.Equal(0.05, model.GetTerminal(first + damage).Calculation.FailureFrequency, 9);
-		Assert.Equal(0.45, model.GetTerminal(first + safe).Calculation.FailureFrequency, 9);
+		Assert.Equal(0.05, model.GetPseudoGate(first + damage).Calculation.FailureFrequency, 9);
+		Assert.Equal(0.45, model.GetPseudoGate(first + safe).Calculation.FailureFrequency, 9);
 	}
 
 	// Initiator I (frequency 0.5) then column gate G = AND(A, B) (q 0.1 x 0.2), with combinatorial set generation on
@@ -43,7 +43,7 @@ public class EventTreeTests
 		model.ShowRowNumbers = true;
 		model.FilterRecursive = true;
 		int initiator = Workbench.AddEvent(model, "I", 0.0);
-		RuleGroup initiatorModel = model.GetFailureModel(model.GetMemory(initiator).ParentIndex);
+		RuleGroup initiatorModel = model.GetFailureModel(model.GetPrimaryEvent(initiator).ParentIndex);
 		initiatorModel.Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
 		initiatorModel.Settings.WeightFactor = 0.5;
 		int gate = model.AddGate("G");
@@ -65,8 +65,8 @@ public class EventTreeTests
 		second.GateIndex = gate;
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
 		int results = model.GateCount() + model.EtBranchCount();
-		Assert.Equal(0.01, model.GetTerminal(results + damage).Calculation.FailureFrequency, 9);
-		Assert.Equal(0.49, model.GetTerminal(results + safe).Calculation.FailureFrequency, 9);
+		Assert.Equal(0.01, model.GetPseudoGate(results + damage).Calculation.FailureFrequency, 9);
+		Assert.Equal(0.49, model.GetPseudoGate(results + safe).Calculation.FailureFrequency, 9);
 	}
 
 	// Initiator IE (2/h), then A (q 0.05) and B (q 0.3): Damage unless both work, W = 2 (1 - 0.95 x 0.7) = 0.67.
@@ -79,7 +79,7 @@ public class EventTreeTests
 		{
 			FaultTreeModel model = Workbench.NewProject();
 			int initiator = Workbench.AddEvent(model, "IE", 0.0);
-			RuleGroup initiatorModel = model.GetFailureModel(model.GetMemory(initiator).ParentIndex);
+			RuleGroup initiatorModel = model.GetFailureModel(model.GetPrimaryEvent(initiator).ParentIndex);
 			initiatorModel.Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
 			initiatorModel.Settings.WeightFactor = 2.0;
 			int a = Workbench.AddEvent(model, "A", 0.05);

@@ -29,8 +29,8 @@ public class FaultTreeTests
 		model.GetGate(sub).AddEntry(LogicGate.EntryKind.PrimaryEvent, b);
 		model.GetGate(sub).AddEntry(LogicGate.EntryKind.PrimaryEvent, c);
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
-		Assert.Equal(0.06, model.GetTerminal(sub).Calculation.Unavailability, 6);
-		Assert.Equal(expected, model.GetTerminal(top).Calculation.Unavailability, 6);
+		Assert.Equal(0.06, model.GetPseudoGate(sub).Calculation.Unavailability, 6);
+		Assert.Equal(expected, model.GetPseudoGate(top).Calculation.Unavailability, 6);
 	}
 
 	// A 2-of-3 vote gate (InputCount is the vote number) has cut sets AB, AC, BC: 3 x 0.1 x 0.1 by rare event.
@@ -48,7 +48,7 @@ public class FaultTreeTests
 			model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, name, 0.1));
 		}
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
-		Assert.Equal(0.03, model.GetTerminal(top).Calculation.Unavailability, 9);
+		Assert.Equal(0.03, model.GetPseudoGate(top).Calculation.Unavailability, 9);
 	}
 
 	// Analysis > Special Sensitivity Analysis on TOP = OR(G1 = AND(E1, E2), G2 = VOTE 2/3(E3, E4, E5)), q 0.1, 0.2,
@@ -123,7 +123,7 @@ public class FaultTreeTests
 		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "B", 0.2));
 		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "C", 0.3));
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
-		Assert.Equal(0.6, model.GetTerminal(top).Calculation.Unavailability, 9);
+		Assert.Equal(0.6, model.GetPseudoGate(top).Calculation.Unavailability, 9);
 	}
 
 	// TOP = OR(AND(B, C), AND(A, D), A), q 0.1 each: {A} subsumes {A,D}, which came in with an earlier input, so
@@ -152,8 +152,8 @@ public class FaultTreeTests
 		model.GetGate(g2).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
 		model.GetGate(g2).AddEntry(LogicGate.EntryKind.PrimaryEvent, d);
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
-		Assert.Equal(2, model.GetTerminal(top).TrueBranch.Entries.Count);
-		Assert.Equal(0.11, model.GetTerminal(top).Calculation.Unavailability, 9);
+		Assert.Equal(2, model.GetPseudoGate(top).TrueBranch.Entries.Count);
+		Assert.Equal(0.11, model.GetPseudoGate(top).Calculation.Unavailability, 9);
 	}
 
 	// Non-repairable, mission 1000: TOP = AND(A, B), failure rates 0.001, fails by T with Q(T) = q(T)^2, q = 1 - e^-0.001t.
@@ -170,13 +170,13 @@ public class FaultTreeTests
 		foreach (string name in new[] { "A", "B" })
 		{
 			int e = Workbench.AddEvent(model, name, 0.0);
-			ReliabilityModel rates = model.GetFailureModel(model.GetMemory(e).ParentIndex).Settings;
+			ReliabilityModel rates = model.GetFailureModel(model.GetPrimaryEvent(e).ParentIndex).Settings;
 			rates.Kind = ReliabilityModel.ModelType.Rate;
 			rates.FailureRate = 0.001;
 			model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, e);
 		}
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
-		Assert.Equal(2082.0, model.GetTerminal(top).Calculation.Mttf, 0);
+		Assert.Equal(2082.0, model.GetPseudoGate(top).Calculation.Mttf, 0);
 	}
 
 	// An IEC 61508 event whose failures are all revealed (both shares 100%), rate 1e-4, MTTR 10, time-averaged: it
@@ -190,7 +190,7 @@ public class FaultTreeTests
 		model.GetGate(top).IsRepairable = true;
 		model.GetGate(top).Logic = LogicGate.LogicType.Null;
 		int a = Workbench.AddEvent(model, "A", 0.0);
-		ReliabilityModel settings = model.GetFailureModel(model.GetMemory(a).ParentIndex).Settings;
+		ReliabilityModel settings = model.GetFailureModel(model.GetPrimaryEvent(a).ParentIndex).Settings;
 		settings.Kind = ReliabilityModel.ModelType.Iec61508;
 		settings.FailureRate = 0.0001;
 		settings.MissionTime = 100;
@@ -198,8 +198,8 @@ public class FaultTreeTests
 		settings.Mttr = 10;
 		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
-		Assert.Equal(0.001 / 1.001, model.GetTerminal(top).Calculation.Unavailability, 12);
-		Assert.Equal(0.0001 / 1.001, model.GetTerminal(top).Calculation.FailureFrequency, 12);
+		Assert.Equal(0.001 / 1.001, model.GetPseudoGate(top).Calculation.Unavailability, 12);
+		Assert.Equal(0.0001 / 1.001, model.GetPseudoGate(top).Calculation.FailureFrequency, 12);
 	}
 
 	// TOP = OR(A, B), B never failing; A a Weibull event (eta 1000, beta 1.5, location 500) tested every 1000 h, at
@@ -213,7 +213,7 @@ public class FaultTreeTests
 		model.FaultTreeCalculationMethod = AnalysisState.BoundMethod.Rare;
 		model.Height = 800.0;
 		int a = Workbench.AddEvent(model, "A", 0.0);
-		ReliabilityModel weibull = model.GetFailureModel(model.GetMemory(a).ParentIndex).Settings;
+		ReliabilityModel weibull = model.GetFailureModel(model.GetPrimaryEvent(a).ParentIndex).Settings;
 		weibull.Kind = ReliabilityModel.ModelType.Weibull;
 		weibull.ScaleParameter = 1000.0;
 		weibull.ShapeParameter = 1.5;
@@ -225,7 +225,7 @@ public class FaultTreeTests
 		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
 		model.GetGate(top).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "B", 0.0));
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
-		Assert.Equal(2.8269e-4, model.GetTerminal(top).Calculation.FailureFrequency, 8);
+		Assert.Equal(2.8269e-4, model.GetPseudoGate(top).Calculation.FailureFrequency, 8);
 	}
 
 	[Fact]
@@ -260,7 +260,7 @@ public class FaultTreeTests
 		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDBLOCK, b, FaultTreeModel.ObjectType.RBDNODE, join);
 		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDBLOCK, c, FaultTreeModel.ObjectType.RBDNODE, join);
 		Workbench.Analyse(model, AnalysisState.SearchMode.Rbd);
-		double rbd = model.GetLamp(model.GetLamp(system).Level).Layout.Unavailability;
+		double rbd = model.GetRbdPseudoGate(model.GetRbdPseudoGate(system).Level).Layout.Unavailability;
 		// The conversion lays the new tree out on the main window's canvas.
 		using (new ReliabilityWorkbench.mainForm())
 		{
@@ -270,6 +270,6 @@ public class FaultTreeTests
 		model.GetGate(0).IsRepairable = true;
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
 		Assert.Equal(0.03, rbd, 9);
-		Assert.Equal(rbd, model.GetTerminal(0).Calculation.Unavailability, 9);
+		Assert.Equal(rbd, model.GetPseudoGate(0).Calculation.Unavailability, 9);
 	}
 }

@@ -40,7 +40,7 @@ public class FmecaTests
 		{
 			model.PasteObjects(new ObjectSlot(FaultTreeModel.ObjectType.GATE, model, -1, -1, -1));
 		}
-		EventData seal = model.GetMemory(model.GetGate(model.RootGateIndex).GetEntry(0).Index);
+		EventData seal = model.GetPrimaryEvent(model.GetGate(model.RootGateIndex).GetEntry(0).Index);
 		Assert.Equal("Seal leak", seal.Name);
 		Assert.Equal(100.0, model.GetFailureModel(seal.ParentIndex).Settings.FailureRate, 9);
 	}

@@ -28,7 +28,7 @@ public class ImportExportTests
 	{
 		FaultTreeModel model = Workbench.NewProject();
 		int e1 = Workbench.AddEvent(model, "Pump fails", 0.01);
-		model.GetMemory(e1).Description = "Main pump";
+		model.GetPrimaryEvent(e1).Description = "Main pump";
 		model.GetFailureModel(0).Tag = "P-1";
 		int e2 = Workbench.AddEvent(model, "Valve, stuck", 0.02);
 		int g = model.AddGate("TOP");

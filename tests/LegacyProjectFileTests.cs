@@ -29,8 +29,8 @@ public class LegacyProjectFileTests
 		Assert.Equal("TOP", loaded.GetGate(0).Name);
 		Assert.Equal(LogicGate.LogicType.And, loaded.GetGate(0).Logic);
 		Assert.Equal(LogicGate.EntryKind.PrimaryEvent, loaded.GetGate(0).GetEntry(0).Kind);
-		Assert.Equal("Pump fails", loaded.GetMemory(loaded.GetGate(0).GetEntry(0).Index).Name);
-		Assert.Equal(0.25, loaded.GetFailureModel(loaded.GetMemory(0).ParentIndex).Settings.Unavailability, 9);
+		Assert.Equal("Pump fails", loaded.GetPrimaryEvent(loaded.GetGate(0).GetEntry(0).Index).Name);
+		Assert.Equal(0.25, loaded.GetFailureModel(loaded.GetPrimaryEvent(0).ParentIndex).Settings.Unavailability, 9);
 	}
 
 	// File > Export > Project version 10 (SaveProject), then File > Import > Project version 10
@@ -116,7 +116,7 @@ public class LegacyProjectFileTests
 			FaultTreeModel loaded = Workbench.NewProject();
 			WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
 			Assert.Equal("TOP", loaded.GetGate(0).Name);
-			Assert.Equal("Pump fails", loaded.GetMemory(0).Name);
+			Assert.Equal("Pump fails", loaded.GetPrimaryEvent(0).Name);
 		}
 		finally
 		{
@@ -144,7 +144,7 @@ public class LegacyProjectFileTests
 		WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
 		File.Delete(file);
 		Assert.Equal("TOP", loaded.GetGate(0).Name);
-		Assert.Equal("Pump fails", loaded.GetMemory(0).Name);
+		Assert.Equal("Pump fails", loaded.GetPrimaryEvent(0).Name);
 	}
 
 	// File > Import > AWB project: the old tables are renamed to the schema's (RcmLocations to FMBlocks, RcmCauses to
@@ -245,7 +245,7 @@ public class LegacyProjectFileTests
 		WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportLegacyProject(loaded, file)));
 		File.Delete(file);
 		Assert.Equal(2, loaded.FailureModelCount());
-		Assert.Equal(0.02, loaded.GetFailureModel(loaded.GetMemory(1).ParentIndex).Settings.Unavailability, 9);
+		Assert.Equal(0.02, loaded.GetFailureModel(loaded.GetPrimaryEvent(1).ParentIndex).Settings.Unavailability, 9);
 	}
 
 	// The version 10 export writes the project's four phase environment lists (DurationKinds...) where

@@ -57,7 +57,7 @@ public class PluginTests
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		Assert.Equal("Loss of flow (checked)", model.GetGate(0).Description);
 		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
-		Assert.Equal(0.02, model.GetTerminal(0).Calculation.Unavailability, 9);
+		Assert.Equal(0.02, model.GetPseudoGate(0).Calculation.Unavailability, 9);
 	}
 
 	// Code that does not compile comes back as the compiler's error list, and the project is not touched.

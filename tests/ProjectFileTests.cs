@@ -33,7 +33,7 @@ public class ProjectFileTests
 		int cause = model.AddWire("Impeller jam");
 		model.GetWire(cause).ItemIndex = lower;
 		model.GetWire(cause).AddItem(effect, 0.4);
-		RuleGroup failureModel = model.GetFailureModel(model.GetMemory(e).ParentIndex);
+		RuleGroup failureModel = model.GetFailureModel(model.GetPrimaryEvent(e).ParentIndex);
 		failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
 		failureModel.Settings.Coefficients[9] = 9.5;
 		model.GetGate(g).TextFormat.OffsetX = 7.5;
@@ -55,8 +55,8 @@ public class ProjectFileTests
 		Assert.Equal("TOP", loaded.GetGate(0).Name);
 		Assert.Equal(LogicGate.LogicType.And, loaded.GetGate(0).Logic);
 		Assert.Equal(LogicGate.EntryKind.PrimaryEvent, loaded.GetGate(0).GetEntry(0).Kind);
-		Assert.Equal("Pump fails", loaded.GetMemory(loaded.GetGate(0).GetEntry(0).Index).Name);
-		Assert.Equal(0.25, loaded.GetFailureModel(loaded.GetMemory(0).ParentIndex).Settings.Unavailability, 9);
+		Assert.Equal("Pump fails", loaded.GetPrimaryEvent(loaded.GetGate(0).GetEntry(0).Index).Name);
+		Assert.Equal(0.25, loaded.GetFailureModel(loaded.GetPrimaryEvent(0).ParentIndex).Settings.Unavailability, 9);
 		Assert.Equal(file, loaded.FileName);
 		Assert.Equal(-40.0, loaded.GetGate(0).GetEntry(0).GetInput(0).Parameters.Y);
 		Assert.Equal(3, loaded.GetPdBlock(0).Entries[0].Level);
@@ -67,8 +67,8 @@ public class ProjectFileTests
 		Assert.Equal(FaultTreeModel.ObjectType.PDBLOCK, loaded.GetLayer(1).Options.Target);
 		Assert.Equal(0.4, loaded.GetWire(2).Items[0].Value);
 		Assert.Equal(1, loaded.GetWire(2).Links[0].Index);
-		Assert.Equal(ProjectSourceHelper.ProjectScope.ThisProject, loaded.GetFailureModel(loaded.GetMemory(0).ParentIndex).Bounds.Scope);
-		Assert.Equal(9.5, loaded.GetFailureModel(loaded.GetMemory(0).ParentIndex).Settings.Coefficients[9]);
+		Assert.Equal(ProjectSourceHelper.ProjectScope.ThisProject, loaded.GetFailureModel(loaded.GetPrimaryEvent(0).ParentIndex).Bounds.Scope);
+		Assert.Equal(9.5, loaded.GetFailureModel(loaded.GetPrimaryEvent(0).ParentIndex).Settings.Coefficients[9]);
 		Assert.Equal(7.5, loaded.GetGate(0).TextFormat.OffsetX);
 		Assert.Equal("Storage", loaded.ComponentRecords[0].Label);
 		Assert.Equal(80, loaded.ItemRecords[0].RpnrValue);

@@ -31,7 +31,7 @@ public class RbdTests
 		}
 		Workbench.Analyse(model, AnalysisState.SearchMode.Rbd);
 		// A system's results are held on the result block of its diagram's output (its Level).
-		Assert.Equal(expected, model.GetLamp(model.GetLamp(system).Level).Layout.Unavailability, 6);
+		Assert.Equal(expected, model.GetRbdPseudoGate(model.GetRbdPseudoGate(system).Level).Layout.Unavailability, 6);
 	}
 
 	// Blocks A (q 0.1) and B (q 0.2) in series, rare event: Q = 0.3; Fussell-Vesely of A = 0.1 / 0.3.
@@ -46,7 +46,7 @@ public class RbdTests
 		int b = Workbench.AddBlock(model, system, "B", 0.2);
 		Workbench.Connect(model, FaultTreeModel.ObjectType.RBDBLOCK, a, FaultTreeModel.ObjectType.RBDBLOCK, b);
 		Workbench.Analyse(model, AnalysisState.SearchMode.Rbd);
-		System.Collections.Generic.List<ExtendedItem> rows = AnalysisState.GetSensitivityMeasures(model.GetLamp(model.GetLamp(system).Level).Start);
+		System.Collections.Generic.List<ExtendedItem> rows = AnalysisState.GetSensitivityMeasures(model.GetRbdPseudoGate(model.GetRbdPseudoGate(system).Level).Start);
 		Assert.Equal(2, rows.Count);
 		Assert.Equal(0.2 / 0.3, rows[0].Metric1, 6);
 		Assert.Equal(0.1 / 0.3, rows[1].Metric1, 6);
@@ -67,7 +67,7 @@ public class RbdTests
 		rates.FailureRate = 0.001;
 		rates.RepairRate = 0.1;
 		Workbench.Analyse(model, AnalysisState.SearchMode.Rbd);
-		LayoutSettings results = model.GetLamp(model.GetLamp(system).Level).Layout;
+		LayoutSettings results = model.GetRbdPseudoGate(model.GetRbdPseudoGate(system).Level).Layout;
 		Assert.Equal(0.001 / 0.101, results.SteadyStateUnavailability, 6);
 		Assert.Equal(1000.0, results.MeanTimeToFirstFailure, 0);
 	}

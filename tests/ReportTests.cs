@@ -84,7 +84,7 @@ public class ReportTests
 		DataTable rows = Run("RBD-FT-ET/Gate Summary Results.rwb-repx", project =>
 		{
 			project.AddGate("TOP");
-			project.GetTerminal(project.AddTerminal("0")).Calculation.Unavailability = 0.25;
+			project.GetPseudoGate(project.AddPseudoGate("0")).Calculation.Unavailability = 0.25;
 			project.IsIndexed = true;
 		});
 		Assert.Equal(1, rows.Rows.Count);
@@ -99,7 +99,7 @@ public class ReportTests
 		DataTable rows = Run("RBD-FT-ET/FT Time Profile.rwb-repx", project =>
 		{
 			project.AddGate("TOP");
-			EventTreeBranch terminal = project.GetTerminal(project.AddTerminal("0"));
+			EventTreeBranch terminal = project.GetPseudoGate(project.AddPseudoGate("0"));
 			terminal.Kind = EventTreeBranch.EventKind.Gate;
 			terminal.Target = 0;
 			for (int i = 0; i < 3; i++)
@@ -229,8 +229,8 @@ public class ReportTests
 	private static void EventTree(FaultTreeModel project, bool transfer)
 	{
 		int initiator = Workbench.AddEvent(project, "I", 0.0);
-		project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
-		project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.WeightFactor = 0.5;
+		project.GetFailureModel(project.GetPrimaryEvent(initiator).ParentIndex).Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
+		project.GetFailureModel(project.GetPrimaryEvent(initiator).ParentIndex).Settings.WeightFactor = 0.5;
 		int e = Workbench.AddEvent(project, "E", 0.1);
 		int root = project.AddEtBranch("ET1");
 		project.GetEtBranch(root).GroupIndex = root;
@@ -279,8 +279,8 @@ public class ReportTests
 		DataTable rows = Run("RBD-FT-ET/Event Data.rwb-repx", project =>
 		{
 			int e = Workbench.AddEvent(project, "E1", 0.0);
-			project.GetMemory(e).Description = "Pump seized";
-			ReliabilityModel rate = project.GetFailureModel(project.GetMemory(e).ParentIndex).Settings;
+			project.GetPrimaryEvent(e).Description = "Pump seized";
+			ReliabilityModel rate = project.GetFailureModel(project.GetPrimaryEvent(e).ParentIndex).Settings;
 			rate.Kind = ReliabilityModel.ModelType.Rate;
 			rate.FailureRate = 0.001;
 			project.Height = 1000.0;

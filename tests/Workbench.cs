@@ -48,9 +48,9 @@ internal static class Workbench
 		int fm = model.AddFailureModel(name);
 		model.GetFailureModel(fm).Settings.Kind = ReliabilityModel.ModelType.Fixed;
 		model.GetFailureModel(fm).Settings.Unavailability = q;
-		int e = model.AddMemory(name);
-		model.GetMemory(e).LinkMode = AnalysisState.LinkKind.FailureModel;
-		model.GetMemory(e).ParentIndex = fm;
+		int e = model.AddPrimaryEvent(name);
+		model.GetPrimaryEvent(e).LinkMode = AnalysisState.LinkKind.FailureModel;
+		model.GetPrimaryEvent(e).ParentIndex = fm;
 		return e;
 	}
 

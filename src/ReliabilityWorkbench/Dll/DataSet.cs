@@ -677,11 +677,11 @@ namespace ReliabilityWorkbench.Dll
             }
             model.ActiveIndex = gateIndex;
             model.EnableLogging = expandSets;
-            // A gate index at or beyond TerminalCount returns false without resetting the model
+            // A gate index at or beyond PseudoGateCount returns false without resetting the model
             // state.
-            if ((model.ActiveIndex >= 0) && (model.ActiveIndex < model.TerminalCount()))
+            if ((model.ActiveIndex >= 0) && (model.ActiveIndex < model.PseudoGateCount()))
             {
-                EventTreeBranch branch = model.GetTerminal(model.ActiveIndex);
+                EventTreeBranch branch = model.GetPseudoGate(model.ActiveIndex);
                 ElementGroup group = null;
                 // expandSets chooses FalseBranch and otherwise TrueBranch. The importance table
                 // reads the measures, index and flag stored together below.
@@ -743,9 +743,9 @@ namespace ReliabilityWorkbench.Dll
             // Consequence importance goes through the gate resolved from the consequence, and the
             // result is stored under the consequence index, not the gate index.
             int gateIndex = model.ResolveGateIndex(model.CachedCount2);
-            if ((gateIndex >= 0) && (gateIndex < model.TerminalCount()))
+            if ((gateIndex >= 0) && (gateIndex < model.PseudoGateCount()))
             {
-                EventTreeBranch branch = model.GetTerminal(gateIndex);
+                EventTreeBranch branch = model.GetPseudoGate(gateIndex);
                 ElementGroup group = null;
                 if (expandSets)
                 {
@@ -871,15 +871,15 @@ namespace ReliabilityWorkbench.Dll
             }
             model.MaxItems = blockIndex;
             model.ShowPreview = expandSets;
-            if ((model.MaxItems >= 0) && (model.MaxItems < model.LampCount()))
+            if ((model.MaxItems >= 0) && (model.MaxItems < model.RbdPseudoGateCount()))
             {
-                Block block = model.GetLamp(model.MaxItems);
+                Block block = model.GetRbdPseudoGate(model.MaxItems);
                 // Importance is taken from the block at the index held in Level, not the selected
                 // block itself. A Level outside the block range returns false.
                 int parentIndex = block.Level;
-                if ((parentIndex >= 0) && (parentIndex < model.LampCount()))
+                if ((parentIndex >= 0) && (parentIndex < model.RbdPseudoGateCount()))
                 {
-                    Block parent = model.GetLamp(parentIndex);
+                    Block parent = model.GetRbdPseudoGate(parentIndex);
                     ElementGroup group = null;
                     if (expandSets)
                     {
