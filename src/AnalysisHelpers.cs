@@ -722,13 +722,13 @@ internal class AnalysisHelpers
     {
       if (model.SearchExact)
       {
-        ModelData fmBlock = model.GetLayer(index);
+        ModelData fmBlock = model.GetFmBlock(index);
         yearly = fmBlock.Baseline;
       }
     }
     else if (objectType == FaultTreeModel.ObjectType.FMMODE && model.SearchExact)
     {
-      FmMode fmMode = model.GetWire(index);
+      FmMode fmMode = model.GetFmMode(index);
       yearly = fmMode.Baseline;
     }
     return yearly;

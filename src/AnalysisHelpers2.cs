@@ -423,7 +423,7 @@ class AnalysisHelpers2
       {
          if (db.SearchExact == true)
          {
-            ModelData myFM = db.GetLayer(parentID);
+            ModelData myFM = db.GetFmBlock(parentID);
             value1 = myFM.Baseline;
 
          }
@@ -432,7 +432,7 @@ class AnalysisHelpers2
       {
          if (db.SearchExact == true)
          {
-            FmMode myMode = db.GetWire(parentID);
+            FmMode myMode = db.GetFmMode(parentID);
             value1 = myMode.Offset;
 
          }

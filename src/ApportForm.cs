@@ -437,7 +437,7 @@ internal class FMApportForm : Form
         this.group.Id = this.idText.Text.Trim();
         this.group.Name = this.description.Text.Trim();
         this.group.Notes = this.partNumber.Text.Trim();
-        int num = this.model.FindPortIndex(this.group.Id);
+        int num = this.model.FindFmApPortIndex(this.group.Id);
         // An ID match that resolves to this entry's own index is not a clash, so keeping the same
         // ID on save is allowed.
         if (num != -1 && this.index != num)

@@ -51,25 +51,25 @@ class AssignEffectForm : System.Windows.Forms.Form
 		// layer with the same parent as the mode's block.
 		if (this.mode.ItemIndex != -1 && this.model.DisplayCentered)
 		{
-			ModelData block = this.model.GetLayer(this.mode.ItemIndex);
+			ModelData block = this.model.GetFmBlock(this.mode.ItemIndex);
 			if (block.Links.Count > 0)
 			{
 				this.blockIndex = block.Links[0].TargetIndex;
 			}
 			if (this.blockIndex == -1 && block.Index != -1)
 			{
-				ModelData parentBlock = this.model.GetLayer(block.Index);
+				ModelData parentBlock = this.model.GetFmBlock(block.Index);
 				int i;
-				for (i = 0; i < this.model.LayerCount(); i++)
+				for (i = 0; i < this.model.FmBlockCount(); i++)
 				{
-					ModelData candidate = this.model.GetLayer(i);
+					ModelData candidate = this.model.GetFmBlock(i);
 					if (candidate.IsLocked && candidate.Index == parentBlock.Index)
 					{
 						break;
 					}
 				}
 				// No matching locked layer was found, so blockIndex stays -1.
-				if (i == this.model.LayerCount())
+				if (i == this.model.FmBlockCount())
 				{
 					return;
 				}
@@ -80,7 +80,7 @@ class AssignEffectForm : System.Windows.Forms.Form
 		// Otherwise the default is the parent of the mode's block.
 		if (this.mode.ItemIndex != -1 && !this.model.SearchAsync)
 		{
-			ModelData modeBlock = this.model.GetLayer(this.mode.ItemIndex);
+			ModelData modeBlock = this.model.GetFmBlock(this.mode.ItemIndex);
 			this.blockIndex = modeBlock.Index;
 		}
 	}
@@ -115,9 +115,9 @@ class AssignEffectForm : System.Windows.Forms.Form
 			this.effectsCombo.Items.Clear();
 			// Clearing the text as well as the items means changing the block discards typed text.
 			this.effectsCombo.Text = "";
-			for (int i = 0; i < this.model.WireCount(); i++)
+			for (int i = 0; i < this.model.FmModeCount(); i++)
 			{
-				FmMode effect = this.model.GetWire(i);
+				FmMode effect = this.model.GetFmMode(i);
 				if (effect.ItemIndex == this.blockIndex)
 				{
 					this.effectsCombo.Items.Add(effect.Label);
@@ -138,9 +138,9 @@ class AssignEffectForm : System.Windows.Forms.Form
 			{
 				this.blockCombo.Items.Add(ValueConverter.GetEndEffectsLabel());
 			}
-			for (int j = 0; j < this.model.LayerCount(); j++)
+			for (int j = 0; j < this.model.FmBlockCount(); j++)
 			{
-				ModelData block = this.model.GetLayer(j);
+				ModelData block = this.model.GetFmBlock(j);
 				if (FmeaFileTransfer.GetBlockLevel(this.model, block) < num)
 				{
 					if (!this.model.DisplayCentered || block.IsLocked)
@@ -149,11 +149,11 @@ class AssignEffectForm : System.Windows.Forms.Form
 						// linked layers are listed.
 						if (this.model.DisplayCentered && this.mode.ItemIndex != -1)
 						{
-							ModelData modeBlock = this.model.GetLayer(this.mode.ItemIndex);
+							ModelData modeBlock = this.model.GetFmBlock(this.mode.ItemIndex);
 							bool flag = false;
 							if (modeBlock.Index != -1)
 							{
-								ModelData parentBlock = this.model.GetLayer(modeBlock.Index);
+								ModelData parentBlock = this.model.GetFmBlock(modeBlock.Index);
 								if (block.Index == parentBlock.Index)
 								{
 									flag = true;
@@ -184,7 +184,7 @@ class AssignEffectForm : System.Windows.Forms.Form
 			}
 			else
 			{
-				ModelData selectedBlock = this.model.GetLayer(this.blockIndex);
+				ModelData selectedBlock = this.model.GetFmBlock(this.blockIndex);
 				num2 = this.blockCombo.FindStringExact(selectedBlock.Name);
 			}
 			this.blockCombo.SelectedIndex = num2;
@@ -203,9 +203,9 @@ class AssignEffectForm : System.Windows.Forms.Form
 		if (this.effectsCombo.Text.Trim().Length > 0)
 		{
 			int num = -1;
-			for (int i = 0; i < this.model.WireCount(); i++)
+			for (int i = 0; i < this.model.FmModeCount(); i++)
 			{
-				FmMode effect = this.model.GetWire(i);
+				FmMode effect = this.model.GetFmMode(i);
 				// Matching ignores case and surrounding spaces, so "Loss" and " loss " reuse the
 				// same effect.
 				if (effect.ItemIndex == this.blockIndex && String.Compare(effect.Label, this.effectsCombo.Text.Trim(), true) == 0)
@@ -224,8 +224,8 @@ class AssignEffectForm : System.Windows.Forms.Form
 					return;
 				}
 				string text = this.model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, this.blockIndex);
-				num = this.model.AddWire(text);
-				FmMode newEffect = this.model.GetWire(num);
+				num = this.model.AddFmMode(text);
+				FmMode newEffect = this.model.GetFmMode(num);
 				newEffect.ItemIndex = this.blockIndex;
 				newEffect.Label = this.effectsCombo.Text.Trim();
 			}
@@ -265,13 +265,13 @@ class AssignEffectForm : System.Windows.Forms.Form
 		// With no block, level 0 is passed to the phrase picker.
 		if (this.blockIndex != -1)
 		{
-			ModelData block = this.model.GetLayer(this.blockIndex);
+			ModelData block = this.model.GetFmBlock(this.blockIndex);
 			num = FmeaFileTransfer.GetBlockLevel(this.model, block);
 		}
 		ObjectSlot selection = this.model.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMPHRASE, this.model, -1, 3, -1), ObjectSelectionForm.FilterMode.All, num);
 		if (selection.Kind == FaultTreeModel.ObjectType.FMPHRASE && selection.Index != -1)
 		{
-			DescriptionEntry phrase = this.model.GetConnection(selection.Index);
+			DescriptionEntry phrase = this.model.GetFmPhrase(selection.Index);
 			this.effectsCombo.Text = phrase.Text;
 		}
 	}
@@ -285,11 +285,11 @@ class AssignEffectForm : System.Windows.Forms.Form
 		string blockName = "";
 		if (this.blockCombo.SelectedIndex >= 0)
 		{
-			// A name not found by FindLayerIndex, such as the end-effects label, is taken to give
+			// A name not found by FindFmBlockIndex, such as the end-effects label, is taken to give
 			// -1.
 			blockName = (string)this.blockCombo.Items[this.blockCombo.SelectedIndex];
 		}
-		int num = this.model.FindLayerIndex(blockName);
+		int num = this.model.FindFmBlockIndex(blockName);
 		if (num != this.blockIndex)
 		{
 			this.blockIndex = num;
@@ -302,13 +302,13 @@ class AssignEffectForm : System.Windows.Forms.Form
 		int width = 0;
 		if (this.mode.ItemIndex != -1 && !this.model.SearchAsync)
 		{
-			ModelData block = this.model.GetLayer(this.mode.ItemIndex);
+			ModelData block = this.model.GetFmBlock(this.mode.ItemIndex);
 			width = block.Width;
 		}
 		ObjectSlot selection = this.model.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, this.model, -1, width, -1), ObjectSelectionForm.FilterMode.ModesActiveAtSelection);
 		if (selection.Kind == FaultTreeModel.ObjectType.FMMODE)
 		{
-			FmMode effect = this.model.GetWire(selection.Index);
+			FmMode effect = this.model.GetFmMode(selection.Index);
 			// Picking an effect moves the dialog to that effect's block; the text is set last
 			// because UpdateControls(1) clears it.
 			this.blockIndex = effect.ItemIndex;
@@ -338,8 +338,8 @@ class AssignEffectForm : System.Windows.Forms.Form
 		{
 			// The undo step is recorded before the phrase is added, so the add can be undone.
 			this.model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Phrase"));
-			int num = this.model.AddConnection(phrase.Id);
-			DescriptionEntry storedPhrase = this.model.GetConnection(num);
+			int num = this.model.AddFmPhrase(phrase.Id);
+			DescriptionEntry storedPhrase = this.model.GetFmPhrase(num);
 			storedPhrase.CopyFrom(phrase);
 			ChangeNotifier.NotifyChanged(FaultTreeModel.ObjectType.FMPHRASE);
 			ChartPlotter.UpdateChart2();

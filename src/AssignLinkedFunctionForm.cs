@@ -65,7 +65,7 @@ internal class AssignLinkedFunctionForm : Form
 		// An index of -1 means the block sits directly under the system level.
 		if (block.Index != -1)
 		{
-			ModelData parent = model.GetLayer(block.Index);
+			ModelData parent = model.GetFmBlock(block.Index);
 			parentIndex = parent.Index;
 		}
 	}
@@ -89,9 +89,9 @@ internal class AssignLinkedFunctionForm : Form
 			linkedFunctionsCombo.BeginUpdate();
 			linkedFunctionsCombo.Items.Clear();
 			linkedFunctionsCombo.Text = "";
-			for (int i = 0; i < model.LayerCount(); i++)
+			for (int i = 0; i < model.FmBlockCount(); i++)
 			{
-				ModelData layer = model.GetLayer(i);
+				ModelData layer = model.GetFmBlock(i);
 				if (layer.IsLocked && layer.Label.Length > 0 && layer.Index == parentIndex)
 				{
 					linkedFunctionsCombo.Items.Add(layer.Label);
@@ -107,9 +107,9 @@ internal class AssignLinkedFunctionForm : Form
 			blockCombo.BeginUpdate();
 			blockCombo.Items.Clear();
 			blockCombo.Items.Add(ValueConverter.GetSystemLabel());
-			for (int j = 0; j < model.LayerCount(); j++)
+			for (int j = 0; j < model.FmBlockCount(); j++)
 			{
-				ModelData layer = model.GetLayer(j);
+				ModelData layer = model.GetFmBlock(j);
 				if (FmeaFileTransfer.GetBlockLevel(model, layer) < maxLevel && (!model.DisplayCentered || !layer.IsLocked))
 				{
 					blockCombo.Items.Add(layer.Name);
@@ -124,7 +124,7 @@ internal class AssignLinkedFunctionForm : Form
 			}
 			else
 			{
-				ModelData parent = model.GetLayer(parentIndex);
+				ModelData parent = model.GetFmBlock(parentIndex);
 				selectedIndex = blockCombo.FindStringExact(parent.Name);
 			}
 			blockCombo.SelectedIndex = selectedIndex;
@@ -143,9 +143,9 @@ internal class AssignLinkedFunctionForm : Form
 		if (linkedFunctionsCombo.Text.Trim().Length > 0)
 		{
 			int functionIndex = -1;
-			for (int i = 0; i < model.LayerCount(); i++)
+			for (int i = 0; i < model.FmBlockCount(); i++)
 			{
-				ModelData layer = model.GetLayer(i);
+				ModelData layer = model.GetFmBlock(i);
 				// Reuses an existing locked function only when its parent matches and its label
 				// equals the trimmed text, ignoring case under the current culture; otherwise a
 				// new one is created below.
@@ -159,8 +159,8 @@ internal class AssignLinkedFunctionForm : Form
 			if (functionIndex == -1)
 			{
 				string name = model.BuildObjectName(FaultTreeModel.ObjectType.FMBLOCK, parentIndex);
-				functionIndex = model.AddLayer(name);
-				ModelData function = model.GetLayer(functionIndex);
+				functionIndex = model.AddFmBlock(name);
+				ModelData function = model.GetFmBlock(functionIndex);
 				// The new function takes the currently chosen parent, so it appears in the list
 				// the next time the same block is selected.
 				function.Index = parentIndex;
@@ -206,7 +206,7 @@ internal class AssignLinkedFunctionForm : Form
 		ObjectSlot slot = model.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMPHRASE, model, -1, 2, -1), ObjectSelectionForm.FilterMode.All, width);
 		if (slot.Kind == FaultTreeModel.ObjectType.FMPHRASE && slot.Index != -1)
 		{
-			DescriptionEntry phrase = model.GetConnection(slot.Index);
+			DescriptionEntry phrase = model.GetFmPhrase(slot.Index);
 			linkedFunctionsCombo.Text = phrase.Text;
 		}
 	}
@@ -223,7 +223,7 @@ internal class AssignLinkedFunctionForm : Form
 			// The system entry is not a layer name, so the lookup is expected to give the index
 			// for the top level; the function list is reloaded only when the parent actually
 			// changes.
-			int index = model.FindLayerIndex(text);
+			int index = model.FindFmBlockIndex(text);
 			if (index != parentIndex)
 			{
 				parentIndex = index;
@@ -238,7 +238,7 @@ internal class AssignLinkedFunctionForm : Form
 		ObjectSlot slot = model.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, -1, width, -1), ObjectSelectionForm.FilterMode.BlocksActive);
 		if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 		{
-			ModelData function = model.GetLayer(slot.Index);
+			ModelData function = model.GetFmBlock(slot.Index);
 			parentIndex = function.Index;
 			// The function list is rebuilt for the new parent before the block list reselects it;
 			// the text is assigned last so that the clear in RefreshControls(1) does not wipe it.
@@ -267,8 +267,8 @@ internal class AssignLinkedFunctionForm : Form
 		if (fMPhraseForm.DialogResult == DialogResult.OK)
 		{
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Phrase"));
-			int index = model.AddConnection(entry.Id);
-			DescriptionEntry phrase = model.GetConnection(index);
+			int index = model.AddFmPhrase(entry.Id);
+			DescriptionEntry phrase = model.GetFmPhrase(index);
 			phrase.CopyFrom(entry);
 			ChangeNotifier.NotifyObjectsChanged(FaultTreeModel.ObjectType.FMPHRASE);
 			ChartPlotter.UpdateChart2();

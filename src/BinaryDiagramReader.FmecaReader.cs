@@ -97,8 +97,8 @@ internal partial class BinaryDiagramReader
 			// Each block record is fixed-layout apart from the 60 trailing labels, so every unused
 			// field must still be read for the next block to start at the right offset.
 			string name = ReadFixedString(reader, 21);
-			int layerIndex = model.AddLayer(name);
-			ModelData block = model.GetLayer(layerIndex);
+			int layerIndex = model.AddFmBlock(name);
+			ModelData block = model.GetFmBlock(layerIndex);
 			block.Title = ReadFixedString(reader, 256);
 			block.Label = ReadFixedString(reader, 256);
 			block.Author = ReadFixedString(reader, 31);
@@ -172,8 +172,8 @@ internal partial class BinaryDiagramReader
 		for (int modeIndex = 0; modeIndex < modeCount; modeIndex++)
 		{
 			string modeName = ReadFixedString(reader, 3);
-			int wireIndex = model.AddWire(modeName);
-			FmMode mode = model.GetWire(wireIndex);
+			int wireIndex = model.AddFmMode(modeName);
+			FmMode mode = model.GetFmMode(wireIndex);
 			mode.Label = ReadFixedString(reader, 256);
 			for (int skipIndex6 = 0; skipIndex6 < 60; skipIndex6++)
 			{
@@ -189,7 +189,7 @@ internal partial class BinaryDiagramReader
 			}
 			if (mode.ItemIndex != -1)
 			{
-				ModelData parentBlock = model.GetLayer(mode.ItemIndex);
+				ModelData parentBlock = model.GetFmBlock(mode.ItemIndex);
 				// A mode attached to a block gets a qualified name such as "PUMP.A" for block
 				// "PUMP" and mode "A".
 				mode.Name = parentBlock.Name + "." + mode.Name;
@@ -300,8 +300,8 @@ internal partial class BinaryDiagramReader
 		for (int nodeIndex = 0; nodeIndex < nodeCount; nodeIndex++)
 		{
 			string name = ReadFixedString(reader, 7);
-			int addedNodeIndex = model.AddNode(name);
-			ReportNode node = model.GetNode(addedNodeIndex);
+			int addedNodeIndex = model.AddFmSeverity(name);
+			ReportNode node = model.GetFmSeverity(addedNodeIndex);
 			node.Description = ReadFixedString(reader, 256);
 			node.Scale = ReadSingleValue(reader);
 			node.Width = ReadSingleValue(reader);
@@ -324,8 +324,8 @@ internal partial class BinaryDiagramReader
 		for (int entryIndex = 0; entryIndex < entryCount; entryIndex++)
 		{
 			string entryName = ReadFixedString(reader, 7);
-			int connectionIndex = model.AddConnection(entryName);
-			DescriptionEntry entry = model.GetConnection(connectionIndex);
+			int connectionIndex = model.AddFmPhrase(entryName);
+			DescriptionEntry entry = model.GetFmPhrase(connectionIndex);
 			entry.Text = ReadFixedString(reader, 256);
 			int sectionCode = reader.ReadInt32();
 			switch (sectionCode)
@@ -380,9 +380,9 @@ internal partial class BinaryDiagramReader
 			int foundIndex = -1;
 			// Data items are grouped by name and notes compared case-insensitively in the current
 			// culture, so several file records sharing both land in one group as separate items.
-			for (int searchIndex = 0; searchIndex < model.PortCount(); searchIndex++)
+			for (int searchIndex = 0; searchIndex < model.FmApPortCount(); searchIndex++)
 			{
-				ItemGroup existing = model.GetPort(searchIndex);
+				ItemGroup existing = model.GetFmApPort(searchIndex);
 				if (string.Compare(existing.Name, portName, ignoreCase: true, CultureInfo.CurrentCulture) == 0 && string.Compare(existing.Notes, portNotes, ignoreCase: true, CultureInfo.CurrentCulture) == 0)
 				{
 					foundIndex = searchIndex;
@@ -393,9 +393,9 @@ internal partial class BinaryDiagramReader
 			{
 				// A new group is created only when no existing group matches; its name and notes
 				// are then overwritten with the casing from this record.
-				foundIndex = model.AddPort(model.GetObjectCode(FaultTreeModel.ObjectType.FMAPPORT));
+				foundIndex = model.AddFmApPort(model.GetObjectCode(FaultTreeModel.ObjectType.FMAPPORT));
 			}
-			ItemGroup port = model.GetPort(foundIndex);
+			ItemGroup port = model.GetFmApPort(foundIndex);
 			port.Name = portName;
 			port.Notes = portNotes;
 			string itemName = ReadFixedString(reader, 256);

@@ -648,13 +648,13 @@ internal partial class BinaryDiagramReader
 							{
 								if (searchState.Target == FaultTreeModel.ObjectType.FMBLOCK)
 								{
-									searchState.Index = project.FindLayerIndex(entry.Name);
+									searchState.Index = project.FindFmBlockIndex(entry.Name);
 								}
 								else
 								{
 									if (searchState.Target == FaultTreeModel.ObjectType.FMMODE)
 									{
-										searchState.Index = project.FindWireIndex(entry.Name);
+										searchState.Index = project.FindFmModeIndex(entry.Name);
 									}
 									else
 									{
@@ -703,10 +703,10 @@ internal partial class BinaryDiagramReader
 						}
 						if (targetType == FaultTreeModel.ObjectType.FMBLOCK)
 						{
-							int layerIndex = project.FindLayerIndex(entry.Value);
+							int layerIndex = project.FindFmBlockIndex(entry.Value);
 							if (layerIndex != -1)
 							{
-								ModelData layer = project.GetLayer(layerIndex);
+								ModelData layer = project.GetFmBlock(layerIndex);
 								layer.Options.CopyFrom(searchState);
 							}
 						}

@@ -271,17 +271,17 @@ internal partial class BinaryDiagramReader
 		// Items are counted across all groups because the header stores the flat total, which must
 		// match the number of item records written at the end.
 		int itemCount = 0;
-		for (int i = 0; i < model.PortCount(); i++)
+		for (int i = 0; i < model.FmApPortCount(); i++)
 		{
-			ItemGroup group = model.GetPort(i);
+			ItemGroup group = model.GetFmApPort(i);
 			itemCount += group.Items.Count;
 		}
 		int[] header = new int[60];
 		header[0] = 10;
-		header[3] = model.LayerCount();
-		header[4] = model.WireCount();
-		header[5] = model.NodeCount2();
-		header[6] = model.ConnectionCount();
+		header[3] = model.FmBlockCount();
+		header[4] = model.FmModeCount();
+		header[5] = model.FmSeverityCount();
+		header[6] = model.FmPhraseCount();
 		header[7] = itemCount;
 		int j;
 		for (j = 0; j < 60; j++)
@@ -357,9 +357,9 @@ internal partial class BinaryDiagramReader
 		{
 			BinaryDiagramReader.WriteSingle(writer, 0.0);
 		}
-		for (j = 0; j < model.LayerCount(); j++)
+		for (j = 0; j < model.FmBlockCount(); j++)
 		{
-			ModelData layer = model.GetLayer(j);
+			ModelData layer = model.GetFmBlock(j);
 			BinaryDiagramReader.WriteFixedString(writer, 21, layer.Name);
 			BinaryDiagramReader.WriteFixedString(writer, 256, layer.Title);
 			BinaryDiagramReader.WriteFixedString(writer, 256, layer.Label);
@@ -434,9 +434,9 @@ internal partial class BinaryDiagramReader
 				BinaryDiagramReader.WriteFixedString(writer, labelLength, layer.Labels[i]);
 			}
 		}
-		for (j = 0; j < model.WireCount(); j++)
+		for (j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode mode = model.GetWire(j);
+			FmMode mode = model.GetFmMode(j);
 			// The three-character id field defaults to the 1-based position of the mode. When the
 			// id ends in a dot followed by one or two characters, those characters are used
 			// instead: "FM.3" gives "3" and "FM.12" gives "12".
@@ -570,9 +570,9 @@ internal partial class BinaryDiagramReader
 				BinaryDiagramReader.WriteFixedString(writer, fieldLength, mode.Notes[i]);
 			}
 		}
-		for (j = 0; j < model.NodeCount2(); j++)
+		for (j = 0; j < model.FmSeverityCount(); j++)
 		{
-			ReportNode node = model.GetNode(j);
+			ReportNode node = model.GetFmSeverity(j);
 			BinaryDiagramReader.WriteFixedString(writer, 7, node.Name);
 			BinaryDiagramReader.WriteFixedString(writer, 256, node.Description);
 			BinaryDiagramReader.WriteSingle(writer, node.Scale);
@@ -594,9 +594,9 @@ internal partial class BinaryDiagramReader
 				BinaryDiagramReader.WriteSingle(writer, 0.0);
 			}
 		}
-		for (j = 0; j < model.ConnectionCount(); j++)
+		for (j = 0; j < model.FmPhraseCount(); j++)
 		{
-			DescriptionEntry entry = model.GetConnection(j);
+			DescriptionEntry entry = model.GetFmPhrase(j);
 			BinaryDiagramReader.WriteFixedString(writer, 7, entry.Id);
 			BinaryDiagramReader.WriteFixedString(writer, 256, entry.Text);
 			// Sections are mapped to fixed on-disk codes. Codes 0 to 4 are the single sections.
@@ -642,9 +642,9 @@ internal partial class BinaryDiagramReader
 		// Items get sequential ids "A1", "A2", and so on across all groups rather than per group,
 		// and are written in a 7-wide field.
 		int itemNumber = 0;
-		for (j = 0; j < model.PortCount(); j++)
+		for (j = 0; j < model.FmApPortCount(); j++)
 		{
-			ItemGroup group = model.GetPort(j);
+			ItemGroup group = model.GetFmApPort(j);
 			for (int i = 0; i < group.Items.Count; i++)
 			{
 				itemNumber++;

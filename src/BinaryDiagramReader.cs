@@ -562,9 +562,9 @@ internal partial class BinaryDiagramReader
     {
         List<Diagnostic> list = new List<Diagnostic>();
         SlotList slots = new SlotList();
-        for (int i = 0; i < model.LayerCount(); i++)
+        for (int i = 0; i < model.FmBlockCount(); i++)
         {
-            ModelData layer = model.GetLayer(i);
+            ModelData layer = model.GetFmBlock(i);
             if ((layer.Options.IsEnabled && (layer.Options.Scope != ProjectSourceHelper.ProjectScope.PartsLibrary)) && !layer.Options.IsCaseSensitive)
             {
                 slots.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, i, -1, -1));
@@ -577,7 +577,7 @@ internal partial class BinaryDiagramReader
             SearchState source = new SearchState();
             if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK)
             {
-                ModelData slotBlock = model.GetLayer(slot.Index);
+                ModelData slotBlock = model.GetFmBlock(slot.Index);
                 source = slotBlock.Options;
                 item.Column = 1;
                 item.Value = slotBlock.Name;
@@ -630,14 +630,14 @@ internal partial class BinaryDiagramReader
                 RbdBlock pdBlock = model.GetPdBlock(source.Index);
                 item.Name = pdBlock.Name;
             }
-            else if ((source.Target == FaultTreeModel.ObjectType.FMBLOCK) && ((source.Index > -1) && (source.Index < model.LayerCount())))
+            else if ((source.Target == FaultTreeModel.ObjectType.FMBLOCK) && ((source.Index > -1) && (source.Index < model.FmBlockCount())))
             {
-                ModelData fmBlock = model.GetLayer(source.Index);
+                ModelData fmBlock = model.GetFmBlock(source.Index);
                 item.Name = fmBlock.Name;
             }
-            else if ((source.Target == FaultTreeModel.ObjectType.FMMODE) && ((source.Index > -1) && (source.Index < model.WireCount())))
+            else if ((source.Target == FaultTreeModel.ObjectType.FMMODE) && ((source.Index > -1) && (source.Index < model.FmModeCount())))
             {
-                FmMode fmMode = model.GetWire(source.Index);
+                FmMode fmMode = model.GetFmMode(source.Index);
                 item.Name = fmMode.Name;
             }
             else if ((source.Target == FaultTreeModel.ObjectType.FAILUREMODEL) && ((source.Index > -1) && (source.Index < model.FailureModelCount())))

@@ -62,7 +62,7 @@ internal partial class ChartPlotter
 		ModelData selectedBlock = null;
 		if (project.DisplayRows != -1)
 		{
-			selectedBlock = project.GetLayer(project.DisplayRows);
+			selectedBlock = project.GetFmBlock(project.DisplayRows);
 		}
 		string title = Translator.Translate("System");
 		if (selectedBlock != null)
@@ -154,11 +154,11 @@ internal partial class ChartPlotter
 			int itemCount;
 			if (project.DisplayHover)
 			{
-				itemCount = project.WireCount();
+				itemCount = project.FmModeCount();
 			}
 			else
 			{
-				itemCount = project.LayerCount();
+				itemCount = project.FmBlockCount();
 			}
 			for (int k = 0; k < itemCount; k++)
 			{
@@ -166,20 +166,20 @@ internal partial class ChartPlotter
 				ModelData block = null;
 				if (project.DisplayHover)
 				{
-					mode = project.GetWire(k);
+					mode = project.GetFmMode(k);
 				}
 				else
 				{
-					block = project.GetLayer(k);
+					block = project.GetFmBlock(k);
 				}
 				ModelData parent = null;
 				if (mode != null && mode.ItemIndex != -1)
 				{
-					parent = project.GetLayer(mode.ItemIndex);
+					parent = project.GetFmBlock(mode.ItemIndex);
 				}
 				else if (block != null && block.Index != -1)
 				{
-					parent = project.GetLayer(block.Index);
+					parent = project.GetFmBlock(block.Index);
 				}
 				// Under Default grouping a failure mode is shown only when its parent block exists
 				// and is enabled; other groupings skip the parent check.
@@ -337,11 +337,11 @@ internal partial class ChartPlotter
 			ModelData sortedBlock = null;
 			if (project.DisplayHover)
 			{
-				sortedMode = project.GetWire(index);
+				sortedMode = project.GetFmMode(index);
 			}
 			else
 			{
-				sortedBlock = project.GetLayer(index);
+				sortedBlock = project.GetFmBlock(index);
 			}
 			Point point = new Point();
 			ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[0].Add(point);

@@ -348,7 +348,7 @@ partial class ChartPlotter
 
         // Under SearchPhonetic the columns are a fixed ten ranks rather than the project's
         // severity nodes. Node lookups are then skipped throughout.
-        int severityCount = project.NodeCount2();
+        int severityCount = project.FmSeverityCount();
 
         if (project.SearchPhonetic)
         {
@@ -428,7 +428,7 @@ partial class ChartPlotter
             }
             else
             {
-                ReportNode severity = project.GetNode(i);
+                ReportNode severity = project.GetFmSeverity(i);
                 sorter.SetValue(i, new ObjectSlot(FaultTreeModel.ObjectType.FMSEVERITY,
                                                         project,
                                                         i,
@@ -489,7 +489,7 @@ partial class ChartPlotter
                 {
                     int k = sorter.GetTag(j).Index;
                     
-                    ReportNode severity = project.GetNode(k);
+                    ReportNode severity = project.GetFmSeverity(k);
                     Point point = new Point();
                     PlotGraph.Design.DataGroups[i].Data.Lines[0].Add(point);
 			        // The 0.5 offset centres each point in its severity column on the 0-to-count
@@ -512,13 +512,13 @@ partial class ChartPlotter
             }
             else if (i == 1)
             {
-                for (int j = 0; j < project.WireCount(); j++)
+                for (int j = 0; j < project.FmModeCount(); j++)
                 {
-                    FmMode effect = project.GetWire(j);
+                    FmMode effect = project.GetFmMode(j);
                     bool isEnabled = false;
                     if (effect.ItemIndex != -1)
                     {
-                        if (project.GetLayer(effect.ItemIndex).IsEnabled)
+                        if (project.GetFmBlock(effect.ItemIndex).IsEnabled)
                         {
                             isEnabled = true;
                         }
@@ -591,7 +591,7 @@ partial class ChartPlotter
             {
                 int k = sorter.GetTag(j).Index;
 
-                ReportNode severity = project.GetNode(k);
+                ReportNode severity = project.GetFmSeverity(k);
                 Point point = new Point();
                 PlotGraph.Design.DataGroups[0].Data.Lines[1].Add(point);
 
@@ -688,7 +688,7 @@ partial class ChartPlotter
 
         if (project.DisplayRows != -1)
         {
-            selectedBlock = project.GetLayer(project.DisplayRows);
+            selectedBlock = project.GetFmBlock(project.DisplayRows);
         }
 
         string title = Translator.Translate("System");
@@ -782,11 +782,11 @@ partial class ChartPlotter
 
             if (project.DisplayHover)
             {
-                max = project.WireCount();
+                max = project.FmModeCount();
             }
             else
             {
-                max = project.LayerCount();
+                max = project.FmBlockCount();
             }
 
             for (int i = 0; i < max; i++)
@@ -796,11 +796,11 @@ partial class ChartPlotter
 
                 if (project.DisplayHover)
                 {
-                    effect = project.GetWire(i);
+                    effect = project.GetFmMode(i);
                 }
                 else
                 {
-                    block = project.GetLayer(i);
+                    block = project.GetFmBlock(i);
                 }
 
                 ModelData parentBlock = null;
@@ -809,7 +809,7 @@ partial class ChartPlotter
                 {
                     if (effect.ItemIndex != -1)
                     {
-                        parentBlock = project.GetLayer(effect.ItemIndex);
+                        parentBlock = project.GetFmBlock(effect.ItemIndex);
                 
                     }
 
@@ -819,7 +819,7 @@ partial class ChartPlotter
                 {
                     if (block.Index != -1)
                     {
-                        parentBlock = project.GetLayer(block.Index);
+                        parentBlock = project.GetFmBlock(block.Index);
                     }
                 }
                 
@@ -1050,11 +1050,11 @@ partial class ChartPlotter
 
                 if (project.DisplayHover)
                 {
-                    effect = project.GetWire(k);
+                    effect = project.GetFmMode(k);
                 }
                 else
                 {
-                    block = project.GetLayer(k);
+                    block = project.GetFmBlock(k);
                 }
                 
                 Point point = new Point();

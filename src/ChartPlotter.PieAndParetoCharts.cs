@@ -64,7 +64,7 @@ internal partial class ChartPlotter
 		ModelData selectedBlock = null;
 		if (model.DisplayRows != -1)
 		{
-			selectedBlock = model.GetLayer(model.DisplayRows);
+			selectedBlock = model.GetFmBlock(model.DisplayRows);
 		}
 		string blockTitle = Translator.Translate("System");
 		if (selectedBlock != null)
@@ -102,11 +102,11 @@ internal partial class ChartPlotter
 			int itemCount = 0;
 			if (model.DisplayHover)
 			{
-				itemCount = model.WireCount();
+				itemCount = model.FmModeCount();
 			}
 			else
 			{
-				itemCount = model.LayerCount();
+				itemCount = model.FmBlockCount();
 			}
 			for (int j = 0; j < itemCount; j++)
 			{
@@ -114,20 +114,20 @@ internal partial class ChartPlotter
 				ModelData block = null;
 				if (model.DisplayHover)
 				{
-					mode = model.GetWire(j);
+					mode = model.GetFmMode(j);
 				}
 				else
 				{
-					block = model.GetLayer(j);
+					block = model.GetFmBlock(j);
 				}
 				ModelData parentBlock = null;
 				if (mode != null && mode.ItemIndex != -1)
 				{
-					parentBlock = model.GetLayer(mode.ItemIndex);
+					parentBlock = model.GetFmBlock(mode.ItemIndex);
 				}
 				if (block != null && block.Index != -1)
 				{
-					parentBlock = model.GetLayer(block.Index);
+					parentBlock = model.GetFmBlock(block.Index);
 				}
 				// Inclusion test, applied to either a mode or a block. For groupings
 				// Option0/Option1, the item's parent block must be enabled. In compact mode it
@@ -194,7 +194,7 @@ internal partial class ChartPlotter
 							}
 						}
 						// The tag always records FMMODE with index j, even for blocks. Later only
-						// the tag's Index is read, and it is resolved through GetWire or GetLayer
+						// the tag's Index is read, and it is resolved through GetFmMode or GetFmBlock
 						// according to DisplayHover.
 						sorter.SetValue(count, new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, j, -1, -1), value);
 					}
@@ -248,11 +248,11 @@ internal partial class ChartPlotter
 			ModelData sortedBlock = null;
 			if (model.DisplayHover)
 			{
-				sortedMode = model.GetWire(index);
+				sortedMode = model.GetFmMode(index);
 			}
 			else
 			{
-				sortedBlock = model.GetLayer(index);
+				sortedBlock = model.GetFmBlock(index);
 			}
 			Point point = new Point();
 			ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[0].Add(point);
@@ -343,7 +343,7 @@ internal partial class ChartPlotter
 		ModelData selectedBlock = null;
 		if (model.DisplayRows != -1)
 		{
-			selectedBlock = model.GetLayer(model.DisplayRows);
+			selectedBlock = model.GetFmBlock(model.DisplayRows);
 		}
 		string blockTitle = Translator.Translate("System");
 		if (selectedBlock != null)
@@ -412,11 +412,11 @@ internal partial class ChartPlotter
 			int itemCount = 0;
 			if (model.DisplayHover)
 			{
-				itemCount = model.WireCount();
+				itemCount = model.FmModeCount();
 			}
 			else
 			{
-				itemCount = model.LayerCount();
+				itemCount = model.FmBlockCount();
 			}
 			for (int j = 0; j < itemCount; j++)
 			{
@@ -424,20 +424,20 @@ internal partial class ChartPlotter
 				ModelData block = null;
 				if (model.DisplayHover)
 				{
-					mode = model.GetWire(j);
+					mode = model.GetFmMode(j);
 				}
 				else
 				{
-					block = model.GetLayer(j);
+					block = model.GetFmBlock(j);
 				}
 				ModelData parentBlock = null;
 				if (mode != null && mode.ItemIndex != -1)
 				{
-					parentBlock = model.GetLayer(mode.ItemIndex);
+					parentBlock = model.GetFmBlock(mode.ItemIndex);
 				}
 				else if (block != null && block.Index != -1)
 				{
-					parentBlock = model.GetLayer(block.Index);
+					parentBlock = model.GetFmBlock(block.Index);
 				}
 				// Same role as the pie filter, but only Option0 and Option2 groupings restrict
 				// items. Here parentBlock is taken from the block only when there is no mode.
@@ -630,11 +630,11 @@ internal partial class ChartPlotter
 							ModelData sortedBlock = null;
 							if (model.DisplayHover)
 							{
-								sortedMode = model.GetWire(index);
+								sortedMode = model.GetFmMode(index);
 							}
 							else
 							{
-								sortedBlock = model.GetLayer(index);
+								sortedBlock = model.GetFmBlock(index);
 							}
 							Point point = new Point();
 							ChartPlotter.PlotGraph.Design.DataGroups[i].Data.Lines[lineIndex].Add(point);
@@ -796,11 +796,11 @@ internal partial class ChartPlotter
 					ModelData sortedBlock = null;
 					if (model.DisplayHover)
 					{
-						sortedMode = model.GetWire(index);
+						sortedMode = model.GetFmMode(index);
 					}
 					else
 					{
-						sortedBlock = model.GetLayer(index);
+						sortedBlock = model.GetFmBlock(index);
 					}
 					Point point = new Point();
 					ChartPlotter.PlotGraph.Design.DataGroups[i].Data.Lines[0].Add(point);

@@ -355,7 +355,7 @@ internal class DataLinksForm : Form
 			// Only these three target kinds get data transferred. For any other kind the link is
 			// stored but no values are copied.
 			if ( form.targetLink.Kind == FaultTreeModel.ObjectType.FMBLOCK )
-				_faultTree = activeProject.GetLayer( form.targetLink.Index );
+				_faultTree = activeProject.GetFmBlock( form.targetLink.Index );
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.FAILUREMODEL )
 				_fmeaTable = activeProject.GetFailureModel( form.targetLink.Index );
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.SSAFAILURE )
@@ -426,7 +426,7 @@ internal class DataLinksForm : Form
 			RuleGroup _fmeaTable = null;
 			EventNode2 _fmecaTable = null;
 			if ( form.targetLink.Kind == FaultTreeModel.ObjectType.FMBLOCK )
-				_faultTree = project.GetLayer( form.targetLink.Index );
+				_faultTree = project.GetFmBlock( form.targetLink.Index );
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.FAILUREMODEL )
 				_fmeaTable = project.GetFailureModel( form.targetLink.Index );
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.SSAFAILURE )

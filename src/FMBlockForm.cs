@@ -601,7 +601,7 @@ internal class FMBlockForm : Form
 				// Each link is resolved through the project by its BlockIndex. The index is stored
 				// in the item's Tag, and the list order follows block.Links so that deletion can
 				// map selections back by position.
-				ModelData linkedBlock = this.project.GetLayer(this.block.Links[i].TargetIndex);
+				ModelData linkedBlock = this.project.GetFmBlock(this.block.Links[i].TargetIndex);
 				ListViewItem listViewItem = this.functionLinks.Items.Add(linkedBlock.Name);
 				listViewItem.SubItems.Add(linkedBlock.Label);
 				listViewItem.Tag = this.block.Links[i].TargetIndex;
@@ -711,7 +711,7 @@ internal class FMBlockForm : Form
 		}
 		// The ID must be unique across layers. A match is allowed only when it is this block's own
 		// index.
-		int num = this.project.FindLayerIndex(this.block.Name);
+		int num = this.project.FindFmBlockIndex(this.block.Name);
 		if (num != -1 && this.blockIndex != num)
 		{
 			MessageHelper.ShowMessage(Translator.Translate("ID exists already - specify a unique ID"), Translator.Translate("Error Message"), MessageBoxButtons.OK);
@@ -923,7 +923,7 @@ internal class FMBlockForm : Form
 		ObjectSlot selection = this.project.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMPHRASE, this.project, -1, 1, -1), ObjectSelectionForm.FilterMode.All, FmeaFileTransfer.GetBlockLevel(this.project, this.block));
 		if (selection.Kind == FaultTreeModel.ObjectType.FMPHRASE && selection.Index != -1)
 		{
-			DescriptionEntry phrase = this.project.GetConnection(selection.Index);
+			DescriptionEntry phrase = this.project.GetFmPhrase(selection.Index);
 			this.description.Text = phrase.Text;
 		}
 	}
@@ -939,7 +939,7 @@ internal class FMBlockForm : Form
 		ObjectSlot selection = this.project.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMPHRASE, this.project, -1, 6, num), ObjectSelectionForm.FilterMode.All, FmeaFileTransfer.GetBlockLevel(this.project, this.block));
 		if (selection.Kind == FaultTreeModel.ObjectType.FMPHRASE && selection.Index != -1)
 		{
-			DescriptionEntry phrase = this.project.GetConnection(selection.Index);
+			DescriptionEntry phrase = this.project.GetFmPhrase(selection.Index);
 			row.TextBox.Text = phrase.Text;
 		}
 	}
@@ -949,7 +949,7 @@ internal class FMBlockForm : Form
 		ObjectSlot selection = this.project.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMPHRASE, this.project, -1, 2, -1), ObjectSelectionForm.FilterMode.All, FmeaFileTransfer.GetBlockLevel(this.project, this.block));
 		if (selection.Kind == FaultTreeModel.ObjectType.FMPHRASE && selection.Index != -1)
 		{
-			DescriptionEntry phrase = this.project.GetConnection(selection.Index);
+			DescriptionEntry phrase = this.project.GetFmPhrase(selection.Index);
 			// The picked phrase is written to both Function boxes. The designer also wires
 			// functionPhraseButton to this handler, so one handler serves both tabs.
 			this.function.Text = phrase.Text;
@@ -1115,8 +1115,8 @@ internal class FMBlockForm : Form
 			this.project.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Phrase"));
 			// A new connection is added under the entry's Id and then filled by copying the entry
 			// into it.
-			int index = this.project.AddConnection(entry.Id);
-			DescriptionEntry added = this.project.GetConnection(index);
+			int index = this.project.AddFmPhrase(entry.Id);
+			DescriptionEntry added = this.project.GetFmPhrase(index);
 			added.CopyFrom(entry);
 			ChangeNotifier.NotifyChanged(FaultTreeModel.ObjectType.FMPHRASE);
 			ChartPlotter.UpdateChart2();

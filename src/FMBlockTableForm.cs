@@ -106,9 +106,9 @@ internal class FMBlockTableForm : Form
             }
          }
          List<int> list = new List<int>();
-         for (int j = 0; j < this.model.LayerCount(); j++)
+         for (int j = 0; j < this.model.FmBlockCount(); j++)
          {
-            ModelData block = this.model.GetLayer(j);
+            ModelData block = this.model.GetFmBlock(j);
             // A levelFilter of 0 means all levels; 1 to 8 match a block's level exactly, in step
             // with the combo items built below.
             if (this.levelFilter == 0 || FmeaFileTransfer.GetBlockLevel(this.model, block) == this.levelFilter)
@@ -145,7 +145,7 @@ internal class FMBlockTableForm : Form
          DataGridViewRow[] array = new DataGridViewRow[list.Count];
          for (int k = 0; k < list.Count; k++)
          {
-            ModelData block = this.model.GetLayer(list[k]);
+            ModelData block = this.model.GetFmBlock(list[k]);
             array[k] = new DataGridViewRow();
             // The Tag holds the block's model index, because after sorting the row position no
             // longer equals the index.
@@ -220,9 +220,9 @@ internal class FMBlockTableForm : Form
          // Modes whose BlockIndex equals selectedBlock are listed; with no block selected this is
          // -1, so the grid shows the modes that belong to no block, labelled as end effects.
          List<int> list = new List<int>();
-         for (int m = 0; m < this.model.WireCount(); m++)
+         for (int m = 0; m < this.model.FmModeCount(); m++)
          {
-            FmMode mode = this.model.GetWire(m);
+            FmMode mode = this.model.GetFmMode(m);
             if (mode.ItemIndex == this.selectedBlock)
             {
                list.Add(m);
@@ -240,7 +240,7 @@ internal class FMBlockTableForm : Form
          int selIndex = -1;
          for (int n = 0; n < list.Count; n++)
          {
-            FmMode mode = this.model.GetWire(list[n]);
+            FmMode mode = this.model.GetFmMode(list[n]);
             array[n] = new DataGridViewRow();
             // The Tag holds the mode's model index, which selectedMode refers to.
             array[n].Tag = list[n];
@@ -272,7 +272,7 @@ internal class FMBlockTableForm : Form
          }
          else
          {
-             ModelData block = this.model.GetLayer(this.selectedBlock);
+             ModelData block = this.model.GetFmBlock(this.selectedBlock);
              // Locked blocks are labelled as functions and other blocks as blocks.
              if (block.IsLocked)
             {
@@ -321,7 +321,7 @@ internal class FMBlockTableForm : Form
          int num = (int)this.blockGrid.SelectedRows[0].Tag;
          // The index is checked against the model bounds because the model can change through
          // other windows while the grid still holds old Tags.
-         if (num > -1 && num != this.selectedBlock && num < this.model.LayerCount())
+         if (num > -1 && num != this.selectedBlock && num < this.model.FmBlockCount())
          {
             this.selectedBlock = num;
             // A new block invalidates the old mode selection, since that mode belonged to the
@@ -476,7 +476,7 @@ internal class FMBlockTableForm : Form
         if (this.modeGrid.SelectedRows.Count == 1)
         {
             int num = (int)this.modeGrid.SelectedRows[0].Tag;
-            if (num > -1 && num != this.selectedMode && num < this.model.WireCount())
+            if (num > -1 && num != this.selectedMode && num < this.model.FmModeCount())
             {
                 this.selectedMode = num;
             }

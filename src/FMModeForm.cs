@@ -44,7 +44,7 @@ class FMModeForm : Form
         // Every later test that reads block must allow for null.
         if (mode.ItemIndex != -1)
         {
-            block = model.GetLayer(mode.ItemIndex);
+            block = model.GetFmBlock(mode.ItemIndex);
             blockEnabled = block.IsEnabled;
         }
 
@@ -396,9 +396,9 @@ class FMModeForm : Form
                     // made by exact name, not by position, and FindStringExact returns -1 if no
                     // item matches, which clears the selection.
                     severityCombo.Items.Add(ValueConverter.GetNotSetLabel());
-                    for (int i = 0; i < model.NodeCount2(); i++)
+                    for (int i = 0; i < model.FmSeverityCount(); i++)
                     {
-                        ReportNode severity = model.GetNode(i);
+                        ReportNode severity = model.GetFmSeverity(i);
                         severityCombo.Items.Add(severity.Name);
                     }
 
@@ -409,7 +409,7 @@ class FMModeForm : Form
                     }
                     else
                     {
-                        ReportNode severity = model.GetNode(mode.GroupIndex);
+                        ReportNode severity = model.GetFmSeverity(mode.GroupIndex);
                         selectedIndex = severityCombo.FindStringExact(severity.Name);
                     }
                     severityCombo.SelectedIndex = selectedIndex;
@@ -621,7 +621,7 @@ class FMModeForm : Form
                 {
                     // Each Tag holds the index of the linked mode in the wire list. The go-to
                     // buttons pass it to Save as the next page.
-                    FmMode effect = model.GetWire(mode.Items[i].Index);
+                    FmMode effect = model.GetFmMode(mode.Items[i].Index);
 
                     ListViewItem item = this.immediateEffects.Items.Add(effect.Name);
                     item.SubItems.Add(effect.Label);
@@ -654,7 +654,7 @@ class FMModeForm : Form
 
                 for (int i = 0; i < mode.Exclusions.Count; i++)
                 {
-                    FmMode effect = model.GetWire(mode.Exclusions[i]);
+                    FmMode effect = model.GetFmMode(mode.Exclusions[i]);
 
                     ListViewItem item = this.higherLevelEffects.Items.Add(effect.Name);
                     item.SubItems.Add(effect.Label);
@@ -685,7 +685,7 @@ class FMModeForm : Form
                 {
                     for (int i = 0; i < mode.Selections.Count; i++)
                     {
-                        FmMode contributor = model.GetWire(mode.Selections[i]);
+                        FmMode contributor = model.GetFmMode(mode.Selections[i]);
 
                         ListViewItem item = this.contributorsList.Items.Add(contributor.Name);
                         item.SubItems.Add(contributor.Label);
@@ -781,9 +781,9 @@ class FMModeForm : Form
 
                     row.ComboBox.Items.Clear();
 
-                    for (int j = 0; j < model.ConnectionCount(); j++)
+                    for (int j = 0; j < model.FmPhraseCount(); j++)
                     {
-                        DescriptionEntry phrase = model.GetConnection(j);
+                        DescriptionEntry phrase = model.GetFmPhrase(j);
 
                         // A row lists phrases from the General section and FailureModeText phrases
                         // for this field number. In both cases the phrase's ParentIndex must be -1
@@ -890,9 +890,9 @@ class FMModeForm : Form
 
                 this.caEffectCombo.Items.Clear();
 
-                for (int j = 0; j < model.ConnectionCount(); j++)
+                for (int j = 0; j < model.FmPhraseCount(); j++)
                 {
-                    DescriptionEntry phrase = model.GetConnection(j);
+                    DescriptionEntry phrase = model.GetFmPhrase(j);
 
                     if (phrase.Section == DescriptionEntry.EntrySection.FailureModeDescription
                         || phrase.Section == DescriptionEntry.EntrySection.General)
@@ -913,7 +913,7 @@ class FMModeForm : Form
                 if (mode.Items.Count > 0
                     && level != 4)
                 {
-                    FmMode effect = model.GetWire(mode.Items[0].Index);
+                    FmMode effect = model.GetFmMode(mode.Items[0].Index);
 
                     int j = -1;
                     j = this.caEffectCombo.FindStringExact(effect.Label);
@@ -960,9 +960,9 @@ class FMModeForm : Form
                 {
                     this.caFunctionCombo.BeginUpdate();
                     this.caFunctionCombo.Items.Clear();
-                    for (int j = 0; j < model.ConnectionCount(); j++)
+                    for (int j = 0; j < model.FmPhraseCount(); j++)
                     {
-                        DescriptionEntry phrase = model.GetConnection(j);
+                        DescriptionEntry phrase = model.GetFmPhrase(j);
 
                         // Function phrases must be BlockFunction entries whose parent is exactly
                         // level - 1; ones with a ParentIndex of -1 are not accepted here. The same
@@ -993,9 +993,9 @@ class FMModeForm : Form
 
                     this.caDescriptionCombo.BeginUpdate();
                     this.caDescriptionCombo.Items.Clear();
-                    for (int j = 0; j < model.ConnectionCount(); j++)
+                    for (int j = 0; j < model.FmPhraseCount(); j++)
                     {
-                        DescriptionEntry phrase = model.GetConnection(j);
+                        DescriptionEntry phrase = model.GetFmPhrase(j);
 
                         if (phrase.Section == DescriptionEntry.EntrySection.FailureModeDescription
                             && phrase.ParentIndex == (level))
@@ -1217,7 +1217,7 @@ class FMModeForm : Form
 
         if (mode.ItemIndex != -1)
         {
-            block = model.GetLayer(mode.ItemIndex);
+            block = model.GetFmBlock(mode.ItemIndex);
             blockEnabled = block.IsEnabled;
         }
 
@@ -1314,7 +1314,7 @@ class FMModeForm : Form
             return;
         }
 
-        int existingIndex = model.FindWireIndex(mode.Name);
+        int existingIndex = model.FindFmModeIndex(mode.Name);
         // Finding the same Id on this mode's own index is not a clash. For a new mode (index -1),
         // any existing match is a clash.
         if (existingIndex != -1 && modeIndex != existingIndex)
@@ -1356,7 +1356,7 @@ class FMModeForm : Form
 
         if (mode.ItemIndex != -1)
         {
-            block = model.GetLayer(mode.ItemIndex);
+            block = model.GetFmBlock(mode.ItemIndex);
         }
 
         int blockIndex = -1;
@@ -1414,9 +1414,9 @@ class FMModeForm : Form
             }
 
             bool found = false;
-            for (int i = 0; i < model.WireCount(); i++)
+            for (int i = 0; i < model.FmModeCount(); i++)
             {
-                FmMode candidate = model.GetWire(i);
+                FmMode candidate = model.GetFmMode(i);
 
                 if (blockIndex == candidate.ItemIndex && ValueConverter.CompareIgnoreCase(effectText, candidate.Label) == 0)
                 {
@@ -1430,9 +1430,9 @@ class FMModeForm : Form
             if (!found)
             {
                 string newId = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex);
-                int newIndex = model.AddWire(newId);
+                int newIndex = model.AddFmMode(newId);
 
-                FmMode newEffect = model.GetWire(newIndex);
+                FmMode newEffect = model.GetFmMode(newIndex);
                 newEffect.ItemIndex = blockIndex;
                 newEffect.Label = effectText;
 
@@ -1584,7 +1584,7 @@ class FMModeForm : Form
 
         if (slot.Kind == FaultTreeModel.ObjectType.FMPHRASE && slot.Index != -1)
         {
-            DescriptionEntry phrase = model.GetConnection(slot.Index);
+            DescriptionEntry phrase = model.GetFmPhrase(slot.Index);
 
             // Both the standard and the process description boxes get the phrase, so whichever
             // page is showing reflects it.
@@ -1607,7 +1607,7 @@ class FMModeForm : Form
 
         if (slot.Kind == FaultTreeModel.ObjectType.FMPHRASE && slot.Index != -1)
         {
-            DescriptionEntry phrase = model.GetConnection(slot.Index);
+            DescriptionEntry phrase = model.GetFmPhrase(slot.Index);
 
             row.TextBox.Text = phrase.Text;
         }
@@ -1656,9 +1656,9 @@ class FMModeForm : Form
             name = (string)severityCombo.Items[severityCombo.SelectedIndex];
         }
 
-        // Picking the not-set label finds no node, so the index becomes whatever FindNodeIndex
+        // Picking the not-set label finds no severity, so the index becomes whatever FindFmSeverityIndex
         // returns for an unknown name.
-        int index = model.FindNodeIndex(name);
+        int index = model.FindFmSeverityIndex(name);
 
         if (index != mode.GroupIndex)
         {
@@ -1883,9 +1883,9 @@ class FMModeForm : Form
 
         if (mode.ItemIndex == -1)
         {
-            for (int i = modeIndex + 1; i < model.WireCount(); i++)
+            for (int i = modeIndex + 1; i < model.FmModeCount(); i++)
             {
-                FmMode candidate = model.GetWire(i);
+                FmMode candidate = model.GetFmMode(i);
                 if (candidate.ItemIndex == mode.ItemIndex)
                 {
                     return i;
@@ -1896,11 +1896,11 @@ class FMModeForm : Form
         {
             int blockIndex = mode.ItemIndex;
 
-            int parent = model.GetLayer(blockIndex).Index;
+            int parent = model.GetFmBlock(blockIndex).Index;
 
-            for (int j = blockIndex; j < model.LayerCount(); j++)
+            for (int j = blockIndex; j < model.FmBlockCount(); j++)
             {
-                ModelData layer = model.GetLayer(j);
+                ModelData layer = model.GetFmBlock(j);
                 if (layer.Index == parent)
                 {
                     int start = 0;
@@ -1909,9 +1909,9 @@ class FMModeForm : Form
                         start = modeIndex + 1;
                     }
 
-                    for (int k = start; k < model.WireCount(); k++)
+                    for (int k = start; k < model.FmModeCount(); k++)
                     {
-                        FmMode candidate = model.GetWire(k);
+                        FmMode candidate = model.GetFmMode(k);
 
                         if (candidate.ItemIndex == j)
                         {
@@ -2003,11 +2003,11 @@ class FMModeForm : Form
             return;
         }
 
-        // The undo step is recorded before AddNode, so undoing removes the new severity.
+        // The undo step is recorded before AddFmSeverity, so undoing removes the new severity.
         model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Severity"));
 
-        int index = model.AddNode(newSeverity.Name);
-        ReportNode severity = model.GetNode(index);
+        int index = model.AddFmSeverity(newSeverity.Name);
+        ReportNode severity = model.GetFmSeverity(index);
 
         severity.CopyFrom(newSeverity);
 
@@ -2028,7 +2028,7 @@ class FMModeForm : Form
             return;
         }
 
-        ReportNode severity = model.GetNode(mode.GroupIndex);
+        ReportNode severity = model.GetFmSeverity(mode.GroupIndex);
         // The form edits a copy, so Cancel leaves the stored severity unchanged. The undo step is
         // taken before the copy is written back.
         ReportNode copy = new ReportNode("");
@@ -2073,7 +2073,7 @@ class FMModeForm : Form
 
         if (slot.Kind == FaultTreeModel.ObjectType.FMPHRASE && slot.Index != -1)
         {
-            DescriptionEntry phrase = model.GetConnection(slot.Index);
+            DescriptionEntry phrase = model.GetFmPhrase(slot.Index);
 
             this.causes.Text = phrase.Text;
             this.processCauses.Text = phrase.Text;
@@ -2155,8 +2155,8 @@ class FMModeForm : Form
         model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Phrase"));
 
         // The phrase is added only after the form returns OK, with the undo step recorded first.
-        int index = model.AddConnection(phrase.Id);
-        DescriptionEntry stored = model.GetConnection(index);
+        int index = model.AddFmPhrase(phrase.Id);
+        DescriptionEntry stored = model.GetFmPhrase(index);
 
         stored.CopyFrom(phrase);
 

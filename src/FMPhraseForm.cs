@@ -172,7 +172,7 @@ internal class FMPhraseForm : Form
 			MessageHelper.ShowMessage(Translator.Translate("Phrase exists already"), Translator.Translate("Error Message"), MessageBoxButtons.OK);
 			return;
 		}
-		num = this.model.FindConnectionIndex(this.entry.Id);
+		num = this.model.FindFmPhraseIndex(this.entry.Id);
 		// IDs must be unique across all entries.
 		if (num != -1 && this.entryIndex != num)
 		{

@@ -639,9 +639,9 @@ internal class FMPlotForm : Form
 			this.contributionBlock.BeginUpdate();
 			this.contributionBlock.Items.Clear();
 			this.contributionBlock.Items.Add(ValueConverter.GetSystemLabel());
-			for (int j = 0; j < project.LayerCount(); j++)
+			for (int j = 0; j < project.FmBlockCount(); j++)
 			{
-				ModelData block = project.GetLayer(j);
+				ModelData block = project.GetFmBlock(j);
 				this.contributionBlock.Items.Add(block.Name);
 			}
 			int index = -1;
@@ -652,7 +652,7 @@ internal class FMPlotForm : Form
 			}
 			else
 			{
-				ModelData selectedBlock = project.GetLayer(this.settings.DisplayRows);
+				ModelData selectedBlock = project.GetFmBlock(this.settings.DisplayRows);
 				index = this.contributionBlock.FindStringExact(selectedBlock.Name);
 			}
 			// The combo is Sorted, so positions do not match layer indices and lookup goes by
@@ -858,8 +858,8 @@ internal class FMPlotForm : Form
 			blockName = "";
 		}
 		// The selection is mapped back by name. With no selection the empty string is looked up,
-		// and whatever FindLayerIndex returns for it is stored.
-		int blockIndexFromString = model.FindLayerIndex(blockName);
+		// and whatever FindFmBlockIndex returns for it is stored.
+		int blockIndexFromString = model.FindFmBlockIndex(blockName);
 		if (blockIndexFromString != this.settings.DisplayRows)
 		{
 			this.settings.DisplayRows = blockIndexFromString;

@@ -262,9 +262,9 @@ internal class FMResultsForm : Form
 			// Cleared first so that calling this again does not add duplicate rows. With zero
 			// nodes the list is left empty.
 			criticalityList.Items.Clear();
-			for (int i = 0; i < model.NodeCount2(); i++)
+			for (int i = 0; i < model.FmSeverityCount(); i++)
 			{
-				ReportNode node = model.GetNode(i);
+				ReportNode node = model.GetFmSeverity(i);
 				ListViewItem listViewItem = criticalityList.Items.Add(node.Name);
 				// Subitems must follow the column order: severity ID, then description, then
 				// criticality.

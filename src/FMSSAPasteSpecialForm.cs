@@ -78,9 +78,9 @@ internal class FMSSAPasteSpecialForm : System.Windows.Forms.Form
 			if (this.analysisKind == FMSSAPasteSpecialForm.AnalysisKind.Fmeca)
 			{
 				if (selection.Kind == FaultTreeModel.ObjectType.FMBLOCK && selection.Index > -1 && 
-					selection.Index < this.model.LayerCount())
+					selection.Index < this.model.FmBlockCount())
 				{
-					ModelData block = this.model.GetLayer(
+					ModelData block = this.model.GetFmBlock(
 						selection.Index);
 					// For FMECA a block counts as linked when IsFlagged is set; for SSA a function
 					// counts when IsSelected is set.

@@ -200,7 +200,7 @@ internal class FMSeverityForm : Form
 		this.severity.Description = this.description.Text.Trim();
 		this.severity.Scale = ValueConverter.ParseDouble(this.weight.Text);
 		this.severity.Offset = ValueConverter.ParseDouble(this.criticalityTarget.Text);
-		int num = this.model.FindNodeIndex(this.severity.Name);
+		int num = this.model.FindFmSeverityIndex(this.severity.Name);
 		// A hit at this dialog's own index is the node being edited and is allowed; any other
 		// index means the ID is taken.
 		if (num != -1 && this.thisIndex != num)

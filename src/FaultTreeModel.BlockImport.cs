@@ -147,7 +147,7 @@ internal partial class FaultTreeModel
 			{
 				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.RateUnit3);
 			}
-			ModelData fmBlock = target.GetLayer(index);
+			ModelData fmBlock = target.GetFmBlock(index);
 			if (rateFactor != 1.0)
 			{
 				fmBlock.Baseline *= rateFactor;
@@ -399,15 +399,15 @@ internal partial class FaultTreeModel
 		}
 		// Blocks at positions before firstNew already existed. Only the range from firstNew onward
 		// is renamed, remapped or unlinked below.
-		int firstNew = this.LayerCount();
+		int firstNew = this.FmBlockCount();
 		for (int i = 0; i < sourceModel.PdBlockCount(); i++)
 		{
 			RbdBlock pdBlock = sourceModel.GetPdBlock(i);
 			if (pdBlock.ItemType == FaultTreeModel.ItemKind.Element && (this.IncludePdEntries || CodeRegistry.IsNonPdComponent(pdBlock.Kind)))
 			{
 				string name = pdBlock.Name;
-				int newIndex = this.AddLayer(name);
-				ModelData fmBlock = this.GetLayer(newIndex);
+				int newIndex = this.AddFmBlock(name);
+				ModelData fmBlock = this.GetFmBlock(newIndex);
 				// The prediction block keeps the position of its copy, or -1 when it is skipped.
 				// The remap pass below relies on this to turn source parent indices into new
 				// indices.
@@ -457,17 +457,17 @@ internal partial class FaultTreeModel
 			ProjectSourceHelper.UpdateThisProjectLinks(this, true, false);
 			if (!this.DeferValidation)
 			{
-				for (int j = firstNew; j < this.LayerCount(); j++)
+				for (int j = firstNew; j < this.FmBlockCount(); j++)
 				{
-					ModelData newBlock = this.GetLayer(j);
+					ModelData newBlock = this.GetFmBlock(j);
 					newBlock.Options.Reset();
 				}
 			}
 		}
 		NameGenerator nameGenerator = new NameGenerator(this, FaultTreeModel.ObjectType.FMBLOCK);
-		for (int k = firstNew; k < this.LayerCount(); k++)
+		for (int k = firstNew; k < this.FmBlockCount(); k++)
 		{
-			ModelData fmBlock = this.GetLayer(k);
+			ModelData fmBlock = this.GetFmBlock(k);
 			string tempName = fmBlock.Name;
 			// Names are made unique one block at a time, and each is registered straight away. A
 			// later copy with the same base name therefore sees the earlier one and gets a
@@ -515,7 +515,7 @@ internal partial class FaultTreeModel
 	{
 		StateFlags result = new StateFlags();
 		FaultTreeModel sourceModel = this;
-		int firstNew = this.LayerCount();
+		int firstNew = this.FmBlockCount();
 		for (int i = 0; i < sourceModel.PdBlockCount(); i++)
 		{
 			RbdBlock pdBlock = sourceModel.GetPdBlock(i);
@@ -525,14 +525,14 @@ internal partial class FaultTreeModel
 			if ((this.IncludePdEntries || CodeRegistry.IsNonPdComponent(pdBlock.Kind)) && (this.IncludeNonPdEntries || !CodeRegistry.IsNonPdComponent(pdBlock.Kind)))
 			{
 				string name = pdBlock.Name;
-				int fmIndex = this.FindLayerIndex(name);
+				int fmIndex = this.FindFmBlockIndex(name);
 				bool isNew = false;
 				if (fmIndex == -1)
 				{
-					fmIndex = this.AddLayer(name);
+					fmIndex = this.AddFmBlock(name);
 					isNew = true;
 				}
-				ModelData fmBlock = this.GetLayer(fmIndex);
+				ModelData fmBlock = this.GetFmBlock(fmIndex);
 				pdBlock.Index = fmIndex;
 				// The parent index is only seeded for new blocks. Existing blocks keep their
 				// current parent.
@@ -569,18 +569,18 @@ internal partial class FaultTreeModel
 			ProjectSourceHelper.UpdateThisProjectLinks(this, true, false);
 			if (!this.DeferValidation)
 			{
-				for (int j = firstNew; j < this.LayerCount(); j++)
+				for (int j = firstNew; j < this.FmBlockCount(); j++)
 				{
-					ModelData newBlock = this.GetLayer(j);
+					ModelData newBlock = this.GetFmBlock(j);
 					newBlock.Options.Reset();
 				}
 			}
 		}
 		// Only appended blocks have a prediction-block position to translate. Existing blocks
 		// already hold failure-mode indices.
-		for (int k = firstNew; k < this.LayerCount(); k++)
+		for (int k = firstNew; k < this.FmBlockCount(); k++)
 		{
-			ModelData fmBlock = this.GetLayer(k);
+			ModelData fmBlock = this.GetFmBlock(k);
 			if (fmBlock.Index != -1)
 			{
 				RbdBlock pdBlock = sourceModel.GetPdBlock(fmBlock.Index);
@@ -592,9 +592,9 @@ internal partial class FaultTreeModel
 		// With validation deferred, only the disabled new blocks lose their link.
 		if (this.DeferValidation)
 		{
-			for (int l = firstNew; l < this.LayerCount(); l++)
+			for (int l = firstNew; l < this.FmBlockCount(); l++)
 			{
-				ModelData newBlock = this.GetLayer(l);
+				ModelData newBlock = this.GetFmBlock(l);
 				if (!newBlock.IsEnabled)
 				{
 					newBlock.Options.Reset();
@@ -606,9 +606,9 @@ internal partial class FaultTreeModel
 		if (this.RebuildFailureModelIndex)
 		{
 			SlotList orphans = new SlotList();
-			for (int m = 0; m < this.LayerCount(); m++)
+			for (int m = 0; m < this.FmBlockCount(); m++)
 			{
-				ModelData fmBlock = this.GetLayer(m);
+				ModelData fmBlock = this.GetFmBlock(m);
 				if (this.FindPdBlock(fmBlock.Name) == -1)
 				{
 					orphans.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, this, m, -1, -1));
@@ -842,9 +842,9 @@ internal partial class FaultTreeModel
 			return result;
 		}
 		int firstNew = this.AllocationBlockCount();
-		for (int i = 0; i < sourceModel.LayerCount(); i++)
+		for (int i = 0; i < sourceModel.FmBlockCount(); i++)
 		{
-			ModelData fmBlock = sourceModel.GetLayer(i);
+			ModelData fmBlock = sourceModel.GetFmBlock(i);
 			// A block is taken when IncludeAllFmEntries is set or when the block is disabled, and
 			// only if it is an element.
 			if (fmBlock.Kind == FaultTreeModel.ItemKind.Element && (this.IncludeAllFmEntries || !fmBlock.IsEnabled))
@@ -906,7 +906,7 @@ internal partial class FaultTreeModel
 			nameGenerator.Register(uniqueName, k);
 			if (allocationBlock.Index != -1)
 			{
-				ModelData fmBlock = sourceModel.GetLayer(allocationBlock.Index);
+				ModelData fmBlock = sourceModel.GetFmBlock(allocationBlock.Index);
 				// A parent that was not copied has Group -1, so the slot fallback below applies to
 				// it.
 				allocationBlock.Index = fmBlock.Group;
@@ -930,9 +930,9 @@ internal partial class FaultTreeModel
 		StateFlags result = new StateFlags();
 		FaultTreeModel sourceModel = this;
 		int firstNew = this.AllocationBlockCount();
-		for (int i = 0; i < sourceModel.LayerCount(); i++)
+		for (int i = 0; i < sourceModel.FmBlockCount(); i++)
 		{
-			ModelData fmBlock = sourceModel.GetLayer(i);
+			ModelData fmBlock = sourceModel.GetFmBlock(i);
 			fmBlock.Group = -1;
 			if (this.IncludeAllFmEntries || !fmBlock.IsEnabled)
 			{
@@ -983,7 +983,7 @@ internal partial class FaultTreeModel
 			EventParameters allocationBlock = this.GetAllocationBlock(k);
 			if (allocationBlock.Index != -1)
 			{
-				ModelData fmBlock = sourceModel.GetLayer(allocationBlock.Index);
+				ModelData fmBlock = sourceModel.GetFmBlock(allocationBlock.Index);
 				allocationBlock.Index = fmBlock.Group;
 			}
 		}
@@ -994,7 +994,7 @@ internal partial class FaultTreeModel
 			for (int l = 0; l < this.AllocationBlockCount(); l++)
 			{
 				EventParameters allocationBlock = this.GetAllocationBlock(l);
-				if (this.FindLayerIndex(allocationBlock.Name) == -1)
+				if (this.FindFmBlockIndex(allocationBlock.Name) == -1)
 				{
 					orphans.Add(new ObjectSlot(FaultTreeModel.ObjectType.ALLOCATIONBLOCK, this, l, -1, -1));
 				}

@@ -186,41 +186,41 @@ internal partial class FaultTreeModel {
         }
 
         FmBlocks.Clear();
-        for (int i = 0; i < other.LayerCount(); i++) {
-            ModelData source = other.GetLayer(i);
-            ModelData copy = GetLayer(AddLayer(source.Name));
+        for (int i = 0; i < other.FmBlockCount(); i++) {
+            ModelData source = other.GetFmBlock(i);
+            ModelData copy = GetFmBlock(AddFmBlock(source.Name));
             copy.CopyFrom(source);
             copy.Guid = source.Guid;
         }
 
         FmModes.Clear();
-        for (int i = 0; i < other.WireCount(); i++) {
-            FmMode source = other.GetWire(i);
-            FmMode copy = GetWire(AddWire(source.Name));
+        for (int i = 0; i < other.FmModeCount(); i++) {
+            FmMode source = other.GetFmMode(i);
+            FmMode copy = GetFmMode(AddFmMode(source.Name));
             copy.CopyFrom(source);
             copy.Name = source.Name;
         }
 
         Collection16.Clear();
-        for (int i = 0; i < other.NodeCount2(); i++) {
-            ReportNode source = other.GetNode(i);
-            ReportNode copy = GetNode(AddNode(source.Name));
+        for (int i = 0; i < other.FmSeverityCount(); i++) {
+            ReportNode source = other.GetFmSeverity(i);
+            ReportNode copy = GetFmSeverity(AddFmSeverity(source.Name));
             copy.CopyFrom(source);
             copy.Key = source.Key;
         }
 
         Collection17.Clear();
-        for (int i = 0; i < other.PortCount(); i++) {
-            ItemGroup source = other.GetPort(i);
-            ItemGroup copy = GetPort(AddPort(source.Id));
+        for (int i = 0; i < other.FmApPortCount(); i++) {
+            ItemGroup source = other.GetFmApPort(i);
+            ItemGroup copy = GetFmApPort(AddFmApPort(source.Id));
             copy.CopyFrom(source);
             copy.UniqueKey = source.UniqueKey;
         }
 
         Collection18.Clear();
-        for (int i = 0; i < other.ConnectionCount(); i++) {
-            DescriptionEntry source = other.GetConnection(i);
-            DescriptionEntry copy = GetConnection(AddConnection(source.Id));
+        for (int i = 0; i < other.FmPhraseCount(); i++) {
+            DescriptionEntry source = other.GetFmPhrase(i);
+            DescriptionEntry copy = GetFmPhrase(AddFmPhrase(source.Id));
             copy.CopyFrom(source);
             copy.UniqueKey = source.UniqueKey;
         }

@@ -853,7 +853,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.FmBlocks.Count; j++)
 		{
-			ModelData modelData = this.GetLayer(j);
+			ModelData modelData = this.GetFmBlock(j);
 			if (modelData.Group == 0)
 			{
 				if (i != j)
@@ -872,7 +872,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.FmModes.Count; j++)
 		{
-			FmMode fmMode = this.GetWire(j);
+			FmMode fmMode = this.GetFmMode(j);
 			if (fmMode.Flag == 0)
 			{
 				if (i != j)
@@ -891,7 +891,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection16.Count; j++)
 		{
-			ReportNode reportNode = this.GetNode(j);
+			ReportNode reportNode = this.GetFmSeverity(j);
 			if (reportNode.Index == 0)
 			{
 				if (i != j)
@@ -910,7 +910,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection17.Count; j++)
 		{
-			ItemGroup itemGroup = this.GetPort(j);
+			ItemGroup itemGroup = this.GetFmApPort(j);
 			if (itemGroup.Level == 0)
 			{
 				if (i != j)
@@ -929,7 +929,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection18.Count; j++)
 		{
-			DescriptionEntry descriptionEntry = this.GetConnection(j);
+			DescriptionEntry descriptionEntry = this.GetFmPhrase(j);
 			if (descriptionEntry.Order == 0)
 			{
 				if (i != j)

@@ -487,8 +487,8 @@ partial class FaultTreeModel {
 		// first takes a snapshot of the chosen modes, and linked modes are then added from that
 		// snapshot. Modes added during the loop therefore do not spread their own links further.
 		if(selection.GetAt(0).Kind!=ObjectType.FMMODE) {
-			for(int ti=0; ti < WireCount(); ti++) {
-				FmMode object1=GetWire(ti);
+			for(int ti=0; ti < FmModeCount(); ti++) {
+				FmMode object1=GetFmMode(ti);
 				if(object1.Kind==ItemKind.Element) {
 					object1.SelectedFlag=1;
 				}
@@ -496,13 +496,13 @@ partial class FaultTreeModel {
 					object1.SelectedFlag=0;
 				}
 			}
-			for(int ti=0; ti < WireCount(); ti++) {
-				FmMode object1=GetWire(ti);
+			for(int ti=0; ti < FmModeCount(); ti++) {
+				FmMode object1=GetFmMode(ti);
 				if(object1.LayerIndex!=-1) {
-					ModelData object2=GetLayer(object1.LayerIndex);
+					ModelData object2=GetFmBlock(object1.LayerIndex);
 					if(object1.SelectedFlag==1) {
 						for(int tj=0; tj < object1.Links.Count; tj++) {
-							FmMode object3=GetWire(object1.Links[tj].Index);
+							FmMode object3=GetFmMode(object1.Links[tj].Index);
 							// A linked mode is added only when it sits on the same layer as the
 							// chosen mode that links to it.
 							if(object3.Kind==ItemKind.Empty && object3.LayerIndex==object2.Index) {

@@ -315,7 +315,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 			{
-				ModelData fmBlock = GetLayer(item.Index);
+				ModelData fmBlock = GetFmBlock(item.Index);
 				int oldBlockIndex = fmBlock.Index;
 				if (target.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 				{
@@ -334,7 +334,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.FMMODE)
 			{
-				FmMode fmMode = GetWire(item.Index);
+				FmMode fmMode = GetFmMode(item.Index);
 				int oldModeBlock = fmMode.ItemIndex;
 				if (target.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 				{
@@ -715,7 +715,7 @@ internal partial class FaultTreeModel
 			}
 			if (firstItem.Kind == FaultTreeModel.ObjectType.FMMODE)
 			{
-				FmMode mode = GetWire(firstItem.Index);
+				FmMode mode = GetFmMode(firstItem.Index);
 				// A pasted mode is renamed from its new block, so its name follows its new parent.
 				mode.Name = BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex);
 			}

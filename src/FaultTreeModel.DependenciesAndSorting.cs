@@ -568,7 +568,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < FmBlocks.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				ModelData item = GetLayer(tag.Index);
+				ModelData item = GetFmBlock(tag.Index);
 				sorted.Add(item);
 			}
 			FmBlocks = sorted;
@@ -579,7 +579,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < FmModes.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				FmMode item = GetWire(tag.Index);
+				FmMode item = GetFmMode(tag.Index);
 				sorted.Add(item);
 			}
 			FmModes = sorted;
@@ -590,7 +590,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection17.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				ItemGroup item = GetPort(tag.Index);
+				ItemGroup item = GetFmApPort(tag.Index);
 				sorted.Add(item);
 			}
 			Collection17 = sorted;
@@ -601,7 +601,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection18.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				DescriptionEntry item = GetConnection(tag.Index);
+				DescriptionEntry item = GetFmPhrase(tag.Index);
 				sorted.Add(item);
 			}
 			Collection18 = sorted;
@@ -612,7 +612,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection16.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				ReportNode item = GetNode(tag.Index);
+				ReportNode item = GetFmSeverity(tag.Index);
 				sorted.Add(item);
 			}
 			Collection16 = sorted;

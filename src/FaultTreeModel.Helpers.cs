@@ -242,9 +242,9 @@ internal partial class FaultTreeModel
 			task.Location = "";
 			task.Remarks = "";
 		}
-		for (int i = 0; i < LayerCount(); i++)
+		for (int i = 0; i < FmBlockCount(); i++)
 		{
-			ModelData layer = GetLayer(i);
+			ModelData layer = GetFmBlock(i);
 			layer.Title = "";
 			// Assumes Labels holds at least 60 entries.
 			for (int j = 0; j < 60; j++)
@@ -252,9 +252,9 @@ internal partial class FaultTreeModel
 				layer.Labels[j] = "";
 			}
 		}
-		for (int i = 0; i < WireCount(); i++)
+		for (int i = 0; i < FmModeCount(); i++)
 		{
-			FmMode mode = GetWire(i);
+			FmMode mode = GetFmMode(i);
 			// The mode description is set to the translated "<Null>" text rather than left empty,
 			// unlike every other field here.
 			mode.Label = Translator.Translate("<Null>");
@@ -949,20 +949,20 @@ internal partial class FaultTreeModel
 	public void ClearCaches()
 	{
 		this.Counters.Clear();
-		for (int i = 0; i < NodeCount2(); i++)
+		for (int i = 0; i < FmSeverityCount(); i++)
 		{
-			ReportNode node = GetNode(i);
+			ReportNode node = GetFmSeverity(i);
 			node.Items.Clear();
 		}
-		for (int j = 0; j < LayerCount(); j++)
+		for (int j = 0; j < FmBlockCount(); j++)
 		{
-			ModelData layer = GetLayer(j);
+			ModelData layer = GetFmBlock(j);
 			layer.Indices.Clear();
 			layer.Markers.Clear();
 		}
-		for (int k = 0; k < WireCount(); k++)
+		for (int k = 0; k < FmModeCount(); k++)
 		{
-			FmMode mode = GetWire(k);
+			FmMode mode = GetFmMode(k);
 			mode.EffectCache.Clear();
 			mode.CauseCache.Clear();
 		}

@@ -402,7 +402,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < FmBlocks.Count; i++)
 		{
-			ModelData fmBlock = this.GetLayer(i);
+			ModelData fmBlock = this.GetFmBlock(i);
 			if (objectType == ObjectType.FMBLOCK && fmBlock.Index != -1)
 			{
 				fmBlock.Index = indexMap[fmBlock.Index];
@@ -436,7 +436,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < FmModes.Count; i++)
 		{
-			FmMode fmMode = this.GetWire(i);
+			FmMode fmMode = this.GetFmMode(i);
 			if (objectType == ObjectType.FMBLOCK && fmMode.ItemIndex != -1)
 			{
 				fmMode.ItemIndex = indexMap[fmMode.ItemIndex];

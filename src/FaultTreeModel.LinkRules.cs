@@ -155,7 +155,7 @@ internal partial class FaultTreeModel
 				// In centered display, an FMBLOCK source may not go onto a real FMBLOCK whose
 				// layer is visible. This check must run before the general FMBLOCK acceptance
 				// below.
-				if (destination.Target.DisplayCentered && destination.Kind == ObjectType.FMBLOCK && destination.Index != -1 && destination.Target.GetLayer(destination.Index).IsVisible)
+				if (destination.Target.DisplayCentered && destination.Kind == ObjectType.FMBLOCK && destination.Index != -1 && destination.Target.GetFmBlock(destination.Index).IsVisible)
 				{
 					return false;
 				}
@@ -175,7 +175,7 @@ internal partial class FaultTreeModel
 			else if (source.Kind == ObjectType.FMMODE)
 			{
 				// An expanded FMMODE source is refused before any destination test.
-				if (source.Index != -1 && source.Target.GetWire(source.Index).IsExpanded)
+				if (source.Index != -1 && source.Target.GetFmMode(source.Index).IsExpanded)
 				{
 					return false;
 				}
@@ -187,7 +187,7 @@ internal partial class FaultTreeModel
 					{
 						return false;
 					}
-					if (destination.Index != -1 && !destination.Target.GetLayer(destination.Index).IsVisible)
+					if (destination.Index != -1 && !destination.Target.GetFmBlock(destination.Index).IsVisible)
 					{
 						return false;
 					}

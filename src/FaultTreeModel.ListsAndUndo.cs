@@ -23,14 +23,14 @@ internal partial class FaultTreeModel
 	/// All Add* methods append and return the new item's index, which equals the count before the
 	/// add.
 	/// </summary>
-	public int AddLayer(string name)
+	public int AddFmBlock(string name)
 	{
 		ModelData value = new ModelData(name);
 		FmBlocks.Add(value);
 		return FmBlocks.Count - 1;
 	}
 
-	public int LayerCount()
+	public int FmBlockCount()
 	{
 		return FmBlocks.Count;
 	}
@@ -38,12 +38,12 @@ internal partial class FaultTreeModel
 	/// <summary>
 	/// All Get* methods cast without checks. An out-of-range index throws.
 	/// </summary>
-	public ModelData GetLayer(int index)
+	public ModelData GetFmBlock(int index)
 	{
 		return (ModelData)FmBlocks[index];
 	}
 
-	public int FindLayerIndex(string name)
+	public int FindFmBlockIndex(string name)
 	{
 		for (int i = 0; i < FmBlocks.Count; i++)
 		{
@@ -55,24 +55,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddWire(string name)
+	public int AddFmMode(string name)
 	{
 		FmMode value = new FmMode(name);
 		FmModes.Add(value);
 		return FmModes.Count - 1;
 	}
 
-	public int WireCount()
+	public int FmModeCount()
 	{
 		return FmModes.Count;
 	}
 
-	public FmMode GetWire(int index)
+	public FmMode GetFmMode(int index)
 	{
 		return (FmMode)FmModes[index];
 	}
 
-	public int FindWireIndex(string name)
+	public int FindFmModeIndex(string name)
 	{
 		for (int i = 0; i < FmModes.Count; i++)
 		{
@@ -84,24 +84,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddNode(string name)
+	public int AddFmSeverity(string name)
 	{
 		ReportNode value = new ReportNode(name);
 		Collection16.Add(value);
 		return Collection16.Count - 1;
 	}
 
-	public int NodeCount2()
+	public int FmSeverityCount()
 	{
 		return Collection16.Count;
 	}
 
-	public ReportNode GetNode(int index)
+	public ReportNode GetFmSeverity(int index)
 	{
 		return (ReportNode)Collection16[index];
 	}
 
-	public int FindNodeIndex(string name)
+	public int FindFmSeverityIndex(string name)
 	{
 		for (int i = 0; i < Collection16.Count; i++)
 		{
@@ -113,19 +113,19 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddPort(string name)
+	public int AddFmApPort(string name)
 	{
 		ItemGroup value = new ItemGroup(name);
 		Collection17.Add(value);
 		return Collection17.Count - 1;
 	}
 
-	public int PortCount()
+	public int FmApPortCount()
 	{
 		return Collection17.Count;
 	}
 
-	public ItemGroup GetPort(int index)
+	public ItemGroup GetFmApPort(int index)
 	{
 		return (ItemGroup)Collection17[index];
 	}
@@ -133,7 +133,7 @@ internal partial class FaultTreeModel
 	/// <summary>
 	/// Ports and connections are matched on Id rather than on Name.
 	/// </summary>
-	public int FindPortIndex(string name)
+	public int FindFmApPortIndex(string name)
 	{
 		for (int i = 0; i < Collection17.Count; i++)
 		{
@@ -145,24 +145,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddConnection(string name)
+	public int AddFmPhrase(string name)
 	{
 		DescriptionEntry value = new DescriptionEntry(name);
 		Collection18.Add(value);
 		return Collection18.Count - 1;
 	}
 
-	public int ConnectionCount()
+	public int FmPhraseCount()
 	{
 		return Collection18.Count;
 	}
 
-	public DescriptionEntry GetConnection(int index)
+	public DescriptionEntry GetFmPhrase(int index)
 	{
 		return (DescriptionEntry)Collection18[index];
 	}
 
-	public int FindConnectionIndex(string name)
+	public int FindFmPhraseIndex(string name)
 	{
 		for (int i = 0; i < Collection18.Count; i++)
 		{

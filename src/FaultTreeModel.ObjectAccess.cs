@@ -56,15 +56,15 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.PDUSERDEFAULT)
             return AddPdUserDefault(name);
         else if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
-            return AddLayer(name);
+            return AddFmBlock(name);
         else if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
-            return AddNode(name);
+            return AddFmSeverity(name);
         else if (objectType == FaultTreeModel.ObjectType.FMMODE)
-            return AddWire(name);
+            return AddFmMode(name);
         else if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
-            return AddPort(name);
+            return AddFmApPort(name);
         else if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
-            return AddConnection(name);
+            return AddFmPhrase(name);
         else if (objectType == FaultTreeModel.ObjectType.GATE)
             return AddGate(name);
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
@@ -180,15 +180,15 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.PDUSERDEFAULT)
             return FindTagIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
-            return FindLayerIndex(name);
+            return FindFmBlockIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMMODE)
-            return FindWireIndex(name);
+            return FindFmModeIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
-            return FindNodeIndex(name);
+            return FindFmSeverityIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
-            return FindPortIndex(name);
+            return FindFmApPortIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
-            return FindConnectionIndex(name);
+            return FindFmPhraseIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.GATE)
             return FindGateIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
@@ -324,15 +324,15 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.PDUSERDEFAULT)
             return PdUserDefaultCount();
         else if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
-            return LayerCount();
+            return FmBlockCount();
         else if (objectType == FaultTreeModel.ObjectType.FMMODE)
-            return WireCount();
+            return FmModeCount();
         else if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
-            return NodeCount2();
+            return FmSeverityCount();
         else if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
-            return PortCount();
+            return FmApPortCount();
         else if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
-            return ConnectionCount();
+            return FmPhraseCount();
         else if (objectType == FaultTreeModel.ObjectType.GATE)
             return GateCount();
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)

@@ -201,45 +201,45 @@ internal partial class FaultTreeModel
 																									if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
 																									{
 																										// FMBLOCK, FMMODE, FMSEVERITY, FMAPPORT and FMPHRASE
-																										// are read through GetLayer, GetWire, GetNode,
-																										// GetPort and GetConnection, whose lists are not
+																										// are read through GetFmBlock, GetFmMode, GetFmSeverity,
+																										// GetFmApPort and GetFmPhrase, whose lists are not
 																										// shown here. When adding a type, pair its
 																										// ObjectType value with the getter that returns the
 																										// same item class.
-																										ModelData target = this.GetLayer(index);
-																										ModelData template = source.GetLayer(sourceIndex);
+																										ModelData target = this.GetFmBlock(index);
+																										ModelData template = source.GetFmBlock(sourceIndex);
 																										target.CopyFrom(template);
 																									}
 																									else
 																									{
 																										if (objectType == FaultTreeModel.ObjectType.FMMODE)
 																										{
-																											FmMode target = this.GetWire(index);
-																											FmMode template = source.GetWire(sourceIndex);
+																											FmMode target = this.GetFmMode(index);
+																											FmMode template = source.GetFmMode(sourceIndex);
 																											target.CopyFrom(template);
 																										}
 																										else
 																										{
 																											if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
 																											{
-																												ReportNode target = this.GetNode(index);
-																												ReportNode template = source.GetNode(sourceIndex);
+																												ReportNode target = this.GetFmSeverity(index);
+																												ReportNode template = source.GetFmSeverity(sourceIndex);
 																												target.CopyFrom(template);
 																											}
 																											else
 																											{
 																												if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
 																												{
-																													ItemGroup target = this.GetPort(index);
-																													ItemGroup template = source.GetPort(sourceIndex);
+																													ItemGroup target = this.GetFmApPort(index);
+																													ItemGroup template = source.GetFmApPort(sourceIndex);
 																													target.CopyFrom(template);
 																												}
 																												else
 																												{
 																													if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
 																													{
-																														DescriptionEntry target = this.GetConnection(index);
-																														DescriptionEntry template = source.GetConnection(sourceIndex);
+																														DescriptionEntry target = this.GetFmPhrase(index);
+																														DescriptionEntry template = source.GetFmPhrase(sourceIndex);
 																														target.CopyFrom(template);
 																													}
 																													else

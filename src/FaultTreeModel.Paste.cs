@@ -873,10 +873,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.FMBLOCK)
 					{
-						ModelData item = this.GetLayer(j);
+						ModelData item = this.GetFmBlock(j);
 						if (item.Index != -1)
 						{
-							ModelData sourceParent = sourceModel.GetLayer(item.Index);
+							ModelData sourceParent = sourceModel.GetFmBlock(item.Index);
 							item.Index = sourceParent.Group;
 						}
 						if (item.Index == -1)
@@ -891,7 +891,7 @@ internal partial class FaultTreeModel
 						for (int l = item.Links.Count - 1; l >= 0; l--)
 						{
 							LinkRecord link = item.Links[l];
-							ModelData linkedBlock = sourceModel.GetLayer(link.TargetIndex);
+							ModelData linkedBlock = sourceModel.GetFmBlock(link.TargetIndex);
 							link.TargetIndex = linkedBlock.Group;
 							if (link.TargetIndex == -1)
 							{
@@ -905,10 +905,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.FMMODE)
 					{
-						FmMode item = this.GetWire(j);
+						FmMode item = this.GetFmMode(j);
 						if (item.ItemIndex != -1)
 						{
-							ModelData sourceParent = sourceModel.GetLayer(item.ItemIndex);
+							ModelData sourceParent = sourceModel.GetFmBlock(item.ItemIndex);
 							item.ItemIndex = sourceParent.Group;
 						}
 						if (item.ItemIndex == -1)
@@ -921,7 +921,7 @@ internal partial class FaultTreeModel
 						for (int m = item.Alternatives.Count - 1; m >= 0; m--)
 						{
 							ItemValue cause = item.Alternatives[m];
-							FmMode sourceCause = sourceModel.GetWire(cause.Index);
+							FmMode sourceCause = sourceModel.GetFmMode(cause.Index);
 							cause.Index = sourceCause.MappedIndex;
 							if (cause.Index == -1)
 							{
@@ -930,7 +930,7 @@ internal partial class FaultTreeModel
 						}
 						if (item.ReportIndex != -1)
 						{
-							ReportNode sourceReport = sourceModel.GetNode(item.ReportIndex);
+							ReportNode sourceReport = sourceModel.GetFmSeverity(item.ReportIndex);
 							item.ReportIndex = sourceReport.Index;
 						}
 						// Cached effect, detection, control and rate lists are derived from links
@@ -1427,16 +1427,16 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.FMBLOCK)
 						{
-							ModelData item = this.GetLayer(k);
+							ModelData item = this.GetFmBlock(k);
 							if (item.Index != -1)
 							{
-								ModelData sourceParent = sourceModel.GetLayer(item.Index);
+								ModelData sourceParent = sourceModel.GetFmBlock(item.Index);
 								item.Index = sourceParent.Group;
 							}
 							for (int l = item.Links.Count - 1; l >= 0; l--)
 							{
 								LinkRecord link = item.Links[l];
-								ModelData linkedBlock = sourceModel.GetLayer(link.TargetIndex);
+								ModelData linkedBlock = sourceModel.GetFmBlock(link.TargetIndex);
 								link.TargetIndex = linkedBlock.Group;
 								if (link.TargetIndex == -1)
 								{
@@ -1446,16 +1446,16 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.FMMODE)
 						{
-							FmMode item = this.GetWire(k);
+							FmMode item = this.GetFmMode(k);
 							if (item.ItemIndex != -1)
 							{
-								ModelData sourceParent = sourceModel.GetLayer(item.ItemIndex);
+								ModelData sourceParent = sourceModel.GetFmBlock(item.ItemIndex);
 								item.ItemIndex = sourceParent.Group;
 							}
 							for (int l = item.Alternatives.Count - 1; l >= 0; l--)
 							{
 								ItemValue cause = item.Alternatives[l];
-								FmMode sourceCause = sourceModel.GetWire(cause.Index);
+								FmMode sourceCause = sourceModel.GetFmMode(cause.Index);
 								cause.Index = sourceCause.MappedIndex;
 								if (cause.Index == -1)
 								{
@@ -1464,7 +1464,7 @@ internal partial class FaultTreeModel
 							}
 							if (item.ReportIndex != -1)
 							{
-								ReportNode sourceReport = sourceModel.GetNode(item.ReportIndex);
+								ReportNode sourceReport = sourceModel.GetFmSeverity(item.ReportIndex);
 								item.ReportIndex = sourceReport.Index;
 							}
 							item.CachedEffects.Clear();
@@ -2036,25 +2036,25 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (firstItem.Kind == FaultTreeModel.ObjectType.FMBLOCK && startCounts[35] < this.LayerCount())
+			if (firstItem.Kind == FaultTreeModel.ObjectType.FMBLOCK && startCounts[35] < this.FmBlockCount())
 			{
 				if (StartupSettings.Settings.renameHierarchyCopyAndPaste)
 				{
 					// Failure mode names under the target block are rebuilt once per paste, not
 					// once for every block renamed.
 					bool modesRenamed = false;
-					for (int j = startCounts[35]; j < this.LayerCount(); j++)
+					for (int j = startCounts[35]; j < this.FmBlockCount(); j++)
 					{
-						ModelData fmBlock = this.GetLayer(j);
+						ModelData fmBlock = this.GetFmBlock(j);
 						if (fmBlock.Index == target.Index)
 						{
 							ObjectSlot fmBlockSlot = new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, this, j, -1, -1);
 							DiagramRenderer.ParentForm.RenameFmBlockHierarchy(fmBlockSlot, true, false);
 							if (!modesRenamed)
 							{
-								for (int n = startCounts[36]; n < this.WireCount(); n++)
+								for (int n = startCounts[36]; n < this.FmModeCount(); n++)
 								{
-									FmMode mode = this.GetWire(n);
+									FmMode mode = this.GetFmMode(n);
 									if (mode.ItemIndex == target.Index)
 									{
 										mode.Name = this.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex);
@@ -2069,9 +2069,9 @@ internal partial class FaultTreeModel
 				// have the same description, compared case-insensitively. MatchIndex holds the
 				// existing mode found for each, and -1 means no match.
 				List<int> modeIndices = new List<int>();
-				for (int j = 0; j < this.WireCount(); j++)
+				for (int j = 0; j < this.FmModeCount(); j++)
 				{
-					FmMode mode = this.GetWire(j);
+					FmMode mode = this.GetFmMode(j);
 					if (mode.ItemIndex == target.Index)
 					{
 						modeIndices.Add(j);
@@ -2082,12 +2082,12 @@ internal partial class FaultTreeModel
 				{
 					if (modeIndices[p] >= startCounts[36])
 					{
-						FmMode pastedMode = this.GetWire(modeIndices[p]);
+						FmMode pastedMode = this.GetFmMode(modeIndices[p]);
 						for (int q = 0; q < p; q++)
 						{
 							if (modeIndices[q] < startCounts[36])
 							{
-								FmMode existingMode = this.GetWire(modeIndices[q]);
+								FmMode existingMode = this.GetFmMode(modeIndices[q]);
 								if (ValueConverter.CompareIgnoreCase(existingMode.Label, pastedMode.Label) == 0)
 								{
 									pastedMode.MatchIndex = modeIndices[q];
@@ -2100,12 +2100,12 @@ internal partial class FaultTreeModel
 				// Causes that point at a duplicate mode are redirected to the existing mode first,
 				// so no cause is left pointing at a removed mode when the duplicates are compacted
 				// away.
-				for (int j = startCounts[36]; j < this.WireCount(); j++)
+				for (int j = startCounts[36]; j < this.FmModeCount(); j++)
 				{
-					FmMode mode = this.GetWire(j);
+					FmMode mode = this.GetFmMode(j);
 					for (int c = 0; c < mode.Alternatives.Count; c++)
 					{
-						FmMode causeMode = this.GetWire(mode.Alternatives[c].Index);
+						FmMode causeMode = this.GetFmMode(mode.Alternatives[c].Index);
 						if (causeMode.ItemIndex == target.Index && causeMode.MatchIndex != -1)
 						{
 							mode.Alternatives[c].Index = causeMode.MatchIndex;
@@ -2117,7 +2117,7 @@ internal partial class FaultTreeModel
 				{
 					if (modeIndices[p] >= startCounts[36])
 					{
-						FmMode pastedMode = this.GetWire(modeIndices[p]);
+						FmMode pastedMode = this.GetFmMode(modeIndices[p]);
 						if (pastedMode.MatchIndex != -1)
 						{
 							duplicateModes.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, this, modeIndices[p], -1, -1));
@@ -2129,11 +2129,11 @@ internal partial class FaultTreeModel
 					this.CompactObjectLists(duplicateModes);
 				}
 			}
-			if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.FMMODE && startCounts[36] < this.WireCount())
+			if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.FMMODE && startCounts[36] < this.FmModeCount())
 			{
-				for (int j = startCounts[36]; j < this.WireCount(); j++)
+				for (int j = startCounts[36]; j < this.FmModeCount(); j++)
 				{
-					FmMode mode = this.GetWire(j);
+					FmMode mode = this.GetFmMode(j);
 					if (mode.ItemIndex == target.Index)
 					{
 						// The temporary prefix is set first so that BuildObjectName does not see
@@ -2185,12 +2185,12 @@ internal partial class FaultTreeModel
 			}
 			// FM block and mode pastes change contributor links, so caches are cleared and the
 			// contributor lists sorted again.
-			if (firstItem.Kind == FaultTreeModel.ObjectType.FMBLOCK && startCounts[35] < this.LayerCount())
+			if (firstItem.Kind == FaultTreeModel.ObjectType.FMBLOCK && startCounts[35] < this.FmBlockCount())
 			{
 				this.ClearCaches();
 				FmeaFileTransfer.SortContributorLists(this, -1);
 			}
-			if (firstItem.Kind == FaultTreeModel.ObjectType.FMMODE && startCounts[36] < this.WireCount())
+			if (firstItem.Kind == FaultTreeModel.ObjectType.FMMODE && startCounts[36] < this.FmModeCount())
 			{
 				this.ClearCaches();
 				FmeaFileTransfer.SortContributorLists(this, -1);

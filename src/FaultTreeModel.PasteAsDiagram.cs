@@ -47,10 +47,10 @@ using System;
             int maxLevel = -1;    
             // blockMap maps a source layer index to the block created for it. The value -1 means
             // no block was created for that layer.
-            int[] blockMap = new int[source.LayerCount()];
-            for (int layerIndex = 0; layerIndex < source.LayerCount(); layerIndex++)
+            int[] blockMap = new int[source.FmBlockCount()];
+            for (int layerIndex = 0; layerIndex < source.FmBlockCount(); layerIndex++)
             {
-                ModelData layer = source.GetLayer(layerIndex);
+                ModelData layer = source.GetFmBlock(layerIndex);
                 if (layer.Width > maxLevel) maxLevel = layer.Width;
                 blockMap[layerIndex] = -1; 
             }
@@ -108,9 +108,9 @@ using System;
             // therefore exists in blockMap before its children look it up.
             for (int level = 0; level <= maxLevel; level++)
             {
-                for (int layerIndex = 0; layerIndex < source.LayerCount(); layerIndex++)
+                for (int layerIndex = 0; layerIndex < source.FmBlockCount(); layerIndex++)
                 {
-                    ModelData layer = source.GetLayer(layerIndex);  
+                    ModelData layer = source.GetFmBlock(layerIndex);  
                     if (layer.Kind == FaultTreeModel.ItemKind.Element && layer.Width == level)
                     {
                         // Disabled layers are always pasted. Enabled ones are pasted only when
@@ -170,13 +170,13 @@ using System;
             // blocks, placed under the block created for their layer.
             if (IncludeModules)
             {
-                for (int wireIndex = 0; wireIndex < source.WireCount(); wireIndex++)
+                for (int wireIndex = 0; wireIndex < source.FmModeCount(); wireIndex++)
                 {
-                    FmMode mode = source.GetWire(wireIndex);
+                    FmMode mode = source.GetFmMode(wireIndex);
 
                     if (mode.ItemIndex != -1)
                     { 
-                        ModelData layer = source.GetLayer(mode.ItemIndex);
+                        ModelData layer = source.GetFmBlock(mode.ItemIndex);
                         if (layer.IsEnabled && mode.Kind == FaultTreeModel.ItemKind.Element)
                         {
                             string blockName = mode.Name;
@@ -394,10 +394,10 @@ using System;
             int maxLevel = -1;
             // Here the map is indexed by wire, and levels come from each mode's Level rather than
             // from layer Width.
-            int[] blockMap = new int[source.WireCount()];
-            for (int wireIndex = 0; wireIndex < source.WireCount(); wireIndex++)
+            int[] blockMap = new int[source.FmModeCount()];
+            for (int wireIndex = 0; wireIndex < source.FmModeCount(); wireIndex++)
             {
-                FmMode mode = source.GetWire(wireIndex);
+                FmMode mode = source.GetFmMode(wireIndex);
                 if (mode.Level > maxLevel) maxLevel = mode.Level;
                 blockMap[wireIndex] = -1;
             }
@@ -441,16 +441,16 @@ using System;
 
             for (int level = 0; level <= maxLevel; level++)
             {
-                for (int wireIndex = 0; wireIndex < source.WireCount(); wireIndex++)
+                for (int wireIndex = 0; wireIndex < source.FmModeCount(); wireIndex++)
                 {
-                    FmMode mode = source.GetWire(wireIndex);
+                    FmMode mode = source.GetFmMode(wireIndex);
                     
                     ModelData layer = null;
                     bool updatedInSubfile = false;
                     bool isElement = false;
                     if (mode.ItemIndex != -1)
                     { 
-                        layer = source.GetLayer(mode.ItemIndex);
+                        layer = source.GetFmBlock(mode.ItemIndex);
                         
                         updatedInSubfile = layer.IsEnabled; // Updated in subfile
                         if (layer.Kind == FaultTreeModel.ItemKind.Element) isElement = true;
@@ -683,10 +683,10 @@ using System;
             NameGenerator failureModelNames = new NameGenerator(this, FaultTreeModel.ObjectType.FAILUREMODEL);
 
             int maxLevel = -1;    
-            int[] gateMap = new int[source.LayerCount()];
-            for (int layerIndex = 0; layerIndex < source.LayerCount(); layerIndex++)
+            int[] gateMap = new int[source.FmBlockCount()];
+            for (int layerIndex = 0; layerIndex < source.FmBlockCount(); layerIndex++)
             {
-                ModelData layer = source.GetLayer(layerIndex);
+                ModelData layer = source.GetFmBlock(layerIndex);
                 if (layer.Width > maxLevel) maxLevel = layer.Width;
                 gateMap[layerIndex] = -1; 
             } 
@@ -717,9 +717,9 @@ using System;
             // before its children are attached to it.
             for (int level = 0; level <= maxLevel; level++)
             {
-                for (int layerIndex = 0; layerIndex < source.LayerCount(); layerIndex++)
+                for (int layerIndex = 0; layerIndex < source.FmBlockCount(); layerIndex++)
                 {
-                    ModelData layer = source.GetLayer(layerIndex);  
+                    ModelData layer = source.GetFmBlock(layerIndex);  
                     if (layer.Kind == FaultTreeModel.ItemKind.Element && layer.Width == level)
                     {
                         if (IncludeHidden || IncludeModules || !layer.IsEnabled)
@@ -765,13 +765,13 @@ using System;
 
             if (IncludeModules)
             {
-                for (int wireIndex = 0; wireIndex < source.WireCount(); wireIndex++)
+                for (int wireIndex = 0; wireIndex < source.FmModeCount(); wireIndex++)
                 {
-                    FmMode mode = source.GetWire(wireIndex);
+                    FmMode mode = source.GetFmMode(wireIndex);
 
                     if (mode.ItemIndex != -1)
                     { 
-                        ModelData layer = source.GetLayer(mode.ItemIndex);
+                        ModelData layer = source.GetFmBlock(mode.ItemIndex);
                         if (layer.IsEnabled && mode.Kind == FaultTreeModel.ItemKind.Element)
                         {
                             string gateName = mode.Name;
@@ -943,10 +943,10 @@ using System;
             NameGenerator failureModelNames = new NameGenerator(this, FaultTreeModel.ObjectType.FAILUREMODEL);
 
             int maxLevel = -1;
-            int[] gateMap = new int[source.WireCount()];
-            for (int wireIndex = 0; wireIndex < source.WireCount(); wireIndex++)
+            int[] gateMap = new int[source.FmModeCount()];
+            for (int wireIndex = 0; wireIndex < source.FmModeCount(); wireIndex++)
             {
-                FmMode mode = source.GetWire(wireIndex);
+                FmMode mode = source.GetFmMode(wireIndex);
                 if (mode.Level > maxLevel) maxLevel = mode.Level;
                 gateMap[wireIndex] = -1; 
             }
@@ -973,16 +973,16 @@ using System;
 
             for (int level = 0; level <= maxLevel; level++)
             {
-                for (int wireIndex = 0; wireIndex < source.WireCount(); wireIndex++)
+                for (int wireIndex = 0; wireIndex < source.FmModeCount(); wireIndex++)
                 {
-                    FmMode mode = source.GetWire(wireIndex);
+                    FmMode mode = source.GetFmMode(wireIndex);
    
                     ModelData layer = null;
                     bool updatedInSubfile = false;
                     bool isElement = false;
                     if (mode.ItemIndex != -1)
                     { 
-                        layer = source.GetLayer(mode.ItemIndex);
+                        layer = source.GetFmBlock(mode.ItemIndex);
                         
                         updatedInSubfile = layer.IsEnabled; // Updated in subfile
                         if (layer.Kind == FaultTreeModel.ItemKind.Element) isElement = true;

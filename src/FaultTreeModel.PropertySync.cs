@@ -819,7 +819,7 @@ internal partial class FaultTreeModel
         {
             // For this block type, IntValue is kept in Group, ValueSet copies Options, and Number moves
             // Baseline. RateUnit returns the model-wide mode setting as an int and cannot be written.
-            ModelData fmBlock = GetLayer( id );
+            ModelData fmBlock = GetFmBlock( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -862,7 +862,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.FMMODE )
         {
             // Number is read only for modes: Value is returned but never assigned here.
-            FmMode fmMode = GetWire( id );
+            FmMode fmMode = GetFmMode( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -899,7 +899,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.FMSEVERITY )
         {
             // For severities, Identifier returns Key and Node maps to View.
-            ReportNode severity = GetNode( id );
+            ReportNode severity = GetFmSeverity( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -934,7 +934,7 @@ internal partial class FaultTreeModel
             // For appearance ports, the name slot (Label) maps to Id and the description slot
             // (Text) maps to Name. Callers must not assume Label gives the field called Name. The
             // identifier read for Identifier is UniqueKey.
-            ItemGroup appearancePort = GetPort( id );
+            ItemGroup appearancePort = GetFmApPort( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -964,7 +964,7 @@ internal partial class FaultTreeModel
         {
             // Phrases map the same way as ports: Label to Id, Identifier to UniqueKey, Text to Text.
             // There is no tree node branch.
-            DescriptionEntry phrase = GetConnection( id );
+            DescriptionEntry phrase = GetFmPhrase( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )

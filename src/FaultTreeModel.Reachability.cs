@@ -521,10 +521,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.FmBlocks.Count; i++)
 			{
-				ModelData item = this.GetLayer(i);
+				ModelData item = this.GetFmBlock(i);
 				if (item.Index != -1)
 				{
-					ModelData parent = this.GetLayer(item.Index);
+					ModelData parent = this.GetFmBlock(item.Index);
 					if (item.Group == 0 && parent.Group == 1)
 					{
 						item.Group = 1;
@@ -542,10 +542,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.FmModes.Count; i++)
 			{
-				FmMode mode = this.GetWire(i);
+				FmMode mode = this.GetFmMode(i);
 				if (mode.ItemIndex != -1)
 				{
-					ModelData block = this.GetLayer(mode.ItemIndex);
+					ModelData block = this.GetFmBlock(mode.ItemIndex);
 					if (mode.Selected == 0 && block.Group == 1)
 					{
 						mode.Selected = 1;

@@ -192,10 +192,10 @@ partial class FaultTreeModel
             }
         }
         // FM blocks are visited twice: this pass checks their single data link, and a later pass
-        // checks their list of function links. Both passes use GetLayer on the same indices.
+        // checks their list of function links. Both passes use GetFmBlock on the same indices.
         for (int fmBlockIndex = 0; (fmBlockIndex < this.FmBlocks.Count); fmBlockIndex++)
         {
-            ModelData fmBlock = this.GetLayer(fmBlockIndex);
+            ModelData fmBlock = this.GetFmBlock(fmBlockIndex);
             if ((((fmBlock.Options.Target == FaultTreeModel.ObjectType.PDBLOCK)
                             && ((fmBlock.Options.Index < -1)
                                 || (fmBlock.Options.Index >= this.Collection10.Count)))
@@ -314,7 +314,7 @@ partial class FaultTreeModel
         // block may therefore list its own index.
         for (int functionIndex = 0; (functionIndex < this.FmBlocks.Count); functionIndex++)
         {
-            ModelData function = this.GetLayer(functionIndex);
+            ModelData function = this.GetFmBlock(functionIndex);
             for (int linkIndex = (function.Links.Count - 1); (linkIndex >= 0); linkIndex--)
             {
                 if (((function.Links[linkIndex].TargetIndex <= -1)
@@ -335,7 +335,7 @@ partial class FaultTreeModel
         // mode with three bad contributors produces three messages.
         for (int modeIndex = 0; (modeIndex < this.FmModes.Count); modeIndex++)
         {
-            FmMode mode = this.GetWire(modeIndex);
+            FmMode mode = this.GetFmMode(modeIndex);
             for (int effectIndex = (mode.Items.Count - 1); (effectIndex >= 0); effectIndex--)
             {
                 if (((mode.Items[effectIndex].Index <= -1)

@@ -505,7 +505,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.FmBlocks.Count; i++)
 				{
-					ModelData item = this.GetLayer(i);
+					ModelData item = this.GetFmBlock(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK && item.Index == slot.Index)
 					{
@@ -534,7 +534,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.FmModes.Count; i++)
 				{
-					FmMode item = this.GetWire(i);
+					FmMode item = this.GetFmMode(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK && item.ItemIndex == slot.Index)
 					{

@@ -335,10 +335,10 @@ internal class FmeaFileTransfer
 					// A non-empty block ID picks an existing block or creates one. A new block
 					// resets modeIndex, so a mode from the previous block is never carried into
 					// this one.
-					blockIndex = model.FindLayerIndex(values[blockIdColumn]);
+					blockIndex = model.FindFmBlockIndex(values[blockIdColumn]);
 					if (blockIndex == -1)
 					{
-						blockIndex = model.AddLayer(values[blockIdColumn]);
+						blockIndex = model.AddFmBlock(values[blockIdColumn]);
 						modeIndex = -1;
 						if (blockIndex == -1)
 						{
@@ -351,7 +351,7 @@ internal class FmeaFileTransfer
 				// block is current. Otherwise the description is appended to the current block.
 				if (blockDescriptionColumn != -1 && values[blockDescriptionColumn].Length > 0 && blockIndex == -1)
 				{
-					blockIndex = model.AddLayer(model.GetObjectCode(FaultTreeModel.ObjectType.FMBLOCK));
+					blockIndex = model.AddFmBlock(model.GetObjectCode(FaultTreeModel.ObjectType.FMBLOCK));
 					modeIndex = -1;
 				}
 				// The first data row must name or describe a block. Later rows may leave the block
@@ -361,7 +361,7 @@ internal class FmeaFileTransfer
 					errorMessage = "No block name or description specified at line";
 					break;
 				}
-				ModelData block = model.GetLayer(blockIndex);
+				ModelData block = model.GetFmBlock(blockIndex);
 				if (functionColumn != -1)
 				{
 					// Text from repeated rows is appended with a space and trimmed, so one block
@@ -388,13 +388,13 @@ internal class FmeaFileTransfer
 				// columns on a continuation row apply to it.
 				if (values[failureModeColumn].Length > 0)
 				{
-					modeIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex));
+					modeIndex = model.AddFmMode(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex));
 					if (modeIndex == -1)
 					{
 						errorMessage = "Error creating failure mode at line";
 						break;
 					}
-					FmMode newMode = model.GetWire(modeIndex);
+					FmMode newMode = model.GetFmMode(modeIndex);
 					newMode.ItemIndex = blockIndex;
 					newMode.Label = values[failureModeColumn];
 				}
@@ -408,9 +408,9 @@ internal class FmeaFileTransfer
 					// Effects are end effects, which have BlockIndex -1. The description is
 					// matched case-insensitively, so effects with the same text across rows share
 					// one end effect. If several match, the last one found wins.
-					for (int j = 0; j < model.WireCount(); j++)
+					for (int j = 0; j < model.FmModeCount(); j++)
 					{
-						FmMode existing = model.GetWire(j);
+						FmMode existing = model.GetFmMode(j);
 						if (existing.ItemIndex == -1 && ValueConverter.CompareIgnoreCase(existing.Label, values[effectColumn]) == 0)
 						{
 							effectIndex = j;
@@ -418,18 +418,18 @@ internal class FmeaFileTransfer
 					}
 					if (effectIndex == -1)
 					{
-						effectIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, -1));
-						FmMode effect = model.GetWire(effectIndex);
+						effectIndex = model.AddFmMode(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, -1));
+						FmMode effect = model.GetFmMode(effectIndex);
 						effect.Label = values[effectColumn];
 					}
-					// This only catches an AddWire failure. The search above leaves effectIndex at
+					// This only catches an AddFmMode failure. The search above leaves effectIndex at
 					// -1 only when a new effect must be created.
 					if (effectIndex == -1)
 					{
 						errorMessage = "Error creating effect at line";
 						break;
 					}
-					FmMode failedMode = model.GetWire(modeIndex);
+					FmMode failedMode = model.GetFmMode(modeIndex);
 					failedMode.AddItem(effectIndex, 1.0);
 				}
 				if (causeColumn != -1 && values[causeColumn].Length > 0)
@@ -441,19 +441,19 @@ internal class FmeaFileTransfer
 					int causeBlockIndex = -1;
 					if (children.Count == 0)
 					{
-						causeBlockIndex = model.AddLayer(model.BuildObjectName(FaultTreeModel.ObjectType.FMBLOCK, blockIndex));
-						ModelData causeBlock = model.GetLayer(causeBlockIndex);
+						causeBlockIndex = model.AddFmBlock(model.BuildObjectName(FaultTreeModel.ObjectType.FMBLOCK, blockIndex));
+						ModelData causeBlock = model.GetFmBlock(causeBlockIndex);
 						causeBlock.Index = blockIndex;
 						causeBlock.IsRequired = true;
-						ModelData parentBlock = model.GetLayer(blockIndex);
+						ModelData parentBlock = model.GetFmBlock(blockIndex);
 						FmeaFileTransfer.CopyBlockFields(parentBlock, causeBlock);
 					}
 					else
 					{
 						causeBlockIndex = children[0];
 					}
-					causeModeIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, causeBlockIndex));
-					FmMode cause = model.GetWire(causeModeIndex);
+					causeModeIndex = model.AddFmMode(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, causeBlockIndex));
+					FmMode cause = model.GetFmMode(causeModeIndex);
 					cause.ItemIndex = causeBlockIndex;
 					// The cause feeds the current failure mode with full weight, 1.0.
 					cause.AddItem(modeIndex, 1.0);
@@ -466,7 +466,7 @@ internal class FmeaFileTransfer
 				{
 					targetIndex = causeModeIndex;
 				}
-				FmMode target = model.GetWire(targetIndex);
+				FmMode target = model.GetFmMode(targetIndex);
 				for (int l = 0; l < 60; l++)
 				{
 					if (textColumns[l] != -1 && values[textColumns[l]].Length > 0)
@@ -504,7 +504,7 @@ internal class FmeaFileTransfer
 					// so an out-of-range rating still reaches the effect.
 					if (effectIndex != -1)
 					{
-						FmMode effect = model.GetWire(effectIndex);
+						FmMode effect = model.GetFmMode(effectIndex);
 						effect.Multiplier = rating;
 					}
 				}
@@ -595,32 +595,32 @@ internal class FmeaFileTransfer
 		{
 			model.RootDescription = Translator.Translate("Aircraft");
 		}
-		int engineIndex = model.FindLayerIndex("ENGINE");
+		int engineIndex = model.FindFmBlockIndex("ENGINE");
 		if (engineIndex == -1)
 		{
-			engineIndex = model.AddLayer("ENGINE");
-			ModelData engineBlock = model.GetLayer(engineIndex);
+			engineIndex = model.AddFmBlock("ENGINE");
+			ModelData engineBlock = model.GetFmBlock(engineIndex);
 			engineBlock.Title = Translator.Translate("Engine");
 		}
-		int systemIndex = model.FindLayerIndex("SYSTEM");
+		int systemIndex = model.FindFmBlockIndex("SYSTEM");
 		if (systemIndex == -1)
 		{
-			systemIndex = model.AddLayer("SYSTEM");
-			ModelData systemBlock = model.GetLayer(systemIndex);
+			systemIndex = model.AddFmBlock("SYSTEM");
+			ModelData systemBlock = model.GetFmBlock(systemIndex);
 			systemBlock.Title = Translator.Translate("System");
 			systemBlock.Index = engineIndex;
 		}
-		int sectionIndex = model.FindLayerIndex(sectionName);
+		int sectionIndex = model.FindFmBlockIndex(sectionName);
 		ModelData section;
 		if (sectionIndex == -1)
 		{
-			sectionIndex = model.AddLayer(sectionName);
-			section = model.GetLayer(sectionIndex);
+			sectionIndex = model.AddFmBlock(sectionName);
+			section = model.GetFmBlock(sectionIndex);
 			section.Index = systemIndex;
 		}
 		else
 		{
-			section = model.GetLayer(sectionIndex);
+			section = model.GetFmBlock(sectionIndex);
 			// Only existing non-root-cause children count as data in the section.
 			List<int> children = FmeaFileTransfer.GetChildIndices(model, sectionIndex, true, true);
 			if (children.Count != 0)
@@ -635,9 +635,9 @@ internal class FmeaFileTransfer
 				if (dialogResult == DialogResult.Yes)
 				{
 					SlotList slotList = new SlotList();
-					for (int i = 0; i < model.LayerCount(); i++)
+					for (int i = 0; i < model.FmBlockCount(); i++)
 					{
-						if (model.GetLayer(i).Index == sectionIndex)
+						if (model.GetFmBlock(i).Index == sectionIndex)
 						{
 							slotList.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, i, -1, -1));
 						}
@@ -645,7 +645,7 @@ internal class FmeaFileTransfer
 					if (slotList.GetCount() > 0)
 					{
 						model.CompactObjectLists(slotList);
-						sectionIndex = model.FindLayerIndex(sectionName);
+						sectionIndex = model.FindFmBlockIndex(sectionName);
 					}
 				}
 				else
@@ -653,8 +653,8 @@ internal class FmeaFileTransfer
 					// "No" imports into a new sibling section whose name is generated from the old
 					// one plus "-".
 					string newSectionName = model.FormatObjectName(FaultTreeModel.ObjectType.FMBLOCK, sectionName + "-");
-					sectionIndex = model.AddLayer(newSectionName);
-					section = model.GetLayer(sectionIndex);
+					sectionIndex = model.AddFmBlock(newSectionName);
+					section = model.GetFmBlock(sectionIndex);
 					section.Index = systemIndex;
 				}
 			}
@@ -965,9 +965,9 @@ internal class FmeaFileTransfer
 			bool tag1Found = false;
 			bool tag2Found = false;
 			bool tag3Found = false;
-			for (int j = 0; j < model.ConnectionCount(); j++)
+			for (int j = 0; j < model.FmPhraseCount(); j++)
 			{
-				DescriptionEntry entry = model.GetConnection(j);
+				DescriptionEntry entry = model.GetFmPhrase(j);
 				// The phrase library is searched case-insensitively. A match replaces the tag with
 				// the library's own spelling. Each tag is checked against a different section and
 				// ParentIndex filter. The tests are chained with else-if, so an entry that passes
@@ -1032,8 +1032,8 @@ internal class FmeaFileTransfer
 					showWarnings = false;
 				}
 			}
-			int blockIndex = model.AddLayer(model.GetObjectCode(FaultTreeModel.ObjectType.FMBLOCK));
-			ModelData block = model.GetLayer(blockIndex);
+			int blockIndex = model.AddFmBlock(model.GetObjectCode(FaultTreeModel.ObjectType.FMBLOCK));
+			ModelData block = model.GetFmBlock(blockIndex);
 			block.Index = sectionIndex;
 			block.Title = partDescription;
 			block.Author = partNumber;
@@ -1059,8 +1059,8 @@ internal class FmeaFileTransfer
 			{
 				block.Labels[j] = blockTexts[j];
 			}
-			int modeIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex));
-			FmMode mode = model.GetWire(modeIndex);
+			int modeIndex = model.AddFmMode(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex));
+			FmMode mode = model.GetFmMode(modeIndex);
 			mode.ItemIndex = blockIndex;
 			mode.Label = tag1;
 			for (int j = 0; j < 60; j++)
@@ -1074,18 +1074,18 @@ internal class FmeaFileTransfer
 			if (tag.Length > 0)
 			{
 				int effectIndex;
-				for (effectIndex = 0; effectIndex < model.WireCount(); effectIndex++)
+				for (effectIndex = 0; effectIndex < model.FmModeCount(); effectIndex++)
 				{
-					FmMode existing = model.GetWire(effectIndex);
+					FmMode existing = model.GetFmMode(effectIndex);
 					if (existing.ItemIndex == sectionIndex && ValueConverter.CompareIgnoreCase(existing.Label, tag) == 0)
 					{
 						break;
 					}
 				}
-				if (effectIndex == model.WireCount())
+				if (effectIndex == model.FmModeCount())
 				{
-					effectIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, sectionIndex));
-					FmMode effect = model.GetWire(effectIndex);
+					effectIndex = model.AddFmMode(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, sectionIndex));
+					FmMode effect = model.GetFmMode(effectIndex);
 					effect.ItemIndex = sectionIndex;
 					effect.Label = tag;
 				}
@@ -1104,7 +1104,7 @@ internal class FmeaFileTransfer
 	{
 		string text = "";
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		FmMode mode = model.GetWire(modeIndex);
+		FmMode mode = model.GetFmMode(modeIndex);
 		int length = mode.Label.Length;
 		int current = 0;
 		for (int i = 0; i < length; i++)
@@ -1131,44 +1131,44 @@ internal class FmeaFileTransfer
 	public static void MergeDuplicateCauses()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			int level = FmeaFileTransfer.GetModeLevel(model, mode);
 			int parentBlockIndex = -1;
 			if (blockIndex != -1)
 			{
-				parentBlockIndex = model.GetLayer(blockIndex).Index;
+				parentBlockIndex = model.GetFmBlock(blockIndex).Index;
 			}
 			// Only the first effect is examined. Afterwards the mode keeps just one effect.
 			if (level == 4 && mode.Items.Count != 0)
 			{
 				string text = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].Index, 1);
-				if (ValueConverter.CompareIgnoreCase(text, model.GetLayer(blockIndex).Label) != 0)
+				if (ValueConverter.CompareIgnoreCase(text, model.GetFmBlock(blockIndex).Label) != 0)
 				{
 					text = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].Index, 0);
-					text += model.GetLayer(blockIndex).Label;
+					text += model.GetFmBlock(blockIndex).Label;
 					string suffix = FmeaFileTransfer.GetPhraseSegment(mode.Items[0].Index, 2);
 					text += suffix;
 					int j;
-					for (j = 0; j < model.WireCount(); j++)
+					for (j = 0; j < model.FmModeCount(); j++)
 					{
-						FmMode existing = model.GetWire(j);
+						FmMode existing = model.GetFmMode(j);
 						if (parentBlockIndex == existing.ItemIndex && ValueConverter.CompareIgnoreCase(text, existing.Label) == 0)
 						{
 							break;
 						}
 					}
-					if (j < model.WireCount())
+					if (j < model.FmModeCount())
 					{
 						mode.Items.Clear();
 						mode.AddItem(j, 1.0);
 						continue;
 					}
 					string name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, parentBlockIndex);
-					int newIndex = model.AddWire(name);
-					FmMode newMode = model.GetWire(newIndex);
+					int newIndex = model.AddFmMode(name);
+					FmMode newMode = model.GetFmMode(newIndex);
 					newMode.ItemIndex = parentBlockIndex;
 					newMode.Label = text;
 					mode.Items.Clear();
@@ -1217,32 +1217,32 @@ internal class FmeaFileTransfer
 		{
 			model.RootDescription = Translator.Translate("Aircraft");
 		}
-		int engineIndex = model.FindLayerIndex("ENGINE");
+		int engineIndex = model.FindFmBlockIndex("ENGINE");
 		if (engineIndex == -1)
 		{
-			engineIndex = model.AddLayer("ENGINE");
-			ModelData engineBlock = model.GetLayer(engineIndex);
+			engineIndex = model.AddFmBlock("ENGINE");
+			ModelData engineBlock = model.GetFmBlock(engineIndex);
 			engineBlock.Title = Translator.Translate("Engine");
 		}
-		int systemIndex = model.FindLayerIndex("SYSTEM");
+		int systemIndex = model.FindFmBlockIndex("SYSTEM");
 		if (systemIndex == -1)
 		{
-			systemIndex = model.AddLayer("SYSTEM");
-			ModelData systemBlock = model.GetLayer(systemIndex);
+			systemIndex = model.AddFmBlock("SYSTEM");
+			ModelData systemBlock = model.GetFmBlock(systemIndex);
 			systemBlock.Title = Translator.Translate("System");
 			systemBlock.Index = engineIndex;
 		}
-		int sectionIndex = model.FindLayerIndex(sectionName);
+		int sectionIndex = model.FindFmBlockIndex(sectionName);
 		ModelData section;
 		if (sectionIndex == -1)
 		{
-			sectionIndex = model.AddLayer(sectionName);
-			section = model.GetLayer(sectionIndex);
+			sectionIndex = model.AddFmBlock(sectionName);
+			section = model.GetFmBlock(sectionIndex);
 			section.Index = systemIndex;
 		}
 		else
 		{
-			section = model.GetLayer(sectionIndex);
+			section = model.GetFmBlock(sectionIndex);
 		}
 		text = streamReader.ReadLine();
 		if (text == null)
@@ -1487,9 +1487,9 @@ internal class FmeaFileTransfer
 			bool systemEffectFound = false;
 			bool engineConsequenceFound = false;
 			bool aircraftEffectFound = false;
-			for (int i = 0; i < model.ConnectionCount(); i++)
+			for (int i = 0; i < model.FmPhraseCount(); i++)
 			{
-				DescriptionEntry entry = model.GetConnection(i);
+				DescriptionEntry entry = model.GetFmPhrase(i);
 				// ParentIndex 2, 1 and 0 select the phrase-library entries for system effect,
 				// engine consequence and aircraft effect. The else-if chain means an entry is only
 				// tested against the first filter it passes.
@@ -1555,46 +1555,46 @@ internal class FmeaFileTransfer
 			int aircraftEffectIndex = -1;
 			if (aircraftEffect.Length > 0)
 			{
-				for (searchIndex = 0; searchIndex < model.WireCount(); searchIndex++)
+				for (searchIndex = 0; searchIndex < model.FmModeCount(); searchIndex++)
 				{
-					FmMode existing = model.GetWire(searchIndex);
+					FmMode existing = model.GetFmMode(searchIndex);
 					if (existing.ItemIndex == -1 && ValueConverter.CompareIgnoreCase(existing.Label, aircraftEffect) == 0)
 					{
 						break;
 					}
 				}
-				if (searchIndex != model.WireCount())
+				if (searchIndex != model.FmModeCount())
 				{
 					aircraftEffectIndex = searchIndex;
 				}
 			}
 			if (aircraftEffectIndex == -1 && aircraftEffect.Length > 0)
 			{
-				aircraftEffectIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, -1));
-				FmMode aircraftMode = model.GetWire(aircraftEffectIndex);
+				aircraftEffectIndex = model.AddFmMode(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, -1));
+				FmMode aircraftMode = model.GetFmMode(aircraftEffectIndex);
 				aircraftMode.ItemIndex = -1;
 				aircraftMode.Label = aircraftEffect;
 			}
 			int consequenceIndex = -1;
 			if (engineConsequence.Length > 0)
 			{
-				for (searchIndex = 0; searchIndex < model.WireCount(); searchIndex++)
+				for (searchIndex = 0; searchIndex < model.FmModeCount(); searchIndex++)
 				{
-					FmMode existing = model.GetWire(searchIndex);
+					FmMode existing = model.GetFmMode(searchIndex);
 					if (existing.ItemIndex == engineIndex && ValueConverter.CompareIgnoreCase(existing.Label, engineConsequence) == 0)
 					{
 						break;
 					}
 				}
-				if (searchIndex != model.WireCount())
+				if (searchIndex != model.FmModeCount())
 				{
 					consequenceIndex = searchIndex;
 				}
 			}
 			if (consequenceIndex == -1 && engineConsequence.Length > 0)
 			{
-				consequenceIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, engineIndex));
-				FmMode consequenceMode = model.GetWire(consequenceIndex);
+				consequenceIndex = model.AddFmMode(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, engineIndex));
+				FmMode consequenceMode = model.GetFmMode(consequenceIndex);
 				consequenceMode.ItemIndex = engineIndex;
 				consequenceMode.Label = engineConsequence;
 			}
@@ -1602,35 +1602,35 @@ internal class FmeaFileTransfer
 			// consequence re-targets it.
 			if (aircraftEffectIndex != -1 && consequenceIndex != -1)
 			{
-				FmMode consequenceMode = model.GetWire(consequenceIndex);
+				FmMode consequenceMode = model.GetFmMode(consequenceIndex);
 				consequenceMode.Items.Clear();
 				consequenceMode.AddItem(aircraftEffectIndex, 1.0);
 			}
 			int systemEffectIndex = -1;
 			if (systemEffect.Length != 0)
 			{
-				for (searchIndex = 0; searchIndex < model.WireCount(); searchIndex++)
+				for (searchIndex = 0; searchIndex < model.FmModeCount(); searchIndex++)
 				{
-					FmMode existing = model.GetWire(searchIndex);
+					FmMode existing = model.GetFmMode(searchIndex);
 					if (existing.ItemIndex == systemIndex && ValueConverter.CompareIgnoreCase(existing.Label, systemEffect) == 0)
 					{
 						break;
 					}
 				}
-				if (searchIndex != model.WireCount())
+				if (searchIndex != model.FmModeCount())
 				{
 					systemEffectIndex = searchIndex;
 				}
 				if (systemEffectIndex == -1)
 				{
-					systemEffectIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, systemIndex));
-					FmMode systemMode = model.GetWire(systemEffectIndex);
+					systemEffectIndex = model.AddFmMode(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, systemIndex));
+					FmMode systemMode = model.GetFmMode(systemEffectIndex);
 					systemMode.ItemIndex = systemIndex;
 					systemMode.Label = systemEffect;
 				}
 				if (consequenceIndex != -1)
 				{
-					FmMode systemMode = model.GetWire(systemEffectIndex);
+					FmMode systemMode = model.GetFmMode(systemEffectIndex);
 					systemMode.Items.Clear();
 					systemMode.AddItem(consequenceIndex, 1.0);
 				}
@@ -1639,15 +1639,15 @@ internal class FmeaFileTransfer
 			int tagModeIndex = -1;
 			if (tag.Length > 0)
 			{
-				for (searchIndex = 0; searchIndex < model.WireCount(); searchIndex++)
+				for (searchIndex = 0; searchIndex < model.FmModeCount(); searchIndex++)
 				{
-					FmMode existing = model.GetWire(searchIndex);
+					FmMode existing = model.GetFmMode(searchIndex);
 					if (existing.ItemIndex == sectionIndex && ValueConverter.CompareIgnoreCase(existing.Label, tag) == 0)
 					{
 						break;
 					}
 				}
-				if (searchIndex != model.WireCount())
+				if (searchIndex != model.FmModeCount())
 				{
 					tagModeIndex = searchIndex;
 				}
@@ -1664,7 +1664,7 @@ internal class FmeaFileTransfer
 			}
 			if (tagModeIndex != -1 && systemEffectIndex != -1)
 			{
-				FmMode tagMode = model.GetWire(tagModeIndex);
+				FmMode tagMode = model.GetFmMode(tagModeIndex);
 				tagMode.Items.Clear();
 				tagMode.AddItem(systemEffectIndex, 1.0);
 			}
@@ -1676,9 +1676,9 @@ internal class FmeaFileTransfer
 				if (modeTexts[field].Length > 0 && !isFreeText[field])
 				{
 					bool found = false;
-					for (int k = 0; k < model.ConnectionCount(); k++)
+					for (int k = 0; k < model.FmPhraseCount(); k++)
 					{
-						DescriptionEntry entry = model.GetConnection(k);
+						DescriptionEntry entry = model.GetFmPhrase(k);
 						if (entry.Section == DescriptionEntry.EntrySection.FailureModeText && entry.Level == field)
 						{
 							if ((entry.ParentIndex == -1 || entry.ParentIndex == 3) && ValueConverter.CompareIgnoreCase(entry.Text, modeTexts[field]) == 0)
@@ -1704,7 +1704,7 @@ internal class FmeaFileTransfer
 			}
 			if (tagModeIndex != -1)
 			{
-				FmMode tagMode = model.GetWire(tagModeIndex);
+				FmMode tagMode = model.GetFmMode(tagModeIndex);
 				for (int k = 0; k < 60; k++)
 				{
 					if (modeTexts[k].Length > 0)
@@ -1736,16 +1736,16 @@ internal class FmeaFileTransfer
 			FaultTreeModel library = StartupManager.GetLibrary(libraryIndex);
 			// Only modes present before this library are candidates for matching. Modes added from
 			// this library never match each other.
-			int existingModeCount = model.WireCount();
-			int[] blockMap = new int[library.LayerCount()];
-			int[] modeMap = new int[library.WireCount()];
-			if (library.LayerCount() != 0 || library.WireCount() != 0)
+			int existingModeCount = model.FmModeCount();
+			int[] blockMap = new int[library.FmBlockCount()];
+			int[] modeMap = new int[library.FmModeCount()];
+			if (library.FmBlockCount() != 0 || library.FmModeCount() != 0)
 			{
 				int maxLevel = 0;
 				int minLevel = 5000;
-				for (int j = 0; j < library.LayerCount(); j++)
+				for (int j = 0; j < library.FmBlockCount(); j++)
 				{
-					ModelData libraryBlock = library.GetLayer(j);
+					ModelData libraryBlock = library.GetFmBlock(j);
 					if (libraryBlock.Width < minLevel)
 					{
 						minLevel = libraryBlock.Width;
@@ -1755,9 +1755,9 @@ internal class FmeaFileTransfer
 						maxLevel = libraryBlock.Width;
 					}
 				}
-				for (int k = 0; k < library.WireCount(); k++)
+				for (int k = 0; k < library.FmModeCount(); k++)
 				{
-					FmMode libraryMode = library.GetWire(k);
+					FmMode libraryMode = library.GetFmMode(k);
 					if (libraryMode.Level < minLevel)
 					{
 						minLevel = libraryMode.Level;
@@ -1769,19 +1769,19 @@ internal class FmeaFileTransfer
 				}
 				for (int level = minLevel; level <= maxLevel; level++)
 				{
-					for (int m = 0; m < library.LayerCount(); m++)
+					for (int m = 0; m < library.FmBlockCount(); m++)
 					{
-						ModelData libraryBlock = library.GetLayer(m);
+						ModelData libraryBlock = library.GetFmBlock(m);
 						if (libraryBlock.Width == level)
 						{
 							// An existing block with the same name is reused without change. New
 							// blocks copy the library data but drop derived index, marker and
 							// sample lists.
-							int blockIndex = model.FindLayerIndex(libraryBlock.Name);
+							int blockIndex = model.FindFmBlockIndex(libraryBlock.Name);
 							if (blockIndex <= -1)
 							{
-								blockIndex = model.AddLayer(libraryBlock.Name);
-								ModelData block = model.GetLayer(blockIndex);
+								blockIndex = model.AddFmBlock(libraryBlock.Name);
+								ModelData block = model.GetFmBlock(blockIndex);
 								block.CopyFrom(libraryBlock);
 								block.Indices.Clear();
 								block.Markers.Clear();
@@ -1794,9 +1794,9 @@ internal class FmeaFileTransfer
 							blockMap[m] = blockIndex;
 						}
 					}
-					for (int n = 0; n < library.WireCount(); n++)
+					for (int n = 0; n < library.FmModeCount(); n++)
 					{
-						FmMode libraryMode = library.GetWire(n);
+						FmMode libraryMode = library.GetFmMode(n);
 						if (libraryMode.Level == level)
 						{
 							FmMode mode = new FmMode("");
@@ -1806,15 +1806,15 @@ internal class FmeaFileTransfer
 							if (mode.ItemIndex == -1)
 							{
 								int endEffectIndex;
-								for (endEffectIndex = 0; endEffectIndex < model.WireCount(); endEffectIndex++)
+								for (endEffectIndex = 0; endEffectIndex < model.FmModeCount(); endEffectIndex++)
 								{
-									FmMode existing = model.GetWire(endEffectIndex);
+									FmMode existing = model.GetFmMode(endEffectIndex);
 									if (existing.ItemIndex == -1 && ValueConverter.CompareIgnoreCase(existing.Label, mode.Label) == 0)
 									{
 										break;
 									}
 								}
-								if (endEffectIndex < model.WireCount())
+								if (endEffectIndex < model.FmModeCount())
 								{
 									modeMap[n] = endEffectIndex;
 									continue;
@@ -1835,7 +1835,7 @@ internal class FmeaFileTransfer
 							int matchIndex;
 							for (matchIndex = 0; matchIndex < existingModeCount; matchIndex++)
 							{
-								FmMode existing = model.GetWire(matchIndex);
+								FmMode existing = model.GetFmMode(matchIndex);
 								if (existing.ItemIndex == mode.ItemIndex && ValueConverter.CompareIgnoreCase(existing.Label, mode.Label) == 0)
 								{
 									break;
@@ -1843,13 +1843,13 @@ internal class FmeaFileTransfer
 							}
 							if (matchIndex == existingModeCount)
 							{
-								newIndex = model.AddWire(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex));
-								FmMode newMode = model.GetWire(newIndex);
+								newIndex = model.AddFmMode(model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex));
+								FmMode newMode = model.GetFmMode(newIndex);
 								newMode.CopyFrom(mode);
 							}
 							else
 							{
-								FmMode existing = model.GetWire(matchIndex);
+								FmMode existing = model.GetFmMode(matchIndex);
 								for (int e = 0; e < mode.Items.Count; e++)
 								{
 									if (e >= existing.Items.Count || mode.Items[e].Index != existing.Items[e].Index)
@@ -1899,7 +1899,7 @@ internal class FmeaFileTransfer
 		double totalRate;
 		// groupOf[m] gives the first mode with the same function key, or -1 when the mode is not a
 		// level-3 mode of the current unit. A mode with groupOf[m] == m leads its group.
-		int[] groupOf = new int[model.WireCount()];
+		int[] groupOf = new int[model.FmModeCount()];
 		// The detection and accommodation fields are found by their level-3 names. A value of -1
 		// prints "-" in the y/n column.
 		int detectionField = -1;
@@ -1917,14 +1917,14 @@ internal class FmeaFileTransfer
 			}
 		}
 		streamWriter.WriteLine("1.0 The mutually-exclusive failure modes cause the following unit-level effects predicted at the rates shown in failures per million hours (fpmh):-");
-		for (int b = 0; b < model.LayerCount(); b++)
+		for (int b = 0; b < model.FmBlockCount(); b++)
 		{
-			ModelData block = model.GetLayer(b);
+			ModelData block = model.GetFmBlock(b);
 			if (block.Width == 2)
 			{
-				for (int m = 0; m < model.WireCount(); m++)
+				for (int m = 0; m < model.FmModeCount(); m++)
 				{
-					FmMode mode = model.GetWire(m);
+					FmMode mode = model.GetFmMode(m);
 					// ExportRate is reset to the mode's own rate, then the group leader collects
 					// the rates of its members. For example, members rated 0.5 and 0.25 under a
 					// leader rated 1.0 give the leader 1.75.
@@ -1950,7 +1950,7 @@ internal class FmeaFileTransfer
 						if (p < m)
 						{
 							groupOf[m] = p;
-							FmMode first = model.GetWire(p);
+							FmMode first = model.GetFmMode(p);
 							first.ExportRate += mode.Offset;
 						}
 						else
@@ -1963,9 +1963,9 @@ internal class FmeaFileTransfer
 				totalRate = 0.0;
 				streamWriter.WriteLine("Unit " + block.Name + " Effects");
 				streamWriter.WriteLine("Ref.,Unit-Level Effect,Detected (y/n) Acomm'd (y/n/x),Tags,Rate (fpmh)");
-				for (int s = 0; s < model.WireCount(); s++)
+				for (int s = 0; s < model.FmModeCount(); s++)
 				{
-					FmMode mode = model.GetWire(s);
+					FmMode mode = model.GetFmMode(s);
 					if (groupOf[s] == s)
 					{
 						bool truncated = false;
@@ -1975,11 +1975,11 @@ internal class FmeaFileTransfer
 						int detectedCount = 0;
 						int accommodatedCount = 0;
 						int memberCount = 0;
-						for (int k = s; k < model.WireCount(); k++)
+						for (int k = s; k < model.FmModeCount(); k++)
 						{
 							if (k == s || groupOf[k] == s)
 							{
-								FmMode member = model.GetWire(k);
+								FmMode member = model.GetFmMode(k);
 								if (detectionField != -1 && ValueConverter.CompareIgnoreCase(member.Notes[detectionField], "None") != 0 && member.Notes[detectionField].Length != 0)
 								{
 									detectedCount++;
@@ -2077,9 +2077,9 @@ internal class FmeaFileTransfer
 		streamWriter.WriteLine("Ref.,System-Level Effect,,Tags,Rate (fpmh)");
 		rowNumber = 0;
 		totalRate = 0.0;
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode systemMode = model.GetWire(j);
+			FmMode systemMode = model.GetFmMode(j);
 			if (systemMode.Level == 2)
 			{
 				string tags = "";
@@ -2088,7 +2088,7 @@ internal class FmeaFileTransfer
 				// out.
 				for (int n = 0; n < systemMode.Alternatives.Count; n++)
 				{
-					FmMode cause = model.GetWire(systemMode.Alternatives[n].Index);
+					FmMode cause = model.GetFmMode(systemMode.Alternatives[n].Index);
 					if (cause.Level == 3)
 					{
 						int length = tags.Length;
@@ -2129,16 +2129,16 @@ internal class FmeaFileTransfer
 		streamWriter.WriteLine("Ref.,Engine consequences,,Tags,Rate (fpmh)");
 		rowNumber = 0;
 		totalRate = 0.0;
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode engineMode = model.GetWire(j);
+			FmMode engineMode = model.GetFmMode(j);
 			if (engineMode.Level == 1)
 			{
 				string tags = "";
 				bool truncated = false;
 				for (int n = 0; n < engineMode.Alternatives.Count; n++)
 				{
-					FmMode cause = model.GetWire(engineMode.Alternatives[n].Index);
+					FmMode cause = model.GetFmMode(engineMode.Alternatives[n].Index);
 					if (cause.Level == 3)
 					{
 						int length = tags.Length;
@@ -2176,14 +2176,14 @@ internal class FmeaFileTransfer
 		streamWriter.WriteLine(",Total engine consequence rate,,," + totalRate.ToString("0.0000"));
 		// The second pass repeats the grouping for each unit, then sorts the group leaders for the
 		// detail table.
-		for (int b = 0; b < model.LayerCount(); b++)
+		for (int b = 0; b < model.FmBlockCount(); b++)
 		{
-			ModelData block = model.GetLayer(b);
+			ModelData block = model.GetFmBlock(b);
 			if (block.Width == 2)
 			{
-				for (int m = 0; m < model.WireCount(); m++)
+				for (int m = 0; m < model.FmModeCount(); m++)
 				{
-					FmMode mode = model.GetWire(m);
+					FmMode mode = model.GetFmMode(m);
 					groupOf[m] = -1;
 					mode.ExportRate = mode.Offset;
 					if (mode.Level == 3 && mode.ItemIndex == b)
@@ -2205,7 +2205,7 @@ internal class FmeaFileTransfer
 						}
 						if (p < m)
 						{
-							FmMode first = model.GetWire(p);
+							FmMode first = model.GetFmMode(p);
 							groupOf[m] = p;
 							first.ExportRate += mode.Offset;
 						}
@@ -2218,11 +2218,11 @@ internal class FmeaFileTransfer
 				// The first groupCount modes' Marker fields are used as scratch space to hold
 				// leader indices. The Marker values on those modes are overwritten.
 				int groupCount = 0;
-				for (int m = 0; m < model.WireCount(); m++)
+				for (int m = 0; m < model.FmModeCount(); m++)
 				{
 					if (groupOf[m] == m)
 					{
-						FmMode slot = model.GetWire(groupCount);
+						FmMode slot = model.GetFmMode(groupCount);
 						slot.Marker = m;
 						groupCount++;
 					}
@@ -2231,26 +2231,26 @@ internal class FmeaFileTransfer
 				// case-insensitive and ascending.
 				for (int i = 0; i < groupCount - 1; i++)
 				{
-					FmMode slot = model.GetWire(i);
+					FmMode slot = model.GetFmMode(i);
 					int first = slot.Marker;
-					FmMode firstMode = model.GetWire(first);
+					FmMode firstMode = model.GetFmMode(first);
 					string firstKey = FmeaFileTransfer.GetPhraseSegment(first, 1);
 					firstKey += FmeaFileTransfer.GetPhraseSegment(first, 2);
 					if (firstMode.Items.Count > 0)
 					{
-						FmMode effect = model.GetWire(firstMode.Items[0].Index);
+						FmMode effect = model.GetFmMode(firstMode.Items[0].Index);
 						firstKey += effect.Label;
 					}
 					for (int j = i + 1; j < groupCount; j++)
 					{
-						FmMode otherSlot = model.GetWire(j);
+						FmMode otherSlot = model.GetFmMode(j);
 						int second = otherSlot.Marker;
-						FmMode secondMode = model.GetWire(second);
+						FmMode secondMode = model.GetFmMode(second);
 						string secondKey = FmeaFileTransfer.GetPhraseSegment(second, 1);
 						secondKey += FmeaFileTransfer.GetPhraseSegment(second, 2);
 						if (secondMode.Items.Count > 0)
 						{
-							FmMode effect = model.GetWire(secondMode.Items[0].Index);
+							FmMode effect = model.GetFmMode(secondMode.Items[0].Index);
 							secondKey += effect.Label;
 						}
 						if (ValueConverter.CompareIgnoreCase(firstKey, secondKey) > 0)
@@ -2282,18 +2282,18 @@ internal class FmeaFileTransfer
 				line = "";
 				for (int i = 0; i < groupCount; i++)
 				{
-					FmMode slot = model.GetWire(i);
+					FmMode slot = model.GetFmMode(i);
 					int first = slot.Marker;
 					if (groupOf[first] == first)
 					{
 						bool truncated = false;
-						FmMode mode = model.GetWire(first);
+						FmMode mode = model.GetFmMode(first);
 						string function = FmeaFileTransfer.GetPhraseSegment(first, 1);
 						function += FmeaFileTransfer.GetPhraseSegment(first, 2);
 						line = quote + function + quote;
 						if (mode.Items.Count > 0)
 						{
-							FmMode effect = model.GetWire(mode.Items[0].Index);
+							FmMode effect = model.GetFmMode(mode.Items[0].Index);
 							line = string.Concat(new string[]
 							{
 								line,
@@ -2308,9 +2308,9 @@ internal class FmeaFileTransfer
 							line += ",";
 						}
 						string tags = "";
-						for (int k = first; k < model.WireCount(); k++)
+						for (int k = first; k < model.FmModeCount(); k++)
 						{
-							FmMode member = model.GetWire(k);
+							FmMode member = model.GetFmMode(k);
 							if (k == first || groupOf[k] == first)
 							{
 								int length = tags.Length;
@@ -2340,10 +2340,10 @@ internal class FmeaFileTransfer
 						line += "," + mode.ExportRate.ToString("0.0000");
 						if (mode.Items.Count > 0)
 						{
-							FmMode effect = model.GetWire(mode.Items[0].Index);
+							FmMode effect = model.GetFmMode(mode.Items[0].Index);
 							if (effect.Items.Count > 0)
 							{
-								FmMode consequence = model.GetWire(effect.Items[0].Index);
+								FmMode consequence = model.GetFmMode(effect.Items[0].Index);
 								line += "," + consequence.Label;
 							}
 							else
@@ -2405,9 +2405,9 @@ internal class FmeaFileTransfer
 		FmeaFileTransfer.Calculating = true;
 		FmeaFileTransfer.RecalculateAll();
 		int maxLevel = -1;
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			if (block.Width > maxLevel)
 			{
 				maxLevel = block.Width;
@@ -2419,45 +2419,45 @@ internal class FmeaFileTransfer
 			line += ",";
 		}
 		line += Translator.Translate("Block Description");
-		for (int j = 0; j < model.NodeCount2(); j++)
+		for (int j = 0; j < model.FmSeverityCount(); j++)
 		{
-			ReportNode severity = model.GetNode(j);
+			ReportNode severity = model.GetFmSeverity(j);
 			line = line + "," + severity.Name;
 		}
 		streamWriter.WriteLine(line);
-		int[] order = new int[model.LayerCount()];
-		for (int i = 0; i < model.LayerCount(); i++)
+		int[] order = new int[model.FmBlockCount()];
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
 			order[i] = i;
 		}
 		// Orders the rows by block Height, which ComputeTreeOrdering sets to tree order, so
 		// children follow their parents.
-		for (int i = 0; i < model.LayerCount() - 1; i++)
+		for (int i = 0; i < model.FmBlockCount() - 1; i++)
 		{
 			int firstIndex = order[i];
-			ModelData first = model.GetLayer(firstIndex);
-			for (int j = i + 1; j < model.LayerCount(); j++)
+			ModelData first = model.GetFmBlock(firstIndex);
+			for (int j = i + 1; j < model.FmBlockCount(); j++)
 			{
 				int secondIndex = order[j];
-				ModelData second = model.GetLayer(secondIndex);
+				ModelData second = model.GetFmBlock(secondIndex);
 				if (first.Height > second.Height)
 				{
 					order[i] = secondIndex;
 					order[j] = firstIndex;
 					firstIndex = order[i];
-					first = model.GetLayer(firstIndex);
+					first = model.GetFmBlock(firstIndex);
 				}
 			}
 		}
-		int[] totals = new int[model.NodeCount2()];
-		for (int i = 0; i < model.NodeCount2(); i++)
+		int[] totals = new int[model.FmSeverityCount()];
+		for (int i = 0; i < model.FmSeverityCount(); i++)
 		{
 			totals[i] = 0;
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
 			int blockIndex = order[i];
-			ModelData block = model.GetLayer(blockIndex);
+			ModelData block = model.GetFmBlock(blockIndex);
 			line = "";
 			int level = block.Width;
 			for (int j = 0; j < level; j++)
@@ -2477,7 +2477,7 @@ internal class FmeaFileTransfer
 				block.Title,
 				quote
 			});
-			for (int j = 0; j < model.NodeCount2(); j++)
+			for (int j = 0; j < model.FmSeverityCount(); j++)
 			{
 				double sample = 0.0;
 				sample = block.GetSample(j);
@@ -2497,7 +2497,7 @@ internal class FmeaFileTransfer
 		{
 			line += ",";
 		}
-		for (int j = 0; j < model.NodeCount2(); j++)
+		for (int j = 0; j < model.FmSeverityCount(); j++)
 		{
 			line = line + "," + totals[j].ToString();
 		}
@@ -2545,18 +2545,18 @@ internal class FmeaFileTransfer
 			",",
 			Translator.Translate("Criticality")
 		}));
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
-				ModelData block = model.GetLayer(blockIndex);
+				ModelData block = model.GetFmBlock(blockIndex);
 				if (block.IsEnabled)
 				{
-					for (int j = 0; j < model.NodeCount2(); j++)
+					for (int j = 0; j < model.FmSeverityCount(); j++)
 					{
-						ReportNode severity = model.GetNode(j);
+						ReportNode severity = model.GetFmSeverity(j);
 						// A criticality of -1 means the mode does not reach this severity. Such
 						// rows are skipped.
 						if (mode.GetSample(j) >= 0.0)
@@ -2788,15 +2788,15 @@ internal class FmeaFileTransfer
 		{
 			return;
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			if (block.IsLocked)
 			{
 				block.Scale = 1;
 				if (block.Index != -1)
 				{
-					ModelData parent = model.GetLayer(block.Index);
+					ModelData parent = model.GetFmBlock(block.Index);
 					if (!parent.IsLocked)
 					{
 						block.Multiplier = parent.Multiplier;
@@ -2817,18 +2817,18 @@ internal class FmeaFileTransfer
 	/// </summary>
 	public static void ResetStructureFlags(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.IsEnabled = true;
 			block.Group = 1;
 		}
-		for (int j = 0; j < model.LayerCount(); j++)
+		for (int j = 0; j < model.FmBlockCount(); j++)
 		{
-			ModelData block = model.GetLayer(j);
+			ModelData block = model.GetFmBlock(j);
 			if (block.Index != -1)
 			{
-				ModelData parent = model.GetLayer(block.Index);
+				ModelData parent = model.GetFmBlock(block.Index);
 				parent.IsEnabled = false;
 				if (!block.IsLocked)
 				{
@@ -2838,16 +2838,16 @@ internal class FmeaFileTransfer
 		}
 		if (model.DisplayCentered)
 		{
-			for (int k = 0; k < model.LayerCount(); k++)
+			for (int k = 0; k < model.FmBlockCount(); k++)
 			{
-				ModelData block = model.GetLayer(k);
+				ModelData block = model.GetFmBlock(k);
 				if (block.IsLocked && block.Index == -1)
 				{
 					block.IsEnabled = false;
 				}
 				else if (block.IsLocked && block.Index != -1)
 				{
-					ModelData parent = model.GetLayer(block.Index);
+					ModelData parent = model.GetFmBlock(block.Index);
 					if (parent.Group == 0)
 					{
 						block.IsEnabled = false;
@@ -2867,9 +2867,9 @@ internal class FmeaFileTransfer
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		int minLevel = -1;
 		int maxLevel = -1;
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			if (i == 0 || block.Width < minLevel)
 			{
 				minLevel = block.Width;
@@ -2881,9 +2881,9 @@ internal class FmeaFileTransfer
 		}
 		for (int level = minLevel; level <= maxLevel; level++)
 		{
-			for (int k = 0; k < model.LayerCount(); k++)
+			for (int k = 0; k < model.FmBlockCount(); k++)
 			{
-				ModelData block = model.GetLayer(k);
+				ModelData block = model.GetFmBlock(k);
 				if (block.Width == level)
 				{
 					if (block.Index == -1)
@@ -2892,7 +2892,7 @@ internal class FmeaFileTransfer
 					}
 					else
 					{
-						ModelData parent = model.GetLayer(block.Index);
+						ModelData parent = model.GetFmBlock(block.Index);
 						block.Mode = block.Scale * parent.Mode;
 					}
 				}
@@ -2911,9 +2911,9 @@ internal class FmeaFileTransfer
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		int minLevel = -1;
 		int maxLevel = -1;
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (i == 0 || mode.Level < minLevel)
 			{
 				minLevel = mode.Level;
@@ -2923,12 +2923,12 @@ internal class FmeaFileTransfer
 				maxLevel = mode.Level;
 			}
 		}
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode mode = model.GetWire(j);
+			FmMode mode = model.GetFmMode(j);
 			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.ItemIndex);
+				ModelData block = model.GetFmBlock(mode.ItemIndex);
 				if (block.IsEnabled)
 				{
 					mode.AddAlternativeItem(j, 1.0);
@@ -2937,16 +2937,16 @@ internal class FmeaFileTransfer
 		}
 		for (int level = maxLevel; level >= minLevel; level--)
 		{
-			for (int l = 0; l < model.WireCount(); l++)
+			for (int l = 0; l < model.FmModeCount(); l++)
 			{
-				FmMode mode = model.GetWire(l);
+				FmMode mode = model.GetFmMode(l);
 				if (mode.Level == level && mode.ItemIndex != -1)
 				{
-					ModelData block = model.GetLayer(mode.ItemIndex);
+					ModelData block = model.GetFmBlock(mode.ItemIndex);
 					double multiplier = block.Multiplier;
 					for (int m = 0; m < mode.Items.Count; m++)
 					{
-						FmMode effect = model.GetWire(mode.Items[m].Index);
+						FmMode effect = model.GetFmMode(mode.Items[m].Index);
 						int n;
 						for (n = 0; n < effect.Alternatives.Count; n++)
 						{
@@ -2988,13 +2988,13 @@ internal class FmeaFileTransfer
 		}
 		// Each end effect with a severity adds itself and its weighted causes to that severity's
 		// item list.
-		for (int s = 0; s < model.WireCount(); s++)
+		for (int s = 0; s < model.FmModeCount(); s++)
 		{
-			FmMode mode = model.GetWire(s);
+			FmMode mode = model.GetFmMode(s);
 			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex != -1)
 			{
 				bool found = false;
-				ReportNode severity = model.GetNode(mode.GroupIndex);
+				ReportNode severity = model.GetFmSeverity(mode.GroupIndex);
 				for (int w = 0; w < severity.Items.Count; w++)
 				{
 					if (severity.Items[w].Index == s)
@@ -3030,12 +3030,12 @@ internal class FmeaFileTransfer
 		}
 		// Records in each block's Indices every mode it contains and every cause of those modes.
 		// End-effect causes are added to model.Counters once each.
-		for (int z = 0; z < model.WireCount(); z++)
+		for (int z = 0; z < model.FmModeCount(); z++)
 		{
-			FmMode mode = model.GetWire(z);
+			FmMode mode = model.GetFmMode(z);
 			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.ItemIndex);
+				ModelData block = model.GetFmBlock(mode.ItemIndex);
 				int k;
 				for (k = 0; k < block.Indices.Count; k++)
 				{
@@ -3094,9 +3094,9 @@ internal class FmeaFileTransfer
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		int minLevel = -1;
 		int maxLevel = -1;
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (i == 0 || mode.Level < minLevel)
 			{
 				minLevel = mode.Level;
@@ -3106,9 +3106,9 @@ internal class FmeaFileTransfer
 				maxLevel = mode.Level;
 			}
 		}
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode mode = model.GetWire(j);
+			FmMode mode = model.GetFmMode(j);
 			if (FmeaFileTransfer.IsEndEffect(model, mode))
 			{
 				mode.AddFlag(j);
@@ -3116,9 +3116,9 @@ internal class FmeaFileTransfer
 		}
 		for (int level = minLevel; level <= maxLevel; level++)
 		{
-			for (int l = 0; l < model.WireCount(); l++)
+			for (int l = 0; l < model.FmModeCount(); l++)
 			{
-				FmMode mode = model.GetWire(l);
+				FmMode mode = model.GetFmMode(l);
 				if (mode.Level == level && mode.ItemIndex != -1)
 				{
 					for (int m = 0; m < mode.Items.Count; m++)
@@ -3135,7 +3135,7 @@ internal class FmeaFileTransfer
 						{
 							mode.AddFlag(mode.Items[m].Index);
 						}
-						FmMode effect = model.GetWire(mode.Items[m].Index);
+						FmMode effect = model.GetFmMode(mode.Items[m].Index);
 						for (int e = 0; e < effect.Flags.Count; e++)
 						{
 							for (n = 0; n < mode.Flags.Count; n++)
@@ -3154,24 +3154,24 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int p = 0; p < model.WireCount(); p++)
+		for (int p = 0; p < model.FmModeCount(); p++)
 		{
-			FmMode mode = model.GetWire(p);
+			FmMode mode = model.GetFmMode(p);
 			for (int r = mode.Flags.Count - 1; r >= 0; r--)
 			{
-				FmMode endEffect = model.GetWire(mode.Flags[r]);
+				FmMode endEffect = model.GetFmMode(mode.Flags[r]);
 				if (endEffect.ItemIndex != -1)
 				{
 					mode.Flags.RemoveAt(r);
 				}
 			}
 		}
-		for (int t = 0; t < model.WireCount(); t++)
+		for (int t = 0; t < model.FmModeCount(); t++)
 		{
-			FmMode mode = model.GetWire(t);
+			FmMode mode = model.GetFmMode(t);
 			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.ItemIndex);
+				ModelData block = model.GetFmBlock(mode.ItemIndex);
 				for (int w = 0; w < mode.Flags.Count; w++)
 				{
 					int x;
@@ -3228,9 +3228,9 @@ internal class FmeaFileTransfer
 		model.DisplayLineWidth = 0.0;
 		model.DisplayLineHeight = 0.0;
 		model.DisplayCornerRadius = 0.0;
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.MinValue = 0.0;
 			block.Tolerance = 0.0;
 			if (!block.IsEnabled && !block.IsVisible)
@@ -3268,13 +3268,13 @@ internal class FmeaFileTransfer
 			block.Coefficient26 = 0.0;
 			block.Coefficient27 = 0.0;
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			bool isComponentMode = false;
 			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.ItemIndex);
+				ModelData block = model.GetFmBlock(mode.ItemIndex);
 				isComponentMode = block.IsEnabled;
 			}
 			// A component mode keeps its entered FailureRate unless SearchCached is set. In that
@@ -3308,18 +3308,18 @@ internal class FmeaFileTransfer
 		}
 		if (!model.DisplayCentered && !model.SearchCached && !model.SearchStemming)
 		{
-			for (int i = 0; i < model.WireCount(); i++)
+			for (int i = 0; i < model.FmModeCount(); i++)
 			{
-				FmMode mode = model.GetWire(i);
+				FmMode mode = model.GetFmMode(i);
 				if (mode.ItemIndex != -1)
 				{
-					ModelData block = model.GetLayer(mode.ItemIndex);
+					ModelData block = model.GetFmBlock(mode.ItemIndex);
 					if (block.IsEnabled)
 					{
 						block.Baseline = block.Baseline + mode.Offset;
 						if (block.IsRequired && block.Index != -1)
 						{
-							ModelData parent = model.GetLayer(block.Index);
+							ModelData parent = model.GetFmBlock(block.Index);
 							parent.Baseline = parent.Baseline + mode.Offset;
 						}
 					}
@@ -3328,9 +3328,9 @@ internal class FmeaFileTransfer
 		}
 		int minLevel = -1;
 		int maxLevel = -1;
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (i == 0 || mode.Level < minLevel)
 			{
 				minLevel = mode.Level;
@@ -3342,7 +3342,7 @@ internal class FmeaFileTransfer
 			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
-				ModelData block = model.GetLayer(blockIndex);
+				ModelData block = model.GetFmBlock(blockIndex);
 				if (block.IsEnabled)
 				{
 					if (model.SearchCached)
@@ -3403,13 +3403,13 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			bool isComponentMode = false;
 			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.ItemIndex);
+				ModelData block = model.GetFmBlock(mode.ItemIndex);
 				isComponentMode = block.IsEnabled;
 			}
 			if (isComponentMode)
@@ -3426,27 +3426,27 @@ internal class FmeaFileTransfer
 				mode.FootRemainder = 0.0;
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
-				ModelData block = model.GetLayer(blockIndex);
+				ModelData block = model.GetFmBlock(blockIndex);
 				if (block.IsEnabled)
 				{
 					FmeaFileTransfer.ComputeModeFractions(mode);
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			// Non-component modes sum their component causes, scaled by the quantity ratio. For
 			// example, a cause block with Mode 4 under a block with Mode 2 adds twice the cause's
@@ -3466,10 +3466,10 @@ internal class FmeaFileTransfer
 				for (int j = 0; j < mode.Alternatives.Count; j++)
 				{
 					int causeIndex = mode.Alternatives[j].Index;
-					FmMode cause = model.GetWire(causeIndex);
+					FmMode cause = model.GetFmMode(causeIndex);
 					if (cause.ItemIndex != -1)
 					{
-						ModelData causeBlock = model.GetLayer(cause.ItemIndex);
+						ModelData causeBlock = model.GetFmBlock(cause.ItemIndex);
 						if (causeBlock.IsEnabled)
 						{
 							double causeQuantity = (double)causeBlock.Mode;
@@ -3521,14 +3521,14 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex == -1 || !block.IsEnabled)
 			{
@@ -3565,14 +3565,14 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex == -1 || !block.IsEnabled)
 			{
@@ -3607,28 +3607,28 @@ internal class FmeaFileTransfer
 				mode.DangerousCoverage = ValueConverter.RoundToDigits(mode.DangerousCoverage, ValueConverter.DigitPrecision.Digits4);
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex == -1 || !block.IsEnabled)
 			{
 				FmeaFileTransfer.FinaliseModeFractions(mode);
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex != -1 && block.IsEnabled)
 			{
@@ -3638,14 +3638,14 @@ internal class FmeaFileTransfer
 				block.Coefficient9 = block.Coefficient9 + mode.DangerousUndetectedRate;
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex != -1 && block.IsEnabled)
 			{
@@ -3664,9 +3664,9 @@ internal class FmeaFileTransfer
 		if (!model.SearchStemming && !model.DisplayCentered)
 		{
 			int maxBlockLevel = 0;
-			for (int i = 0; i < model.LayerCount(); i++)
+			for (int i = 0; i < model.FmBlockCount(); i++)
 			{
-				ModelData block = model.GetLayer(i);
+				ModelData block = model.GetFmBlock(i);
 				if (!block.IsEnabled && !block.IsVisible)
 				{
 					block.Baseline = 0.0;
@@ -3678,15 +3678,15 @@ internal class FmeaFileTransfer
 			}
 			for (int level = maxBlockLevel; level >= 0; level--)
 			{
-				for (int l = 0; l < model.LayerCount(); l++)
+				for (int l = 0; l < model.FmBlockCount(); l++)
 				{
-					ModelData block = model.GetLayer(l);
+					ModelData block = model.GetFmBlock(l);
 					if (block.Width == level)
 					{
 						int parentIndex = block.Index;
 						if (parentIndex != -1)
 						{
-							ModelData parent = model.GetLayer(parentIndex);
+							ModelData parent = model.GetFmBlock(parentIndex);
 							if (!parent.IsVisible)
 							{
 								parent.Baseline = parent.Baseline + block.Baseline * (double)block.Scale;
@@ -3721,9 +3721,9 @@ internal class FmeaFileTransfer
 					}
 				}
 			}
-			for (int i = 0; i < model.WireCount(); i++)
+			for (int i = 0; i < model.FmModeCount(); i++)
 			{
-				FmMode mode = model.GetWire(i);
+				FmMode mode = model.GetFmMode(i);
 				if (FmeaFileTransfer.IsEndEffect(model, mode))
 				{
 					model.DisplayOffsetX = model.DisplayOffsetX + mode.ChannelRate;
@@ -3732,14 +3732,14 @@ internal class FmeaFileTransfer
 		}
 		else
 		{
-			for (int i = 0; i < model.WireCount(); i++)
+			for (int i = 0; i < model.FmModeCount(); i++)
 			{
-				FmMode mode = model.GetWire(i);
+				FmMode mode = model.GetFmMode(i);
 				int blockIndex = mode.ItemIndex;
 				ModelData block = null;
 				if (blockIndex != -1)
 				{
-					block = model.GetLayer(blockIndex);
+					block = model.GetFmBlock(blockIndex);
 				}
 				if (blockIndex == -1 || !block.IsEnabled || !model.SearchCached)
 				{
@@ -3781,12 +3781,12 @@ internal class FmeaFileTransfer
 			}
 			if (model.DisplayCentered)
 			{
-				for (int i = 0; i < model.LayerCount(); i++)
+				for (int i = 0; i < model.FmBlockCount(); i++)
 				{
-					ModelData block = model.GetLayer(i);
+					ModelData block = model.GetFmBlock(i);
 					if (block.IsLocked && block.Index != -1)
 					{
-						ModelData parent = model.GetLayer(block.Index);
+						ModelData parent = model.GetFmBlock(block.Index);
 						if (!parent.IsLocked)
 						{
 							parent.Baseline = parent.Baseline + block.Baseline;
@@ -3806,9 +3806,9 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.Coefficient7 = block.Coefficient5 + block.Coefficient6;
 			block.Coefficient10 = block.Coefficient8 + block.Coefficient9;
 			block.Coefficient11 = block.Coefficient7 + block.Coefficient8;
@@ -3825,9 +3825,9 @@ internal class FmeaFileTransfer
 		{
 			model.DisplayTilt = model.DisplayDepth / model.DisplayScaleX;
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			// Metrics in percent over the block's summed fault rates. With no rates, the values
 			// stay 0.
 			double allRates = block.Coefficient15 + block.Coefficient16 + block.Coefficient19 + block.Coefficient17 + block.Coefficient18 + block.Coefficient14;
@@ -3853,16 +3853,16 @@ internal class FmeaFileTransfer
 		}
 		// Block and model isolation figures become averages weighted by detected rate, rounded to
 		// four digits. Zero totals leave the sums unchanged.
-		double[] dangerousTotals = new double[model.LayerCount()];
-		double[] safeTotals = new double[model.LayerCount()];
+		double[] dangerousTotals = new double[model.FmBlockCount()];
+		double[] safeTotals = new double[model.FmBlockCount()];
 		double modelDangerousTotal = 0.0;
 		double modelSafeTotal = 0.0;
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.ItemIndex);
+				ModelData block = model.GetFmBlock(mode.ItemIndex);
 				block.Coefficient22 = block.Coefficient22 + mode.HeadPercentA * mode.DangerousDetectedRate;
 				block.Coefficient23 = block.Coefficient23 + mode.HeadPercentB * mode.DangerousDetectedRate;
 				block.Coefficient24 = block.Coefficient24 + mode.HeadRemainder * mode.DangerousDetectedRate;
@@ -3884,9 +3884,9 @@ internal class FmeaFileTransfer
 				modelSafeTotal += mode.SafeDetectedRate;
 			}
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			if (dangerousTotals[i] > 0.0)
 			{
 				block.Coefficient22 = ValueConverter.RoundToDigits(block.Coefficient22 / dangerousTotals[i], ValueConverter.DigitPrecision.Digits4);
@@ -3936,11 +3936,11 @@ internal class FmeaFileTransfer
 		{
 			model.DisplayCornerRadius = ValueConverter.RoundToDigits(model.DisplayCornerRadius / modelSafeTotal, ValueConverter.DigitPrecision.Digits4);
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			bool isComponentMode = false;
-			if (mode.ItemIndex != -1 && model.GetLayer(mode.ItemIndex).IsEnabled)
+			if (mode.ItemIndex != -1 && model.GetFmBlock(mode.ItemIndex).IsEnabled)
 			{
 				isComponentMode = true;
 			}
@@ -3957,9 +3957,9 @@ internal class FmeaFileTransfer
 		// Apportionment is recomputed as a percentage of the end-effect total or the block rate.
 		// An exact match is forced to 100 to avoid rounding drift. Component modes under
 		// SearchCached keep the values the user entered.
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			if (blockIndex == -1)
 			{
@@ -3978,7 +3978,7 @@ internal class FmeaFileTransfer
 			}
 			else
 			{
-				ModelData block = model.GetLayer(blockIndex);
+				ModelData block = model.GetFmBlock(blockIndex);
 				if (!block.IsEnabled || !model.SearchCached)
 				{
 					if (block.Baseline == 0.0)
@@ -3998,9 +3998,9 @@ internal class FmeaFileTransfer
 		}
 		// Tolerance is the block's share of its parent's rate, in percent, counting quantity. Root
 		// blocks use the model total.
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			int parentIndex = block.Index;
 			if (parentIndex == -1)
 			{
@@ -4015,7 +4015,7 @@ internal class FmeaFileTransfer
 			}
 			else
 			{
-				ModelData parent = model.GetLayer(parentIndex);
+				ModelData parent = model.GetFmBlock(parentIndex);
 				if (parent.Baseline == 0.0)
 				{
 					block.Tolerance = 0.0;
@@ -4026,22 +4026,22 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.MinValue = model.SearchScoreMin * block.Multiplier;
 		}
-		for (int i = 0; i < model.NodeCount2(); i++)
+		for (int i = 0; i < model.FmSeverityCount(); i++)
 		{
-			ReportNode severity = model.GetNode(i);
+			ReportNode severity = model.GetFmSeverity(i);
 			severity.Width = 0.0;
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex != -1)
 			{
-				ReportNode severity = model.GetNode(mode.GroupIndex);
+				ReportNode severity = model.GetFmSeverity(mode.GroupIndex);
 				severity.Width = severity.Width + mode.Offset;
 			}
 		}
@@ -4064,9 +4064,9 @@ internal class FmeaFileTransfer
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		List<int> list = new List<int>();
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			mode.Marker = 0;
 			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex != -1)
 			{
@@ -4075,13 +4075,13 @@ internal class FmeaFileTransfer
 		}
 		for (int i = 0; i < list.Count - 1; i++)
 		{
-			FmMode first = model.GetWire(list[i]);
-			ReportNode firstSeverity = model.GetNode(first.GroupIndex);
+			FmMode first = model.GetFmMode(list[i]);
+			ReportNode firstSeverity = model.GetFmSeverity(first.GroupIndex);
 			double firstScale = firstSeverity.Scale;
 			for (int j = i + 1; j < list.Count; j++)
 			{
-				FmMode second = model.GetWire(list[j]);
-				ReportNode secondSeverity = model.GetNode(second.GroupIndex);
+				FmMode second = model.GetFmMode(list[j]);
+				ReportNode secondSeverity = model.GetFmSeverity(second.GroupIndex);
 				double secondScale = secondSeverity.Scale;
 				if (firstScale < secondScale)
 				{
@@ -4092,25 +4092,25 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int k = 0; k < model.NodeCount2(); k++)
+		for (int k = 0; k < model.FmSeverityCount(); k++)
 		{
-			ReportNode severity = model.GetNode(k);
+			ReportNode severity = model.GetFmSeverity(k);
 			severity.Left = 0.0;
 		}
 		for (int l = 0; l < list.Count; l++)
 		{
-			FmMode endEffect = model.GetWire(list[l]);
+			FmMode endEffect = model.GetFmMode(list[l]);
 			for (int m = 0; m < endEffect.Alternatives.Count; m++)
 			{
 				int causeIndex = endEffect.Alternatives[m].Index;
-				FmMode cause = model.GetWire(causeIndex);
+				FmMode cause = model.GetFmMode(causeIndex);
 				if (cause.ItemIndex != -1)
 				{
-					ModelData block = model.GetLayer(cause.ItemIndex);
+					ModelData block = model.GetFmBlock(cause.ItemIndex);
 					if (block.IsEnabled && cause.Marker != 1)
 					{
 						int quantity = block.Mode;
-						ReportNode severity = model.GetNode(endEffect.GroupIndex);
+						ReportNode severity = model.GetFmSeverity(endEffect.GroupIndex);
 						severity.Left = severity.Left + (double)quantity * cause.Offset;
 						cause.Marker = 1;
 					}
@@ -4129,27 +4129,27 @@ internal class FmeaFileTransfer
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		model.DisplayShadowOffset = 0.0;
 		model.ClearValues();
-		for (int i = 0; i < model.NodeCount2(); i++)
+		for (int i = 0; i < model.FmSeverityCount(); i++)
 		{
 			model.AddValue(0.0);
 		}
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode mode = model.GetWire(j);
+			FmMode mode = model.GetFmMode(j);
 			mode.ClearSamples();
-			for (int k = 0; k < model.NodeCount2(); k++)
+			for (int k = 0; k < model.FmSeverityCount(); k++)
 			{
 				mode.AddSample(-1.0);
 			}
 			mode.Criticality = 0.0;
 		}
-		for (int l = 0; l < model.NodeCount2(); l++)
+		for (int l = 0; l < model.FmSeverityCount(); l++)
 		{
-			ReportNode severity = model.GetNode(l);
+			ReportNode severity = model.GetFmSeverity(l);
 			for (int m = 0; m < severity.Items.Count; m++)
 			{
 				int modeIndex = severity.Items[m].Index;
-				FmMode mode = model.GetWire(modeIndex);
+				FmMode mode = model.GetFmMode(modeIndex);
 				double probability;
 				if (model.SearchFuzzy)
 				{
@@ -4162,7 +4162,7 @@ internal class FmeaFileTransfer
 				double multiplier;
 				if (!model.SearchFuzzy && mode.ItemIndex != -1)
 				{
-					ModelData block = model.GetLayer(mode.ItemIndex);
+					ModelData block = model.GetFmBlock(mode.ItemIndex);
 					multiplier = block.Multiplier;
 				}
 				else
@@ -4180,24 +4180,24 @@ internal class FmeaFileTransfer
 				mode.SetSample(l, mode.GetSample(l) + mode.Offset * probability * model.SearchScoreMin * multiplier);
 			}
 		}
-		for (int n = 0; n < model.LayerCount(); n++)
+		for (int n = 0; n < model.FmBlockCount(); n++)
 		{
-			ModelData block = model.GetLayer(n);
+			ModelData block = model.GetFmBlock(n);
 			block.ClearSamples();
-			for (int k = 0; k < model.NodeCount2(); k++)
+			for (int k = 0; k < model.FmSeverityCount(); k++)
 			{
 				block.AddSample(-1.0);
 			}
 			block.MaxValue = 0.0;
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
-				ModelData block = model.GetLayer(blockIndex);
-				for (int s = 0; s < model.NodeCount2(); s++)
+				ModelData block = model.GetFmBlock(blockIndex);
+				for (int s = 0; s < model.FmSeverityCount(); s++)
 				{
 					if (mode.GetSample(s) != -1.0)
 					{
@@ -4213,7 +4213,7 @@ internal class FmeaFileTransfer
 			}
 			if (FmeaFileTransfer.IsEndEffect(model, mode))
 			{
-				for (int s = 0; s < model.NodeCount2(); s++)
+				for (int s = 0; s < model.FmSeverityCount(); s++)
 				{
 					if (mode.GetSample(s) != -1.0)
 					{
@@ -4226,17 +4226,17 @@ internal class FmeaFileTransfer
 		}
 		if (model.DisplayCentered)
 		{
-			for (int i = 0; i < model.LayerCount(); i++)
+			for (int i = 0; i < model.FmBlockCount(); i++)
 			{
-				ModelData block = model.GetLayer(i);
+				ModelData block = model.GetFmBlock(i);
 				int parentIndex = block.Index;
 				if (parentIndex != -1 && block.IsLocked)
 				{
-					ModelData parent = model.GetLayer(parentIndex);
+					ModelData parent = model.GetFmBlock(parentIndex);
 					if (!parent.IsLocked)
 					{
 						parent.MaxValue = parent.MaxValue + block.MaxValue;
-						for (int s = 0; s < model.NodeCount2(); s++)
+						for (int s = 0; s < model.FmSeverityCount(); s++)
 						{
 							if (block.GetSample(s) != -1.0)
 							{
@@ -4257,18 +4257,18 @@ internal class FmeaFileTransfer
 		{
 			FmeaFileTransfer.CountContributingModes();
 		}
-		for (int i = 0; i < model.NodeCount2(); i++)
+		for (int i = 0; i < model.FmSeverityCount(); i++)
 		{
-			ReportNode severity = model.GetNode(i);
+			ReportNode severity = model.GetFmSeverity(i);
 			severity.Height = 0.0;
 			severity.Top = 0.0;
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex != -1)
 			{
-				ReportNode severity = model.GetNode(mode.GroupIndex);
+				ReportNode severity = model.GetFmSeverity(mode.GroupIndex);
 				if (mode.GetSample(mode.GroupIndex) != -1.0)
 				{
 					severity.Height = severity.Height + mode.GetSample(mode.GroupIndex);
@@ -4276,9 +4276,9 @@ internal class FmeaFileTransfer
 				severity.Top = severity.Top + mode.Criticality;
 			}
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			for (int s = 0; s < block.GetSampleCount(); s++)
 			{
 				if (block.GetSample(s) == -1.0)
@@ -4287,9 +4287,9 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			for (int s = 0; s < mode.GetSampleCount(); s++)
 			{
 				if (mode.GetSample(s) == -1.0)
@@ -4307,19 +4307,19 @@ internal class FmeaFileTransfer
 	public static void ClassifyEffectTypes()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
-			if (blockIndex == -1 || !model.GetLayer(blockIndex).IsEnabled)
+			if (blockIndex == -1 || !model.GetFmBlock(blockIndex).IsEnabled)
 			{
 				int componentCount = 0;
 				int channelCount = 0;
 				for (int j = 0; j < mode.Alternatives.Count; j++)
 				{
 					int causeIndex = mode.Alternatives[j].Index;
-					FmMode cause = model.GetWire(causeIndex);
-					if (cause.ItemIndex != -1 && model.GetLayer(cause.ItemIndex).IsEnabled)
+					FmMode cause = model.GetFmMode(causeIndex);
+					if (cause.ItemIndex != -1 && model.GetFmBlock(cause.ItemIndex).IsEnabled)
 					{
 						componentCount++;
 						if (cause.Channel != FmMode.ChannelKind.No)
@@ -4353,26 +4353,26 @@ internal class FmeaFileTransfer
 	public static void ComputeSeverityIndices()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.Coefficient28 = 0.0;
 		}
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode mode = model.GetWire(j);
+			FmMode mode = model.GetFmMode(j);
 			mode.OccurrenceValue = 0.0;
 			mode.DetectionValue = 0.0;
 			mode.RevisedOccurrenceValue = 0.0;
 			mode.RevisedDetectionValue = 0.0;
 		}
-		for (int k = 0; k < model.WireCount(); k++)
+		for (int k = 0; k < model.FmModeCount(); k++)
 		{
-			FmMode mode = model.GetWire(k);
+			FmMode mode = model.GetFmMode(k);
 			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
-				ModelData block = model.GetLayer(blockIndex);
+				ModelData block = model.GetFmBlock(blockIndex);
 				if (block.IsEnabled)
 				{
 					// Ratings are 1 to 10, and index = rating - 1. Detection is only looked up
@@ -4400,14 +4400,14 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex == -1 || !block.IsEnabled)
 			{
@@ -4423,10 +4423,10 @@ internal class FmeaFileTransfer
 				for (int j = 0; j < mode.Alternatives.Count; j++)
 				{
 					int causeIndex = mode.Alternatives[j].Index;
-					FmMode cause = model.GetWire(causeIndex);
+					FmMode cause = model.GetFmMode(causeIndex);
 					if (cause.ItemIndex != -1)
 					{
-						ModelData causeBlock = model.GetLayer(cause.ItemIndex);
+						ModelData causeBlock = model.GetFmBlock(cause.ItemIndex);
 						if (causeBlock.IsEnabled)
 						{
 							double causeQuantity = (double)causeBlock.Mode;
@@ -4613,9 +4613,9 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (mode.ItemIndex != -1)
 			{
 				// Component severities are reset to 1 and then raised to the highest severity of
@@ -4623,14 +4623,14 @@ internal class FmeaFileTransfer
 				mode.Multiplier = 1;
 			}
 		}
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode endEffect = model.GetWire(j);
+			FmMode endEffect = model.GetFmMode(j);
 			if (FmeaFileTransfer.IsEndEffect(model, endEffect))
 			{
 				for (int k = 0; k < endEffect.Alternatives.Count; k++)
 				{
-					FmMode cause = model.GetWire(endEffect.Alternatives[k].Index);
+					FmMode cause = model.GetFmMode(endEffect.Alternatives[k].Index);
 					if (cause.Multiplier < endEffect.Multiplier)
 					{
 						cause.Multiplier = endEffect.Multiplier;
@@ -4641,18 +4641,18 @@ internal class FmeaFileTransfer
 		// Unless SearchSynonyms is set, revised severity simply follows severity.
 		if (!model.SearchSynonyms)
 		{
-			for (int l = 0; l < model.WireCount(); l++)
+			for (int l = 0; l < model.FmModeCount(); l++)
 			{
-				FmMode mode = model.GetWire(l);
+				FmMode mode = model.GetFmMode(l);
 				mode.Divisor = mode.Multiplier;
 			}
 		}
 		model.DisplayLayer = 0;
 		model.DisplayOrder = 0;
 		model.DisplayFrameRate = 0.0;
-		for (int m = 0; m < model.WireCount(); m++)
+		for (int m = 0; m < model.FmModeCount(); m++)
 		{
-			FmMode mode = model.GetWire(m);
+			FmMode mode = model.GetFmMode(m);
 			// RPN = severity x occurrence x detection. For example, 5 x 4 x 3 = 60. The project
 			// total weights each component mode by block quantity.
 			mode.Batch = mode.Multiplier * mode.Quantity * mode.Detection;
@@ -4660,7 +4660,7 @@ internal class FmeaFileTransfer
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex != -1 && block.IsEnabled)
 			{
@@ -4671,15 +4671,15 @@ internal class FmeaFileTransfer
 				model.DisplayFrameRate += mode.OccurrenceValue;
 			}
 		}
-		for (int n = 0; n < model.WireCount(); n++)
+		for (int n = 0; n < model.FmModeCount(); n++)
 		{
-			FmMode mode = model.GetWire(n);
+			FmMode mode = model.GetFmMode(n);
 			mode.Copies = mode.Divisor * mode.Step * mode.Sequence;
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex != -1 && block.IsEnabled)
 			{
@@ -4704,14 +4704,14 @@ internal class FmeaFileTransfer
 		{
 			model.DisplayFadeTime = 0.0;
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex != -1)
 			{
@@ -4720,12 +4720,12 @@ internal class FmeaFileTransfer
 		}
 		if (model.DisplayCentered)
 		{
-			for (int i = 0; i < model.LayerCount(); i++)
+			for (int i = 0; i < model.FmBlockCount(); i++)
 			{
-				ModelData block = model.GetLayer(i);
+				ModelData block = model.GetFmBlock(i);
 				if (block.Index != -1 && block.IsLocked)
 				{
-					ModelData parent = model.GetLayer(block.Index);
+					ModelData parent = model.GetFmBlock(block.Index);
 					if (!parent.IsLocked)
 					{
 						parent.Coefficient28 = parent.Coefficient28 + block.Coefficient28;
@@ -4733,14 +4733,14 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex == -1)
 			{
@@ -4771,25 +4771,25 @@ internal class FmeaFileTransfer
 	/// </summary>
 	public static void ClearRootCauseFlags(FaultTreeModel model)
 	{
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.IsVisible = false;
 		}
-		for (int j = 0; j < model.LayerCount(); j++)
+		for (int j = 0; j < model.FmBlockCount(); j++)
 		{
-			ModelData block = model.GetLayer(j);
+			ModelData block = model.GetFmBlock(j);
 			if (block.IsRequired && block.Index != -1)
 			{
-				ModelData parent = model.GetLayer(block.Index);
+				ModelData parent = model.GetFmBlock(block.Index);
 				parent.IsVisible = true;
 				FmeaFileTransfer.CopyBlockFields(parent, block);
 			}
 		}
-		for (int k = 0; k < model.WireCount(); k++)
+		for (int k = 0; k < model.FmModeCount(); k++)
 		{
-			FmMode mode = model.GetWire(k);
-			if (mode.ItemIndex != -1 && model.GetLayer(mode.ItemIndex).IsRequired)
+			FmMode mode = model.GetFmMode(k);
+			if (mode.ItemIndex != -1 && model.GetFmBlock(mode.ItemIndex).IsRequired)
 			{
 				mode.IsRootCause = true;
 			}
@@ -4827,26 +4827,26 @@ internal class FmeaFileTransfer
 	public static void CountContributingModes()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
-			for (int j = 0; j < model.NodeCount2(); j++)
+			ModelData block = model.GetFmBlock(i);
+			for (int j = 0; j < model.FmSeverityCount(); j++)
 			{
 				block.SetSample(j, 0.0);
 			}
 		}
-		for (int k = 0; k < model.WireCount(); k++)
+		for (int k = 0; k < model.FmModeCount(); k++)
 		{
-			FmMode mode = model.GetWire(k);
+			FmMode mode = model.GetFmMode(k);
 			int blockIndex = mode.ItemIndex;
 			ModelData block = null;
 			if (blockIndex != -1)
 			{
-				block = model.GetLayer(blockIndex);
+				block = model.GetFmBlock(blockIndex);
 			}
 			if (blockIndex != -1 && block.IsEnabled)
 			{
-				for (int l = 0; l < model.NodeCount2(); l++)
+				for (int l = 0; l < model.FmSeverityCount(); l++)
 				{
 					if (mode.GetSample(l) >= 0.0)
 					{
@@ -4857,9 +4857,9 @@ internal class FmeaFileTransfer
 			}
 		}
 		int maxLevel = -1;
-		for (int m = 0; m < model.LayerCount(); m++)
+		for (int m = 0; m < model.FmBlockCount(); m++)
 		{
-			ModelData block = model.GetLayer(m);
+			ModelData block = model.GetFmBlock(m);
 			if (block.Width > maxLevel)
 			{
 				maxLevel = block.Width;
@@ -4867,16 +4867,16 @@ internal class FmeaFileTransfer
 		}
 		for (int level = maxLevel; level >= 0; level--)
 		{
-			for (int n = 0; n < model.LayerCount(); n++)
+			for (int n = 0; n < model.FmBlockCount(); n++)
 			{
-				ModelData block = model.GetLayer(n);
+				ModelData block = model.GetFmBlock(n);
 				if (block.Width == level)
 				{
 					int parentIndex = block.Index;
 					if (parentIndex != -1)
 					{
-						ModelData parent = model.GetLayer(parentIndex);
-						for (int s = 0; s < model.NodeCount2(); s++)
+						ModelData parent = model.GetFmBlock(parentIndex);
+						for (int s = 0; s < model.FmSeverityCount(); s++)
 						{
 							double current = parent.GetSample(s);
 							parent.SetSample(s, current + block.GetSample(s));
@@ -4899,18 +4899,18 @@ internal class FmeaFileTransfer
 		FmeaFileTransfer.ResetStructureFlags(model);
 		FmeaFileTransfer.SortContributorLists(model, -1);
 		FmeaFileTransfer.BuildDescendantList(model, null);
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.Coefficient29 = -1.0;
 		}
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode mode = model.GetWire(j);
+			FmMode mode = model.GetFmMode(j);
 			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
-				ModelData block = model.GetLayer(blockIndex);
+				ModelData block = model.GetFmBlock(blockIndex);
 				if (block.IsEnabled)
 				{
 					// Coefficient29 sums apportionments for each component block. A value of -1
@@ -4923,9 +4923,9 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int k = 0; k < model.LayerCount(); k++)
+		for (int k = 0; k < model.FmBlockCount(); k++)
 		{
-			ModelData block = model.GetLayer(k);
+			ModelData block = model.GetFmBlock(k);
 			if (block.IsEnabled && block.Coefficient29 == -1.0)
 			{
 				if (block.IsRequired && block.Index != -1)
@@ -4942,9 +4942,9 @@ internal class FmeaFileTransfer
 		}
 		if (!model.SearchPhonetic)
 		{
-			for (int l = 0; l < model.LayerCount(); l++)
+			for (int l = 0; l < model.FmBlockCount(); l++)
 			{
-				ModelData block = model.GetLayer(l);
+				ModelData block = model.GetFmBlock(l);
 				// Apportionments within 99.9 to 100.1 are accepted. Whether a wrong sum blocks
 				// depends on model.SearchPaged.
 				if (model.SearchCached && block.IsEnabled && block.Coefficient29 != -1.0 && (block.Coefficient29 < 99.9 || block.Coefficient29 > 100.1))
@@ -4964,9 +4964,9 @@ internal class FmeaFileTransfer
 		}
 		if (!model.SearchPhonetic && model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft)
 		{
-			for (int m = 0; m < model.WireCount(); m++)
+			for (int m = 0; m < model.FmModeCount(); m++)
 			{
-				FmMode mode = model.GetWire(m);
+				FmMode mode = model.GetFmMode(m);
 				if (FmeaFileTransfer.IsEndEffect(model, mode) && mode.GroupIndex == -1)
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, m, -1, -1);
@@ -4976,9 +4976,9 @@ internal class FmeaFileTransfer
 		}
 		if (!model.SearchPhonetic)
 		{
-			for (int n = 0; n < model.LayerCount(); n++)
+			for (int n = 0; n < model.FmBlockCount(); n++)
 			{
-				ModelData block = model.GetLayer(n);
+				ModelData block = model.GetFmBlock(n);
 				if (block.IsEnabled && block.Baseline == 0.0)
 				{
 					if (block.IsRequired && block.Index != -1)
@@ -4994,9 +4994,9 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			if (block.Scale < 1)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, i, -1, -1);
@@ -5004,29 +5004,29 @@ internal class FmeaFileTransfer
 				result.Add(slot, true, Translator.Translate("Block has a quantity of zero"));
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (mode.ItemIndex != -1 && mode.Items.Count == 0)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1);
 				result.Add(slot, false, Translator.Translate("No effects defined"));
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			if (blockIndex == -1 && mode.Selections.Count == 0)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1);
 				result.Add(slot, false, Translator.Translate("No contributors for end effect"));
 			}
-			else if (blockIndex != -1 && !model.GetLayer(blockIndex).IsEnabled && mode.Selections.Count == 0)
+			else if (blockIndex != -1 && !model.GetFmBlock(blockIndex).IsEnabled && mode.Selections.Count == 0)
 			{
-				if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft || model.GetLayer(blockIndex).Width != 3)
+				if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft || model.GetFmBlock(blockIndex).Width != 3)
 				{
-					if (model.GetLayer(blockIndex).IsVisible)
+					if (model.GetFmBlock(blockIndex).IsVisible)
 					{
 						ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1);
 						result.Add(slot, false, Translator.Translate("No root causes for component failure mode"));
@@ -5039,13 +5039,13 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int blockIndex = mode.ItemIndex;
 			if (blockIndex != -1)
 			{
-				ModelData block = model.GetLayer(blockIndex);
+				ModelData block = model.GetFmBlock(blockIndex);
 				if (block.IsEnabled && !mode.HasValidRanges())
 				{
 					ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1);
@@ -5062,9 +5062,9 @@ internal class FmeaFileTransfer
 				result.Add(slot, false, Translator.Translate("No data entered in system text field") + " " + model.PackageNames[field]);
 			}
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			int level = FmeaFileTransfer.GetBlockLevel(model, block);
 			for (int field = 0; field < 60; field++)
 			{
@@ -5076,9 +5076,9 @@ internal class FmeaFileTransfer
 				}
 			}
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			int level = FmeaFileTransfer.GetModeLevel(model, mode);
 			for (int field = 0; field < 60; field++)
 			{
@@ -5377,7 +5377,7 @@ internal class FmeaFileTransfer
 		string name = mode.Name;
 		if (mode.ItemIndex != -1)
 		{
-			prefix = model.GetLayer(mode.ItemIndex).Name + ".";
+			prefix = model.GetFmBlock(mode.ItemIndex).Name + ".";
 		}
 		if (prefix.Length < mode.Name.Length && ValueConverter.CompareIgnoreCase(mode.Name.Substring(0, prefix.Length), prefix) == 0)
 		{
@@ -5426,7 +5426,7 @@ internal class FmeaFileTransfer
 			}
 			else
 			{
-				ModelData parent = model.GetLayer(block.Index);
+				ModelData parent = model.GetFmBlock(block.Index);
 				result = parent.Width + 2;
 			}
 		}
@@ -5463,7 +5463,7 @@ internal class FmeaFileTransfer
 			{
 				result = 4;
 			}
-			else if (mode.ItemIndex != -1 && model.GetLayer(mode.ItemIndex).IsVisible)
+			else if (mode.ItemIndex != -1 && model.GetFmBlock(mode.ItemIndex).IsVisible)
 			{
 				result = 3;
 			}
@@ -5478,7 +5478,7 @@ internal class FmeaFileTransfer
 		}
 		else
 		{
-			ModelData block = model.GetLayer(mode.ItemIndex);
+			ModelData block = model.GetFmBlock(mode.ItemIndex);
 			result = block.Width + 1;
 		}
 		return result;
@@ -5664,52 +5664,52 @@ internal class FmeaFileTransfer
 	/// </summary>
 	public static void SortContributorLists(FaultTreeModel model, int modeIndex)
 	{
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
 			if (modeIndex == -1 || modeIndex == i)
 			{
-				FmMode mode = model.GetWire(i);
+				FmMode mode = model.GetFmMode(i);
 				mode.Selections.Clear();
 			}
 		}
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode mode = model.GetWire(j);
+			FmMode mode = model.GetFmMode(j);
 			for (int k = 0; k < mode.Items.Count; k++)
 			{
 				if (modeIndex == -1 || mode.Items[k].Index == modeIndex)
 				{
-					FmMode effect = model.GetWire(mode.Items[k].Index);
+					FmMode effect = model.GetFmMode(mode.Items[k].Index);
 					effect.Selections.Add(j);
 				}
 			}
 		}
-		for (int l = 0; l < model.WireCount(); l++)
+		for (int l = 0; l < model.FmModeCount(); l++)
 		{
 			if (modeIndex == -1 || modeIndex == l)
 			{
-				FmMode mode = model.GetWire(l);
+				FmMode mode = model.GetFmMode(l);
 				for (int m = 0; m < mode.Selections.Count - 1; m++)
 				{
 					int firstIndex = mode.Selections[m];
-					FmMode first = model.GetWire(firstIndex);
+					FmMode first = model.GetFmMode(firstIndex);
 					int firstBlockIndex = first.ItemIndex;
 					int firstBlockOrder = 0;
 					if (firstBlockIndex != -1)
 					{
-						ModelData firstBlock = model.GetLayer(firstBlockIndex);
+						ModelData firstBlock = model.GetFmBlock(firstBlockIndex);
 						firstBlockOrder = firstBlock.Height;
 					}
 					int firstOrder = first.Order;
 					for (int n = m + 1; n < mode.Selections.Count; n++)
 					{
 						int secondIndex = mode.Selections[n];
-						FmMode second = model.GetWire(secondIndex);
+						FmMode second = model.GetFmMode(secondIndex);
 						int secondBlockIndex = second.ItemIndex;
 						int secondBlockOrder = 0;
 						if (secondBlockIndex != -1)
 						{
-							ModelData secondBlock = model.GetLayer(secondBlockIndex);
+							ModelData secondBlock = model.GetFmBlock(secondBlockIndex);
 							secondBlockOrder = secondBlock.Height;
 						}
 						int secondOrder = second.Order;
@@ -5737,19 +5737,19 @@ internal class FmeaFileTransfer
 		int count = 1;
 		if (targetMode == null)
 		{
-			count = model.WireCount();
+			count = model.FmModeCount();
 		}
 		for (int i = 0; i < count; i++)
 		{
 			FmMode mode = targetMode;
 			if (targetMode == null)
 			{
-				mode = model.GetWire(i);
+				mode = model.GetFmMode(i);
 			}
 			mode.Descendants.Clear();
 			for (int j = 0; j < mode.Items.Count; j++)
 			{
-				FmMode effect = model.GetWire(mode.Items[j].Index);
+				FmMode effect = model.GetFmMode(mode.Items[j].Index);
 				for (int k = 0; k < effect.Items.Count; k++)
 				{
 					int index = effect.Items[k].Index;
@@ -5774,7 +5774,7 @@ internal class FmeaFileTransfer
 				int end = mode.Descendants.Count;
 				for (int n = start; n < end; n++)
 				{
-					FmMode descendant = model.GetWire(mode.Descendants[n]);
+					FmMode descendant = model.GetFmMode(mode.Descendants[n]);
 					for (int e = 0; e < descendant.Items.Count; e++)
 					{
 						int index = descendant.Items[e].Index;
@@ -5801,16 +5801,16 @@ internal class FmeaFileTransfer
 			}
 			for (int q = 0; q < mode.Descendants.Count - 1; q++)
 			{
-				FmMode first = model.GetWire(mode.Descendants[q]);
+				FmMode first = model.GetFmMode(mode.Descendants[q]);
 				for (int s = q + 1; s < mode.Descendants.Count; s++)
 				{
-					FmMode second = model.GetWire(mode.Descendants[s]);
+					FmMode second = model.GetFmMode(mode.Descendants[s]);
 					if (first.Level > second.Level)
 					{
 						int swap = mode.Descendants[q];
 						mode.Descendants[q] = mode.Descendants[s];
 						mode.Descendants[s] = swap;
-						first = model.GetWire(mode.Descendants[q]);
+						first = model.GetFmMode(mode.Descendants[q]);
 					}
 				}
 			}
@@ -5825,24 +5825,24 @@ internal class FmeaFileTransfer
 	public static void ComputeTreeOrdering()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		if (model.LayerCount() == 0 && model.WireCount() == 0)
+		if (model.FmBlockCount() == 0 && model.FmModeCount() == 0)
 		{
 			return;
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.Height = 1;
 		}
-		for (int j = 0; j < model.WireCount(); j++)
+		for (int j = 0; j < model.FmModeCount(); j++)
 		{
-			FmMode mode = model.GetWire(j);
+			FmMode mode = model.GetFmMode(j);
 			mode.Order = 1;
 		}
 		int maxLevel = 0;
-		for (int k = 0; k < model.LayerCount(); k++)
+		for (int k = 0; k < model.FmBlockCount(); k++)
 		{
-			ModelData block = model.GetLayer(k);
+			ModelData block = model.GetFmBlock(k);
 			if (block.Width > maxLevel)
 			{
 				maxLevel = block.Width;
@@ -5850,24 +5850,24 @@ internal class FmeaFileTransfer
 		}
 		for (int level = maxLevel; level >= 1; level--)
 		{
-			for (int m = 0; m < model.LayerCount(); m++)
+			for (int m = 0; m < model.FmBlockCount(); m++)
 			{
-				ModelData block = model.GetLayer(m);
+				ModelData block = model.GetFmBlock(m);
 				if (block.Width == level)
 				{
 					int parentIndex = block.Index;
 					if (parentIndex != -1)
 					{
-						ModelData parent = model.GetLayer(parentIndex);
+						ModelData parent = model.GetFmBlock(parentIndex);
 						parent.Height = parent.Height + block.Height;
 					}
 				}
 			}
 		}
 		int nextOrder = 1;
-		for (int n = 0; n < model.LayerCount(); n++)
+		for (int n = 0; n < model.FmBlockCount(); n++)
 		{
-			ModelData block = model.GetLayer(n);
+			ModelData block = model.GetFmBlock(n);
 			if (block.Width == 0)
 			{
 				int size = block.Height;
@@ -5875,24 +5875,24 @@ internal class FmeaFileTransfer
 				nextOrder += size;
 			}
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.Group = -1;
 		}
 		// Group acts as the next free slot under each parent. Children get consecutive positions
 		// after the parent, in list order.
 		for (int level = 1; level <= maxLevel; level++)
 		{
-			for (int i = 0; i < model.LayerCount(); i++)
+			for (int i = 0; i < model.FmBlockCount(); i++)
 			{
-				ModelData block = model.GetLayer(i);
+				ModelData block = model.GetFmBlock(i);
 				if (block.Width == level)
 				{
 					int parentIndex = block.Index;
 					if (parentIndex != -1)
 					{
-						ModelData parent = model.GetLayer(parentIndex);
+						ModelData parent = model.GetFmBlock(parentIndex);
 						if (parent.Group == -1)
 						{
 							parent.Group = parent.Height + 1;
@@ -5905,14 +5905,14 @@ internal class FmeaFileTransfer
 			}
 		}
 		int endEffectOrder = 1;
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			block.Group = 1;
 		}
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (mode.ItemIndex == -1)
 			{
 				mode.Order = endEffectOrder;
@@ -5920,7 +5920,7 @@ internal class FmeaFileTransfer
 			}
 			else
 			{
-				ModelData block = model.GetLayer(mode.ItemIndex);
+				ModelData block = model.GetFmBlock(mode.ItemIndex);
 				mode.Order = block.Group;
 				block.Group = block.Group + 1;
 			}
@@ -5930,9 +5930,9 @@ internal class FmeaFileTransfer
 	public static List<int> GetChildIndices(FaultTreeModel model, int parentIndex, bool includeRootCauses, bool includeOthers)
 	{
 		List<int> list = new List<int>();
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			if (block.Index == parentIndex && ((includeRootCauses && block.IsRequired) || (includeOthers && !block.IsRequired)))
 			{
 				list.Add(i);
@@ -5954,14 +5954,14 @@ internal class FmeaFileTransfer
 		}
 		else
 		{
-			text = model.GetLayer(parentIndex).Reference;
+			text = model.GetFmBlock(parentIndex).Reference;
 			text += "-";
 		}
 		int length = text.Length;
 		int highest = 0;
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData block = model.GetLayer(i);
+			ModelData block = model.GetFmBlock(i);
 			string reference = block.Reference;
 			if (string.Compare(text, 0, reference, 0, length, true, CultureInfo.CurrentCulture) == 0 && reference.Length > length)
 			{
@@ -6009,30 +6009,30 @@ internal class FmeaFileTransfer
 		{
 			return false;
 		}
-		ModelData block = model.GetLayer(blockIndex);
+		ModelData block = model.GetFmBlock(blockIndex);
 		bool applied = false;
-		for (int i = 0; i < model.PortCount(); i++)
+		for (int i = 0; i < model.FmApPortCount(); i++)
 		{
-			ItemGroup group = model.GetPort(i);
+			ItemGroup group = model.GetFmApPort(i);
 			if (string.Compare(group.Name, block.Title, true, CultureInfo.CurrentCulture) == 0 && string.Compare(group.Notes, block.Author, true, CultureInfo.CurrentCulture) == 0)
 			{
 				for (int j = 0; j < group.Items.Count; j++)
 				{
 					GroupItem2 item = group.Items[j];
 					int modeIndex;
-					for (modeIndex = 0; modeIndex < model.WireCount(); modeIndex++)
+					for (modeIndex = 0; modeIndex < model.FmModeCount(); modeIndex++)
 					{
-						FmMode mode = model.GetWire(modeIndex);
+						FmMode mode = model.GetFmMode(modeIndex);
 						if (mode.ItemIndex == blockIndex && string.Compare(mode.Label, item.Label, true, CultureInfo.CurrentCulture) == 0)
 						{
 							break;
 						}
 					}
-					if (modeIndex == model.WireCount())
+					if (modeIndex == model.FmModeCount())
 					{
 						string name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex);
-						int newIndex = model.AddWire(name);
-						FmMode newMode = model.GetWire(newIndex);
+						int newIndex = model.AddFmMode(name);
+						FmMode newMode = model.GetFmMode(newIndex);
 						newMode.ItemIndex = blockIndex;
 						newMode.Label = item.Label;
 						newMode.Maximum = item.Value;
@@ -6045,28 +6045,28 @@ internal class FmeaFileTransfer
 		{
 			return true;
 		}
-		for (int k = 0; k < model.PortCount(); k++)
+		for (int k = 0; k < model.FmApPortCount(); k++)
 		{
-			ItemGroup group = model.GetPort(k);
+			ItemGroup group = model.GetFmApPort(k);
 			if (string.Compare(group.Name, block.Title, true, CultureInfo.CurrentCulture) == 0 && group.Notes.Length == 0)
 			{
 				for (int l = 0; l < group.Items.Count; l++)
 				{
 					GroupItem2 item = group.Items[l];
 					int modeIndex;
-					for (modeIndex = 0; modeIndex < model.WireCount(); modeIndex++)
+					for (modeIndex = 0; modeIndex < model.FmModeCount(); modeIndex++)
 					{
-						FmMode mode = model.GetWire(modeIndex);
+						FmMode mode = model.GetFmMode(modeIndex);
 						if (mode.ItemIndex == blockIndex && string.Compare(mode.Label, item.Label, true, CultureInfo.CurrentCulture) == 0)
 						{
 							break;
 						}
 					}
-					if (modeIndex == model.WireCount())
+					if (modeIndex == model.FmModeCount())
 					{
 						string name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex);
-						int newIndex = model.AddWire(name);
-						FmMode newMode = model.GetWire(newIndex);
+						int newIndex = model.AddFmMode(name);
+						FmMode newMode = model.GetFmMode(newIndex);
 						newMode.ItemIndex = blockIndex;
 						newMode.Label = item.Label;
 						newMode.Maximum = item.Value;
@@ -6079,28 +6079,28 @@ internal class FmeaFileTransfer
 		{
 			return true;
 		}
-		for (int m = 0; m < model.PortCount(); m++)
+		for (int m = 0; m < model.FmApPortCount(); m++)
 		{
-			ItemGroup group = model.GetPort(m);
+			ItemGroup group = model.GetFmApPort(m);
 			if (group.Notes.Length > 0 && string.Compare(group.Notes, block.Author, true, CultureInfo.CurrentCulture) == 0)
 			{
 				for (int n = 0; n < group.Items.Count; n++)
 				{
 					GroupItem2 item = group.Items[n];
 					int modeIndex;
-					for (modeIndex = 0; modeIndex < model.WireCount(); modeIndex++)
+					for (modeIndex = 0; modeIndex < model.FmModeCount(); modeIndex++)
 					{
-						FmMode mode = model.GetWire(modeIndex);
+						FmMode mode = model.GetFmMode(modeIndex);
 						if (mode.ItemIndex == blockIndex && string.Compare(mode.Label, item.Label, true, CultureInfo.CurrentCulture) == 0)
 						{
 							break;
 						}
 					}
-					if (modeIndex == model.WireCount())
+					if (modeIndex == model.FmModeCount())
 					{
 						string name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, blockIndex);
-						int newIndex = model.AddWire(name);
-						FmMode newMode = model.GetWire(newIndex);
+						int newIndex = model.AddFmMode(name);
+						FmMode newMode = model.GetFmMode(newIndex);
 						newMode.ItemIndex = blockIndex;
 						newMode.Label = item.Label;
 						newMode.Maximum = item.Value;
@@ -6361,12 +6361,12 @@ internal class FmeaFileTransfer
 		SlotList slotList = new SlotList();
 		FmeaFileTransfer.SortContributorLists(model, -1);
 		model.ValidateItem(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, blockIndex, -1, -1));
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (mode.Marker == 1 && mode.Selections.Count == 0 && mode.ItemIndex != -1)
 			{
-				ModelData block = model.GetLayer(mode.ItemIndex);
+				ModelData block = model.GetFmBlock(mode.ItemIndex);
 				if (!block.IsEnabled)
 				{
 					slotList.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1));
@@ -6380,9 +6380,9 @@ internal class FmeaFileTransfer
 	{
 		SlotList slotList = new SlotList();
 		model.ValidateItem(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, blockIndex, -1, -1));
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (mode.Marker == 1 && mode.Items.Count == 0 && mode.ItemIndex != -1)
 			{
 				slotList.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1));
@@ -6395,9 +6395,9 @@ internal class FmeaFileTransfer
 	{
 		SlotList slotList = new SlotList();
 		FmeaFileTransfer.SortContributorLists(model, -1);
-		for (int i = 0; i < model.WireCount(); i++)
+		for (int i = 0; i < model.FmModeCount(); i++)
 		{
-			FmMode mode = model.GetWire(i);
+			FmMode mode = model.GetFmMode(i);
 			if (mode.ItemIndex == -1 && mode.Selections.Count == 0)
 			{
 				slotList.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, i, -1, -1));
@@ -6419,7 +6419,7 @@ internal class FmeaFileTransfer
 		}
 		if (model.DisplayCentered && mode.ItemIndex != -1)
 		{
-			ModelData block = model.GetLayer(mode.ItemIndex);
+			ModelData block = model.GetFmBlock(mode.ItemIndex);
 			if (block.IsLocked && block.Index == -1)
 			{
 				result = true;

@@ -304,7 +304,7 @@ class ObjectSelectionForm : Form
                 // Per prima cosa controllo se per caso volessi mostrare il part_number
                 if ((StartupSettings.Settings.objectSelectionPartNo) && (this.selectionState.Kind == FaultTreeModel.ObjectType.FMAPPORT))
                 {
-                    ItemGroup obj = selectionState.Target.GetPort(i);
+                    ItemGroup obj = selectionState.Target.GetFmApPort(i);
                     text = obj.Notes;
                 }
                 else
@@ -314,7 +314,7 @@ class ObjectSelectionForm : Form
                 string text2 = "";
                 if (this.selectionState.Kind == FaultTreeModel.ObjectType.FMBLOCK && this.filterMode == FilterMode.BlocksActive)
                 {
-                    ModelData obj = selectionState.Target.GetLayer(i);
+                    ModelData obj = selectionState.Target.GetFmBlock(i);
                     text2 = obj.Label;
                 }
                 else
@@ -356,7 +356,7 @@ class ObjectSelectionForm : Form
                 }
                 else if (this.selectionState.Kind == FaultTreeModel.ObjectType.FMPHRASE)
                 {
-                    DescriptionEntry phrase = this.selectionState.Target.GetConnection(i);
+                    DescriptionEntry phrase = this.selectionState.Target.GetFmPhrase(i);
                     // A phrase is hidden when its section is neither General nor the section given
                     // by Row, or when a block or failure-mode phrase has a Level different from
                     // Column. Column -1 disables the Level check.
@@ -401,7 +401,7 @@ class ObjectSelectionForm : Form
                 // kind is listed.
                 if (this.filterMode == FilterMode.ModesOfSelectedBlock && this.selectionState.Kind == FaultTreeModel.ObjectType.FMMODE && this.selectionState.Row != -1)
                 {
-                    FmMode selectedMode = this.selectionState.Target.GetWire(this.selectionState.Row);
+                    FmMode selectedMode = this.selectionState.Target.GetFmMode(this.selectionState.Row);
                     bool flag3 = false;
                     for (int j = 0; j < selectedMode.Entries.Count; j++)
                     {
@@ -417,7 +417,7 @@ class ObjectSelectionForm : Form
                 }
                 if (this.filterMode == FilterMode.ModesActiveAtSelection && this.selectionState.Kind == FaultTreeModel.ObjectType.FMMODE && this.selectionState.Row != -1)
                 {
-                    FmMode mode = this.selectionState.Target.GetWire(i);
+                    FmMode mode = this.selectionState.Target.GetFmMode(i);
                     if (mode.StartIndex > this.selectionState.Row)
                     {
                         continue;
@@ -425,7 +425,7 @@ class ObjectSelectionForm : Form
                 }
                 if (this.filterMode == FilterMode.ModesContainingSelection && this.selectionState.Kind == FaultTreeModel.ObjectType.FMMODE && this.selectionState.Row != -1)
                 {
-                    FmMode containingMode = this.selectionState.Target.GetWire(i);
+                    FmMode containingMode = this.selectionState.Target.GetFmMode(i);
                     bool flag4 = false;
                     for (int k = 0; k < containingMode.Entries.Count; k++)
                     {
@@ -441,7 +441,7 @@ class ObjectSelectionForm : Form
                 }
                 if (this.filterMode == FilterMode.BlocksActive && this.selectionState.Kind == FaultTreeModel.ObjectType.FMBLOCK)
                 {
-                    ModelData block = this.selectionState.Target.GetLayer(i);
+                    ModelData block = this.selectionState.Target.GetFmBlock(i);
                     // Blocks must be locked; when Row is set, a block is also dropped if its Width
                     // exceeds Row. For example, Row 3 keeps Width 2 and 3 but drops Width 4.
                     if (!block.IsLocked || (this.selectionState.Row != -1 && block.Width > this.selectionState.Row))
@@ -451,7 +451,7 @@ class ObjectSelectionForm : Form
                 }
                 if (this.filterMode == FilterMode.PortsActive && this.selectionState.Kind == FaultTreeModel.ObjectType.FMAPPORT)
                 {
-                    ItemGroup activePort = this.selectionState.Target.GetPort(i);
+                    ItemGroup activePort = this.selectionState.Target.GetFmApPort(i);
                     if (!activePort.IsEnabled)
                     {
                         continue;
@@ -459,7 +459,7 @@ class ObjectSelectionForm : Form
                 }
                 if (this.filterMode == FilterMode.PortsInactive && this.selectionState.Kind == FaultTreeModel.ObjectType.FMAPPORT)
                 {
-                    ItemGroup inactivePort = this.selectionState.Target.GetPort(i);
+                    ItemGroup inactivePort = this.selectionState.Target.GetFmApPort(i);
                     if (inactivePort.IsEnabled)
                     {
                         continue;
@@ -535,7 +535,7 @@ class ObjectSelectionForm : Form
                 // Per prima cosa controllo se per caso volessi mostrare il part_number
                 if ((StartupSettings.Settings.objectSelectionPartNo) && (this.selectionState.Kind == FaultTreeModel.ObjectType.FMAPPORT))
                 {
-                    ItemGroup obj = selectionState.Target.GetPort(list[i]);
+                    ItemGroup obj = selectionState.Target.GetFmApPort(list[i]);
                     text = obj.Notes;
                 }
                 else
@@ -545,7 +545,7 @@ class ObjectSelectionForm : Form
                 string text2 = "";
                 if (this.selectionState.Kind == FaultTreeModel.ObjectType.FMBLOCK && this.filterMode == FilterMode.BlocksActive)
                 {
-                    ModelData obj = selectionState.Target.GetLayer(list[i]);
+                    ModelData obj = selectionState.Target.GetFmBlock(list[i]);
                     text2 = obj.Label;
                 }
                 else

@@ -398,7 +398,7 @@ internal class ObjectTableForm : Form
                 string id = "";
                 if (StartupSettings.Settings.objectSelectionPartNo && (this.Selection.Kind == FaultTreeModel.ObjectType.FMAPPORT))
                 {
-                    ItemGroup port = this.Selection.Target.GetPort(j);
+                    ItemGroup port = this.Selection.Target.GetFmApPort(j);
                     id = port.Notes;
                 }
                 else
@@ -408,7 +408,7 @@ internal class ObjectTableForm : Form
                 string description = this.Selection.Target.GetText(this.Selection.Kind, j);
                 if (this.Selection.Kind == FaultTreeModel.ObjectType.FMPHRASE)
                 {
-                    DescriptionEntry entry = this.Selection.Target.GetConnection(j);
+                    DescriptionEntry entry = this.Selection.Target.GetFmPhrase(j);
                     // A phrase is skipped when a level filter is set and differs, when a type
                     // filter is set and differs, or when the type filter is 5 or 6 and the field
                     // does not match. The field test runs only for those two types, so fieldFilter
@@ -452,7 +452,7 @@ internal class ObjectTableForm : Form
                 string rowId = "";
                 if (StartupSettings.Settings.objectSelectionPartNo && (this.Selection.Kind == FaultTreeModel.ObjectType.FMAPPORT))
                 {
-                    ItemGroup port = this.Selection.Target.GetPort(list[k]);
+                    ItemGroup port = this.Selection.Target.GetFmApPort(list[k]);
                     rowId = port.Notes;
                 }
                 else
@@ -472,7 +472,7 @@ internal class ObjectTableForm : Form
                 dataGridViewRowArray[k].Cells[1].Value = rowDescription;
                 if (this.Selection.Kind == FaultTreeModel.ObjectType.FMPHRASE)
                 {
-                    DescriptionEntry entry = this.Selection.Target.GetConnection(list[k]);
+                    DescriptionEntry entry = this.Selection.Target.GetFmPhrase(list[k]);
                     DataGridViewTextBoxCell cell3 = new DataGridViewTextBoxCell();
                     dataGridViewRowArray[k].Cells.Add(cell3);
                     dataGridViewRowArray[k].Cells[2].Value = DescriptionEntry.SectionLabel(this.Selection.Target, entry.Section, entry.Level);

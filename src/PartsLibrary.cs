@@ -831,10 +831,10 @@ internal class PartsLibrary
             }
             else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.FMECA)
             {
-                int blockIndex = PartsLibrary.CurrentProject.AddLayer(PartsLibrary.CurrentProject.GetObjectCode(FaultTreeModel.ObjectType.FMBLOCK));
+                int blockIndex = PartsLibrary.CurrentProject.AddFmBlock(PartsLibrary.CurrentProject.GetObjectCode(FaultTreeModel.ObjectType.FMBLOCK));
                 slot.Kind = FaultTreeModel.ObjectType.FMBLOCK;
                 slot.Index = blockIndex;
-                ModelData fmBlock = PartsLibrary.CurrentProject.GetLayer(blockIndex);
+                ModelData fmBlock = PartsLibrary.CurrentProject.GetFmBlock(blockIndex);
                 fmBlock.Author = PartsLibrary.PartsList[partIndex].Id;
                 fmBlock.Title = PartsLibrary.PartsList[partIndex].Caption;
                 fmBlock.Baseline = PartsLibrary.PartsList[partIndex].BaseRate;
@@ -850,8 +850,8 @@ internal class PartsLibrary
                 // mode's share as its apportionment. Parts that are not NPRD have no entries.
                 for (int i = 0; i < PartsLibrary.PartsList[partIndex].Entries.Count; i++)
                 {
-                    int modeIndex = PartsLibrary.CurrentProject.AddWire(PartsLibrary.CurrentProject.GetObjectCode(FaultTreeModel.ObjectType.FMMODE));
-                    FmMode mode = PartsLibrary.CurrentProject.GetWire(modeIndex);
+                    int modeIndex = PartsLibrary.CurrentProject.AddFmMode(PartsLibrary.CurrentProject.GetObjectCode(FaultTreeModel.ObjectType.FMMODE));
+                    FmMode mode = PartsLibrary.CurrentProject.GetFmMode(modeIndex);
                     mode.Maximum = PartsLibrary.PartsList[partIndex].Entries[i].Value;
                     mode.Label = PartsLibrary.PartsList[partIndex].Entries[i].Key;
                     mode.ItemIndex = blockIndex;

@@ -18,9 +18,9 @@ internal partial class FaultTreeModel
             // The selection check only applies when the selection is an FMBLOCK with an index in
             // range. Any other selection falls through, and the later loops then match nothing
             // except blocks appended during the pass.
-            if (selection.Kind == FaultTreeModel.ObjectType.FMBLOCK && selection.Index > -1 && selection.Index < this.LayerCount())
+            if (selection.Kind == FaultTreeModel.ObjectType.FMBLOCK && selection.Index > -1 && selection.Index < this.FmBlockCount())
             {
-                ModelData selected = this.GetLayer(selection.Index);
+                ModelData selected = this.GetFmBlock(selection.Index);
                 if (selected.IsFlagged == false || selected.Footer.Length == 0)
                 {
                     return result;
@@ -33,12 +33,12 @@ internal partial class FaultTreeModel
         SlotList slots = new SlotList();
         // This collects the children of every linked block (those whose Index points to a flagged
         // parent), so the old content is dropped before fresh content is pasted under the parent.
-        for (int i = 0; i < this.LayerCount(); i++)
+        for (int i = 0; i < this.FmBlockCount(); i++)
         {
-            ModelData item = this.GetLayer(i);
+            ModelData item = this.GetFmBlock(i);
             if (item.Index != -1)
             {
-                ModelData parent = this.GetLayer(item.Index);
+                ModelData parent = this.GetFmBlock(item.Index);
                 // In single-selection mode, only children of the selected block are collected.
                 if (parent.IsFlagged == true && (loadAll == true || selection.Index == item.Index))
                 {
@@ -47,15 +47,15 @@ internal partial class FaultTreeModel
             }
         }
         // Compacting removes the collected children and shifts the remaining indexes. That is why
-        // the loading loop below reads LayerCount afresh instead of reusing an earlier count.
+        // the loading loop below reads FmBlockCount afresh instead of reusing an earlier count.
         this.CompactObjectLists(slots);
         // Layers at or past this count are appended by PasteObjects during the loop. The j >=
         // originalCount test lets those nested linked blocks load too, even in single-selection
         // mode, so nested links expand recursively in one pass.
-        int originalCount = this.LayerCount();
-        for (int j = 0; j < this.LayerCount(); j++)
+        int originalCount = this.FmBlockCount();
+        for (int j = 0; j < this.FmBlockCount(); j++)
         {
-            ModelData item = this.GetLayer(j);
+            ModelData item = this.GetFmBlock(j);
             // A library item (IsHidden) needs a successful login and project permission. A file
             // item needs the file to exist. Items that fail either test are skipped silently, with
             // no message.
@@ -764,7 +764,7 @@ internal partial class FaultTreeModel
         {
             if (kind == FaultTreeModel.ObjectType.FMBLOCK)
             {
-                ModelData block = other.GetLayer(sourceIndex);
+                ModelData block = other.GetFmBlock(sourceIndex);
                 if ((block.Options.IsEnabled == true) && (block.Options.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary))
                 {
                     SearchState reference = new SearchState();

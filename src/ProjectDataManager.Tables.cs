@@ -771,32 +771,32 @@ internal class ProjectDataManager
     public static bool ValidateMitigation(ModelData data)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddLayer(data.Name);
-        ModelData copy = model.GetLayer(index);
+        int index = model.AddFmBlock(data.Name);
+        ModelData copy = model.GetFmBlock(index);
         copy.CopyFrom(data);
         return ValidateTableData(model, TableDefinition.TableKind.const_27);
     }
     public static bool ValidateRecommendation(FmMode mode)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddWire(mode.Name);
-        FmMode copy = model.GetWire(index);
+        int index = model.AddFmMode(mode.Name);
+        FmMode copy = model.GetFmMode(index);
         copy.CopyFrom(mode);
         return ValidateTableData(model, TableDefinition.TableKind.const_28);
     }
     public static bool ValidateFmeaPort(ItemGroup group)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddPort(group.Id);
-        ItemGroup copy = model.GetPort(index);
+        int index = model.AddFmApPort(group.Id);
+        ItemGroup copy = model.GetFmApPort(index);
         copy.CopyFrom(group);
         return ValidateTableData(model, TableDefinition.TableKind.const_31);
     }
     public static bool ValidateFmeaEntry(DescriptionEntry entry)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddConnection(entry.Id);
-        DescriptionEntry copy = model.GetConnection(index);
+        int index = model.AddFmPhrase(entry.Id);
+        DescriptionEntry copy = model.GetFmPhrase(index);
         copy.CopyFrom(entry);
         return ValidateTableData(model, TableDefinition.TableKind.const_30);
     }
@@ -804,8 +804,8 @@ internal class ProjectDataManager
     public static bool ValidateAlert(ReportNode node)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddNode(node.Name);
-        ReportNode copy = model.GetNode(index);
+        int index = model.AddFmSeverity(node.Name);
+        ReportNode copy = model.GetFmSeverity(index);
         copy.CopyFrom(node);
         return ValidateTableData(model, TableDefinition.TableKind.const_29);
     }
@@ -816,8 +816,8 @@ internal class ProjectDataManager
     public static bool ValidateFmeaPortItem(GroupItem2 item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddPort("dummyFMApport");
-        ItemGroup group = model.GetPort(index);
+        int index = model.AddFmApPort("dummyFMApport");
+        ItemGroup group = model.GetFmApPort(index);
         int itemIndex = group.AddEmptyItem();
         GroupItem2 copy = group.Items[itemIndex];
         copy.CopyFrom(item);

@@ -789,21 +789,21 @@ internal class ProjectImporter
         // First pass sums each layer's wire values into its Baseline. The second pass then gives
         // each wire its share of that sum; values 1 and 3 give 25 and 75. Baseline is added to and
         // never reset, so calling this twice doubles it.
-        for (int n = 0; n < faultTreeModel.WireCount(); n++)
+        for (int n = 0; n < faultTreeModel.FmModeCount(); n++)
         {
-            FmMode fmMode = faultTreeModel.GetWire(n);
+            FmMode fmMode = faultTreeModel.GetFmMode(n);
             if (fmMode.LayerIndex != -1)
             {
-                ModelData layer = faultTreeModel.GetLayer(fmMode.LayerIndex);
+                ModelData layer = faultTreeModel.GetFmBlock(fmMode.LayerIndex);
                 layer.Baseline = layer.Baseline + fmMode.Value;
             }
         }
-        for (int n = 0; n < faultTreeModel.WireCount(); n++)
+        for (int n = 0; n < faultTreeModel.FmModeCount(); n++)
         {
-            FmMode fmMode = faultTreeModel.GetWire(n);
+            FmMode fmMode = faultTreeModel.GetFmMode(n);
             if (fmMode.LayerIndex != -1)
             {
-                ModelData layer = faultTreeModel.GetLayer(fmMode.LayerIndex);
+                ModelData layer = faultTreeModel.GetFmBlock(fmMode.LayerIndex);
                 // A layer whose total is 0 leaves its wires' percentages unchanged.
                 if (layer.Baseline != 0)
                 {

@@ -123,7 +123,7 @@ internal class ProjectSourceHelper
                             bool changed = false;
                             if (table.ObjectKind == FaultTreeModel.ObjectType.FMBLOCK)
                             {
-                                changed = ProjectSourceHelper.ApplyLibraryFmBlock(model, model.GetLayer(l), applyValues, disableMissing);
+                                changed = ProjectSourceHelper.ApplyLibraryFmBlock(model, model.GetFmBlock(l), applyValues, disableMissing);
                             }
                             else
                             {
@@ -289,7 +289,7 @@ internal class ProjectSourceHelper
                             bool changed = false;
                             if (table.ObjectKind == FaultTreeModel.ObjectType.FMBLOCK)
                             {
-                                changed = ProjectSourceHelper.UpdateFmBlockFromProject(sourceModel, model, model.GetLayer(index), applyValues, disableMissing);
+                                changed = ProjectSourceHelper.UpdateFmBlockFromProject(sourceModel, model, model.GetFmBlock(index), applyValues, disableMissing);
                             }
                             else
                             {
@@ -385,7 +385,7 @@ internal class ProjectSourceHelper
                         bool changed = false;
                         if (table.ObjectKind == FaultTreeModel.ObjectType.FMBLOCK)
                         {
-                            changed = ProjectSourceHelper.UpdateFmBlockValues(model, model.GetLayer(l), applyValues);
+                            changed = ProjectSourceHelper.UpdateFmBlockValues(model, model.GetFmBlock(l), applyValues);
                         }
                         else
                         {
@@ -668,7 +668,7 @@ internal class ProjectSourceHelper
                 double latentCoverage = 0.0;
                 if (link.Target == FaultTreeModel.ObjectType.FMMODE)
                 {
-                    FmMode fmMode = model.GetWire(link.Index);
+                    FmMode fmMode = model.GetFmMode(link.Index);
                     modeRatio = fmMode.ModeRatio;
                     diagnosticCoverage = fmMode.DiagnosticCoverage;
                     latentCoverage = fmMode.LatentCoverage;
@@ -684,7 +684,7 @@ internal class ProjectSourceHelper
                 {
                     if (link.Target == FaultTreeModel.ObjectType.FMBLOCK)
                     {
-                        ModelData sourceBlock = model.GetLayer(link.Index);
+                        ModelData sourceBlock = model.GetFmBlock(link.Index);
                         // Each ratio is computed only when its denominator is non-zero. Otherwise
                         // it stays 0. Example: Coefficient10 = 2 and Baseline = 8 give a mode
                         // ratio of 100 * 2 / 8 = 25.
@@ -1119,7 +1119,7 @@ internal class ProjectSourceHelper
                     // no rounding.
                     if (link.Target == FaultTreeModel.ObjectType.FMMODE && failureModel != null)
                     {
-                        FmMode fmMode = sourceModel.GetWire(sourceIndex);
+                        FmMode fmMode = sourceModel.GetFmMode(sourceIndex);
                         if (applyValues)
                         {
                             if (failureModel.Settings.MissionTime != fmMode.ModeRatio)
@@ -1693,7 +1693,7 @@ internal class ProjectSourceHelper
                 }
                 if (target.Kind == FaultTreeModel.ObjectType.FMMODE && target.Index != -1)
                 {
-                    FmMode fmMode = model.GetWire(target.Index);
+                    FmMode fmMode = model.GetFmMode(target.Index);
                     // A failure mode first selects its owning block, when it has one, so the net
                     // tree contains the mode before the mode itself is selected.
                     if (fmMode.ItemIndex != -1)

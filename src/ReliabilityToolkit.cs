@@ -2076,8 +2076,8 @@ internal class ReliabilityToolkit
 		template.databaseName = fileName;
 		template.databaseType = ImportExportTemplate.DatabaseType.EXCEL;
 		ExcelSchema schema = template.GetExcelSchema(true);
-		db.LayerCount();
-		db.WireCount();
+		db.FmBlockCount();
+		db.FmModeCount();
 		db.InputCount();
 		db.ModuleCount2();
 		// The nine aliases fix the meaning of failure text slots 0 to 8. The FA-TEXT counters
@@ -2138,7 +2138,7 @@ internal class ReliabilityToolkit
 					{
 						// The title and height settings are applied only while the settings value
 						// does not match an existing layer name.
-						int layerIndex = db.FindLayerIndex(row.values[1]);
+						int layerIndex = db.FindFmBlockIndex(row.values[1]);
 						if (layerIndex == -1)
 						{
 							db.Title = row.values[1];
@@ -2515,11 +2515,11 @@ internal class ReliabilityToolkit
 					{
 						// A failure mode is keyed by column 2 + "-" + column 4. Only the first row
 						// for a key is imported.
-						int modeIndex = db.FindWireIndex(row.values[2] + "-" + row.values[4]);
+						int modeIndex = db.FindFmModeIndex(row.values[2] + "-" + row.values[4]);
 						if (modeIndex == -1)
 						{
-							modeIndex = db.AddWire(row.values[2] + "-" + row.values[4]);
-							FmMode mode = db.GetWire(modeIndex);
+							modeIndex = db.AddFmMode(row.values[2] + "-" + row.values[4]);
+							FmMode mode = db.GetFmMode(modeIndex);
 							mode.Label = row.values[5];
 							mode.Offset = ValueConverter.ParseDouble(row.values[8]);
 							mode.Remarks = row.values[6];
@@ -2538,22 +2538,22 @@ internal class ReliabilityToolkit
 					ExcelSchemaRow row = table.rows[r];
 					if (row.values.Count >= 3 && row.values[0].Length > 0)
 					{
-						int parentLayer = db.FindLayerIndex(row.values[7]);
+						int parentLayer = db.FindFmBlockIndex(row.values[7]);
 						if (parentLayer == -1 && row.values[7].Trim().Length > 0)
 						{
-							parentLayer = db.AddLayer(row.values[7]);
-							ModelData parent = db.GetLayer(parentLayer);
+							parentLayer = db.AddFmBlock(row.values[7]);
+							ModelData parent = db.GetFmBlock(parentLayer);
 							int functionIndex = db.FindInputIndex(row.values[7]);
 							if (functionIndex != -1)
 							{
 								parent.Title = db.GetInput(functionIndex).Comment;
 							}
 						}
-						int layerIndex = db.FindLayerIndex(row.values[2] + "-" + row.values[4]);
+						int layerIndex = db.FindFmBlockIndex(row.values[2] + "-" + row.values[4]);
 						if (layerIndex == -1)
 						{
-							layerIndex = db.AddLayer(row.values[2] + "-" + row.values[4]);
-							ModelData layer = db.GetLayer(layerIndex);
+							layerIndex = db.AddFmBlock(row.values[2] + "-" + row.values[4]);
+							ModelData layer = db.GetFmBlock(layerIndex);
 							layer.Title = row.values[5];
 							layer.Index = parentLayer;
 							string modes = row.values[8];
@@ -2569,10 +2569,10 @@ internal class ReliabilityToolkit
 							}
 							for (int n = 0; n < modeNames.Count; n++)
 							{
-								int wireIndex = db.FindWireIndex(modeNames[n]);
+								int wireIndex = db.FindFmModeIndex(modeNames[n]);
 								if (wireIndex != -1)
 								{
-									FmMode mode = db.GetWire(wireIndex);
+									FmMode mode = db.GetFmMode(wireIndex);
 									// A mode claimed by a second equipment row is reported and
 									// then reassigned to the later layer.
 									if (mode.ItemIndex != -1)
@@ -2590,9 +2590,9 @@ internal class ReliabilityToolkit
 		// Modes left with no equipment are removed before percentages are computed, so every
 		// remaining BlockIndex is valid.
 		SlotList orphans = new SlotList();
-		for (int w = 0; w < db.WireCount(); w++)
+		for (int w = 0; w < db.FmModeCount(); w++)
 		{
-			if (db.GetWire(w).ItemIndex == -1)
+			if (db.GetFmMode(w).ItemIndex == -1)
 			{
 				orphans.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, db, w, -1, -1));
 			}
@@ -2609,9 +2609,9 @@ internal class ReliabilityToolkit
 					if (row.values.Count >= 3 && row.values[0].Length > 0)
 					{
 						string code = row.values[4];
-						for (int w = 0; w < db.WireCount(); w++)
+						for (int w = 0; w < db.FmModeCount(); w++)
 						{
-							FmMode mode = db.GetWire(w);
+							FmMode mode = db.GetFmMode(w);
 							if (code.Length > 0 && mode.Remarks.Contains(code))
 							{
 								mode.Remarks = mode.Remarks.Replace(code, row.values[5]);
@@ -2623,30 +2623,30 @@ internal class ReliabilityToolkit
 		}
 		// Layer Baseline totals its modes' failure rates. Each mode's percentage is its share,
 		// rounded to 6 digits. For example, 2e-6 out of 8e-6 gives 25.
-		for (int w = 0; w < db.WireCount(); w++)
+		for (int w = 0; w < db.FmModeCount(); w++)
 		{
-			FmMode mode = db.GetWire(w);
+			FmMode mode = db.GetFmMode(w);
 			if (mode.ItemIndex != -1)
 			{
-				ModelData layer = db.GetLayer(mode.ItemIndex);
+				ModelData layer = db.GetFmBlock(mode.ItemIndex);
 				layer.Baseline = layer.Baseline + mode.Offset;
 			}
 		}
-		for (int w = 0; w < db.WireCount(); w++)
+		for (int w = 0; w < db.FmModeCount(); w++)
 		{
-			FmMode mode = db.GetWire(w);
+			FmMode mode = db.GetFmMode(w);
 			if (mode.ItemIndex != -1)
 			{
-				ModelData layer = db.GetLayer(mode.ItemIndex);
+				ModelData layer = db.GetFmBlock(mode.ItemIndex);
 				if (layer.Baseline > 0.0)
 				{
 					mode.ModePercentage = ValueConverter.RoundToDigits(100.0 * (mode.Offset / layer.Baseline), ValueConverter.DigitPrecision.Digits6);
 				}
 			}
 		}
-		for (int l = 0; l < db.LayerCount(); l++)
+		for (int l = 0; l < db.FmBlockCount(); l++)
 		{
-			ModelData layer = db.GetLayer(l);
+			ModelData layer = db.GetFmBlock(l);
 			// Top-level layers named "XX-..." with a two-character prefix are grouped under a
 			// layer named by that prefix, which is created if missing.
 			if (layer.Name.Contains("-") && layer.Index == -1)
@@ -2654,10 +2654,10 @@ internal class ReliabilityToolkit
 				string[] parts = layer.Name.Split(new string[] { "-" }, StringSplitOptions.None);
 				if (parts.Length > 1 && parts[0].Length == 2)
 				{
-					int parentIndex = db.FindLayerIndex(parts[0]);
+					int parentIndex = db.FindFmBlockIndex(parts[0]);
 					if (parentIndex == -1)
 					{
-						parentIndex = db.AddLayer(parts[0]);
+						parentIndex = db.AddFmBlock(parts[0]);
 					}
 					layer.Index = parentIndex;
 				}
@@ -2670,7 +2670,7 @@ internal class ReliabilityToolkit
 			{
 				failureModel.Bounds.IsEnabled = true;
 				failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-				failureModel.Bounds.Index = db.FindWireIndex(failureModel.Category);
+				failureModel.Bounds.Index = db.FindFmModeIndex(failureModel.Category);
 				failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMMODE;
 			}
 		}
@@ -3755,27 +3755,27 @@ internal class ReliabilityToolkit
 	public static void CreateFunctionBlocks()
 	{
 		FaultTreeModel db = StartupManager.GetCurrentProject();
-		int blockCount = db.LayerCount();
+		int blockCount = db.FmBlockCount();
 		string name = db.BuildObjectName(FaultTreeModel.ObjectType.FMBLOCK, -1);
-		int rootIndex = db.AddLayer(name);
-		ModelData root = db.GetLayer(rootIndex);
+		int rootIndex = db.AddFmBlock(name);
+		ModelData root = db.GetFmBlock(rootIndex);
 		root.IsLocked = true;
 		root.Title = "Function for system " + db.RootDescription;
 		for (int b = 0; b < blockCount; b++)
 		{
-			ModelData block = db.GetLayer(b);
+			ModelData block = db.GetFmBlock(b);
 			name = db.BuildObjectName(FaultTreeModel.ObjectType.FMBLOCK, b);
-			int functionIndex = db.AddLayer(name);
-			ModelData function = db.GetLayer(functionIndex);
+			int functionIndex = db.AddFmBlock(name);
+			ModelData function = db.GetFmBlock(functionIndex);
 			function.CopyFrom(block);
 			function.Name = name;
 			function.IsLocked = true;
 			function.Title = "Function for block " + block.Title;
 			function.Index = b;
 		}
-		for (int w = 0; w < db.WireCount(); w++)
+		for (int w = 0; w < db.FmModeCount(); w++)
 		{
-			FmMode mode = db.GetWire(w);
+			FmMode mode = db.GetFmMode(w);
 			// Moves every mode from its block to that block's new function layer. The shift of
 			// blockCount + 1 matches the append order above.
 			mode.ItemIndex = mode.ItemIndex + blockCount + 1;

@@ -2227,9 +2227,9 @@ internal class ReportDatabaseBuilder
         {
             ObjectSlot selection = TreeViewBuilder.GetPrimarySelection();
             model.ValidateItem(selection);
-            for (int j = 0; j < model.LayerCount(); j++)
+            for (int j = 0; j < model.FmBlockCount(); j++)
             {
-                ModelData layer = model.GetLayer(j);
+                ModelData layer = model.GetFmBlock(j);
                 if (layer.Group == 1 && j != selection.Index)
                 {
                     layer.IsReversed = true;
@@ -2244,9 +2244,9 @@ internal class ReportDatabaseBuilder
         {
             ObjectSlot selection = TreeViewBuilder.GetPrimarySelection();
             model.ValidateItem(selection);
-            for (int k = 0; k < model.WireCount(); k++)
+            for (int k = 0; k < model.FmModeCount(); k++)
             {
-                FmMode wire = model.GetWire(k);
+                FmMode wire = model.GetFmMode(k);
                 if (wire.Level == 1 && k != selection.Index)
                 {
                     wire.IsExcluded = true;

@@ -296,9 +296,9 @@ internal class StartupManager
 		// is labelled as a function. An out-of-range index is labelled as a whole structure.
 		if (objectType == FaultTreeModel.ObjectType.FMBLOCK && StartupManager.clipboard.GetCount() > 0)
 		{
-			if (StartupManager.clipboard.GetAt(0).Index > -1 && StartupManager.clipboard.GetAt(0).Index < StartupManager.clipboard.GetAt(0).Target.LayerCount())
+			if (StartupManager.clipboard.GetAt(0).Index > -1 && StartupManager.clipboard.GetAt(0).Index < StartupManager.clipboard.GetAt(0).Target.FmBlockCount())
 			{
-				ModelData block = StartupManager.clipboard.GetAt(0).Target.GetLayer(StartupManager.clipboard.GetAt(0).Index);
+				ModelData block = StartupManager.clipboard.GetAt(0).Target.GetFmBlock(StartupManager.clipboard.GetAt(0).Index);
 				if (block.IsLocked)
 				{
 					return Translator.Translate("Paste FMECA Function");
@@ -791,18 +791,18 @@ internal class StartupManager
 			{
 				if (table.objectType_0 == FaultTreeModel.ObjectType.FMBLOCK)
 				{
-					ModelData block = project.GetLayer(fmecaIndex);
+					ModelData block = project.GetFmBlock(fmecaIndex);
 					block.IsPinned = true;
 				}
 				else if (table.objectType_0 == FaultTreeModel.ObjectType.FMMODE)
 				{
-					FmMode mode = project.GetWire(fmecaIndex);
+					FmMode mode = project.GetFmMode(fmecaIndex);
 					mode.IsVisible = true;
 					// A failure mode whose parent index is not -1 also pins that parent block, so
 					// the mode is shown in context.
 					if (mode.ItemIndex != -1)
 					{
-						ModelData parentBlock = project.GetLayer(mode.ItemIndex);
+						ModelData parentBlock = project.GetFmBlock(mode.ItemIndex);
 						parentBlock.IsPinned = true;
 					}
 				}

@@ -66,9 +66,9 @@ internal partial class TableDefinition
 		{ FaultTreeModel.ObjectType.PSEUDOMODEL, "GetPseudoModel" }, { FaultTreeModel.ObjectType.RBDPSEUDOGATE, "GetRbdPseudoGate" },
 		{ FaultTreeModel.ObjectType.RBDPSEUDOEVENT, "GetRbdPseudoEvent" }, { FaultTreeModel.ObjectType.PDBLOCK, "GetPdBlock" },
 		{ FaultTreeModel.ObjectType.PDDERATING, "GetPdDerating" }, { FaultTreeModel.ObjectType.PDTASK, "GetPdTask" },
-		{ FaultTreeModel.ObjectType.PDUSERDEFAULT, "GetPdUserDefault" }, { FaultTreeModel.ObjectType.FMBLOCK, "GetLayer" },
-		{ FaultTreeModel.ObjectType.FMMODE, "GetWire" }, { FaultTreeModel.ObjectType.FMSEVERITY, "GetNode" },
-		{ FaultTreeModel.ObjectType.FMAPPORT, "GetPort" }, { FaultTreeModel.ObjectType.FMPHRASE, "GetConnection" },
+		{ FaultTreeModel.ObjectType.PDUSERDEFAULT, "GetPdUserDefault" }, { FaultTreeModel.ObjectType.FMBLOCK, "GetFmBlock" },
+		{ FaultTreeModel.ObjectType.FMMODE, "GetFmMode" }, { FaultTreeModel.ObjectType.FMSEVERITY, "GetFmSeverity" },
+		{ FaultTreeModel.ObjectType.FMAPPORT, "GetFmApPort" }, { FaultTreeModel.ObjectType.FMPHRASE, "GetFmPhrase" },
 		{ FaultTreeModel.ObjectType.GROWTHSET, "GetGrowthSet" }, { FaultTreeModel.ObjectType.GROWTHSETTYPE, "GetGrowthSetType" },
 		{ FaultTreeModel.ObjectType.ALLOCATIONBLOCK, "GetAllocationBlock" }, { FaultTreeModel.ObjectType.SSACLASSIFICATION, "GetSheet" },
 		{ FaultTreeModel.ObjectType.SSADETECTIONMETHOD, "GetPin" }, { FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE, "GetBus" },
@@ -703,13 +703,13 @@ internal partial class TableDefinition
 	{
 		Result<FmMode, string>("ImmediateEffects", "Immediate effects", (m, f) => ModeList(m, Effects(f), StartupSettings.Settings.fmReportImmediateEffectsIdenticationMode));
 		Result<FmMode, string>("NextLevelEffects", "Next level effects",
-			(m, f) => ModeList(m, Effects(f).SelectMany(e => Effects(m.GetWire(e))).Distinct().ToList(), StartupSettings.Settings.fmReportNextLevelEffectsIdenticationMode));
+			(m, f) => ModeList(m, Effects(f).SelectMany(e => Effects(m.GetFmMode(e))).Distinct().ToList(), StartupSettings.Settings.fmReportNextLevelEffectsIdenticationMode));
 		Result<FmMode, string>("EndEffects", "End effects",
-			(m, f) => ModeList(m, Reach(m, f, Effects).Where(e => FmeaFileTransfer.IsEndEffect(m, m.GetWire(e))).ToList(), StartupSettings.Settings.fmReportEndEffectsIdenticationMode));
+			(m, f) => ModeList(m, Reach(m, f, Effects).Where(e => FmeaFileTransfer.IsEndEffect(m, m.GetFmMode(e))).ToList(), StartupSettings.Settings.fmReportEndEffectsIdenticationMode));
 		Result<FmMode, string>("ImmediateContributors", "Immediate contributors", (m, f) => ModeList(m, f.Selections, StartupSettings.Settings.fmReportImmediateContributorsIdenticationMode));
 		Result<FmMode, string>("RootContributors", "Root contributors",
-			(m, f) => ModeList(m, Reach(m, f, c => c.Selections).Where(c => m.GetWire(c).Selections.Count == 0).ToList(), StartupSettings.Settings.fmReportRootContributorsIdenticationMode));
-		Result<FmMode, string>("Severity", "Severity", (m, f) => f.GroupIndex < 0 ? "" : Identify(m.GetNode(f.GroupIndex).Name, m.GetNode(f.GroupIndex).Description, StartupSettings.Settings.fmReportSeverityIdenticationMode));
+			(m, f) => ModeList(m, Reach(m, f, c => c.Selections).Where(c => m.GetFmMode(c).Selections.Count == 0).ToList(), StartupSettings.Settings.fmReportRootContributorsIdenticationMode));
+		Result<FmMode, string>("Severity", "Severity", (m, f) => f.GroupIndex < 0 ? "" : Identify(m.GetFmSeverity(f.GroupIndex).Name, m.GetFmSeverity(f.GroupIndex).Description, StartupSettings.Settings.fmReportSeverityIdenticationMode));
 	}
 
 	private static List<int> Effects(FmMode mode)
@@ -721,7 +721,7 @@ internal partial class TableDefinition
 	private static List<int> Reach(FaultTreeModel model, FmMode mode, Func<FmMode, List<int>> step)
 	{
 		List<int> reached = new List<int>();
-		for (List<int> next = step(mode); next.Count > 0; next = next.SelectMany(i => step(model.GetWire(i))).Where(i => !reached.Contains(i)).Distinct().ToList())
+		for (List<int> next = step(mode); next.Count > 0; next = next.SelectMany(i => step(model.GetFmMode(i))).Where(i => !reached.Contains(i)).Distinct().ToList())
 			reached.AddRange(next.Where(i => !reached.Contains(i)));
 		return reached;
 	}
@@ -730,7 +730,7 @@ internal partial class TableDefinition
 	{
 		if (modes.Count == 0)
 			return StartupSettings.Settings.fmReportPrintNone ? "NONE" : "";
-		return string.Join(StartupSettings.Settings.fmReportIdDelimiter + " ", modes.Select(i => Identify(model.GetWire(i).Name, model.GetWire(i).Label, identification)));
+		return string.Join(StartupSettings.Settings.fmReportIdDelimiter + " ", modes.Select(i => Identify(model.GetFmMode(i).Name, model.GetFmMode(i).Label, identification)));
 	}
 
 	private static string Identify(string id, string description, ReliabilityWorkbench.ApplicationSettings.ReportIdentificationMode identification)

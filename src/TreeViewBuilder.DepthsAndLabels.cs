@@ -371,10 +371,10 @@ internal partial class TreeViewBuilder
         }
         while (changed);
 
-        count = model.LayerCount();
+        count = model.FmBlockCount();
         for (int i = 0; i < count; i++)
         {
-            ModelData item = model.GetLayer(i);
+            ModelData item = model.GetFmBlock(i);
             if (item.Index == -1)
             {
                 item.Width = 0;
@@ -389,10 +389,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                ModelData item = model.GetLayer(i);
+                ModelData item = model.GetFmBlock(i);
                 if (item.Width == -1)
                 {
-                    ModelData parent = model.GetLayer(item.Index);
+                    ModelData parent = model.GetFmBlock(item.Index);
                     if (parent.Width != -1)
                     {
                         item.Width = parent.Width + 1;
@@ -406,17 +406,17 @@ internal partial class TreeViewBuilder
         // Wires take their depth from the layer they sit on, so layer widths must be resolved
         // first. If that layer stayed at -1, its wires get 0. Example: a layer at width 2 gives
         // its wires int_2 = 3.
-        count = model.WireCount();
+        count = model.FmModeCount();
         for (int i = 0; i < count; i++)
         {
-            FmMode wire = model.GetWire(i);
+            FmMode wire = model.GetFmMode(i);
             if (wire.ItemIndex == -1)
             {
                 wire.Rank = 0;
             }
             else
             {
-                ModelData layer = model.GetLayer(wire.ItemIndex);
+                ModelData layer = model.GetFmBlock(wire.ItemIndex);
                 // Wires are not nested in one another, so a single pass is enough.
                 wire.Rank = layer.Width + 1;
             }
@@ -1045,9 +1045,9 @@ internal partial class TreeViewBuilder
         if (!model.SearchPhonetic && model.DisplayMirrored && model.SearchExact)
         {
             int num = 0;
-            for (int i = 0; i < model.NodeCount2(); i++)
+            for (int i = 0; i < model.FmSeverityCount(); i++)
             {
-                ReportNode node = model.GetNode(i);
+                ReportNode node = model.GetFmSeverity(i);
                 if (model.GetValue(i) > 0.0)
                 {
                     // The ":" goes only before the first entry and later entries are separated by

@@ -50,9 +50,9 @@ internal partial class TreeViewBuilder
         if (!model.SearchPhonetic && model.DisplayMirrored && model.SearchExact)
         {
             int iCount = 0;
-            for (int iEvent = 0; iEvent < model.NodeCount2(); iEvent++)
+            for (int iEvent = 0; iEvent < model.FmSeverityCount(); iEvent++)
             {
-                ReportNode node = model.GetNode(iEvent);
+                ReportNode node = model.GetFmSeverity(iEvent);
                 if (data.GetSample(iEvent) > 0)
                 {
                     if (iCount == 0 && result.Length > 0)
@@ -70,9 +70,9 @@ internal partial class TreeViewBuilder
         if (!model.SearchPhonetic && model.DisplayBlinking && model.SearchExact)
         {
             int iCount = 0;
-            for (int iEvent = 0; iEvent < model.NodeCount2(); iEvent++)
+            for (int iEvent = 0; iEvent < model.FmSeverityCount(); iEvent++)
             {
-                ReportNode node = model.GetNode(iEvent);
+                ReportNode node = model.GetFmSeverity(iEvent);
                 if (data.GetSample(iEvent) > 0)
                 {
                     if (iCount == 0)
@@ -125,16 +125,16 @@ internal partial class TreeViewBuilder
                     {
                         if (result.Length > 0) result += ":";
 
-                        ReportNode node = model.GetNode(mode.GroupIndex);
+                        ReportNode node = model.GetFmSeverity(mode.GroupIndex);
                         result += Translator.Translate("S=") + node.Name;
                     }
                 }
                 else
                 {
                     int iCount = 0;
-                    for (int iEvent = 0; iEvent < model.NodeCount2(); iEvent++)
+                    for (int iEvent = 0; iEvent < model.FmSeverityCount(); iEvent++)
                     {
-                        ReportNode node = model.GetNode(iEvent);
+                        ReportNode node = model.GetFmSeverity(iEvent);
                         if (mode.GetSample(iEvent) > 0)
                         {
                             if (iCount == 0)
@@ -164,7 +164,7 @@ internal partial class TreeViewBuilder
             // Without SearchExact, unavailability is shown only when SearchCached is on and the
             // mode's layer exists and is enabled.
             if (model.SearchExact ||
-                (model.SearchCached && mode.LayerIndex != -1 && model.GetLayer(mode.LayerIndex).IsEnabled))
+                (model.SearchCached && mode.LayerIndex != -1 && model.GetFmBlock(mode.LayerIndex).IsEnabled))
             {
                 if (result.Length > 0) result += ":";
 
@@ -177,7 +177,7 @@ internal partial class TreeViewBuilder
             // Frequency uses the opposite SearchCached test, so outside exact mode at most one of
             // unavailability and frequency is shown for an enabled layer.
             if (model.SearchExact ||
-                (!model.SearchCached && mode.LayerIndex != -1 && model.GetLayer(mode.LayerIndex).IsEnabled))
+                (!model.SearchCached && mode.LayerIndex != -1 && model.GetFmBlock(mode.LayerIndex).IsEnabled))
             {
                 if (result.Length > 0) result += ":";
 

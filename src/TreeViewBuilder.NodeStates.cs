@@ -501,9 +501,9 @@ internal partial class TreeViewBuilder
 				derating.IsEnabled = false;
 			}
 		}
-		for (int i = 0; i < model.LayerCount(); i++)
+		for (int i = 0; i < model.FmBlockCount(); i++)
 		{
-			ModelData layer = model.GetLayer(i);
+			ModelData layer = model.GetFmBlock(i);
 			if (layer.Node != null)
 			{
 				layer.IsCollapsed = layer.Node.IsExpanded;
@@ -534,9 +534,9 @@ internal partial class TreeViewBuilder
 			}
 		}
 		// Report nodes are matched through View rather than Node.
-		for (int i = 0; i < model.NodeCount2(); i++)
+		for (int i = 0; i < model.FmSeverityCount(); i++)
 		{
-			ReportNode node = model.GetNode(i);
+			ReportNode node = model.GetFmSeverity(i);
 			if (treeView != null && node.View != null && node.View == treeView.SelectedNode)
 			{
 				node.IsExpanded = true;

@@ -307,14 +307,14 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && !slot.IsEnabled)
 		{
-			FmMode mode = model.GetWire(index);
+			FmMode mode = model.GetFmMode(index);
 			existingNode = mode.Node;
 			text = mode.Name;
 			description = mode.Label;
 			bool blockVisible = false;
 			if (mode.ItemIndex != -1)
 			{
-				ModelData fmBlock = model.GetLayer(mode.ItemIndex);
+				ModelData fmBlock = model.GetFmBlock(mode.ItemIndex);
 				blockVisible = fmBlock.IsVisible;
 				// Row -2 places the mode under its block. Otherwise, or when the mode has no
 				// block, it goes under the FmMode root.
@@ -344,15 +344,15 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && slot.IsEnabled && slot.Column == -1)
 		{
-			FmMode mode = model.GetWire(index);
-			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].Index);
+			FmMode mode = model.GetFmMode(index);
+			FmMode linkedMode = model.GetFmMode(mode.Links[slot.Row].Index);
 			existingNode = mode.Node;
 			text = mode.Name;
 			description = mode.Label;
 			bool blockVisible = false;
 			if (mode.ItemIndex != -1)
 			{
-				ModelData fmBlock = model.GetLayer(mode.ItemIndex);
+				ModelData fmBlock = model.GetFmBlock(mode.ItemIndex);
 				blockVisible = fmBlock.IsVisible;
 			}
 			parentNode = linkedMode.Node;
@@ -372,8 +372,8 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && slot.IsEnabled && slot.Column == -2)
 		{
-			FmMode mode = model.GetWire(index);
-			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].Index);
+			FmMode mode = model.GetFmMode(index);
+			FmMode linkedMode = model.GetFmMode(mode.Links[slot.Row].Index);
 			existingNode = mode.Links[slot.Row].Node;
 			text = linkedMode.Name;
 			description = linkedMode.Label;
@@ -382,7 +382,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 		{
-			ModelData fmBlock = model.GetLayer(index);
+			ModelData fmBlock = model.GetFmBlock(index);
 			existingNode = fmBlock.Node;
 			text = fmBlock.Name;
 			description = fmBlock.Title;
@@ -402,7 +402,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ModelData parentBlock = model.GetLayer(fmBlock.Index);
+				ModelData parentBlock = model.GetFmBlock(fmBlock.Index);
 				parentNode = parentBlock.Node;
 			}
 			itemKind = fmBlock.Kind;
@@ -1189,31 +1189,31 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 		{
-			ModelData fmBlock = model.GetLayer(index);
+			ModelData fmBlock = model.GetFmBlock(index);
 			node.Text = TreeViewBuilder.BuildItemLabel(node.Text, model, fmBlock);
 			fmBlock.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && (!slot.IsEnabled || slot.Column != -2))
 		{
-			FmMode mode = model.GetWire(index);
+			FmMode mode = model.GetFmMode(index);
 			node.Text = TreeViewBuilder.BuildRowLabel(node.Text, model, mode);
 			mode.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && slot.IsEnabled && slot.Column == -2)
 		{
-			FmMode mode = model.GetWire(index);
+			FmMode mode = model.GetFmMode(index);
 			// The row is bounds-checked here, while the gathering branch above indexes
 			// Links[slot.Row] without any check.
 			if (slot.Row > -1 && slot.Row < mode.Links.Count)
 			{
-				FmMode linkedMode = model.GetWire(mode.Links[slot.Row].Index);
+				FmMode linkedMode = model.GetFmMode(mode.Links[slot.Row].Index);
 				node.Text = TreeViewBuilder.BuildRowLabel(node.Text, model, linkedMode);
 				mode.Links[slot.Row].Node = node;
 			}
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMSEVERITY)
 		{
-			ReportNode severity = model.GetNode(index);
+			ReportNode severity = model.GetFmSeverity(index);
 			severity.View = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.WEIBULLSETTYPE)

@@ -382,12 +382,12 @@ partial class TreeViewBuilder
         string title = BuildTitle(project, project.RootBlockName, project.RootDescription);
         project.ConfigNode.Text = BuildSystemSummary(title, project);
         RefreshFmecaNodeText();
-        int layerCount = project.LayerCount();
+        int layerCount = project.FmBlockCount();
         int maxLevel = -1;
 
         for (int j = 0; j < layerCount; ++j)
         {
-          ModelData layer = project.GetLayer(j);
+          ModelData layer = project.GetFmBlock(j);
 
           if (layer.Width > maxLevel)
           {
@@ -401,7 +401,7 @@ partial class TreeViewBuilder
         {
           for (int k = 0; k < layerCount; ++k)
           {
-            ModelData layer = project.GetLayer(k);
+            ModelData layer = project.GetFmBlock(k);
             bool hidden = false;
 
             // A locked layer is hidden only while DisplayCentered is on. With DisplayCentered off,
@@ -2039,9 +2039,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.LayerCount(); ++j)
+        for (int j = 0; j < project.FmBlockCount(); ++j)
         {
-          ModelData layer = project.GetLayer(j);
+          ModelData layer = project.GetFmBlock(j);
 
           if ((layer.Node != null) && layer.IsCollapsed)
           {
@@ -2069,9 +2069,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.NodeCount2(); ++j)
+        for (int j = 0; j < project.FmSeverityCount(); ++j)
         {
-          ReportNode node = project.GetNode(j);
+          ReportNode node = project.GetFmSeverity(j);
 
           if ((node.View != null) && node.IsExpanded)
           {

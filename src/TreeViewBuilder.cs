@@ -35,7 +35,7 @@ internal partial class TreeViewBuilder
     public static void AddFunctionNode(TreeView treeView, int layerIndex)
     {
         FaultTreeModel model = StartupManager.GetCurrentProject();
-        ModelData layer = model.GetLayer(layerIndex);
+        ModelData layer = model.GetFmBlock(layerIndex);
         if (!layer.IsLocked)
         {
             return;
@@ -43,7 +43,7 @@ internal partial class TreeViewBuilder
         ModelData parentLayer = null;
         if (layer.Index != -1)
         {
-            parentLayer = model.GetLayer(layer.Index);
+            parentLayer = model.GetFmBlock(layer.Index);
         }
         TreeNode netNode = null;
         for (int i = 0; i < treeView.Nodes.Count; i++)
@@ -112,13 +112,13 @@ internal partial class TreeViewBuilder
             for (int j = num; j < count; j++)
             {
                 ObjectSlot slot = (ObjectSlot)list[j].Tag;
-                for (int k = 0; k < model.LayerCount(); k++)
+                for (int k = 0; k < model.FmBlockCount(); k++)
                 {
-                    ModelData caller = model.GetLayer(k);
+                    ModelData caller = model.GetFmBlock(k);
                     ModelData callerParent = null;
                     if (caller.Index != -1)
                     {
-                        callerParent = model.GetLayer(caller.Index);
+                        callerParent = model.GetFmBlock(caller.Index);
                     }
                     for (int l = 0; l < caller.Links.Count; l++)
                     {
@@ -171,16 +171,16 @@ internal partial class TreeViewBuilder
             for (int j = num; j < count; j++)
             {
                 ObjectSlot slot = (ObjectSlot)list[j].Tag;
-                ModelData source = model.GetLayer(slot.Index);
+                ModelData source = model.GetFmBlock(slot.Index);
                 for (int l = 0; l < source.Links.Count; l++)
                 {
                     // The link's Index is assumed to be a valid layer index; the node's tag stores
                     // that same index so that the next round can follow it.
-                    ModelData target = model.GetLayer(source.Links[l].TargetIndex);
+                    ModelData target = model.GetFmBlock(source.Links[l].TargetIndex);
                     ModelData targetParent = null;
                     if (target.Index != -1)
                     {
-                        targetParent = model.GetLayer(target.Index);
+                        targetParent = model.GetFmBlock(target.Index);
                     }
                     TreeNode childNode = new TreeNode();
                     childNode.ImageIndex = 81;
@@ -218,17 +218,17 @@ internal partial class TreeViewBuilder
     public static void AddFailureNode(TreeView treeView, int modeIndex)
     {
         FaultTreeModel model = StartupManager.GetCurrentProject();
-        FmMode mode = model.GetWire(modeIndex);
+        FmMode mode = model.GetFmMode(modeIndex);
         // Owner resolution: a mode on an unlocked block is labelled with that block. A mode on a
         // locked block is labelled with the block's parent, or with the root when that parent
         // Index is -1. A mode with BlockIndex -1 also falls back to the root.
         ModelData ownerLayer = null;
         if (mode.ItemIndex != -1)
         {
-            ownerLayer = model.GetLayer(mode.ItemIndex);
+            ownerLayer = model.GetFmBlock(mode.ItemIndex);
             if (ownerLayer.IsLocked && ownerLayer.Index != -1)
             {
-                ownerLayer = model.GetLayer(ownerLayer.Index);
+                ownerLayer = model.GetFmBlock(ownerLayer.Index);
             }
             else if (ownerLayer.IsLocked && ownerLayer.Index == -1)
             {
@@ -298,16 +298,16 @@ internal partial class TreeViewBuilder
             for (int j = num; j < count; j++)
             {
                 ObjectSlot slot = (ObjectSlot)list[j].Tag;
-                for (int k = 0; k < model.WireCount(); k++)
+                for (int k = 0; k < model.FmModeCount(); k++)
                 {
-                    FmMode cause = model.GetWire(k);
+                    FmMode cause = model.GetFmMode(k);
                     ModelData causeLayer = null;
                     if (cause.ItemIndex != -1)
                     {
-                        causeLayer = model.GetLayer(cause.ItemIndex);
+                        causeLayer = model.GetFmBlock(cause.ItemIndex);
                         if (causeLayer.IsLocked && causeLayer.Index != -1)
                         {
-                            causeLayer = model.GetLayer(causeLayer.Index);
+                            causeLayer = model.GetFmBlock(causeLayer.Index);
                         }
                         else if (causeLayer.IsLocked && causeLayer.Index == -1)
                         {
@@ -363,17 +363,17 @@ internal partial class TreeViewBuilder
             for (int j = num; j < count; j++)
             {
                 ObjectSlot slot = (ObjectSlot)list[j].Tag;
-                FmMode source = model.GetWire(slot.Index);
+                FmMode source = model.GetFmMode(slot.Index);
                 for (int l = 0; l < source.Links.Count; l++)
                 {
-                    FmMode effect = model.GetWire(source.Links[l].Index);
+                    FmMode effect = model.GetFmMode(source.Links[l].Index);
                     ModelData effectLayer = null;
                     if (effect.ItemIndex != -1)
                     {
-                        effectLayer = model.GetLayer(effect.ItemIndex);
+                        effectLayer = model.GetFmBlock(effect.ItemIndex);
                         if (effectLayer.IsLocked && effectLayer.Index != -1)
                         {
-                            effectLayer = model.GetLayer(effectLayer.Index);
+                            effectLayer = model.GetFmBlock(effectLayer.Index);
                         }
                         else if (effectLayer.IsLocked && effectLayer.Index == -1)
                         {
@@ -640,7 +640,7 @@ internal partial class TreeViewBuilder
                 // The FMECA view is centred on the block selected in the primary tree. Anything
                 // other than a valid block index means the system root (-1).
                 ObjectSlot selection = TreeViewBuilder.GetPrimarySelection();
-                if (selection.Kind != FaultTreeModel.ObjectType.FMBLOCK || selection.Index == -1 || selection.Index >= model.LayerCount())
+                if (selection.Kind != FaultTreeModel.ObjectType.FMBLOCK || selection.Index == -1 || selection.Index >= model.FmBlockCount())
                 {
                     selection.Kind = FaultTreeModel.ObjectType.FMBLOCK;
                     selection.Index = -1;
@@ -653,7 +653,7 @@ internal partial class TreeViewBuilder
                     // without a lock, then locked, then plain; the system root always uses 1.
                     if (selection.Index != -1)
                     {
-                        ModelData block = model.GetLayer(selection.Index);
+                        ModelData block = model.GetFmBlock(selection.Index);
                         if (block.IsFlagged)
                         {
                             model.FmModeNode.ImageIndex = 67;
@@ -689,10 +689,10 @@ internal partial class TreeViewBuilder
                 // listed too, marked by -2 in the second index.
                 if (model.DisplayCentered)
                 {
-                    int layerCount = model.LayerCount();
+                    int layerCount = model.FmBlockCount();
                     for (int k = 0; k < layerCount; k++)
                     {
-                        ModelData block = model.GetLayer(k);
+                        ModelData block = model.GetFmBlock(k);
                         if (block.IsLocked && block.Index == selection.Index)
                         {
                             TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, k, -2, -1), clearNodes);
@@ -701,17 +701,17 @@ internal partial class TreeViewBuilder
                 }
                 // Modes owned by the selected block are added as plain entries. With
                 // DisplayCentered, modes on its locked child blocks are added as well, tagged -2.
-                int modeCount = model.WireCount();
+                int modeCount = model.FmModeCount();
                 for (int k = 0; k < modeCount; k++)
                 {
-                    FmMode mode = model.GetWire(k);
+                    FmMode mode = model.GetFmMode(k);
                     if (mode.ItemIndex == selection.Index)
                     {
                         TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, -1, -1), clearNodes);
                     }
                     if (model.DisplayCentered && mode.ItemIndex != -1)
                     {
-                        ModelData block = model.GetLayer(mode.ItemIndex);
+                        ModelData block = model.GetFmBlock(mode.ItemIndex);
                         if (block.IsLocked && block.Index == selection.Index)
                         {
                             TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, -2, -1), clearNodes);
@@ -722,7 +722,7 @@ internal partial class TreeViewBuilder
                 // pass so that the parent mode nodes exist first.
                 for (int k = 0; k < modeCount; k++)
                 {
-                    FmMode mode = model.GetWire(k);
+                    FmMode mode = model.GetFmMode(k);
                     if (mode.ItemIndex == selection.Index)
                     {
                         for (int l = 0; l < mode.Links.Count; l++)
@@ -732,7 +732,7 @@ internal partial class TreeViewBuilder
                     }
                     if (model.DisplayCentered && mode.ItemIndex != -1)
                     {
-                        ModelData block = model.GetLayer(mode.ItemIndex);
+                        ModelData block = model.GetFmBlock(mode.ItemIndex);
                         if (block.IsLocked && block.Index == selection.Index)
                         {
                             for (int l = 0; l < mode.Links.Count; l++)
@@ -749,13 +749,13 @@ internal partial class TreeViewBuilder
                 {
                     for (int k = 0; k < modeCount; k++)
                     {
-                        FmMode mode = model.GetWire(k);
+                        FmMode mode = model.GetFmMode(k);
                         for (int l = 0; l < mode.Links.Count; l++)
                         {
-                            FmMode linkedMode = model.GetWire(mode.Links[l].Index);
+                            FmMode linkedMode = model.GetFmMode(mode.Links[l].Index);
                             if (linkedMode.ItemIndex != -1)
                             {
-                                ModelData block = model.GetLayer(linkedMode.ItemIndex);
+                                ModelData block = model.GetFmBlock(linkedMode.ItemIndex);
                                 if (block.IsLocked && block.Index == selection.Index)
                                 {
                                     TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, l, -1, true, TableDefinition.TableKind.ModeLinks), clearNodes);
@@ -768,10 +768,10 @@ internal partial class TreeViewBuilder
                 {
                     for (int k = 0; k < modeCount; k++)
                     {
-                        FmMode mode = model.GetWire(k);
+                        FmMode mode = model.GetFmMode(k);
                         for (int l = 0; l < mode.Links.Count; l++)
                         {
-                            FmMode linkedMode = model.GetWire(mode.Links[l].Index);
+                            FmMode linkedMode = model.GetFmMode(mode.Links[l].Index);
                             if (linkedMode.ItemIndex == selection.Index)
                             {
                                 TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, l, -1, true, TableDefinition.TableKind.ModeLinks), clearNodes);
@@ -783,9 +783,9 @@ internal partial class TreeViewBuilder
                 // selection.
                 if (model.DisplayScaled)
                 {
-                    for (int k = 0; k < model.LayerCount(); k++)
+                    for (int k = 0; k < model.FmBlockCount(); k++)
                     {
-                        ModelData block = model.GetLayer(k);
+                        ModelData block = model.GetFmBlock(k);
                         if (block.IsLocked && block.Index == selection.Index)
                         {
                             TreeViewBuilder.AddFunctionNode(treeView, k);
@@ -797,12 +797,12 @@ internal partial class TreeViewBuilder
                 // no block.
                 if (model.DisplayClipped)
                 {
-                    for (int k = 0; k < model.WireCount(); k++)
+                    for (int k = 0; k < model.FmModeCount(); k++)
                     {
-                        FmMode mode = model.GetWire(k);
+                        FmMode mode = model.GetFmMode(k);
                         if (mode.ItemIndex != -1)
                         {
-                            ModelData block = model.GetLayer(mode.ItemIndex);
+                            ModelData block = model.GetFmBlock(mode.ItemIndex);
                             if (block.IsLocked && block.Index == selection.Index)
                             {
                                 TreeViewBuilder.AddFailureNode(treeView, k);
@@ -855,9 +855,9 @@ internal partial class TreeViewBuilder
                 }
                 if (project.DisplayCentered)
                 {
-                    for (int n = 0; n < project.LayerCount(); n++)
+                    for (int n = 0; n < project.FmBlockCount(); n++)
                     {
-                        ModelData block = project.GetLayer(n);
+                        ModelData block = project.GetFmBlock(n);
                         if (block.IsLocked)
                         {
                             if (block.Node != null && block.IsCollapsed)
@@ -871,9 +871,9 @@ internal partial class TreeViewBuilder
                         }
                     }
                 }
-                for (int n = 0; n < project.WireCount(); n++)
+                for (int n = 0; n < project.FmModeCount(); n++)
                 {
-                    FmMode mode = project.GetWire(n);
+                    FmMode mode = project.GetFmMode(n);
                     if (mode.Node != null && mode.IsExpanded)
                     {
                         mode.Node.Expand();
@@ -923,9 +923,9 @@ internal partial class TreeViewBuilder
         {
             return;
         }
-        if (slot.Index > -1 && slot.Index < model.LayerCount())
+        if (slot.Index > -1 && slot.Index < model.FmBlockCount())
         {
-            ModelData block = model.GetLayer(slot.Index);
+            ModelData block = model.GetFmBlock(slot.Index);
             string text = block.Title;
             // A locked block with an empty Title falls back to its Label.
             if (block.IsLocked && text.Length == 0)
@@ -980,9 +980,9 @@ internal partial class TreeViewBuilder
         }
         if (model.DisplayCentered)
         {
-            for (int j = 0; j < model.LayerCount(); j++)
+            for (int j = 0; j < model.FmBlockCount(); j++)
             {
-                ModelData block = model.GetLayer(j);
+                ModelData block = model.GetFmBlock(j);
                 if (block.IsLocked)
                 {
                     // Expansion is recorded only for nodes with children. A leaf always reports
@@ -1004,9 +1004,9 @@ internal partial class TreeViewBuilder
                 }
             }
         }
-        for (int k = 0; k < model.WireCount(); k++)
+        for (int k = 0; k < model.FmModeCount(); k++)
         {
-            FmMode mode = model.GetWire(k);
+            FmMode mode = model.GetFmMode(k);
             if (mode.Node != null && mode.Node.Nodes.Count > 0)
             {
                 mode.IsExpanded = mode.Node.IsExpanded;

@@ -289,10 +289,10 @@ namespace ReliabilityWorkbench
 					model.GetPdTask(index).ParentIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.FMMODE:
-					model.GetWire(index).ItemIndex = parentIndex;
+					model.GetFmMode(index).ItemIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.FMBLOCK:
-					model.GetLayer(index).Index = parentIndex;
+					model.GetFmBlock(index).Index = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.ALLOCATIONBLOCK:
 					model.GetAllocationBlock(index).Index = parentIndex;

@@ -147,15 +147,15 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.PDTASK:
 					return model.AddPdTask(name);
 				case FaultTreeModel.ObjectType.FMBLOCK:
-					return model.AddLayer(name);
+					return model.AddFmBlock(name);
 				case FaultTreeModel.ObjectType.FMMODE:
-					return model.AddWire(name);
+					return model.AddFmMode(name);
 				case FaultTreeModel.ObjectType.FMSEVERITY:
-					return model.AddNode(name);
+					return model.AddFmSeverity(name);
 				case FaultTreeModel.ObjectType.FMAPPORT:
-					return model.AddPort(name);
+					return model.AddFmApPort(name);
 				case FaultTreeModel.ObjectType.FMPHRASE:
-					return model.AddConnection(name);
+					return model.AddFmPhrase(name);
 				case FaultTreeModel.ObjectType.SSACLASSIFICATION:
 					return model.AddSheet(name);
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHOD:
@@ -511,7 +511,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMBLOCK:
 				{
-					ModelData original = model.GetLayer(index);
+					ModelData original = model.GetFmBlock(index);
 					ModelData edited = new ModelData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMBlockForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -519,7 +519,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMMODE:
 				{
-					FmMode original = model.GetWire(index);
+					FmMode original = model.GetFmMode(index);
 					FmMode edited = new FmMode("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMModeForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -527,7 +527,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMSEVERITY:
 				{
-					ReportNode original = model.GetNode(index);
+					ReportNode original = model.GetFmSeverity(index);
 					ReportNode edited = new ReportNode("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMSeverityForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -535,7 +535,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMAPPORT:
 				{
-					ItemGroup original = model.GetPort(index);
+					ItemGroup original = model.GetFmApPort(index);
 					ItemGroup edited = new ItemGroup("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMApportForm(model, index, edited, default(FMApportForm.ApportionMode)), delegate { original.CopyFrom(edited); });
@@ -543,7 +543,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMPHRASE:
 				{
-					DescriptionEntry original = model.GetConnection(index);
+					DescriptionEntry original = model.GetFmPhrase(index);
 					DescriptionEntry edited = new DescriptionEntry("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMPhraseForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -769,19 +769,19 @@ namespace ReliabilityWorkbench
 		internal void RenameFmBlockHierarchy(ObjectSlot slot, bool children, bool modes)
 		{
 			FaultTreeModel model = slot.Target;
-			ModelData block = model.GetLayer(slot.Index);
+			ModelData block = model.GetFmBlock(slot.Index);
 			block.Name = model.BuildObjectName(FaultTreeModel.ObjectType.FMBLOCK, block.Index);
-			for (int i = 0; modes && i < model.WireCount(); i++)
+			for (int i = 0; modes && i < model.FmModeCount(); i++)
 			{
-				FmMode mode = model.GetWire(i);
+				FmMode mode = model.GetFmMode(i);
 				if (mode.ItemIndex == slot.Index)
 				{
 					mode.Name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, slot.Index);
 				}
 			}
-			for (int i = 0; children && i < model.LayerCount(); i++)
+			for (int i = 0; children && i < model.FmBlockCount(); i++)
 			{
-				if (i != slot.Index && model.GetLayer(i).Index == slot.Index)
+				if (i != slot.Index && model.GetFmBlock(i).Index == slot.Index)
 				{
 					this.RenameFmBlockHierarchy(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, i, -1, -1), true, modes);
 				}

@@ -9,10 +9,10 @@ public class FmecaTests
 	public void Recalculation_raises_a_cause_to_its_end_effect_severity_and_computes_the_rpns()
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		int block = model.AddLayer("Pump");
-		FmMode effect = model.GetWire(model.AddWire("Loss of cooling"));
-		int modeIndex = model.AddWire("Seal leak");
-		FmMode mode = model.GetWire(modeIndex);
+		int block = model.AddFmBlock("Pump");
+		FmMode effect = model.GetFmMode(model.AddFmMode("Loss of cooling"));
+		int modeIndex = model.AddFmMode("Seal leak");
+		FmMode mode = model.GetFmMode(modeIndex);
 		effect.ItemIndex = -1;
 		effect.Multiplier = 8;
 		mode.ItemIndex = block;
@@ -62,10 +62,10 @@ public class FmecaTests
 	private static FaultTreeModel CopyPump()
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		int block = model.AddLayer("Pump");
-		model.GetLayer(block).Baseline = 100;
-		int effect = model.AddWire("Loss of cooling");
-		FmMode mode = model.GetWire(model.AddWire("Seal leak"));
+		int block = model.AddFmBlock("Pump");
+		model.GetFmBlock(block).Baseline = 100;
+		int effect = model.AddFmMode("Loss of cooling");
+		FmMode mode = model.GetFmMode(model.AddFmMode("Seal leak"));
 		mode.ItemIndex = block;
 		mode.AddItem(effect, 1.0);
 		SlotList copied = new SlotList();
@@ -81,10 +81,10 @@ public class FmecaTests
 	public void Rates_split_by_the_diagnostic_coverages_the_mode_form_enters()
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		ModelData block = model.GetLayer(model.AddLayer("Sensor"));
+		ModelData block = model.GetFmBlock(model.AddFmBlock("Sensor"));
 		block.IsEnabled = true;
 		block.Baseline = 10.0;
-		FmMode mode = model.GetWire(model.AddWire("Drift"));
+		FmMode mode = model.GetFmMode(model.AddFmMode("Drift"));
 		mode.ItemIndex = 0;
 		mode.Maximum = 100.0;
 		mode.DangerousPercent = 40.0;
@@ -106,15 +106,15 @@ public class FmecaTests
 	public void Recalculation_gives_a_mode_its_criticality_from_the_beta_its_form_keeps_on_every_analysis()
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		model.GetNode(model.AddNode("II")).Scale = 1.0;
-		FmMode effect = model.GetWire(model.AddWire("Loss of flow"));
+		model.GetFmSeverity(model.AddFmSeverity("II")).Scale = 1.0;
+		FmMode effect = model.GetFmMode(model.AddFmMode("Loss of flow"));
 		effect.ItemIndex = -1;
 		effect.GroupIndex = 0;
-		ModelData pump = model.GetLayer(model.AddLayer("Pump"));
+		ModelData pump = model.GetFmBlock(model.AddFmBlock("Pump"));
 		pump.Baseline = 100;
 		pump.Scale = 2;
 		pump.Multiplier = 0.5;
-		FmMode leak = model.GetWire(model.AddWire("Leak"));
+		FmMode leak = model.GetFmMode(model.AddFmMode("Leak"));
 		leak.ItemIndex = 0;
 		leak.Maximum = 60;
 		leak.Scale = 0.5;
@@ -150,30 +150,30 @@ public class FmecaTests
 	public void Modes_below_the_top_level_get_their_criticality_whatever_order_they_were_made_in()
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		model.GetNode(model.AddNode("II")).Scale = 1.0;
-		FmMode effect = model.GetWire(model.AddWire("Loss of flow"));
+		model.GetFmSeverity(model.AddFmSeverity("II")).Scale = 1.0;
+		FmMode effect = model.GetFmMode(model.AddFmMode("Loss of flow"));
 		effect.ItemIndex = -1;
 		effect.GroupIndex = 0;
-		int system = model.AddLayer("System");
-		model.GetLayer(system).IsEnabled = false;
-		FmMode noPumping = model.GetWire(model.AddWire("No pumping"));
+		int system = model.AddFmBlock("System");
+		model.GetFmBlock(system).IsEnabled = false;
+		FmMode noPumping = model.GetFmMode(model.AddFmMode("No pumping"));
 		noPumping.ItemIndex = system;
 		noPumping.AddItem(0, 1.0);
-		FmMode noDrive = model.GetWire(model.AddWire("No drive"));
+		FmMode noDrive = model.GetFmMode(model.AddFmMode("No drive"));
 		noDrive.ItemIndex = system;
 		noDrive.AddItem(0, 1.0);
-		ModelData pump = model.GetLayer(model.AddLayer("Pump"));
+		ModelData pump = model.GetFmBlock(model.AddFmBlock("Pump"));
 		pump.Index = system;
 		pump.Baseline = 100;
 		pump.Multiplier = 0.5;
-		ModelData motor = model.GetLayer(model.AddLayer("Motor"));
+		ModelData motor = model.GetFmBlock(model.AddFmBlock("Motor"));
 		motor.Index = system;
 		motor.Baseline = 40;
-		FmMode seized = model.GetWire(model.AddWire("Seized"));
+		FmMode seized = model.GetFmMode(model.AddFmMode("Seized"));
 		seized.ItemIndex = 1;
 		seized.Maximum = 40;
 		seized.AddItem(1, 1.0);
-		FmMode burnout = model.GetWire(model.AddWire("Burnout"));
+		FmMode burnout = model.GetFmMode(model.AddFmMode("Burnout"));
 		burnout.ItemIndex = 2;
 		burnout.Maximum = 25;
 		burnout.AddItem(2, 1.0);
@@ -189,10 +189,10 @@ public class FmecaTests
 	public void The_iso_26262_metrics_use_the_percentages_the_mode_form_enters()
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		ModelData ecu = model.GetLayer(model.AddLayer("ECU"));
+		ModelData ecu = model.GetFmBlock(model.AddFmBlock("ECU"));
 		ecu.IsEnabled = true;
 		ecu.Baseline = 100;
-		FmMode mode = model.GetWire(model.AddWire("Loss of output"));
+		FmMode mode = model.GetFmMode(model.AddFmMode("Loss of output"));
 		mode.ItemIndex = 0;
 		mode.Maximum = 100;
 		mode.ViolationPercent = 100;

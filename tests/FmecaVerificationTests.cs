@@ -11,10 +11,10 @@ public class FmecaVerificationTests
 	public void Verify_Model_Integrity_lists_unused_modes_modes_without_effects_and_orphan_end_effects()
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		int pump = model.AddLayer("Pump");
-		model.GetLayer(model.AddLayer("Motor")).Index = pump;
-		model.AddWire("Loss of cooling");
-		model.GetWire(model.AddWire("Seal leak")).ItemIndex = pump;
+		int pump = model.AddFmBlock("Pump");
+		model.GetFmBlock(model.AddFmBlock("Motor")).Index = pump;
+		model.AddFmMode("Loss of cooling");
+		model.GetFmMode(model.AddFmMode("Seal leak")).ItemIndex = pump;
 		List<string> rows = new List<string>();
 		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
 		{

@@ -162,11 +162,11 @@ public class LegacyProjectFileTests
 		FaultTreeModel loaded = Workbench.NewProject();
 		Assert.True(ProjectImporter.ImportProjectFile(loaded, file));
 		File.Delete(file);
-		Assert.Equal("Main pump", loaded.GetLayer(0).Labels[0]);
-		Assert.Equal("Seal leak", loaded.GetWire(0).Name);
-		Assert.Equal(0, loaded.GetWire(0).ItemIndex);
-		Assert.Equal(0.0005, loaded.GetWire(0).Offset, 9);
-		Assert.Equal("Visual", loaded.GetWire(0).Notes[0]);
+		Assert.Equal("Main pump", loaded.GetFmBlock(0).Labels[0]);
+		Assert.Equal("Seal leak", loaded.GetFmMode(0).Name);
+		Assert.Equal(0, loaded.GetFmMode(0).ItemIndex);
+		Assert.Equal(0.0005, loaded.GetFmMode(0).Offset, 9);
+		Assert.Equal("Visual", loaded.GetFmMode(0).Notes[0]);
 	}
 
 	private static System.Data.DataTable AddTable(System.Data.DataSet data, string name, params string[] columns)

@@ -29,8 +29,8 @@ public class ReportTests
 	{
 		DataTable rows = Run("FMECA (Full)/FMEA.rwb-repx", project =>
 		{
-			int block = project.AddLayer("Pump");
-			project.GetWire(project.AddWire("Seal leak")).ItemIndex = block;
+			int block = project.AddFmBlock("Pump");
+			project.GetFmMode(project.AddFmMode("Seal leak")).ItemIndex = block;
 		});
 		Assert.Equal(1, rows.Rows.Count);
 		Assert.Equal("Seal leak", rows.Rows[0]["FMModesID"]);
@@ -43,8 +43,8 @@ public class ReportTests
 	{
 		DataTable rows = Run("FMECA (Full)/GJB FMEA Table.rwb-repx", project =>
 		{
-			FmMode mode = project.GetWire(project.AddWire("FM1"));
-			mode.ItemIndex = project.AddLayer("Pump");
+			FmMode mode = project.GetFmMode(project.AddFmMode("FM1"));
+			mode.ItemIndex = project.AddFmBlock("Pump");
 			mode.Label = "Seal leak";
 			mode.Notes[0] = "Loss of pressure";
 		});
@@ -59,17 +59,17 @@ public class ReportTests
 	{
 		DataTable rows = Run("FMECA (Full)/FMEA.rwb-repx", project =>
 		{
-			int end = project.AddWire("EE1");
-			project.GetWire(end).Label = "Loss of cooling";
-			int system = project.AddWire("SYS1");
-			project.GetWire(system).ItemIndex = project.AddLayer("System");
-			project.GetWire(system).Label = "No flow";
-			project.GetWire(system).AddItem(end, 1.0);
-			FmMode leak = project.GetWire(project.AddWire("FM1"));
-			leak.ItemIndex = project.AddLayer("Pump");
+			int end = project.AddFmMode("EE1");
+			project.GetFmMode(end).Label = "Loss of cooling";
+			int system = project.AddFmMode("SYS1");
+			project.GetFmMode(system).ItemIndex = project.AddFmBlock("System");
+			project.GetFmMode(system).Label = "No flow";
+			project.GetFmMode(system).AddItem(end, 1.0);
+			FmMode leak = project.GetFmMode(project.AddFmMode("FM1"));
+			leak.ItemIndex = project.AddFmBlock("Pump");
 			leak.AddItem(system, 1.0);
-			leak.GroupIndex = project.AddNode("CAT");
-			project.GetNode(leak.GroupIndex).Description = "Catastrophic";
+			leak.GroupIndex = project.AddFmSeverity("CAT");
+			project.GetFmSeverity(leak.GroupIndex).Description = "Catastrophic";
 		});
 		DataRow leakRow = rows.Rows.Cast<DataRow>().Single(r => (string)r["FMModesID"] == "FM1");
 		Assert.Equal(new object[] { "No flow", "EE1: Loss of cooling", "Loss of cooling", "CAT: Catastrophic" },

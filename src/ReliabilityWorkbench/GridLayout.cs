@@ -161,7 +161,7 @@ namespace ReliabilityWorkbench
                         tree.Index = -1;
                     }
 
-                    FmMode failureMode = model.GetWire(slot.Index);
+                    FmMode failureMode = model.GetFmMode(slot.Index);
                     bool found = false;
                     if (failureMode.ItemIndex == tree.Index)
                         found = true;
@@ -169,7 +169,7 @@ namespace ReliabilityWorkbench
                     // block's index is the selected one.
                     if (failureMode.ItemIndex != -1)
                     {
-                        ModelData block = model.GetLayer(failureMode.ItemIndex);
+                        ModelData block = model.GetFmBlock(failureMode.ItemIndex);
                         if (block.IsLocked && block.Index == tree.Index)
                             found = true;
                     }
@@ -186,7 +186,7 @@ namespace ReliabilityWorkbench
                         tree.Index = -1;
                     }
 
-                    FmMode failureMode = model.GetWire(slot.Index);
+                    FmMode failureMode = model.GetFmMode(slot.Index);
                     if (failureMode.ItemIndex != tree.Index)
                         return true;
                 }
