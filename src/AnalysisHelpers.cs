@@ -14,24 +14,24 @@ internal class AnalysisHelpers
   {
     FaultTreeModel model = StartupManager.GetCurrentProject();
     // Nothing to number in an empty model, and the passes below need at least one node.
-    if (model.InputCount() == 0 && model.ModuleCount2() == 0) return;
+    if (model.SsaFunctionCount() == 0 && model.SsaFailureCount() == 0) return;
     // Every node starts with a subtree size of 1, counting itself.
     int index1;
-    for (index1 = 0; index1 < model.InputCount(); ++index1)
-      model.GetInput(index1).Position = 1;
+    for (index1 = 0; index1 < model.SsaFunctionCount(); ++index1)
+      model.GetSsaFunction(index1).Position = 1;
     int index2;
-    for (index2 = 0; index2 < model.ModuleCount2(); ++index2)
-      model.GetModule(index2).Sequence = 1;
+    for (index2 = 0; index2 < model.SsaFailureCount(); ++index2)
+      model.GetSsaFailure(index2).Sequence = 1;
     int maxLevel = 0;
-    for (int index3 = 0; index3 < model.InputCount(); ++index3)
+    for (int index3 = 0; index3 < model.SsaFunctionCount(); ++index3)
     {
-      ModelNodeData function = model.GetInput(index3);
+      ModelNodeData function = model.GetSsaFunction(index3);
       if (function.Priority > maxLevel)
         maxLevel = function.Priority;
     }
-    for (int index3 = 0; index3 < model.ModuleCount2(); ++index3)
+    for (int index3 = 0; index3 < model.SsaFailureCount(); ++index3)
     {
-      EventNode2 failure = model.GetModule(index3);
+      EventNode2 failure = model.GetSsaFailure(index3);
       if (failure.Category > maxLevel)
         maxLevel = failure.Category;
     }
@@ -39,25 +39,25 @@ internal class AnalysisHelpers
     // its own parent adds it. For example, a function with two leaf failures ends with size 3.
     for (int level = maxLevel; level >= 1; --level)
     {
-      for (int index3 = 0; index3 < model.InputCount(); ++index3)
+      for (int index3 = 0; index3 < model.SsaFunctionCount(); ++index3)
       {
-        ModelNodeData child = model.GetInput(index3);
+        ModelNodeData child = model.GetSsaFunction(index3);
         if (child.Priority == level)
         {
           int parentIndex = child.ParentIndex;
           if (parentIndex != -1)
           {
-            ModelNodeData parent = model.GetInput(parentIndex);
+            ModelNodeData parent = model.GetSsaFunction(parentIndex);
             parent.Position = parent.Position + child.Position;
           }
         }
       }
-      for (int index3 = 0; index3 < model.ModuleCount2(); ++index3)
+      for (int index3 = 0; index3 < model.SsaFailureCount(); ++index3)
       {
-        EventNode2 failure = model.GetModule(index3);
+        EventNode2 failure = model.GetSsaFailure(index3);
         if (failure.Category == level && failure.Index != -1)
         {
-          ModelNodeData parent = model.GetInput(failure.Index);
+          ModelNodeData parent = model.GetSsaFunction(failure.Index);
           parent.Position = parent.Position + failure.Sequence;
         }
       }
@@ -65,9 +65,9 @@ internal class AnalysisHelpers
     // Roots get consecutive ranges in list order. A root of size 3 takes number 1, and the next
     // root takes 4.
     int nextNumber = 1;
-    for (int index3 = 0; index3 < model.InputCount(); ++index3)
+    for (int index3 = 0; index3 < model.SsaFunctionCount(); ++index3)
     {
-      ModelNodeData function = model.GetInput(index3);
+      ModelNodeData function = model.GetSsaFunction(index3);
       if (function.Priority == 0)
       {
         int size = function.Position;
@@ -75,9 +75,9 @@ internal class AnalysisHelpers
         nextNumber += size;
       }
     }
-    for (int index3 = 0; index3 < model.ModuleCount2(); ++index3)
+    for (int index3 = 0; index3 < model.SsaFailureCount(); ++index3)
     {
-      EventNode2 failure = model.GetModule(index3);
+      EventNode2 failure = model.GetSsaFailure(index3);
       if (failure.Category == 0)
       {
         int size = failure.Sequence;
@@ -87,19 +87,19 @@ internal class AnalysisHelpers
     }
     // SortOrder and Level serve as "next free number" cursors for each parent, with -1 meaning not
     // yet started.
-    for (int index3 = 0; index3 < model.InputCount(); ++index3)
-      model.GetInput(index3).SortOrder = -1;
-    for (int index3 = 0; index3 < model.ModuleCount2(); ++index3)
-      model.GetModule(index3).Level = -1;
+    for (int index3 = 0; index3 < model.SsaFunctionCount(); ++index3)
+      model.GetSsaFunction(index3).SortOrder = -1;
+    for (int index3 = 0; index3 < model.SsaFailureCount(); ++index3)
+      model.GetSsaFailure(index3).Level = -1;
     // Numbers pass top-down. Parents are numbered before their children because levels ascend.
     for (int level = 1; level <= maxLevel; ++level)
     {
-      for (int index3 = 0; index3 < model.InputCount(); ++index3)
+      for (int index3 = 0; index3 < model.SsaFunctionCount(); ++index3)
       {
-        ModelNodeData child = model.GetInput(index3);
+        ModelNodeData child = model.GetSsaFunction(index3);
         if (child.Priority == level && child.ParentIndex != -1)
         {
-          ModelNodeData parent = model.GetInput(child.ParentIndex);
+          ModelNodeData parent = model.GetSsaFunction(child.ParentIndex);
           // The first child takes the number right after its parent. Each child then moves the
           // cursor past its own subtree size.
           if (parent.SortOrder == -1)
@@ -111,12 +111,12 @@ internal class AnalysisHelpers
       }
       // Failures under a function are numbered after that function's child functions at the same
       // level, because this loop runs second.
-      for (int index3 = 0; index3 < model.ModuleCount2(); ++index3)
+      for (int index3 = 0; index3 < model.SsaFailureCount(); ++index3)
       {
-        EventNode2 failure = model.GetModule(index3);
+        EventNode2 failure = model.GetSsaFailure(index3);
         if (failure.Category == level && failure.Index != -1)
         {
-          ModelNodeData parent = model.GetInput(failure.Index);
+          ModelNodeData parent = model.GetSsaFunction(failure.Index);
           if (parent.SortOrder == -1)
             parent.SortOrder = parent.Position + 1;
           int size = failure.Sequence;
@@ -340,10 +340,10 @@ internal class AnalysisHelpers
       {
         if (failure.ColumnIndices[index] != -1)
         {
-          IntervalItem linkedItem = model.GetProbe(failure.ColumnIndices[index]);
+          IntervalItem linkedItem = model.GetSsaEffect(failure.ColumnIndices[index]);
           if (linkedItem.SortOrder != -1)
           {
-            CacheEntry requirement = model.GetSheet(linkedItem.SortOrder);
+            CacheEntry requirement = model.GetSsaClassification(linkedItem.SortOrder);
             double componentScale = failure.GetComponentScale(model);
             double value = componentScale != 1.0 ? componentScale * requirement.Score : requirement.Score;
             double conditionScale = failure.GetConditionScale(model);
@@ -359,7 +359,7 @@ internal class AnalysisHelpers
     }
     else if (item != null && item.SortOrder != -1)
     {
-      CacheEntry requirement = model.GetSheet(item.SortOrder);
+      CacheEntry requirement = model.GetSsaClassification(item.SortOrder);
       minimum = requirement.Score;
     }
     return minimum;
@@ -373,7 +373,7 @@ internal class AnalysisHelpers
     string str = "";
     if (objectType == FaultTreeModel.ObjectType.SSAFAILURE && index != -1)
     {
-      EventNode2 failure = model.GetModule(index);
+      EventNode2 failure = model.GetSsaFailure(index);
       double required;
       // A required value with no computed probability (0) is reported as out-of-date before any
       // comparison. A probability equal to the target counts as achieved.
@@ -396,11 +396,11 @@ internal class AnalysisHelpers
     string text = "";
     if (objectType == FaultTreeModel.ObjectType.SSAFAILURE && index != -1)
     {
-      EventNode2 failure = model.GetModule(index);
+      EventNode2 failure = model.GetSsaFailure(index);
       int causeIndex;
       if ((causeIndex = AnalysisHelpers.FindLowestProbabilityCause(model, failure)) != -1)
       {
-        CacheEntry entry = model.GetSheet(causeIndex);
+        CacheEntry entry = model.GetSsaClassification(causeIndex);
         text = entry.Name;
         if (useNotes && entry.Notes.Length > 0)
           text = entry.Notes;
@@ -422,10 +422,10 @@ internal class AnalysisHelpers
     {
       if (failure.ColumnIndices[index] != -1)
       {
-        IntervalItem item = model.GetProbe(failure.ColumnIndices[index]);
+        IntervalItem item = model.GetSsaEffect(failure.ColumnIndices[index]);
         if (item.SortOrder != -1)
         {
-          CacheEntry entry = model.GetSheet(item.SortOrder);
+          CacheEntry entry = model.GetSsaClassification(item.SortOrder);
           if (entry.IntegrityLevel < level)
             level = entry.IntegrityLevel;
         }
@@ -446,10 +446,10 @@ internal class AnalysisHelpers
     {
       if (failure.ColumnIndices[index] != -1)
       {
-        IntervalItem item = model.GetProbe(failure.ColumnIndices[index]);
+        IntervalItem item = model.GetSsaEffect(failure.ColumnIndices[index]);
         if (item.SortOrder != -1)
         {
-          CacheEntry entry = model.GetSheet(item.SortOrder);
+          CacheEntry entry = model.GetSsaClassification(item.SortOrder);
           if (bestIndex == -1 || entry.Score < bestValue)
           {
             bestIndex = item.SortOrder;
@@ -471,10 +471,10 @@ internal class AnalysisHelpers
     string text = "";
     if (objectType == FaultTreeModel.ObjectType.SSAFAILURE && index != -1)
     {
-      EventNode2 failure = model.GetModule(index);
+      EventNode2 failure = model.GetSsaFailure(index);
       if (failure.ColumnIndices[column] != -1)
       {
-        IntervalItem item = model.GetProbe(failure.ColumnIndices[column]);
+        IntervalItem item = model.GetSsaEffect(failure.ColumnIndices[column]);
         if (useReference)
           text = item.Reference;
         // Falls back from Reference to Description to Name, taking the first non-empty one.
@@ -495,10 +495,10 @@ internal class AnalysisHelpers
     string text = "";
     if (objectType == FaultTreeModel.ObjectType.SSAFAILURE && index != -1)
     {
-      EventNode2 failure = model.GetModule(index);
+      EventNode2 failure = model.GetSsaFailure(index);
       if (failure.Index != -1)
       {
-        ModelNodeData function = model.GetInput(failure.Index);
+        ModelNodeData function = model.GetSsaFunction(failure.Index);
         text = function.Comment;
         if (text.Length == 0)
           text = function.ModelName;
@@ -523,12 +523,12 @@ internal class AnalysisHelpers
     {
       if (index != -1)
       {
-        EventNode2 failure = model.GetModule(index);
+        EventNode2 failure = model.GetSsaFailure(index);
         if (linkedType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
         {
           for (int i = 0; i < failure.ChildRefs.Count; ++i)
           {
-            ProjectTreeItem detectionMethod = model.GetPin(failure.ChildRefs[i].Index);
+            ProjectTreeItem detectionMethod = model.GetSsaDetectionMethod(failure.ChildRefs[i].Index);
             if (str.Length > 0)
               str += "\n";
             if (useDescription)
@@ -541,7 +541,7 @@ internal class AnalysisHelpers
         {
           for (int i = 0; i < failure.ConditionRefs.Count; ++i)
           {
-            ScalarItem environment = model.GetSource(failure.ConditionRefs[i].Index);
+            ScalarItem environment = model.GetSsaEnvironment(failure.ConditionRefs[i].Index);
             if (str.Length > 0)
               str += "\n";
             if (useDescription)
@@ -554,7 +554,7 @@ internal class AnalysisHelpers
         {
           for (int i = 0; i < failure.ComponentRefs.Count; ++i)
           {
-            ReportItem phase = model.GetOutput(failure.ComponentRefs[i].Index);
+            ReportItem phase = model.GetSsaPhase(failure.ComponentRefs[i].Index);
             if (str.Length > 0)
               str += "\n";
             if (useDescription)
@@ -567,7 +567,7 @@ internal class AnalysisHelpers
         {
           for (int i = 0; i < failure.Outputs.Count; ++i)
           {
-            FolderItem document = model.GetCaption(failure.Outputs[i].Index);
+            FolderItem document = model.GetSsaDocument(failure.Outputs[i].Index);
             if (str.Length > 0)
               str += "\n";
             if (useDescription)
@@ -580,12 +580,12 @@ internal class AnalysisHelpers
     }
     else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION && index != -1)
     {
-      ModelNodeData function = model.GetInput(index);
+      ModelNodeData function = model.GetSsaFunction(index);
       if (linkedType == FaultTreeModel.ObjectType.SSADOCUMENT)
       {
         for (int i = 0; i < function.Entries.Count; ++i)
         {
-          FolderItem document = model.GetCaption(function.Entries[i].Index);
+          FolderItem document = model.GetSsaDocument(function.Entries[i].Index);
           if (str.Length > 0)
             str += "\n";
           if (useDescription)
@@ -603,15 +603,15 @@ internal class AnalysisHelpers
     // Links must be resolved first, because GetLowestLevel reads ColumnIndices that ResolveLinks
     // rearranges.
     AnalysisHelpers.ResolveLinks(model);
-    for (int index = 0; index < model.InputCount(); ++index)
-      model.GetInput(index).IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelE;
-    for (int index1 = 0; index1 < model.ModuleCount2(); ++index1)
+    for (int index = 0; index < model.SsaFunctionCount(); ++index)
+      model.GetSsaFunction(index).IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelE;
+    for (int index1 = 0; index1 < model.SsaFailureCount(); ++index1)
     {
-      EventNode2 failure = model.GetModule(index1);
+      EventNode2 failure = model.GetSsaFailure(index1);
       AnalysisHelpers.SafetyIntegrityLevel level = AnalysisHelpers.GetLowestLevel(model, failure);
       if (failure.Index != -1)
       {
-        ModelNodeData function = model.GetInput(failure.Index);
+        ModelNodeData function = model.GetSsaFunction(failure.Index);
         if (function.IntegrityLevel > level)
           function.IntegrityLevel = level;
       }
@@ -621,12 +621,12 @@ internal class AnalysisHelpers
     while (true)
     {
       bool flag = false;
-      for (int index = 0; index < model.InputCount(); ++index)
+      for (int index = 0; index < model.SsaFunctionCount(); ++index)
       {
-        ModelNodeData function = model.GetInput(index);
+        ModelNodeData function = model.GetSsaFunction(index);
         if (function.ParentIndex != -1)
         {
-          ModelNodeData parent = model.GetInput(function.ParentIndex);
+          ModelNodeData parent = model.GetSsaFunction(function.ParentIndex);
           if (parent.IntegrityLevel > function.IntegrityLevel)
           {
             parent.IntegrityLevel = function.IntegrityLevel;
@@ -895,9 +895,9 @@ internal class AnalysisHelpers
   /// </summary>
   public static void ResolveLinks(FaultTreeModel model)
   {
-    for (int index = 0; index < model.SignalCount(); ++index)
+    for (int index = 0; index < model.SsaEffectTypeCount(); ++index)
     {
-      SsaEffectType effectType = model.GetSignal(index);
+      SsaEffectType effectType = model.GetSsaEffectType(index);
       // Roots are resolved from the start. A cycle in the parents is never resolved and keeps its
       // own Category.
       effectType.Marked = effectType.ParentIndex == -1 ? 1 : 0;
@@ -905,12 +905,12 @@ internal class AnalysisHelpers
     while (true)
     {
       bool flag = false;
-      for (int index = 0; index < model.SignalCount(); ++index)
+      for (int index = 0; index < model.SsaEffectTypeCount(); ++index)
       {
-        SsaEffectType effectType = model.GetSignal(index);
+        SsaEffectType effectType = model.GetSsaEffectType(index);
         if (effectType.Marked == 0 && effectType.ParentIndex != -1)
         {
-          SsaEffectType parent = model.GetSignal(effectType.ParentIndex);
+          SsaEffectType parent = model.GetSsaEffectType(effectType.ParentIndex);
           if (parent.Marked != 0)
           {
             effectType.Category = parent.Category;
@@ -921,15 +921,15 @@ internal class AnalysisHelpers
       }
       if (!flag) break;
     }
-    for (int index = 0; index < model.ProbeCount(); ++index)
+    for (int index = 0; index < model.SsaEffectCount(); ++index)
     {
-      IntervalItem item = model.GetProbe(index);
+      IntervalItem item = model.GetSsaEffect(index);
       if (item.ParentId != -1)
-        item.Level = model.GetSignal(item.ParentId).Category;
+        item.Level = model.GetSsaEffectType(item.ParentId).Category;
     }
-    for (int index1 = 0; index1 < model.ModuleCount2(); ++index1)
+    for (int index1 = 0; index1 < model.SsaFailureCount(); ++index1)
     {
-      EventNode2 failure = model.GetModule(index1);
+      EventNode2 failure = model.GetSsaFailure(index1);
       int[] numArray = new int[StartupManager.DefaultRetryCount];
       for (int index2 = 0; index2 < StartupManager.DefaultRetryCount; ++index2)
         numArray[index2] = failure.ColumnIndices[index2];
@@ -941,7 +941,7 @@ internal class AnalysisHelpers
       {
         if (numArray[index2] != -1)
         {
-          IntervalItem item = model.GetProbe(numArray[index2]);
+          IntervalItem item = model.GetSsaEffect(numArray[index2]);
           failure.ColumnIndices[item.Level] = numArray[index2];
         }
       }

@@ -143,7 +143,7 @@ internal partial class ChartPlotter
 		((Axis)ChartPlotter.PlotGraph.Design.XaxisTop).MajorGrid.DashStyle = DashStyle.Solid;
 		((Axis)ChartPlotter.PlotGraph.Design.XaxisTop).MinorGrid.DashStyle = DashStyle.Solid;
 		((Axis)ChartPlotter.PlotGraph.Design.XaxisTop).MediumGrid.DashStyle = DashStyle.Solid;
-		int sheetCount = project.SheetCount();
+		int sheetCount = project.SsaClassificationCount();
 		((Axis)ChartPlotter.PlotGraph.Design.XaxisBottom).AutoScale = false;
 		((Axis)ChartPlotter.PlotGraph.Design.XaxisBottom).Minimum = 0.0;
 		// With no classifications, both X axes span 0 to 1 so they are never left with an empty
@@ -189,7 +189,7 @@ internal partial class ChartPlotter
 		}
 		for (int i = 0; i < sheetCount; i++)
 		{
-			CacheEntry sheet = project.GetSheet(i);
+			CacheEntry sheet = project.GetSsaClassification(i);
 			sorter.SetValue(i, new ObjectSlot(FaultTreeModel.ObjectType.SSACLASSIFICATION, project, i, -1, -1), sheet.Score);
 		}
 		sorter.SortValues();
@@ -235,7 +235,7 @@ internal partial class ChartPlotter
 				for (int l = 0; l < sheetCount; l++)
 				{
 					int sheetIndex = sorter.GetTag(l).Index;
-					CacheEntry entry = project.GetSheet(sheetIndex);
+					CacheEntry entry = project.GetSsaClassification(sheetIndex);
 					Calbezo.Reporting.Graphs.Data.Point point = new Calbezo.Reporting.Graphs.Data.Point();
 					((Points)ChartPlotter.PlotGraph.Design.DataGroups[k].Data.Lines[0]).Add(point);
 					// Each classification occupies a slot one unit wide, with its point centred.
@@ -265,14 +265,14 @@ internal partial class ChartPlotter
 				// A module is plotted once for each of its first DefaultRetryCount column entries
 				// whose probe's SortOrder matches a sorted classification. Entries of -1 mean
 				// unused, and modules with a value of zero or less are skipped.
-				for (int m = 0; m < project.ModuleCount2(); m++)
+				for (int m = 0; m < project.SsaFailureCount(); m++)
 				{
-					EventNode2 module = project.GetModule(m);
+					EventNode2 module = project.GetSsaFailure(m);
 					for (int n = 0; n < StartupManager.DefaultRetryCount; n++)
 					{
 						if (module.ColumnIndices[n] != -1)
 						{
-							IntervalItem probe = project.GetProbe(module.ColumnIndices[n]);
+							IntervalItem probe = project.GetSsaEffect(module.ColumnIndices[n]);
 							for (int position = 0; position < sheetCount; position++)
 							{
 								// Matching against each sorted position places the point at that
@@ -312,7 +312,7 @@ internal partial class ChartPlotter
 		for (int index = 0; index < sheetCount; index++)
 		{
 			int entryIndex = sorter.GetTag(index).Index;
-			CacheEntry requirement = project.GetSheet(entryIndex);
+			CacheEntry requirement = project.GetSsaClassification(entryIndex);
 			Calbezo.Reporting.Graphs.Data.Point point3 = new Calbezo.Reporting.Graphs.Data.Point();
 			((Points)ChartPlotter.PlotGraph.Design.DataGroups[0].Data.Lines[1]).Add(point3);
 			point3.X = (double)index + 0.5;
@@ -355,7 +355,7 @@ internal partial class ChartPlotter
 		ModelNodeData function = null;
 		if (project.SyncFailures != -1)
 		{
-			function = project.GetInput(project.SyncFailures);
+			function = project.GetSsaFunction(project.SyncFailures);
 		}
 		string title = Translator.Translate("System");
 		if (function != null)
@@ -413,13 +413,13 @@ internal partial class ChartPlotter
 		for (int pass = 0; pass < 2; pass++)
 		{
 			failureCount = 0;
-			for (int j = 0; j < project.ModuleCount2(); j++)
+			for (int j = 0; j < project.SsaFailureCount(); j++)
 			{
-				EventNode2 failure = project.GetModule(j);
+				EventNode2 failure = project.GetSsaFailure(j);
 				if (failure.Index != -1)
 				{
 					// The return value is unused; only the call itself takes place.
-					project.GetInput(failure.Index);
+					project.GetSsaFunction(failure.Index);
 				}
 				// With the first risk measure and a stalled sync, failures at level 0 are skipped.
 				// Under any other measure or sync state every failure with a nonzero requirement
@@ -490,7 +490,7 @@ internal partial class ChartPlotter
 			for (int m = 0; m < failureCount; m++)
 			{
 				int failureIndex = sorter.GetTag(m).Index;
-				EventNode2 item = project.GetModule(failureIndex);
+				EventNode2 item = project.GetSsaFailure(failureIndex);
 				Calbezo.Reporting.Graphs.Data.Point point = new Calbezo.Reporting.Graphs.Data.Point();
 				((Points)ChartPlotter.PlotGraph.Design.DataGroups[l].Data.Lines[0]).Add(point);
 				// Bars sit at whole-number X positions in sorted order, while the matrix plot

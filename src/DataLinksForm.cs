@@ -359,7 +359,7 @@ internal class DataLinksForm : Form
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.FAILUREMODEL )
 				_fmeaTable = activeProject.GetFailureModel( form.targetLink.Index );
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.SSAFAILURE )
-				_fmecaTable = activeProject.GetModule( form.targetLink.Index );
+				_fmecaTable = activeProject.GetSsaFailure( form.targetLink.Index );
 			if ( form.sourceLink.Scope == ProjectSourceHelper.ProjectScope.ThisProject )
 			{
 				if ( _faultTree != null )
@@ -430,7 +430,7 @@ internal class DataLinksForm : Form
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.FAILUREMODEL )
 				_fmeaTable = project.GetFailureModel( form.targetLink.Index );
 			else if ( form.targetLink.Kind == FaultTreeModel.ObjectType.SSAFAILURE )
-				_fmecaTable = project.GetModule( form.targetLink.Index );
+				_fmecaTable = project.GetSsaFailure( form.targetLink.Index );
 			if ( form.sourceLink.Scope == ProjectSourceHelper.ProjectScope.ThisProject )
 			{
 				if ( _faultTree != null )

@@ -100,7 +100,7 @@ internal class EventNode2
 		{
 			if (this.ComponentRefs[i].Index != -1)
 			{
-				ReportItem item = model.GetOutput(this.ComponentRefs[i].Index);
+				ReportItem item = model.GetSsaPhase(this.ComponentRefs[i].Index);
 				num += item.weight;
 				flag = true;
 			}
@@ -142,7 +142,7 @@ internal class EventNode2
 		{
 			if (this.ConditionRefs[i].Index != -1)
 			{
-				ScalarItem item = model.GetSource(this.ConditionRefs[i].Index);
+				ScalarItem item = model.GetSsaEnvironment(this.ConditionRefs[i].Index);
 				num += item.Duration;
 				flag = true;
 			}

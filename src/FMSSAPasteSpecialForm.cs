@@ -93,9 +93,9 @@ internal class FMSSAPasteSpecialForm : System.Windows.Forms.Form
 			if (this.analysisKind == FMSSAPasteSpecialForm.AnalysisKind.Ssa)
 			{
 				if (selection.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && selection.Index > -1 && 
-					selection.Index < this.model.InputCount())
+					selection.Index < this.model.SsaFunctionCount())
 				{
-					ModelNodeData function = this.model.GetInput(
+					ModelNodeData function = this.model.GetSsaFunction(
 						selection.Index);
 					if (function.IsSelected)
 					{

@@ -159,7 +159,7 @@ internal partial class FaultTreeModel
 			{
 				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.RateUnit5);
 			}
-			EventNode2 failure = target.GetModule(index);
+			EventNode2 failure = target.GetSsaFailure(index);
 			if (rateFactor != 1.0)
 			{
 				failure.Value *= rateFactor;
@@ -171,7 +171,7 @@ internal partial class FaultTreeModel
 			{
 				rateFactor = FaultTreeModel.GetRateConversionFactor(rateUnit, target.RateUnit5);
 			}
-			CacheEntry classification = target.GetSheet(index);
+			CacheEntry classification = target.GetSsaClassification(index);
 			if (rateFactor != 1.0)
 			{
 				classification.Score *= rateFactor;

@@ -376,90 +376,90 @@ internal partial class FaultTreeModel {
         }
 
         Collection41.Clear();
-        for (int i = 0; i < other.SheetCount(); i++) {
-            CacheEntry source = other.GetSheet(i);
-            CacheEntry copy = GetSheet(AddSheet(source.Name));
+        for (int i = 0; i < other.SsaClassificationCount(); i++) {
+            CacheEntry source = other.GetSsaClassification(i);
+            CacheEntry copy = GetSsaClassification(AddSsaClassification(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Bridges.Clear();
-        for (int i = 0; i < other.PinCount(); i++) {
-            ProjectTreeItem source = other.GetPin(i);
-            ProjectTreeItem copy = GetPin(AddPin(source.Name));
+        for (int i = 0; i < other.SsaDetectionMethodCount(); i++) {
+            ProjectTreeItem source = other.GetSsaDetectionMethod(i);
+            ProjectTreeItem copy = GetSsaDetectionMethod(AddSsaDetectionMethod(source.Name));
             copy.CopyFrom(source);
             copy.UniqueId = source.UniqueId;
         }
 
         Collection43.Clear();
-        for (int i = 0; i < other.BusCount(); i++) {
-            ItemRecord source = other.GetBus(i);
-            ItemRecord copy = GetBus(AddBus(source.Name));
+        for (int i = 0; i < other.SsaDetectionMethodTypeCount(); i++) {
+            ItemRecord source = other.GetSsaDetectionMethodType(i);
+            ItemRecord copy = GetSsaDetectionMethodType(AddSsaDetectionMethodType(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection44.Clear();
-        for (int i = 0; i < other.CaptionCount(); i++) {
-            FolderItem source = other.GetCaption(i);
-            FolderItem copy = GetCaption(AddCaption(source.Name));
+        for (int i = 0; i < other.SsaDocumentCount(); i++) {
+            FolderItem source = other.GetSsaDocument(i);
+            FolderItem copy = GetSsaDocument(AddSsaDocument(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection45.Clear();
-        for (int i = 0; i < other.MarkerCount(); i++) {
-            TreeItemRecord source = other.GetMarker(i);
-            TreeItemRecord copy = GetMarker(AddMarker(source.Label));
+        for (int i = 0; i < other.SsaDocumentGroupCount(); i++) {
+            TreeItemRecord source = other.GetSsaDocumentGroup(i);
+            TreeItemRecord copy = GetSsaDocumentGroup(AddSsaDocumentGroup(source.Label));
             copy.CopyFrom(source);
             copy.Id = source.Id;
         }
 
         Branches.Clear();
-        for (int i = 0; i < other.ProbeCount(); i++) {
-            IntervalItem source = other.GetProbe(i);
-            IntervalItem copy = GetProbe(AddProbe(source.Name));
+        for (int i = 0; i < other.SsaEffectCount(); i++) {
+            IntervalItem source = other.GetSsaEffect(i);
+            IntervalItem copy = GetSsaEffect(AddSsaEffect(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection47.Clear();
-        for (int i = 0; i < other.SignalCount(); i++) {
-            SsaEffectType source = other.GetSignal(i);
-            SsaEffectType copy = GetSignal(AddSignal(source.Name));
+        for (int i = 0; i < other.SsaEffectTypeCount(); i++) {
+            SsaEffectType source = other.GetSsaEffectType(i);
+            SsaEffectType copy = GetSsaEffectType(AddSsaEffectType(source.Name));
             copy.CopyFrom(source);
             copy.Id = source.Id;
         }
 
         Collection48.Clear();
-        for (int i = 0; i < other.SourceCount(); i++) {
-            ScalarItem source = other.GetSource(i);
-            ScalarItem copy = GetSource(AddSource(source.Name));
+        for (int i = 0; i < other.SsaEnvironmentCount(); i++) {
+            ScalarItem source = other.GetSsaEnvironment(i);
+            ScalarItem copy = GetSsaEnvironment(AddSsaEnvironment(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection49.Clear();
-        for (int i = 0; i < other.ModuleCount2(); i++) {
-            EventNode2 source = other.GetModule(i);
-            EventNode2 copy = GetModule(AddModule(source.Label));
+        for (int i = 0; i < other.SsaFailureCount(); i++) {
+            EventNode2 source = other.GetSsaFailure(i);
+            EventNode2 copy = GetSsaFailure(AddSsaFailure(source.Label));
             copy.CopyFrom(source);
             copy.Identifier = source.Identifier;
         }
 
         Collection50.Clear();
-        for (int i = 0; i < other.InputCount(); i++) {
-            ModelNodeData source = other.GetInput(i);
-            ModelNodeData copy = GetInput(AddInput(source.ModelName));
+        for (int i = 0; i < other.SsaFunctionCount(); i++) {
+            ModelNodeData source = other.GetSsaFunction(i);
+            ModelNodeData copy = GetSsaFunction(AddSsaFunction(source.ModelName));
             copy.CopyFrom(source);
             // For this kind the field carried over after CopyFrom is CreatedDate.
             copy.CreatedDate = source.CreatedDate;
         }
 
         Collection51.Clear();
-        for (int i = 0; i < other.OutputCount(); i++) {
-            ReportItem source = other.GetOutput(i);
-            ReportItem copy = GetOutput(AddOutput(source.name));
+        for (int i = 0; i < other.SsaPhaseCount(); i++) {
+            ReportItem source = other.GetSsaPhase(i);
+            ReportItem copy = GetSsaPhase(AddSsaPhase(source.name));
             copy.CopyFrom(source);
             copy.guid = source.guid;
         }

@@ -1214,7 +1214,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection41.Count; j++)
 		{
-			CacheEntry cacheEntry = this.GetSheet(j);
+			CacheEntry cacheEntry = this.GetSsaClassification(j);
 			if (cacheEntry.Version == 0)
 			{
 				if (i != j)
@@ -1233,7 +1233,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Bridges.Count; j++)
 		{
-			ProjectTreeItem projectTreeItem = this.GetPin(j);
+			ProjectTreeItem projectTreeItem = this.GetSsaDetectionMethod(j);
 			if (projectTreeItem.Level == 0)
 			{
 				if (i != j)
@@ -1252,7 +1252,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection43.Count; j++)
 		{
-			ItemRecord itemRecord = this.GetBus(j);
+			ItemRecord itemRecord = this.GetSsaDetectionMethodType(j);
 			if (itemRecord.Version == 0)
 			{
 				if (i != j)
@@ -1271,7 +1271,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection44.Count; j++)
 		{
-			FolderItem folderItem = this.GetCaption(j);
+			FolderItem folderItem = this.GetSsaDocument(j);
 			if (folderItem.Level == 0)
 			{
 				if (i != j)
@@ -1290,7 +1290,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection45.Count; j++)
 		{
-			TreeItemRecord treeItemRecord = this.GetMarker(j);
+			TreeItemRecord treeItemRecord = this.GetSsaDocumentGroup(j);
 			if (treeItemRecord.Depth == 0)
 			{
 				if (i != j)
@@ -1309,7 +1309,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Branches.Count; j++)
 		{
-			IntervalItem intervalItem = this.GetProbe(j);
+			IntervalItem intervalItem = this.GetSsaEffect(j);
 			if (intervalItem.Rank == 0)
 			{
 				if (i != j)
@@ -1328,7 +1328,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection47.Count; j++)
 		{
-			SsaEffectType effectType = this.GetSignal(j);
+			SsaEffectType effectType = this.GetSsaEffectType(j);
 			if (effectType.Marked == 0)
 			{
 				if (i != j)
@@ -1347,7 +1347,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection48.Count; j++)
 		{
-			ScalarItem scalarItem = this.GetSource(j);
+			ScalarItem scalarItem = this.GetSsaEnvironment(j);
 			if (scalarItem.Rank == 0)
 			{
 				if (i != j)
@@ -1366,7 +1366,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection49.Count; j++)
 		{
-			EventNode2 eventNode2 = this.GetModule(j);
+			EventNode2 eventNode2 = this.GetSsaFailure(j);
 			if (eventNode2.Level == 0)
 			{
 				if (i != j)
@@ -1385,7 +1385,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection50.Count; j++)
 		{
-			ModelNodeData modelNodeData = this.GetInput(j);
+			ModelNodeData modelNodeData = this.GetSsaFunction(j);
 			if (modelNodeData.SortOrder == 0)
 			{
 				if (i != j)
@@ -1404,7 +1404,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection51.Count; j++)
 		{
-			ReportItem reportItem = this.GetOutput(j);
+			ReportItem reportItem = this.GetSsaPhase(j);
 			if (reportItem.index == 0)
 			{
 				if (i != j)

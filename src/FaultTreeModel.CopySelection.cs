@@ -514,37 +514,37 @@ partial class FaultTreeModel {
 			}
 		}
 		for(int ti=0; ti<Collection49.Count; ti++) {
-			EventNode2 object1=GetModule(ti);
+			EventNode2 object1=GetSsaFailure(ti);
 			if(object1.Kind!=ItemKind.Empty) {
 				// A fixed number of probe slots, where -1 marks an unused slot.
 				for(int tj=0; tj < StartupManager.DefaultRetryCount; tj++) {
 					if(object1.ColumnIndices[tj]!=-1) {
-						IntervalItem object2=GetProbe(object1.ColumnIndices[tj]);
+						IntervalItem object2=GetSsaEffect(object1.ColumnIndices[tj]);
 						if(object2.State==ItemKind.Empty) {
 							object2.State=ItemKind.Group;
 						}
 					}
 				}
 				for(int tj=0; tj < object1.ChildRefs.Count; tj++) {
-					ProjectTreeItem object2=GetPin(object1.ChildRefs[tj].Index);
+					ProjectTreeItem object2=GetSsaDetectionMethod(object1.ChildRefs[tj].Index);
 					if(object2.Kind==ItemKind.Empty) {
 						object2.Kind=ItemKind.Group;
 					}
 				}
 				for(int tj=0; tj < object1.Outputs.Count; tj++) {
-					FolderItem object2=GetCaption(object1.Outputs[tj].Index);
+					FolderItem object2=GetSsaDocument(object1.Outputs[tj].Index);
 					if(object2.Kind==ItemKind.Empty) {
 						object2.Kind=ItemKind.Group;
 					}
 				}
 				for(int tj=0; tj < object1.ConditionRefs.Count; tj++) {
-					ScalarItem object2=GetSource(object1.ConditionRefs[tj].Index);
+					ScalarItem object2=GetSsaEnvironment(object1.ConditionRefs[tj].Index);
 					if(object2.State==ItemKind.Empty) {
 						object2.State=ItemKind.Group;
 					}
 				}
 				for(int tj=0; tj < object1.ComponentRefs.Count; tj++) {
-					ReportItem object2=GetOutput(object1.ComponentRefs[tj].Index);
+					ReportItem object2=GetSsaPhase(object1.ComponentRefs[tj].Index);
 					if(object2.itemKind==ItemKind.Empty) {
 						object2.itemKind=ItemKind.Group;
 					}
@@ -552,10 +552,10 @@ partial class FaultTreeModel {
 			}
 		}
 		for(int ti=0; ti<Collection50.Count; ti++) {
-			ModelNodeData object1=GetInput(ti);
+			ModelNodeData object1=GetSsaFunction(ti);
 			if(object1.Kind!=ItemKind.Empty) {
 				for(int tj=0; tj < object1.Entries.Count; tj++) {
-					FolderItem object2=GetCaption(object1.Entries[tj].Index);
+					FolderItem object2=GetSsaDocument(object1.Entries[tj].Index);
 					if(object2.Kind==ItemKind.Empty) {
 						object2.Kind=ItemKind.Group;
 					}
@@ -565,9 +565,9 @@ partial class FaultTreeModel {
 		// Only pins pulled in as dependencies reach their bus here. A chosen pin is not walked up
 		// to its bus in this step.
 		for(int ti=0; ti<Bridges.Count; ti++) {
-			ProjectTreeItem object1=GetPin(ti);
+			ProjectTreeItem object1=GetSsaDetectionMethod(ti);
 			if(object1.Kind==ItemKind.Group && object1.ParentIndex!=-1) {
-				ItemRecord object2=GetBus(object1.ParentIndex);
+				ItemRecord object2=GetSsaDetectionMethodType(object1.ParentIndex);
 				if(object2.Kind==ItemKind.Empty) {
 					object2.Kind=ItemKind.Group;
 				}
@@ -576,9 +576,9 @@ partial class FaultTreeModel {
 		do {
 			done=false;
 			for(int ti=0; ti<Collection43.Count; ti++) {
-				ItemRecord object1=GetBus(ti);
+				ItemRecord object1=GetSsaDetectionMethodType(ti);
 				if(object1.Kind!=ItemKind.Empty && object1.Position!=-1) {
-					ItemRecord object2=GetBus(object1.Position);
+					ItemRecord object2=GetSsaDetectionMethodType(object1.Position);
 					if(object2.Kind==ItemKind.Empty) {
 						object2.Kind=ItemKind.Group;
 						done=true;
@@ -587,9 +587,9 @@ partial class FaultTreeModel {
 			}
 		} while(done);
 		for(int ti=0; ti<Collection44.Count; ti++) {
-			FolderItem object1=GetCaption(ti);
+			FolderItem object1=GetSsaDocument(ti);
 			if(object1.Kind==ItemKind.Group && object1.Position!=-1) {
-				TreeItemRecord object2=GetMarker(object1.Position);
+				TreeItemRecord object2=GetSsaDocumentGroup(object1.Position);
 				if(object2.ItemKind==ItemKind.Empty) {
 					object2.ItemKind=ItemKind.Group;
 				}
@@ -598,9 +598,9 @@ partial class FaultTreeModel {
 		do {
 			done=false;
 			for(int ti=0; ti<Collection45.Count; ti++) {
-				TreeItemRecord object1=GetMarker(ti);
+				TreeItemRecord object1=GetSsaDocumentGroup(ti);
 				if(object1.ItemKind!=ItemKind.Empty && object1.Index!=-1) {
-					TreeItemRecord object2=GetMarker(object1.Index);
+					TreeItemRecord object2=GetSsaDocumentGroup(object1.Index);
 					if(object2.ItemKind==ItemKind.Empty) {
 						object2.ItemKind=ItemKind.Group;
 						done=true;
@@ -609,9 +609,9 @@ partial class FaultTreeModel {
 			}
 		} while(done);
 		for(int ti=0; ti<Branches.Count; ti++) {
-			IntervalItem object1=GetProbe(ti);
+			IntervalItem object1=GetSsaEffect(ti);
 			if(object1.State==ItemKind.Group && object1.ParentId!=-1) {
-				SsaEffectType object2=GetSignal(object1.ParentId);
+				SsaEffectType object2=GetSsaEffectType(object1.ParentId);
 				if(object2.Kind==ItemKind.Empty) {
 					object2.Kind=ItemKind.Group;
 				}
@@ -620,9 +620,9 @@ partial class FaultTreeModel {
 		do {
 			done=false;
 			for(int ti=0; ti<Collection47.Count; ti++) {
-				SsaEffectType object1=GetSignal(ti);
+				SsaEffectType object1=GetSsaEffectType(ti);
 				if(object1.Kind!=ItemKind.Empty && object1.ParentIndex!=-1) {
-					SsaEffectType object2=GetSignal(object1.ParentIndex);
+					SsaEffectType object2=GetSsaEffectType(object1.ParentIndex);
 					if(object2.Kind==ItemKind.Empty) {
 						object2.Kind=ItemKind.Group;
 						done=true;
@@ -654,9 +654,9 @@ partial class FaultTreeModel {
 		} while(done);
 		// Unlike the steps above, any non-empty probe, chosen or dependency, pulls in its sheet.
 		for(int ti=0; ti<Branches.Count; ti++) {
-			IntervalItem object1=GetProbe(ti);
+			IntervalItem object1=GetSsaEffect(ti);
 			if(object1.State!=ItemKind.Empty && object1.SortOrder!=-1) {
-				CacheEntry object2=GetSheet(object1.SortOrder);
+				CacheEntry object2=GetSsaClassification(object1.SortOrder);
 				if(object2.Kind==ItemKind.Empty) {
 					object2.Kind=ItemKind.Group;
 				}

@@ -363,7 +363,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 			{
-				ModelNodeData ssaFunction = GetInput(item.Index);
+				ModelNodeData ssaFunction = GetSsaFunction(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 				{
 					ssaFunction.ParentIndex = target.Index;
@@ -375,7 +375,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAFAILURE)
 			{
-				EventNode2 ssaFailure = GetModule(item.Index);
+				EventNode2 ssaFailure = GetSsaFailure(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 				{
 					ssaFailure.Index = target.Index;
@@ -387,7 +387,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 			{
-				FolderItem document = GetCaption(item.Index);
+				FolderItem document = GetSsaDocument(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 				{
 					document.Position = target.Index;
@@ -399,7 +399,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 			{
-				TreeItemRecord documentGroup = GetMarker(item.Index);
+				TreeItemRecord documentGroup = GetSsaDocumentGroup(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 				{
 					documentGroup.Index = target.Index;
@@ -411,7 +411,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 			{
-				ProjectTreeItem detectionMethod = GetPin(item.Index);
+				ProjectTreeItem detectionMethod = GetSsaDetectionMethod(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 				{
 					detectionMethod.ParentIndex = target.Index;
@@ -423,7 +423,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 			{
-				ItemRecord detectionType = GetBus(item.Index);
+				ItemRecord detectionType = GetSsaDetectionMethodType(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 				{
 					detectionType.Position = target.Index;
@@ -435,7 +435,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAEFFECT)
 			{
-				IntervalItem effect = GetProbe(item.Index);
+				IntervalItem effect = GetSsaEffect(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 				{
 					effect.ParentId = target.Index;
@@ -454,7 +454,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 			{
-				SsaEffectType effectType = GetSignal(item.Index);
+				SsaEffectType effectType = GetSsaEffectType(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 				{
 					effectType.ParentIndex = target.Index;

@@ -170,17 +170,17 @@ internal partial class FaultTreeModel
 		// of other categories are unmarked.
 		if (slot.Kind == ObjectType.SSAEFFECTTYPE && slot.Index == -1 && slot.Row > -1 && slot.Row < 3)
 		{
-			for (int i = 0; i < ProbeCount(); i++)
+			for (int i = 0; i < SsaEffectCount(); i++)
 			{
-				IntervalItem effect = GetProbe(i);
+				IntervalItem effect = GetSsaEffect(i);
 				if (effect.Level != slot.Row)
 				{
 					effect.Rank = 0;
 				}
 			}
-			for (int i = 0; i < SignalCount(); i++)
+			for (int i = 0; i < SsaEffectTypeCount(); i++)
 			{
-				SsaEffectType effectType = GetSignal(i);
+				SsaEffectType effectType = GetSsaEffectType(i);
 				if (effectType.Category != slot.Row)
 				{
 					effectType.Marked = 0;
@@ -193,21 +193,21 @@ internal partial class FaultTreeModel
 		{
 			for (int i = 0; i < Collection50.Count; i++)
 			{
-				ModelNodeData function = GetInput(i);
+				ModelNodeData function = GetSsaFunction(i);
 				if (function.SortOrder == 1)
 				{
 					for (int j = 0; j < function.Entries.Count; j++)
 					{
 						if (function.Entries[j].Index != -1)
 						{
-							GetCaption(function.Entries[j].Index).Level = 1;
+							GetSsaDocument(function.Entries[j].Index).Level = 1;
 						}
 					}
 				}
 			}
 			for (int i = 0; i < Collection49.Count; i++)
 			{
-				EventNode2 failure = GetModule(i);
+				EventNode2 failure = GetSsaFailure(i);
 				if (failure.Level == 1)
 				{
 					// ColumnIndices is walked to a fixed length of
@@ -217,7 +217,7 @@ internal partial class FaultTreeModel
 					{
 						if (failure.ColumnIndices[j] != -1)
 						{
-							IntervalItem effect = GetProbe(failure.ColumnIndices[j]);
+							IntervalItem effect = GetSsaEffect(failure.ColumnIndices[j]);
 							effect.Rank = 1;
 						}
 					}
@@ -225,7 +225,7 @@ internal partial class FaultTreeModel
 					{
 						if (failure.Outputs[j].Index != -1)
 						{
-							GetCaption(failure.Outputs[j].Index).Level = 1;
+							GetSsaDocument(failure.Outputs[j].Index).Level = 1;
 						}
 					}
 				}
@@ -237,12 +237,12 @@ internal partial class FaultTreeModel
 		{
 			for (int i = 0; i < Collection49.Count; i++)
 			{
-				EventNode2 failure = GetModule(i);
+				EventNode2 failure = GetSsaFailure(i);
 				for (int j = 0; j < StartupManager.DefaultRetryCount; j++)
 				{
 					if (failure.ColumnIndices[j] != -1)
 					{
-						IntervalItem effect = GetProbe(failure.ColumnIndices[j]);
+						IntervalItem effect = GetSsaEffect(failure.ColumnIndices[j]);
 						if (effect.Rank == 1)
 						{
 							failure.Level = 1;
@@ -255,15 +255,15 @@ internal partial class FaultTreeModel
 		{
 			for (int i = 0; i < Collection49.Count; i++)
 			{
-				EventNode2 failure = GetModule(i);
+				EventNode2 failure = GetSsaFailure(i);
 				for (int j = 0; j < StartupManager.DefaultRetryCount; j++)
 				{
 					if (failure.ColumnIndices[j] != -1)
 					{
-						IntervalItem effect = GetProbe(failure.ColumnIndices[j]);
+						IntervalItem effect = GetSsaEffect(failure.ColumnIndices[j]);
 						if (effect.SortOrder != -1)
 						{
-							CacheEntry classification = GetSheet(effect.SortOrder);
+							CacheEntry classification = GetSsaClassification(effect.SortOrder);
 							if (classification.Version == 1)
 							{
 								failure.Level = 1;
@@ -272,14 +272,14 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			// Branches.Count bounds this loop, and GetProbe reads effects by position, so Branches
+			// Branches.Count bounds this loop, and GetSsaEffect reads effects by position, so Branches
 			// is taken as the effect collection, as in the SSAEFFECT sort branch.
 			for (int i = 0; i < Branches.Count; i++)
 			{
-				IntervalItem effect = GetProbe(i);
+				IntervalItem effect = GetSsaEffect(i);
 				if (effect.SortOrder != -1)
 				{
-					CacheEntry classification = GetSheet(effect.SortOrder);
+					CacheEntry classification = GetSsaClassification(effect.SortOrder);
 					if (classification.Version == 1)
 					{
 						effect.Rank = 1;
@@ -291,12 +291,12 @@ internal partial class FaultTreeModel
 		{
 			for (int i = 0; i < Collection49.Count; i++)
 			{
-				EventNode2 failure = GetModule(i);
+				EventNode2 failure = GetSsaFailure(i);
 				// Detection method, document, environment and phase references are read with no -1
 				// check, so every stored reference must be a valid index.
 				for (int j = 0; j < failure.ChildRefs.Count; j++)
 				{
-					ProjectTreeItem detectionMethod = GetPin(failure.ChildRefs[j].Index);
+					ProjectTreeItem detectionMethod = GetSsaDetectionMethod(failure.ChildRefs[j].Index);
 					if (detectionMethod.Level == 1)
 					{
 						failure.Level = 1;
@@ -308,10 +308,10 @@ internal partial class FaultTreeModel
 		{
 			for (int i = 0; i < Collection49.Count; i++)
 			{
-				EventNode2 failure = GetModule(i);
+				EventNode2 failure = GetSsaFailure(i);
 				for (int j = 0; j < failure.Outputs.Count; j++)
 				{
-					FolderItem document = GetCaption(failure.Outputs[j].Index);
+					FolderItem document = GetSsaDocument(failure.Outputs[j].Index);
 					if (document.Level == 1)
 					{
 						failure.Level = 1;
@@ -320,10 +320,10 @@ internal partial class FaultTreeModel
 			}
 			for (int i = 0; i < Collection50.Count; i++)
 			{
-				ModelNodeData function = GetInput(i);
+				ModelNodeData function = GetSsaFunction(i);
 				for (int j = 0; j < function.Entries.Count; j++)
 				{
-					FolderItem document = GetCaption(function.Entries[j].Index);
+					FolderItem document = GetSsaDocument(function.Entries[j].Index);
 					if (document.Level == 1)
 					{
 						function.SortOrder = 1;
@@ -335,10 +335,10 @@ internal partial class FaultTreeModel
 		{
 			for (int i = 0; i < Collection49.Count; i++)
 			{
-				EventNode2 failure = GetModule(i);
+				EventNode2 failure = GetSsaFailure(i);
 				for (int j = 0; j < failure.ConditionRefs.Count; j++)
 				{
-					ScalarItem environment = GetSource(failure.ConditionRefs[j].Index);
+					ScalarItem environment = GetSsaEnvironment(failure.ConditionRefs[j].Index);
 					if (environment.Rank == 1)
 					{
 						failure.Level = 1;
@@ -350,10 +350,10 @@ internal partial class FaultTreeModel
 		{
 			for (int i = 0; i < Collection49.Count; i++)
 			{
-				EventNode2 failure = GetModule(i);
+				EventNode2 failure = GetSsaFailure(i);
 				for (int j = 0; j < failure.ComponentRefs.Count; j++)
 				{
-					ReportItem phase = GetOutput(failure.ComponentRefs[j].Index);
+					ReportItem phase = GetSsaPhase(failure.ComponentRefs[j].Index);
 					if (phase.index == 1)
 					{
 						failure.Level = 1;
@@ -766,7 +766,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection45.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				TreeItemRecord item = GetMarker(tag.Index);
+				TreeItemRecord item = GetSsaDocumentGroup(tag.Index);
 				sorted.Add(item);
 			}
 			Collection45 = sorted;
@@ -777,7 +777,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection43.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				ItemRecord item = GetBus(tag.Index);
+				ItemRecord item = GetSsaDetectionMethodType(tag.Index);
 				sorted.Add(item);
 			}
 			Collection43 = sorted;
@@ -788,7 +788,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection47.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				SsaEffectType item = GetSignal(tag.Index);
+				SsaEffectType item = GetSsaEffectType(tag.Index);
 				sorted.Add(item);
 			}
 			Collection47 = sorted;
@@ -810,7 +810,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection41.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				CacheEntry item = GetSheet(tag.Index);
+				CacheEntry item = GetSsaClassification(tag.Index);
 				sorted.Add(item);
 			}
 			Collection41 = sorted;
@@ -821,7 +821,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Bridges.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				ProjectTreeItem item = GetPin(tag.Index);
+				ProjectTreeItem item = GetSsaDetectionMethod(tag.Index);
 				sorted.Add(item);
 			}
 			Bridges = sorted;
@@ -832,7 +832,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection44.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				FolderItem item = GetCaption(tag.Index);
+				FolderItem item = GetSsaDocument(tag.Index);
 				sorted.Add(item);
 			}
 			Collection44 = sorted;
@@ -843,7 +843,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Branches.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				IntervalItem item = GetProbe(tag.Index);
+				IntervalItem item = GetSsaEffect(tag.Index);
 				sorted.Add(item);
 			}
 			Branches = sorted;
@@ -854,7 +854,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection48.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				ScalarItem item = GetSource(tag.Index);
+				ScalarItem item = GetSsaEnvironment(tag.Index);
 				sorted.Add(item);
 			}
 			Collection48 = sorted;
@@ -865,7 +865,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection49.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				EventNode2 item = GetModule(tag.Index);
+				EventNode2 item = GetSsaFailure(tag.Index);
 				sorted.Add(item);
 			}
 			Collection49 = sorted;
@@ -876,7 +876,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection50.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				ModelNodeData item = GetInput(tag.Index);
+				ModelNodeData item = GetSsaFunction(tag.Index);
 				sorted.Add(item);
 			}
 			Collection50 = sorted;
@@ -887,7 +887,7 @@ internal partial class FaultTreeModel
 			for (int i = 0; i < Collection51.Count; i++)
 			{
 				ObjectSlot tag = sorter.GetTag(i);
-				ReportItem item = GetOutput(tag.Index);
+				ReportItem item = GetSsaPhase(tag.Index);
 				sorted.Add(item);
 			}
 			Collection51 = sorted;

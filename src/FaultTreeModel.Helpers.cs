@@ -264,49 +264,49 @@ internal partial class FaultTreeModel
 				mode.Notes[j] = "";
 			}
 		}
-		for (int i = 0; i < SheetCount(); i++)
+		for (int i = 0; i < SsaClassificationCount(); i++)
 		{
-			CacheEntry sheet = GetSheet(i);
+			CacheEntry sheet = GetSsaClassification(i);
 			sheet.Notes = "";
 		}
-		for (int i = 0; i < PinCount(); i++)
+		for (int i = 0; i < SsaDetectionMethodCount(); i++)
 		{
-			ProjectTreeItem pin = GetPin(i);
+			ProjectTreeItem pin = GetSsaDetectionMethod(i);
 			pin.Description = "";
 		}
-		for (int i = 0; i < BusCount(); i++)
+		for (int i = 0; i < SsaDetectionMethodTypeCount(); i++)
 		{
-			ItemRecord bus = GetBus(i);
+			ItemRecord bus = GetSsaDetectionMethodType(i);
 			bus.Notes = "";
 		}
-		for (int i = 0; i < CaptionCount(); i++)
+		for (int i = 0; i < SsaDocumentCount(); i++)
 		{
-			FolderItem caption = GetCaption(i);
+			FolderItem caption = GetSsaDocument(i);
 			caption.Description = "";
 		}
-		for (int i = 0; i < MarkerCount(); i++)
+		for (int i = 0; i < SsaDocumentGroupCount(); i++)
 		{
-			TreeItemRecord marker = GetMarker(i);
+			TreeItemRecord marker = GetSsaDocumentGroup(i);
 			marker.Note = "";
 		}
-		for (int i = 0; i < ProbeCount(); i++)
+		for (int i = 0; i < SsaEffectCount(); i++)
 		{
-			IntervalItem probe = GetProbe(i);
+			IntervalItem probe = GetSsaEffect(i);
 			probe.Description = "";
 		}
-		for (int i = 0; i < SignalCount(); i++)
+		for (int i = 0; i < SsaEffectTypeCount(); i++)
 		{
-			SsaEffectType signal = GetSignal(i);
+			SsaEffectType signal = GetSsaEffectType(i);
 			signal.Description = "";
 		}
-		for (int i = 0; i < SourceCount(); i++)
+		for (int i = 0; i < SsaEnvironmentCount(); i++)
 		{
-			ScalarItem source = GetSource(i);
+			ScalarItem source = GetSsaEnvironment(i);
 			source.Description = "";
 		}
-		for (int i = 0; i < ModuleCount2(); i++)
+		for (int i = 0; i < SsaFailureCount(); i++)
 		{
-			EventNode2 module = GetModule(i);
+			EventNode2 module = GetSsaFailure(i);
 			module.Comment = "";
 			// Assumes Texts holds at least 24 entries.
 			for (int j = 0; j < 24; j++)
@@ -314,14 +314,14 @@ internal partial class FaultTreeModel
 				module.Texts[j] = "";
 			}
 		}
-		for (int i = 0; i < InputCount(); i++)
+		for (int i = 0; i < SsaFunctionCount(); i++)
 		{
-			ModelNodeData input = GetInput(i);
+			ModelNodeData input = GetSsaFunction(i);
 			input.Comment = "";
 		}
-		for (int i = 0; i < OutputCount(); i++)
+		for (int i = 0; i < SsaPhaseCount(); i++)
 		{
-			ReportItem output = GetOutput(i);
+			ReportItem output = GetSsaPhase(i);
 			output.text = "";
 		}
 		for (int i = 0; i < SsaPhraseCount(); i++)

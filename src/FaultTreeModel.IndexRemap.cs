@@ -589,7 +589,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Bridges.Count; i++)
 		{
-			ProjectTreeItem detectionMethod = this.GetPin(i);
+			ProjectTreeItem detectionMethod = this.GetSsaDetectionMethod(i);
 			if (objectType == ObjectType.SSADETECTIONMETHODTYPE && detectionMethod.ParentIndex != -1)
 			{
 				detectionMethod.ParentIndex = indexMap[detectionMethod.ParentIndex];
@@ -597,7 +597,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection43.Count; i++)
 		{
-			ItemRecord detectionMethodType = this.GetBus(i);
+			ItemRecord detectionMethodType = this.GetSsaDetectionMethodType(i);
 			if (objectType == ObjectType.SSADETECTIONMETHODTYPE && detectionMethodType.Position != -1)
 			{
 				detectionMethodType.Position = indexMap[detectionMethodType.Position];
@@ -605,7 +605,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection44.Count; i++)
 		{
-			FolderItem document = this.GetCaption(i);
+			FolderItem document = this.GetSsaDocument(i);
 			if (objectType == ObjectType.SSADOCUMENTGROUP && document.Position != -1)
 			{
 				document.Position = indexMap[document.Position];
@@ -613,7 +613,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection45.Count; i++)
 		{
-			TreeItemRecord documentGroup = this.GetMarker(i);
+			TreeItemRecord documentGroup = this.GetSsaDocumentGroup(i);
 			if (objectType == ObjectType.SSADOCUMENTGROUP && documentGroup.Index != -1)
 			{
 				documentGroup.Index = indexMap[documentGroup.Index];
@@ -621,7 +621,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Branches.Count; i++)
 		{
-			IntervalItem effect = this.GetProbe(i);
+			IntervalItem effect = this.GetSsaEffect(i);
 			if (objectType == ObjectType.SSAEFFECTTYPE && effect.ParentId != -1)
 			{
 				effect.ParentId = indexMap[effect.ParentId];
@@ -633,7 +633,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection47.Count; i++)
 		{
-			SsaEffectType effectType = this.GetSignal(i);
+			SsaEffectType effectType = this.GetSsaEffectType(i);
 			if (objectType == ObjectType.SSAEFFECTTYPE && effectType.ParentIndex != -1)
 			{
 				effectType.ParentIndex = indexMap[effectType.ParentIndex];
@@ -657,7 +657,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection49.Count; i++)
 		{
-			EventNode2 failure = this.GetModule(i);
+			EventNode2 failure = this.GetSsaFailure(i);
 			// The first three ColumnIndices slots are remapped, so ColumnIndices must hold at
 			// least three entries.
 			if (objectType == ObjectType.SSAEFFECT && failure.ColumnIndices[0] != -1)
@@ -745,7 +745,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection50.Count; i++)
 		{
-			ModelNodeData function = this.GetInput(i);
+			ModelNodeData function = this.GetSsaFunction(i);
 			if (objectType == ObjectType.SSAFUNCTION && function.ParentIndex != -1)
 			{
 				function.ParentIndex = indexMap[function.ParentIndex];

@@ -199,24 +199,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddSheet(string name)
+	public int AddSsaClassification(string name)
 	{
 		CacheEntry value = new CacheEntry(name);
 		Collection41.Add(value);
 		return Collection41.Count - 1;
 	}
 
-	public int SheetCount()
+	public int SsaClassificationCount()
 	{
 		return Collection41.Count;
 	}
 
-	public CacheEntry GetSheet(int index)
+	public CacheEntry GetSsaClassification(int index)
 	{
 		return (CacheEntry)Collection41[index];
 	}
 
-	public int FindSheetIndex(string name)
+	public int FindSsaClassificationIndex(string name)
 	{
 		for (int i = 0; i < Collection41.Count; i++)
 		{
@@ -228,24 +228,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddPin(string name)
+	public int AddSsaDetectionMethod(string name)
 	{
 		ProjectTreeItem value = new ProjectTreeItem(name);
 		Bridges.Add(value);
 		return Bridges.Count - 1;
 	}
 
-	public int PinCount()
+	public int SsaDetectionMethodCount()
 	{
 		return Bridges.Count;
 	}
 
-	public ProjectTreeItem GetPin(int index)
+	public ProjectTreeItem GetSsaDetectionMethod(int index)
 	{
 		return (ProjectTreeItem)Bridges[index];
 	}
 
-	public int FindPinIndex(string name)
+	public int FindSsaDetectionMethodIndex(string name)
 	{
 		for (int i = 0; i < Bridges.Count; i++)
 		{
@@ -257,24 +257,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddBus(string name)
+	public int AddSsaDetectionMethodType(string name)
 	{
 		ItemRecord value = new ItemRecord(name);
 		Collection43.Add(value);
 		return Collection43.Count - 1;
 	}
 
-	public int BusCount()
+	public int SsaDetectionMethodTypeCount()
 	{
 		return Collection43.Count;
 	}
 
-	public ItemRecord GetBus(int index)
+	public ItemRecord GetSsaDetectionMethodType(int index)
 	{
 		return (ItemRecord)Collection43[index];
 	}
 
-	public int FindBusIndex(string name)
+	public int FindSsaDetectionMethodTypeIndex(string name)
 	{
 		for (int i = 0; i < Collection43.Count; i++)
 		{
@@ -286,24 +286,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddCaption(string name)
+	public int AddSsaDocument(string name)
 	{
 		FolderItem value = new FolderItem(name);
 		Collection44.Add(value);
 		return Collection44.Count - 1;
 	}
 
-	public int CaptionCount()
+	public int SsaDocumentCount()
 	{
 		return Collection44.Count;
 	}
 
-	public FolderItem GetCaption(int index)
+	public FolderItem GetSsaDocument(int index)
 	{
 		return (FolderItem)Collection44[index];
 	}
 
-	public int FindCaptionIndex(string name)
+	public int FindSsaDocumentIndex(string name)
 	{
 		for (int i = 0; i < Collection44.Count; i++)
 		{
@@ -315,24 +315,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddMarker(string name)
+	public int AddSsaDocumentGroup(string name)
 	{
 		TreeItemRecord value = new TreeItemRecord(name);
 		Collection45.Add(value);
 		return Collection45.Count - 1;
 	}
 
-	public int MarkerCount()
+	public int SsaDocumentGroupCount()
 	{
 		return Collection45.Count;
 	}
 
-	public TreeItemRecord GetMarker(int index)
+	public TreeItemRecord GetSsaDocumentGroup(int index)
 	{
 		return (TreeItemRecord)Collection45[index];
 	}
 
-	public int FindMarkerIndex(string name)
+	public int FindSsaDocumentGroupIndex(string name)
 	{
 		for (int i = 0; i < Collection45.Count; i++)
 		{
@@ -344,24 +344,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddProbe(string name)
+	public int AddSsaEffect(string name)
 	{
 		IntervalItem value = new IntervalItem(name);
 		Branches.Add(value);
 		return Branches.Count - 1;
 	}
 
-	public int ProbeCount()
+	public int SsaEffectCount()
 	{
 		return Branches.Count;
 	}
 
-	public IntervalItem GetProbe(int index)
+	public IntervalItem GetSsaEffect(int index)
 	{
 		return (IntervalItem)Branches[index];
 	}
 
-	public int FindProbeIndex(string name)
+	public int FindSsaEffectIndex(string name)
 	{
 		for (int i = 0; i < Branches.Count; i++)
 		{
@@ -373,24 +373,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddSignal(string name)
+	public int AddSsaEffectType(string name)
 	{
 		SsaEffectType value = new SsaEffectType(name);
 		Collection47.Add(value);
 		return Collection47.Count - 1;
 	}
 
-	public int SignalCount()
+	public int SsaEffectTypeCount()
 	{
 		return Collection47.Count;
 	}
 
-	public SsaEffectType GetSignal(int index)
+	public SsaEffectType GetSsaEffectType(int index)
 	{
 		return (SsaEffectType)Collection47[index];
 	}
 
-	public int FindSignalIndex(string name)
+	public int FindSsaEffectTypeIndex(string name)
 	{
 		for (int i = 0; i < Collection47.Count; i++)
 		{
@@ -402,24 +402,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddSource(string name)
+	public int AddSsaEnvironment(string name)
 	{
 		ScalarItem value = new ScalarItem(name);
 		Collection48.Add(value);
 		return Collection48.Count - 1;
 	}
 
-	public int SourceCount()
+	public int SsaEnvironmentCount()
 	{
 		return Collection48.Count;
 	}
 
-	public ScalarItem GetSource(int index)
+	public ScalarItem GetSsaEnvironment(int index)
 	{
 		return (ScalarItem)Collection48[index];
 	}
 
-	public int FindSourceIndex(string name)
+	public int FindSsaEnvironmentIndex(string name)
 	{
 		for (int i = 0; i < Collection48.Count; i++)
 		{
@@ -431,24 +431,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddModule(string name)
+	public int AddSsaFailure(string name)
 	{
 		EventNode2 value = new EventNode2(name);
 		Collection49.Add(value);
 		return Collection49.Count - 1;
 	}
 
-	public int ModuleCount2()
+	public int SsaFailureCount()
 	{
 		return Collection49.Count;
 	}
 
-	public EventNode2 GetModule(int index)
+	public EventNode2 GetSsaFailure(int index)
 	{
 		return (EventNode2)Collection49[index];
 	}
 
-	public int FindModuleIndex(string name)
+	public int FindSsaFailureIndex(string name)
 	{
 		for (int i = 0; i < Collection49.Count; i++)
 		{
@@ -460,24 +460,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddInput(string name)
+	public int AddSsaFunction(string name)
 	{
 		ModelNodeData value = new ModelNodeData(name);
 		Collection50.Add(value);
 		return Collection50.Count - 1;
 	}
 
-	public int InputCount()
+	public int SsaFunctionCount()
 	{
 		return Collection50.Count;
 	}
 
-	public ModelNodeData GetInput(int index)
+	public ModelNodeData GetSsaFunction(int index)
 	{
 		return (ModelNodeData)Collection50[index];
 	}
 
-	public int FindInputIndex(string name)
+	public int FindSsaFunctionIndex(string name)
 	{
 		for (int i = 0; i < Collection50.Count; i++)
 		{
@@ -489,24 +489,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddOutput(string name)
+	public int AddSsaPhase(string name)
 	{
 		ReportItem value = new ReportItem(name);
 		Collection51.Add(value);
 		return Collection51.Count - 1;
 	}
 
-	public int OutputCount()
+	public int SsaPhaseCount()
 	{
 		return Collection51.Count;
 	}
 
-	public ReportItem GetOutput(int index)
+	public ReportItem GetSsaPhase(int index)
 	{
 		return (ReportItem)Collection51[index];
 	}
 
-	public int FindOutputIndex(string name)
+	public int FindSsaPhaseIndex(string name)
 	{
 		for (int i = 0; i < Collection51.Count; i++)
 		{

@@ -94,27 +94,27 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
             return AddAllocationBlock(name);
         else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
-            return AddSheet(name);
+            return AddSsaClassification(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
-            return AddPin(name);
+            return AddSsaDetectionMethod(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
-            return AddBus(name);
+            return AddSsaDetectionMethodType(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
-            return AddCaption(name);
+            return AddSsaDocument(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
-            return AddMarker(name);
+            return AddSsaDocumentGroup(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
-            return AddProbe(name);
+            return AddSsaEffect(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
-            return AddSignal(name);
+            return AddSsaEffectType(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
-            return AddSource(name);
+            return AddSsaEnvironment(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
-            return AddModule(name);
+            return AddSsaFailure(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
-            return AddInput(name);
+            return AddSsaFunction(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
-            return AddOutput(name);
+            return AddSsaPhase(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
             return AddSsaPhrase(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
@@ -218,27 +218,27 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
             return FindAllocationBlock(name);
         else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
-            return FindSheetIndex(name);
+            return FindSsaClassificationIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
-            return FindPinIndex(name);
+            return FindSsaDetectionMethodIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
-            return FindBusIndex(name);
+            return FindSsaDetectionMethodTypeIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
-            return FindCaptionIndex(name);
+            return FindSsaDocumentIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
-            return FindMarkerIndex(name);
+            return FindSsaDocumentGroupIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
-            return FindProbeIndex(name);
+            return FindSsaEffectIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
-            return FindSignalIndex(name);
+            return FindSsaEffectTypeIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
-            return FindSourceIndex(name);
+            return FindSsaEnvironmentIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
-            return FindModuleIndex(name);
+            return FindSsaFailureIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
-            return FindInputIndex(name);
+            return FindSsaFunctionIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
-            return FindOutputIndex(name);
+            return FindSsaPhaseIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
             return FindSsaPhraseIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
@@ -362,27 +362,27 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
             return AllocationBlockCount();
         else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
-            return SheetCount();
+            return SsaClassificationCount();
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
-            return PinCount();
+            return SsaDetectionMethodCount();
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
-            return BusCount();
+            return SsaDetectionMethodTypeCount();
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
-            return CaptionCount();
+            return SsaDocumentCount();
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
-            return MarkerCount();
+            return SsaDocumentGroupCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
-            return ProbeCount();
+            return SsaEffectCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
-            return SignalCount();
+            return SsaEffectTypeCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
-            return SourceCount();
+            return SsaEnvironmentCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
-            return ModuleCount2();
+            return SsaFailureCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
-            return InputCount();
+            return SsaFunctionCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
-            return OutputCount();
+            return SsaPhaseCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
             return SsaPhraseCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)

@@ -363,88 +363,88 @@ internal partial class FaultTreeModel
 																																											{
 																																												if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
 																																												{
-																																													CacheEntry target = this.GetSheet(index);
-																																													CacheEntry template = source.GetSheet(sourceIndex);
+																																													CacheEntry target = this.GetSsaClassification(index);
+																																													CacheEntry template = source.GetSsaClassification(sourceIndex);
 																																													target.CopyFrom(template);
 																																												}
 																																												else
 																																												{
 																																													if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 																																													{
-																																														ProjectTreeItem target = this.GetPin(index);
-																																														ProjectTreeItem template = source.GetPin(sourceIndex);
+																																														ProjectTreeItem target = this.GetSsaDetectionMethod(index);
+																																														ProjectTreeItem template = source.GetSsaDetectionMethod(sourceIndex);
 																																														target.CopyFrom(template);
 																																													}
 																																													else
 																																													{
 																																														if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 																																														{
-																																															ItemRecord target = this.GetBus(index);
-																																															ItemRecord template = source.GetBus(sourceIndex);
+																																															ItemRecord target = this.GetSsaDetectionMethodType(index);
+																																															ItemRecord template = source.GetSsaDetectionMethodType(sourceIndex);
 																																															target.CopyFrom(template);
 																																														}
 																																														else
 																																														{
 																																															if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
 																																															{
-																																																FolderItem target = this.GetCaption(index);
-																																																FolderItem template = source.GetCaption(sourceIndex);
+																																																FolderItem target = this.GetSsaDocument(index);
+																																																FolderItem template = source.GetSsaDocument(sourceIndex);
 																																																target.CopyFrom(template);
 																																															}
 																																															else
 																																															{
 																																																if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 																																																{
-																																																	TreeItemRecord target = this.GetMarker(index);
-																																																	TreeItemRecord template = source.GetMarker(sourceIndex);
+																																																	TreeItemRecord target = this.GetSsaDocumentGroup(index);
+																																																	TreeItemRecord template = source.GetSsaDocumentGroup(sourceIndex);
 																																																	target.CopyFrom(template);
 																																																}
 																																																else
 																																																{
 																																																	if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
 																																																	{
-																																																		IntervalItem target = this.GetProbe(index);
-																																																		IntervalItem template = source.GetProbe(sourceIndex);
+																																																		IntervalItem target = this.GetSsaEffect(index);
+																																																		IntervalItem template = source.GetSsaEffect(sourceIndex);
 																																																		target.CopyFrom(template);
 																																																	}
 																																																	else
 																																																	{
 																																																		if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 																																																		{
-																																																			SsaEffectType target = this.GetSignal(index);
-																																																			SsaEffectType template = source.GetSignal(sourceIndex);
+																																																			SsaEffectType target = this.GetSsaEffectType(index);
+																																																			SsaEffectType template = source.GetSsaEffectType(sourceIndex);
 																																																			target.CopyFrom(template);
 																																																		}
 																																																		else
 																																																		{
 																																																			if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
 																																																			{
-																																																				ScalarItem target = this.GetSource(index);
-																																																				ScalarItem template = source.GetSource(sourceIndex);
+																																																				ScalarItem target = this.GetSsaEnvironment(index);
+																																																				ScalarItem template = source.GetSsaEnvironment(sourceIndex);
 																																																				target.CopyFrom(template);
 																																																			}
 																																																			else
 																																																			{
 																																																				if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
 																																																				{
-																																																					EventNode2 target = this.GetModule(index);
-																																																					EventNode2 template = source.GetModule(sourceIndex);
+																																																					EventNode2 target = this.GetSsaFailure(index);
+																																																					EventNode2 template = source.GetSsaFailure(sourceIndex);
 																																																					target.CopyFrom(template);
 																																																				}
 																																																				else
 																																																				{
 																																																					if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
 																																																					{
-																																																						ModelNodeData target = this.GetInput(index);
-																																																						ModelNodeData template = source.GetInput(sourceIndex);
+																																																						ModelNodeData target = this.GetSsaFunction(index);
+																																																						ModelNodeData template = source.GetSsaFunction(sourceIndex);
 																																																						target.CopyFrom(template);
 																																																					}
 																																																					else
 																																																					{
 																																																						if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
 																																																						{
-																																																							ReportItem target = this.GetOutput(index);
-																																																							ReportItem template = source.GetOutput(sourceIndex);
+																																																							ReportItem target = this.GetSsaPhase(index);
+																																																							ReportItem template = source.GetSsaPhase(sourceIndex);
 																																																							target.CopyFrom(template);
 																																																						}
 																																																						else

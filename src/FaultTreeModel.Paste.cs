@@ -943,10 +943,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 					{
-						FolderItem item = this.GetCaption(j);
+						FolderItem item = this.GetSsaDocument(j);
 						if (item.Position != -1)
 						{
-							TreeItemRecord sourceParent = sourceModel.GetMarker(item.Position);
+							TreeItemRecord sourceParent = sourceModel.GetSsaDocumentGroup(item.Position);
 							item.Position = sourceParent.Depth;
 						}
 						if (item.Position == -1)
@@ -959,10 +959,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 					{
-						TreeItemRecord item = this.GetMarker(j);
+						TreeItemRecord item = this.GetSsaDocumentGroup(j);
 						if (item.Index != -1)
 						{
-							TreeItemRecord sourceParent = sourceModel.GetMarker(item.Index);
+							TreeItemRecord sourceParent = sourceModel.GetSsaDocumentGroup(item.Index);
 							item.Index = sourceParent.Depth;
 						}
 						if (item.Index == -1)
@@ -975,10 +975,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 					{
-						ProjectTreeItem item = this.GetPin(j);
+						ProjectTreeItem item = this.GetSsaDetectionMethod(j);
 						if (item.ParentIndex != -1)
 						{
-							ItemRecord sourceParent = sourceModel.GetBus(item.ParentIndex);
+							ItemRecord sourceParent = sourceModel.GetSsaDetectionMethodType(item.ParentIndex);
 							item.ParentIndex = sourceParent.Version;
 						}
 						if (item.ParentIndex == -1)
@@ -991,10 +991,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 					{
-						ItemRecord item = this.GetBus(j);
+						ItemRecord item = this.GetSsaDetectionMethodType(j);
 						if (item.Position != -1)
 						{
-							ItemRecord sourceParent = sourceModel.GetBus(item.Position);
+							ItemRecord sourceParent = sourceModel.GetSsaDetectionMethodType(item.Position);
 							item.Position = sourceParent.Version;
 						}
 						if (item.Position == -1)
@@ -1007,10 +1007,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAEFFECT)
 					{
-						IntervalItem item = this.GetProbe(j);
+						IntervalItem item = this.GetSsaEffect(j);
 						if (item.ParentId != -1)
 						{
-							SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentId);
+							SsaEffectType sourceParent = sourceModel.GetSsaEffectType(item.ParentId);
 							item.ParentId = sourceParent.Order;
 						}
 						if (item.ParentId == -1)
@@ -1030,10 +1030,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 					{
-						SsaEffectType item = this.GetSignal(j);
+						SsaEffectType item = this.GetSsaEffectType(j);
 						if (item.ParentIndex != -1)
 						{
-							SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentIndex);
+							SsaEffectType sourceParent = sourceModel.GetSsaEffectType(item.ParentIndex);
 							item.ParentIndex = sourceParent.Order;
 						}
 						if (item.ParentIndex == -1)
@@ -1050,10 +1050,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 					{
-						ModelNodeData item = this.GetInput(j);
+						ModelNodeData item = this.GetSsaFunction(j);
 						if (item.ParentIndex != -1)
 						{
-							ModelNodeData sourceParent = sourceModel.GetInput(item.ParentIndex);
+							ModelNodeData sourceParent = sourceModel.GetSsaFunction(item.ParentIndex);
 							item.ParentIndex = sourceParent.SortOrder;
 						}
 						if (item.ParentIndex == -1)
@@ -1066,10 +1066,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAFAILURE)
 					{
-						EventNode2 item = this.GetModule(j);
+						EventNode2 item = this.GetSsaFailure(j);
 						if (item.Index != -1)
 						{
-							ModelNodeData sourceParent = sourceModel.GetInput(item.Index);
+							ModelNodeData sourceParent = sourceModel.GetSsaFunction(item.Index);
 							item.Index = sourceParent.SortOrder;
 						}
 						if (item.Index == -1)
@@ -1493,74 +1493,74 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 						{
-							FolderItem item = this.GetCaption(k);
+							FolderItem item = this.GetSsaDocument(k);
 							if (item.Position != -1)
 							{
-								TreeItemRecord sourceParent = sourceModel.GetMarker(item.Position);
+								TreeItemRecord sourceParent = sourceModel.GetSsaDocumentGroup(item.Position);
 								item.Position = sourceParent.Depth;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 						{
-							TreeItemRecord item = this.GetMarker(k);
+							TreeItemRecord item = this.GetSsaDocumentGroup(k);
 							if (item.Index != -1)
 							{
-								TreeItemRecord sourceParent = sourceModel.GetMarker(item.Index);
+								TreeItemRecord sourceParent = sourceModel.GetSsaDocumentGroup(item.Index);
 								item.Index = sourceParent.Depth;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 						{
-							ProjectTreeItem item = this.GetPin(k);
+							ProjectTreeItem item = this.GetSsaDetectionMethod(k);
 							if (item.ParentIndex != -1)
 							{
-								ItemRecord sourceParent = sourceModel.GetBus(item.ParentIndex);
+								ItemRecord sourceParent = sourceModel.GetSsaDetectionMethodType(item.ParentIndex);
 								item.ParentIndex = sourceParent.Version;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 						{
-							ItemRecord item = this.GetBus(k);
+							ItemRecord item = this.GetSsaDetectionMethodType(k);
 							if (item.Position != -1)
 							{
-								ItemRecord sourceParent = sourceModel.GetBus(item.Position);
+								ItemRecord sourceParent = sourceModel.GetSsaDetectionMethodType(item.Position);
 								item.Position = sourceParent.Version;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAEFFECT)
 						{
-							IntervalItem item = this.GetProbe(k);
+							IntervalItem item = this.GetSsaEffect(k);
 							if (item.ParentId != -1)
 							{
-								SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentId);
+								SsaEffectType sourceParent = sourceModel.GetSsaEffectType(item.ParentId);
 								item.ParentId = sourceParent.Order;
 							}
 							if (item.SortOrder != -1)
 							{
-								CacheEntry sheet = sourceModel.GetSheet(item.SortOrder);
+								CacheEntry sheet = sourceModel.GetSsaClassification(item.SortOrder);
 								item.SortOrder = sheet.Version;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 						{
-							SsaEffectType item = this.GetSignal(k);
+							SsaEffectType item = this.GetSsaEffectType(k);
 							if (item.ParentIndex != -1)
 							{
-								SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentIndex);
+								SsaEffectType sourceParent = sourceModel.GetSsaEffectType(item.ParentIndex);
 								item.ParentIndex = sourceParent.Order;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 						{
-							ModelNodeData item = this.GetInput(k);
+							ModelNodeData item = this.GetSsaFunction(k);
 							if (item.ParentIndex != -1)
 							{
-								ModelNodeData sourceParent = sourceModel.GetInput(item.ParentIndex);
+								ModelNodeData sourceParent = sourceModel.GetSsaFunction(item.ParentIndex);
 								item.ParentIndex = sourceParent.SortOrder;
 							}
 							for (int l = item.Entries.Count - 1; l >= 0; l--)
 							{
-								FolderItem document = sourceModel.GetCaption(item.Entries[l].Index);
+								FolderItem document = sourceModel.GetSsaDocument(item.Entries[l].Index);
 								if (document.Level == -1)
 								{
 									item.Entries.RemoveAt(l);
@@ -1573,20 +1573,20 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAFAILURE)
 						{
-							EventNode2 item = this.GetModule(k);
+							EventNode2 item = this.GetSsaFailure(k);
 							// ColumnIndices has a fixed length of DefaultRetryCount, and -1
 							// entries are empty slots that stay as they are.
 							for (int l = 0; l < StartupManager.DefaultRetryCount; l++)
 							{
 								if (item.ColumnIndices[l] != -1)
 								{
-									IntervalItem effect = sourceModel.GetProbe(item.ColumnIndices[l]);
+									IntervalItem effect = sourceModel.GetSsaEffect(item.ColumnIndices[l]);
 									item.ColumnIndices[l] = effect.Rank;
 								}
 							}
 							for (int l = item.ChildRefs.Count - 1; l >= 0; l--)
 							{
-								ProjectTreeItem detection = sourceModel.GetPin(item.ChildRefs[l].Index);
+								ProjectTreeItem detection = sourceModel.GetSsaDetectionMethod(item.ChildRefs[l].Index);
 								if (detection.Level == -1)
 								{
 									item.ChildRefs.RemoveAt(l);
@@ -1598,7 +1598,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.Outputs.Count - 1; l >= 0; l--)
 							{
-								FolderItem document = sourceModel.GetCaption(item.Outputs[l].Index);
+								FolderItem document = sourceModel.GetSsaDocument(item.Outputs[l].Index);
 								if (document.Level == -1)
 								{
 									item.Outputs.RemoveAt(l);
@@ -1610,7 +1610,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.ComponentRefs.Count - 1; l >= 0; l--)
 							{
-								ReportItem output = sourceModel.GetOutput(item.ComponentRefs[l].Index);
+								ReportItem output = sourceModel.GetSsaPhase(item.ComponentRefs[l].Index);
 								if (output.index == -1)
 								{
 									item.ComponentRefs.RemoveAt(l);
@@ -1622,7 +1622,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.ConditionRefs.Count - 1; l >= 0; l--)
 							{
-								ScalarItem condition = sourceModel.GetSource(item.ConditionRefs[l].Index);
+								ScalarItem condition = sourceModel.GetSsaEnvironment(item.ConditionRefs[l].Index);
 								if (condition.Rank == -1)
 								{
 									item.ConditionRefs.RemoveAt(l);
@@ -1720,18 +1720,18 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAFAILURE)
 						{
-							EventNode2 item = this.GetModule(k);
+							EventNode2 item = this.GetSsaFailure(k);
 							for (int l = 0; l < StartupManager.DefaultRetryCount; l++)
 							{
 								if (item.ColumnIndices[l] != -1)
 								{
-									IntervalItem effect = sourceModel.GetProbe(item.ColumnIndices[l]);
+									IntervalItem effect = sourceModel.GetSsaEffect(item.ColumnIndices[l]);
 									item.ColumnIndices[l] = effect.Rank;
 								}
 							}
 							for (int l = item.ChildRefs.Count - 1; l >= 0; l--)
 							{
-								ProjectTreeItem detection = sourceModel.GetPin(item.ChildRefs[l].Index);
+								ProjectTreeItem detection = sourceModel.GetSsaDetectionMethod(item.ChildRefs[l].Index);
 								if (detection.Level == -1)
 								{
 									item.ChildRefs.RemoveAt(l);
@@ -1743,7 +1743,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.Outputs.Count - 1; l >= 0; l--)
 							{
-								FolderItem document = sourceModel.GetCaption(item.Outputs[l].Index);
+								FolderItem document = sourceModel.GetSsaDocument(item.Outputs[l].Index);
 								if (document.Level == -1)
 								{
 									item.Outputs.RemoveAt(l);
@@ -1755,7 +1755,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.ComponentRefs.Count - 1; l >= 0; l--)
 							{
-								ReportItem output = sourceModel.GetOutput(item.ComponentRefs[l].Index);
+								ReportItem output = sourceModel.GetSsaPhase(item.ComponentRefs[l].Index);
 								if (output.index == -1)
 								{
 									item.ComponentRefs.RemoveAt(l);
@@ -1767,7 +1767,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.ConditionRefs.Count - 1; l >= 0; l--)
 							{
-								ScalarItem condition = sourceModel.GetSource(item.ConditionRefs[l].Index);
+								ScalarItem condition = sourceModel.GetSsaEnvironment(item.ConditionRefs[l].Index);
 								if (condition.Rank == -1)
 								{
 									item.ConditionRefs.RemoveAt(l);
@@ -1780,10 +1780,10 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAEFFECT)
 						{
-							IntervalItem item = this.GetProbe(k);
+							IntervalItem item = this.GetSsaEffect(k);
 							if (item.SortOrder != -1)
 							{
-								CacheEntry sheet = sourceModel.GetSheet(item.SortOrder);
+								CacheEntry sheet = sourceModel.GetSsaClassification(item.SortOrder);
 								item.SortOrder = sheet.Version;
 							}
 						}
@@ -2155,11 +2155,11 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && startCounts[52] < this.InputCount())
+			if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && startCounts[52] < this.SsaFunctionCount())
 			{
-				for (int j = startCounts[52]; j < this.InputCount(); j++)
+				for (int j = startCounts[52]; j < this.SsaFunctionCount(); j++)
 				{
-					ModelNodeData function = this.GetInput(j);
+					ModelNodeData function = this.GetSsaFunction(j);
 					if (function.ParentIndex == target.Index)
 					{
 						ObjectSlot functionSlot = new ObjectSlot(FaultTreeModel.ObjectType.SSAFUNCTION, this, j, -1, -1);
@@ -2167,11 +2167,11 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			else if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.SSAFAILURE && startCounts[51] < this.ModuleCount2())
+			else if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.SSAFAILURE && startCounts[51] < this.SsaFailureCount())
 			{
-				for (int j = startCounts[51]; j < this.ModuleCount2(); j++)
+				for (int j = startCounts[51]; j < this.SsaFailureCount(); j++)
 				{
-					EventNode2 failure = this.GetModule(j);
+					EventNode2 failure = this.GetSsaFailure(j);
 					if (failure.Index == target.Index)
 					{
 						ObjectSlot failureSlot = new ObjectSlot(FaultTreeModel.ObjectType.SSAFAILURE, this, j, -1, -1);

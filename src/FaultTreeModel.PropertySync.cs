@@ -1383,7 +1383,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.SSADOCUMENTGROUP )
         {
             // For document groups, Label maps to Label, Text to Note and IntValue to Depth.
-            TreeItemRecord documentGroup = GetMarker( id );
+            TreeItemRecord documentGroup = GetSsaDocumentGroup( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1416,7 +1416,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.SSADETECTIONMETHODTYPE )
         {
             // IntValue is kept in Version for detection method types.
-            ItemRecord detectionMethodType = GetBus( id );
+            ItemRecord detectionMethodType = GetSsaDetectionMethodType( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1449,7 +1449,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.SSAEFFECTTYPE )
         {
             // Effect types map each mode onto the field of the same meaning.
-            SsaEffectType effectType = GetSignal( id );
+            SsaEffectType effectType = GetSsaEffectType( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1515,7 +1515,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.SSADOCUMENT )
         {
             // IntValue is kept in Level for documents.
-            FolderItem document = GetCaption( id );
+            FolderItem document = GetSsaDocument( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1548,7 +1548,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.SSADETECTIONMETHOD )
         {
             // For detection methods, Identifier returns UniqueId and Node maps to TreeNode.
-            ProjectTreeItem detectionMethod = GetPin( id );
+            ProjectTreeItem detectionMethod = GetSsaDetectionMethod( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1581,7 +1581,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.SSAEFFECT )
         {
             // IntValue is kept in Rank for effects.
-            IntervalItem effect = GetProbe( id );
+            IntervalItem effect = GetSsaEffect( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1615,7 +1615,7 @@ internal partial class FaultTreeModel
         {
             // For classifications, IntValue is kept in Version. RateUnit returns the model-wide mode
             // setting as an int and is read only.
-            CacheEntry classification = GetSheet( id );
+            CacheEntry classification = GetSsaClassification( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1650,7 +1650,7 @@ internal partial class FaultTreeModel
         else if ( objectType == ObjectType.SSAENVIRONMENT )
         {
             // IntValue is kept in Rank for environments.
-            ScalarItem environment = GetSource( id );
+            ScalarItem environment = GetSsaEnvironment( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1684,7 +1684,7 @@ internal partial class FaultTreeModel
         {
             // For failures, Label maps to Label and ValueSet copies Attributes. RateUnit returns the
             // same model-wide setting as for classifications.
-            EventNode2 failure = GetModule( id );
+            EventNode2 failure = GetSsaFailure( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1724,7 +1724,7 @@ internal partial class FaultTreeModel
         {
             // For functions, Label maps to ModelName and Identifier returns CreatedDate as the
             // identifier string. Node maps to TreeNodeView.
-            ModelNodeData function = GetInput( id );
+            ModelNodeData function = GetSsaFunction( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )
@@ -1758,7 +1758,7 @@ internal partial class FaultTreeModel
         {
             // Phases are accessed through lower-case fields. Text maps to text and IntValue to
             // index.
-            ReportItem phase = GetOutput( id );
+            ReportItem phase = GetSsaPhase( id );
             if ( read )
             {
                 if ( mode == AccessMode.Label )

@@ -233,10 +233,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection43.Count; i++)
 			{
-				ItemRecord item = this.GetBus(i);
+				ItemRecord item = this.GetSsaDetectionMethodType(i);
 				if (item.Position != -1)
 				{
-					ItemRecord parent = this.GetBus(item.Position);
+					ItemRecord parent = this.GetSsaDetectionMethodType(item.Position);
 					if (item.Version == 0 && parent.Version == 1)
 					{
 						item.Version = 1;
@@ -252,10 +252,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection45.Count; i++)
 			{
-				TreeItemRecord item = this.GetMarker(i);
+				TreeItemRecord item = this.GetSsaDocumentGroup(i);
 				if (item.Index != -1)
 				{
-					TreeItemRecord parent = this.GetMarker(item.Index);
+					TreeItemRecord parent = this.GetSsaDocumentGroup(item.Index);
 					if (item.Depth == 0 && parent.Depth == 1)
 					{
 						item.Depth = 1;
@@ -271,10 +271,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection47.Count; i++)
 			{
-				SsaEffectType item = this.GetSignal(i);
+				SsaEffectType item = this.GetSsaEffectType(i);
 				if (item.ParentIndex != -1)
 				{
-					SsaEffectType parent = this.GetSignal(item.ParentIndex);
+					SsaEffectType parent = this.GetSsaEffectType(item.ParentIndex);
 					if (item.Marked == 0 && parent.Marked == 1)
 					{
 						item.Marked = 1;
@@ -309,10 +309,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection50.Count; i++)
 			{
-				ModelNodeData item = this.GetInput(i);
+				ModelNodeData item = this.GetSsaFunction(i);
 				if (item.ParentIndex != -1)
 				{
-					ModelNodeData parent = this.GetInput(item.ParentIndex);
+					ModelNodeData parent = this.GetSsaFunction(item.ParentIndex);
 					if (item.SortOrder == 0 && parent.SortOrder == 1)
 					{
 						item.SortOrder = 1;
@@ -927,10 +927,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Bridges.Count; i++)
 		{
-			ProjectTreeItem item = this.GetPin(i);
+			ProjectTreeItem item = this.GetSsaDetectionMethod(i);
 			if (item.ParentIndex != -1)
 			{
-				ItemRecord parent = this.GetBus(item.ParentIndex);
+				ItemRecord parent = this.GetSsaDetectionMethodType(item.ParentIndex);
 				if (parent.Version == 1)
 				{
 					item.Level = 1;
@@ -940,10 +940,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Collection44.Count; i++)
 		{
-			FolderItem item = this.GetCaption(i);
+			FolderItem item = this.GetSsaDocument(i);
 			if (item.Position != -1)
 			{
-				TreeItemRecord parent = this.GetMarker(item.Position);
+				TreeItemRecord parent = this.GetSsaDocumentGroup(item.Position);
 				if (parent.Depth == 1)
 				{
 					item.Level = 1;
@@ -953,10 +953,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Branches.Count; i++)
 		{
-			IntervalItem item = this.GetProbe(i);
+			IntervalItem item = this.GetSsaEffect(i);
 			if (item.ParentId != -1)
 			{
-				SsaEffectType parent = this.GetSignal(item.ParentId);
+				SsaEffectType parent = this.GetSsaEffectType(item.ParentId);
 				if (parent.Marked == 1)
 				{
 					item.Rank = 1;
@@ -979,10 +979,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Collection49.Count; i++)
 		{
-			EventNode2 item = this.GetModule(i);
+			EventNode2 item = this.GetSsaFailure(i);
 			if (item.Index != -1)
 			{
-				ModelNodeData parent = this.GetInput(item.Index);
+				ModelNodeData parent = this.GetSsaFunction(item.Index);
 				if (parent.SortOrder == 1)
 				{
 					item.Level = 1;

@@ -273,7 +273,7 @@ partial class FaultTreeModel
         }
         for (int moduleIndex = 0; (moduleIndex < this.Collection49.Count); moduleIndex++)
         {
-            EventNode2 module = this.GetModule(moduleIndex);
+            EventNode2 module = this.GetSsaFailure(moduleIndex);
             if ((((module.Attributes.Target == FaultTreeModel.ObjectType.PDBLOCK)
                             && ((module.Attributes.Index < -1)
                                 || (module.Attributes.Index >= this.Collection10.Count)))

@@ -663,7 +663,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Collection45.Count; i++)
 				{
-					TreeItemRecord item = this.GetMarker(i);
+					TreeItemRecord item = this.GetSsaDocumentGroup(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP && item.Index == slot.Index)
 					{
@@ -679,7 +679,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Collection44.Count; i++)
 				{
-					FolderItem item = this.GetCaption(i);
+					FolderItem item = this.GetSsaDocument(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP && item.Position == slot.Index)
 					{
@@ -695,7 +695,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Collection43.Count; i++)
 				{
-					ItemRecord item = this.GetBus(i);
+					ItemRecord item = this.GetSsaDetectionMethodType(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE && item.Position == slot.Index)
 					{
@@ -711,7 +711,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Bridges.Count; i++)
 				{
-					ProjectTreeItem item = this.GetPin(i);
+					ProjectTreeItem item = this.GetSsaDetectionMethod(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE && item.ParentIndex == slot.Index)
 					{
@@ -727,7 +727,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Collection49.Count; i++)
 				{
-					EventNode2 item = this.GetModule(i);
+					EventNode2 item = this.GetSsaFailure(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && item.Index == slot.Index)
 					{
@@ -783,7 +783,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Collection50.Count; i++)
 				{
-					ModelNodeData item = this.GetInput(i);
+					ModelNodeData item = this.GetSsaFunction(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && item.ParentIndex == slot.Index)
 					{
@@ -806,7 +806,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Collection47.Count; i++)
 				{
-					SsaEffectType item = this.GetSignal(i);
+					SsaEffectType item = this.GetSsaEffectType(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE && item.ParentIndex == slot.Index)
 					{
@@ -822,7 +822,7 @@ internal partial class FaultTreeModel
 			{
 				for (int i = 0; i < this.Branches.Count; i++)
 				{
-					IntervalItem item = this.GetProbe(i);
+					IntervalItem item = this.GetSsaEffect(i);
 					bool found = false;
 					if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE && item.ParentId == slot.Index)
 					{

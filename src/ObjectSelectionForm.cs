@@ -348,7 +348,7 @@ class ObjectSelectionForm : Form
                 }
                 else if (this.selectionState.Kind == FaultTreeModel.ObjectType.SSAEFFECT)
                 {
-                    IntervalItem effect = this.selectionState.Target.GetProbe(i);
+                    IntervalItem effect = this.selectionState.Target.GetSsaEffect(i);
                     if (effect.Level != this.selectionState.Row)
                     {
                         continue;
@@ -467,7 +467,7 @@ class ObjectSelectionForm : Form
                 }
                 if (this.filterMode == FilterMode.DocumentsOfSelection && this.selectionState.Kind == FaultTreeModel.ObjectType.SSADOCUMENT && this.selectionState.Row != -1)
                 {
-                    ModelNodeData node = this.selectionState.Target.GetInput(this.selectionState.Row);
+                    ModelNodeData node = this.selectionState.Target.GetSsaFunction(this.selectionState.Row);
                     bool flag5 = false;
                     for (int l = 0; l < node.Entries.Count; l++)
                     {
@@ -483,7 +483,7 @@ class ObjectSelectionForm : Form
                 }
                 if (this.filterMode == FilterMode.DocumentsOfSelectionAlt && this.selectionState.Kind == FaultTreeModel.ObjectType.SSADOCUMENT && this.selectionState.Row != -1)
                 {
-                    EventNode2 eventNode = this.selectionState.Target.GetModule(this.selectionState.Row);
+                    EventNode2 eventNode = this.selectionState.Target.GetSsaFailure(this.selectionState.Row);
                     bool flag6 = false;
                     for (int m = 0; m < eventNode.Outputs.Count; m++)
                     {

@@ -115,9 +115,9 @@ internal partial class FaultTreeModel
         if (loadAll == false)
         {
             selection = TreeViewBuilder.GetPrimarySelection();
-            if (selection.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && selection.Index > -1 && selection.Index < this.InputCount())
+            if (selection.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && selection.Index > -1 && selection.Index < this.SsaFunctionCount())
             {
-                ModelNodeData selected = this.GetInput(selection.Index);
+                ModelNodeData selected = this.GetSsaFunction(selection.Index);
                 if (selected.IsSelected == false || selected.Notes.Length == 0)
                 {
                     return result;
@@ -128,12 +128,12 @@ internal partial class FaultTreeModel
         SlotList slots = new SlotList();
         // As above, old children of linked functions are gathered first and removed before
         // reloading.
-        for (int i = 0; i < this.InputCount(); i++)
+        for (int i = 0; i < this.SsaFunctionCount(); i++)
         {
-            ModelNodeData item = this.GetInput(i);
+            ModelNodeData item = this.GetSsaFunction(i);
             if (item.ParentIndex != -1)
             {
-                ModelNodeData parent = this.GetInput(item.ParentIndex);
+                ModelNodeData parent = this.GetSsaFunction(item.ParentIndex);
                 if (parent.IsSelected == true && (loadAll == true || selection.Index == item.ParentIndex))
                 {
                     slots.Add(new ObjectSlot(FaultTreeModel.ObjectType.SSAFUNCTION, this, i, -1, -1));
@@ -143,10 +143,10 @@ internal partial class FaultTreeModel
         this.CompactObjectLists(slots);
         // Functions at or past this count are appended by pasting during the loop, and they are
         // processed in the same pass.
-        int originalCount = this.InputCount();
-        for (int j = 0; j < this.InputCount(); j++)
+        int originalCount = this.SsaFunctionCount();
+        for (int j = 0; j < this.SsaFunctionCount(); j++)
         {
-            ModelNodeData item = this.GetInput(j);
+            ModelNodeData item = this.GetSsaFunction(j);
             if (item.IsSelected == true && item.Notes.Length > 0 && ((loadAll == true || selection.Index == j) || j >= originalCount) && ((item.IsLocked == true || File.Exists(item.Notes)) && (item.IsLocked != true || (EnterpriseProjectService.LoginUser(DiagramRenderer.ParentForm) == true && EnterpriseProjectService.IsProjectPermitted(item.Notes) == true))))
             {
                 FaultTreeModel external = new FaultTreeModel("");
@@ -811,7 +811,7 @@ internal partial class FaultTreeModel
             }
             else if (kind == FaultTreeModel.ObjectType.SSAFAILURE)
             {
-                EventNode2 failure = other.GetModule(sourceIndex);
+                EventNode2 failure = other.GetSsaFailure(sourceIndex);
                 if ((failure.Attributes.IsEnabled == true) && (failure.Attributes.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary))
                 {
                     SearchState reference = new SearchState();

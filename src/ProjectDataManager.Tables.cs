@@ -1104,64 +1104,64 @@ internal class ProjectDataManager
     public static bool ValidatePrediction(CacheEntry entry)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddSheet(entry.Name);
-        CacheEntry copy = model.GetSheet(index);
+        int index = model.AddSsaClassification(entry.Name);
+        CacheEntry copy = model.GetSsaClassification(index);
         copy.CopyFrom(entry);
         return ValidateTableData(model, TableDefinition.TableKind.const_114);
     }
     public static bool ValidateSensor(ProjectTreeItem item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddPin(item.Name);
-        ProjectTreeItem copy = model.GetPin(index);
+        int index = model.AddSsaDetectionMethod(item.Name);
+        ProjectTreeItem copy = model.GetSsaDetectionMethod(index);
         copy.CopyFrom(item);
         return ValidateTableData(model, TableDefinition.TableKind.const_115);
     }
     public static bool ValidateEquipment(ItemRecord record)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddBus(record.Name);
-        ItemRecord copy = model.GetBus(index);
+        int index = model.AddSsaDetectionMethodType(record.Name);
+        ItemRecord copy = model.GetSsaDetectionMethodType(index);
         copy.CopyFrom(record);
         return ValidateTableData(model, TableDefinition.TableKind.const_108);
     }
     public static bool ValidateOperator(FolderItem folder)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddCaption(folder.Name);
-        FolderItem copy = model.GetCaption(index);
+        int index = model.AddSsaDocument(folder.Name);
+        FolderItem copy = model.GetSsaDocument(index);
         copy.CopyFrom(folder);
         return ValidateTableData(model, TableDefinition.TableKind.const_116);
     }
     public static bool ValidateSchedule(TreeItemRecord record)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddMarker(record.Label);
-        TreeItemRecord copy = model.GetMarker(index);
+        int index = model.AddSsaDocumentGroup(record.Label);
+        TreeItemRecord copy = model.GetSsaDocumentGroup(index);
         copy.CopyFrom(record);
         return ValidateTableData(model, TableDefinition.TableKind.const_109);
     }
     public static bool ValidateMetric(IntervalItem item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddProbe(item.Name);
-        IntervalItem copy = model.GetProbe(index);
+        int index = model.AddSsaEffect(item.Name);
+        IntervalItem copy = model.GetSsaEffect(index);
         copy.CopyFrom(item);
         return ValidateTableData(model, TableDefinition.TableKind.const_117);
     }
     public static bool ValidateTolerance(SsaEffectType effectType)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddSignal(effectType.Name);
-        SsaEffectType copy = model.GetSignal(index);
+        int index = model.AddSsaEffectType(effectType.Name);
+        SsaEffectType copy = model.GetSsaEffectType(index);
         copy.CopyFrom(effectType);
         return ValidateTableData(model, TableDefinition.TableKind.const_111);
     }
     public static bool ValidateObservation(ScalarItem item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddSource(item.Name);
-        ScalarItem copy = model.GetSource(index);
+        int index = model.AddSsaEnvironment(item.Name);
+        ScalarItem copy = model.GetSsaEnvironment(index);
         copy.CopyFrom(item);
         return ValidateTableData(model, TableDefinition.TableKind.const_118);
     }
@@ -1169,16 +1169,16 @@ internal class ProjectDataManager
     public static bool ValidateFailure(EventNode2 node)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddModule(node.Label);
-        EventNode2 copy = model.GetModule(index);
+        int index = model.AddSsaFailure(node.Label);
+        EventNode2 copy = model.GetSsaFailure(index);
         copy.CopyFrom(node);
         return ValidateTableData(model, TableDefinition.TableKind.const_113);
     }
     public static bool ValidateFunction(ModelNodeData data)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddInput(data.ModelName);
-        ModelNodeData copy = model.GetInput(index);
+        int index = model.AddSsaFunction(data.ModelName);
+        ModelNodeData copy = model.GetSsaFunction(index);
         copy.CopyFrom(data);
         return ValidateTableData(model, TableDefinition.TableKind.const_112);
     }
@@ -1186,8 +1186,8 @@ internal class ProjectDataManager
     public static bool ValidateInterface(ReportItem item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddOutput(item.name);
-        ReportItem copy = model.GetOutput(index);
+        int index = model.AddSsaPhase(item.name);
+        ReportItem copy = model.GetSsaPhase(index);
         copy.CopyFrom(item);
         return ValidateTableData(model, TableDefinition.TableKind.const_119);
     }
@@ -1216,8 +1216,8 @@ internal class ProjectDataManager
         FaultTreeModel model = new FaultTreeModel("dummyProject");
         // Each child-reference validator needs a parent module in the scratch project. The
         // parent's name does not affect the check.
-        int index = model.AddModule("dummyFailure");
-        EventNode2 node = model.GetModule(index);
+        int index = model.AddSsaFailure("dummyFailure");
+        EventNode2 node = model.GetSsaFailure(index);
         int refIndex = node.AddChildRef();
         ChildRef copy = node.ChildRefs[refIndex];
         copy.CopyFrom(childRef);
@@ -1244,8 +1244,8 @@ internal class ProjectDataManager
     public static bool ValidateFailurePhase(ComponentRef componentRef)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddModule("dummyFailure");
-        EventNode2 node = model.GetModule(index);
+        int index = model.AddSsaFailure("dummyFailure");
+        EventNode2 node = model.GetSsaFailure(index);
         int refIndex = node.AddComponentRef();
         ComponentRef copy = node.ComponentRefs[refIndex];
         copy.CopyFrom(componentRef);
@@ -1269,8 +1269,8 @@ internal class ProjectDataManager
     public static bool ValidateFailureEnvironment(ConditionRef conditionRef)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddModule("dummyFailure");
-        EventNode2 node = model.GetModule(index);
+        int index = model.AddSsaFailure("dummyFailure");
+        EventNode2 node = model.GetSsaFailure(index);
         int refIndex = node.AddConditionRef();
         ConditionRef copy = node.ConditionRefs[refIndex];
         copy.CopyFrom(conditionRef);
@@ -1294,8 +1294,8 @@ internal class ProjectDataManager
     public static bool ValidateFailureDocument(NodeOutput output)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddModule("dummyFailure");
-        EventNode2 node = model.GetModule(index);
+        int index = model.AddSsaFailure("dummyFailure");
+        EventNode2 node = model.GetSsaFailure(index);
         int outputIndex = node.AddOutput();
         NodeOutput copy = node.Outputs[outputIndex];
         copy.CopyFrom(output);
@@ -1321,8 +1321,8 @@ internal class ProjectDataManager
         FaultTreeModel model = new FaultTreeModel("dummyProject");
         // This has the same structure as the module child validators, but the parent is a scratch
         // input entry.
-        int index = model.AddInput("dummyFunction");
-        ModelNodeData data = model.GetInput(index);
+        int index = model.AddSsaFunction("dummyFunction");
+        ModelNodeData data = model.GetSsaFunction(index);
         int entryIndex = data.AddEntry();
         ModelItemData copy = data.Entries[entryIndex];
         copy.CopyFrom(item);

@@ -135,7 +135,7 @@ internal class ProjectSourceHelper
                                 {
                                     if (table.ObjectKind == FaultTreeModel.ObjectType.SSAFAILURE)
                                     {
-                                        changed = ProjectSourceHelper.ApplyLibrarySsaFailure(model, model.GetModule(l), applyValues, disableMissing);
+                                        changed = ProjectSourceHelper.ApplyLibrarySsaFailure(model, model.GetSsaFailure(l), applyValues, disableMissing);
                                     }
                                     else
                                     {
@@ -301,7 +301,7 @@ internal class ProjectSourceHelper
                                 {
                                     if (table.ObjectKind == FaultTreeModel.ObjectType.SSAFAILURE)
                                     {
-                                        changed = ProjectSourceHelper.UpdateSsaFailureFromProject(sourceModel, model, model.GetModule(index), applyValues, disableMissing);
+                                        changed = ProjectSourceHelper.UpdateSsaFailureFromProject(sourceModel, model, model.GetSsaFailure(index), applyValues, disableMissing);
                                     }
                                     else
                                     {
@@ -397,7 +397,7 @@ internal class ProjectSourceHelper
                             {
                                 if (table.ObjectKind == FaultTreeModel.ObjectType.SSAFAILURE)
                                 {
-                                    changed = ProjectSourceHelper.UpdateSsaFailureValues(model, model.GetModule(l), applyValues);
+                                    changed = ProjectSourceHelper.UpdateSsaFailureValues(model, model.GetSsaFailure(l), applyValues);
                                 }
                                 else
                                 {

@@ -2078,8 +2078,8 @@ internal class ReliabilityToolkit
 		ExcelSchema schema = template.GetExcelSchema(true);
 		db.FmBlockCount();
 		db.FmModeCount();
-		db.InputCount();
-		db.ModuleCount2();
+		db.SsaFunctionCount();
+		db.SsaFailureCount();
 		// The nine aliases fix the meaning of failure text slots 0 to 8. The FA-TEXT counters
 		// created below take their descriptions from these aliases.
 		db.AliasList[0] = "Operational Effect";
@@ -2094,8 +2094,8 @@ internal class ReliabilityToolkit
 		db.ApproximationMode = AnalysisState.ApproximationMode.Extended;
 		// Severity classes, with Score as the probability target: CAT 1e-9, HAZ 1e-7, MAJ 1e-5,
 		// MIN 1e-3. HAZ and MAJ share Rank 4. MIN keeps its default font, colour and rank.
-		int sheetIndex = db.AddSheet("CAT");
-		CacheEntry sheet = db.GetSheet(sheetIndex);
+		int sheetIndex = db.AddSsaClassification("CAT");
+		CacheEntry sheet = db.GetSsaClassification(sheetIndex);
 		sheet.Notes = "Catastrophic";
 		sheet.Score = 1e-09;
 		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelA;
@@ -2103,8 +2103,8 @@ internal class ReliabilityToolkit
 		sheet.Scale = 8.25f;
 		sheet.Index = ValueConverter.ColorToArgb(System.Drawing.Color.DarkRed);
 		sheet.Rank = 5;
-		sheetIndex = db.AddSheet("HAZ");
-		sheet = db.GetSheet(sheetIndex);
+		sheetIndex = db.AddSsaClassification("HAZ");
+		sheet = db.GetSsaClassification(sheetIndex);
 		sheet.Notes = "Hazardous";
 		sheet.Score = 1e-07;
 		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelB;
@@ -2112,8 +2112,8 @@ internal class ReliabilityToolkit
 		sheet.Scale = 8.25f;
 		sheet.Index = ValueConverter.ColorToArgb(System.Drawing.Color.Red);
 		sheet.Rank = 4;
-		sheetIndex = db.AddSheet("MAJ");
-		sheet = db.GetSheet(sheetIndex);
+		sheetIndex = db.AddSsaClassification("MAJ");
+		sheet = db.GetSsaClassification(sheetIndex);
 		sheet.Notes = "Major";
 		sheet.Score = 1e-05;
 		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelC;
@@ -2121,8 +2121,8 @@ internal class ReliabilityToolkit
 		sheet.Scale = 8.25f;
 		sheet.Index = ValueConverter.ColorToArgb(System.Drawing.Color.Black);
 		sheet.Rank = 4;
-		sheetIndex = db.AddSheet("MIN");
-		sheet = db.GetSheet(sheetIndex);
+		sheetIndex = db.AddSsaClassification("MIN");
+		sheet = db.GetSsaClassification(sheetIndex);
 		sheet.Notes = "Minor";
 		sheet.Score = 0.001;
 		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelD;
@@ -2167,11 +2167,11 @@ internal class ReliabilityToolkit
 							// Two passes: first every function is created, then parents are linked
 							// by name. A parent listed later in the sheet is therefore still
 							// found.
-							int functionIndex = db.FindInputIndex(row.values[4]);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[4]);
 							if (functionIndex == -1)
 							{
-								functionIndex = db.AddInput(row.values[4]);
-								ModelNodeData function = db.GetInput(functionIndex);
+								functionIndex = db.AddSsaFunction(row.values[4]);
+								ModelNodeData function = db.GetSsaFunction(functionIndex);
 								function.Comment = row.values[5];
 							}
 						}
@@ -2181,11 +2181,11 @@ internal class ReliabilityToolkit
 						ExcelSchemaRow row = table.rows[r];
 						if (row.values.Count >= 18 && row.values[0].Length > 0)
 						{
-							int functionIndex = db.FindInputIndex(row.values[4]);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[4]);
 							if (functionIndex != -1)
 							{
-								ModelNodeData function = db.GetInput(functionIndex);
-								function.ParentIndex = db.FindInputIndex(row.values[6]);
+								ModelNodeData function = db.GetSsaFunction(functionIndex);
+								function.ParentIndex = db.FindSsaFunctionIndex(row.values[6]);
 							}
 						}
 					}
@@ -2201,13 +2201,13 @@ internal class ReliabilityToolkit
 						ExcelSchemaRow row = table.rows[r];
 						if (row.values.Count >= 9 && row.values[0].Length > 0)
 						{
-							int functionIndex = db.FindInputIndex(row.values[4]);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[4]);
 							if (functionIndex == -1)
 							{
-								functionIndex = db.AddInput(row.values[4]);
-								ModelNodeData function = db.GetInput(functionIndex);
+								functionIndex = db.AddSsaFunction(row.values[4]);
+								ModelNodeData function = db.GetSsaFunction(functionIndex);
 								function.Comment = row.values[6];
-								function.ParentIndex = db.FindInputIndex(row.values[5]);
+								function.ParentIndex = db.FindSsaFunctionIndex(row.values[5]);
 							}
 						}
 					}
@@ -2239,60 +2239,60 @@ internal class ReliabilityToolkit
 							string level5 = row.values[9];
 							string failureDescription = row.values[10];
 							string failureName = row.values[11];
-							int index1 = db.FindInputIndex(level1);
-							int index2 = db.FindInputIndex(level2);
-							int index3 = db.FindInputIndex(level3);
-							int index4 = db.FindInputIndex(level4);
-							int index5 = db.FindInputIndex(level5);
-							int failureIndex = db.FindModuleIndex(failureName);
+							int index1 = db.FindSsaFunctionIndex(level1);
+							int index2 = db.FindSsaFunctionIndex(level2);
+							int index3 = db.FindSsaFunctionIndex(level3);
+							int index4 = db.FindSsaFunctionIndex(level4);
+							int index5 = db.FindSsaFunctionIndex(level5);
+							int failureIndex = db.FindSsaFailureIndex(failureName);
 							if (index1 == -1)
 							{
-								index1 = db.AddInput(level1);
+								index1 = db.AddSsaFunction(level1);
 							}
 							if (index2 == -1)
 							{
-								index2 = db.AddInput(level2);
-								db.GetInput(index2).Comment = description2;
-								db.GetInput(index2).ParentIndex = index1;
+								index2 = db.AddSsaFunction(level2);
+								db.GetSsaFunction(index2).Comment = description2;
+								db.GetSsaFunction(index2).ParentIndex = index1;
 							}
 							// A level of "0" means the branch stops above it. Level 4 also needs
 							// level 3. Level 5 hangs on the deepest level present.
 							if (index3 == -1 && level3 != "0")
 							{
-								index3 = db.AddInput(level3);
-								db.GetInput(index3).Comment = description3;
-								db.GetInput(index3).ParentIndex = index2;
+								index3 = db.AddSsaFunction(level3);
+								db.GetSsaFunction(index3).Comment = description3;
+								db.GetSsaFunction(index3).ParentIndex = index2;
 							}
 							if (index4 == -1 && level4 != "0" && index3 != -1)
 							{
-								index4 = db.AddInput(level4);
-								db.GetInput(index4).Comment = description4;
-								db.GetInput(index4).ParentIndex = index3;
+								index4 = db.AddSsaFunction(level4);
+								db.GetSsaFunction(index4).Comment = description4;
+								db.GetSsaFunction(index4).ParentIndex = index3;
 							}
 							if (index5 == -1 && level5 != "0")
 							{
-								index5 = db.AddInput(level5);
-								db.GetInput(index5).Comment = description5;
+								index5 = db.AddSsaFunction(level5);
+								db.GetSsaFunction(index5).Comment = description5;
 								if (index4 != -1)
 								{
-									db.GetInput(index5).ParentIndex = index4;
+									db.GetSsaFunction(index5).ParentIndex = index4;
 								}
 								else if (index3 != -1)
 								{
-									db.GetInput(index5).ParentIndex = index3;
+									db.GetSsaFunction(index5).ParentIndex = index3;
 								}
 								else
 								{
-									db.GetInput(index5).ParentIndex = index2;
+									db.GetSsaFunction(index5).ParentIndex = index2;
 								}
 							}
 							// A failure is attached only to level 5. When level 5 is "0", Index
 							// becomes -1, since index5 stays unresolved.
 							if (failureIndex == -1 && failureName != "0")
 							{
-								failureIndex = db.AddModule(failureName);
-								db.GetModule(failureIndex).Comment = failureDescription;
-								db.GetModule(failureIndex).Index = index5;
+								failureIndex = db.AddSsaFailure(failureName);
+								db.GetSsaFailure(failureIndex).Comment = failureDescription;
+								db.GetSsaFailure(failureIndex).Index = index5;
 							}
 						}
 					}
@@ -2310,10 +2310,10 @@ internal class ReliabilityToolkit
 					ExcelSchemaRow row = table.rows[r];
 					if (row.values.Count >= 3 && row.values[0].Length > 0)
 					{
-						int functionIndex = db.FindInputIndex(row.values[1]);
+						int functionIndex = db.FindSsaFunctionIndex(row.values[1]);
 						if (functionIndex != -1)
 						{
-							ModelNodeData function = db.GetInput(functionIndex);
+							ModelNodeData function = db.GetSsaFunction(functionIndex);
 							function.Comment = row.values[2];
 						}
 						Annotation2 system = new Annotation2();
@@ -2334,11 +2334,11 @@ internal class ReliabilityToolkit
 					ExcelSchemaRow row = table.rows[r];
 					if (row.values.Count >= 3 && row.values[0].Length > 0)
 					{
-						int phaseIndex = db.FindOutputIndex(row.values[2]);
+						int phaseIndex = db.FindSsaPhaseIndex(row.values[2]);
 						if (phaseIndex == -1)
 						{
-							phaseIndex = db.AddOutput(row.values[2]);
-							ReportItem phase = db.GetOutput(phaseIndex);
+							phaseIndex = db.AddSsaPhase(row.values[2]);
+							ReportItem phase = db.GetSsaPhase(phaseIndex);
 							phase.text = row.values[4];
 							phase.notes = row.values[3];
 						}
@@ -2356,22 +2356,22 @@ internal class ReliabilityToolkit
 					ExcelSchemaRow row = table.rows[r];
 					if (row.values.Count >= 9 && row.values[0].Length > 0)
 					{
-						int failureIndex = db.FindModuleIndex(row.values[4]);
+						int failureIndex = db.FindSsaFailureIndex(row.values[4]);
 						// From the FHA sheets, a scenario failure is created on first sight if its
 						// function exists. From the functional tree it must already exist.
 						if (!fromFunctionalTree && failureIndex == -1)
 						{
-							int functionIndex = db.FindInputIndex(row.values[6]);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[6]);
 							if (functionIndex != -1)
 							{
-								failureIndex = db.AddModule(row.values[4]);
-								EventNode2 newFailure = db.GetModule(failureIndex);
+								failureIndex = db.AddSsaFailure(row.values[4]);
+								EventNode2 newFailure = db.GetSsaFailure(failureIndex);
 								newFailure.Index = functionIndex;
 							}
 						}
 						if (failureIndex != -1)
 						{
-							EventNode2 failure = db.GetModule(failureIndex);
+							EventNode2 failure = db.GetSsaFailure(failureIndex);
 							failure.Comment = row.values[5];
 							// Text slots 0 to 6 take columns 11, 19 and 12 to 16, in that order,
 							// so slot 1 comes from column 19.
@@ -2397,7 +2397,7 @@ internal class ReliabilityToolkit
 							}
 							for (int p = 0; p < phaseNames.Count; p++)
 							{
-								int phaseIndex = db.FindOutputIndex(phaseNames[p]);
+								int phaseIndex = db.FindSsaPhaseIndex(phaseNames[p]);
 								if (phaseIndex != -1)
 								{
 									ComponentRef phaseRef = new ComponentRef();
@@ -2440,9 +2440,9 @@ internal class ReliabilityToolkit
 							}
 							// Each scenario failure gets a new effect. Its severity is the index
 							// of the sheet named in column 18, or -1 when there is no match.
-							int effectIndex = db.AddProbe(db.GetObjectCode(FaultTreeModel.ObjectType.SSAEFFECT));
-							IntervalItem effect = db.GetProbe(effectIndex);
-							effect.SortOrder = db.FindSheetIndex(row.values[18].Trim());
+							int effectIndex = db.AddSsaEffect(db.GetObjectCode(FaultTreeModel.ObjectType.SSAEFFECT));
+							IntervalItem effect = db.GetSsaEffect(effectIndex);
+							effect.SortOrder = db.FindSsaClassificationIndex(row.values[18].Trim());
 							effect.Description = row.values[10];
 							failure.ColumnIndices[0] = effectIndex;
 						}
@@ -2470,9 +2470,9 @@ internal class ReliabilityToolkit
 							}
 							// Failure-condition text goes to slots 7 and 8 of every failure linked
 							// to the matching block or gate.
-							for (int m = 0; m < db.ModuleCount2(); m++)
+							for (int m = 0; m < db.SsaFailureCount(); m++)
 							{
-								EventNode2 failure = db.GetModule(m);
+								EventNode2 failure = db.GetSsaFailure(m);
 								if (failure.Attributes.Target == FaultTreeModel.ObjectType.RBDBLOCK && failure.Attributes.Index == blockIndex)
 								{
 									failure.Texts[7] = row.values[11];
@@ -2489,9 +2489,9 @@ internal class ReliabilityToolkit
 							{
 								gate.Description = row.values[6];
 							}
-							for (int m = 0; m < db.ModuleCount2(); m++)
+							for (int m = 0; m < db.SsaFailureCount(); m++)
 							{
-								EventNode2 failure = db.GetModule(m);
+								EventNode2 failure = db.GetSsaFailure(m);
 								if (failure.Attributes.Target == FaultTreeModel.ObjectType.GATE && failure.Attributes.Index == gateIndex)
 								{
 									failure.Texts[7] = row.values[11];
@@ -2543,10 +2543,10 @@ internal class ReliabilityToolkit
 						{
 							parentLayer = db.AddFmBlock(row.values[7]);
 							ModelData parent = db.GetFmBlock(parentLayer);
-							int functionIndex = db.FindInputIndex(row.values[7]);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[7]);
 							if (functionIndex != -1)
 							{
-								parent.Title = db.GetInput(functionIndex).Comment;
+								parent.Title = db.GetSsaFunction(functionIndex).Comment;
 							}
 						}
 						int layerIndex = db.FindFmBlockIndex(row.values[2] + "-" + row.values[4]);
@@ -2761,9 +2761,9 @@ internal class ReliabilityToolkit
 		}
 		// Phase names are replaced by their notes text once every lookup by the original name is
 		// done.
-		for (int o = 0; o < db.OutputCount(); o++)
+		for (int o = 0; o < db.SsaPhaseCount(); o++)
 		{
-			ReportItem phase = db.GetOutput(o);
+			ReportItem phase = db.GetSsaPhase(o);
 			phase.name = phase.notes;
 		}
 		int functionsGroup = db.AddSsaPhraseType("FUNCTIONS");
@@ -2792,9 +2792,9 @@ internal class ReliabilityToolkit
 			db.GetSsaPhraseType(textGroups[g]).Index = failuresGroup;
 			db.NoteList[g] = "FA-TEXT" + textNo.ToString();
 		}
-		for (int p = 0; p < db.ProbeCount(); p++)
+		for (int p = 0; p < db.SsaEffectCount(); p++)
 		{
-			IntervalItem effect = db.GetProbe(p);
+			IntervalItem effect = db.GetSsaEffect(p);
 			if (effect.Description.Length > 0)
 			{
 				int textIndex = db.AddSsaPhrase("EFD-" + effect.Name);
@@ -2803,9 +2803,9 @@ internal class ReliabilityToolkit
 				text.ParentId = effectDescriptions;
 			}
 		}
-		for (int i = 0; i < db.InputCount(); i++)
+		for (int i = 0; i < db.SsaFunctionCount(); i++)
 		{
-			ModelNodeData function = db.GetInput(i);
+			ModelNodeData function = db.GetSsaFunction(i);
 			if (function.Comment.Length > 0)
 			{
 				int textIndex = db.AddSsaPhrase("FUD-" + function.ModelName);
@@ -2814,9 +2814,9 @@ internal class ReliabilityToolkit
 				text.ParentId = functionDescriptions;
 			}
 		}
-		for (int m = 0; m < db.ModuleCount2(); m++)
+		for (int m = 0; m < db.SsaFailureCount(); m++)
 		{
-			EventNode2 failure = db.GetModule(m);
+			EventNode2 failure = db.GetSsaFailure(m);
 			if (failure.Comment.Length > 0)
 			{
 				int textIndex = db.AddSsaPhrase("FAD-" + failure.Label);
@@ -2884,14 +2884,14 @@ internal class ReliabilityToolkit
 		// Each top-level function gets a signal, and SortOrder holds its index. The loop below
 		// copies it down to descendants until nothing changes. Functions whose ancestry never
 		// reaches a top-level function keep -1.
-		for (int i = 0; i < db.InputCount(); i++)
+		for (int i = 0; i < db.SsaFunctionCount(); i++)
 		{
-			ModelNodeData function = db.GetInput(i);
+			ModelNodeData function = db.GetSsaFunction(i);
 			function.SortOrder = -1;
 			if (function.ParentIndex == -1)
 			{
-				int signalIndex = db.AddSignal(function.ModelName);
-				db.GetSignal(signalIndex).Description = function.Comment;
+				int signalIndex = db.AddSsaEffectType(function.ModelName);
+				db.GetSsaEffectType(signalIndex).Description = function.Comment;
 				function.SortOrder = signalIndex;
 			}
 		}
@@ -2899,12 +2899,12 @@ internal class ReliabilityToolkit
 		do
 		{
 			changed = false;
-			for (int i = 0; i < db.InputCount(); i++)
+			for (int i = 0; i < db.SsaFunctionCount(); i++)
 			{
-				ModelNodeData function = db.GetInput(i);
+				ModelNodeData function = db.GetSsaFunction(i);
 				if (function.SortOrder == -1 && function.ParentIndex != -1)
 				{
-					ModelNodeData parent = db.GetInput(function.ParentIndex);
+					ModelNodeData parent = db.GetSsaFunction(function.ParentIndex);
 					if (parent.SortOrder != -1)
 					{
 						function.SortOrder = parent.SortOrder;
@@ -2914,16 +2914,16 @@ internal class ReliabilityToolkit
 			}
 		}
 		while (changed);
-		for (int m = 0; m < db.ModuleCount2(); m++)
+		for (int m = 0; m < db.SsaFailureCount(); m++)
 		{
-			EventNode2 failure = db.GetModule(m);
+			EventNode2 failure = db.GetSsaFailure(m);
 			if (failure.Index != -1)
 			{
-				ModelNodeData function = db.GetInput(failure.Index);
+				ModelNodeData function = db.GetSsaFunction(failure.Index);
 				if (function.SortOrder != -1 && failure.ColumnIndices[0] != -1)
 				{
 					// The effect is filed under the signal of the failure's top-level function.
-					db.GetProbe(failure.ColumnIndices[0]).ParentId = function.SortOrder;
+					db.GetSsaEffect(failure.ColumnIndices[0]).ParentId = function.SortOrder;
 				}
 			}
 		}

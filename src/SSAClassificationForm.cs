@@ -332,8 +332,8 @@ internal class SSAClassificationForm : Form
 		classification.Name = id.Text.Trim();
 		classification.Notes = description.Text.Trim();
 		classification.Score = ValueConverter.ParseDouble(probabilityRequirement.Text);
-		int num = model.FindSheetIndex(classification.Name);
-		// FindSheetIndex returns -1 when no entry has this ID. A match at this entry's own index
+		int num = model.FindSsaClassificationIndex(classification.Name);
+		// FindSsaClassificationIndex returns -1 when no entry has this ID. A match at this entry's own index
 		// is allowed, so saving with an unchanged ID is not rejected as a duplicate.
 		if (num != -1 && index != num)
 		{

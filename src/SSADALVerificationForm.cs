@@ -331,9 +331,9 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                 this.selectionList.Columns.Add(Translator.Translate("DAL"), 100);
             }
 
-            for (int i = 0; i < this.project.ModuleCount2(); i++)
+            for (int i = 0; i < this.project.SsaFailureCount(); i++)
             {
-                EventNode2 forestRecord = this.project.GetModule(i);
+                EventNode2 forestRecord = this.project.GetSsaFailure(i);
 
                 // && binds tighter than ||, so gate records are listed even when disabled, while
                 // RBD blocks are listed only when enabled.
@@ -382,7 +382,7 @@ class SSADALVerificationForm : System.Windows.Forms.Form
             // last failure remain.
             if (this.selectedFailureIndex != -1)
             {
-                EventNode2 forestRecord = this.project.GetModule(this.selectedFailureIndex);
+                EventNode2 forestRecord = this.project.GetSsaFailure(this.selectedFailureIndex);
                 bool loaded = true;
 
                 // Load new cut set file if necessary.
@@ -539,12 +539,12 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                             {
                                 if (forestRecord.ColumnIndices[k] != -1)
                                 {
-                                    IntervalItem be = this.tempProject.GetProbe(forestRecord.ColumnIndices[k]);
+                                    IntervalItem be = this.tempProject.GetSsaEffect(forestRecord.ColumnIndices[k]);
 
                                     // There could be cases where there is no DAL assigned yet (-1), or no target value defined.
                                     if (be.SortOrder != -1)
                                     {
-                                        CacheEntry targets = this.tempProject.GetSheet(be.SortOrder);
+                                        CacheEntry targets = this.tempProject.GetSsaClassification(be.SortOrder);
 
                                         if (dalvalid.IntegrityLevel > targets.IntegrityLevel)
                                             dalRequirementAchieved = false;
@@ -586,9 +586,9 @@ class SSADALVerificationForm : System.Windows.Forms.Form
         {
             // The index is bounds-checked here because this caption can be refreshed after the
             // module list has changed.
-            if (this.selectedFailureIndex != -1 && this.selectedFailureIndex < this.project.ModuleCount2())
+            if (this.selectedFailureIndex != -1 && this.selectedFailureIndex < this.project.SsaFailureCount())
             {
-                EventNode2 forestRecord = this.project.GetModule(this.selectedFailureIndex);
+                EventNode2 forestRecord = this.project.GetSsaFailure(this.selectedFailureIndex);
 
                 this.resultsGroupBox.Text = Translator.Translate("Results for failure") + " " + forestRecord.Label;
 
@@ -627,7 +627,7 @@ class SSADALVerificationForm : System.Windows.Forms.Form
         // A single selected row with a valid module index becomes the current failure. Anything
         // else clears it, so the results empty out.
         if (this.selectionList.SelectedItems.Count == 1 && (int)this.selectionList.SelectedItems[0].Tag > -1 &&
-            (int)this.selectionList.SelectedItems[0].Tag < this.project.ModuleCount2())
+            (int)this.selectionList.SelectedItems[0].Tag < this.project.SsaFailureCount())
         {
             this.selectedFailureIndex = (int) this.selectionList.SelectedItems[0].Tag;
             this.update(2);
@@ -751,9 +751,9 @@ class SSADALVerificationForm : System.Windows.Forms.Form
 
                 text = Translator.Translate("DAL validation results for failure") + " ";
 
-                if (this.selectedFailureIndex > -1 && this.selectedFailureIndex < this.project.ModuleCount2())
+                if (this.selectedFailureIndex > -1 && this.selectedFailureIndex < this.project.SsaFailureCount())
                 {
-                    EventNode2 forestRecord = this.project.GetModule(this.selectedFailureIndex);
+                    EventNode2 forestRecord = this.project.GetSsaFailure(this.selectedFailureIndex);
 
                     text = text + forestRecord.Label;
                 }

@@ -237,9 +237,9 @@ internal class SSADetectionMethodForm : System.Windows.Forms.Form
 			type.Items.Clear();
 			// The not-set entry stands for ParentIndex -1 and is always the first item added.
 			type.Items.Add(ValueConverter.GetNotSetLabel());
-			for (int i = 0; i < model.BusCount(); i++)
+			for (int i = 0; i < model.SsaDetectionMethodTypeCount(); i++)
 			{
-                ItemRecord bus = model.GetBus(i);
+                ItemRecord bus = model.GetSsaDetectionMethodType(i);
 				type.Items.Add(bus.Name);
 			}
             // Stays -1 (no selection) if the name is not found in the list.
@@ -250,7 +250,7 @@ internal class SSADetectionMethodForm : System.Windows.Forms.Form
             }
             else
             {
-                ItemRecord bus = model.GetBus(item.ParentIndex); 
+                ItemRecord bus = model.GetSsaDetectionMethodType(item.ParentIndex); 
                 index = type.FindStringExact(bus.Name);
             }
 			// Setting the index raises type_SelectedIndexChanged, which writes ParentIndex back
@@ -266,7 +266,7 @@ internal class SSADetectionMethodForm : System.Windows.Forms.Form
 		item.Description = description.Text.Trim();
 
 		// IDs are checked for uniqueness through the pin index lookup.
-		int existingIndex = model.FindPinIndex(item.Name);
+		int existingIndex = model.FindSsaDetectionMethodIndex(item.Name);
 		// Only a different item with the same name is a clash; its own index is allowed.
 		if (((existingIndex != -1) && (this.itemIndex != existingIndex)) && (existingIndex != -1))
 		{
@@ -287,8 +287,8 @@ internal class SSADetectionMethodForm : System.Windows.Forms.Form
 			text = (string)this.type.Items[this.type.SelectedIndex];
 		}
 		// The list is sorted, so the bus is found by name, not by list position; the not-set label
-		// maps to whatever FindBusIndex returns for it.
-		int busIndex = model.FindBusIndex(text);
+		// maps to whatever FindSsaDetectionMethodTypeIndex returns for it.
+		int busIndex = model.FindSsaDetectionMethodTypeIndex(text);
 		if (busIndex != item.ParentIndex)
 		{
 			item.ParentIndex = busIndex;

@@ -213,9 +213,9 @@ internal class SSADetectionMethodTypeForm : Form
 		// The not-set entry comes first so a Position of -1 has a matching entry; the list is
 		// sorted, so lookups are by text, not by position.
 		parent.Items.Add(ValueConverter.GetNotSetLabel());
-		for (int i = 0; i < model.BusCount(); i++)
+		for (int i = 0; i < model.SsaDetectionMethodTypeCount(); i++)
 		{
-			ItemRecord bus = model.GetBus(i);
+			ItemRecord bus = model.GetSsaDetectionMethodType(i);
 			parent.Items.Add(bus.Name);
 		}
 		int selectedIndex = -1;
@@ -225,7 +225,7 @@ internal class SSADetectionMethodTypeForm : Form
 		}
 		else
 		{
-			ItemRecord current = model.GetBus(item.Position);
+			ItemRecord current = model.GetSsaDetectionMethodType(item.Position);
 			selectedIndex = parent.FindStringExact(current.Name);
 		}
 		// If no match is found this stays -1 and nothing is selected.
@@ -246,7 +246,7 @@ internal class SSADetectionMethodTypeForm : Form
 		// text in the item.
 		item.Name = id.Text.Trim();
 		item.Notes = description.Text.Trim();
-		int num = model.FindBusIndex(item.Name);
+		int num = model.FindSsaDetectionMethodTypeIndex(item.Name);
 		// Another entry already holding this ID blocks saving; finding the item's own index is
 		// allowed, so it can keep its ID.
 		if (num != -1 && itemIndex != num)
@@ -268,7 +268,7 @@ internal class SSADetectionMethodTypeForm : Form
 			text = (string)parent.Items[parent.SelectedIndex];
 		}
 		// Looked up by name, so the not-set label or an empty selection is expected to yield -1.
-		int num = model.FindBusIndex(text);
+		int num = model.FindSsaDetectionMethodTypeIndex(text);
 		if (num != item.Position)
 		{
 			item.Position = num;

@@ -67,9 +67,9 @@ internal class SSADocumentForm : Form
 			this.group.Items.Clear();
 			// The "not set" entry stands for Position -1.
 			this.group.Items.Add(ValueConverter.GetNotSetLabel());
-			for (int i = 0; i < this.model.MarkerCount(); i++)
+			for (int i = 0; i < this.model.SsaDocumentGroupCount(); i++)
 			{
-				TreeItemRecord marker = this.model.GetMarker(i);
+				TreeItemRecord marker = this.model.GetSsaDocumentGroup(i);
 				this.group.Items.Add(marker.Label);
 			}
 			int selectedIndex = -1;
@@ -81,7 +81,7 @@ internal class SSADocumentForm : Form
 			}
 			else
 			{
-				TreeItemRecord selectedMarker = this.model.GetMarker(this.folder.Position);
+				TreeItemRecord selectedMarker = this.model.GetSsaDocumentGroup(this.folder.Position);
 				selectedIndex = this.group.FindStringExact(selectedMarker.Label);
 			}
 			this.group.SelectedIndex = selectedIndex;
@@ -98,7 +98,7 @@ internal class SSADocumentForm : Form
 		this.folder.Name = this.idTextBox.Text.Trim();
 		this.folder.Description = this.description.Text.Trim();
 		this.folder.Code = this.hyperlink.Text.Trim();
-		int num = this.model.FindCaptionIndex(this.folder.Name);
+		int num = this.model.FindSsaDocumentIndex(this.folder.Name);
 		// A match at this item's own index is allowed, so an unchanged ID passes.
 		if (num != -1 && this.index != num)
 		{
@@ -120,7 +120,7 @@ internal class SSADocumentForm : Form
 		}
 		// The selected label is mapped back to a marker index through the model, since the sorted
 		// list order differs from marker order.
-		int num = this.model.FindMarkerIndex(groupName);
+		int num = this.model.FindSsaDocumentGroupIndex(groupName);
 		if (num != this.folder.Position)
 		{
 			this.folder.Position = num;

@@ -66,9 +66,9 @@ internal class SSADocumentGroupForm : System.Windows.Forms.Form
       this.parent.BeginUpdate();
       this.parent.Items.Clear();
       this.parent.Items.Add(ValueConverter.GetNotSetLabel());
-      for (int i = 0; i < this.model.MarkerCount(); ++i)
+      for (int i = 0; i < this.model.SsaDocumentGroupCount(); ++i)
       {
-        TreeItemRecord item = this.model.GetMarker(i);
+        TreeItemRecord item = this.model.GetSsaDocumentGroup(i);
         this.parent.Items.Add(item.Label);
       }
       int num = -1;
@@ -78,7 +78,7 @@ internal class SSADocumentGroupForm : System.Windows.Forms.Form
       }
       else
       {
-        TreeItemRecord item = this.model.GetMarker(this.group.Index);
+        TreeItemRecord item = this.model.GetSsaDocumentGroup(this.group.Index);
         num = this.parent.FindStringExact(item.Label);
       }
       this.parent.SelectedIndex = num;
@@ -95,7 +95,7 @@ internal class SSADocumentGroupForm : System.Windows.Forms.Form
   {
     this.group.Label = this.id.Text.Trim();
     this.group.Note = this.description.Text.Trim();
-    int num = this.model.FindMarkerIndex(this.group.Label);
+    int num = this.model.FindSsaDocumentGroupIndex(this.group.Label);
     if ((num != -1) && (this.groupIndex != num))
     {
       MessageHelper.ShowMessage(Translator.Translate("ID exists already - specify a unique ID"), Translator.Translate("Error Message"), System.Windows.Forms.MessageBoxButtons.OK);
@@ -114,7 +114,7 @@ internal class SSADocumentGroupForm : System.Windows.Forms.Form
     {
       selected = ((string)(this.parent.Items[this.parent.SelectedIndex]));
     }
-    int num = this.model.FindMarkerIndex(selected);
+    int num = this.model.FindSsaDocumentGroupIndex(selected);
     if ((num != this.group.Index))
     {
       this.group.Index = num;

@@ -361,12 +361,12 @@ class SSAEffectForm : Form
         {
             this.type.BeginUpdate();
             this.type.Items.Clear();
-            // The not-set entry maps back to -1 through FindSignalIndex, so it must stay in the
+            // The not-set entry maps back to -1 through FindSsaEffectTypeIndex, so it must stay in the
             // list for clearing the type.
             this.type.Items.Add(ValueConverter.GetNotSetLabel());
-            for (int i = 0; i < this.model.SignalCount(); i++)
+            for (int i = 0; i < this.model.SsaEffectTypeCount(); i++)
             {
-                SsaEffectType effectType = this.model.GetSignal(i);
+                SsaEffectType effectType = this.model.GetSsaEffectType(i);
                 // An existing effect only lists types whose category matches its current Level; a
                 // new effect lists all types.
                 if (this.effectIndex == -1 || effectType.Category == this.effect.Level)
@@ -381,7 +381,7 @@ class SSAEffectForm : Form
             }
             else
             {
-                SsaEffectType selectedType = this.model.GetSignal(this.effect.ParentId);
+                SsaEffectType selectedType = this.model.GetSsaEffectType(this.effect.ParentId);
                 itemIndex = this.type.FindStringExact(selectedType.Name);
             }
             // FindStringExact returns -1 when no match is found, which leaves nothing selected.
@@ -393,9 +393,9 @@ class SSAEffectForm : Form
             this.classification.BeginUpdate();
             this.classification.Items.Clear();
             this.classification.Items.Add(ValueConverter.GetNotSetLabel());
-            for (int j = 0; j < this.model.SheetCount(); j++)
+            for (int j = 0; j < this.model.SsaClassificationCount(); j++)
             {
-                CacheEntry sheet = this.model.GetSheet(j);
+                CacheEntry sheet = this.model.GetSsaClassification(j);
                 this.classification.Items.Add(sheet.Name);
             }
             int itemIndex1 = -1;
@@ -405,7 +405,7 @@ class SSAEffectForm : Form
             }
             else
             {
-                CacheEntry selectedSheet = this.model.GetSheet(this.effect.SortOrder);
+                CacheEntry selectedSheet = this.model.GetSsaClassification(this.effect.SortOrder);
                 itemIndex1 = this.classification.FindStringExact(selectedSheet.Name);
             }
             this.classification.SelectedIndex = itemIndex1;
@@ -446,7 +446,7 @@ class SSAEffectForm : Form
         this.effect.Name = this.id.Text.Trim();
         this.effect.Description = this.description.Text.Trim();
         this.effect.Reference = this.longDescription.Text.Trim();
-        int num = this.model.FindProbeIndex(this.effect.Name);
+        int num = this.model.FindSsaEffectIndex(this.effect.Name);
         // A match at this effect's own index is allowed so an unchanged ID can be saved again.
         if (num != -1 && this.effectIndex != num)
         {
@@ -468,7 +468,7 @@ class SSAEffectForm : Form
             str = (string)this.type.Items[this.type.SelectedIndex];
         }
         // An empty string or the not-set label is expected to give -1, which clears ParentId.
-        int num = this.model.FindSignalIndex(str);
+        int num = this.model.FindSsaEffectTypeIndex(str);
         if (num != this.effect.ParentId)
         {
             this.effect.ParentId = num;
@@ -476,7 +476,7 @@ class SSAEffectForm : Form
             // category list to show it.
             if (this.effect.ParentId != -1)
             {
-                this.effect.Level = this.model.GetSignal(this.effect.ParentId).Category;
+                this.effect.Level = this.model.GetSsaEffectType(this.effect.ParentId).Category;
                 this.RefreshControls(4);
             }
             // Runs even when the type is cleared, so the category is re-enabled for a new effect.
@@ -491,7 +491,7 @@ class SSAEffectForm : Form
         {
             str = (string)this.classification.Items[this.classification.SelectedIndex];
         }
-        int num = this.model.FindSheetIndex(str);
+        int num = this.model.FindSsaClassificationIndex(str);
         if (num != this.effect.SortOrder)
         {
             this.effect.SortOrder = num;

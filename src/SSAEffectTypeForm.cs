@@ -82,9 +82,9 @@ internal class SSAEffectTypeForm : Form
             this.parent.Items.Add(ValueConverter.GetNotSetLabel());
             // For an existing type, only types in its own category are offered as parents. For a
             // new type (-1), every type is listed.
-            for (int index = 0; index < this.model.SignalCount(); ++index)
+            for (int index = 0; index < this.model.SsaEffectTypeCount(); ++index)
             {
-                SsaEffectType type = this.model.GetSignal(index);
+                SsaEffectType type = this.model.GetSsaEffectType(index);
                 if (this.effectIndex == -1 || type.Category == this.effectType.Category)
                 {
                     this.parent.Items.Add(type.Name);
@@ -97,7 +97,7 @@ internal class SSAEffectTypeForm : Form
             }
             else
             {
-                SsaEffectType parentType = this.model.GetSignal(this.effectType.ParentIndex);
+                SsaEffectType parentType = this.model.GetSsaEffectType(this.effectType.ParentIndex);
                 index1 = this.parent.FindStringExact(parentType.Name);
             }
             // If the parent's ID is not in the filtered list, FindStringExact returns -1 and the
@@ -147,7 +147,7 @@ internal class SSAEffectTypeForm : Form
         // leaves these changes on the object.
         this.effectType.Name = this.id.Text.Trim();
         this.effectType.Description = this.description.Text.Trim();
-        int index = this.model.FindSignalIndex(this.effectType.Name);
+        int index = this.model.FindSsaEffectTypeIndex(this.effectType.Name);
         // A duplicate ID is allowed only when the match is this same type. A new type (-1)
         // therefore clashes with any existing match.
         if (index != -1 && this.effectIndex != index)
@@ -169,7 +169,7 @@ internal class SSAEffectTypeForm : Form
         string str = "";
         if (this.parent.SelectedIndex >= 0)
             str = (string)this.parent.Items[this.parent.SelectedIndex];
-        int num = this.model.FindSignalIndex(str);
+        int num = this.model.FindSsaEffectTypeIndex(str);
         if (num == this.effectType.ParentIndex)
             return;
         this.effectType.ParentIndex = num;
@@ -177,7 +177,7 @@ internal class SSAEffectTypeForm : Form
         // enabled state is recalculated.
         if (this.effectType.ParentIndex != -1)
         {
-            this.effectType.Category = this.model.GetSignal(this.effectType.ParentIndex).Category;
+            this.effectType.Category = this.model.GetSsaEffectType(this.effectType.ParentIndex).Category;
             this.RefreshControls(3);
         }
         this.RefreshControls(4);

@@ -240,7 +240,7 @@ internal class SSAEnvironmentForm : System.Windows.Forms.Form
         item.Description = description.Text.Trim();
 		item.Duration = ValueConverter.ParseDouble(probability.Text);
 
-		int existingIndex = model.FindSourceIndex(item.Name);
+		int existingIndex = model.FindSsaEnvironmentIndex(item.Name);
 		// A match is a clash only when it is another item; finding the item's own index is
 		// allowed.
 		if (((existingIndex != -1) && (this.itemIndex != existingIndex)) && (existingIndex != -1))

@@ -272,9 +272,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			this.function.BeginUpdate();
 			this.function.Items.Clear();
 			this.function.Items.Add(ValueConverter.GetNotSetLabel());
-			for (int i = 0; i < this.project.InputCount(); i++)
+			for (int i = 0; i < this.project.SsaFunctionCount(); i++)
 			{
-				ModelNodeData modelNode = this.project.GetInput(i);
+				ModelNodeData modelNode = this.project.GetSsaFunction(i);
 				this.function.Items.Add(modelNode.ModelName);
 			}
 			// If the stored name is no longer in the list, FindStringExact gives -1 and the combo
@@ -282,7 +282,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			int num = -1;
 			if (this.failure.Index != -1)
 			{
-				string functionName = this.project.GetInput(this.failure.Index).ModelName;
+				string functionName = this.project.GetSsaFunction(this.failure.Index).ModelName;
 				num = this.function.FindStringExact(functionName);
 			}
 			else
@@ -309,7 +309,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			for (int j = 0; j < this.failure.Outputs.Count; j++)
 			{
 				int documentIndex = this.failure.Outputs[j].Index;
-				FolderItem document = this.project.GetCaption(documentIndex);
+				FolderItem document = this.project.GetSsaDocument(documentIndex);
 				ListViewItem listViewItem = this.documentList.Items.Add(document.Name);
 				listViewItem.SubItems.Add(document.Description);
 			}
@@ -333,9 +333,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			// minimum and 120 as the maximum. A 10-character name gives 80; a 20-character name
 			// gives 160, capped at 120.
 			int num1 = 30;
-			for (int k = 0; k < this.project.OutputCount(); k++)
+			for (int k = 0; k < this.project.SsaPhaseCount(); k++)
 			{
-				int length = this.project.GetOutput(k).name.Length * 8;
+				int length = this.project.GetSsaPhase(k).name.Length * 8;
 				if (length <= num1)
 				{
 					continue;
@@ -375,14 +375,14 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 				}
 				this.phaseGrid.Columns.Add(dataGridViewColumn);
 			}
-			if (this.project.OutputCount() > 0)
+			if (this.project.SsaPhaseCount() > 0)
 			{
 				// Every project phase gets a row; the check box shows whether the failure refers
 				// to it.
-				DataGridViewRow[] dataGridViewRowArray = new DataGridViewRow[this.project.OutputCount()];
-				for (int m = 0; m < this.project.OutputCount(); m++)
+				DataGridViewRow[] dataGridViewRowArray = new DataGridViewRow[this.project.SsaPhaseCount()];
+				for (int m = 0; m < this.project.SsaPhaseCount(); m++)
 				{
-					ReportItem phase = this.project.GetOutput(m);
+					ReportItem phase = this.project.GetSsaPhase(m);
 					dataGridViewRowArray[m] = new DataGridViewRow();
 					// The Tag holds the phase index in the project. StorePhaseSelection and
 					// EditSelectedPhase read it back instead of the row position.
@@ -439,9 +439,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			this.environmentGrid.Columns.Clear();
 			// Width rule as for phases: 8 pixels per character, kept between 30 and 120.
 			int num3 = 30;
-			for (int n = 0; n < this.project.SourceCount(); n++)
+			for (int n = 0; n < this.project.SsaEnvironmentCount(); n++)
 			{
-				int length1 = this.project.GetSource(n).Name.Length * 8;
+				int length1 = this.project.GetSsaEnvironment(n).Name.Length * 8;
 				if (length1 <= num3)
 				{
 					continue;
@@ -481,12 +481,12 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 				}
 				this.environmentGrid.Columns.Add(dataGridViewColumn1);
 			}
-			if (this.project.SourceCount() > 0)
+			if (this.project.SsaEnvironmentCount() > 0)
 			{
-				DataGridViewRow[] dataGridViewRowArray1 = new DataGridViewRow[this.project.SourceCount()];
-				for (int p = 0; p < this.project.SourceCount(); p++)
+				DataGridViewRow[] dataGridViewRowArray1 = new DataGridViewRow[this.project.SsaEnvironmentCount()];
+				for (int p = 0; p < this.project.SsaEnvironmentCount(); p++)
 				{
-					ScalarItem environment = this.project.GetSource(p);
+					ScalarItem environment = this.project.GetSsaEnvironment(p);
 					dataGridViewRowArray1[p] = new DataGridViewRow();
 					// The Tag holds the environment index in the project, read back when saving
 					// and editing.
@@ -536,7 +536,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			for (int q = 0; q < this.failure.ChildRefs.Count; q++)
 			{
 				int detectionIndex = this.failure.ChildRefs[q].Index;
-				ProjectTreeItem detectionMethod = this.project.GetPin(detectionIndex);
+				ProjectTreeItem detectionMethod = this.project.GetSsaDetectionMethod(detectionIndex);
 				ListViewItem listViewItem1 = this.detectionList.Items.Add(detectionMethod.Name);
 				listViewItem1.SubItems.Add(detectionMethod.Description);
 			}
@@ -672,9 +672,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 				comboBox.BeginUpdate();
 				comboBox.Items.Clear();
 				comboBox.Items.Add(ValueConverter.GetNotSetLabel());
-				for (int v = 0; v < this.project.ProbeCount(); v++)
+				for (int v = 0; v < this.project.SsaEffectCount(); v++)
 				{
-					IntervalItem effect = this.project.GetProbe(v);
+					IntervalItem effect = this.project.GetSsaEffect(v);
 					// A combo lists only the effects whose Level matches its category, plus the
 					// not-set entry.
 					if (u != effect.Level)
@@ -688,7 +688,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 				// that category.
 				if (this.failure.ColumnIndices[u] != -1)
 				{
-					string str1 = this.project.GetProbe(this.failure.ColumnIndices[u]).Name;
+					string str1 = this.project.GetSsaEffect(this.failure.ColumnIndices[u]).Name;
 					num8 = comboBox.FindStringExact(str1);
 				}
 				else
@@ -728,7 +728,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			int num9 = AnalysisHelpers.FindLowestProbabilityCause(this.project, this.failure);
 			if (num9 != -1)
 			{
-				CacheEntry entry = this.project.GetSheet(num9);
+				CacheEntry entry = this.project.GetSsaClassification(num9);
 				if (entry.Notes.Length <= 0)
 				{
 					this.classification.Text = entry.Name;
@@ -787,7 +787,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 				comboBox4.BeginUpdate();
 				if (this.failure.ColumnIndices[w] != -1)
 				{
-					IntervalItem assignedEffect = this.project.GetProbe(this.failure.ColumnIndices[w]);
+					IntervalItem assignedEffect = this.project.GetSsaEffect(this.failure.ColumnIndices[w]);
 					this.toolTip.SetToolTip(comboBox4, assignedEffect.Description);
 				}
 				else
@@ -822,7 +822,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		// Include All and Exclude All change nothing until OK.
 		this.StorePhaseSelection();
 		this.StoreEnvironmentSelection();
-		int num = this.project.FindModuleIndex(this.failure.Label);
+		int num = this.project.FindSsaFailureIndex(this.failure.Label);
 		// A match on the failure's own index is allowed, so saving without changing the ID passes.
 		if (num != -1 && this.failureIndex != num)
 		{
@@ -853,7 +853,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		{
 			item = empty;
 		}
-		int num = this.project.FindInputIndex(item);
+		int num = this.project.FindSsaFunctionIndex(item);
 		if (num != this.failure.Index)
 		{
 			this.failure.Index = num;
@@ -877,7 +877,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		{
 			item = empty;
 		}
-		int num = this.project.FindProbeIndex(item);
+		int num = this.project.FindSsaEffectIndex(item);
 		// Dependent parts are refreshed only when the index really changes. Part 8 is left alone
 		// here because refilling the combo would raise this event again while it runs.
 		if (num != this.failure.ColumnIndices[0])
@@ -903,7 +903,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		{
 			item = empty;
 		}
-		int num = this.project.FindProbeIndex(item);
+		int num = this.project.FindSsaEffectIndex(item);
 		if (num != this.failure.ColumnIndices[1])
 		{
 			this.failure.ColumnIndices[1] = num;
@@ -927,7 +927,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 		{
 			item = empty;
 		}
-		int num = this.project.FindProbeIndex(item);
+		int num = this.project.FindSsaEffectIndex(item);
 		if (num != this.failure.ColumnIndices[2])
 		{
 			this.failure.ColumnIndices[2] = num;
@@ -989,9 +989,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 	/// </summary>
 	private void newDocumentButton_Click(object sender, EventArgs e)
 	{
-		int num = this.project.CaptionCount();
+		int num = this.project.SsaDocumentCount();
 		ReliabilityWorkbench.mainForm.AddNewObject(new ObjectSlot(FaultTreeModel.ObjectType.SSADOCUMENTGROUP, this.project, -1, -1, -1), ReliabilityWorkbench.mainForm.AddItemKind.Child);
-		int num1 = this.project.CaptionCount();
+		int num1 = this.project.SsaDocumentCount();
 		if (num1 > num)
 		{
 			for (int i = 0; i < this.failure.Outputs.Count; i++)
@@ -1043,7 +1043,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			if (this.phaseGrid.Rows[j].Selected)
 			{
 				int intValue = (int)this.phaseGrid.Rows[j].Tag;
-				if (intValue > -1 && intValue < this.project.OutputCount())
+				if (intValue > -1 && intValue < this.project.SsaPhaseCount())
 				{
 					DiagramRenderer.ParentForm.EditObjectProperties(new ObjectSlot(FaultTreeModel.ObjectType.SSAPHASE, this.project, intValue, -1, -1));
 					this.UpdateControls(4);
@@ -1059,9 +1059,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 	/// </summary>
 	private void newPhaseButton_Click(object sender, EventArgs e)
 	{
-		int num = this.project.OutputCount();
+		int num = this.project.SsaPhaseCount();
 		ReliabilityWorkbench.mainForm.AddNewObject(new ObjectSlot(FaultTreeModel.ObjectType.SSAPHASE, this.project, -1, -1, -1), ReliabilityWorkbench.mainForm.AddItemKind.Item);
-		int num1 = this.project.OutputCount();
+		int num1 = this.project.SsaPhaseCount();
 		if (num1 > num)
 		{
 			for (int i = 0; i < this.failure.ComponentRefs.Count; i++)
@@ -1093,7 +1093,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			if (this.environmentGrid.Rows[j].Selected)
 			{
 				int intValue = (int)this.environmentGrid.Rows[j].Tag;
-				if (intValue > -1 && intValue < this.project.SourceCount())
+				if (intValue > -1 && intValue < this.project.SsaEnvironmentCount())
 				{
 					DiagramRenderer.ParentForm.EditObjectProperties(new ObjectSlot(FaultTreeModel.ObjectType.SSAENVIRONMENT, this.project, intValue, -1, -1));
 					this.UpdateControls(5);
@@ -1109,9 +1109,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 	/// </summary>
 	private void newEnvironmentButton_Click(object sender, EventArgs e)
 	{
-		int num = this.project.SourceCount();
+		int num = this.project.SsaEnvironmentCount();
 		ReliabilityWorkbench.mainForm.AddNewObject(new ObjectSlot(FaultTreeModel.ObjectType.SSAENVIRONMENT, this.project, -1, -1, -1), ReliabilityWorkbench.mainForm.AddItemKind.Item);
-		int num1 = this.project.SourceCount();
+		int num1 = this.project.SsaEnvironmentCount();
 		if (num1 > num)
 		{
 			for (int i = 0; i < this.failure.ConditionRefs.Count; i++)
@@ -1175,9 +1175,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 	/// </summary>
 	private void newDetectionMethodButton_Click(object sender, EventArgs e)
 	{
-		int num = this.project.PinCount();
+		int num = this.project.SsaDetectionMethodCount();
 		ReliabilityWorkbench.mainForm.AddNewObject(new ObjectSlot(FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE, this.project, -1, -1, -1), ReliabilityWorkbench.mainForm.AddItemKind.Child);
-		int num1 = this.project.PinCount();
+		int num1 = this.project.SsaDetectionMethodCount();
 		if (num1 > num)
 		{
 			for (int i = 0; i < this.failure.ChildRefs.Count; i++)
@@ -1318,9 +1318,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 	/// </summary>
 	private void newEffectButton1_Click(object sender, EventArgs e)
 	{
-		int num = this.project.ProbeCount();
+		int num = this.project.SsaEffectCount();
 		ReliabilityWorkbench.mainForm.AddNewObject(new ObjectSlot(FaultTreeModel.ObjectType.SSAEFFECTTYPE, this.project, -1, 0, -1), ReliabilityWorkbench.mainForm.AddItemKind.Child);
-		int num1 = this.project.ProbeCount();
+		int num1 = this.project.SsaEffectCount();
 		if (num1 > num)
 		{
 			this.failure.ColumnIndices[0] = num;
@@ -1334,9 +1334,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 
 	private void newEffectButton2_Click(object sender, EventArgs e)
 	{
-		int num = this.project.ProbeCount();
+		int num = this.project.SsaEffectCount();
 		ReliabilityWorkbench.mainForm.AddNewObject(new ObjectSlot(FaultTreeModel.ObjectType.SSAEFFECTTYPE, this.project, -1, 1, -1), ReliabilityWorkbench.mainForm.AddItemKind.Child);
-		int num1 = this.project.ProbeCount();
+		int num1 = this.project.SsaEffectCount();
 		if (num1 > num)
 		{
 			this.failure.ColumnIndices[1] = num;
@@ -1350,9 +1350,9 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 
 	private void newEffectButton3_Click(object sender, EventArgs e)
 	{
-		int num = this.project.ProbeCount();
+		int num = this.project.SsaEffectCount();
 		ReliabilityWorkbench.mainForm.AddNewObject(new ObjectSlot(FaultTreeModel.ObjectType.SSAEFFECTTYPE, this.project, -1, 2, -1), ReliabilityWorkbench.mainForm.AddItemKind.Child);
-		int num1 = this.project.ProbeCount();
+		int num1 = this.project.SsaEffectCount();
 		if (num1 > num)
 		{
 			this.failure.ColumnIndices[2] = num;
@@ -1642,7 +1642,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			{
 				continue;
 			}
-			if (tag >= this.project.OutputCount())
+			if (tag >= this.project.SsaPhaseCount())
 			{
 				continue;
 			}
@@ -1691,7 +1691,7 @@ internal partial class SSAFailureForm : System.Windows.Forms.Form
 			{
 				continue;
 			}
-			if (tag >= this.project.SourceCount())
+			if (tag >= this.project.SsaEnvironmentCount())
 			{
 				continue;
 			}

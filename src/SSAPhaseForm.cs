@@ -69,7 +69,7 @@ internal class SSAPhaseForm : Form
     this.ssaPhase.name = this.idTextBox.Text.Trim();
     this.ssaPhase.text = this.description.Text.Trim();
     this.ssaPhase.weight = ValueConverter.ParseDouble(this.duration.Text);
-    int objectIndex = this.project.FindOutputIndex(this.ssaPhase.name);
+    int objectIndex = this.project.FindSsaPhaseIndex(this.ssaPhase.name);
     // A match at another index means a different phase already uses this ID; -1 means no phase has
     // it.
     if (objectIndex != -1 && this.editPhase != objectIndex)

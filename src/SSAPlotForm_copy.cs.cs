@@ -109,9 +109,9 @@ internal class SSAPlotForm : Form
 			contributionFunction.Items.Add(ValueConverter.GetSystemLabel());
 			// Entries are the system label followed by every input's name; the combo is sorted, so
 			// list position does not match input index.
-			for (int i = 0; i < current.InputCount(); i++)
+			for (int i = 0; i < current.SsaFunctionCount(); i++)
 			{
-				ModelNodeData input = current.GetInput(i);
+				ModelNodeData input = current.GetSsaFunction(i);
 				contributionFunction.Items.Add(input.ModelName);
 			}
 			int num = -1;
@@ -122,7 +122,7 @@ internal class SSAPlotForm : Form
 			}
 			else
 			{
-				ModelNodeData selected = current.GetInput(model.SyncFailures);
+				ModelNodeData selected = current.GetSsaFunction(model.SyncFailures);
 				num = contributionFunction.FindStringExact(selected.ModelName);
 			}
 			// Search is by exact text because sorting moves items; if no entry matches, -1 leaves
@@ -175,7 +175,7 @@ internal class SSAPlotForm : Form
 	}
 
 	/// <summary>
-	/// Maps the chosen name back to an input index through FindInputIndex; with no selection an
+	/// Maps the chosen name back to an input index through FindSsaFunctionIndex; with no selection an
 	/// empty name is looked up.
 	/// </summary>
 	private void contributionFunction_SelectedIndexChanged(object sender, EventArgs e)
@@ -186,7 +186,7 @@ internal class SSAPlotForm : Form
 		{
 			text = (string)contributionFunction.Items[contributionFunction.SelectedIndex];
 		}
-		int num = current.FindInputIndex(text);
+		int num = current.FindSsaFunctionIndex(text);
 		// The selection is written to the model at once, not on OK, so Cancel does not undo it.
 		if (num != model.SyncFailures)
 		{

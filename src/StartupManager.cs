@@ -863,12 +863,12 @@ internal class StartupManager
 			{
 				if (table.objectType_0 == FaultTreeModel.ObjectType.SSAFAILURE)
 				{
-					EventNode2 failure = project.GetModule(safetyIndex);
+					EventNode2 failure = project.GetSsaFailure(safetyIndex);
 					failure.IsEnabled = true;
 				}
 				else if (table.objectType_0 == FaultTreeModel.ObjectType.SSAFUNCTION)
 				{
-					ModelNodeData function = project.GetInput(safetyIndex);
+					ModelNodeData function = project.GetSsaFunction(safetyIndex);
 					function.IsExpanded = true;
 				}
 			}

@@ -70,12 +70,12 @@ internal partial class TableDefinition
 		{ FaultTreeModel.ObjectType.FMMODE, "GetFmMode" }, { FaultTreeModel.ObjectType.FMSEVERITY, "GetFmSeverity" },
 		{ FaultTreeModel.ObjectType.FMAPPORT, "GetFmApPort" }, { FaultTreeModel.ObjectType.FMPHRASE, "GetFmPhrase" },
 		{ FaultTreeModel.ObjectType.GROWTHSET, "GetGrowthSet" }, { FaultTreeModel.ObjectType.GROWTHSETTYPE, "GetGrowthSetType" },
-		{ FaultTreeModel.ObjectType.ALLOCATIONBLOCK, "GetAllocationBlock" }, { FaultTreeModel.ObjectType.SSACLASSIFICATION, "GetSheet" },
-		{ FaultTreeModel.ObjectType.SSADETECTIONMETHOD, "GetPin" }, { FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE, "GetBus" },
-		{ FaultTreeModel.ObjectType.SSADOCUMENT, "GetCaption" }, { FaultTreeModel.ObjectType.SSADOCUMENTGROUP, "GetMarker" },
-		{ FaultTreeModel.ObjectType.SSAEFFECT, "GetProbe" }, { FaultTreeModel.ObjectType.SSAEFFECTTYPE, "GetSignal" },
-		{ FaultTreeModel.ObjectType.SSAENVIRONMENT, "GetSource" }, { FaultTreeModel.ObjectType.SSAFAILURE, "GetModule" },
-		{ FaultTreeModel.ObjectType.SSAFUNCTION, "GetInput" }, { FaultTreeModel.ObjectType.SSAPHASE, "GetOutput" },
+		{ FaultTreeModel.ObjectType.ALLOCATIONBLOCK, "GetAllocationBlock" }, { FaultTreeModel.ObjectType.SSACLASSIFICATION, "GetSsaClassification" },
+		{ FaultTreeModel.ObjectType.SSADETECTIONMETHOD, "GetSsaDetectionMethod" }, { FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE, "GetSsaDetectionMethodType" },
+		{ FaultTreeModel.ObjectType.SSADOCUMENT, "GetSsaDocument" }, { FaultTreeModel.ObjectType.SSADOCUMENTGROUP, "GetSsaDocumentGroup" },
+		{ FaultTreeModel.ObjectType.SSAEFFECT, "GetSsaEffect" }, { FaultTreeModel.ObjectType.SSAEFFECTTYPE, "GetSsaEffectType" },
+		{ FaultTreeModel.ObjectType.SSAENVIRONMENT, "GetSsaEnvironment" }, { FaultTreeModel.ObjectType.SSAFAILURE, "GetSsaFailure" },
+		{ FaultTreeModel.ObjectType.SSAFUNCTION, "GetSsaFunction" }, { FaultTreeModel.ObjectType.SSAPHASE, "GetSsaPhase" },
 		{ FaultTreeModel.ObjectType.SSAPHRASE, "GetSsaPhrase" }, { FaultTreeModel.ObjectType.SSAPHRASETYPE, "GetSsaPhraseType" }
 	};
 
@@ -851,13 +851,13 @@ internal partial class TableDefinition
 		for (int category = 0; category < StartupManager.DefaultRetryCount; category++)
 		{
 			int column = category;
-			Link("Effect" + (category + 1), TableKind.const_117, (m, i) => m.GetModule(i).ColumnIndices[column]);
+			Link("Effect" + (category + 1), TableKind.const_117, (m, i) => m.GetSsaFailure(i).ColumnIndices[column]);
 		}
 		FaultTreeModel.ObjectType failure = FaultTreeModel.ObjectType.SSAFAILURE;
-		Func<FaultTreeModel.ObjectType, bool, Func<FaultTreeModel, EventNode2, string>> items = (type, described) => (m, f) => AnalysisHelpers.GetLinkedItemsText(failure, type, m, m.FindModuleIndex(f.Label), described);
-		Result<EventNode2, string>("Effect", "Effect", (m, f) => Effects(m, m.FindModuleIndex(f.Label)));
-		Result<EventNode2, string>("Classification", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindModuleIndex(f.Label), false));
-		Result<EventNode2, string>("ClassificationDescription", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindModuleIndex(f.Label), true));
+		Func<FaultTreeModel.ObjectType, bool, Func<FaultTreeModel, EventNode2, string>> items = (type, described) => (m, f) => AnalysisHelpers.GetLinkedItemsText(failure, type, m, m.FindSsaFailureIndex(f.Label), described);
+		Result<EventNode2, string>("Effect", "Effect", (m, f) => Effects(m, m.FindSsaFailureIndex(f.Label)));
+		Result<EventNode2, string>("Classification", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindSsaFailureIndex(f.Label), false));
+		Result<EventNode2, string>("ClassificationDescription", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindSsaFailureIndex(f.Label), true));
 		Result("Phases", "Phases", items(FaultTreeModel.ObjectType.SSAPHASE, false));
 		Result("PhaseDescriptions", "Phases", items(FaultTreeModel.ObjectType.SSAPHASE, true));
 		Result("Environments", "Environments", items(FaultTreeModel.ObjectType.SSAENVIRONMENT, false));
@@ -867,7 +867,7 @@ internal partial class TableDefinition
 		Result<EventNode2, string>("Object", "Probability verification object", (m, f) => AnalysisHelpers.GetObjectLabel(m, f.Attributes));
 		Result<EventNode2, string>("Method", "Probability verification method", (m, f) => AnalysisHelpers.GetObjectTypeLabel(f.Attributes));
 		Result<EventNode2, double>("Requirement", "Probability requirement", (m, f) => AnalysisHelpers.GetMinimumRequiredValue(f, m));
-		Result<EventNode2, string>("RequirementStatus", "Requirement status", (m, f) => AnalysisHelpers.GetAchievementStatus(failure, m, m.FindModuleIndex(f.Label)));
+		Result<EventNode2, string>("RequirementStatus", "Requirement status", (m, f) => AnalysisHelpers.GetAchievementStatus(failure, m, m.FindSsaFailureIndex(f.Label)));
 	}
 
 	/// <summary>A functional hazard's effects, one line for each category that has one (its description, else its ID).</summary>

@@ -422,10 +422,10 @@ internal partial class TreeViewBuilder
             }
         }
 
-        count = model.MarkerCount();
+        count = model.SsaDocumentGroupCount();
         for (int i = 0; i < count; i++)
         {
-            TreeItemRecord item = model.GetMarker(i);
+            TreeItemRecord item = model.GetSsaDocumentGroup(i);
             if (item.Index == -1)
             {
                 item.Position = 0;
@@ -440,10 +440,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                TreeItemRecord item = model.GetMarker(i);
+                TreeItemRecord item = model.GetSsaDocumentGroup(i);
                 if (item.Position == -1)
                 {
-                    TreeItemRecord parent = model.GetMarker(item.Index);
+                    TreeItemRecord parent = model.GetSsaDocumentGroup(item.Index);
                     if (parent.Position != -1)
                     {
                         item.Position = parent.Position + 1;
@@ -454,10 +454,10 @@ internal partial class TreeViewBuilder
         }
         while (changed);
 
-        count = model.BusCount();
+        count = model.SsaDetectionMethodTypeCount();
         for (int i = 0; i < count; i++)
         {
-            ItemRecord item = model.GetBus(i);
+            ItemRecord item = model.GetSsaDetectionMethodType(i);
             if (item.Position == -1)
             {
                 item.ParentIndex = 0;
@@ -472,10 +472,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                ItemRecord item = model.GetBus(i);
+                ItemRecord item = model.GetSsaDetectionMethodType(i);
                 if (item.ParentIndex == -1)
                 {
-                    ItemRecord parent = model.GetBus(item.Position);
+                    ItemRecord parent = model.GetSsaDetectionMethodType(item.Position);
                     if (parent.ParentIndex != -1)
                     {
                         item.ParentIndex = parent.ParentIndex + 1;
@@ -486,10 +486,10 @@ internal partial class TreeViewBuilder
         }
         while (changed);
 
-        count = model.SignalCount();
+        count = model.SsaEffectTypeCount();
         for (int i = 0; i < count; i++)
         {
-            SsaEffectType item = model.GetSignal(i);
+            SsaEffectType item = model.GetSsaEffectType(i);
             if (item.ParentIndex == -1)
             {
                 item.Level = 0;
@@ -504,10 +504,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                SsaEffectType item = model.GetSignal(i);
+                SsaEffectType item = model.GetSsaEffectType(i);
                 if (item.Level == -1)
                 {
-                    SsaEffectType parent = model.GetSignal(item.ParentIndex);
+                    SsaEffectType parent = model.GetSsaEffectType(item.ParentIndex);
                     if (parent.Level != -1)
                     {
                         item.Level = parent.Level + 1;
@@ -552,10 +552,10 @@ internal partial class TreeViewBuilder
 
         // Inputs must be resolved before modules, because module depth is read from input Priority
         // below.
-        count = model.InputCount();
+        count = model.SsaFunctionCount();
         for (int i = 0; i < count; i++)
         {
-            ModelNodeData item = model.GetInput(i);
+            ModelNodeData item = model.GetSsaFunction(i);
             if (item.ParentIndex == -1)
             {
                 item.Priority = 0;
@@ -570,10 +570,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                ModelNodeData item = model.GetInput(i);
+                ModelNodeData item = model.GetSsaFunction(i);
                 if (item.Priority == -1)
                 {
-                    ModelNodeData parent = model.GetInput(item.ParentIndex);
+                    ModelNodeData parent = model.GetSsaFunction(item.ParentIndex);
                     if (parent.Priority != -1)
                     {
                         item.Priority = parent.Priority + 1;
@@ -586,17 +586,17 @@ internal partial class TreeViewBuilder
 
         // A module with Index -1 sits at depth 0. Otherwise its depth is one more than its input's
         // Priority, so an input at 1 gives Category 2.
-        count = model.ModuleCount2();
+        count = model.SsaFailureCount();
         for (int i = 0; i < count; i++)
         {
-            EventNode2 module = model.GetModule(i);
+            EventNode2 module = model.GetSsaFailure(i);
             if (module.Index == -1)
             {
                 module.Category = 0;
             }
             else
             {
-                ModelNodeData input = model.GetInput(module.Index);
+                ModelNodeData input = model.GetSsaFunction(module.Index);
                 module.Category = input.Priority + 1;
             }
         }

@@ -676,9 +676,9 @@ internal partial class TreeViewBuilder
 		}
 		// Buses, markers, signals and counters store both expansion and selection, like the groups
 		// above.
-		for (int i = 0; i < model.BusCount(); i++)
+		for (int i = 0; i < model.SsaDetectionMethodTypeCount(); i++)
 		{
-			ItemRecord bus = model.GetBus(i);
+			ItemRecord bus = model.GetSsaDetectionMethodType(i);
 			if (bus.Node != null)
 			{
 				bus.IsHidden = bus.Node.IsExpanded;
@@ -692,9 +692,9 @@ internal partial class TreeViewBuilder
 				bus.IsLocked = false;
 			}
 		}
-		for (int i = 0; i < model.MarkerCount(); i++)
+		for (int i = 0; i < model.SsaDocumentGroupCount(); i++)
 		{
-			TreeItemRecord marker = model.GetMarker(i);
+			TreeItemRecord marker = model.GetSsaDocumentGroup(i);
 			if (marker.Node != null)
 			{
 				marker.IsSelected = marker.Node.IsExpanded;
@@ -708,9 +708,9 @@ internal partial class TreeViewBuilder
 				marker.IsLocked = false;
 			}
 		}
-		for (int i = 0; i < model.SignalCount(); i++)
+		for (int i = 0; i < model.SsaEffectTypeCount(); i++)
 		{
-			SsaEffectType signal = model.GetSignal(i);
+			SsaEffectType signal = model.GetSsaEffectType(i);
 			if (signal.Node != null)
 			{
 				signal.IsExpanded = signal.Node.IsExpanded;
@@ -740,9 +740,9 @@ internal partial class TreeViewBuilder
 				counter.IsLocked = false;
 			}
 		}
-		for (int i = 0; i < model.SheetCount(); i++)
+		for (int i = 0; i < model.SsaClassificationCount(); i++)
 		{
-			CacheEntry sheet = model.GetSheet(i);
+			CacheEntry sheet = model.GetSsaClassification(i);
 			if (treeView != null && sheet.Node != null && sheet.Node == treeView.SelectedNode)
 			{
 				sheet.IsEnabled = true;
@@ -752,9 +752,9 @@ internal partial class TreeViewBuilder
 				sheet.IsEnabled = false;
 			}
 		}
-		for (int i = 0; i < model.PinCount(); i++)
+		for (int i = 0; i < model.SsaDetectionMethodCount(); i++)
 		{
-			ProjectTreeItem pin = model.GetPin(i);
+			ProjectTreeItem pin = model.GetSsaDetectionMethod(i);
 			if (treeView != null && pin.TreeNode != null && pin.TreeNode == treeView.SelectedNode)
 			{
 				pin.IsEnabled = true;
@@ -764,9 +764,9 @@ internal partial class TreeViewBuilder
 				pin.IsEnabled = false;
 			}
 		}
-		for (int i = 0; i < model.CaptionCount(); i++)
+		for (int i = 0; i < model.SsaDocumentCount(); i++)
 		{
-			FolderItem caption = model.GetCaption(i);
+			FolderItem caption = model.GetSsaDocument(i);
 			if (treeView != null && caption.Node != null && caption.Node == treeView.SelectedNode)
 			{
 				caption.IsEnabled = true;
@@ -776,9 +776,9 @@ internal partial class TreeViewBuilder
 				caption.IsEnabled = false;
 			}
 		}
-		for (int i = 0; i < model.ProbeCount(); i++)
+		for (int i = 0; i < model.SsaEffectCount(); i++)
 		{
-			IntervalItem probe = model.GetProbe(i);
+			IntervalItem probe = model.GetSsaEffect(i);
 			if (treeView != null && probe.Node != null && probe.Node == treeView.SelectedNode)
 			{
 				probe.IsExpanded = true;
@@ -788,9 +788,9 @@ internal partial class TreeViewBuilder
 				probe.IsExpanded = false;
 			}
 		}
-		for (int i = 0; i < model.SourceCount(); i++)
+		for (int i = 0; i < model.SsaEnvironmentCount(); i++)
 		{
-			ScalarItem source = model.GetSource(i);
+			ScalarItem source = model.GetSsaEnvironment(i);
 			if (treeView != null && source.Node != null && source.Node == treeView.SelectedNode)
 			{
 				source.IsEnabled = true;
@@ -800,9 +800,9 @@ internal partial class TreeViewBuilder
 				source.IsEnabled = false;
 			}
 		}
-		for (int i = 0; i < model.ModuleCount2(); i++)
+		for (int i = 0; i < model.SsaFailureCount(); i++)
 		{
-			EventNode2 module = model.GetModule(i);
+			EventNode2 module = model.GetSsaFailure(i);
 			if (treeView != null && module.TreeNode != null && module.TreeNode == treeView.SelectedNode)
 			{
 				module.IsEnabled = true;
@@ -813,9 +813,9 @@ internal partial class TreeViewBuilder
 			}
 		}
 		// Inputs are matched through TreeNodeView.
-		for (int i = 0; i < model.InputCount(); i++)
+		for (int i = 0; i < model.SsaFunctionCount(); i++)
 		{
-			ModelNodeData input = model.GetInput(i);
+			ModelNodeData input = model.GetSsaFunction(i);
 			if (input.TreeNodeView != null)
 			{
 				input.IsDirty = input.TreeNodeView.IsExpanded;
@@ -829,9 +829,9 @@ internal partial class TreeViewBuilder
 				input.IsExpanded = false;
 			}
 		}
-		for (int i = 0; i < model.OutputCount(); i++)
+		for (int i = 0; i < model.SsaPhaseCount(); i++)
 		{
-			ReportItem output = model.GetOutput(i);
+			ReportItem output = model.GetSsaPhase(i);
 			if (treeView != null && output.node != null && output.node == treeView.SelectedNode)
 			{
 				output.enabled = true;

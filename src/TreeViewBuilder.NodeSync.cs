@@ -678,7 +678,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 		{
-			TreeItemRecord documentGroup = model.GetMarker(index);
+			TreeItemRecord documentGroup = model.GetSsaDocumentGroup(index);
 			existingNode = documentGroup.Node;
 			text = documentGroup.Label;
 			description = documentGroup.Note;
@@ -688,7 +688,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				TreeItemRecord parentGroup = model.GetMarker(documentGroup.Index);
+				TreeItemRecord parentGroup = model.GetSsaDocumentGroup(documentGroup.Index);
 				parentNode = parentGroup.Node;
 			}
 			itemKind = documentGroup.ItemKind;
@@ -697,7 +697,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 		{
-			FolderItem document = model.GetCaption(index);
+			FolderItem document = model.GetSsaDocument(index);
 			existingNode = document.Node;
 			text = document.Name;
 			description = document.Description;
@@ -707,7 +707,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				TreeItemRecord documentGroup = model.GetMarker(document.Position);
+				TreeItemRecord documentGroup = model.GetSsaDocumentGroup(document.Position);
 				parentNode = documentGroup.Node;
 			}
 			itemKind = document.Kind;
@@ -715,7 +715,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 		{
-			ItemRecord methodType = model.GetBus(index);
+			ItemRecord methodType = model.GetSsaDetectionMethodType(index);
 			existingNode = methodType.Node;
 			text = methodType.Name;
 			description = methodType.Notes;
@@ -725,7 +725,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ItemRecord parentType = model.GetBus(methodType.Position);
+				ItemRecord parentType = model.GetSsaDetectionMethodType(methodType.Position);
 				parentNode = parentType.Node;
 			}
 			itemKind = methodType.Kind;
@@ -734,7 +734,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 		{
-			ProjectTreeItem method = model.GetPin(index);
+			ProjectTreeItem method = model.GetSsaDetectionMethod(index);
 			existingNode = method.TreeNode;
 			text = method.Name;
 			description = method.Description;
@@ -744,7 +744,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ItemRecord methodType = model.GetBus(method.ParentIndex);
+				ItemRecord methodType = model.GetSsaDetectionMethodType(method.ParentIndex);
 				parentNode = methodType.Node;
 			}
 			itemKind = method.Kind;
@@ -752,7 +752,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 		{
-			SsaEffectType effectType = model.GetSignal(index);
+			SsaEffectType effectType = model.GetSsaEffectType(index);
 			existingNode = effectType.Node;
 			text = effectType.Name;
 			description = effectType.Description;
@@ -764,7 +764,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				SsaEffectType parentType = model.GetSignal(effectType.ParentIndex);
+				SsaEffectType parentType = model.GetSsaEffectType(effectType.ParentIndex);
 				parentNode = parentType.Node;
 			}
 			itemKind = effectType.Kind;
@@ -773,7 +773,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECT)
 		{
-			IntervalItem effect = model.GetProbe(index);
+			IntervalItem effect = model.GetSsaEffect(index);
 			existingNode = effect.Node;
 			text = effect.Name;
 			description = effect.Description;
@@ -783,7 +783,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				SsaEffectType effectType = model.GetSignal(effect.ParentId);
+				SsaEffectType effectType = model.GetSsaEffectType(effect.ParentId);
 				parentNode = effectType.Node;
 			}
 			itemKind = effect.State;
@@ -828,7 +828,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 		{
-			ModelNodeData function = model.GetInput(index);
+			ModelNodeData function = model.GetSsaFunction(index);
 			existingNode = function.TreeNodeView;
 			text = function.ModelName;
 			description = function.Comment;
@@ -838,7 +838,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ModelNodeData parentFunction = model.GetInput(function.ParentIndex);
+				ModelNodeData parentFunction = model.GetSsaFunction(function.ParentIndex);
 				parentNode = parentFunction.TreeNodeView;
 			}
 			itemKind = function.Kind;
@@ -879,7 +879,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAFAILURE)
 		{
-			EventNode2 failure = model.GetModule(index);
+			EventNode2 failure = model.GetSsaFailure(index);
 			existingNode = failure.TreeNode;
 			text = failure.Label;
 			description = failure.Comment;
@@ -889,7 +889,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ModelNodeData function = model.GetInput(failure.Index);
+				ModelNodeData function = model.GetSsaFunction(failure.Index);
 				parentNode = function.TreeNodeView;
 			}
 			itemKind = failure.Kind;
@@ -944,7 +944,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSACLASSIFICATION)
 		{
-			CacheEntry classification = model.GetSheet(index);
+			CacheEntry classification = model.GetSsaClassification(index);
 			existingNode = classification.Node;
 			text = classification.Name;
 			description = classification.Notes;
@@ -961,7 +961,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAENVIRONMENT)
 		{
-			ScalarItem environment = model.GetSource(index);
+			ScalarItem environment = model.GetSsaEnvironment(index);
 			existingNode = environment.Node;
 			text = environment.Name;
 			description = environment.Description;
@@ -977,7 +977,7 @@ internal partial class TreeViewBuilder
 			{
 				return;
 			}
-			ReportItem phase = model.GetOutput(index);
+			ReportItem phase = model.GetSsaPhase(index);
 			existingNode = phase.node;
 			text = phase.name;
 			description = phase.text;
@@ -1287,57 +1287,57 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSACLASSIFICATION)
 		{
-			CacheEntry classification = model.GetSheet(index);
+			CacheEntry classification = model.GetSsaClassification(index);
 			classification.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 		{
-			ProjectTreeItem method = model.GetPin(index);
+			ProjectTreeItem method = model.GetSsaDetectionMethod(index);
 			method.TreeNode = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 		{
-			ItemRecord methodType = model.GetBus(index);
+			ItemRecord methodType = model.GetSsaDetectionMethodType(index);
 			methodType.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 		{
-			FolderItem document = model.GetCaption(index);
+			FolderItem document = model.GetSsaDocument(index);
 			document.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 		{
-			TreeItemRecord documentGroup = model.GetMarker(index);
+			TreeItemRecord documentGroup = model.GetSsaDocumentGroup(index);
 			documentGroup.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECT)
 		{
-			IntervalItem effect = model.GetProbe(index);
+			IntervalItem effect = model.GetSsaEffect(index);
 			effect.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 		{
-			SsaEffectType effectType = model.GetSignal(index);
+			SsaEffectType effectType = model.GetSsaEffectType(index);
 			effectType.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAENVIRONMENT)
 		{
-			ScalarItem environment = model.GetSource(index);
+			ScalarItem environment = model.GetSsaEnvironment(index);
 			environment.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAFAILURE)
 		{
-			EventNode2 failure = model.GetModule(index);
+			EventNode2 failure = model.GetSsaFailure(index);
 			failure.TreeNode = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 		{
-			ModelNodeData function = model.GetInput(index);
+			ModelNodeData function = model.GetSsaFunction(index);
 			function.TreeNodeView = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHASE)
 		{
-			ReportItem phase = model.GetOutput(index);
+			ReportItem phase = model.GetSsaPhase(index);
 			phase.node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASE)

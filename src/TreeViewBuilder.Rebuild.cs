@@ -490,12 +490,12 @@ partial class TreeViewBuilder
 
         string title = BuildTitle(project, project.SyncHostName, project.SyncUserName);
         project.BuildNode.Text = BuildEmptyLabel(title, project);
-        int functionCount = project.InputCount();
+        int functionCount = project.SsaFunctionCount();
         int maxLevel = -1;
 
         for (int j = 0; j < functionCount; ++j)
         {
-          ModelNodeData function = project.GetInput(j);
+          ModelNodeData function = project.GetSsaFunction(j);
 
           if (function.Priority > maxLevel)
           {
@@ -508,7 +508,7 @@ partial class TreeViewBuilder
         {
           for (int k = 0; k < functionCount; ++k)
           {
-            ModelNodeData function = project.GetInput(k);
+            ModelNodeData function = project.GetSsaFunction(k);
 
             if (function.Priority == j)
             {
@@ -522,11 +522,11 @@ partial class TreeViewBuilder
 
         // Failures follow the functions with no level ordering, after the functions' progress
         // step.
-        int failureCount = project.ModuleCount2();
+        int failureCount = project.SsaFailureCount();
 
         for (int j = 0; j < failureCount; ++j)
         {
-          project.GetModule(j);
+          project.GetSsaFailure(j);
           SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.SSAFAILURE, project, j, -1, -1), rebuild);
         }
 
@@ -570,12 +570,12 @@ partial class TreeViewBuilder
           }
         }
 
-        int effectTypeCount = project.SignalCount();
+        int effectTypeCount = project.SsaEffectTypeCount();
         maxLevel = -1;
 
         for (int j = 0; j < effectTypeCount; ++j)
         {
-          SsaEffectType effectType = project.GetSignal(j);
+          SsaEffectType effectType = project.GetSsaEffectType(j);
 
           if (effectType.Level > maxLevel)
           {
@@ -587,7 +587,7 @@ partial class TreeViewBuilder
         {
           for (int k = 0; k < effectTypeCount; ++k)
           {
-            SsaEffectType effectType = project.GetSignal(k);
+            SsaEffectType effectType = project.GetSsaEffectType(k);
 
             if (effectType.Level == j)
             {
@@ -599,11 +599,11 @@ partial class TreeViewBuilder
         ProgressIndicator.SetValue(progress);
         progress++;
 
-        int effectCount = project.ProbeCount();
+        int effectCount = project.SsaEffectCount();
 
         for (int j = 0; j < effectCount; ++j)
         {
-          project.GetProbe(j);
+          project.GetSsaEffect(j);
           SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.SSAEFFECT, project, j, -1, -1), rebuild);
         }
 
@@ -624,11 +624,11 @@ partial class TreeViewBuilder
           project.PackagesNode.Tag = headerSlot;
         }
 
-        int classificationCount = project.SheetCount();
+        int classificationCount = project.SsaClassificationCount();
 
         for (int j = 0; j < classificationCount; ++j)
         {
-          project.GetSheet(j);
+          project.GetSsaClassification(j);
           SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.SSACLASSIFICATION, project, j, -1, -1), rebuild);
         }
 
@@ -649,11 +649,11 @@ partial class TreeViewBuilder
           project.ImportsNode.Tag = headerSlot;
         }
 
-        int phaseCount = project.OutputCount();
+        int phaseCount = project.SsaPhaseCount();
 
         for (int j = 0; j < phaseCount; ++j)
         {
-          project.GetOutput(j);
+          project.GetSsaPhase(j);
           SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.SSAPHASE, project, j, -1, -1), rebuild);
         }
 
@@ -674,11 +674,11 @@ partial class TreeViewBuilder
           project.ModulesNode.Tag = headerSlot;
         }
 
-        int environmentCount = project.SourceCount();
+        int environmentCount = project.SsaEnvironmentCount();
 
         for (int j = 0; j < environmentCount; ++j)
         {
-          project.GetSource(j);
+          project.GetSsaEnvironment(j);
           SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.SSAENVIRONMENT, project, j, -1, -1), rebuild);
         }
 
@@ -699,12 +699,12 @@ partial class TreeViewBuilder
           project.TempNode.Tag = headerSlot;
         }
 
-        int methodTypeCount = project.BusCount();
+        int methodTypeCount = project.SsaDetectionMethodTypeCount();
         maxLevel = -1;
 
         for (int j = 0; j < methodTypeCount; ++j)
         {
-          ItemRecord methodType = project.GetBus(j);
+          ItemRecord methodType = project.GetSsaDetectionMethodType(j);
 
           if (methodType.ParentIndex > maxLevel)
           {
@@ -717,7 +717,7 @@ partial class TreeViewBuilder
         {
           for (int k = 0; k < methodTypeCount; ++k)
           {
-            ItemRecord methodType = project.GetBus(k);
+            ItemRecord methodType = project.GetSsaDetectionMethodType(k);
 
             if (methodType.ParentIndex == j)
             {
@@ -729,11 +729,11 @@ partial class TreeViewBuilder
         ProgressIndicator.SetValue(progress);
         progress++;
 
-        int methodCount = project.PinCount();
+        int methodCount = project.SsaDetectionMethodCount();
 
         for (int j = 0; j < methodCount; ++j)
         {
-          project.GetPin(j);
+          project.GetSsaDetectionMethod(j);
           SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.SSADETECTIONMETHOD, project, j, -1, -1), rebuild);
         }
 
@@ -754,12 +754,12 @@ partial class TreeViewBuilder
           project.HistoryNode.Tag = headerSlot;
         }
 
-        int documentGroupCount = project.MarkerCount();
+        int documentGroupCount = project.SsaDocumentGroupCount();
         maxLevel = -1;
 
         for (int j = 0; j < documentGroupCount; ++j)
         {
-          TreeItemRecord documentGroup = project.GetMarker(j);
+          TreeItemRecord documentGroup = project.GetSsaDocumentGroup(j);
 
           if (documentGroup.Position > maxLevel)
           {
@@ -771,7 +771,7 @@ partial class TreeViewBuilder
         {
           for (int k = 0; k < documentGroupCount; ++k)
           {
-            TreeItemRecord documentGroup = project.GetMarker(k);
+            TreeItemRecord documentGroup = project.GetSsaDocumentGroup(k);
 
             if (documentGroup.Position == j)
             {
@@ -783,11 +783,11 @@ partial class TreeViewBuilder
         ProgressIndicator.SetValue(progress);
         progress++;
 
-        int documentCount = project.CaptionCount();
+        int documentCount = project.SsaDocumentCount();
 
         for (int j = 0; j < documentCount; ++j)
         {
-          project.GetCaption(j);
+          project.GetSsaDocument(j);
           SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.SSADOCUMENT, project, j, -1, -1), rebuild);
         }
 
@@ -2279,9 +2279,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.MarkerCount(); ++j)
+        for (int j = 0; j < project.SsaDocumentGroupCount(); ++j)
         {
-          TreeItemRecord documentGroup = project.GetMarker(j);
+          TreeItemRecord documentGroup = project.GetSsaDocumentGroup(j);
 
           if ((documentGroup.Node != null) && documentGroup.IsSelected)
           {
@@ -2294,9 +2294,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.BusCount(); ++j)
+        for (int j = 0; j < project.SsaDetectionMethodTypeCount(); ++j)
         {
-          ItemRecord methodType = project.GetBus(j);
+          ItemRecord methodType = project.GetSsaDetectionMethodType(j);
 
           if ((methodType.Node != null) && methodType.IsHidden)
           {
@@ -2309,9 +2309,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.SignalCount(); ++j)
+        for (int j = 0; j < project.SsaEffectTypeCount(); ++j)
         {
-          SsaEffectType effectType = project.GetSignal(j);
+          SsaEffectType effectType = project.GetSsaEffectType(j);
 
           if ((effectType.Node != null) && effectType.IsExpanded)
           {
@@ -2339,9 +2339,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.SheetCount(); ++j)
+        for (int j = 0; j < project.SsaClassificationCount(); ++j)
         {
-          CacheEntry classification = project.GetSheet(j);
+          CacheEntry classification = project.GetSsaClassification(j);
 
           if ((classification.Node != null) && classification.IsEnabled)
           {
@@ -2349,9 +2349,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.PinCount(); ++j)
+        for (int j = 0; j < project.SsaDetectionMethodCount(); ++j)
         {
-          ProjectTreeItem method = project.GetPin(j);
+          ProjectTreeItem method = project.GetSsaDetectionMethod(j);
 
           if ((method.TreeNode != null) && method.IsEnabled)
           {
@@ -2359,9 +2359,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.CaptionCount(); ++j)
+        for (int j = 0; j < project.SsaDocumentCount(); ++j)
         {
-          FolderItem document = project.GetCaption(j);
+          FolderItem document = project.GetSsaDocument(j);
 
           if ((document.Node != null) && document.IsEnabled)
           {
@@ -2369,9 +2369,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.ProbeCount(); ++j)
+        for (int j = 0; j < project.SsaEffectCount(); ++j)
         {
-          IntervalItem effect = project.GetProbe(j);
+          IntervalItem effect = project.GetSsaEffect(j);
 
           if ((effect.Node != null) && effect.IsExpanded)
           {
@@ -2379,9 +2379,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.SourceCount(); ++j)
+        for (int j = 0; j < project.SsaEnvironmentCount(); ++j)
         {
-          ScalarItem environment = project.GetSource(j);
+          ScalarItem environment = project.GetSsaEnvironment(j);
 
           if ((environment.Node != null) && environment.IsEnabled)
           {
@@ -2389,9 +2389,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.ModuleCount2(); ++j)
+        for (int j = 0; j < project.SsaFailureCount(); ++j)
         {
-          EventNode2 failure = project.GetModule(j);
+          EventNode2 failure = project.GetSsaFailure(j);
 
           if ((failure.TreeNode != null) && failure.IsEnabled)
           {
@@ -2399,9 +2399,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.InputCount(); ++j)
+        for (int j = 0; j < project.SsaFunctionCount(); ++j)
         {
-          ModelNodeData function = project.GetInput(j);
+          ModelNodeData function = project.GetSsaFunction(j);
 
           if ((function.TreeNodeView != null) && function.IsDirty)
           {
@@ -2414,9 +2414,9 @@ partial class TreeViewBuilder
           }
         }
 
-        for (int j = 0; j < project.OutputCount(); ++j)
+        for (int j = 0; j < project.SsaPhaseCount(); ++j)
         {
-          ReportItem phase = project.GetOutput(j);
+          ReportItem phase = project.GetSsaPhase(j);
 
           if ((phase.node != null) && phase.enabled)
           {

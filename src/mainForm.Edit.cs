@@ -313,22 +313,22 @@ namespace ReliabilityWorkbench
 					model.GetMarkovModel(index).GroupIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSADOCUMENT:
-					model.GetCaption(index).Position = parentIndex;
+					model.GetSsaDocument(index).Position = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHOD:
-					model.GetPin(index).ParentIndex = parentIndex;
+					model.GetSsaDetectionMethod(index).ParentIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAEFFECT:
-					model.GetProbe(index).ParentId = parentIndex;
+					model.GetSsaEffect(index).ParentId = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAPHRASE:
 					model.GetSsaPhrase(index).ParentId = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAFUNCTION:
-					model.GetInput(index).ParentIndex = parentIndex;
+					model.GetSsaFunction(index).ParentIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAFAILURE:
-					model.GetModule(index).Index = parentIndex;
+					model.GetSsaFailure(index).Index = parentIndex;
 					break;
 			}
 		}

@@ -157,27 +157,27 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.FMPHRASE:
 					return model.AddFmPhrase(name);
 				case FaultTreeModel.ObjectType.SSACLASSIFICATION:
-					return model.AddSheet(name);
+					return model.AddSsaClassification(name);
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHOD:
-					return model.AddPin(name);
+					return model.AddSsaDetectionMethod(name);
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE:
-					return model.AddBus(name);
+					return model.AddSsaDetectionMethodType(name);
 				case FaultTreeModel.ObjectType.SSADOCUMENT:
-					return model.AddCaption(name);
+					return model.AddSsaDocument(name);
 				case FaultTreeModel.ObjectType.SSADOCUMENTGROUP:
-					return model.AddMarker(name);
+					return model.AddSsaDocumentGroup(name);
 				case FaultTreeModel.ObjectType.SSAEFFECT:
-					return model.AddProbe(name);
+					return model.AddSsaEffect(name);
 				case FaultTreeModel.ObjectType.SSAEFFECTTYPE:
-					return model.AddSignal(name);
+					return model.AddSsaEffectType(name);
 				case FaultTreeModel.ObjectType.SSAENVIRONMENT:
-					return model.AddSource(name);
+					return model.AddSsaEnvironment(name);
 				case FaultTreeModel.ObjectType.SSAFAILURE:
-					return model.AddModule(name);
+					return model.AddSsaFailure(name);
 				case FaultTreeModel.ObjectType.SSAFUNCTION:
-					return model.AddInput(name);
+					return model.AddSsaFunction(name);
 				case FaultTreeModel.ObjectType.SSAPHASE:
-					return model.AddOutput(name);
+					return model.AddSsaPhase(name);
 				case FaultTreeModel.ObjectType.SSAPHRASE:
 					return model.AddSsaPhrase(name);
 				case FaultTreeModel.ObjectType.SSAPHRASETYPE:
@@ -551,7 +551,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSACLASSIFICATION:
 				{
-					CacheEntry original = model.GetSheet(index);
+					CacheEntry original = model.GetSsaClassification(index);
 					CacheEntry edited = new CacheEntry("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAClassificationForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -559,7 +559,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHOD:
 				{
-					ProjectTreeItem original = model.GetPin(index);
+					ProjectTreeItem original = model.GetSsaDetectionMethod(index);
 					ProjectTreeItem edited = new ProjectTreeItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSADetectionMethodForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -567,7 +567,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE:
 				{
-					ItemRecord original = model.GetBus(index);
+					ItemRecord original = model.GetSsaDetectionMethodType(index);
 					ItemRecord edited = new ItemRecord("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSADetectionMethodTypeForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -575,7 +575,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSADOCUMENT:
 				{
-					FolderItem original = model.GetCaption(index);
+					FolderItem original = model.GetSsaDocument(index);
 					FolderItem edited = new FolderItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSADocumentForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -583,7 +583,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSADOCUMENTGROUP:
 				{
-					TreeItemRecord original = model.GetMarker(index);
+					TreeItemRecord original = model.GetSsaDocumentGroup(index);
 					TreeItemRecord edited = new TreeItemRecord("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSADocumentGroupForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -591,7 +591,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAEFFECT:
 				{
-					IntervalItem original = model.GetProbe(index);
+					IntervalItem original = model.GetSsaEffect(index);
 					IntervalItem edited = new IntervalItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAEffectForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -599,7 +599,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAEFFECTTYPE:
 				{
-					SsaEffectType original = model.GetSignal(index);
+					SsaEffectType original = model.GetSsaEffectType(index);
 					SsaEffectType edited = new SsaEffectType("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAEffectTypeForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -607,7 +607,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAENVIRONMENT:
 				{
-					ScalarItem original = model.GetSource(index);
+					ScalarItem original = model.GetSsaEnvironment(index);
 					ScalarItem edited = new ScalarItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAEnvironmentForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -615,7 +615,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAFAILURE:
 				{
-					EventNode2 original = model.GetModule(index);
+					EventNode2 original = model.GetSsaFailure(index);
 					EventNode2 edited = new EventNode2("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAFailureForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -623,7 +623,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAFUNCTION:
 				{
-					ModelNodeData original = model.GetInput(index);
+					ModelNodeData original = model.GetSsaFunction(index);
 					ModelNodeData edited = new ModelNodeData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAFunctionForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -631,7 +631,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAPHASE:
 				{
-					ReportItem original = model.GetOutput(index);
+					ReportItem original = model.GetSsaPhase(index);
 					ReportItem edited = new ReportItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAPhaseForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -804,18 +804,18 @@ namespace ReliabilityWorkbench
 		internal void RenameSsaFunctionHierarchy(ObjectSlot slot, bool children, bool failures)
 		{
 			FaultTreeModel model = slot.Target;
-			ModelNodeData function = model.GetInput(slot.Index);
+			ModelNodeData function = model.GetSsaFunction(slot.Index);
 			model.SetLabel(FaultTreeModel.ObjectType.SSAFUNCTION, slot.Index, model.BuildObjectName(FaultTreeModel.ObjectType.SSAFUNCTION, function.ParentIndex));
-			for (int i = 0; failures && i < model.ModuleCount2(); i++)
+			for (int i = 0; failures && i < model.SsaFailureCount(); i++)
 			{
-				if (model.GetModule(i).Index == slot.Index)
+				if (model.GetSsaFailure(i).Index == slot.Index)
 				{
 					this.RenameSsaFailure(new ObjectSlot(FaultTreeModel.ObjectType.SSAFAILURE, model, i, -1, -1));
 				}
 			}
-			for (int i = 0; children && i < model.InputCount(); i++)
+			for (int i = 0; children && i < model.SsaFunctionCount(); i++)
 			{
-				if (i != slot.Index && model.GetInput(i).ParentIndex == slot.Index)
+				if (i != slot.Index && model.GetSsaFunction(i).ParentIndex == slot.Index)
 				{
 					this.RenameSsaFunctionHierarchy(new ObjectSlot(FaultTreeModel.ObjectType.SSAFUNCTION, model, i, -1, -1), true, failures);
 				}
@@ -825,7 +825,7 @@ namespace ReliabilityWorkbench
 		internal void RenameSsaFailure(ObjectSlot slot)
 		{
 			FaultTreeModel model = slot.Target;
-			EventNode2 failure = model.GetModule(slot.Index);
+			EventNode2 failure = model.GetSsaFailure(slot.Index);
 			model.SetLabel(FaultTreeModel.ObjectType.SSAFAILURE, slot.Index, model.BuildObjectName(FaultTreeModel.ObjectType.SSAFAILURE, failure.Index));
 		}
 

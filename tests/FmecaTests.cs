@@ -214,9 +214,9 @@ public class FmecaTests
 	public void The_safety_assessment_grid_shows_the_failure_forms_fields()
 	{
 		FaultTreeModel model = Workbench.NewProject();
-		EventNode2 failure = model.GetModule(model.AddModule("FC1"));
-		failure.Index = model.AddInput("F1");
-		failure.ColumnIndices[0] = model.AddProbe("E1");
+		EventNode2 failure = model.GetSsaFailure(model.AddSsaFailure("FC1"));
+		failure.Index = model.AddSsaFunction("F1");
+		failure.ColumnIndices[0] = model.AddSsaEffect("E1");
 		TableDefinition failures = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.FunctionalHazard);
 		ReliabilityWorkbench.GridLayout layout = failures.GetGridLayout(failures.GetLayoutIndex(model));
 		int[] shown = layout.visibleColumns.Select(c => c.index).ToArray();

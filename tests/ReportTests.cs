@@ -297,13 +297,13 @@ public class ReportTests
 	{
 		DataTable rows = Run("Safety Assessment/SSA.rwb-repx", project =>
 		{
-			int catastrophic = project.AddSheet("CAT");
-			project.GetSheet(catastrophic).Score = 1e-9;
-			int effect = project.AddProbe("E1");
-			project.GetProbe(effect).Description = "Loss of aircraft";
-			project.GetProbe(effect).SortOrder = catastrophic;
-			EventNode2 failure = project.GetModule(project.AddModule("FC1"));
-			failure.Index = project.AddInput("F1");
+			int catastrophic = project.AddSsaClassification("CAT");
+			project.GetSsaClassification(catastrophic).Score = 1e-9;
+			int effect = project.AddSsaEffect("E1");
+			project.GetSsaEffect(effect).Description = "Loss of aircraft";
+			project.GetSsaEffect(effect).SortOrder = catastrophic;
+			EventNode2 failure = project.GetSsaFailure(project.AddSsaFailure("FC1"));
+			failure.Index = project.AddSsaFunction("F1");
 			failure.Comment = "Loss of thrust";
 			failure.ColumnIndices[0] = effect;
 			failure.Value = 2e-9;

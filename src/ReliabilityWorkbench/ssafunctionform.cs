@@ -593,9 +593,9 @@ namespace ReliabilityWorkbench
 				parent.Items.Clear();
 
 				parent.Items.Add(ValueConverter.GetNotSetLabel());
-				for(int i = 0; i < ssaProject.InputCount(); i++)
+				for(int i = 0; i < ssaProject.SsaFunctionCount(); i++)
 				{
-					ModelNodeData someFunction = ssaProject.GetInput(i);
+					ModelNodeData someFunction = ssaProject.GetSsaFunction(i);
 					parent.Items.Add(someFunction.ModelName);
 				}
 
@@ -608,7 +608,7 @@ namespace ReliabilityWorkbench
 				}
 				else
 				{
-					ModelNodeData parentFunction = ssaProject.GetInput(item.ParentIndex);
+					ModelNodeData parentFunction = ssaProject.GetSsaFunction(item.ParentIndex);
 					selectedIndex = parent.FindStringExact(parentFunction.ModelName);
 				}
 
@@ -639,7 +639,7 @@ namespace ReliabilityWorkbench
 					// Each list row is built in the same order as item.Entries, so a list row
 					// index is also the entry index used by EditDocument and
 					// removeDocumentButton_Click.
-					FolderItem document = ssaProject.GetCaption(assignedDocument.Index);
+					FolderItem document = ssaProject.GetSsaDocument(assignedDocument.Index);
 					ListViewItem row = documentList.Items.Add(document.Name);
 					row.SubItems.Add(document.Description);
 				}
@@ -815,7 +815,7 @@ namespace ReliabilityWorkbench
 					item.Labels[i] = phraseRows[i].TextBox.Text.Trim();
 			}
 
-			int j = ssaProject.FindInputIndex(item.ModelName);
+			int j = ssaProject.FindSsaFunctionIndex(item.ModelName);
 			// A match on this form's own index is allowed so an unchanged ID does not count as a
 			// duplicate; index -1 means a new item, which may not share any existing ID.
 			if (j != -1 && index != j)
@@ -839,7 +839,7 @@ namespace ReliabilityWorkbench
 
 			// The "Not set" entry does not match any input ID, so selecting it is expected to give
 			// -1, clearing the parent.
-			int parentIndex = ssaProject.FindInputIndex(selectedString);
+			int parentIndex = ssaProject.FindSsaFunctionIndex(selectedString);
 			if( parentIndex != item.ParentIndex )
 				item.ParentIndex = parentIndex;
 		}
@@ -894,10 +894,10 @@ namespace ReliabilityWorkbench
 		{
 			// The new document is assumed to be appended at the end, so the old count becomes its
 			// index; the increase in count is what shows the add went through.
-			int nrOfDocuments = ssaProject.CaptionCount();
+			int nrOfDocuments = ssaProject.SsaDocumentCount();
 			ReliabilityWorkbench.mainForm.AddObject(new ObjectSlot(FaultTreeModel.ObjectType.SSADOCUMENTGROUP, ssaProject, -1, -1, -1),
 				ReliabilityWorkbench.mainForm.AddItemKind.NewDocument);  // New Document
-			if(ssaProject.CaptionCount() > nrOfDocuments)  // A new document got added
+			if(ssaProject.SsaDocumentCount() > nrOfDocuments)  // A new document got added
 			{
 				int i;
 				for(i = 0; i < item.Entries.Count; i++)
