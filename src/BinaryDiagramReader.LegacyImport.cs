@@ -648,13 +648,13 @@ internal partial class BinaryDiagramReader
 							{
 								if (searchState.Target == FaultTreeModel.ObjectType.FMBLOCK)
 								{
-									searchState.Index = project.FindLayerIndex(entry.Name);
+									searchState.Index = project.FindFmBlockIndex(entry.Name);
 								}
 								else
 								{
 									if (searchState.Target == FaultTreeModel.ObjectType.FMMODE)
 									{
-										searchState.Index = project.FindWireIndex(entry.Name);
+										searchState.Index = project.FindFmModeIndex(entry.Name);
 									}
 									else
 									{
@@ -703,10 +703,10 @@ internal partial class BinaryDiagramReader
 						}
 						if (targetType == FaultTreeModel.ObjectType.FMBLOCK)
 						{
-							int layerIndex = project.FindLayerIndex(entry.Value);
+							int layerIndex = project.FindFmBlockIndex(entry.Value);
 							if (layerIndex != -1)
 							{
-								ModelData layer = project.GetLayer(layerIndex);
+								ModelData layer = project.GetFmBlock(layerIndex);
 								layer.Options.CopyFrom(searchState);
 							}
 						}
@@ -717,10 +717,10 @@ internal partial class BinaryDiagramReader
 							// either lookup gives -1.
 							if (targetType == FaultTreeModel.ObjectType.FAILUREMODEL && entry.Column == 4)
 							{
-								int memoryIndex = project.FindMemoryIndex(entry.Value);
+								int memoryIndex = project.FindPrimaryEventIndex(entry.Value);
 								if (memoryIndex != -1)
 								{
-									int modelIndex = project.GetMemory(memoryIndex).ParentIndex;
+									int modelIndex = project.GetPrimaryEvent(memoryIndex).ParentIndex;
 									if (modelIndex != -1)
 									{
 										RuleGroup failureModel = project.GetFailureModel(modelIndex);
@@ -743,7 +743,7 @@ internal partial class BinaryDiagramReader
 						}
 					}
 				}
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 				ProgressIndicator.HideProgress();
 				StatusDisplay.SetStatus("");
 				ResultList validation = ProjectDataManager.ValidateProjectData(project, true);

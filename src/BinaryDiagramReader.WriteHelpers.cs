@@ -523,7 +523,7 @@ partial class BinaryDiagramReader
 		string text = "";
 		if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
 		{
-			EventData eventData = model.GetMemory(index);
+			EventData eventData = model.GetPrimaryEvent(index);
 			if (labelIndex == 0)
 			{
 				text = eventData.Source;
@@ -677,25 +677,25 @@ partial class BinaryDiagramReader
 	private static int CountNonEmptyLabels(FaultTreeModel model)
 	{
 		int num = 0;
-		for (int i = 0; i < model.RegisterCount(); i++)
+		for (int i = 0; i < model.FtLabelCount(); i++)
 		{
-			Annotation3 register = model.GetRegister(i);
+			Annotation3 register = model.GetFtLabel(i);
 			if (register.Kind == 0)
 			{
 				num++;
 			}
 		}
-		for (int j = 0; j < model.ClockCount(); j++)
+		for (int j = 0; j < model.EtLabelCount(); j++)
 		{
-			Annotation clock = model.GetClock(j);
+			Annotation clock = model.GetEtLabel(j);
 			if (clock.kind == 0)
 			{
 				num++;
 			}
 		}
-		for (int k = 0; k < model.MemoryCount(); k++)
+		for (int k = 0; k < model.PrimaryEventCount(); k++)
 		{
-			EventData eventData = model.GetMemory(k);
+			EventData eventData = model.GetPrimaryEvent(k);
 			for (int l = 0; l < 8; l++)
 			{
 				string text = GetObjectLabel(model, FaultTreeModel.ObjectType.PRIMARYEVENT, k, l);

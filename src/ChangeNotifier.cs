@@ -124,12 +124,6 @@ internal static class ChangeNotifier
 		return ChangeNotifier.GetTableKind(moduleKind);
 	}
 
-	/// <summary>The table kind saved with the project for the module.</summary>
-	public static TableDefinition.TableKind smethod_8(ModuleLicense.ModuleKind moduleKind)
-	{
-		return ChangeNotifier.GetTableKind(moduleKind);
-	}
-
 	public static void SetActiveTable(ModuleLicense.ModuleKind moduleKind, TableDefinition.TableKind tableKind)
 	{
 		if (activeTables == null)
@@ -137,12 +131,6 @@ internal static class ChangeNotifier
 			ChangeNotifier.Initialize();
 		}
 		activeTables[(int)moduleKind] = tableKind;
-	}
-
-	/// <summary>Restores the module's table from the project (other names of SetActiveTable).</summary>
-	public static void smethod_7(ModuleLicense.ModuleKind moduleKind, TableDefinition.TableKind tableKind)
-	{
-		ChangeNotifier.SetActiveTable(moduleKind, tableKind);
 	}
 
 	public static void SetModuleMode(ModuleLicense.ModuleKind moduleKind, TableDefinition.TableKind tableKind)
@@ -427,17 +415,7 @@ internal static class ChangeNotifier
 		ChangeNotifier.NotifyChanged(objectType);
 	}
 
-	public static void smethod_19(FaultTreeModel.ObjectType objectType)
-	{
-		ChangeNotifier.NotifyChanged(objectType);
-	}
-
 	public static void NotifyObjectChanged(ObjectSlot slot)
-	{
-		ChangeNotifier.NotifyChanged(slot.Kind);
-	}
-
-	public static void smethod_15(ObjectSlot slot)
 	{
 		ChangeNotifier.NotifyChanged(slot.Kind);
 	}
@@ -459,13 +437,13 @@ internal static class ChangeNotifier
 	}
 
 	/// <summary>True when a grid has the focus.</summary>
-	public static bool smethod_23()
+	public static bool HasFocus()
 	{
 		return primaryGrid != null && primaryGrid.ContainsFocus || secondaryGrid != null && secondaryGrid.ContainsFocus;
 	}
 
 	/// <summary>The objects of the selected rows of the focused grid.</summary>
-	public static SlotList smethod_11()
+	public static SlotList GetSelectionList()
 	{
 		SlotList selection = new SlotList();
 		DataGridView grid = ChangeNotifier.FocusedGrid();
@@ -485,7 +463,7 @@ internal static class ChangeNotifier
 	}
 
 	/// <summary>The grid's current row, or -1.</summary>
-	public static int smethod_27()
+	public static int GetCurrentRow()
 	{
 		if (primaryGrid == null || primaryGrid.CurrentCell == null)
 		{
@@ -495,7 +473,7 @@ internal static class ChangeNotifier
 	}
 
 	/// <summary>Clears the grid's selection.</summary>
-	public static void smethod_24()
+	public static void ClearSelection()
 	{
 		if (primaryGrid != null)
 		{

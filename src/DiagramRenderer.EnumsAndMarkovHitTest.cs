@@ -34,20 +34,20 @@ partial class DiagramRenderer
 
     public enum CursorMode
     {
-        Value0,
-        Value1,
-        Value2,
-        Value3,
-        Value4,
-        Value5,
-        Value6,
-        Value7,
-        Value8,
-        Value9,
-        Value10,
-        Value11,
-        Value12,
-        Value13
+        Select,
+        Block,
+        Node,
+        Connection,
+        DiagonalConnection,
+        Gate,
+        Event,
+        Label,
+        Note,
+        Hyperlink,
+        State,
+        Transition,
+        TransitionBC,
+        TransitionBA
     }
 
     public enum DragMode
@@ -66,10 +66,10 @@ partial class DiagramRenderer
 
     public enum RefreshKind
     {
-        Value0,
-        Value1,
-        Value2,
-        Value3
+        KeepView,
+        CentreTop,
+        Centre,
+        FitAndCentre
     }
 
     public enum DashStyle2
@@ -88,10 +88,10 @@ partial class DiagramRenderer
 
     public enum NudgeDirection
     {
-        Value0,
-        Value1,
-        Value2,
-        Value3
+        Left,
+        Right,
+        Up,
+        Down
     }
 
     public enum GridMode

@@ -167,7 +167,7 @@ internal partial class DiagramRenderer
 				SequenceItem item = sequence.GetItem(i);
 				if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 				{
-					EventData eventData = model.GetMemory(item.EventIndex);
+					EventData eventData = model.GetPrimaryEvent(item.EventIndex);
 					if (model.DashStyle == DiagramRenderer.DashStyle2.Value1 && eventData.Code.Length > 0)
 					{
 						slot.Column = 2;
@@ -188,9 +188,9 @@ internal partial class DiagramRenderer
 				slot.IsEnabled = true;
 			}
 		}
-		for (int j = 0; j < model.ClockCount(); j++)
+		for (int j = 0; j < model.EtLabelCount(); j++)
 		{
-			Annotation annotation = model.GetClock(j);
+			Annotation annotation = model.GetEtLabel(j);
 			Point2D screenPoint = DiagramRenderer.ModelToScreen(annotation.format);
 			PointF2D corner = DiagramRenderer.ToFloatPoint(screenPoint);
 			// Text annotations hit-test against their own scaled size. Notes and hyperlinks use a
@@ -314,9 +314,9 @@ internal partial class DiagramRenderer
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		// In pointer mode the order matters. A resize or move handle wins first, then a clickable
 		// hyperlink icon, then a header link icon. Only after those does the click change the
-		// selection. A click on an enabled header icon while enum228_0 is not Value1 leaves the
+		// selection. A click on an enabled header icon while the model's DashStyle is not Value1 leaves the
 		// selection as it was.
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
 			ObjectSlot hit = DiagramRenderer.HitTest(e.X, e.Y);
 			DiagramRenderer.DragMode dragMode = DiagramRenderer.GetHandleAt(e);
@@ -334,7 +334,7 @@ internal partial class DiagramRenderer
 			}
 			else if (!DiagramRenderer.IsReadOnly && DiagramRenderer.ActiveSelection.Column == 2 && DiagramRenderer.ActiveSelection.Kind == FaultTreeModel.ObjectType.ETLABEL)
 			{
-				Annotation annotation = model.GetClock(DiagramRenderer.ActiveSelection.Index);
+				Annotation annotation = model.GetEtLabel(DiagramRenderer.ActiveSelection.Index);
 				if (annotation.kind == Annotation.AnnotationKind.Hyperlink && annotation.comment.Length > 0)
 				{
 					DiagramRenderer.OpenHyperlink(annotation.comment);
@@ -349,7 +349,7 @@ internal partial class DiagramRenderer
 					SequenceItem item = sequence.GetItem(DiagramRenderer.ActiveSelection.Row);
 					if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 					{
-						EventData eventData = model.GetMemory(item.EventIndex);
+						EventData eventData = model.GetPrimaryEvent(item.EventIndex);
 						if (eventData.Code.Length > 0)
 						{
 							DiagramRenderer.OpenHyperlink(eventData.Code);
@@ -372,12 +372,12 @@ internal partial class DiagramRenderer
 				DiagramRenderer.FillColorIndex = hit.Row;
 				DiagramRenderer.RefreshDiagram();
 			}
-			DiagramRenderer.ParentForm.method_20();
+			DiagramRenderer.ParentForm.RefreshMenus();
 			return;
 		}
 		// Only the three add-annotation modes (label, note, hyperlink) go past this point, and
 		// only in the event tree module.
-		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value7 && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value8 && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value9)
+		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Label && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Note && DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Hyperlink)
 		{
 			return;
 		}
@@ -388,16 +388,16 @@ internal partial class DiagramRenderer
 		if (model.CharSpacing == -1)
 		{
 			MessageHelper.ShowMessage(Translator.Translate("You must first add an event tree to the project"));
-			DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+			DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 			StatusDisplay.SetStatus("");
 			return;
 		}
 		// The undo step is recorded before the annotation is added, so undo removes it.
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 		{
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Note"));
 		}
-		else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+		else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 		{
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Hyperlink"));
 		}
@@ -406,10 +406,10 @@ internal partial class DiagramRenderer
 			model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Label"));
 		}
 		string code = model.GetObjectCode(FaultTreeModel.ObjectType.ETLABEL);
-		int labelIndex = model.AddClock(code);
+		int labelIndex = model.AddEtLabel(code);
 		if (labelIndex != -1)
 		{
-			Annotation label = model.GetClock(labelIndex);
+			Annotation label = model.GetEtLabel(labelIndex);
 			label.parentIndex = model.CharSpacing;
 			PointF2D clickPoint = new PointF2D((float)e.X, (float)e.Y);
 			Point2D position = DiagramRenderer.FromFloatPoint(clickPoint);
@@ -417,19 +417,19 @@ internal partial class DiagramRenderer
 			// position then stays valid when the view scrolls or zooms.
 			position = DiagramRenderer.NormalizePoint(position);
 			label.format = DiagramRenderer.ScreenToModel(position);
-			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7)
+			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Label)
 			{
 				label.kind = Annotation.AnnotationKind.Text;
 			}
-			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 			{
 				label.kind = Annotation.AnnotationKind.Note;
 			}
-			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 			{
 				label.kind = Annotation.AnnotationKind.Hyperlink;
 			}
-			ChangeNotifier.smethod_19(FaultTreeModel.ObjectType.ETLABEL);
+			ChangeNotifier.NotifyObjectAdded(FaultTreeModel.ObjectType.ETLABEL);
 			DiagramRenderer.RefreshDiagram();
 		}
 	}
@@ -462,7 +462,7 @@ internal partial class DiagramRenderer
 			DiagramRenderer.RefreshDiagram();
 			return;
 		}
-		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode != DiagramRenderer.CursorMode.Select)
 		{
 			return;
 		}
@@ -608,9 +608,9 @@ internal partial class DiagramRenderer
 		double right = 0.0;
 		double bottom = 0.0;
 		bool first = true;
-		for (int i = 0; i < model.ClockCount(); i++)
+		for (int i = 0; i < model.EtLabelCount(); i++)
 		{
-			Annotation annotation = model.GetClock(i);
+			Annotation annotation = model.GetEtLabel(i);
 			double width = DiagramRenderer.ToScreenX(annotation.lineWidth);
 			double height = DiagramRenderer.ToScreenY(annotation.lineSpacing);
 			if (annotation.kind == Annotation.AnnotationKind.Note || annotation.kind == Annotation.AnnotationKind.Hyperlink)
@@ -664,7 +664,7 @@ internal partial class DiagramRenderer
 			offset.Y = DiagramRenderer.dragPoint2.Y - DiagramRenderer.dragBounds2.Top - DiagramRenderer.dragOffset3.Y;
 			if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL)
 			{
-				Annotation annotation = model.GetClock(DiagramRenderer.DragCount);
+				Annotation annotation = model.GetEtLabel(DiagramRenderer.DragCount);
 				annotation.format.X += DiagramRenderer.ToModelX(offset.X);
 				annotation.format.Y += DiagramRenderer.ToModelY(offset.Y);
 				annotation.format = DiagramRenderer.ScaleToGrid(annotation.format);
@@ -741,7 +741,7 @@ internal partial class DiagramRenderer
 			}
 			if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL)
 			{
-				Annotation label = model.GetClock(DiagramRenderer.DragCount);
+				Annotation label = model.GetEtLabel(DiagramRenderer.DragCount);
 				label.format = DiagramRenderer.ScreenToModel(topLeft);
 				label.lineWidth = DiagramRenderer.ToModelX(bottomRight.X - topLeft.X);
 				label.lineSpacing = DiagramRenderer.ToModelY(bottomRight.Y - topLeft.Y);
@@ -851,7 +851,7 @@ internal partial class DiagramRenderer
 		// and get only the move anchor.
 		if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL && DiagramRenderer.DragCount != -1)
 		{
-			Annotation selected = model.GetClock(DiagramRenderer.DragCount);
+			Annotation selected = model.GetEtLabel(DiagramRenderer.DragCount);
 			if (selected.kind == Annotation.AnnotationKind.Text)
 			{
 				showHandles = true;
@@ -888,7 +888,7 @@ internal partial class DiagramRenderer
 		}
 		if (DiagramRenderer.SelectedObjectType == FaultTreeModel.ObjectType.ETLABEL)
 		{
-			Annotation annotation = model.GetClock(DiagramRenderer.DragCount);
+			Annotation annotation = model.GetEtLabel(DiagramRenderer.DragCount);
 			if (annotation.kind == Annotation.AnnotationKind.Note || annotation.kind == Annotation.AnnotationKind.Hyperlink)
 			{
 				DiagramRenderer.autoCompressEnabled = true;

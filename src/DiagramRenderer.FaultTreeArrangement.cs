@@ -139,9 +139,9 @@ internal partial class DiagramRenderer
 					}
 				}
 			}
-			for (int k = 0; k < model.RegisterCount(); k++)
+			for (int k = 0; k < model.FtLabelCount(); k++)
 			{
-				Annotation3 label = model.GetRegister(k);
+				Annotation3 label = model.GetFtLabel(k);
 				double width = label.Width;
 				double height = label.Height;
 				// Notes and hyperlinks are drawn as 16x16 icons, so their stored size is ignored
@@ -393,7 +393,7 @@ internal partial class DiagramRenderer
 				}
 				if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL)
 				{
-					Annotation3 label = model.GetRegister(DiagramRenderer.SelectedIndex);
+					Annotation3 label = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 					label.Style.X = snapped.X;
 					label.Style.Y = snapped.Y;
 				}
@@ -477,7 +477,7 @@ internal partial class DiagramRenderer
 				if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL)
 				{
 					model.RecordUndoStep(UndoAction.UndoKind.ScaleOperation, "");
-					Annotation3 label = model.GetRegister(DiagramRenderer.SelectedIndex);
+					Annotation3 label = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 					label.Style.CopyFrom(topLeft);
 					label.Width = bottomRight.X - topLeft.X;
 					label.Height = bottomRight.Y - topLeft.Y;
@@ -505,22 +505,22 @@ internal partial class DiagramRenderer
 		// An unknown direction keeps originX and originY as the step.
 		double dx = DiagramRenderer.originX;
 		double dy = DiagramRenderer.originY;
-		if (direction == DiagramRenderer.NudgeDirection.Value0)
+		if (direction == DiagramRenderer.NudgeDirection.Left)
 		{
 			dx = -1.0;
 			dy = 0.0;
 		}
-		else if (direction == DiagramRenderer.NudgeDirection.Value1)
+		else if (direction == DiagramRenderer.NudgeDirection.Right)
 		{
 			dx = 1.0;
 			dy = 0.0;
 		}
-		else if (direction == DiagramRenderer.NudgeDirection.Value2)
+		else if (direction == DiagramRenderer.NudgeDirection.Up)
 		{
 			dx = 0.0;
 			dy = -1.0;
 		}
-		else if (direction == DiagramRenderer.NudgeDirection.Value3)
+		else if (direction == DiagramRenderer.NudgeDirection.Down)
 		{
 			dx = 0.0;
 			dy = 1.0;
@@ -565,7 +565,7 @@ internal partial class DiagramRenderer
 		// Labels move as well, but the refresh below runs only when a node moved.
 		if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL)
 		{
-			Annotation3 label = model.GetRegister(DiagramRenderer.SelectedIndex);
+			Annotation3 label = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 			label.Style.X += dx;
 			label.Style.Y += dy;
 		}
@@ -573,7 +573,7 @@ internal partial class DiagramRenderer
 		{
 			if (moved)
 			{
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 			}
 			DiagramRenderer.RefreshDiagram();
 		}
@@ -685,7 +685,7 @@ internal partial class DiagramRenderer
 						input.Parameters.X += shift;
 						// The layout must be rebuilt before the overlap test, and the step is
 						// undone if it causes an overlap.
-						DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+						DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 						if (!DiagramRenderer.HasNoOverlaps())
 						{
 							input.Parameters.X -= shift;
@@ -708,7 +708,7 @@ internal partial class DiagramRenderer
 		}
 		// Cleanup removes the offsets this added that came back to zero.
 		DiagramRenderer.CleanupGateInputs();
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 	}
 
 	/// <summary>
@@ -729,7 +729,7 @@ internal partial class DiagramRenderer
 				}
 			}
 		}
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 	}
 
 	/// <summary>
@@ -1085,7 +1085,7 @@ internal partial class DiagramRenderer
 					// Cleanup and layout run after each level, so the next level uses current
 					// positions.
 					DiagramRenderer.CleanupGateInputs();
-					DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+					DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 				}
 			}
 		}

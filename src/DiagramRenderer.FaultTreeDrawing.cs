@@ -251,7 +251,7 @@ internal partial class DiagramRenderer
 		// that repaints keep any positions moved by the user.
 		if (StartupManager.isFaultTreeSelected)
 		{
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 			StartupManager.isFaultTreeSelected = false;
 		}
 		SolidBrush backgroundBrush = new SolidBrush(Color.White);
@@ -505,13 +505,13 @@ internal partial class DiagramRenderer
 				}
 			}
 		}
-		if (refreshKind != DiagramRenderer.RefreshKind.Value0)
+		if (refreshKind != DiagramRenderer.RefreshKind.KeepView)
 		{
 			BoundsD viewBounds = DiagramRenderer.GetViewBounds();
 			BoundsD diagramBounds = DiagramRenderer.GetDiagramBounds(false);
 			// Fit mode only ever zooms out. The scale grows when the diagram exceeds 95 % of the
 			// view, and ratio 0 is skipped to avoid dividing by it.
-			if (refreshKind == DiagramRenderer.RefreshKind.Value3 && diagramBounds.Right != 0.0 && diagramBounds.Bottom != 0.0)
+			if (refreshKind == DiagramRenderer.RefreshKind.FitAndCentre && diagramBounds.Right != 0.0 && diagramBounds.Bottom != 0.0)
 			{
 				double ratioX = viewBounds.Right / diagramBounds.Right;
 				double ratioY = viewBounds.Bottom / diagramBounds.Bottom;
@@ -527,14 +527,14 @@ internal partial class DiagramRenderer
 					viewBounds = DiagramRenderer.GetViewBounds();
 				}
 			}
-			// This centres the diagram horizontally. Value1 aligns it 10 units below the top,
-			// while Value2 and Value3 also centre it vertically.
+			// This centres the diagram horizontally. CentreTop aligns it 10 units below the top,
+			// while Centre and FitAndCentre also centre it vertically.
 			model.Layout.X = diagramBounds.Left - 0.5 * (viewBounds.Right - diagramBounds.Right);
-			if (refreshKind == DiagramRenderer.RefreshKind.Value1)
+			if (refreshKind == DiagramRenderer.RefreshKind.CentreTop)
 			{
 				model.Layout.Y = diagramBounds.Top - 10.0;
 			}
-			else if (refreshKind == DiagramRenderer.RefreshKind.Value2 || refreshKind == DiagramRenderer.RefreshKind.Value3)
+			else if (refreshKind == DiagramRenderer.RefreshKind.Centre || refreshKind == DiagramRenderer.RefreshKind.FitAndCentre)
 			{
 				model.Layout.Y = diagramBounds.Top - 0.5 * (viewBounds.Bottom - diagramBounds.Bottom);
 			}
@@ -693,7 +693,7 @@ internal partial class DiagramRenderer
 					}
 					if (eventIndex != -1)
 					{
-						EventData primaryEvent = model.GetMemory(eventIndex);
+						EventData primaryEvent = model.GetPrimaryEvent(eventIndex);
 						position.CopyFrom(eventEntry.Parameters);
 						bool eventSelected;
 						if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.PRIMARYEVENT && DiagramRenderer.SelectedIndex == eventIndex && DiagramRenderer.HoverIndex == parentIndex && !DiagramRenderer.isPrinting)
@@ -762,7 +762,7 @@ internal partial class DiagramRenderer
 					}
 					if (eventIndex != -1)
 					{
-						EventData primaryEvent = model.GetMemory(eventIndex);
+						EventData primaryEvent = model.GetPrimaryEvent(eventIndex);
 						position.CopyFrom(eventEntry.Parameters);
 						DiagramRenderer.DrawPrimaryEventLabel(graphics, primaryEvent, eventIndex, parentIndex, position, width, height);
 					}
@@ -804,9 +804,9 @@ internal partial class DiagramRenderer
 			// When printing, the line width is multiplied by LastChildIndex.
 			lineWidth = model.LastChildIndex * lineWidth;
 		}
-		for (int i = 0; i < model.RegisterCount(); i++)
+		for (int i = 0; i < model.FtLabelCount(); i++)
 		{
-			Annotation3 annotation = model.GetRegister(i);
+			Annotation3 annotation = model.GetFtLabel(i);
 			if (!DiagramRenderer.IsRegionOffscreen(model, FaultTreeModel.ObjectType.FTLABEL, annotation.Style, annotation.Width, annotation.Height, width, height))
 			{
 				bool isSelected = false;

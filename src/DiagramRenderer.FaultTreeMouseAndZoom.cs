@@ -45,7 +45,7 @@ internal partial class DiagramRenderer
 		Annotation3 annotation;
 		if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL && DiagramRenderer.SelectedIndex != -1)
 		{
-			annotation = model.GetRegister(DiagramRenderer.SelectedIndex);
+			annotation = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 			if (annotation.Kind == Annotation3.AnnotationKind.Text)
 			{
 				showHandles = true;
@@ -86,7 +86,7 @@ internal partial class DiagramRenderer
 		}
 		if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.FTLABEL)
 		{
-			annotation = model.GetRegister(DiagramRenderer.SelectedIndex);
+			annotation = model.GetFtLabel(DiagramRenderer.SelectedIndex);
 			if (annotation.Kind == Annotation3.AnnotationKind.Note || annotation.Kind == Annotation3.AnnotationKind.Hyperlink)
 			{
 				DiagramRenderer.IsInitialized = true;
@@ -551,7 +551,7 @@ internal partial class DiagramRenderer
 			return;
 		}
 		FaultTreeModel model = StartupManager.GetCurrentProject();
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
 			ObjectSlot hit = DiagramRenderer.HitTest4(e.X, e.Y);
 			DiagramRenderer.DragMode dragMode = DiagramRenderer.HitTestHandles(e);
@@ -593,7 +593,7 @@ internal partial class DiagramRenderer
 			}
 			else if (!DiagramRenderer.IsReadOnly && DiagramRenderer.dragStartHit.Column == 2 && DiagramRenderer.dragStartHit.Kind == FaultTreeModel.ObjectType.FTLABEL)
 			{
-				Annotation3 annotation = model.GetRegister(DiagramRenderer.dragStartHit.Index);
+				Annotation3 annotation = model.GetFtLabel(DiagramRenderer.dragStartHit.Index);
 				if (annotation.Kind == Annotation3.AnnotationKind.Hyperlink && annotation.Content.Length > 0)
 				{
 					DiagramRenderer.OpenHyperlink(annotation.Content);
@@ -609,7 +609,7 @@ internal partial class DiagramRenderer
 			}
 			else if (!DiagramRenderer.IsReadOnly && model.SymbolMode == DiagramRenderer.DashStyle2.Value1 && DiagramRenderer.dragStartHit.Column == 2 && DiagramRenderer.dragStartHit.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 			{
-				EventData primaryEvent = model.GetMemory(DiagramRenderer.dragStartHit.Index);
+				EventData primaryEvent = model.GetPrimaryEvent(DiagramRenderer.dragStartHit.Index);
 				if (primaryEvent.Code.Length > 0)
 				{
 					DiagramRenderer.OpenHyperlink(primaryEvent.Code);
@@ -627,14 +627,14 @@ internal partial class DiagramRenderer
 			DiagramRenderer.ParentForm.RefreshToolbar();
 			return;
 		}
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value5 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value6)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Gate || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Event)
 		{
 			// Adding gates or events needs a top gate to attach them to. Without one, the mode
 			// reverts to the plain cursor.
 			if (model.RootGateIndex == -1)
 			{
 				MessageHelper.ShowMessage(Translator.Translate("You must first add a top event to the project"));
-				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 				StatusDisplay.SetStatus("");
 				return;
 			}
@@ -648,7 +648,7 @@ internal partial class DiagramRenderer
 				{
 					return;
 				}
-				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value5)
+				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Gate)
 				{
 					// A right-click links an existing gate that the user picks. A left-click
 					// creates a new Transfer gate and adds it as an input of the clicked gate.
@@ -689,8 +689,8 @@ internal partial class DiagramRenderer
 					model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Primary Event"));
 					model.ResetState(AnalysisState.SearchMode.Default);
 					string eventCode = model.GetObjectCode(FaultTreeModel.ObjectType.PRIMARYEVENT);
-					int eventIndex = model.AddMemory(eventCode);
-					EventData newEvent = model.GetMemory(eventIndex);
+					int eventIndex = model.AddPrimaryEvent(eventCode);
+					EventData newEvent = model.GetPrimaryEvent(eventIndex);
 					newEvent.EventKind = EventData.EventType.Basic;
 					gate.AddEntry(LogicGate.EntryKind.PrimaryEvent, eventIndex);
 					TreeViewBuilder.RefreshNode(new ObjectSlot(FaultTreeModel.ObjectType.PRIMARYEVENT, model, eventIndex, -1, -1));
@@ -699,27 +699,27 @@ internal partial class DiagramRenderer
 				// layout is rebuilt, and views and charts are notified, in that order.
 				DiagramRenderer.NormalizeGateType(gate);
 				AnalysisState.AssignGroupRanks(model);
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 				ChangeNotifier.NotifyChanged(FaultTreeModel.ObjectType.GATE);
 				ChangeNotifier.NotifyChanged(FaultTreeModel.ObjectType.PRIMARYEVENT);
 				ChartPlotter.UpdateChart2();
 				DiagramRenderer.RefreshDiagram();
 			}
 		}
-		else if ((DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8 || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9) && ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
+		else if ((DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Label || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note || DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink) && ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
 		{
 			if (model.RootGateIndex == -1)
 			{
 				MessageHelper.ShowMessage(Translator.Translate("You must first add a top event to the project"));
-				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Value0);
+				DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 				StatusDisplay.SetStatus("");
 				return;
 			}
-			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+			if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 			{
 				model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Note"));
 			}
-			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+			else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 			{
 				model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Hyperlink"));
 			}
@@ -728,25 +728,25 @@ internal partial class DiagramRenderer
 				model.RecordUndoStep(UndoAction.UndoKind.Add, Translator.Translate("Label"));
 			}
 			string labelCode = model.GetObjectCode(FaultTreeModel.ObjectType.FTLABEL);
-			int labelIndex = model.AddRegister(labelCode);
+			int labelIndex = model.AddFtLabel(labelCode);
 			if (labelIndex != -1)
 			{
-				Annotation3 label = model.GetRegister(labelIndex);
+				Annotation3 label = model.GetFtLabel(labelIndex);
 				// The label belongs to the current top gate, and HitTest4 finds only labels whose
 				// Index matches RootGateIndex. Its position is the snapped world point under the
 				// mouse.
 				label.Index = model.RootGateIndex;
 				PointF2D labelPoint = new PointF2D((float)e.X, (float)e.Y);
 				label.Style = DiagramRenderer.ScreenToSnappedWorld(labelPoint);
-				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value7)
+				if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Label)
 				{
 					label.Kind = Annotation3.AnnotationKind.Text;
 				}
-				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value8)
+				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Note)
 				{
 					label.Kind = Annotation3.AnnotationKind.Note;
 				}
-				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value9)
+				else if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Hyperlink)
 				{
 					label.Kind = Annotation3.AnnotationKind.Hyperlink;
 				}
@@ -768,7 +768,7 @@ internal partial class DiagramRenderer
 			DiagramRenderer.focusDragMode = DiagramRenderer.DragMode.None;
 			if (changed)
 			{
-				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+				DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 			}
 			DiagramRenderer.RefreshDiagram();
 		}
@@ -798,7 +798,7 @@ internal partial class DiagramRenderer
 			DiagramRenderer.RefreshDiagram();
 			return;
 		}
-		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Value0)
+		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
 			DiagramRenderer.HitTestHandles(e);
 			if (!DiagramRenderer.IsDragInProgress)
@@ -909,9 +909,9 @@ internal partial class DiagramRenderer
 			return result;
 		}
 		Point2D worldPoint = DiagramRenderer.ScreenToWorld((float)x, (float)y);
-		for (int i = model.RegisterCount() - 1; i >= 0; i--)
+		for (int i = model.FtLabelCount() - 1; i >= 0; i--)
 		{
-			Annotation3 label = model.GetRegister(i);
+			Annotation3 label = model.GetFtLabel(i);
 			PointF2D labelCorner = DiagramRenderer.WorldToScreen(label.Style);
 			if (model.RootGateIndex == label.Index && label.Kind == Annotation3.AnnotationKind.Text && (float)x >= labelCorner.X && (float)x <= labelCorner.X + DiagramRenderer.WorldLengthToScreen(label.Width) && (float)y >= labelCorner.Y && (float)y <= labelCorner.Y + DiagramRenderer.WorldLengthToScreen(label.Height))
 			{
@@ -1075,7 +1075,7 @@ internal partial class DiagramRenderer
 							{
 								result.Column = 2;
 							}
-							else if (result.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && model.GetMemory(result.Index).Code.Length > 0)
+							else if (result.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && model.GetPrimaryEvent(result.Index).Code.Length > 0)
 							{
 								result.Column = 2;
 							}

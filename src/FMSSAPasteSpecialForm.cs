@@ -78,9 +78,9 @@ internal class FMSSAPasteSpecialForm : System.Windows.Forms.Form
 			if (this.analysisKind == FMSSAPasteSpecialForm.AnalysisKind.Fmeca)
 			{
 				if (selection.Kind == FaultTreeModel.ObjectType.FMBLOCK && selection.Index > -1 && 
-					selection.Index < this.model.LayerCount())
+					selection.Index < this.model.FmBlockCount())
 				{
-					ModelData block = this.model.GetLayer(
+					ModelData block = this.model.GetFmBlock(
 						selection.Index);
 					// For FMECA a block counts as linked when IsFlagged is set; for SSA a function
 					// counts when IsSelected is set.
@@ -93,9 +93,9 @@ internal class FMSSAPasteSpecialForm : System.Windows.Forms.Form
 			if (this.analysisKind == FMSSAPasteSpecialForm.AnalysisKind.Ssa)
 			{
 				if (selection.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && selection.Index > -1 && 
-					selection.Index < this.model.InputCount())
+					selection.Index < this.model.SsaFunctionCount())
 				{
-					ModelNodeData function = this.model.GetInput(
+					ModelNodeData function = this.model.GetSsaFunction(
 						selection.Index);
 					if (function.IsSelected)
 					{

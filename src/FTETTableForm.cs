@@ -147,7 +147,7 @@ internal partial class FTETTableForm : Form
 				}
 				else if (this.reference.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && this.showHouseEventsOnly)
 				{
-					EventData primaryEvent = this.reference.Target.GetMemory(j);
+					EventData primaryEvent = this.reference.Target.GetPrimaryEvent(j);
 					if (primaryEvent.EventKind != EventData.EventType.House)
 					{
 						continue;
@@ -203,7 +203,7 @@ internal partial class FTETTableForm : Form
 				array[j].Cells.Add(dataGridViewTextBoxCell);
 				if (this.reference.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 				{
-					EventData primaryEvent = this.reference.Target.GetMemory(list[j]);
+					EventData primaryEvent = this.reference.Target.GetPrimaryEvent(list[j]);
 					if (this.showHouseEventsOnly)
 					{
 						array[j].Cells[1].Value = AnalysisState.ProbabilityModeLabel(primaryEvent.State);
@@ -588,7 +588,7 @@ internal partial class FTETTableForm : Form
 			{
 				return false;
 			}
-			Annotation3 label = model.GetRegister(slot.Index);
+			Annotation3 label = model.GetFtLabel(slot.Index);
 			state.FirstIndex = slot.Index;
 			state.SecondIndex = label.Index;
 			state.ThirdIndex = -1;
@@ -599,7 +599,7 @@ internal partial class FTETTableForm : Form
 			{
 				return false;
 			}
-			Annotation label = model.GetClock(slot.Index);
+			Annotation label = model.GetEtLabel(slot.Index);
 			state.FirstIndex = slot.Index;
 			state.FourthIndex = label.parentIndex;
 			if (label.parentIndex != -1)
@@ -926,7 +926,7 @@ internal partial class FTETTableForm : Form
 				TreeViewBuilder.ClearSelectionOfKind(FaultTreeModel.ObjectType.GATE);
 			}
 			model.RootGateIndex = state.SecondIndex;
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 			DiagramRenderer.RefreshDiagram();
 			DiagramRenderer.ParentForm.UpdateMenus();
 			DiagramRenderer.ParentForm.UpdateStatus();
@@ -953,7 +953,7 @@ internal partial class FTETTableForm : Form
 				TreeViewBuilder.ClearSelectionOfKind(FaultTreeModel.ObjectType.GATE);
 			}
 			model.RootGateIndex = state.SecondIndex;
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 			DiagramRenderer.RefreshDiagram();
 			DiagramRenderer.ParentForm.UpdateMenus();
 			DiagramRenderer.ParentForm.UpdateStatus();
@@ -980,7 +980,7 @@ internal partial class FTETTableForm : Form
 				TreeViewBuilder.ClearSelectionOfKind(FaultTreeModel.ObjectType.GATE);
 			}
 			model.RootGateIndex = state.SecondIndex;
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
 			DiagramRenderer.RefreshDiagram();
 			DiagramRenderer.ParentForm.UpdateMenus();
 			DiagramRenderer.ParentForm.UpdateStatus();
@@ -1098,7 +1098,7 @@ internal partial class FTETTableForm : Form
 		{
 			return;
 		}
-		EventData primaryEvent = this.reference.Target.GetMemory(this.reference.Index);
+		EventData primaryEvent = this.reference.Target.GetPrimaryEvent(this.reference.Index);
 		// Only the Standby and Parallel states toggle between each other. Any other state is left
 		// as it is.
 		if (primaryEvent.State == AnalysisState.EventState.Standby)

@@ -186,41 +186,41 @@ internal partial class FaultTreeModel {
         }
 
         FmBlocks.Clear();
-        for (int i = 0; i < other.LayerCount(); i++) {
-            ModelData source = other.GetLayer(i);
-            ModelData copy = GetLayer(AddLayer(source.Name));
+        for (int i = 0; i < other.FmBlockCount(); i++) {
+            ModelData source = other.GetFmBlock(i);
+            ModelData copy = GetFmBlock(AddFmBlock(source.Name));
             copy.CopyFrom(source);
             copy.Guid = source.Guid;
         }
 
         FmModes.Clear();
-        for (int i = 0; i < other.WireCount(); i++) {
-            FmMode source = other.GetWire(i);
-            FmMode copy = GetWire(AddWire(source.Name));
+        for (int i = 0; i < other.FmModeCount(); i++) {
+            FmMode source = other.GetFmMode(i);
+            FmMode copy = GetFmMode(AddFmMode(source.Name));
             copy.CopyFrom(source);
             copy.Name = source.Name;
         }
 
         Collection16.Clear();
-        for (int i = 0; i < other.NodeCount2(); i++) {
-            ReportNode source = other.GetNode(i);
-            ReportNode copy = GetNode(AddNode(source.Name));
+        for (int i = 0; i < other.FmSeverityCount(); i++) {
+            ReportNode source = other.GetFmSeverity(i);
+            ReportNode copy = GetFmSeverity(AddFmSeverity(source.Name));
             copy.CopyFrom(source);
             copy.Key = source.Key;
         }
 
         Collection17.Clear();
-        for (int i = 0; i < other.PortCount(); i++) {
-            ItemGroup source = other.GetPort(i);
-            ItemGroup copy = GetPort(AddPort(source.Id));
+        for (int i = 0; i < other.FmApPortCount(); i++) {
+            ItemGroup source = other.GetFmApPort(i);
+            ItemGroup copy = GetFmApPort(AddFmApPort(source.Id));
             copy.CopyFrom(source);
             copy.UniqueKey = source.UniqueKey;
         }
 
         Collection18.Clear();
-        for (int i = 0; i < other.ConnectionCount(); i++) {
-            DescriptionEntry source = other.GetConnection(i);
-            DescriptionEntry copy = GetConnection(AddConnection(source.Id));
+        for (int i = 0; i < other.FmPhraseCount(); i++) {
+            DescriptionEntry source = other.GetFmPhrase(i);
+            DescriptionEntry copy = GetFmPhrase(AddFmPhrase(source.Id));
             copy.CopyFrom(source);
             copy.UniqueKey = source.UniqueKey;
         }
@@ -234,9 +234,9 @@ internal partial class FaultTreeModel {
         }
 
         Cells.Clear();
-        for (int i = 0; i < other.MemoryCount(); i++) {
-            EventData source = other.GetMemory(i);
-            EventData copy = GetMemory(AddMemory(source.Name));
+        for (int i = 0; i < other.PrimaryEventCount(); i++) {
+            EventData source = other.GetPrimaryEvent(i);
+            EventData copy = GetPrimaryEvent(AddPrimaryEvent(source.Name));
             copy.CopyFrom(source);
             // For this kind the field carried over after CopyFrom is Timestamp rather than an
             // identifier.
@@ -244,17 +244,17 @@ internal partial class FaultTreeModel {
         }
 
         Collection21.Clear();
-        for (int i = 0; i < other.RegisterCount(); i++) {
-            Annotation3 source = other.GetRegister(i);
-            Annotation3 copy = GetRegister(AddRegister(source.Name));
+        for (int i = 0; i < other.FtLabelCount(); i++) {
+            Annotation3 source = other.GetFtLabel(i);
+            Annotation3 copy = GetFtLabel(AddFtLabel(source.Name));
             copy.CopyFrom(source);
             copy.Identifier = source.Identifier;
         }
 
         Anchors.Clear();
-        for (int i = 0; i < other.ClockCount(); i++) {
-            Annotation source = other.GetClock(i);
-            Annotation copy = GetClock(AddClock(source.name));
+        for (int i = 0; i < other.EtLabelCount(); i++) {
+            Annotation source = other.GetEtLabel(i);
+            Annotation copy = GetEtLabel(AddEtLabel(source.name));
             copy.CopyFrom(source);
             copy.guid = source.guid;
         }
@@ -340,142 +340,142 @@ internal partial class FaultTreeModel {
         }
 
         Collection33.Clear();
-        for (int i = 0; i < other.TerminalCount(); i++) {
+        for (int i = 0; i < other.PseudoGateCount(); i++) {
             // This loop and the next four assign no identifier after CopyFrom.
-            EventTreeBranch source = other.GetTerminal(i);
-            EventTreeBranch copy = GetTerminal(AddTerminal(source.Name));
+            EventTreeBranch source = other.GetPseudoGate(i);
+            EventTreeBranch copy = GetPseudoGate(AddPseudoGate(source.Name));
             copy.CopyFrom(source);
         }
 
         Collection34.Clear();
-        for (int i = 0; i < other.SwitchCount(); i++) {
-            FaultTreeNode source = other.GetSwitch(i);
-            FaultTreeNode copy = GetSwitch(AddSwitch(source.Name));
+        for (int i = 0; i < other.PseudoEventCount(); i++) {
+            FaultTreeNode source = other.GetPseudoEvent(i);
+            FaultTreeNode copy = GetPseudoEvent(AddPseudoEvent(source.Name));
             copy.CopyFrom(source);
         }
 
         Collection35.Clear();
-        for (int i = 0; i < other.DisplayCount(); i++) {
-            Channel source = other.GetDisplay(i);
-            Channel copy = GetDisplay(AddDisplay(source.Label));
+        for (int i = 0; i < other.PseudoModelCount(); i++) {
+            Channel source = other.GetPseudoModel(i);
+            Channel copy = GetPseudoModel(AddPseudoModel(source.Label));
             copy.CopyFrom(source);
         }
 
         Collection36.Clear();
-        for (int i = 0; i < other.LampCount(); i++) {
-            Block source = other.GetLamp(i);
-            Block copy = GetLamp(AddLamp(source.Title));
+        for (int i = 0; i < other.RbdPseudoGateCount(); i++) {
+            Block source = other.GetRbdPseudoGate(i);
+            Block copy = GetRbdPseudoGate(AddRbdPseudoGate(source.Title));
             copy.CopyFrom(source);
         }
 
         Collection37.Clear();
-        for (int i = 0; i < other.ButtonCount(); i++) {
-            BlockGroup source = other.GetButton(i);
-            BlockGroup copy = GetButton(AddButton(source.Name));
+        for (int i = 0; i < other.RbdPseudoEventCount(); i++) {
+            BlockGroup source = other.GetRbdPseudoEvent(i);
+            BlockGroup copy = GetRbdPseudoEvent(AddRbdPseudoEvent(source.Name));
             copy.CopyFrom(source);
         }
 
         Collection41.Clear();
-        for (int i = 0; i < other.SheetCount(); i++) {
-            CacheEntry source = other.GetSheet(i);
-            CacheEntry copy = GetSheet(AddSheet(source.Name));
+        for (int i = 0; i < other.SsaClassificationCount(); i++) {
+            CacheEntry source = other.GetSsaClassification(i);
+            CacheEntry copy = GetSsaClassification(AddSsaClassification(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Bridges.Clear();
-        for (int i = 0; i < other.PinCount(); i++) {
-            ProjectTreeItem source = other.GetPin(i);
-            ProjectTreeItem copy = GetPin(AddPin(source.Name));
+        for (int i = 0; i < other.SsaDetectionMethodCount(); i++) {
+            ProjectTreeItem source = other.GetSsaDetectionMethod(i);
+            ProjectTreeItem copy = GetSsaDetectionMethod(AddSsaDetectionMethod(source.Name));
             copy.CopyFrom(source);
             copy.UniqueId = source.UniqueId;
         }
 
         Collection43.Clear();
-        for (int i = 0; i < other.BusCount(); i++) {
-            ItemRecord source = other.GetBus(i);
-            ItemRecord copy = GetBus(AddBus(source.Name));
+        for (int i = 0; i < other.SsaDetectionMethodTypeCount(); i++) {
+            ItemRecord source = other.GetSsaDetectionMethodType(i);
+            ItemRecord copy = GetSsaDetectionMethodType(AddSsaDetectionMethodType(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection44.Clear();
-        for (int i = 0; i < other.CaptionCount(); i++) {
-            FolderItem source = other.GetCaption(i);
-            FolderItem copy = GetCaption(AddCaption(source.Name));
+        for (int i = 0; i < other.SsaDocumentCount(); i++) {
+            FolderItem source = other.GetSsaDocument(i);
+            FolderItem copy = GetSsaDocument(AddSsaDocument(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection45.Clear();
-        for (int i = 0; i < other.MarkerCount(); i++) {
-            TreeItemRecord source = other.GetMarker(i);
-            TreeItemRecord copy = GetMarker(AddMarker(source.Label));
+        for (int i = 0; i < other.SsaDocumentGroupCount(); i++) {
+            TreeItemRecord source = other.GetSsaDocumentGroup(i);
+            TreeItemRecord copy = GetSsaDocumentGroup(AddSsaDocumentGroup(source.Label));
             copy.CopyFrom(source);
             copy.Id = source.Id;
         }
 
         Branches.Clear();
-        for (int i = 0; i < other.ProbeCount(); i++) {
-            IntervalItem source = other.GetProbe(i);
-            IntervalItem copy = GetProbe(AddProbe(source.Name));
+        for (int i = 0; i < other.SsaEffectCount(); i++) {
+            IntervalItem source = other.GetSsaEffect(i);
+            IntervalItem copy = GetSsaEffect(AddSsaEffect(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection47.Clear();
-        for (int i = 0; i < other.SignalCount(); i++) {
-            SsaEffectType source = other.GetSignal(i);
-            SsaEffectType copy = GetSignal(AddSignal(source.Name));
+        for (int i = 0; i < other.SsaEffectTypeCount(); i++) {
+            SsaEffectType source = other.GetSsaEffectType(i);
+            SsaEffectType copy = GetSsaEffectType(AddSsaEffectType(source.Name));
             copy.CopyFrom(source);
             copy.Id = source.Id;
         }
 
         Collection48.Clear();
-        for (int i = 0; i < other.SourceCount(); i++) {
-            ScalarItem source = other.GetSource(i);
-            ScalarItem copy = GetSource(AddSource(source.Name));
+        for (int i = 0; i < other.SsaEnvironmentCount(); i++) {
+            ScalarItem source = other.GetSsaEnvironment(i);
+            ScalarItem copy = GetSsaEnvironment(AddSsaEnvironment(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection49.Clear();
-        for (int i = 0; i < other.ModuleCount2(); i++) {
-            EventNode2 source = other.GetModule(i);
-            EventNode2 copy = GetModule(AddModule(source.Label));
+        for (int i = 0; i < other.SsaFailureCount(); i++) {
+            EventNode2 source = other.GetSsaFailure(i);
+            EventNode2 copy = GetSsaFailure(AddSsaFailure(source.Label));
             copy.CopyFrom(source);
             copy.Identifier = source.Identifier;
         }
 
         Collection50.Clear();
-        for (int i = 0; i < other.InputCount(); i++) {
-            ModelNodeData source = other.GetInput(i);
-            ModelNodeData copy = GetInput(AddInput(source.ModelName));
+        for (int i = 0; i < other.SsaFunctionCount(); i++) {
+            ModelNodeData source = other.GetSsaFunction(i);
+            ModelNodeData copy = GetSsaFunction(AddSsaFunction(source.ModelName));
             copy.CopyFrom(source);
             // For this kind the field carried over after CopyFrom is CreatedDate.
             copy.CreatedDate = source.CreatedDate;
         }
 
         Collection51.Clear();
-        for (int i = 0; i < other.OutputCount(); i++) {
-            ReportItem source = other.GetOutput(i);
-            ReportItem copy = GetOutput(AddOutput(source.name));
+        for (int i = 0; i < other.SsaPhaseCount(); i++) {
+            ReportItem source = other.GetSsaPhase(i);
+            ReportItem copy = GetSsaPhase(AddSsaPhase(source.name));
             copy.CopyFrom(source);
             copy.guid = source.guid;
         }
 
         Collection52.Clear();
-        for (int i = 0; i < other.TimerCount(); i++) {
-            NodeData source = other.GetTimer(i);
-            NodeData copy = GetTimer(AddTimer(source.Name));
+        for (int i = 0; i < other.SsaPhraseCount(); i++) {
+            NodeData source = other.GetSsaPhrase(i);
+            NodeData copy = GetSsaPhrase(AddSsaPhrase(source.Name));
             copy.CopyFrom(source);
             copy.Uid = source.Uid;
         }
 
         Collection53.Clear();
-        for (int i = 0; i < other.CounterCount(); i++) {
-            TreeItemData source = other.GetCounter(i);
-            TreeItemData copy = GetCounter(AddCounter(source.Label));
+        for (int i = 0; i < other.SsaPhraseTypeCount(); i++) {
+            TreeItemData source = other.GetSsaPhraseType(i);
+            TreeItemData copy = GetSsaPhraseType(AddSsaPhraseType(source.Label));
             copy.CopyFrom(source);
             copy.Id = source.Id;
         }

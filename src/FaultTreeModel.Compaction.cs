@@ -853,7 +853,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.FmBlocks.Count; j++)
 		{
-			ModelData modelData = this.GetLayer(j);
+			ModelData modelData = this.GetFmBlock(j);
 			if (modelData.Group == 0)
 			{
 				if (i != j)
@@ -872,7 +872,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.FmModes.Count; j++)
 		{
-			FmMode fmMode = this.GetWire(j);
+			FmMode fmMode = this.GetFmMode(j);
 			if (fmMode.Flag == 0)
 			{
 				if (i != j)
@@ -891,7 +891,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection16.Count; j++)
 		{
-			ReportNode reportNode = this.GetNode(j);
+			ReportNode reportNode = this.GetFmSeverity(j);
 			if (reportNode.Index == 0)
 			{
 				if (i != j)
@@ -910,7 +910,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection17.Count; j++)
 		{
-			ItemGroup itemGroup = this.GetPort(j);
+			ItemGroup itemGroup = this.GetFmApPort(j);
 			if (itemGroup.Level == 0)
 			{
 				if (i != j)
@@ -929,7 +929,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection18.Count; j++)
 		{
-			DescriptionEntry descriptionEntry = this.GetConnection(j);
+			DescriptionEntry descriptionEntry = this.GetFmPhrase(j);
 			if (descriptionEntry.Order == 0)
 			{
 				if (i != j)
@@ -967,7 +967,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Cells.Count; j++)
 		{
-			EventData eventData = this.GetMemory(j);
+			EventData eventData = this.GetPrimaryEvent(j);
 			if (eventData.Weight == 0)
 			{
 				if (i != j)
@@ -986,7 +986,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection21.Count; j++)
 		{
-			Annotation3 annotation3 = this.GetRegister(j);
+			Annotation3 annotation3 = this.GetFtLabel(j);
 			if (annotation3.Layer == 0)
 			{
 				if (i != j)
@@ -1005,7 +1005,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Anchors.Count; j++)
 		{
-			Annotation annotation = this.GetClock(j);
+			Annotation annotation = this.GetEtLabel(j);
 			if (annotation.sortIndex == 0)
 			{
 				if (i != j)
@@ -1119,7 +1119,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection33.Count; j++)
 		{
-			EventTreeBranch eventTreeBranch = this.GetTerminal(j);
+			EventTreeBranch eventTreeBranch = this.GetPseudoGate(j);
 			if (eventTreeBranch.Priority == 0)
 			{
 				if (i != j)
@@ -1138,7 +1138,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection34.Count; j++)
 		{
-			FaultTreeNode faultTreeNode = this.GetSwitch(j);
+			FaultTreeNode faultTreeNode = this.GetPseudoEvent(j);
 			if (faultTreeNode.Count == 0)
 			{
 				if (i != j)
@@ -1157,7 +1157,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection35.Count; j++)
 		{
-			Channel channel = this.GetDisplay(j);
+			Channel channel = this.GetPseudoModel(j);
 			if (channel.Count == 0)
 			{
 				if (i != j)
@@ -1176,7 +1176,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection36.Count; j++)
 		{
-			Block block = this.GetLamp(j);
+			Block block = this.GetRbdPseudoGate(j);
 			if (block.Top == 0)
 			{
 				if (i != j)
@@ -1195,7 +1195,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection37.Count; j++)
 		{
-			BlockGroup blockGroup = this.GetButton(j);
+			BlockGroup blockGroup = this.GetRbdPseudoEvent(j);
 			if (blockGroup.Depth == 0)
 			{
 				if (i != j)
@@ -1214,7 +1214,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection41.Count; j++)
 		{
-			CacheEntry cacheEntry = this.GetSheet(j);
+			CacheEntry cacheEntry = this.GetSsaClassification(j);
 			if (cacheEntry.Version == 0)
 			{
 				if (i != j)
@@ -1233,7 +1233,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Bridges.Count; j++)
 		{
-			ProjectTreeItem projectTreeItem = this.GetPin(j);
+			ProjectTreeItem projectTreeItem = this.GetSsaDetectionMethod(j);
 			if (projectTreeItem.Level == 0)
 			{
 				if (i != j)
@@ -1252,7 +1252,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection43.Count; j++)
 		{
-			ItemRecord itemRecord = this.GetBus(j);
+			ItemRecord itemRecord = this.GetSsaDetectionMethodType(j);
 			if (itemRecord.Version == 0)
 			{
 				if (i != j)
@@ -1271,7 +1271,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection44.Count; j++)
 		{
-			FolderItem folderItem = this.GetCaption(j);
+			FolderItem folderItem = this.GetSsaDocument(j);
 			if (folderItem.Level == 0)
 			{
 				if (i != j)
@@ -1290,7 +1290,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection45.Count; j++)
 		{
-			TreeItemRecord treeItemRecord = this.GetMarker(j);
+			TreeItemRecord treeItemRecord = this.GetSsaDocumentGroup(j);
 			if (treeItemRecord.Depth == 0)
 			{
 				if (i != j)
@@ -1309,7 +1309,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Branches.Count; j++)
 		{
-			IntervalItem intervalItem = this.GetProbe(j);
+			IntervalItem intervalItem = this.GetSsaEffect(j);
 			if (intervalItem.Rank == 0)
 			{
 				if (i != j)
@@ -1328,7 +1328,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection47.Count; j++)
 		{
-			SsaEffectType effectType = this.GetSignal(j);
+			SsaEffectType effectType = this.GetSsaEffectType(j);
 			if (effectType.Marked == 0)
 			{
 				if (i != j)
@@ -1347,7 +1347,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection48.Count; j++)
 		{
-			ScalarItem scalarItem = this.GetSource(j);
+			ScalarItem scalarItem = this.GetSsaEnvironment(j);
 			if (scalarItem.Rank == 0)
 			{
 				if (i != j)
@@ -1366,7 +1366,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection49.Count; j++)
 		{
-			EventNode2 eventNode2 = this.GetModule(j);
+			EventNode2 eventNode2 = this.GetSsaFailure(j);
 			if (eventNode2.Level == 0)
 			{
 				if (i != j)
@@ -1385,7 +1385,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection50.Count; j++)
 		{
-			ModelNodeData modelNodeData = this.GetInput(j);
+			ModelNodeData modelNodeData = this.GetSsaFunction(j);
 			if (modelNodeData.SortOrder == 0)
 			{
 				if (i != j)
@@ -1404,7 +1404,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection51.Count; j++)
 		{
-			ReportItem reportItem = this.GetOutput(j);
+			ReportItem reportItem = this.GetSsaPhase(j);
 			if (reportItem.index == 0)
 			{
 				if (i != j)
@@ -1423,7 +1423,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection52.Count; j++)
 		{
-			NodeData nodeData = this.GetTimer(j);
+			NodeData nodeData = this.GetSsaPhrase(j);
 			if (nodeData.Level == 0)
 			{
 				if (i != j)
@@ -1442,7 +1442,7 @@ internal partial class FaultTreeModel
 		i = 0;
 		for (int j = 0; j < this.Collection53.Count; j++)
 		{
-			TreeItemData treeItemData = this.GetCounter(j);
+			TreeItemData treeItemData = this.GetSsaPhraseType(j);
 			if (treeItemData.Depth == 0)
 			{
 				if (i != j)

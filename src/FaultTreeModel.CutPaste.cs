@@ -167,7 +167,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 			{
-				EventData primaryEvent = GetMemory(item.Index);
+				EventData primaryEvent = GetPrimaryEvent(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.PRIMARYEVENTGROUP)
 				{
 					// When the slot carries a valid row, the existing group link at that row is
@@ -315,7 +315,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 			{
-				ModelData fmBlock = GetLayer(item.Index);
+				ModelData fmBlock = GetFmBlock(item.Index);
 				int oldBlockIndex = fmBlock.Index;
 				if (target.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 				{
@@ -334,7 +334,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.FMMODE)
 			{
-				FmMode fmMode = GetWire(item.Index);
+				FmMode fmMode = GetFmMode(item.Index);
 				int oldModeBlock = fmMode.ItemIndex;
 				if (target.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 				{
@@ -363,7 +363,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 			{
-				ModelNodeData ssaFunction = GetInput(item.Index);
+				ModelNodeData ssaFunction = GetSsaFunction(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 				{
 					ssaFunction.ParentIndex = target.Index;
@@ -375,7 +375,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAFAILURE)
 			{
-				EventNode2 ssaFailure = GetModule(item.Index);
+				EventNode2 ssaFailure = GetSsaFailure(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 				{
 					ssaFailure.Index = target.Index;
@@ -387,7 +387,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 			{
-				FolderItem document = GetCaption(item.Index);
+				FolderItem document = GetSsaDocument(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 				{
 					document.Position = target.Index;
@@ -399,7 +399,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 			{
-				TreeItemRecord documentGroup = GetMarker(item.Index);
+				TreeItemRecord documentGroup = GetSsaDocumentGroup(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 				{
 					documentGroup.Index = target.Index;
@@ -411,7 +411,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 			{
-				ProjectTreeItem detectionMethod = GetPin(item.Index);
+				ProjectTreeItem detectionMethod = GetSsaDetectionMethod(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 				{
 					detectionMethod.ParentIndex = target.Index;
@@ -423,7 +423,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 			{
-				ItemRecord detectionType = GetBus(item.Index);
+				ItemRecord detectionType = GetSsaDetectionMethodType(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 				{
 					detectionType.Position = target.Index;
@@ -435,7 +435,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAEFFECT)
 			{
-				IntervalItem effect = GetProbe(item.Index);
+				IntervalItem effect = GetSsaEffect(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 				{
 					effect.ParentId = target.Index;
@@ -454,7 +454,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 			{
-				SsaEffectType effectType = GetSignal(item.Index);
+				SsaEffectType effectType = GetSsaEffectType(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 				{
 					effectType.ParentIndex = target.Index;
@@ -470,7 +470,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAPHRASE)
 			{
-				NodeData phrase = GetTimer(item.Index);
+				NodeData phrase = GetSsaPhrase(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 				{
 					phrase.ParentId = target.Index;
@@ -482,7 +482,7 @@ internal partial class FaultTreeModel
 			}
 			else if (item.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 			{
-				TreeItemData phraseType = GetCounter(item.Index);
+				TreeItemData phraseType = GetSsaPhraseType(item.Index);
 				if (target.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 				{
 					phraseType.Index = target.Index;
@@ -715,7 +715,7 @@ internal partial class FaultTreeModel
 			}
 			if (firstItem.Kind == FaultTreeModel.ObjectType.FMMODE)
 			{
-				FmMode mode = GetWire(firstItem.Index);
+				FmMode mode = GetFmMode(firstItem.Index);
 				// A pasted mode is renamed from its new block, so its name follows its new parent.
 				mode.Name = BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex);
 			}
@@ -826,7 +826,7 @@ internal partial class FaultTreeModel
 		RepairOrphanedFailureModes();
 		DiagramRenderer.NormalizeGateType(gate);
 		AnalysisState.AssignGroupRanks(this);
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 		result.IsLocked = true;
 		return result;
 	}
@@ -857,7 +857,7 @@ internal partial class FaultTreeModel
 		ObjectSlot source = StartupManager.clipboard.GetAt(0);
 		if (source.Kind == FaultTreeModel.ObjectType.FTLABEL)
 		{
-			Annotation3 label = GetRegister(source.Index);
+			Annotation3 label = GetFtLabel(source.Index);
 			// A label pasted onto the gate it already belongs to is a no-op.
 			if (source.Target == target.Target && target.Index == label.Index)
 			{
@@ -888,7 +888,7 @@ internal partial class FaultTreeModel
 				label.ItemType = FaultTreeModel.ItemKind.Empty;
 			}
 			AnalysisState.AssignGroupRanks(this);
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 			result.IsLocked = true;
 			return result;
 		}
@@ -969,7 +969,7 @@ internal partial class FaultTreeModel
 			}
 			DiagramRenderer.NormalizeGateType(gate);
 			AnalysisState.AssignGroupRanks(this);
-			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+			DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 			result.IsLocked = true;
 			return result;
 		}

@@ -76,9 +76,9 @@ internal partial class FaultTreeModel
 				// does not allow that kind and already holds an item with the same name.
 				gate.IsExpanded = false;
 			}
-			for (int i = 0; i < source.MemoryCount(); i++)
+			for (int i = 0; i < source.PrimaryEventCount(); i++)
 			{
-				EventData primaryEvent = source.GetMemory(i);
+				EventData primaryEvent = source.GetPrimaryEvent(i);
 				primaryEvent.IsVisible = false;
 			}
 			if (!this.AllowGates)
@@ -102,9 +102,9 @@ internal partial class FaultTreeModel
 			}
 			if (!this.AllowPrimaryEvents)
 			{
-				for (int i = 0; i < source.MemoryCount(); i++)
+				for (int i = 0; i < source.PrimaryEventCount(); i++)
 				{
-					EventData primaryEvent = source.GetMemory(i);
+					EventData primaryEvent = source.GetPrimaryEvent(i);
 					int existingIndex = eventNames.GetNameIndex(primaryEvent.Name);
 					if (existingIndex != -1)
 					{
@@ -159,9 +159,9 @@ internal partial class FaultTreeModel
 			LogicGate gate = source.GetGate(i);
 			gate.Value = 0.0;
 		}
-		for (int i = 0; i < source.MemoryCount(); i++)
+		for (int i = 0; i < source.PrimaryEventCount(); i++)
 		{
-			EventData primaryEvent = source.GetMemory(i);
+			EventData primaryEvent = source.GetPrimaryEvent(i);
 			primaryEvent.Value = 0.0;
 		}
 		for (int i = 0; i < source.EtColumnHeaderCount(); i++)
@@ -174,7 +174,7 @@ internal partial class FaultTreeModel
 					SequenceItem item = header.GetItem(j);
 					if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 					{
-						EventData primaryEvent = source.GetMemory(item.EventIndex);
+						EventData primaryEvent = source.GetPrimaryEvent(item.EventIndex);
 						if (!primaryEvent.IsVisible)
 						{
 							// Items a header refers to are marked for copying unless an existing
@@ -202,7 +202,7 @@ internal partial class FaultTreeModel
 				// through LeftIndex, so those items are marked too.
 				if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex != -1)
 				{
-					EventData primaryEvent = source.GetMemory(branch.RightIndex);
+					EventData primaryEvent = source.GetPrimaryEvent(branch.RightIndex);
 					if (!primaryEvent.IsVisible)
 					{
 						primaryEvent.Value = 1.0;
@@ -250,7 +250,7 @@ internal partial class FaultTreeModel
 						}
 						else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
 						{
-							EventData primaryEvent = source.GetMemory(input.Index);
+							EventData primaryEvent = source.GetPrimaryEvent(input.Index);
 							if (primaryEvent.Value == 0.0 && !primaryEvent.IsVisible)
 							{
 								primaryEvent.Value = 1.0;
@@ -293,13 +293,13 @@ internal partial class FaultTreeModel
 		}
 		if (source == this || this.AllowRelinkAll)
 		{
-			for (int i = 0; i < source.ClockCount(); i++)
+			for (int i = 0; i < source.EtLabelCount(); i++)
 			{
-				Annotation label = source.GetClock(i);
+				Annotation label = source.GetEtLabel(i);
 				if (label.itemKind == FaultTreeModel.ItemKind.Element)
 				{
-					label.sortIndex = this.AddClock("");
-					Annotation copy = this.GetClock(label.sortIndex);
+					label.sortIndex = this.AddEtLabel("");
+					Annotation copy = this.GetEtLabel(label.sortIndex);
 					copy.CopyFrom(label);
 					copy.name = "$@*" + label.name;
 				}
@@ -361,13 +361,13 @@ internal partial class FaultTreeModel
 				gate.Offset = -1;
 			}
 		}
-		for (int i = 0; i < source.MemoryCount(); i++)
+		for (int i = 0; i < source.PrimaryEventCount(); i++)
 		{
-			EventData primaryEvent = source.GetMemory(i);
+			EventData primaryEvent = source.GetPrimaryEvent(i);
 			if (primaryEvent.Value == 1.0)
 			{
-				primaryEvent.Weight = this.AddMemory("");
-				EventData copy = this.GetMemory(primaryEvent.Weight);
+				primaryEvent.Weight = this.AddPrimaryEvent("");
+				EventData copy = this.GetPrimaryEvent(primaryEvent.Weight);
 				copy.CopyFrom(primaryEvent);
 				copy.Name = "$@*" + primaryEvent.Name;
 			}
@@ -386,13 +386,13 @@ internal partial class FaultTreeModel
 		}
 		if (source == this || this.AllowRelinkAll)
 		{
-			for (int i = 0; i < source.RegisterCount(); i++)
+			for (int i = 0; i < source.FtLabelCount(); i++)
 			{
-				Annotation3 note = source.GetRegister(i);
+				Annotation3 note = source.GetFtLabel(i);
 				if (note.ItemType == FaultTreeModel.ItemKind.Element)
 				{
-					note.Layer = this.AddRegister("");
-					Annotation3 copy = this.GetRegister(note.Layer);
+					note.Layer = this.AddFtLabel("");
+					Annotation3 copy = this.GetFtLabel(note.Layer);
 					copy.CopyFrom(note);
 					copy.Name = "$@*" + note.Name;
 				}
@@ -418,7 +418,7 @@ internal partial class FaultTreeModel
 				SequenceItem item = header.GetItem(j);
 				if (item.Kind == SequenceItem.NodeKind.Event && item.EventIndex != -1)
 				{
-					EventData sourceEvent = source.GetMemory(item.EventIndex);
+					EventData sourceEvent = source.GetPrimaryEvent(item.EventIndex);
 					item.EventIndex = sourceEvent.Weight;
 				}
 				else if (item.Kind == SequenceItem.NodeKind.Gate && item.GateIndex != -1)
@@ -462,7 +462,7 @@ internal partial class FaultTreeModel
 			}
 			if (branch.RightIndex != -1)
 			{
-				EventData sourceEvent = source.GetMemory(branch.RightIndex);
+				EventData sourceEvent = source.GetPrimaryEvent(branch.RightIndex);
 				branch.RightIndex = sourceEvent.Weight;
 			}
 			if (branch.LeftIndex != -1)
@@ -483,9 +483,9 @@ internal partial class FaultTreeModel
 		}
 		branchNames.Reset();
 		NameGenerator labelNames = new NameGenerator(this, FaultTreeModel.ObjectType.ETLABEL);
-		for (int i = initialCounts[22]; i < this.ClockCount(); i++)
+		for (int i = initialCounts[22]; i < this.EtLabelCount(); i++)
 		{
-			Annotation label = this.GetClock(i);
+			Annotation label = this.GetEtLabel(i);
 			if (label.parentIndex != -1)
 			{
 				EventNode sourceBranch = source.GetEtBranch(label.parentIndex);
@@ -518,7 +518,7 @@ internal partial class FaultTreeModel
 					}
 					else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
 					{
-						EventData sourceEvent = source.GetMemory(input.Index);
+						EventData sourceEvent = source.GetPrimaryEvent(input.Index);
 						input.Index = sourceEvent.Weight;
 					}
 				}
@@ -540,9 +540,9 @@ internal partial class FaultTreeModel
 			}
 		}
 		gateNames.Reset();
-		for (int i = initialCounts[10]; i < this.MemoryCount(); i++)
+		for (int i = initialCounts[10]; i < this.PrimaryEventCount(); i++)
 		{
-			EventData primaryEvent = this.GetMemory(i);
+			EventData primaryEvent = this.GetPrimaryEvent(i);
 			string baseName = primaryEvent.Name.Substring(3);
 			if (eventNames.GetNameIndex(baseName) != -1)
 			{
@@ -556,9 +556,9 @@ internal partial class FaultTreeModel
 		}
 		eventNames.Reset();
 		NameGenerator noteNames = new NameGenerator(this, FaultTreeModel.ObjectType.FTLABEL);
-		for (int i = initialCounts[11]; i < this.RegisterCount(); i++)
+		for (int i = initialCounts[11]; i < this.FtLabelCount(); i++)
 		{
-			Annotation3 note = this.GetRegister(i);
+			Annotation3 note = this.GetFtLabel(i);
 			if (note.Index != -1)
 			{
 				LogicGate sourceGate = source.GetGate(note.Index);
@@ -594,7 +594,7 @@ internal partial class FaultTreeModel
 		}
 		else if (firstSlot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 		{
-			EventData copiedEvent = firstSlot.Target.GetMemory(firstSlot.Index);
+			EventData copiedEvent = firstSlot.Target.GetPrimaryEvent(firstSlot.Index);
 			LogicGate parentGate = targetSlot.Target.GetGate(targetSlot.Index);
 			parentGate.AddEntry(LogicGate.EntryKind.PrimaryEvent, copiedEvent.Weight);
 			DiagramRenderer.NormalizeGateType(parentGate);
@@ -621,17 +621,17 @@ internal partial class FaultTreeModel
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.GATE, this, i, -1, -1);
 				pastedSlots.Add(slot);
 			}
-			for (int i = initialCounts[10]; i < this.MemoryCount(); i++)
+			for (int i = initialCounts[10]; i < this.PrimaryEventCount(); i++)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.PRIMARYEVENT, this, i, -1, -1);
 				pastedSlots.Add(slot);
 			}
-			for (int i = initialCounts[11]; i < this.RegisterCount(); i++)
+			for (int i = initialCounts[11]; i < this.FtLabelCount(); i++)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FTLABEL, this, i, -1, -1);
 				pastedSlots.Add(slot);
 			}
-			for (int i = initialCounts[22]; i < this.ClockCount(); i++)
+			for (int i = initialCounts[22]; i < this.EtLabelCount(); i++)
 			{
 				ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.ETLABEL, this, i, -1, -1);
 				pastedSlots.Add(slot);
@@ -809,7 +809,7 @@ internal partial class FaultTreeModel
 					}
 					else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
 					{
-						EventData primaryEvent = this.GetMemory(itemIndex);
+						EventData primaryEvent = this.GetPrimaryEvent(itemIndex);
 						if (primaryEvent.ParentIndex != -1)
 						{
 							RuleGroup sourceModel = source.GetFailureModel(primaryEvent.ParentIndex);
@@ -883,7 +883,7 @@ internal partial class FaultTreeModel
 					}
 					else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
 					{
-						Annotation3 note = this.GetRegister(itemIndex);
+						Annotation3 note = this.GetFtLabel(itemIndex);
 						if (note.ZOrder != -1)
 						{
 							ImageItem sourceBitmap = source.GetLibraryBitmap(note.ZOrder);
@@ -892,7 +892,7 @@ internal partial class FaultTreeModel
 					}
 					else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
 					{
-						Annotation label = this.GetClock(itemIndex);
+						Annotation label = this.GetEtLabel(itemIndex);
 						if (label.groupIndex != -1)
 						{
 							ImageItem sourceBitmap = source.GetLibraryBitmap(label.groupIndex);
@@ -918,7 +918,7 @@ internal partial class FaultTreeModel
 		}
 		this.RepairOrphanedFailureModes();
 		AnalysisState.AssignGroupRanks(this);
-		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
 		result.IsLocked = true;
 		result.IsDirty = listsCompacted;
 		return result;

@@ -164,9 +164,9 @@ internal partial class FaultTreeModel
 			rbdBlock.Formula = "";
 			rbdBlock.Label = "";
 		}
-		for (int i = 0; i < MemoryCount(); i++)
+		for (int i = 0; i < PrimaryEventCount(); i++)
 		{
-			EventData primaryEvent = GetMemory(i);
+			EventData primaryEvent = GetPrimaryEvent(i);
 			primaryEvent.Description = "";
 			primaryEvent.Source = "";
 			primaryEvent.Tag = "";
@@ -195,14 +195,14 @@ internal partial class FaultTreeModel
 			TextAnnotation rbdLabel = GetRbdLabel(i);
 			rbdLabel.Content = "";
 		}
-		for (int i = 0; i < RegisterCount(); i++)
+		for (int i = 0; i < FtLabelCount(); i++)
 		{
-			Annotation3 ftLabel = GetRegister(i);
+			Annotation3 ftLabel = GetFtLabel(i);
 			ftLabel.Content = "";
 		}
-		for (int i = 0; i < ClockCount(); i++)
+		for (int i = 0; i < EtLabelCount(); i++)
 		{
-			Annotation etLabel = GetClock(i);
+			Annotation etLabel = GetEtLabel(i);
 			etLabel.comment = "";
 		}
 		for (int i = 0; i < PdBlockCount(); i++)
@@ -242,9 +242,9 @@ internal partial class FaultTreeModel
 			task.Location = "";
 			task.Remarks = "";
 		}
-		for (int i = 0; i < LayerCount(); i++)
+		for (int i = 0; i < FmBlockCount(); i++)
 		{
-			ModelData layer = GetLayer(i);
+			ModelData layer = GetFmBlock(i);
 			layer.Title = "";
 			// Assumes Labels holds at least 60 entries.
 			for (int j = 0; j < 60; j++)
@@ -252,9 +252,9 @@ internal partial class FaultTreeModel
 				layer.Labels[j] = "";
 			}
 		}
-		for (int i = 0; i < WireCount(); i++)
+		for (int i = 0; i < FmModeCount(); i++)
 		{
-			FmMode mode = GetWire(i);
+			FmMode mode = GetFmMode(i);
 			// The mode description is set to the translated "<Null>" text rather than left empty,
 			// unlike every other field here.
 			mode.Label = Translator.Translate("<Null>");
@@ -264,49 +264,49 @@ internal partial class FaultTreeModel
 				mode.Notes[j] = "";
 			}
 		}
-		for (int i = 0; i < SheetCount(); i++)
+		for (int i = 0; i < SsaClassificationCount(); i++)
 		{
-			CacheEntry sheet = GetSheet(i);
+			CacheEntry sheet = GetSsaClassification(i);
 			sheet.Notes = "";
 		}
-		for (int i = 0; i < PinCount(); i++)
+		for (int i = 0; i < SsaDetectionMethodCount(); i++)
 		{
-			ProjectTreeItem pin = GetPin(i);
+			ProjectTreeItem pin = GetSsaDetectionMethod(i);
 			pin.Description = "";
 		}
-		for (int i = 0; i < BusCount(); i++)
+		for (int i = 0; i < SsaDetectionMethodTypeCount(); i++)
 		{
-			ItemRecord bus = GetBus(i);
+			ItemRecord bus = GetSsaDetectionMethodType(i);
 			bus.Notes = "";
 		}
-		for (int i = 0; i < CaptionCount(); i++)
+		for (int i = 0; i < SsaDocumentCount(); i++)
 		{
-			FolderItem caption = GetCaption(i);
+			FolderItem caption = GetSsaDocument(i);
 			caption.Description = "";
 		}
-		for (int i = 0; i < MarkerCount(); i++)
+		for (int i = 0; i < SsaDocumentGroupCount(); i++)
 		{
-			TreeItemRecord marker = GetMarker(i);
+			TreeItemRecord marker = GetSsaDocumentGroup(i);
 			marker.Note = "";
 		}
-		for (int i = 0; i < ProbeCount(); i++)
+		for (int i = 0; i < SsaEffectCount(); i++)
 		{
-			IntervalItem probe = GetProbe(i);
+			IntervalItem probe = GetSsaEffect(i);
 			probe.Description = "";
 		}
-		for (int i = 0; i < SignalCount(); i++)
+		for (int i = 0; i < SsaEffectTypeCount(); i++)
 		{
-			SsaEffectType signal = GetSignal(i);
+			SsaEffectType signal = GetSsaEffectType(i);
 			signal.Description = "";
 		}
-		for (int i = 0; i < SourceCount(); i++)
+		for (int i = 0; i < SsaEnvironmentCount(); i++)
 		{
-			ScalarItem source = GetSource(i);
+			ScalarItem source = GetSsaEnvironment(i);
 			source.Description = "";
 		}
-		for (int i = 0; i < ModuleCount2(); i++)
+		for (int i = 0; i < SsaFailureCount(); i++)
 		{
-			EventNode2 module = GetModule(i);
+			EventNode2 module = GetSsaFailure(i);
 			module.Comment = "";
 			// Assumes Texts holds at least 24 entries.
 			for (int j = 0; j < 24; j++)
@@ -314,24 +314,24 @@ internal partial class FaultTreeModel
 				module.Texts[j] = "";
 			}
 		}
-		for (int i = 0; i < InputCount(); i++)
+		for (int i = 0; i < SsaFunctionCount(); i++)
 		{
-			ModelNodeData input = GetInput(i);
+			ModelNodeData input = GetSsaFunction(i);
 			input.Comment = "";
 		}
-		for (int i = 0; i < OutputCount(); i++)
+		for (int i = 0; i < SsaPhaseCount(); i++)
 		{
-			ReportItem output = GetOutput(i);
+			ReportItem output = GetSsaPhase(i);
 			output.text = "";
 		}
-		for (int i = 0; i < TimerCount(); i++)
+		for (int i = 0; i < SsaPhraseCount(); i++)
 		{
-			NodeData timer = GetTimer(i);
+			NodeData timer = GetSsaPhrase(i);
 			timer.Description = "";
 		}
-		for (int i = 0; i < CounterCount(); i++)
+		for (int i = 0; i < SsaPhraseTypeCount(); i++)
 		{
-			TreeItemData counter = GetCounter(i);
+			TreeItemData counter = GetSsaPhraseType(i);
 			counter.Note = "";
 		}
 	}
@@ -949,20 +949,20 @@ internal partial class FaultTreeModel
 	public void ClearCaches()
 	{
 		this.Counters.Clear();
-		for (int i = 0; i < NodeCount2(); i++)
+		for (int i = 0; i < FmSeverityCount(); i++)
 		{
-			ReportNode node = GetNode(i);
+			ReportNode node = GetFmSeverity(i);
 			node.Items.Clear();
 		}
-		for (int j = 0; j < LayerCount(); j++)
+		for (int j = 0; j < FmBlockCount(); j++)
 		{
-			ModelData layer = GetLayer(j);
+			ModelData layer = GetFmBlock(j);
 			layer.Indices.Clear();
 			layer.Markers.Clear();
 		}
-		for (int k = 0; k < WireCount(); k++)
+		for (int k = 0; k < FmModeCount(); k++)
 		{
-			FmMode mode = GetWire(k);
+			FmMode mode = GetFmMode(k);
 			mode.EffectCache.Clear();
 			mode.CauseCache.Clear();
 		}
@@ -1015,9 +1015,9 @@ internal partial class FaultTreeModel
 		}
 		// Primary events refer to their failure model through ParentIndex. The same single-owner
 		// rule applies to them.
-		for (int k = 0; k < MemoryCount(); k++)
+		for (int k = 0; k < PrimaryEventCount(); k++)
 		{
-			EventData primaryEvent = GetMemory(k);
+			EventData primaryEvent = GetPrimaryEvent(k);
 			if (primaryEvent.ParentIndex != -1)
 			{
 				RuleGroup eventFailureModel = GetFailureModel(primaryEvent.ParentIndex);

@@ -300,7 +300,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Cells.Count; i++)
 		{
-			EventData eventData = this.GetMemory(i);
+			EventData eventData = this.GetPrimaryEvent(i);
 			if (objectType == ObjectType.FAILUREMODEL && eventData.ParentIndex != -1)
 			{
 				eventData.ParentIndex = indexMap[eventData.ParentIndex];
@@ -330,7 +330,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection21.Count; i++)
 		{
-			Annotation3 gateLabel = this.GetRegister(i);
+			Annotation3 gateLabel = this.GetFtLabel(i);
 			if (objectType == ObjectType.GATE && gateLabel.Index != -1)
 			{
 				gateLabel.Index = indexMap[gateLabel.Index];
@@ -342,7 +342,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Anchors.Count; i++)
 		{
-			Annotation branchLabel = this.GetClock(i);
+			Annotation branchLabel = this.GetEtLabel(i);
 			if (objectType == ObjectType.ETBRANCH && branchLabel.parentIndex != -1)
 			{
 				branchLabel.parentIndex = indexMap[branchLabel.parentIndex];
@@ -402,7 +402,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < FmBlocks.Count; i++)
 		{
-			ModelData fmBlock = this.GetLayer(i);
+			ModelData fmBlock = this.GetFmBlock(i);
 			if (objectType == ObjectType.FMBLOCK && fmBlock.Index != -1)
 			{
 				fmBlock.Index = indexMap[fmBlock.Index];
@@ -436,7 +436,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < FmModes.Count; i++)
 		{
-			FmMode fmMode = this.GetWire(i);
+			FmMode fmMode = this.GetFmMode(i);
 			if (objectType == ObjectType.FMBLOCK && fmMode.ItemIndex != -1)
 			{
 				fmMode.ItemIndex = indexMap[fmMode.ItemIndex];
@@ -486,7 +486,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection33.Count; i++)
 		{
-			EventTreeBranch treeBranch = this.GetTerminal(i);
+			EventTreeBranch treeBranch = this.GetPseudoGate(i);
 			// Branch targets are remapped without a -1 guard, so Target must always hold a valid
 			// old index of its kind.
 			if (objectType == ObjectType.GATE && treeBranch.Kind == EventTreeBranch.EventKind.Gate)
@@ -508,7 +508,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection34.Count; i++)
 		{
-			FaultTreeNode treeNode = this.GetSwitch(i);
+			FaultTreeNode treeNode = this.GetPseudoEvent(i);
 			// OwnerIndex is remapped only for the node kind matching objectType, and there is no
 			// -1 guard.
 			if (objectType == ObjectType.GATE && treeNode.Kind == FaultTreeNode.NodeKind.Gate)
@@ -526,7 +526,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection36.Count; i++)
 		{
-			Block diagramItem = this.GetLamp(i);
+			Block diagramItem = this.GetRbdPseudoGate(i);
 			// Depth holds the index of whichever kind the item has, so only the matching kind is
 			// remapped.
 			if (objectType == ObjectType.RBDBLOCK && diagramItem.Kind == Block.BlockKind.Block)
@@ -544,7 +544,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection37.Count; i++)
 		{
-			BlockGroup blockGroup = this.GetButton(i);
+			BlockGroup blockGroup = this.GetRbdPseudoEvent(i);
 			if (objectType == ObjectType.RBDBLOCK && blockGroup.Kind == BlockGroup.BlockKind.Block)
 			{
 				blockGroup.Index = indexMap[blockGroup.Index];
@@ -589,7 +589,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Bridges.Count; i++)
 		{
-			ProjectTreeItem detectionMethod = this.GetPin(i);
+			ProjectTreeItem detectionMethod = this.GetSsaDetectionMethod(i);
 			if (objectType == ObjectType.SSADETECTIONMETHODTYPE && detectionMethod.ParentIndex != -1)
 			{
 				detectionMethod.ParentIndex = indexMap[detectionMethod.ParentIndex];
@@ -597,7 +597,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection43.Count; i++)
 		{
-			ItemRecord detectionMethodType = this.GetBus(i);
+			ItemRecord detectionMethodType = this.GetSsaDetectionMethodType(i);
 			if (objectType == ObjectType.SSADETECTIONMETHODTYPE && detectionMethodType.Position != -1)
 			{
 				detectionMethodType.Position = indexMap[detectionMethodType.Position];
@@ -605,7 +605,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection44.Count; i++)
 		{
-			FolderItem document = this.GetCaption(i);
+			FolderItem document = this.GetSsaDocument(i);
 			if (objectType == ObjectType.SSADOCUMENTGROUP && document.Position != -1)
 			{
 				document.Position = indexMap[document.Position];
@@ -613,7 +613,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection45.Count; i++)
 		{
-			TreeItemRecord documentGroup = this.GetMarker(i);
+			TreeItemRecord documentGroup = this.GetSsaDocumentGroup(i);
 			if (objectType == ObjectType.SSADOCUMENTGROUP && documentGroup.Index != -1)
 			{
 				documentGroup.Index = indexMap[documentGroup.Index];
@@ -621,7 +621,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Branches.Count; i++)
 		{
-			IntervalItem effect = this.GetProbe(i);
+			IntervalItem effect = this.GetSsaEffect(i);
 			if (objectType == ObjectType.SSAEFFECTTYPE && effect.ParentId != -1)
 			{
 				effect.ParentId = indexMap[effect.ParentId];
@@ -633,7 +633,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection47.Count; i++)
 		{
-			SsaEffectType effectType = this.GetSignal(i);
+			SsaEffectType effectType = this.GetSsaEffectType(i);
 			if (objectType == ObjectType.SSAEFFECTTYPE && effectType.ParentIndex != -1)
 			{
 				effectType.ParentIndex = indexMap[effectType.ParentIndex];
@@ -641,7 +641,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection52.Count; i++)
 		{
-			NodeData phrase = this.GetTimer(i);
+			NodeData phrase = this.GetSsaPhrase(i);
 			if (objectType == ObjectType.SSAPHRASETYPE && phrase.ParentId != -1)
 			{
 				phrase.ParentId = indexMap[phrase.ParentId];
@@ -649,7 +649,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection53.Count; i++)
 		{
-			TreeItemData phraseType = this.GetCounter(i);
+			TreeItemData phraseType = this.GetSsaPhraseType(i);
 			if (objectType == ObjectType.SSAPHRASETYPE && phraseType.Index != -1)
 			{
 				phraseType.Index = indexMap[phraseType.Index];
@@ -657,7 +657,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection49.Count; i++)
 		{
-			EventNode2 failure = this.GetModule(i);
+			EventNode2 failure = this.GetSsaFailure(i);
 			// The first three ColumnIndices slots are remapped, so ColumnIndices must hold at
 			// least three entries.
 			if (objectType == ObjectType.SSAEFFECT && failure.ColumnIndices[0] != -1)
@@ -745,7 +745,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < Collection50.Count; i++)
 		{
-			ModelNodeData function = this.GetInput(i);
+			ModelNodeData function = this.GetSsaFunction(i);
 			if (objectType == ObjectType.SSAFUNCTION && function.ParentIndex != -1)
 			{
 				function.ParentIndex = indexMap[function.ParentIndex];

@@ -23,14 +23,14 @@ internal partial class FaultTreeModel
 	/// All Add* methods append and return the new item's index, which equals the count before the
 	/// add.
 	/// </summary>
-	public int AddLayer(string name)
+	public int AddFmBlock(string name)
 	{
 		ModelData value = new ModelData(name);
 		FmBlocks.Add(value);
 		return FmBlocks.Count - 1;
 	}
 
-	public int LayerCount()
+	public int FmBlockCount()
 	{
 		return FmBlocks.Count;
 	}
@@ -38,12 +38,12 @@ internal partial class FaultTreeModel
 	/// <summary>
 	/// All Get* methods cast without checks. An out-of-range index throws.
 	/// </summary>
-	public ModelData GetLayer(int index)
+	public ModelData GetFmBlock(int index)
 	{
 		return (ModelData)FmBlocks[index];
 	}
 
-	public int FindLayerIndex(string name)
+	public int FindFmBlockIndex(string name)
 	{
 		for (int i = 0; i < FmBlocks.Count; i++)
 		{
@@ -55,24 +55,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddWire(string name)
+	public int AddFmMode(string name)
 	{
 		FmMode value = new FmMode(name);
 		FmModes.Add(value);
 		return FmModes.Count - 1;
 	}
 
-	public int WireCount()
+	public int FmModeCount()
 	{
 		return FmModes.Count;
 	}
 
-	public FmMode GetWire(int index)
+	public FmMode GetFmMode(int index)
 	{
 		return (FmMode)FmModes[index];
 	}
 
-	public int FindWireIndex(string name)
+	public int FindFmModeIndex(string name)
 	{
 		for (int i = 0; i < FmModes.Count; i++)
 		{
@@ -84,24 +84,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddNode(string name)
+	public int AddFmSeverity(string name)
 	{
 		ReportNode value = new ReportNode(name);
 		Collection16.Add(value);
 		return Collection16.Count - 1;
 	}
 
-	public int NodeCount2()
+	public int FmSeverityCount()
 	{
 		return Collection16.Count;
 	}
 
-	public ReportNode GetNode(int index)
+	public ReportNode GetFmSeverity(int index)
 	{
 		return (ReportNode)Collection16[index];
 	}
 
-	public int FindNodeIndex(string name)
+	public int FindFmSeverityIndex(string name)
 	{
 		for (int i = 0; i < Collection16.Count; i++)
 		{
@@ -113,19 +113,19 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddPort(string name)
+	public int AddFmApPort(string name)
 	{
 		ItemGroup value = new ItemGroup(name);
 		Collection17.Add(value);
 		return Collection17.Count - 1;
 	}
 
-	public int PortCount()
+	public int FmApPortCount()
 	{
 		return Collection17.Count;
 	}
 
-	public ItemGroup GetPort(int index)
+	public ItemGroup GetFmApPort(int index)
 	{
 		return (ItemGroup)Collection17[index];
 	}
@@ -133,7 +133,7 @@ internal partial class FaultTreeModel
 	/// <summary>
 	/// Ports and connections are matched on Id rather than on Name.
 	/// </summary>
-	public int FindPortIndex(string name)
+	public int FindFmApPortIndex(string name)
 	{
 		for (int i = 0; i < Collection17.Count; i++)
 		{
@@ -145,24 +145,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddConnection(string name)
+	public int AddFmPhrase(string name)
 	{
 		DescriptionEntry value = new DescriptionEntry(name);
 		Collection18.Add(value);
 		return Collection18.Count - 1;
 	}
 
-	public int ConnectionCount()
+	public int FmPhraseCount()
 	{
 		return Collection18.Count;
 	}
 
-	public DescriptionEntry GetConnection(int index)
+	public DescriptionEntry GetFmPhrase(int index)
 	{
 		return (DescriptionEntry)Collection18[index];
 	}
 
-	public int FindConnectionIndex(string name)
+	public int FindFmPhraseIndex(string name)
 	{
 		for (int i = 0; i < Collection18.Count; i++)
 		{
@@ -199,24 +199,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddSheet(string name)
+	public int AddSsaClassification(string name)
 	{
 		CacheEntry value = new CacheEntry(name);
 		Collection41.Add(value);
 		return Collection41.Count - 1;
 	}
 
-	public int SheetCount()
+	public int SsaClassificationCount()
 	{
 		return Collection41.Count;
 	}
 
-	public CacheEntry GetSheet(int index)
+	public CacheEntry GetSsaClassification(int index)
 	{
 		return (CacheEntry)Collection41[index];
 	}
 
-	public int FindSheetIndex(string name)
+	public int FindSsaClassificationIndex(string name)
 	{
 		for (int i = 0; i < Collection41.Count; i++)
 		{
@@ -228,24 +228,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddPin(string name)
+	public int AddSsaDetectionMethod(string name)
 	{
 		ProjectTreeItem value = new ProjectTreeItem(name);
 		Bridges.Add(value);
 		return Bridges.Count - 1;
 	}
 
-	public int PinCount()
+	public int SsaDetectionMethodCount()
 	{
 		return Bridges.Count;
 	}
 
-	public ProjectTreeItem GetPin(int index)
+	public ProjectTreeItem GetSsaDetectionMethod(int index)
 	{
 		return (ProjectTreeItem)Bridges[index];
 	}
 
-	public int FindPinIndex(string name)
+	public int FindSsaDetectionMethodIndex(string name)
 	{
 		for (int i = 0; i < Bridges.Count; i++)
 		{
@@ -257,24 +257,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddBus(string name)
+	public int AddSsaDetectionMethodType(string name)
 	{
 		ItemRecord value = new ItemRecord(name);
 		Collection43.Add(value);
 		return Collection43.Count - 1;
 	}
 
-	public int BusCount()
+	public int SsaDetectionMethodTypeCount()
 	{
 		return Collection43.Count;
 	}
 
-	public ItemRecord GetBus(int index)
+	public ItemRecord GetSsaDetectionMethodType(int index)
 	{
 		return (ItemRecord)Collection43[index];
 	}
 
-	public int FindBusIndex(string name)
+	public int FindSsaDetectionMethodTypeIndex(string name)
 	{
 		for (int i = 0; i < Collection43.Count; i++)
 		{
@@ -286,24 +286,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddCaption(string name)
+	public int AddSsaDocument(string name)
 	{
 		FolderItem value = new FolderItem(name);
 		Collection44.Add(value);
 		return Collection44.Count - 1;
 	}
 
-	public int CaptionCount()
+	public int SsaDocumentCount()
 	{
 		return Collection44.Count;
 	}
 
-	public FolderItem GetCaption(int index)
+	public FolderItem GetSsaDocument(int index)
 	{
 		return (FolderItem)Collection44[index];
 	}
 
-	public int FindCaptionIndex(string name)
+	public int FindSsaDocumentIndex(string name)
 	{
 		for (int i = 0; i < Collection44.Count; i++)
 		{
@@ -315,24 +315,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddMarker(string name)
+	public int AddSsaDocumentGroup(string name)
 	{
 		TreeItemRecord value = new TreeItemRecord(name);
 		Collection45.Add(value);
 		return Collection45.Count - 1;
 	}
 
-	public int MarkerCount()
+	public int SsaDocumentGroupCount()
 	{
 		return Collection45.Count;
 	}
 
-	public TreeItemRecord GetMarker(int index)
+	public TreeItemRecord GetSsaDocumentGroup(int index)
 	{
 		return (TreeItemRecord)Collection45[index];
 	}
 
-	public int FindMarkerIndex(string name)
+	public int FindSsaDocumentGroupIndex(string name)
 	{
 		for (int i = 0; i < Collection45.Count; i++)
 		{
@@ -344,24 +344,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddProbe(string name)
+	public int AddSsaEffect(string name)
 	{
 		IntervalItem value = new IntervalItem(name);
 		Branches.Add(value);
 		return Branches.Count - 1;
 	}
 
-	public int ProbeCount()
+	public int SsaEffectCount()
 	{
 		return Branches.Count;
 	}
 
-	public IntervalItem GetProbe(int index)
+	public IntervalItem GetSsaEffect(int index)
 	{
 		return (IntervalItem)Branches[index];
 	}
 
-	public int FindProbeIndex(string name)
+	public int FindSsaEffectIndex(string name)
 	{
 		for (int i = 0; i < Branches.Count; i++)
 		{
@@ -373,24 +373,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddSignal(string name)
+	public int AddSsaEffectType(string name)
 	{
 		SsaEffectType value = new SsaEffectType(name);
 		Collection47.Add(value);
 		return Collection47.Count - 1;
 	}
 
-	public int SignalCount()
+	public int SsaEffectTypeCount()
 	{
 		return Collection47.Count;
 	}
 
-	public SsaEffectType GetSignal(int index)
+	public SsaEffectType GetSsaEffectType(int index)
 	{
 		return (SsaEffectType)Collection47[index];
 	}
 
-	public int FindSignalIndex(string name)
+	public int FindSsaEffectTypeIndex(string name)
 	{
 		for (int i = 0; i < Collection47.Count; i++)
 		{
@@ -402,24 +402,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddSource(string name)
+	public int AddSsaEnvironment(string name)
 	{
 		ScalarItem value = new ScalarItem(name);
 		Collection48.Add(value);
 		return Collection48.Count - 1;
 	}
 
-	public int SourceCount()
+	public int SsaEnvironmentCount()
 	{
 		return Collection48.Count;
 	}
 
-	public ScalarItem GetSource(int index)
+	public ScalarItem GetSsaEnvironment(int index)
 	{
 		return (ScalarItem)Collection48[index];
 	}
 
-	public int FindSourceIndex(string name)
+	public int FindSsaEnvironmentIndex(string name)
 	{
 		for (int i = 0; i < Collection48.Count; i++)
 		{
@@ -431,24 +431,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddModule(string name)
+	public int AddSsaFailure(string name)
 	{
 		EventNode2 value = new EventNode2(name);
 		Collection49.Add(value);
 		return Collection49.Count - 1;
 	}
 
-	public int ModuleCount2()
+	public int SsaFailureCount()
 	{
 		return Collection49.Count;
 	}
 
-	public EventNode2 GetModule(int index)
+	public EventNode2 GetSsaFailure(int index)
 	{
 		return (EventNode2)Collection49[index];
 	}
 
-	public int FindModuleIndex(string name)
+	public int FindSsaFailureIndex(string name)
 	{
 		for (int i = 0; i < Collection49.Count; i++)
 		{
@@ -460,24 +460,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddInput(string name)
+	public int AddSsaFunction(string name)
 	{
 		ModelNodeData value = new ModelNodeData(name);
 		Collection50.Add(value);
 		return Collection50.Count - 1;
 	}
 
-	public int InputCount()
+	public int SsaFunctionCount()
 	{
 		return Collection50.Count;
 	}
 
-	public ModelNodeData GetInput(int index)
+	public ModelNodeData GetSsaFunction(int index)
 	{
 		return (ModelNodeData)Collection50[index];
 	}
 
-	public int FindInputIndex(string name)
+	public int FindSsaFunctionIndex(string name)
 	{
 		for (int i = 0; i < Collection50.Count; i++)
 		{
@@ -489,24 +489,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddOutput(string name)
+	public int AddSsaPhase(string name)
 	{
 		ReportItem value = new ReportItem(name);
 		Collection51.Add(value);
 		return Collection51.Count - 1;
 	}
 
-	public int OutputCount()
+	public int SsaPhaseCount()
 	{
 		return Collection51.Count;
 	}
 
-	public ReportItem GetOutput(int index)
+	public ReportItem GetSsaPhase(int index)
 	{
 		return (ReportItem)Collection51[index];
 	}
 
-	public int FindOutputIndex(string name)
+	public int FindSsaPhaseIndex(string name)
 	{
 		for (int i = 0; i < Collection51.Count; i++)
 		{
@@ -518,24 +518,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddTimer(string name)
+	public int AddSsaPhrase(string name)
 	{
 		NodeData value = new NodeData(name);
 		Collection52.Add(value);
 		return Collection52.Count - 1;
 	}
 
-	public int TimerCount()
+	public int SsaPhraseCount()
 	{
 		return Collection52.Count;
 	}
 
-	public NodeData GetTimer(int index)
+	public NodeData GetSsaPhrase(int index)
 	{
 		return (NodeData)Collection52[index];
 	}
 
-	public int FindTimerIndex(string name)
+	public int FindSsaPhraseIndex(string name)
 	{
 		for (int i = 0; i < Collection52.Count; i++)
 		{
@@ -547,24 +547,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddCounter(string name)
+	public int AddSsaPhraseType(string name)
 	{
 		TreeItemData value = new TreeItemData(name);
 		Collection53.Add(value);
 		return Collection53.Count - 1;
 	}
 
-	public int CounterCount()
+	public int SsaPhraseTypeCount()
 	{
 		return Collection53.Count;
 	}
 
-	public TreeItemData GetCounter(int index)
+	public TreeItemData GetSsaPhraseType(int index)
 	{
 		return (TreeItemData)Collection53[index];
 	}
 
-	public int FindCounterIndex(string name)
+	public int FindSsaPhraseTypeIndex(string name)
 	{
 		for (int i = 0; i < Collection53.Count; i++)
 		{
@@ -605,24 +605,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddMemory(string name)
+	public int AddPrimaryEvent(string name)
 	{
 		EventData value = new EventData(name);
 		Cells.Add(value);
 		return Cells.Count - 1;
 	}
 
-	public int MemoryCount()
+	public int PrimaryEventCount()
 	{
 		return Cells.Count;
 	}
 
-	public EventData GetMemory(int index)
+	public EventData GetPrimaryEvent(int index)
 	{
 		return (EventData)Cells[index];
 	}
 
-	public int FindMemoryIndex(string name)
+	public int FindPrimaryEventIndex(string name)
 	{
 		for (int i = 0; i < Cells.Count; i++)
 		{
@@ -634,24 +634,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddRegister(string name)
+	public int AddFtLabel(string name)
 	{
 		Annotation3 value = new Annotation3(name);
 		Collection21.Add(value);
 		return Collection21.Count - 1;
 	}
 
-	public int RegisterCount()
+	public int FtLabelCount()
 	{
 		return Collection21.Count;
 	}
 
-	public Annotation3 GetRegister(int index)
+	public Annotation3 GetFtLabel(int index)
 	{
 		return (Annotation3)Collection21[index];
 	}
 
-	public int FindRegisterIndex(string name)
+	public int FindFtLabelIndex(string name)
 	{
 		for (int i = 0; i < Collection21.Count; i++)
 		{
@@ -663,24 +663,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddClock(string name)
+	public int AddEtLabel(string name)
 	{
 		Annotation value = new Annotation(name);
 		Anchors.Add(value);
 		return Anchors.Count - 1;
 	}
 
-	public int ClockCount()
+	public int EtLabelCount()
 	{
 		return Anchors.Count;
 	}
 
-	public Annotation GetClock(int index)
+	public Annotation GetEtLabel(int index)
 	{
 		return (Annotation)Anchors[index];
 	}
 
-	public int FindClockIndex(string name)
+	public int FindEtLabelIndex(string name)
 	{
 		for (int i = 0; i < Anchors.Count; i++)
 		{
@@ -692,24 +692,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddTerminal(string name)
+	public int AddPseudoGate(string name)
 	{
 		EventTreeBranch value = new EventTreeBranch(name);
 		Collection33.Add(value);
 		return Collection33.Count - 1;
 	}
 
-	public int TerminalCount()
+	public int PseudoGateCount()
 	{
 		return Collection33.Count;
 	}
 
-	public EventTreeBranch GetTerminal(int index)
+	public EventTreeBranch GetPseudoGate(int index)
 	{
 		return (EventTreeBranch)Collection33[index];
 	}
 
-	public int FindTerminalIndex(string name)
+	public int FindPseudoGateIndex(string name)
 	{
 		for (int i = 0; i < Collection33.Count; i++)
 		{
@@ -721,24 +721,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddSwitch(string name)
+	public int AddPseudoEvent(string name)
 	{
 		FaultTreeNode value = new FaultTreeNode(name);
 		Collection34.Add(value);
 		return Collection34.Count - 1;
 	}
 
-	public int SwitchCount()
+	public int PseudoEventCount()
 	{
 		return Collection34.Count;
 	}
 
-	public FaultTreeNode GetSwitch(int index)
+	public FaultTreeNode GetPseudoEvent(int index)
 	{
 		return (FaultTreeNode)Collection34[index];
 	}
 
-	public int FindSwitchIndex(string name)
+	public int FindPseudoEventIndex(string name)
 	{
 		for (int i = 0; i < Collection34.Count; i++)
 		{
@@ -750,24 +750,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddDisplay(string name)
+	public int AddPseudoModel(string name)
 	{
 		Channel value = new Channel(name);
 		Collection35.Add(value);
 		return Collection35.Count - 1;
 	}
 
-	public int DisplayCount()
+	public int PseudoModelCount()
 	{
 		return Collection35.Count;
 	}
 
-	public Channel GetDisplay(int index)
+	public Channel GetPseudoModel(int index)
 	{
 		return (Channel)Collection35[index];
 	}
 
-	public int FindDisplayIndex(string name)
+	public int FindPseudoModelIndex(string name)
 	{
 		for (int i = 0; i < Collection35.Count; i++)
 		{
@@ -779,24 +779,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddLamp(string name)
+	public int AddRbdPseudoGate(string name)
 	{
 		Block value = new Block(name);
 		Collection36.Add(value);
 		return Collection36.Count - 1;
 	}
 
-	public int LampCount()
+	public int RbdPseudoGateCount()
 	{
 		return Collection36.Count;
 	}
 
-	public Block GetLamp(int index)
+	public Block GetRbdPseudoGate(int index)
 	{
 		return (Block)Collection36[index];
 	}
 
-	public int FindLampIndex(string name)
+	public int FindRbdPseudoGateIndex(string name)
 	{
 		for (int i = 0; i < Collection36.Count; i++)
 		{
@@ -808,24 +808,24 @@ internal partial class FaultTreeModel
 		return -1;
 	}
 
-	public int AddButton(string name)
+	public int AddRbdPseudoEvent(string name)
 	{
 		BlockGroup value = new BlockGroup(name);
 		Collection37.Add(value);
 		return Collection37.Count - 1;
 	}
 
-	public int ButtonCount()
+	public int RbdPseudoEventCount()
 	{
 		return Collection37.Count;
 	}
 
-	public BlockGroup GetButton(int index)
+	public BlockGroup GetRbdPseudoEvent(int index)
 	{
 		return (BlockGroup)Collection37[index];
 	}
 
-	public int FindButtonIndex(string name)
+	public int FindRbdPseudoEventIndex(string name)
 	{
 		for (int i = 0; i < Collection37.Count; i++)
 		{
@@ -850,7 +850,7 @@ internal partial class FaultTreeModel
 			return -1;
 		}
 		int num = GateCount() + EtBranchCount() + index;
-		if (num < TerminalCount())
+		if (num < PseudoGateCount())
 		{
 			return num;
 		}

@@ -56,37 +56,37 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.PDUSERDEFAULT)
             return AddPdUserDefault(name);
         else if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
-            return AddLayer(name);
+            return AddFmBlock(name);
         else if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
-            return AddNode(name);
+            return AddFmSeverity(name);
         else if (objectType == FaultTreeModel.ObjectType.FMMODE)
-            return AddWire(name);
+            return AddFmMode(name);
         else if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
-            return AddPort(name);
+            return AddFmApPort(name);
         else if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
-            return AddConnection(name);
+            return AddFmPhrase(name);
         else if (objectType == FaultTreeModel.ObjectType.GATE)
             return AddGate(name);
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
-            return AddMemory(name);
+            return AddPrimaryEvent(name);
         else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
-            return AddRegister(name);
+            return AddFtLabel(name);
         else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
-            return AddClock(name);
+            return AddEtLabel(name);
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSET)
             return AddWeibullSet(name);
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
             return AddWeibullSetType(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
-            return AddTerminal(name);
+            return AddPseudoGate(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
-            return AddSwitch(name);
+            return AddPseudoEvent(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
-            return AddDisplay(name);
+            return AddPseudoModel(name);
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
-            return AddLamp(name);
+            return AddRbdPseudoGate(name);
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
-            return AddButton(name);
+            return AddRbdPseudoEvent(name);
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSET)
             return AddGrowthSet(name);
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSETTYPE)
@@ -94,31 +94,31 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
             return AddAllocationBlock(name);
         else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
-            return AddSheet(name);
+            return AddSsaClassification(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
-            return AddPin(name);
+            return AddSsaDetectionMethod(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
-            return AddBus(name);
+            return AddSsaDetectionMethodType(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
-            return AddCaption(name);
+            return AddSsaDocument(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
-            return AddMarker(name);
+            return AddSsaDocumentGroup(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
-            return AddProbe(name);
+            return AddSsaEffect(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
-            return AddSignal(name);
+            return AddSsaEffectType(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
-            return AddSource(name);
+            return AddSsaEnvironment(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
-            return AddModule(name);
+            return AddSsaFailure(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
-            return AddInput(name);
+            return AddSsaFunction(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
-            return AddOutput(name);
+            return AddSsaPhase(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
-            return AddTimer(name);
+            return AddSsaPhrase(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
-            return AddCounter(name);
+            return AddSsaPhraseType(name);
 
         // Reached only for kinds with no Add branch. Callers must treat -1 as "nothing was
         // created" and not use it as an index.
@@ -180,37 +180,37 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.PDUSERDEFAULT)
             return FindTagIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
-            return FindLayerIndex(name);
+            return FindFmBlockIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMMODE)
-            return FindWireIndex(name);
+            return FindFmModeIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
-            return FindNodeIndex(name);
+            return FindFmSeverityIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
-            return FindPortIndex(name);
+            return FindFmApPortIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
-            return FindConnectionIndex(name);
+            return FindFmPhraseIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.GATE)
             return FindGateIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
-            return FindMemoryIndex(name);
+            return FindPrimaryEventIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
-            return FindRegisterIndex(name);
+            return FindFtLabelIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
-            return FindClockIndex(name);
+            return FindEtLabelIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSET)
             return FindWeibullSet(name);
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
             return FindWeibullSetType(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
-            return FindTerminalIndex(name);
+            return FindPseudoGateIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
-            return FindSwitchIndex(name);
+            return FindPseudoEventIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
-            return FindDisplayIndex(name);
+            return FindPseudoModelIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
-            return FindLampIndex(name);
+            return FindRbdPseudoGateIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
-            return FindButtonIndex(name);
+            return FindRbdPseudoEventIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSET)
             return FindGrowthSet(name);
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSETTYPE)
@@ -218,31 +218,31 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
             return FindAllocationBlock(name);
         else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
-            return FindSheetIndex(name);
+            return FindSsaClassificationIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
-            return FindPinIndex(name);
+            return FindSsaDetectionMethodIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
-            return FindBusIndex(name);
+            return FindSsaDetectionMethodTypeIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
-            return FindCaptionIndex(name);
+            return FindSsaDocumentIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
-            return FindMarkerIndex(name);
+            return FindSsaDocumentGroupIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
-            return FindProbeIndex(name);
+            return FindSsaEffectIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
-            return FindSignalIndex(name);
+            return FindSsaEffectTypeIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
-            return FindSourceIndex(name);
+            return FindSsaEnvironmentIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
-            return FindModuleIndex(name);
+            return FindSsaFailureIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
-            return FindInputIndex(name);
+            return FindSsaFunctionIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
-            return FindOutputIndex(name);
+            return FindSsaPhaseIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
-            return FindTimerIndex(name);
+            return FindSsaPhraseIndex(name);
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
-            return FindCounterIndex(name);
+            return FindSsaPhraseTypeIndex(name);
 
         // Reached only for kinds with no Find branch, so -1 here means the kind is unsupported,
         // not just that the name is missing.
@@ -324,37 +324,37 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.PDUSERDEFAULT)
             return PdUserDefaultCount();
         else if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
-            return LayerCount();
+            return FmBlockCount();
         else if (objectType == FaultTreeModel.ObjectType.FMMODE)
-            return WireCount();
+            return FmModeCount();
         else if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
-            return NodeCount2();
+            return FmSeverityCount();
         else if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
-            return PortCount();
+            return FmApPortCount();
         else if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
-            return ConnectionCount();
+            return FmPhraseCount();
         else if (objectType == FaultTreeModel.ObjectType.GATE)
             return GateCount();
         else if (objectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
-            return MemoryCount();
+            return PrimaryEventCount();
         else if (objectType == FaultTreeModel.ObjectType.FTLABEL)
-            return RegisterCount();
+            return FtLabelCount();
         else if (objectType == FaultTreeModel.ObjectType.ETLABEL)
-            return ClockCount();
+            return EtLabelCount();
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSET)
             return WeibullSetCount();
         else if (objectType == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
             return WeibullSetTypeCount();
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
-            return TerminalCount();
+            return PseudoGateCount();
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
-            return SwitchCount();
+            return PseudoEventCount();
         else if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
-            return DisplayCount();
+            return PseudoModelCount();
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
-            return LampCount();
+            return RbdPseudoGateCount();
         else if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
-            return ButtonCount();
+            return RbdPseudoEventCount();
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSET)
             return GrowthSetCount();
         else if (objectType == FaultTreeModel.ObjectType.GROWTHSETTYPE)
@@ -362,31 +362,31 @@ internal partial class FaultTreeModel
         else if (objectType == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
             return AllocationBlockCount();
         else if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
-            return SheetCount();
+            return SsaClassificationCount();
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
-            return PinCount();
+            return SsaDetectionMethodCount();
         else if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
-            return BusCount();
+            return SsaDetectionMethodTypeCount();
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
-            return CaptionCount();
+            return SsaDocumentCount();
         else if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
-            return MarkerCount();
+            return SsaDocumentGroupCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
-            return ProbeCount();
+            return SsaEffectCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
-            return SignalCount();
+            return SsaEffectTypeCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
-            return SourceCount();
+            return SsaEnvironmentCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
-            return ModuleCount2();
+            return SsaFailureCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
-            return InputCount();
+            return SsaFunctionCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
-            return OutputCount();
+            return SsaPhaseCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
-            return TimerCount();
+            return SsaPhraseCount();
         else if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
-            return CounterCount();
+            return SsaPhraseTypeCount();
 
         // An unsupported kind reports zero items, so loops such as IndexOfName run no iterations
         // instead of failing.
@@ -400,56 +400,56 @@ internal partial class FaultTreeModel
     public string GetLabel(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        // The label is read with Step0, the same mode SetLabel writes with.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step0, true, ref entry);
+        // The label is read with Label, the same mode SetLabel writes with.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Label, true, ref entry);
         return entry.Name;
     }
     public string GetName(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        // The name is read with Step1.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step1, true, ref entry);
+        // The name is read with Identifier.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Identifier, true, ref entry);
         return entry.Name;
     }
     public string GetText(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        // The text is read with Step2, and it also comes back through entry.Name.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step2, true, ref entry);
+        // The text is read with Text, and it also comes back through entry.Name.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Text, true, ref entry);
         return entry.Name;
     }
     /// <summary>
-    /// The integer value is carried in entry.Order, under mode Step3.
+    /// The integer value is carried in entry.Order, under mode IntValue.
     /// </summary>
     public int GetIntValue(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step3, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.IntValue, true, ref entry);
         return entry.Order;
     }
     /// <summary>
-    /// The value set is read through entry.Details under mode Step6.
+    /// The value set is read through entry.Details under mode ValueSet.
     /// </summary>
     public SearchState GetValueSet(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step6, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.ValueSet, true, ref entry);
         return entry.Details;
     }
     /// <summary>
-    /// GetNumber and GetSecondaryNumber both return entry.Amount. Only the mode, Step7 or Step8,
+    /// GetNumber and GetSecondaryNumber both return entry.Amount. Only the mode, Number or SecondaryNumber,
     /// picks which stored number is read.
     /// </summary>
     public double GetNumber(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step7, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Number, true, ref entry);
         return entry.Amount;
     }
     public double GetSecondaryNumber(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step8, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.SecondaryNumber, true, ref entry);
         return entry.Amount;
     }
 
@@ -527,17 +527,17 @@ internal partial class FaultTreeModel
             // the result.
             return null;
         }
-        // For an ordinary index, the node comes from the entry filled under mode Step4.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step4, true, ref entry);
+        // For an ordinary index, the node comes from the entry filled under mode Node.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Node, true, ref entry);
         return entry.Node;
     }
     /// <summary>
-    /// The item state travels in entry.Kind under mode Step5.
+    /// The item state travels in entry.Kind under mode ItemState.
     /// </summary>
     public FaultTreeModel.ItemKind GetItemState(FaultTreeModel.ObjectType objectType, int index)
     {
         TreeEntry3 entry = new TreeEntry3();
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step5, true, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.ItemState, true, ref entry);
         return entry.Kind;
     }
     /// <summary>
@@ -549,20 +549,20 @@ internal partial class FaultTreeModel
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Name = text;
-        // Step0 matches GetLabel, so a label that is set can be read back with GetLabel.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step0, false, ref entry);
+        // Label matches GetLabel, so a label that is set can be read back with GetLabel.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Label, false, ref entry);
     }
-    public void SetName(FaultTreeModel.ObjectType objectType, int index, string text)
+    public void SetText(FaultTreeModel.ObjectType objectType, int index, string text)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Name = text;
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step2, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Text, false, ref entry);
     }
     public void SetIntValue(FaultTreeModel.ObjectType objectType, int index, int value)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Order = value;
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step3, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.IntValue, false, ref entry);
     }
     public void SetValueSet(FaultTreeModel.ObjectType objectType, int index, SearchState valueSet)
     {
@@ -570,22 +570,22 @@ internal partial class FaultTreeModel
         // The incoming set is copied into the entry's own Details with CopyFrom instead of
         // assigning the caller's instance.
         entry.Details.CopyFrom(valueSet);
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step6, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.ValueSet, false, ref entry);
     }
     public void SetNumber(FaultTreeModel.ObjectType objectType, int index, double value)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Amount = value;
-        // Step7 matches GetNumber.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step7, false, ref entry);
+        // Number matches GetNumber.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Number, false, ref entry);
     }
     public void SetSecondaryNumber(FaultTreeModel.ObjectType objectType, int index, double value)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Amount = value;
-        // Step8 matches GetSecondaryNumber. Both setters use entry.Amount, so the mode is the only
+        // SecondaryNumber matches GetSecondaryNumber. Both setters use entry.Amount, so the mode is the only
         // thing that separates the two numbers.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step8, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.SecondaryNumber, false, ref entry);
     }
 
     /// <summary>
@@ -596,13 +596,13 @@ internal partial class FaultTreeModel
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Node = node;
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step4, false, ref entry);
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Node, false, ref entry);
     }
     public void SetItemState(FaultTreeModel.ObjectType objectType, int index, FaultTreeModel.ItemKind kind)
     {
         TreeEntry3 entry = new TreeEntry3();
         entry.Kind = kind;
-        // Step5 matches GetItemState.
-        SyncProperty(objectType, index, FaultTreeModel.AccessMode.Step5, false, ref entry);
+        // ItemState matches GetItemState.
+        SyncProperty(objectType, index, FaultTreeModel.AccessMode.ItemState, false, ref entry);
     }
 }

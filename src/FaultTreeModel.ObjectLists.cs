@@ -201,45 +201,45 @@ internal partial class FaultTreeModel
 																									if (objectType == FaultTreeModel.ObjectType.FMBLOCK)
 																									{
 																										// FMBLOCK, FMMODE, FMSEVERITY, FMAPPORT and FMPHRASE
-																										// are read through GetLayer, GetWire, GetNode,
-																										// GetPort and GetConnection, whose lists are not
+																										// are read through GetFmBlock, GetFmMode, GetFmSeverity,
+																										// GetFmApPort and GetFmPhrase, whose lists are not
 																										// shown here. When adding a type, pair its
 																										// ObjectType value with the getter that returns the
 																										// same item class.
-																										ModelData target = this.GetLayer(index);
-																										ModelData template = source.GetLayer(sourceIndex);
+																										ModelData target = this.GetFmBlock(index);
+																										ModelData template = source.GetFmBlock(sourceIndex);
 																										target.CopyFrom(template);
 																									}
 																									else
 																									{
 																										if (objectType == FaultTreeModel.ObjectType.FMMODE)
 																										{
-																											FmMode target = this.GetWire(index);
-																											FmMode template = source.GetWire(sourceIndex);
+																											FmMode target = this.GetFmMode(index);
+																											FmMode template = source.GetFmMode(sourceIndex);
 																											target.CopyFrom(template);
 																										}
 																										else
 																										{
 																											if (objectType == FaultTreeModel.ObjectType.FMSEVERITY)
 																											{
-																												ReportNode target = this.GetNode(index);
-																												ReportNode template = source.GetNode(sourceIndex);
+																												ReportNode target = this.GetFmSeverity(index);
+																												ReportNode template = source.GetFmSeverity(sourceIndex);
 																												target.CopyFrom(template);
 																											}
 																											else
 																											{
 																												if (objectType == FaultTreeModel.ObjectType.FMAPPORT)
 																												{
-																													ItemGroup target = this.GetPort(index);
-																													ItemGroup template = source.GetPort(sourceIndex);
+																													ItemGroup target = this.GetFmApPort(index);
+																													ItemGroup template = source.GetFmApPort(sourceIndex);
 																													target.CopyFrom(template);
 																												}
 																												else
 																												{
 																													if (objectType == FaultTreeModel.ObjectType.FMPHRASE)
 																													{
-																														DescriptionEntry target = this.GetConnection(index);
-																														DescriptionEntry template = source.GetConnection(sourceIndex);
+																														DescriptionEntry target = this.GetFmPhrase(index);
+																														DescriptionEntry template = source.GetFmPhrase(sourceIndex);
 																														target.CopyFrom(template);
 																													}
 																													else
@@ -259,24 +259,24 @@ internal partial class FaultTreeModel
 																																// here. Each branch reads the item with one getter
 																																// from both projects, so target and template always
 																																// have the same class.
-																																EventData target = this.GetMemory(index);
-																																EventData template = source.GetMemory(sourceIndex);
+																																EventData target = this.GetPrimaryEvent(index);
+																																EventData template = source.GetPrimaryEvent(sourceIndex);
 																																target.CopyFrom(template);
 																															}
 																															else
 																															{
 																																if (objectType == FaultTreeModel.ObjectType.FTLABEL)
 																																{
-																																	Annotation3 target = this.GetRegister(index);
-																																	Annotation3 template = source.GetRegister(sourceIndex);
+																																	Annotation3 target = this.GetFtLabel(index);
+																																	Annotation3 template = source.GetFtLabel(sourceIndex);
 																																	target.CopyFrom(template);
 																																}
 																																else
 																																{
 																																	if (objectType == FaultTreeModel.ObjectType.ETLABEL)
 																																	{
-																																		Annotation target = this.GetClock(index);
-																																		Annotation template = source.GetClock(sourceIndex);
+																																		Annotation target = this.GetEtLabel(index);
+																																		Annotation template = source.GetEtLabel(sourceIndex);
 																																		target.CopyFrom(template);
 																																	}
 																																	else
@@ -323,144 +323,144 @@ internal partial class FaultTreeModel
 																																						{
 																																							if (objectType == FaultTreeModel.ObjectType.PSEUDOGATE)
 																																							{
-																																								EventTreeBranch target = this.GetTerminal(index);
-																																								EventTreeBranch template = source.GetTerminal(sourceIndex);
+																																								EventTreeBranch target = this.GetPseudoGate(index);
+																																								EventTreeBranch template = source.GetPseudoGate(sourceIndex);
 																																								target.CopyFrom(template);
 																																							}
 																																							else
 																																							{
 																																								if (objectType == FaultTreeModel.ObjectType.PSEUDOEVENT)
 																																								{
-																																									FaultTreeNode target = this.GetSwitch(index);
-																																									FaultTreeNode template = source.GetSwitch(sourceIndex);
+																																									FaultTreeNode target = this.GetPseudoEvent(index);
+																																									FaultTreeNode template = source.GetPseudoEvent(sourceIndex);
 																																									target.CopyFrom(template);
 																																								}
 																																								else
 																																								{
 																																									if (objectType == FaultTreeModel.ObjectType.PSEUDOMODEL)
 																																									{
-																																										Channel target = this.GetDisplay(index);
-																																										Channel template = source.GetDisplay(sourceIndex);
+																																										Channel target = this.GetPseudoModel(index);
+																																										Channel template = source.GetPseudoModel(sourceIndex);
 																																										target.CopyFrom(template);
 																																									}
 																																									else
 																																									{
 																																										if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOGATE)
 																																										{
-																																											Block target = this.GetLamp(index);
-																																											Block template = source.GetLamp(sourceIndex);
+																																											Block target = this.GetRbdPseudoGate(index);
+																																											Block template = source.GetRbdPseudoGate(sourceIndex);
 																																											target.CopyFrom(template);
 																																										}
 																																										else
 																																										{
 																																											if (objectType == FaultTreeModel.ObjectType.RBDPSEUDOEVENT)
 																																											{
-																																												BlockGroup target = this.GetButton(index);
-																																												BlockGroup template = source.GetButton(sourceIndex);
+																																												BlockGroup target = this.GetRbdPseudoEvent(index);
+																																												BlockGroup template = source.GetRbdPseudoEvent(sourceIndex);
 																																												target.CopyFrom(template);
 																																											}
 																																											else
 																																											{
 																																												if (objectType == FaultTreeModel.ObjectType.SSACLASSIFICATION)
 																																												{
-																																													CacheEntry target = this.GetSheet(index);
-																																													CacheEntry template = source.GetSheet(sourceIndex);
+																																													CacheEntry target = this.GetSsaClassification(index);
+																																													CacheEntry template = source.GetSsaClassification(sourceIndex);
 																																													target.CopyFrom(template);
 																																												}
 																																												else
 																																												{
 																																													if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 																																													{
-																																														ProjectTreeItem target = this.GetPin(index);
-																																														ProjectTreeItem template = source.GetPin(sourceIndex);
+																																														ProjectTreeItem target = this.GetSsaDetectionMethod(index);
+																																														ProjectTreeItem template = source.GetSsaDetectionMethod(sourceIndex);
 																																														target.CopyFrom(template);
 																																													}
 																																													else
 																																													{
 																																														if (objectType == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 																																														{
-																																															ItemRecord target = this.GetBus(index);
-																																															ItemRecord template = source.GetBus(sourceIndex);
+																																															ItemRecord target = this.GetSsaDetectionMethodType(index);
+																																															ItemRecord template = source.GetSsaDetectionMethodType(sourceIndex);
 																																															target.CopyFrom(template);
 																																														}
 																																														else
 																																														{
 																																															if (objectType == FaultTreeModel.ObjectType.SSADOCUMENT)
 																																															{
-																																																FolderItem target = this.GetCaption(index);
-																																																FolderItem template = source.GetCaption(sourceIndex);
+																																																FolderItem target = this.GetSsaDocument(index);
+																																																FolderItem template = source.GetSsaDocument(sourceIndex);
 																																																target.CopyFrom(template);
 																																															}
 																																															else
 																																															{
 																																																if (objectType == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 																																																{
-																																																	TreeItemRecord target = this.GetMarker(index);
-																																																	TreeItemRecord template = source.GetMarker(sourceIndex);
+																																																	TreeItemRecord target = this.GetSsaDocumentGroup(index);
+																																																	TreeItemRecord template = source.GetSsaDocumentGroup(sourceIndex);
 																																																	target.CopyFrom(template);
 																																																}
 																																																else
 																																																{
 																																																	if (objectType == FaultTreeModel.ObjectType.SSAEFFECT)
 																																																	{
-																																																		IntervalItem target = this.GetProbe(index);
-																																																		IntervalItem template = source.GetProbe(sourceIndex);
+																																																		IntervalItem target = this.GetSsaEffect(index);
+																																																		IntervalItem template = source.GetSsaEffect(sourceIndex);
 																																																		target.CopyFrom(template);
 																																																	}
 																																																	else
 																																																	{
 																																																		if (objectType == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 																																																		{
-																																																			SsaEffectType target = this.GetSignal(index);
-																																																			SsaEffectType template = source.GetSignal(sourceIndex);
+																																																			SsaEffectType target = this.GetSsaEffectType(index);
+																																																			SsaEffectType template = source.GetSsaEffectType(sourceIndex);
 																																																			target.CopyFrom(template);
 																																																		}
 																																																		else
 																																																		{
 																																																			if (objectType == FaultTreeModel.ObjectType.SSAENVIRONMENT)
 																																																			{
-																																																				ScalarItem target = this.GetSource(index);
-																																																				ScalarItem template = source.GetSource(sourceIndex);
+																																																				ScalarItem target = this.GetSsaEnvironment(index);
+																																																				ScalarItem template = source.GetSsaEnvironment(sourceIndex);
 																																																				target.CopyFrom(template);
 																																																			}
 																																																			else
 																																																			{
 																																																				if (objectType == FaultTreeModel.ObjectType.SSAFAILURE)
 																																																				{
-																																																					EventNode2 target = this.GetModule(index);
-																																																					EventNode2 template = source.GetModule(sourceIndex);
+																																																					EventNode2 target = this.GetSsaFailure(index);
+																																																					EventNode2 template = source.GetSsaFailure(sourceIndex);
 																																																					target.CopyFrom(template);
 																																																				}
 																																																				else
 																																																				{
 																																																					if (objectType == FaultTreeModel.ObjectType.SSAFUNCTION)
 																																																					{
-																																																						ModelNodeData target = this.GetInput(index);
-																																																						ModelNodeData template = source.GetInput(sourceIndex);
+																																																						ModelNodeData target = this.GetSsaFunction(index);
+																																																						ModelNodeData template = source.GetSsaFunction(sourceIndex);
 																																																						target.CopyFrom(template);
 																																																					}
 																																																					else
 																																																					{
 																																																						if (objectType == FaultTreeModel.ObjectType.SSAPHASE)
 																																																						{
-																																																							ReportItem target = this.GetOutput(index);
-																																																							ReportItem template = source.GetOutput(sourceIndex);
+																																																							ReportItem target = this.GetSsaPhase(index);
+																																																							ReportItem template = source.GetSsaPhase(sourceIndex);
 																																																							target.CopyFrom(template);
 																																																						}
 																																																						else
 																																																						{
 																																																							if (objectType == FaultTreeModel.ObjectType.SSAPHRASE)
 																																																							{
-																																																								NodeData target = this.GetTimer(index);
-																																																								NodeData template = source.GetTimer(sourceIndex);
+																																																								NodeData target = this.GetSsaPhrase(index);
+																																																								NodeData template = source.GetSsaPhrase(sourceIndex);
 																																																								target.CopyFrom(template);
 																																																							}
 																																																							else
 																																																							{
 																																																								if (objectType == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 																																																								{
-																																																									TreeItemData target = this.GetCounter(index);
-																																																									TreeItemData template = source.GetCounter(sourceIndex);
+																																																									TreeItemData target = this.GetSsaPhraseType(index);
+																																																									TreeItemData template = source.GetSsaPhraseType(sourceIndex);
 																																																									// SSAPHRASETYPE is the last type handled. Any later
 																																																									// ObjectType value is silently ignored unless a
 																																																									// branch is added here.

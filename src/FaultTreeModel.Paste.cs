@@ -321,9 +321,9 @@ internal partial class FaultTreeModel
 				{
 					this.GetGate(j).ItemKind = FaultTreeModel.ItemKind.Empty;
 				}
-				for (int k = 0; k < this.MemoryCount(); k++)
+				for (int k = 0; k < this.PrimaryEventCount(); k++)
 				{
-					this.GetMemory(k).ItemKind = FaultTreeModel.ItemKind.Empty;
+					this.GetPrimaryEvent(k).ItemKind = FaultTreeModel.ItemKind.Empty;
 				}
 			}
 			// The generic copy for every non-RBD kind. Each selected source item is copied to a
@@ -508,7 +508,7 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.FTLABEL)
 					{
-						Annotation3 item = this.GetRegister(j);
+						Annotation3 item = this.GetFtLabel(j);
 						if (item.Index != -1)
 						{
 							LogicGate sourceGate = sourceModel.GetGate(item.Index);
@@ -524,7 +524,7 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.ETLABEL)
 					{
-						Annotation item = this.GetClock(j);
+						Annotation item = this.GetEtLabel(j);
 						if (item.parentIndex != -1)
 						{
 							EventNode sourceParent = sourceModel.GetEtBranch(item.parentIndex);
@@ -657,7 +657,7 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 					{
-						EventData item = this.GetMemory(j);
+						EventData item = this.GetPrimaryEvent(j);
 						bool groupAssigned = false;
 						// Group links are walked backwards so that RemoveChildAt does not shift
 						// links that have not been visited yet. Only the first unmapped link is
@@ -873,10 +873,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.FMBLOCK)
 					{
-						ModelData item = this.GetLayer(j);
+						ModelData item = this.GetFmBlock(j);
 						if (item.Index != -1)
 						{
-							ModelData sourceParent = sourceModel.GetLayer(item.Index);
+							ModelData sourceParent = sourceModel.GetFmBlock(item.Index);
 							item.Index = sourceParent.Group;
 						}
 						if (item.Index == -1)
@@ -891,7 +891,7 @@ internal partial class FaultTreeModel
 						for (int l = item.Links.Count - 1; l >= 0; l--)
 						{
 							LinkRecord link = item.Links[l];
-							ModelData linkedBlock = sourceModel.GetLayer(link.TargetIndex);
+							ModelData linkedBlock = sourceModel.GetFmBlock(link.TargetIndex);
 							link.TargetIndex = linkedBlock.Group;
 							if (link.TargetIndex == -1)
 							{
@@ -905,10 +905,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.FMMODE)
 					{
-						FmMode item = this.GetWire(j);
+						FmMode item = this.GetFmMode(j);
 						if (item.ItemIndex != -1)
 						{
-							ModelData sourceParent = sourceModel.GetLayer(item.ItemIndex);
+							ModelData sourceParent = sourceModel.GetFmBlock(item.ItemIndex);
 							item.ItemIndex = sourceParent.Group;
 						}
 						if (item.ItemIndex == -1)
@@ -921,7 +921,7 @@ internal partial class FaultTreeModel
 						for (int m = item.Alternatives.Count - 1; m >= 0; m--)
 						{
 							ItemValue cause = item.Alternatives[m];
-							FmMode sourceCause = sourceModel.GetWire(cause.Index);
+							FmMode sourceCause = sourceModel.GetFmMode(cause.Index);
 							cause.Index = sourceCause.MappedIndex;
 							if (cause.Index == -1)
 							{
@@ -930,7 +930,7 @@ internal partial class FaultTreeModel
 						}
 						if (item.ReportIndex != -1)
 						{
-							ReportNode sourceReport = sourceModel.GetNode(item.ReportIndex);
+							ReportNode sourceReport = sourceModel.GetFmSeverity(item.ReportIndex);
 							item.ReportIndex = sourceReport.Index;
 						}
 						// Cached effect, detection, control and rate lists are derived from links
@@ -943,10 +943,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 					{
-						FolderItem item = this.GetCaption(j);
+						FolderItem item = this.GetSsaDocument(j);
 						if (item.Position != -1)
 						{
-							TreeItemRecord sourceParent = sourceModel.GetMarker(item.Position);
+							TreeItemRecord sourceParent = sourceModel.GetSsaDocumentGroup(item.Position);
 							item.Position = sourceParent.Depth;
 						}
 						if (item.Position == -1)
@@ -959,10 +959,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 					{
-						TreeItemRecord item = this.GetMarker(j);
+						TreeItemRecord item = this.GetSsaDocumentGroup(j);
 						if (item.Index != -1)
 						{
-							TreeItemRecord sourceParent = sourceModel.GetMarker(item.Index);
+							TreeItemRecord sourceParent = sourceModel.GetSsaDocumentGroup(item.Index);
 							item.Index = sourceParent.Depth;
 						}
 						if (item.Index == -1)
@@ -975,10 +975,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 					{
-						ProjectTreeItem item = this.GetPin(j);
+						ProjectTreeItem item = this.GetSsaDetectionMethod(j);
 						if (item.ParentIndex != -1)
 						{
-							ItemRecord sourceParent = sourceModel.GetBus(item.ParentIndex);
+							ItemRecord sourceParent = sourceModel.GetSsaDetectionMethodType(item.ParentIndex);
 							item.ParentIndex = sourceParent.Version;
 						}
 						if (item.ParentIndex == -1)
@@ -991,10 +991,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 					{
-						ItemRecord item = this.GetBus(j);
+						ItemRecord item = this.GetSsaDetectionMethodType(j);
 						if (item.Position != -1)
 						{
-							ItemRecord sourceParent = sourceModel.GetBus(item.Position);
+							ItemRecord sourceParent = sourceModel.GetSsaDetectionMethodType(item.Position);
 							item.Position = sourceParent.Version;
 						}
 						if (item.Position == -1)
@@ -1007,10 +1007,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAEFFECT)
 					{
-						IntervalItem item = this.GetProbe(j);
+						IntervalItem item = this.GetSsaEffect(j);
 						if (item.ParentId != -1)
 						{
-							SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentId);
+							SsaEffectType sourceParent = sourceModel.GetSsaEffectType(item.ParentId);
 							item.ParentId = sourceParent.Order;
 						}
 						if (item.ParentId == -1)
@@ -1030,10 +1030,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 					{
-						SsaEffectType item = this.GetSignal(j);
+						SsaEffectType item = this.GetSsaEffectType(j);
 						if (item.ParentIndex != -1)
 						{
-							SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentIndex);
+							SsaEffectType sourceParent = sourceModel.GetSsaEffectType(item.ParentIndex);
 							item.ParentIndex = sourceParent.Order;
 						}
 						if (item.ParentIndex == -1)
@@ -1050,10 +1050,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 					{
-						ModelNodeData item = this.GetInput(j);
+						ModelNodeData item = this.GetSsaFunction(j);
 						if (item.ParentIndex != -1)
 						{
-							ModelNodeData sourceParent = sourceModel.GetInput(item.ParentIndex);
+							ModelNodeData sourceParent = sourceModel.GetSsaFunction(item.ParentIndex);
 							item.ParentIndex = sourceParent.SortOrder;
 						}
 						if (item.ParentIndex == -1)
@@ -1066,10 +1066,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAFAILURE)
 					{
-						EventNode2 item = this.GetModule(j);
+						EventNode2 item = this.GetSsaFailure(j);
 						if (item.Index != -1)
 						{
-							ModelNodeData sourceParent = sourceModel.GetInput(item.Index);
+							ModelNodeData sourceParent = sourceModel.GetSsaFunction(item.Index);
 							item.Index = sourceParent.SortOrder;
 						}
 						if (item.Index == -1)
@@ -1105,10 +1105,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAPHRASE)
 					{
-						NodeData item = this.GetTimer(j);
+						NodeData item = this.GetSsaPhrase(j);
 						if (item.ParentId != -1)
 						{
-							TreeItemData sourceParent = sourceModel.GetCounter(item.ParentId);
+							TreeItemData sourceParent = sourceModel.GetSsaPhraseType(item.ParentId);
 							item.ParentId = sourceParent.Depth;
 						}
 						if (item.ParentId == -1)
@@ -1121,10 +1121,10 @@ internal partial class FaultTreeModel
 					}
 					else if (kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 					{
-						TreeItemData item = this.GetCounter(j);
+						TreeItemData item = this.GetSsaPhraseType(j);
 						if (item.Index != -1)
 						{
-							TreeItemData sourceParent = sourceModel.GetCounter(item.Index);
+							TreeItemData sourceParent = sourceModel.GetSsaPhraseType(item.Index);
 							item.Index = sourceParent.Depth;
 						}
 						if (item.Index == -1)
@@ -1298,7 +1298,7 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 						{
-							EventData item = this.GetMemory(k);
+							EventData item = this.GetPrimaryEvent(k);
 							if (item.ParentIndex != -1)
 							{
 								RuleGroup failureModel = sourceModel.GetFailureModel(item.ParentIndex);
@@ -1427,16 +1427,16 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.FMBLOCK)
 						{
-							ModelData item = this.GetLayer(k);
+							ModelData item = this.GetFmBlock(k);
 							if (item.Index != -1)
 							{
-								ModelData sourceParent = sourceModel.GetLayer(item.Index);
+								ModelData sourceParent = sourceModel.GetFmBlock(item.Index);
 								item.Index = sourceParent.Group;
 							}
 							for (int l = item.Links.Count - 1; l >= 0; l--)
 							{
 								LinkRecord link = item.Links[l];
-								ModelData linkedBlock = sourceModel.GetLayer(link.TargetIndex);
+								ModelData linkedBlock = sourceModel.GetFmBlock(link.TargetIndex);
 								link.TargetIndex = linkedBlock.Group;
 								if (link.TargetIndex == -1)
 								{
@@ -1446,16 +1446,16 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.FMMODE)
 						{
-							FmMode item = this.GetWire(k);
+							FmMode item = this.GetFmMode(k);
 							if (item.ItemIndex != -1)
 							{
-								ModelData sourceParent = sourceModel.GetLayer(item.ItemIndex);
+								ModelData sourceParent = sourceModel.GetFmBlock(item.ItemIndex);
 								item.ItemIndex = sourceParent.Group;
 							}
 							for (int l = item.Alternatives.Count - 1; l >= 0; l--)
 							{
 								ItemValue cause = item.Alternatives[l];
-								FmMode sourceCause = sourceModel.GetWire(cause.Index);
+								FmMode sourceCause = sourceModel.GetFmMode(cause.Index);
 								cause.Index = sourceCause.MappedIndex;
 								if (cause.Index == -1)
 								{
@@ -1464,7 +1464,7 @@ internal partial class FaultTreeModel
 							}
 							if (item.ReportIndex != -1)
 							{
-								ReportNode sourceReport = sourceModel.GetNode(item.ReportIndex);
+								ReportNode sourceReport = sourceModel.GetFmSeverity(item.ReportIndex);
 								item.ReportIndex = sourceReport.Index;
 							}
 							item.CachedEffects.Clear();
@@ -1493,74 +1493,74 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 						{
-							FolderItem item = this.GetCaption(k);
+							FolderItem item = this.GetSsaDocument(k);
 							if (item.Position != -1)
 							{
-								TreeItemRecord sourceParent = sourceModel.GetMarker(item.Position);
+								TreeItemRecord sourceParent = sourceModel.GetSsaDocumentGroup(item.Position);
 								item.Position = sourceParent.Depth;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 						{
-							TreeItemRecord item = this.GetMarker(k);
+							TreeItemRecord item = this.GetSsaDocumentGroup(k);
 							if (item.Index != -1)
 							{
-								TreeItemRecord sourceParent = sourceModel.GetMarker(item.Index);
+								TreeItemRecord sourceParent = sourceModel.GetSsaDocumentGroup(item.Index);
 								item.Index = sourceParent.Depth;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 						{
-							ProjectTreeItem item = this.GetPin(k);
+							ProjectTreeItem item = this.GetSsaDetectionMethod(k);
 							if (item.ParentIndex != -1)
 							{
-								ItemRecord sourceParent = sourceModel.GetBus(item.ParentIndex);
+								ItemRecord sourceParent = sourceModel.GetSsaDetectionMethodType(item.ParentIndex);
 								item.ParentIndex = sourceParent.Version;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 						{
-							ItemRecord item = this.GetBus(k);
+							ItemRecord item = this.GetSsaDetectionMethodType(k);
 							if (item.Position != -1)
 							{
-								ItemRecord sourceParent = sourceModel.GetBus(item.Position);
+								ItemRecord sourceParent = sourceModel.GetSsaDetectionMethodType(item.Position);
 								item.Position = sourceParent.Version;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAEFFECT)
 						{
-							IntervalItem item = this.GetProbe(k);
+							IntervalItem item = this.GetSsaEffect(k);
 							if (item.ParentId != -1)
 							{
-								SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentId);
+								SsaEffectType sourceParent = sourceModel.GetSsaEffectType(item.ParentId);
 								item.ParentId = sourceParent.Order;
 							}
 							if (item.SortOrder != -1)
 							{
-								CacheEntry sheet = sourceModel.GetSheet(item.SortOrder);
+								CacheEntry sheet = sourceModel.GetSsaClassification(item.SortOrder);
 								item.SortOrder = sheet.Version;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 						{
-							SsaEffectType item = this.GetSignal(k);
+							SsaEffectType item = this.GetSsaEffectType(k);
 							if (item.ParentIndex != -1)
 							{
-								SsaEffectType sourceParent = sourceModel.GetSignal(item.ParentIndex);
+								SsaEffectType sourceParent = sourceModel.GetSsaEffectType(item.ParentIndex);
 								item.ParentIndex = sourceParent.Order;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 						{
-							ModelNodeData item = this.GetInput(k);
+							ModelNodeData item = this.GetSsaFunction(k);
 							if (item.ParentIndex != -1)
 							{
-								ModelNodeData sourceParent = sourceModel.GetInput(item.ParentIndex);
+								ModelNodeData sourceParent = sourceModel.GetSsaFunction(item.ParentIndex);
 								item.ParentIndex = sourceParent.SortOrder;
 							}
 							for (int l = item.Entries.Count - 1; l >= 0; l--)
 							{
-								FolderItem document = sourceModel.GetCaption(item.Entries[l].Index);
+								FolderItem document = sourceModel.GetSsaDocument(item.Entries[l].Index);
 								if (document.Level == -1)
 								{
 									item.Entries.RemoveAt(l);
@@ -1573,20 +1573,20 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAFAILURE)
 						{
-							EventNode2 item = this.GetModule(k);
+							EventNode2 item = this.GetSsaFailure(k);
 							// ColumnIndices has a fixed length of DefaultRetryCount, and -1
 							// entries are empty slots that stay as they are.
 							for (int l = 0; l < StartupManager.DefaultRetryCount; l++)
 							{
 								if (item.ColumnIndices[l] != -1)
 								{
-									IntervalItem effect = sourceModel.GetProbe(item.ColumnIndices[l]);
+									IntervalItem effect = sourceModel.GetSsaEffect(item.ColumnIndices[l]);
 									item.ColumnIndices[l] = effect.Rank;
 								}
 							}
 							for (int l = item.ChildRefs.Count - 1; l >= 0; l--)
 							{
-								ProjectTreeItem detection = sourceModel.GetPin(item.ChildRefs[l].Index);
+								ProjectTreeItem detection = sourceModel.GetSsaDetectionMethod(item.ChildRefs[l].Index);
 								if (detection.Level == -1)
 								{
 									item.ChildRefs.RemoveAt(l);
@@ -1598,7 +1598,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.Outputs.Count - 1; l >= 0; l--)
 							{
-								FolderItem document = sourceModel.GetCaption(item.Outputs[l].Index);
+								FolderItem document = sourceModel.GetSsaDocument(item.Outputs[l].Index);
 								if (document.Level == -1)
 								{
 									item.Outputs.RemoveAt(l);
@@ -1610,7 +1610,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.ComponentRefs.Count - 1; l >= 0; l--)
 							{
-								ReportItem output = sourceModel.GetOutput(item.ComponentRefs[l].Index);
+								ReportItem output = sourceModel.GetSsaPhase(item.ComponentRefs[l].Index);
 								if (output.index == -1)
 								{
 									item.ComponentRefs.RemoveAt(l);
@@ -1622,7 +1622,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.ConditionRefs.Count - 1; l >= 0; l--)
 							{
-								ScalarItem condition = sourceModel.GetSource(item.ConditionRefs[l].Index);
+								ScalarItem condition = sourceModel.GetSsaEnvironment(item.ConditionRefs[l].Index);
 								if (condition.Rank == -1)
 								{
 									item.ConditionRefs.RemoveAt(l);
@@ -1640,19 +1640,19 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAPHRASE)
 						{
-							NodeData item = this.GetTimer(k);
+							NodeData item = this.GetSsaPhrase(k);
 							if (item.ParentId != -1)
 							{
-								TreeItemData sourceParent = sourceModel.GetCounter(item.ParentId);
+								TreeItemData sourceParent = sourceModel.GetSsaPhraseType(item.ParentId);
 								item.ParentId = sourceParent.Depth;
 							}
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 						{
-							TreeItemData item = this.GetCounter(k);
+							TreeItemData item = this.GetSsaPhraseType(k);
 							if (item.Index != -1)
 							{
-								TreeItemData sourceParent = sourceModel.GetCounter(item.Index);
+								TreeItemData sourceParent = sourceModel.GetSsaPhraseType(item.Index);
 								item.Index = sourceParent.Depth;
 							}
 						}
@@ -1668,7 +1668,7 @@ internal partial class FaultTreeModel
 					{
 						if (kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 						{
-							EventData item = this.GetMemory(k);
+							EventData item = this.GetPrimaryEvent(k);
 							if (item.ParentIndex != -1)
 							{
 								RuleGroup failureModel = sourceModel.GetFailureModel(item.ParentIndex);
@@ -1720,18 +1720,18 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAFAILURE)
 						{
-							EventNode2 item = this.GetModule(k);
+							EventNode2 item = this.GetSsaFailure(k);
 							for (int l = 0; l < StartupManager.DefaultRetryCount; l++)
 							{
 								if (item.ColumnIndices[l] != -1)
 								{
-									IntervalItem effect = sourceModel.GetProbe(item.ColumnIndices[l]);
+									IntervalItem effect = sourceModel.GetSsaEffect(item.ColumnIndices[l]);
 									item.ColumnIndices[l] = effect.Rank;
 								}
 							}
 							for (int l = item.ChildRefs.Count - 1; l >= 0; l--)
 							{
-								ProjectTreeItem detection = sourceModel.GetPin(item.ChildRefs[l].Index);
+								ProjectTreeItem detection = sourceModel.GetSsaDetectionMethod(item.ChildRefs[l].Index);
 								if (detection.Level == -1)
 								{
 									item.ChildRefs.RemoveAt(l);
@@ -1743,7 +1743,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.Outputs.Count - 1; l >= 0; l--)
 							{
-								FolderItem document = sourceModel.GetCaption(item.Outputs[l].Index);
+								FolderItem document = sourceModel.GetSsaDocument(item.Outputs[l].Index);
 								if (document.Level == -1)
 								{
 									item.Outputs.RemoveAt(l);
@@ -1755,7 +1755,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.ComponentRefs.Count - 1; l >= 0; l--)
 							{
-								ReportItem output = sourceModel.GetOutput(item.ComponentRefs[l].Index);
+								ReportItem output = sourceModel.GetSsaPhase(item.ComponentRefs[l].Index);
 								if (output.index == -1)
 								{
 									item.ComponentRefs.RemoveAt(l);
@@ -1767,7 +1767,7 @@ internal partial class FaultTreeModel
 							}
 							for (int l = item.ConditionRefs.Count - 1; l >= 0; l--)
 							{
-								ScalarItem condition = sourceModel.GetSource(item.ConditionRefs[l].Index);
+								ScalarItem condition = sourceModel.GetSsaEnvironment(item.ConditionRefs[l].Index);
 								if (condition.Rank == -1)
 								{
 									item.ConditionRefs.RemoveAt(l);
@@ -1780,10 +1780,10 @@ internal partial class FaultTreeModel
 						}
 						else if (kind == FaultTreeModel.ObjectType.SSAEFFECT)
 						{
-							IntervalItem item = this.GetProbe(k);
+							IntervalItem item = this.GetSsaEffect(k);
 							if (item.SortOrder != -1)
 							{
-								CacheEntry sheet = sourceModel.GetSheet(item.SortOrder);
+								CacheEntry sheet = sourceModel.GetSsaClassification(item.SortOrder);
 								item.SortOrder = sheet.Version;
 							}
 						}
@@ -1963,11 +1963,11 @@ internal partial class FaultTreeModel
 			}
 			// Gate labels pasted onto a gate are placed 60 units below the selected gate's bounds
 			// and snapped to the grid.
-			if (target.Kind == FaultTreeModel.ObjectType.GATE && startCounts[11] < this.RegisterCount())
+			if (target.Kind == FaultTreeModel.ObjectType.GATE && startCounts[11] < this.FtLabelCount())
 			{
-				for (int j = startCounts[11]; j < this.RegisterCount(); j++)
+				for (int j = startCounts[11]; j < this.FtLabelCount(); j++)
 				{
-					Annotation3 gateLabel = this.GetRegister(j);
+					Annotation3 gateLabel = this.GetFtLabel(j);
 					if (gateLabel.Index == target.Index)
 					{
 						gateLabel.Style.X = gateBounds.Left;
@@ -1980,10 +1980,10 @@ internal partial class FaultTreeModel
 			// original (0.1, 0.25), so the two do not sit exactly on top of each other.
 			if (sourceModel == this && target.Kind == FaultTreeModel.ObjectType.ETBRANCH && firstItem.Kind == FaultTreeModel.ObjectType.ETLABEL && firstItem.Index != -1)
 			{
-				Annotation copiedLabel = sourceModel.GetClock(firstItem.Index);
-				for (int j = startCounts[22]; j < this.ClockCount(); j++)
+				Annotation copiedLabel = sourceModel.GetEtLabel(firstItem.Index);
+				for (int j = startCounts[22]; j < this.EtLabelCount(); j++)
 				{
-					Annotation etLabel = this.GetClock(j);
+					Annotation etLabel = this.GetEtLabel(j);
 					if (etLabel.parentIndex == copiedLabel.parentIndex)
 					{
 						etLabel.format.X = etLabel.format.X + 0.1;
@@ -2036,25 +2036,25 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (firstItem.Kind == FaultTreeModel.ObjectType.FMBLOCK && startCounts[35] < this.LayerCount())
+			if (firstItem.Kind == FaultTreeModel.ObjectType.FMBLOCK && startCounts[35] < this.FmBlockCount())
 			{
 				if (StartupSettings.Settings.renameHierarchyCopyAndPaste)
 				{
 					// Failure mode names under the target block are rebuilt once per paste, not
 					// once for every block renamed.
 					bool modesRenamed = false;
-					for (int j = startCounts[35]; j < this.LayerCount(); j++)
+					for (int j = startCounts[35]; j < this.FmBlockCount(); j++)
 					{
-						ModelData fmBlock = this.GetLayer(j);
+						ModelData fmBlock = this.GetFmBlock(j);
 						if (fmBlock.Index == target.Index)
 						{
 							ObjectSlot fmBlockSlot = new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, this, j, -1, -1);
 							DiagramRenderer.ParentForm.RenameFmBlockHierarchy(fmBlockSlot, true, false);
 							if (!modesRenamed)
 							{
-								for (int n = startCounts[36]; n < this.WireCount(); n++)
+								for (int n = startCounts[36]; n < this.FmModeCount(); n++)
 								{
-									FmMode mode = this.GetWire(n);
+									FmMode mode = this.GetFmMode(n);
 									if (mode.ItemIndex == target.Index)
 									{
 										mode.Name = this.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, mode.ItemIndex);
@@ -2069,9 +2069,9 @@ internal partial class FaultTreeModel
 				// have the same description, compared case-insensitively. MatchIndex holds the
 				// existing mode found for each, and -1 means no match.
 				List<int> modeIndices = new List<int>();
-				for (int j = 0; j < this.WireCount(); j++)
+				for (int j = 0; j < this.FmModeCount(); j++)
 				{
-					FmMode mode = this.GetWire(j);
+					FmMode mode = this.GetFmMode(j);
 					if (mode.ItemIndex == target.Index)
 					{
 						modeIndices.Add(j);
@@ -2082,12 +2082,12 @@ internal partial class FaultTreeModel
 				{
 					if (modeIndices[p] >= startCounts[36])
 					{
-						FmMode pastedMode = this.GetWire(modeIndices[p]);
+						FmMode pastedMode = this.GetFmMode(modeIndices[p]);
 						for (int q = 0; q < p; q++)
 						{
 							if (modeIndices[q] < startCounts[36])
 							{
-								FmMode existingMode = this.GetWire(modeIndices[q]);
+								FmMode existingMode = this.GetFmMode(modeIndices[q]);
 								if (ValueConverter.CompareIgnoreCase(existingMode.Label, pastedMode.Label) == 0)
 								{
 									pastedMode.MatchIndex = modeIndices[q];
@@ -2100,12 +2100,12 @@ internal partial class FaultTreeModel
 				// Causes that point at a duplicate mode are redirected to the existing mode first,
 				// so no cause is left pointing at a removed mode when the duplicates are compacted
 				// away.
-				for (int j = startCounts[36]; j < this.WireCount(); j++)
+				for (int j = startCounts[36]; j < this.FmModeCount(); j++)
 				{
-					FmMode mode = this.GetWire(j);
+					FmMode mode = this.GetFmMode(j);
 					for (int c = 0; c < mode.Alternatives.Count; c++)
 					{
-						FmMode causeMode = this.GetWire(mode.Alternatives[c].Index);
+						FmMode causeMode = this.GetFmMode(mode.Alternatives[c].Index);
 						if (causeMode.ItemIndex == target.Index && causeMode.MatchIndex != -1)
 						{
 							mode.Alternatives[c].Index = causeMode.MatchIndex;
@@ -2117,7 +2117,7 @@ internal partial class FaultTreeModel
 				{
 					if (modeIndices[p] >= startCounts[36])
 					{
-						FmMode pastedMode = this.GetWire(modeIndices[p]);
+						FmMode pastedMode = this.GetFmMode(modeIndices[p]);
 						if (pastedMode.MatchIndex != -1)
 						{
 							duplicateModes.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, this, modeIndices[p], -1, -1));
@@ -2129,11 +2129,11 @@ internal partial class FaultTreeModel
 					this.CompactObjectLists(duplicateModes);
 				}
 			}
-			if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.FMMODE && startCounts[36] < this.WireCount())
+			if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.FMMODE && startCounts[36] < this.FmModeCount())
 			{
-				for (int j = startCounts[36]; j < this.WireCount(); j++)
+				for (int j = startCounts[36]; j < this.FmModeCount(); j++)
 				{
-					FmMode mode = this.GetWire(j);
+					FmMode mode = this.GetFmMode(j);
 					if (mode.ItemIndex == target.Index)
 					{
 						// The temporary prefix is set first so that BuildObjectName does not see
@@ -2155,11 +2155,11 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && startCounts[52] < this.InputCount())
+			if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && startCounts[52] < this.SsaFunctionCount())
 			{
-				for (int j = startCounts[52]; j < this.InputCount(); j++)
+				for (int j = startCounts[52]; j < this.SsaFunctionCount(); j++)
 				{
-					ModelNodeData function = this.GetInput(j);
+					ModelNodeData function = this.GetSsaFunction(j);
 					if (function.ParentIndex == target.Index)
 					{
 						ObjectSlot functionSlot = new ObjectSlot(FaultTreeModel.ObjectType.SSAFUNCTION, this, j, -1, -1);
@@ -2167,11 +2167,11 @@ internal partial class FaultTreeModel
 					}
 				}
 			}
-			else if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.SSAFAILURE && startCounts[51] < this.ModuleCount2())
+			else if (StartupSettings.Settings.renameHierarchyCopyAndPaste && firstItem.Kind == FaultTreeModel.ObjectType.SSAFAILURE && startCounts[51] < this.SsaFailureCount())
 			{
-				for (int j = startCounts[51]; j < this.ModuleCount2(); j++)
+				for (int j = startCounts[51]; j < this.SsaFailureCount(); j++)
 				{
-					EventNode2 failure = this.GetModule(j);
+					EventNode2 failure = this.GetSsaFailure(j);
 					if (failure.Index == target.Index)
 					{
 						ObjectSlot failureSlot = new ObjectSlot(FaultTreeModel.ObjectType.SSAFAILURE, this, j, -1, -1);
@@ -2185,12 +2185,12 @@ internal partial class FaultTreeModel
 			}
 			// FM block and mode pastes change contributor links, so caches are cleared and the
 			// contributor lists sorted again.
-			if (firstItem.Kind == FaultTreeModel.ObjectType.FMBLOCK && startCounts[35] < this.LayerCount())
+			if (firstItem.Kind == FaultTreeModel.ObjectType.FMBLOCK && startCounts[35] < this.FmBlockCount())
 			{
 				this.ClearCaches();
 				FmeaFileTransfer.SortContributorLists(this, -1);
 			}
-			if (firstItem.Kind == FaultTreeModel.ObjectType.FMMODE && startCounts[36] < this.WireCount())
+			if (firstItem.Kind == FaultTreeModel.ObjectType.FMMODE && startCounts[36] < this.FmModeCount())
 			{
 				this.ClearCaches();
 				FmeaFileTransfer.SortContributorLists(this, -1);

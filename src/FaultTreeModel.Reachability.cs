@@ -233,10 +233,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection43.Count; i++)
 			{
-				ItemRecord item = this.GetBus(i);
+				ItemRecord item = this.GetSsaDetectionMethodType(i);
 				if (item.Position != -1)
 				{
-					ItemRecord parent = this.GetBus(item.Position);
+					ItemRecord parent = this.GetSsaDetectionMethodType(item.Position);
 					if (item.Version == 0 && parent.Version == 1)
 					{
 						item.Version = 1;
@@ -252,10 +252,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection45.Count; i++)
 			{
-				TreeItemRecord item = this.GetMarker(i);
+				TreeItemRecord item = this.GetSsaDocumentGroup(i);
 				if (item.Index != -1)
 				{
-					TreeItemRecord parent = this.GetMarker(item.Index);
+					TreeItemRecord parent = this.GetSsaDocumentGroup(item.Index);
 					if (item.Depth == 0 && parent.Depth == 1)
 					{
 						item.Depth = 1;
@@ -271,10 +271,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection47.Count; i++)
 			{
-				SsaEffectType item = this.GetSignal(i);
+				SsaEffectType item = this.GetSsaEffectType(i);
 				if (item.ParentIndex != -1)
 				{
-					SsaEffectType parent = this.GetSignal(item.ParentIndex);
+					SsaEffectType parent = this.GetSsaEffectType(item.ParentIndex);
 					if (item.Marked == 0 && parent.Marked == 1)
 					{
 						item.Marked = 1;
@@ -290,10 +290,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection53.Count; i++)
 			{
-				TreeItemData item = this.GetCounter(i);
+				TreeItemData item = this.GetSsaPhraseType(i);
 				if (item.Index != -1)
 				{
-					TreeItemData parent = this.GetCounter(item.Index);
+					TreeItemData parent = this.GetSsaPhraseType(item.Index);
 					if (item.Depth == 0 && parent.Depth == 1)
 					{
 						item.Depth = 1;
@@ -309,10 +309,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.Collection50.Count; i++)
 			{
-				ModelNodeData item = this.GetInput(i);
+				ModelNodeData item = this.GetSsaFunction(i);
 				if (item.ParentIndex != -1)
 				{
-					ModelNodeData parent = this.GetInput(item.ParentIndex);
+					ModelNodeData parent = this.GetSsaFunction(item.ParentIndex);
 					if (item.SortOrder == 0 && parent.SortOrder == 1)
 					{
 						item.SortOrder = 1;
@@ -521,10 +521,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.FmBlocks.Count; i++)
 			{
-				ModelData item = this.GetLayer(i);
+				ModelData item = this.GetFmBlock(i);
 				if (item.Index != -1)
 				{
-					ModelData parent = this.GetLayer(item.Index);
+					ModelData parent = this.GetFmBlock(item.Index);
 					if (item.Group == 0 && parent.Group == 1)
 					{
 						item.Group = 1;
@@ -542,10 +542,10 @@ internal partial class FaultTreeModel
 			repeat = false;
 			for (int i = 0; i < this.FmModes.Count; i++)
 			{
-				FmMode mode = this.GetWire(i);
+				FmMode mode = this.GetFmMode(i);
 				if (mode.ItemIndex != -1)
 				{
-					ModelData block = this.GetLayer(mode.ItemIndex);
+					ModelData block = this.GetFmBlock(mode.ItemIndex);
 					if (mode.Selected == 0 && block.Group == 1)
 					{
 						mode.Selected = 1;
@@ -625,7 +625,7 @@ internal partial class FaultTreeModel
 					}
 					if (branch.Kind == EventNode.EventKind.PartialEventFailure && branch.RightIndex != -1)
 					{
-						EventData eventData = this.GetMemory(branch.RightIndex);
+						EventData eventData = this.GetPrimaryEvent(branch.RightIndex);
 						eventData.Weight = 1;
 						changed = true;
 					}
@@ -657,7 +657,7 @@ internal partial class FaultTreeModel
 						}
 						if (followEventLinks && sequenceItem.Kind == SequenceItem.NodeKind.Event && sequenceItem.EventIndex != -1)
 						{
-							EventData eventData = this.GetMemory(sequenceItem.EventIndex);
+							EventData eventData = this.GetPrimaryEvent(sequenceItem.EventIndex);
 							eventData.Weight = 1;
 							changed = true;
 						}
@@ -694,7 +694,7 @@ internal partial class FaultTreeModel
 							}
 							else if (input.Kind == LogicGate.EntryKind.PrimaryEvent)
 							{
-								EventData eventData = this.GetMemory(input.Index);
+								EventData eventData = this.GetPrimaryEvent(input.Index);
 								eventData.Weight = 1;
 								changed = true;
 							}
@@ -886,7 +886,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Collection21.Count; i++)
 		{
-			Annotation3 annotation = this.GetRegister(i);
+			Annotation3 annotation = this.GetFtLabel(i);
 			if (annotation.Index != -1)
 			{
 				LogicGate gate = this.GetGate(annotation.Index);
@@ -900,7 +900,7 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Anchors.Count; i++)
 		{
-			Annotation annotation = this.GetClock(i);
+			Annotation annotation = this.GetEtLabel(i);
 			if (annotation.parentIndex != -1)
 			{
 				EventNode branch = this.GetEtBranch(annotation.parentIndex);
@@ -927,10 +927,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Bridges.Count; i++)
 		{
-			ProjectTreeItem item = this.GetPin(i);
+			ProjectTreeItem item = this.GetSsaDetectionMethod(i);
 			if (item.ParentIndex != -1)
 			{
-				ItemRecord parent = this.GetBus(item.ParentIndex);
+				ItemRecord parent = this.GetSsaDetectionMethodType(item.ParentIndex);
 				if (parent.Version == 1)
 				{
 					item.Level = 1;
@@ -940,10 +940,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Collection44.Count; i++)
 		{
-			FolderItem item = this.GetCaption(i);
+			FolderItem item = this.GetSsaDocument(i);
 			if (item.Position != -1)
 			{
-				TreeItemRecord parent = this.GetMarker(item.Position);
+				TreeItemRecord parent = this.GetSsaDocumentGroup(item.Position);
 				if (parent.Depth == 1)
 				{
 					item.Level = 1;
@@ -953,10 +953,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Branches.Count; i++)
 		{
-			IntervalItem item = this.GetProbe(i);
+			IntervalItem item = this.GetSsaEffect(i);
 			if (item.ParentId != -1)
 			{
-				SsaEffectType parent = this.GetSignal(item.ParentId);
+				SsaEffectType parent = this.GetSsaEffectType(item.ParentId);
 				if (parent.Marked == 1)
 				{
 					item.Rank = 1;
@@ -966,10 +966,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Collection52.Count; i++)
 		{
-			NodeData item = this.GetTimer(i);
+			NodeData item = this.GetSsaPhrase(i);
 			if (item.ParentId != -1)
 			{
-				TreeItemData parent = this.GetCounter(item.ParentId);
+				TreeItemData parent = this.GetSsaPhraseType(item.ParentId);
 				if (parent.Depth == 1)
 				{
 					item.Level = 1;
@@ -979,10 +979,10 @@ internal partial class FaultTreeModel
 		}
 		for (int i = 0; i < this.Collection49.Count; i++)
 		{
-			EventNode2 item = this.GetModule(i);
+			EventNode2 item = this.GetSsaFailure(i);
 			if (item.Index != -1)
 			{
-				ModelNodeData parent = this.GetInput(item.Index);
+				ModelNodeData parent = this.GetSsaFunction(item.Index);
 				if (parent.SortOrder == 1)
 				{
 					item.Level = 1;

@@ -18,9 +18,9 @@ internal partial class FaultTreeModel
             // The selection check only applies when the selection is an FMBLOCK with an index in
             // range. Any other selection falls through, and the later loops then match nothing
             // except blocks appended during the pass.
-            if (selection.Kind == FaultTreeModel.ObjectType.FMBLOCK && selection.Index > -1 && selection.Index < this.LayerCount())
+            if (selection.Kind == FaultTreeModel.ObjectType.FMBLOCK && selection.Index > -1 && selection.Index < this.FmBlockCount())
             {
-                ModelData selected = this.GetLayer(selection.Index);
+                ModelData selected = this.GetFmBlock(selection.Index);
                 if (selected.IsFlagged == false || selected.Footer.Length == 0)
                 {
                     return result;
@@ -33,12 +33,12 @@ internal partial class FaultTreeModel
         SlotList slots = new SlotList();
         // This collects the children of every linked block (those whose Index points to a flagged
         // parent), so the old content is dropped before fresh content is pasted under the parent.
-        for (int i = 0; i < this.LayerCount(); i++)
+        for (int i = 0; i < this.FmBlockCount(); i++)
         {
-            ModelData item = this.GetLayer(i);
+            ModelData item = this.GetFmBlock(i);
             if (item.Index != -1)
             {
-                ModelData parent = this.GetLayer(item.Index);
+                ModelData parent = this.GetFmBlock(item.Index);
                 // In single-selection mode, only children of the selected block are collected.
                 if (parent.IsFlagged == true && (loadAll == true || selection.Index == item.Index))
                 {
@@ -47,15 +47,15 @@ internal partial class FaultTreeModel
             }
         }
         // Compacting removes the collected children and shifts the remaining indexes. That is why
-        // the loading loop below reads LayerCount afresh instead of reusing an earlier count.
+        // the loading loop below reads FmBlockCount afresh instead of reusing an earlier count.
         this.CompactObjectLists(slots);
         // Layers at or past this count are appended by PasteObjects during the loop. The j >=
         // originalCount test lets those nested linked blocks load too, even in single-selection
         // mode, so nested links expand recursively in one pass.
-        int originalCount = this.LayerCount();
-        for (int j = 0; j < this.LayerCount(); j++)
+        int originalCount = this.FmBlockCount();
+        for (int j = 0; j < this.FmBlockCount(); j++)
         {
-            ModelData item = this.GetLayer(j);
+            ModelData item = this.GetFmBlock(j);
             // A library item (IsHidden) needs a successful login and project permission. A file
             // item needs the file to exist. Items that fail either test are skipped silently, with
             // no message.
@@ -115,9 +115,9 @@ internal partial class FaultTreeModel
         if (loadAll == false)
         {
             selection = TreeViewBuilder.GetPrimarySelection();
-            if (selection.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && selection.Index > -1 && selection.Index < this.InputCount())
+            if (selection.Kind == FaultTreeModel.ObjectType.SSAFUNCTION && selection.Index > -1 && selection.Index < this.SsaFunctionCount())
             {
-                ModelNodeData selected = this.GetInput(selection.Index);
+                ModelNodeData selected = this.GetSsaFunction(selection.Index);
                 if (selected.IsSelected == false || selected.Notes.Length == 0)
                 {
                     return result;
@@ -128,12 +128,12 @@ internal partial class FaultTreeModel
         SlotList slots = new SlotList();
         // As above, old children of linked functions are gathered first and removed before
         // reloading.
-        for (int i = 0; i < this.InputCount(); i++)
+        for (int i = 0; i < this.SsaFunctionCount(); i++)
         {
-            ModelNodeData item = this.GetInput(i);
+            ModelNodeData item = this.GetSsaFunction(i);
             if (item.ParentIndex != -1)
             {
-                ModelNodeData parent = this.GetInput(item.ParentIndex);
+                ModelNodeData parent = this.GetSsaFunction(item.ParentIndex);
                 if (parent.IsSelected == true && (loadAll == true || selection.Index == item.ParentIndex))
                 {
                     slots.Add(new ObjectSlot(FaultTreeModel.ObjectType.SSAFUNCTION, this, i, -1, -1));
@@ -143,10 +143,10 @@ internal partial class FaultTreeModel
         this.CompactObjectLists(slots);
         // Functions at or past this count are appended by pasting during the loop, and they are
         // processed in the same pass.
-        int originalCount = this.InputCount();
-        for (int j = 0; j < this.InputCount(); j++)
+        int originalCount = this.SsaFunctionCount();
+        for (int j = 0; j < this.SsaFunctionCount(); j++)
         {
-            ModelNodeData item = this.GetInput(j);
+            ModelNodeData item = this.GetSsaFunction(j);
             if (item.IsSelected == true && item.Notes.Length > 0 && ((loadAll == true || selection.Index == j) || j >= originalCount) && ((item.IsLocked == true || File.Exists(item.Notes)) && (item.IsLocked != true || (EnterpriseProjectService.LoginUser(DiagramRenderer.ParentForm) == true && EnterpriseProjectService.IsProjectPermitted(item.Notes) == true))))
             {
                 FaultTreeModel external = new FaultTreeModel("");
@@ -189,17 +189,17 @@ internal partial class FaultTreeModel
     }
     private enum AccessMode
     {
-        Step0,
-        Step1,
-        Step2,
-        Step3,
-        Step4,
-        Step5,
-        Step6,
-        Step7,
-        Step8,
-        Step9,
-        Step10
+        Label,
+        Identifier,
+        Text,
+        IntValue,
+        Node,
+        ItemState,
+        ValueSet,
+        Number,
+        SecondaryNumber,
+        RateUnit,
+        RateMode
     }
     /// <summary>
     /// ObjectSlot kinds, NameGenerator scopes and reference targets all use these values.
@@ -576,7 +576,7 @@ internal partial class FaultTreeModel
         {
             int firstGate = this.GateCount();
             // The return value is discarded.
-            this.MemoryCount();
+            this.PrimaryEventCount();
             int firstModel = this.FailureModelCount();
             TreeViewBuilder.AssignDepths(this);
             NameGenerator gateNames = new NameGenerator(this, FaultTreeModel.ObjectType.GATE);
@@ -685,8 +685,8 @@ internal partial class FaultTreeModel
                             {
                                 eventName = eventNames.GenerateUniqueName(eventName, "Renamed");
                             }
-                            int eventIndex = this.AddMemory(eventName);
-                            EventData primaryEvent = this.GetMemory(eventIndex);
+                            int eventIndex = this.AddPrimaryEvent(eventName);
+                            EventData primaryEvent = this.GetPrimaryEvent(eventIndex);
                             eventNames.Register(eventName, eventIndex);
                             entry.Kind = LogicGate.EntryKind.PrimaryEvent;
                             entry.Index = eventIndex;
@@ -745,7 +745,7 @@ internal partial class FaultTreeModel
             DiagramRenderer.NormalizeAllGates(this);
             DiagramRenderer.RefreshDiagram();
             AnalysisState.AssignGroupRanks(this);
-            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value1);
+            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.CentreTop);
             result.IsLocked = true;
         }
         return result;
@@ -764,7 +764,7 @@ internal partial class FaultTreeModel
         {
             if (kind == FaultTreeModel.ObjectType.FMBLOCK)
             {
-                ModelData block = other.GetLayer(sourceIndex);
+                ModelData block = other.GetFmBlock(sourceIndex);
                 if ((block.Options.IsEnabled == true) && (block.Options.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary))
                 {
                     SearchState reference = new SearchState();
@@ -811,7 +811,7 @@ internal partial class FaultTreeModel
             }
             else if (kind == FaultTreeModel.ObjectType.SSAFAILURE)
             {
-                EventNode2 failure = other.GetModule(sourceIndex);
+                EventNode2 failure = other.GetSsaFailure(sourceIndex);
                 if ((failure.Attributes.IsEnabled == true) && (failure.Attributes.Scope == ProjectSourceHelper.ProjectScope.PartsLibrary))
                 {
                     SearchState reference = new SearchState();

@@ -338,7 +338,7 @@ internal class ProjectDataManager
                         // values stay aligned by position.
                         if (!field.ShowDetails && !field.ExportResults)
                         {
-                            if (field.enum53_0 == TableDefinition.ColumnDataType.const_0)
+                            if (field.DataType == TableDefinition.ColumnDataType.const_0)
                             {
                                 // A string or integer field with EnableRepair becomes the key
                                 // column. If several fields qualify, the last one wins.
@@ -349,7 +349,7 @@ internal class ProjectDataManager
                                 else
                                     dataTable.Columns.Add(field.Name, typeof(System.String));
                             }
-                            else if (field.enum53_0 == TableDefinition.ColumnDataType.const_1)
+                            else if (field.DataType == TableDefinition.ColumnDataType.const_1)
                             {
                                 if (field.EnableRepair)
                                 {
@@ -358,11 +358,11 @@ internal class ProjectDataManager
                                 else
                                     dataTable.Columns.Add(field.Name, typeof(System.Int32));
                             }
-                            else if (field.enum53_0 == TableDefinition.ColumnDataType.const_2)
+                            else if (field.DataType == TableDefinition.ColumnDataType.const_2)
                             {
                                 dataTable.Columns.Add(field.Name, typeof(System.Double));
                             }
-                            else if (field.enum53_0 == TableDefinition.ColumnDataType.const_3)
+                            else if (field.DataType == TableDefinition.ColumnDataType.const_3)
                             {
                                 dataTable.Columns.Add(field.Name, typeof(System.Boolean));
                             }
@@ -392,7 +392,7 @@ internal class ProjectDataManager
 
                                     if (!field.ShowDetails && !field.ExportResults)
                                     {
-                                        if (field.enum53_0 == TableDefinition.ColumnDataType.const_0)
+                                        if (field.DataType == TableDefinition.ColumnDataType.const_0)
                                         {
                                             value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             // Each column type reads the matching member of the
@@ -401,18 +401,18 @@ internal class ProjectDataManager
                                             // IsActive.
                                             dataRow[columnIndex] = value.Label;
                                         }
-                                        else if (field.enum53_0 == TableDefinition.ColumnDataType.const_1)
+                                        else if (field.DataType == TableDefinition.ColumnDataType.const_1)
                                         {
                                             value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             dataRow[columnIndex] = value.Number;
                                         }
 
-                                        else if (field.enum53_0 == TableDefinition.ColumnDataType.const_2)
+                                        else if (field.DataType == TableDefinition.ColumnDataType.const_2)
                                         {
                                             value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             dataRow[columnIndex] = value.Amount;
                                         }
-                                        else if (field.enum53_0 == TableDefinition.ColumnDataType.const_3)
+                                        else if (field.DataType == TableDefinition.ColumnDataType.const_3)
                                         {
                                             value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             dataRow[columnIndex] = value.IsActive;
@@ -525,25 +525,25 @@ internal class ProjectDataManager
                             }
 
                             // Fields with no matching column are left unchanged in the model.
-                            if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_0)
+                            if (columnMap[fieldIndex] != -1 && field.DataType == TableDefinition.ColumnDataType.const_0)
                             {
                                 value.Label = (string)dataRow[columnMap[fieldIndex]];
                                 // The same value object is reused for every field and row. Each
                                 // branch sets only the member it needs before the call.
                                 table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
-                            else if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_1)
+                            else if (columnMap[fieldIndex] != -1 && field.DataType == TableDefinition.ColumnDataType.const_1)
                             {
                                 value.Number = (int)dataRow[columnMap[fieldIndex]];
                                 table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
 
-                            else if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_2)
+                            else if (columnMap[fieldIndex] != -1 && field.DataType == TableDefinition.ColumnDataType.const_2)
                             {
                                 value.Amount = (double)dataRow[columnMap[fieldIndex]];
                                 table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
-                            else if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_3)
+                            else if (columnMap[fieldIndex] != -1 && field.DataType == TableDefinition.ColumnDataType.const_3)
                             {
                                 value.IsActive = (bool)dataRow[columnMap[fieldIndex]];
                                 table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
@@ -568,8 +568,8 @@ internal class ProjectDataManager
         // project. A pairing between a Validate method and its table kind must match the model
         // collection it adds to; otherwise object 0 of the checked table is not the copy.
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddMemory(eventData.Name);
-        EventData copy = model.GetMemory(index);
+        int index = model.AddPrimaryEvent(eventData.Name);
+        EventData copy = model.GetPrimaryEvent(index);
         copy.CopyFrom(eventData);
         return ValidateTableData(model, TableDefinition.TableKind.const_64);
     }
@@ -668,8 +668,8 @@ internal class ProjectDataManager
     public static bool ValidateAsset(Annotation3 annotation)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddRegister(annotation.Name);
-        Annotation3 copy = model.GetRegister(index);
+        int index = model.AddFtLabel(annotation.Name);
+        Annotation3 copy = model.GetFtLabel(index);
         copy.CopyFrom(annotation);
         return ValidateTableData(model, TableDefinition.TableKind.const_70);
     }
@@ -678,8 +678,8 @@ internal class ProjectDataManager
     public static bool ValidateVulnerability(Annotation annotation)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddClock(annotation.name);
-        Annotation copy = model.GetClock(index);
+        int index = model.AddEtLabel(annotation.name);
+        Annotation copy = model.GetEtLabel(index);
         copy.CopyFrom(annotation);
         return ValidateTableData(model, TableDefinition.TableKind.const_71);
     }
@@ -771,32 +771,32 @@ internal class ProjectDataManager
     public static bool ValidateMitigation(ModelData data)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddLayer(data.Name);
-        ModelData copy = model.GetLayer(index);
+        int index = model.AddFmBlock(data.Name);
+        ModelData copy = model.GetFmBlock(index);
         copy.CopyFrom(data);
         return ValidateTableData(model, TableDefinition.TableKind.const_27);
     }
     public static bool ValidateRecommendation(FmMode mode)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddWire(mode.Name);
-        FmMode copy = model.GetWire(index);
+        int index = model.AddFmMode(mode.Name);
+        FmMode copy = model.GetFmMode(index);
         copy.CopyFrom(mode);
         return ValidateTableData(model, TableDefinition.TableKind.const_28);
     }
     public static bool ValidateFmeaPort(ItemGroup group)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddPort(group.Id);
-        ItemGroup copy = model.GetPort(index);
+        int index = model.AddFmApPort(group.Id);
+        ItemGroup copy = model.GetFmApPort(index);
         copy.CopyFrom(group);
         return ValidateTableData(model, TableDefinition.TableKind.const_31);
     }
     public static bool ValidateFmeaEntry(DescriptionEntry entry)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddConnection(entry.Id);
-        DescriptionEntry copy = model.GetConnection(index);
+        int index = model.AddFmPhrase(entry.Id);
+        DescriptionEntry copy = model.GetFmPhrase(index);
         copy.CopyFrom(entry);
         return ValidateTableData(model, TableDefinition.TableKind.const_30);
     }
@@ -804,8 +804,8 @@ internal class ProjectDataManager
     public static bool ValidateAlert(ReportNode node)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddNode(node.Name);
-        ReportNode copy = model.GetNode(index);
+        int index = model.AddFmSeverity(node.Name);
+        ReportNode copy = model.GetFmSeverity(index);
         copy.CopyFrom(node);
         return ValidateTableData(model, TableDefinition.TableKind.const_29);
     }
@@ -816,8 +816,8 @@ internal class ProjectDataManager
     public static bool ValidateFmeaPortItem(GroupItem2 item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddPort("dummyFMApport");
-        ItemGroup group = model.GetPort(index);
+        int index = model.AddFmApPort("dummyFMApport");
+        ItemGroup group = model.GetFmApPort(index);
         int itemIndex = group.AddEmptyItem();
         GroupItem2 copy = group.Items[itemIndex];
         copy.CopyFrom(item);
@@ -961,8 +961,8 @@ internal class ProjectDataManager
     public static bool ValidateEventGroup(EventLink eventLink)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddMemory("dummyPrimaryEvent");
-        EventData eventData = model.GetMemory(index);
+        int index = model.AddPrimaryEvent("dummyPrimaryEvent");
+        EventData eventData = model.GetPrimaryEvent(index);
         int childIndex = eventData.AddChild();
         EventLink copy = eventData.GetChild(childIndex);
         copy.CopyFrom(eventLink);
@@ -1104,64 +1104,64 @@ internal class ProjectDataManager
     public static bool ValidatePrediction(CacheEntry entry)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddSheet(entry.Name);
-        CacheEntry copy = model.GetSheet(index);
+        int index = model.AddSsaClassification(entry.Name);
+        CacheEntry copy = model.GetSsaClassification(index);
         copy.CopyFrom(entry);
         return ValidateTableData(model, TableDefinition.TableKind.const_114);
     }
     public static bool ValidateSensor(ProjectTreeItem item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddPin(item.Name);
-        ProjectTreeItem copy = model.GetPin(index);
+        int index = model.AddSsaDetectionMethod(item.Name);
+        ProjectTreeItem copy = model.GetSsaDetectionMethod(index);
         copy.CopyFrom(item);
         return ValidateTableData(model, TableDefinition.TableKind.const_115);
     }
     public static bool ValidateEquipment(ItemRecord record)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddBus(record.Name);
-        ItemRecord copy = model.GetBus(index);
+        int index = model.AddSsaDetectionMethodType(record.Name);
+        ItemRecord copy = model.GetSsaDetectionMethodType(index);
         copy.CopyFrom(record);
         return ValidateTableData(model, TableDefinition.TableKind.const_108);
     }
     public static bool ValidateOperator(FolderItem folder)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddCaption(folder.Name);
-        FolderItem copy = model.GetCaption(index);
+        int index = model.AddSsaDocument(folder.Name);
+        FolderItem copy = model.GetSsaDocument(index);
         copy.CopyFrom(folder);
         return ValidateTableData(model, TableDefinition.TableKind.const_116);
     }
     public static bool ValidateSchedule(TreeItemRecord record)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddMarker(record.Label);
-        TreeItemRecord copy = model.GetMarker(index);
+        int index = model.AddSsaDocumentGroup(record.Label);
+        TreeItemRecord copy = model.GetSsaDocumentGroup(index);
         copy.CopyFrom(record);
         return ValidateTableData(model, TableDefinition.TableKind.const_109);
     }
     public static bool ValidateMetric(IntervalItem item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddProbe(item.Name);
-        IntervalItem copy = model.GetProbe(index);
+        int index = model.AddSsaEffect(item.Name);
+        IntervalItem copy = model.GetSsaEffect(index);
         copy.CopyFrom(item);
         return ValidateTableData(model, TableDefinition.TableKind.const_117);
     }
     public static bool ValidateTolerance(SsaEffectType effectType)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddSignal(effectType.Name);
-        SsaEffectType copy = model.GetSignal(index);
+        int index = model.AddSsaEffectType(effectType.Name);
+        SsaEffectType copy = model.GetSsaEffectType(index);
         copy.CopyFrom(effectType);
         return ValidateTableData(model, TableDefinition.TableKind.const_111);
     }
     public static bool ValidateObservation(ScalarItem item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddSource(item.Name);
-        ScalarItem copy = model.GetSource(index);
+        int index = model.AddSsaEnvironment(item.Name);
+        ScalarItem copy = model.GetSsaEnvironment(index);
         copy.CopyFrom(item);
         return ValidateTableData(model, TableDefinition.TableKind.const_118);
     }
@@ -1169,16 +1169,16 @@ internal class ProjectDataManager
     public static bool ValidateFailure(EventNode2 node)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddModule(node.Label);
-        EventNode2 copy = model.GetModule(index);
+        int index = model.AddSsaFailure(node.Label);
+        EventNode2 copy = model.GetSsaFailure(index);
         copy.CopyFrom(node);
         return ValidateTableData(model, TableDefinition.TableKind.const_113);
     }
     public static bool ValidateFunction(ModelNodeData data)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddInput(data.ModelName);
-        ModelNodeData copy = model.GetInput(index);
+        int index = model.AddSsaFunction(data.ModelName);
+        ModelNodeData copy = model.GetSsaFunction(index);
         copy.CopyFrom(data);
         return ValidateTableData(model, TableDefinition.TableKind.const_112);
     }
@@ -1186,24 +1186,24 @@ internal class ProjectDataManager
     public static bool ValidateInterface(ReportItem item)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddOutput(item.name);
-        ReportItem copy = model.GetOutput(index);
+        int index = model.AddSsaPhase(item.name);
+        ReportItem copy = model.GetSsaPhase(index);
         copy.CopyFrom(item);
         return ValidateTableData(model, TableDefinition.TableKind.const_119);
     }
     public static bool ValidateCondition(NodeData data)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddTimer(data.Name);
-        NodeData copy = model.GetTimer(index);
+        int index = model.AddSsaPhrase(data.Name);
+        NodeData copy = model.GetSsaPhrase(index);
         copy.CopyFrom(data);
         return ValidateTableData(model, TableDefinition.TableKind.const_120);
     }
     public static bool ValidateSignal(TreeItemData data)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddCounter(data.Label);
-        TreeItemData copy = model.GetCounter(index);
+        int index = model.AddSsaPhraseType(data.Label);
+        TreeItemData copy = model.GetSsaPhraseType(index);
         copy.CopyFrom(data);
         return ValidateTableData(model, TableDefinition.TableKind.const_110);
     }
@@ -1216,8 +1216,8 @@ internal class ProjectDataManager
         FaultTreeModel model = new FaultTreeModel("dummyProject");
         // Each child-reference validator needs a parent module in the scratch project. The
         // parent's name does not affect the check.
-        int index = model.AddModule("dummyFailure");
-        EventNode2 node = model.GetModule(index);
+        int index = model.AddSsaFailure("dummyFailure");
+        EventNode2 node = model.GetSsaFailure(index);
         int refIndex = node.AddChildRef();
         ChildRef copy = node.ChildRefs[refIndex];
         copy.CopyFrom(childRef);
@@ -1244,8 +1244,8 @@ internal class ProjectDataManager
     public static bool ValidateFailurePhase(ComponentRef componentRef)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddModule("dummyFailure");
-        EventNode2 node = model.GetModule(index);
+        int index = model.AddSsaFailure("dummyFailure");
+        EventNode2 node = model.GetSsaFailure(index);
         int refIndex = node.AddComponentRef();
         ComponentRef copy = node.ComponentRefs[refIndex];
         copy.CopyFrom(componentRef);
@@ -1269,8 +1269,8 @@ internal class ProjectDataManager
     public static bool ValidateFailureEnvironment(ConditionRef conditionRef)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddModule("dummyFailure");
-        EventNode2 node = model.GetModule(index);
+        int index = model.AddSsaFailure("dummyFailure");
+        EventNode2 node = model.GetSsaFailure(index);
         int refIndex = node.AddConditionRef();
         ConditionRef copy = node.ConditionRefs[refIndex];
         copy.CopyFrom(conditionRef);
@@ -1294,8 +1294,8 @@ internal class ProjectDataManager
     public static bool ValidateFailureDocument(NodeOutput output)
     {
         FaultTreeModel model = new FaultTreeModel("dummyProject");
-        int index = model.AddModule("dummyFailure");
-        EventNode2 node = model.GetModule(index);
+        int index = model.AddSsaFailure("dummyFailure");
+        EventNode2 node = model.GetSsaFailure(index);
         int outputIndex = node.AddOutput();
         NodeOutput copy = node.Outputs[outputIndex];
         copy.CopyFrom(output);
@@ -1321,8 +1321,8 @@ internal class ProjectDataManager
         FaultTreeModel model = new FaultTreeModel("dummyProject");
         // This has the same structure as the module child validators, but the parent is a scratch
         // input entry.
-        int index = model.AddInput("dummyFunction");
-        ModelNodeData data = model.GetInput(index);
+        int index = model.AddSsaFunction("dummyFunction");
+        ModelNodeData data = model.GetSsaFunction(index);
         int entryIndex = data.AddEntry();
         ModelItemData copy = data.Entries[entryIndex];
         copy.CopyFrom(item);

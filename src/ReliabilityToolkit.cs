@@ -94,11 +94,11 @@ internal class ReliabilityToolkit
     }
 
 
-    int primaryEventCount = db.MemoryCount();
+    int primaryEventCount = db.PrimaryEventCount();
     for (int i = 0; i < primaryEventCount; i++)
     {
       int primaryEventNo = i + 1;
-      EventData rItem = db.GetMemory(i);
+      EventData rItem = db.GetPrimaryEvent(i);
       rItem.Name = "EV" + primaryEventNo.ToString();
       rItem.Source = "RWB notes1 for primaryEvent " + rItem.Name + " in project " + db.Title;
       rItem.Tag = "RWB notes2 for primaryEvent " + rItem.Name + " in project " + db.Title;
@@ -680,7 +680,7 @@ internal class ReliabilityToolkit
 	public static void ShowPromptWhenSetsChange()
 	{
 		FaultTreeModel db = StartupManager.GetCurrentProject();
-		EventTreeBranch terminal = db.GetTerminal(448);
+		EventTreeBranch terminal = db.GetPseudoGate(448);
 		if (terminal.TrueBranch.Entries.Count == 1 && !promptShown)
 		{
 			MessageBox.Show("Hello");
@@ -1555,8 +1555,8 @@ internal class ReliabilityToolkit
 					{
 						failureModel.Settings.Kind = ReliabilityModel.ModelType.Rate;
 					}
-					int eventIndex = db.AddMemory(row.values[3] + row.values[1]);
-					EventData primaryEvent = db.GetMemory(eventIndex);
+					int eventIndex = db.AddPrimaryEvent(row.values[3] + row.values[1]);
+					EventData primaryEvent = db.GetPrimaryEvent(eventIndex);
 					primaryEvent.ParentIndex = modelIndex;
 					primaryEvent.Description = row.values[5];
 				}
@@ -1617,7 +1617,7 @@ internal class ReliabilityToolkit
 								if (row.values[column].Substring(0, 2) == "E:")
 								{
 									string eventName = row.values[column].Substring(2) + row.values[1];
-									int eventIndex = db.FindMemoryIndex(eventName);
+									int eventIndex = db.FindPrimaryEventIndex(eventName);
 									if (eventIndex != -1)
 									{
 										gate.AddEntry(LogicGate.EntryKind.PrimaryEvent, eventIndex);
@@ -2076,10 +2076,10 @@ internal class ReliabilityToolkit
 		template.databaseName = fileName;
 		template.databaseType = ImportExportTemplate.DatabaseType.EXCEL;
 		ExcelSchema schema = template.GetExcelSchema(true);
-		db.LayerCount();
-		db.WireCount();
-		db.InputCount();
-		db.ModuleCount2();
+		db.FmBlockCount();
+		db.FmModeCount();
+		db.SsaFunctionCount();
+		db.SsaFailureCount();
 		// The nine aliases fix the meaning of failure text slots 0 to 8. The FA-TEXT counters
 		// created below take their descriptions from these aliases.
 		db.AliasList[0] = "Operational Effect";
@@ -2094,8 +2094,8 @@ internal class ReliabilityToolkit
 		db.ApproximationMode = AnalysisState.ApproximationMode.Extended;
 		// Severity classes, with Score as the probability target: CAT 1e-9, HAZ 1e-7, MAJ 1e-5,
 		// MIN 1e-3. HAZ and MAJ share Rank 4. MIN keeps its default font, colour and rank.
-		int sheetIndex = db.AddSheet("CAT");
-		CacheEntry sheet = db.GetSheet(sheetIndex);
+		int sheetIndex = db.AddSsaClassification("CAT");
+		CacheEntry sheet = db.GetSsaClassification(sheetIndex);
 		sheet.Notes = "Catastrophic";
 		sheet.Score = 1e-09;
 		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelA;
@@ -2103,8 +2103,8 @@ internal class ReliabilityToolkit
 		sheet.Scale = 8.25f;
 		sheet.Index = ValueConverter.ColorToArgb(System.Drawing.Color.DarkRed);
 		sheet.Rank = 5;
-		sheetIndex = db.AddSheet("HAZ");
-		sheet = db.GetSheet(sheetIndex);
+		sheetIndex = db.AddSsaClassification("HAZ");
+		sheet = db.GetSsaClassification(sheetIndex);
 		sheet.Notes = "Hazardous";
 		sheet.Score = 1e-07;
 		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelB;
@@ -2112,8 +2112,8 @@ internal class ReliabilityToolkit
 		sheet.Scale = 8.25f;
 		sheet.Index = ValueConverter.ColorToArgb(System.Drawing.Color.Red);
 		sheet.Rank = 4;
-		sheetIndex = db.AddSheet("MAJ");
-		sheet = db.GetSheet(sheetIndex);
+		sheetIndex = db.AddSsaClassification("MAJ");
+		sheet = db.GetSsaClassification(sheetIndex);
 		sheet.Notes = "Major";
 		sheet.Score = 1e-05;
 		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelC;
@@ -2121,8 +2121,8 @@ internal class ReliabilityToolkit
 		sheet.Scale = 8.25f;
 		sheet.Index = ValueConverter.ColorToArgb(System.Drawing.Color.Black);
 		sheet.Rank = 4;
-		sheetIndex = db.AddSheet("MIN");
-		sheet = db.GetSheet(sheetIndex);
+		sheetIndex = db.AddSsaClassification("MIN");
+		sheet = db.GetSsaClassification(sheetIndex);
 		sheet.Notes = "Minor";
 		sheet.Score = 0.001;
 		sheet.IntegrityLevel = AnalysisHelpers.SafetyIntegrityLevel.LevelD;
@@ -2138,7 +2138,7 @@ internal class ReliabilityToolkit
 					{
 						// The title and height settings are applied only while the settings value
 						// does not match an existing layer name.
-						int layerIndex = db.FindLayerIndex(row.values[1]);
+						int layerIndex = db.FindFmBlockIndex(row.values[1]);
 						if (layerIndex == -1)
 						{
 							db.Title = row.values[1];
@@ -2167,11 +2167,11 @@ internal class ReliabilityToolkit
 							// Two passes: first every function is created, then parents are linked
 							// by name. A parent listed later in the sheet is therefore still
 							// found.
-							int functionIndex = db.FindInputIndex(row.values[4]);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[4]);
 							if (functionIndex == -1)
 							{
-								functionIndex = db.AddInput(row.values[4]);
-								ModelNodeData function = db.GetInput(functionIndex);
+								functionIndex = db.AddSsaFunction(row.values[4]);
+								ModelNodeData function = db.GetSsaFunction(functionIndex);
 								function.Comment = row.values[5];
 							}
 						}
@@ -2181,11 +2181,11 @@ internal class ReliabilityToolkit
 						ExcelSchemaRow row = table.rows[r];
 						if (row.values.Count >= 18 && row.values[0].Length > 0)
 						{
-							int functionIndex = db.FindInputIndex(row.values[4]);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[4]);
 							if (functionIndex != -1)
 							{
-								ModelNodeData function = db.GetInput(functionIndex);
-								function.ParentIndex = db.FindInputIndex(row.values[6]);
+								ModelNodeData function = db.GetSsaFunction(functionIndex);
+								function.ParentIndex = db.FindSsaFunctionIndex(row.values[6]);
 							}
 						}
 					}
@@ -2201,13 +2201,13 @@ internal class ReliabilityToolkit
 						ExcelSchemaRow row = table.rows[r];
 						if (row.values.Count >= 9 && row.values[0].Length > 0)
 						{
-							int functionIndex = db.FindInputIndex(row.values[4]);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[4]);
 							if (functionIndex == -1)
 							{
-								functionIndex = db.AddInput(row.values[4]);
-								ModelNodeData function = db.GetInput(functionIndex);
+								functionIndex = db.AddSsaFunction(row.values[4]);
+								ModelNodeData function = db.GetSsaFunction(functionIndex);
 								function.Comment = row.values[6];
-								function.ParentIndex = db.FindInputIndex(row.values[5]);
+								function.ParentIndex = db.FindSsaFunctionIndex(row.values[5]);
 							}
 						}
 					}
@@ -2239,60 +2239,60 @@ internal class ReliabilityToolkit
 							string level5 = row.values[9];
 							string failureDescription = row.values[10];
 							string failureName = row.values[11];
-							int index1 = db.FindInputIndex(level1);
-							int index2 = db.FindInputIndex(level2);
-							int index3 = db.FindInputIndex(level3);
-							int index4 = db.FindInputIndex(level4);
-							int index5 = db.FindInputIndex(level5);
-							int failureIndex = db.FindModuleIndex(failureName);
+							int index1 = db.FindSsaFunctionIndex(level1);
+							int index2 = db.FindSsaFunctionIndex(level2);
+							int index3 = db.FindSsaFunctionIndex(level3);
+							int index4 = db.FindSsaFunctionIndex(level4);
+							int index5 = db.FindSsaFunctionIndex(level5);
+							int failureIndex = db.FindSsaFailureIndex(failureName);
 							if (index1 == -1)
 							{
-								index1 = db.AddInput(level1);
+								index1 = db.AddSsaFunction(level1);
 							}
 							if (index2 == -1)
 							{
-								index2 = db.AddInput(level2);
-								db.GetInput(index2).Comment = description2;
-								db.GetInput(index2).ParentIndex = index1;
+								index2 = db.AddSsaFunction(level2);
+								db.GetSsaFunction(index2).Comment = description2;
+								db.GetSsaFunction(index2).ParentIndex = index1;
 							}
 							// A level of "0" means the branch stops above it. Level 4 also needs
 							// level 3. Level 5 hangs on the deepest level present.
 							if (index3 == -1 && level3 != "0")
 							{
-								index3 = db.AddInput(level3);
-								db.GetInput(index3).Comment = description3;
-								db.GetInput(index3).ParentIndex = index2;
+								index3 = db.AddSsaFunction(level3);
+								db.GetSsaFunction(index3).Comment = description3;
+								db.GetSsaFunction(index3).ParentIndex = index2;
 							}
 							if (index4 == -1 && level4 != "0" && index3 != -1)
 							{
-								index4 = db.AddInput(level4);
-								db.GetInput(index4).Comment = description4;
-								db.GetInput(index4).ParentIndex = index3;
+								index4 = db.AddSsaFunction(level4);
+								db.GetSsaFunction(index4).Comment = description4;
+								db.GetSsaFunction(index4).ParentIndex = index3;
 							}
 							if (index5 == -1 && level5 != "0")
 							{
-								index5 = db.AddInput(level5);
-								db.GetInput(index5).Comment = description5;
+								index5 = db.AddSsaFunction(level5);
+								db.GetSsaFunction(index5).Comment = description5;
 								if (index4 != -1)
 								{
-									db.GetInput(index5).ParentIndex = index4;
+									db.GetSsaFunction(index5).ParentIndex = index4;
 								}
 								else if (index3 != -1)
 								{
-									db.GetInput(index5).ParentIndex = index3;
+									db.GetSsaFunction(index5).ParentIndex = index3;
 								}
 								else
 								{
-									db.GetInput(index5).ParentIndex = index2;
+									db.GetSsaFunction(index5).ParentIndex = index2;
 								}
 							}
 							// A failure is attached only to level 5. When level 5 is "0", Index
 							// becomes -1, since index5 stays unresolved.
 							if (failureIndex == -1 && failureName != "0")
 							{
-								failureIndex = db.AddModule(failureName);
-								db.GetModule(failureIndex).Comment = failureDescription;
-								db.GetModule(failureIndex).Index = index5;
+								failureIndex = db.AddSsaFailure(failureName);
+								db.GetSsaFailure(failureIndex).Comment = failureDescription;
+								db.GetSsaFailure(failureIndex).Index = index5;
 							}
 						}
 					}
@@ -2310,10 +2310,10 @@ internal class ReliabilityToolkit
 					ExcelSchemaRow row = table.rows[r];
 					if (row.values.Count >= 3 && row.values[0].Length > 0)
 					{
-						int functionIndex = db.FindInputIndex(row.values[1]);
+						int functionIndex = db.FindSsaFunctionIndex(row.values[1]);
 						if (functionIndex != -1)
 						{
-							ModelNodeData function = db.GetInput(functionIndex);
+							ModelNodeData function = db.GetSsaFunction(functionIndex);
 							function.Comment = row.values[2];
 						}
 						Annotation2 system = new Annotation2();
@@ -2334,11 +2334,11 @@ internal class ReliabilityToolkit
 					ExcelSchemaRow row = table.rows[r];
 					if (row.values.Count >= 3 && row.values[0].Length > 0)
 					{
-						int phaseIndex = db.FindOutputIndex(row.values[2]);
+						int phaseIndex = db.FindSsaPhaseIndex(row.values[2]);
 						if (phaseIndex == -1)
 						{
-							phaseIndex = db.AddOutput(row.values[2]);
-							ReportItem phase = db.GetOutput(phaseIndex);
+							phaseIndex = db.AddSsaPhase(row.values[2]);
+							ReportItem phase = db.GetSsaPhase(phaseIndex);
 							phase.text = row.values[4];
 							phase.notes = row.values[3];
 						}
@@ -2356,22 +2356,22 @@ internal class ReliabilityToolkit
 					ExcelSchemaRow row = table.rows[r];
 					if (row.values.Count >= 9 && row.values[0].Length > 0)
 					{
-						int failureIndex = db.FindModuleIndex(row.values[4]);
+						int failureIndex = db.FindSsaFailureIndex(row.values[4]);
 						// From the FHA sheets, a scenario failure is created on first sight if its
 						// function exists. From the functional tree it must already exist.
 						if (!fromFunctionalTree && failureIndex == -1)
 						{
-							int functionIndex = db.FindInputIndex(row.values[6]);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[6]);
 							if (functionIndex != -1)
 							{
-								failureIndex = db.AddModule(row.values[4]);
-								EventNode2 newFailure = db.GetModule(failureIndex);
+								failureIndex = db.AddSsaFailure(row.values[4]);
+								EventNode2 newFailure = db.GetSsaFailure(failureIndex);
 								newFailure.Index = functionIndex;
 							}
 						}
 						if (failureIndex != -1)
 						{
-							EventNode2 failure = db.GetModule(failureIndex);
+							EventNode2 failure = db.GetSsaFailure(failureIndex);
 							failure.Comment = row.values[5];
 							// Text slots 0 to 6 take columns 11, 19 and 12 to 16, in that order,
 							// so slot 1 comes from column 19.
@@ -2397,7 +2397,7 @@ internal class ReliabilityToolkit
 							}
 							for (int p = 0; p < phaseNames.Count; p++)
 							{
-								int phaseIndex = db.FindOutputIndex(phaseNames[p]);
+								int phaseIndex = db.FindSsaPhaseIndex(phaseNames[p]);
 								if (phaseIndex != -1)
 								{
 									ComponentRef phaseRef = new ComponentRef();
@@ -2440,9 +2440,9 @@ internal class ReliabilityToolkit
 							}
 							// Each scenario failure gets a new effect. Its severity is the index
 							// of the sheet named in column 18, or -1 when there is no match.
-							int effectIndex = db.AddProbe(db.GetObjectCode(FaultTreeModel.ObjectType.SSAEFFECT));
-							IntervalItem effect = db.GetProbe(effectIndex);
-							effect.SortOrder = db.FindSheetIndex(row.values[18].Trim());
+							int effectIndex = db.AddSsaEffect(db.GetObjectCode(FaultTreeModel.ObjectType.SSAEFFECT));
+							IntervalItem effect = db.GetSsaEffect(effectIndex);
+							effect.SortOrder = db.FindSsaClassificationIndex(row.values[18].Trim());
 							effect.Description = row.values[10];
 							failure.ColumnIndices[0] = effectIndex;
 						}
@@ -2470,9 +2470,9 @@ internal class ReliabilityToolkit
 							}
 							// Failure-condition text goes to slots 7 and 8 of every failure linked
 							// to the matching block or gate.
-							for (int m = 0; m < db.ModuleCount2(); m++)
+							for (int m = 0; m < db.SsaFailureCount(); m++)
 							{
-								EventNode2 failure = db.GetModule(m);
+								EventNode2 failure = db.GetSsaFailure(m);
 								if (failure.Attributes.Target == FaultTreeModel.ObjectType.RBDBLOCK && failure.Attributes.Index == blockIndex)
 								{
 									failure.Texts[7] = row.values[11];
@@ -2489,9 +2489,9 @@ internal class ReliabilityToolkit
 							{
 								gate.Description = row.values[6];
 							}
-							for (int m = 0; m < db.ModuleCount2(); m++)
+							for (int m = 0; m < db.SsaFailureCount(); m++)
 							{
-								EventNode2 failure = db.GetModule(m);
+								EventNode2 failure = db.GetSsaFailure(m);
 								if (failure.Attributes.Target == FaultTreeModel.ObjectType.GATE && failure.Attributes.Index == gateIndex)
 								{
 									failure.Texts[7] = row.values[11];
@@ -2515,11 +2515,11 @@ internal class ReliabilityToolkit
 					{
 						// A failure mode is keyed by column 2 + "-" + column 4. Only the first row
 						// for a key is imported.
-						int modeIndex = db.FindWireIndex(row.values[2] + "-" + row.values[4]);
+						int modeIndex = db.FindFmModeIndex(row.values[2] + "-" + row.values[4]);
 						if (modeIndex == -1)
 						{
-							modeIndex = db.AddWire(row.values[2] + "-" + row.values[4]);
-							FmMode mode = db.GetWire(modeIndex);
+							modeIndex = db.AddFmMode(row.values[2] + "-" + row.values[4]);
+							FmMode mode = db.GetFmMode(modeIndex);
 							mode.Label = row.values[5];
 							mode.Offset = ValueConverter.ParseDouble(row.values[8]);
 							mode.Remarks = row.values[6];
@@ -2538,22 +2538,22 @@ internal class ReliabilityToolkit
 					ExcelSchemaRow row = table.rows[r];
 					if (row.values.Count >= 3 && row.values[0].Length > 0)
 					{
-						int parentLayer = db.FindLayerIndex(row.values[7]);
+						int parentLayer = db.FindFmBlockIndex(row.values[7]);
 						if (parentLayer == -1 && row.values[7].Trim().Length > 0)
 						{
-							parentLayer = db.AddLayer(row.values[7]);
-							ModelData parent = db.GetLayer(parentLayer);
-							int functionIndex = db.FindInputIndex(row.values[7]);
+							parentLayer = db.AddFmBlock(row.values[7]);
+							ModelData parent = db.GetFmBlock(parentLayer);
+							int functionIndex = db.FindSsaFunctionIndex(row.values[7]);
 							if (functionIndex != -1)
 							{
-								parent.Title = db.GetInput(functionIndex).Comment;
+								parent.Title = db.GetSsaFunction(functionIndex).Comment;
 							}
 						}
-						int layerIndex = db.FindLayerIndex(row.values[2] + "-" + row.values[4]);
+						int layerIndex = db.FindFmBlockIndex(row.values[2] + "-" + row.values[4]);
 						if (layerIndex == -1)
 						{
-							layerIndex = db.AddLayer(row.values[2] + "-" + row.values[4]);
-							ModelData layer = db.GetLayer(layerIndex);
+							layerIndex = db.AddFmBlock(row.values[2] + "-" + row.values[4]);
+							ModelData layer = db.GetFmBlock(layerIndex);
 							layer.Title = row.values[5];
 							layer.Index = parentLayer;
 							string modes = row.values[8];
@@ -2569,10 +2569,10 @@ internal class ReliabilityToolkit
 							}
 							for (int n = 0; n < modeNames.Count; n++)
 							{
-								int wireIndex = db.FindWireIndex(modeNames[n]);
+								int wireIndex = db.FindFmModeIndex(modeNames[n]);
 								if (wireIndex != -1)
 								{
-									FmMode mode = db.GetWire(wireIndex);
+									FmMode mode = db.GetFmMode(wireIndex);
 									// A mode claimed by a second equipment row is reported and
 									// then reassigned to the later layer.
 									if (mode.ItemIndex != -1)
@@ -2590,9 +2590,9 @@ internal class ReliabilityToolkit
 		// Modes left with no equipment are removed before percentages are computed, so every
 		// remaining BlockIndex is valid.
 		SlotList orphans = new SlotList();
-		for (int w = 0; w < db.WireCount(); w++)
+		for (int w = 0; w < db.FmModeCount(); w++)
 		{
-			if (db.GetWire(w).ItemIndex == -1)
+			if (db.GetFmMode(w).ItemIndex == -1)
 			{
 				orphans.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, db, w, -1, -1));
 			}
@@ -2609,9 +2609,9 @@ internal class ReliabilityToolkit
 					if (row.values.Count >= 3 && row.values[0].Length > 0)
 					{
 						string code = row.values[4];
-						for (int w = 0; w < db.WireCount(); w++)
+						for (int w = 0; w < db.FmModeCount(); w++)
 						{
-							FmMode mode = db.GetWire(w);
+							FmMode mode = db.GetFmMode(w);
 							if (code.Length > 0 && mode.Remarks.Contains(code))
 							{
 								mode.Remarks = mode.Remarks.Replace(code, row.values[5]);
@@ -2623,30 +2623,30 @@ internal class ReliabilityToolkit
 		}
 		// Layer Baseline totals its modes' failure rates. Each mode's percentage is its share,
 		// rounded to 6 digits. For example, 2e-6 out of 8e-6 gives 25.
-		for (int w = 0; w < db.WireCount(); w++)
+		for (int w = 0; w < db.FmModeCount(); w++)
 		{
-			FmMode mode = db.GetWire(w);
+			FmMode mode = db.GetFmMode(w);
 			if (mode.ItemIndex != -1)
 			{
-				ModelData layer = db.GetLayer(mode.ItemIndex);
+				ModelData layer = db.GetFmBlock(mode.ItemIndex);
 				layer.Baseline = layer.Baseline + mode.Offset;
 			}
 		}
-		for (int w = 0; w < db.WireCount(); w++)
+		for (int w = 0; w < db.FmModeCount(); w++)
 		{
-			FmMode mode = db.GetWire(w);
+			FmMode mode = db.GetFmMode(w);
 			if (mode.ItemIndex != -1)
 			{
-				ModelData layer = db.GetLayer(mode.ItemIndex);
+				ModelData layer = db.GetFmBlock(mode.ItemIndex);
 				if (layer.Baseline > 0.0)
 				{
 					mode.ModePercentage = ValueConverter.RoundToDigits(100.0 * (mode.Offset / layer.Baseline), ValueConverter.DigitPrecision.Digits6);
 				}
 			}
 		}
-		for (int l = 0; l < db.LayerCount(); l++)
+		for (int l = 0; l < db.FmBlockCount(); l++)
 		{
-			ModelData layer = db.GetLayer(l);
+			ModelData layer = db.GetFmBlock(l);
 			// Top-level layers named "XX-..." with a two-character prefix are grouped under a
 			// layer named by that prefix, which is created if missing.
 			if (layer.Name.Contains("-") && layer.Index == -1)
@@ -2654,10 +2654,10 @@ internal class ReliabilityToolkit
 				string[] parts = layer.Name.Split(new string[] { "-" }, StringSplitOptions.None);
 				if (parts.Length > 1 && parts[0].Length == 2)
 				{
-					int parentIndex = db.FindLayerIndex(parts[0]);
+					int parentIndex = db.FindFmBlockIndex(parts[0]);
 					if (parentIndex == -1)
 					{
-						parentIndex = db.AddLayer(parts[0]);
+						parentIndex = db.AddFmBlock(parts[0]);
 					}
 					layer.Index = parentIndex;
 				}
@@ -2670,7 +2670,7 @@ internal class ReliabilityToolkit
 			{
 				failureModel.Bounds.IsEnabled = true;
 				failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
-				failureModel.Bounds.Index = db.FindWireIndex(failureModel.Category);
+				failureModel.Bounds.Index = db.FindFmModeIndex(failureModel.Category);
 				failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMMODE;
 			}
 		}
@@ -2697,9 +2697,9 @@ internal class ReliabilityToolkit
 			}
 			failureModel.Index = groupIndex;
 		}
-		for (int e = 0; e < db.MemoryCount(); e++)
+		for (int e = 0; e < db.PrimaryEventCount(); e++)
 		{
-			EventData primaryEvent = db.GetMemory(e);
+			EventData primaryEvent = db.GetPrimaryEvent(e);
 			string groupName = "";
 			if (primaryEvent.Name.Contains("_"))
 			{
@@ -2761,66 +2761,66 @@ internal class ReliabilityToolkit
 		}
 		// Phase names are replaced by their notes text once every lookup by the original name is
 		// done.
-		for (int o = 0; o < db.OutputCount(); o++)
+		for (int o = 0; o < db.SsaPhaseCount(); o++)
 		{
-			ReportItem phase = db.GetOutput(o);
+			ReportItem phase = db.GetSsaPhase(o);
 			phase.name = phase.notes;
 		}
-		int functionsGroup = db.AddCounter("FUNCTIONS");
-		db.GetCounter(functionsGroup).Note = "Functions";
-		int functionDescriptions = db.AddCounter("FU-DESCRIPTIONS");
-		db.GetCounter(functionDescriptions).Note = "Descriptions";
-		db.GetCounter(functionDescriptions).Index = functionsGroup;
+		int functionsGroup = db.AddSsaPhraseType("FUNCTIONS");
+		db.GetSsaPhraseType(functionsGroup).Note = "Functions";
+		int functionDescriptions = db.AddSsaPhraseType("FU-DESCRIPTIONS");
+		db.GetSsaPhraseType(functionDescriptions).Note = "Descriptions";
+		db.GetSsaPhraseType(functionDescriptions).Index = functionsGroup;
 		db.PrimaryKeyword = "FU-DESCRIPTIONS";
-		int failuresGroup = db.AddCounter("FAILURES");
-		db.GetCounter(failuresGroup).Note = "Failures";
-		int failureDescriptions = db.AddCounter("FA-DESCRIPTIONS");
-		db.GetCounter(failureDescriptions).Note = "Descriptions";
-		db.GetCounter(failureDescriptions).Index = failuresGroup;
+		int failuresGroup = db.AddSsaPhraseType("FAILURES");
+		db.GetSsaPhraseType(failuresGroup).Note = "Failures";
+		int failureDescriptions = db.AddSsaPhraseType("FA-DESCRIPTIONS");
+		db.GetSsaPhraseType(failureDescriptions).Note = "Descriptions";
+		db.GetSsaPhraseType(failureDescriptions).Index = failuresGroup;
 		db.AuthorName = "FA-DESCRIPTIONS";
-		int effectsGroup = db.AddCounter("EFFECTS");
-		db.GetCounter(effectsGroup).Note = "Effects";
-		int effectDescriptions = db.AddCounter("EF-DESCRIPTIONS");
-		db.GetCounter(effectDescriptions).Note = "Descriptions";
-		db.GetCounter(effectDescriptions).Index = effectsGroup;
+		int effectsGroup = db.AddSsaPhraseType("EFFECTS");
+		db.GetSsaPhraseType(effectsGroup).Note = "Effects";
+		int effectDescriptions = db.AddSsaPhraseType("EF-DESCRIPTIONS");
+		db.GetSsaPhraseType(effectDescriptions).Note = "Descriptions";
+		db.GetSsaPhraseType(effectDescriptions).Index = effectsGroup;
 		int[] textGroups = new int[9];
 		for (int g = 0; g < 9; g++)
 		{
 			int textNo = g + 1;
-			textGroups[g] = db.AddCounter("FA-TEXT" + textNo.ToString());
-			db.GetCounter(textGroups[g]).Note = db.AliasList[g];
-			db.GetCounter(textGroups[g]).Index = failuresGroup;
+			textGroups[g] = db.AddSsaPhraseType("FA-TEXT" + textNo.ToString());
+			db.GetSsaPhraseType(textGroups[g]).Note = db.AliasList[g];
+			db.GetSsaPhraseType(textGroups[g]).Index = failuresGroup;
 			db.NoteList[g] = "FA-TEXT" + textNo.ToString();
 		}
-		for (int p = 0; p < db.ProbeCount(); p++)
+		for (int p = 0; p < db.SsaEffectCount(); p++)
 		{
-			IntervalItem effect = db.GetProbe(p);
+			IntervalItem effect = db.GetSsaEffect(p);
 			if (effect.Description.Length > 0)
 			{
-				int textIndex = db.AddTimer("EFD-" + effect.Name);
-				NodeData text = db.GetTimer(textIndex);
+				int textIndex = db.AddSsaPhrase("EFD-" + effect.Name);
+				NodeData text = db.GetSsaPhrase(textIndex);
 				text.Description = effect.Description;
 				text.ParentId = effectDescriptions;
 			}
 		}
-		for (int i = 0; i < db.InputCount(); i++)
+		for (int i = 0; i < db.SsaFunctionCount(); i++)
 		{
-			ModelNodeData function = db.GetInput(i);
+			ModelNodeData function = db.GetSsaFunction(i);
 			if (function.Comment.Length > 0)
 			{
-				int textIndex = db.AddTimer("FUD-" + function.ModelName);
-				NodeData text = db.GetTimer(textIndex);
+				int textIndex = db.AddSsaPhrase("FUD-" + function.ModelName);
+				NodeData text = db.GetSsaPhrase(textIndex);
 				text.Description = function.Comment;
 				text.ParentId = functionDescriptions;
 			}
 		}
-		for (int m = 0; m < db.ModuleCount2(); m++)
+		for (int m = 0; m < db.SsaFailureCount(); m++)
 		{
-			EventNode2 failure = db.GetModule(m);
+			EventNode2 failure = db.GetSsaFailure(m);
 			if (failure.Comment.Length > 0)
 			{
-				int textIndex = db.AddTimer("FAD-" + failure.Label);
-				NodeData text = db.GetTimer(textIndex);
+				int textIndex = db.AddSsaPhrase("FAD-" + failure.Label);
+				NodeData text = db.GetSsaPhrase(textIndex);
 				text.Description = failure.Comment;
 				text.ParentId = failureDescriptions;
 			}
@@ -2832,9 +2832,9 @@ internal class ReliabilityToolkit
 				if (failure.Texts[g].Length > 0)
 				{
 					bool exists = false;
-					for (int k = 0; k < db.TimerCount(); k++)
+					for (int k = 0; k < db.SsaPhraseCount(); k++)
 					{
-						NodeData existing = db.GetTimer(k);
+						NodeData existing = db.GetSsaPhrase(k);
 						if (existing.Description == failure.Texts[g])
 						{
 							exists = true;
@@ -2843,8 +2843,8 @@ internal class ReliabilityToolkit
 					}
 					if (!exists)
 					{
-						int textIndex = db.AddTimer("FAT-" + failure.Label + "-" + textNo.ToString());
-						NodeData text = db.GetTimer(textIndex);
+						int textIndex = db.AddSsaPhrase("FAT-" + failure.Label + "-" + textNo.ToString());
+						NodeData text = db.GetSsaPhrase(textIndex);
 						text.Description = failure.Texts[g];
 						text.ParentId = textGroups[g];
 					}
@@ -2884,14 +2884,14 @@ internal class ReliabilityToolkit
 		// Each top-level function gets a signal, and SortOrder holds its index. The loop below
 		// copies it down to descendants until nothing changes. Functions whose ancestry never
 		// reaches a top-level function keep -1.
-		for (int i = 0; i < db.InputCount(); i++)
+		for (int i = 0; i < db.SsaFunctionCount(); i++)
 		{
-			ModelNodeData function = db.GetInput(i);
+			ModelNodeData function = db.GetSsaFunction(i);
 			function.SortOrder = -1;
 			if (function.ParentIndex == -1)
 			{
-				int signalIndex = db.AddSignal(function.ModelName);
-				db.GetSignal(signalIndex).Description = function.Comment;
+				int signalIndex = db.AddSsaEffectType(function.ModelName);
+				db.GetSsaEffectType(signalIndex).Description = function.Comment;
 				function.SortOrder = signalIndex;
 			}
 		}
@@ -2899,12 +2899,12 @@ internal class ReliabilityToolkit
 		do
 		{
 			changed = false;
-			for (int i = 0; i < db.InputCount(); i++)
+			for (int i = 0; i < db.SsaFunctionCount(); i++)
 			{
-				ModelNodeData function = db.GetInput(i);
+				ModelNodeData function = db.GetSsaFunction(i);
 				if (function.SortOrder == -1 && function.ParentIndex != -1)
 				{
-					ModelNodeData parent = db.GetInput(function.ParentIndex);
+					ModelNodeData parent = db.GetSsaFunction(function.ParentIndex);
 					if (parent.SortOrder != -1)
 					{
 						function.SortOrder = parent.SortOrder;
@@ -2914,16 +2914,16 @@ internal class ReliabilityToolkit
 			}
 		}
 		while (changed);
-		for (int m = 0; m < db.ModuleCount2(); m++)
+		for (int m = 0; m < db.SsaFailureCount(); m++)
 		{
-			EventNode2 failure = db.GetModule(m);
+			EventNode2 failure = db.GetSsaFailure(m);
 			if (failure.Index != -1)
 			{
-				ModelNodeData function = db.GetInput(failure.Index);
+				ModelNodeData function = db.GetSsaFunction(failure.Index);
 				if (function.SortOrder != -1 && failure.ColumnIndices[0] != -1)
 				{
 					// The effect is filed under the signal of the failure's top-level function.
-					db.GetProbe(failure.ColumnIndices[0]).ParentId = function.SortOrder;
+					db.GetSsaEffect(failure.ColumnIndices[0]).ParentId = function.SortOrder;
 				}
 			}
 		}
@@ -3216,9 +3216,9 @@ internal class ReliabilityToolkit
 		try
 		{
 			logWriter.WriteLine("index,id,originIndex,modularization,modularEvent,retainSets,subGateIndex,superEvent");
-			for (int l = 0; l < project.LampCount(); l++)
+			for (int l = 0; l < project.RbdPseudoGateCount(); l++)
 			{
-				Block lamp = project.GetLamp(l);
+				Block lamp = project.GetRbdPseudoGate(l);
 				string id = "";
 				AnalysisState.EventKind kind = AnalysisState.EventKind.None;
 				if (lamp.Kind == Block.BlockKind.Block)
@@ -3241,9 +3241,9 @@ internal class ReliabilityToolkit
 				logWriter.WriteLine(l.ToString() + "," + id + "," + lamp.Depth.ToString() + "," + kind + "," + lamp.Column.ToString() + "," + lamp.IsCollapsed.ToString() + "," + lamp.Level.ToString() + "," + lamp.Row.ToString());
 			}
 			logWriter.WriteLine("index,id,originIndex,modularization,modular,super,superGateIndex");
-			for (int b = 0; b < project.ButtonCount(); b++)
+			for (int b = 0; b < project.RbdPseudoEventCount(); b++)
 			{
-				BlockGroup button = project.GetButton(b);
+				BlockGroup button = project.GetRbdPseudoEvent(b);
 				string id = "";
 				AnalysisState.EventKind kind = AnalysisState.EventKind.None;
 				if (button.Kind == BlockGroup.BlockKind.Block)
@@ -3548,15 +3548,15 @@ internal class ReliabilityToolkit
 		FaultTreeModel project = StartupManager.GetCurrentProject();
 		FaultTreeModel library = StartupManager.GetLibrary(0);
 		// Terminals are compared by index, so both models must list them in the same order.
-		if (project.TerminalCount() != library.TerminalCount())
+		if (project.PseudoGateCount() != library.PseudoGateCount())
 		{
 			MessageBox.Show("No of pseudo gates differs in project and library");
 			return;
 		}
-		for (int g = 0; g < project.TerminalCount(); g++)
+		for (int g = 0; g < project.PseudoGateCount(); g++)
 		{
-			EventTreeBranch projectGate = project.GetTerminal(g);
-			EventTreeBranch libraryGate = library.GetTerminal(g);
+			EventTreeBranch projectGate = project.GetPseudoGate(g);
+			EventTreeBranch libraryGate = library.GetPseudoGate(g);
 			if (projectGate.IsActive && libraryGate.IsActive)
 			{
 				string name = "";
@@ -3628,9 +3628,9 @@ internal class ReliabilityToolkit
 			}
 		}
 		int differences = 0;
-		for (int l = 0; l < project.TerminalCount(); l++)
+		for (int l = 0; l < project.PseudoGateCount(); l++)
 		{
-			if (project.GetTerminal(l).State != library.GetTerminal(l).State)
+			if (project.GetPseudoGate(l).State != library.GetPseudoGate(l).State)
 			{
 				differences++;
 			}
@@ -3755,27 +3755,27 @@ internal class ReliabilityToolkit
 	public static void CreateFunctionBlocks()
 	{
 		FaultTreeModel db = StartupManager.GetCurrentProject();
-		int blockCount = db.LayerCount();
+		int blockCount = db.FmBlockCount();
 		string name = db.BuildObjectName(FaultTreeModel.ObjectType.FMBLOCK, -1);
-		int rootIndex = db.AddLayer(name);
-		ModelData root = db.GetLayer(rootIndex);
+		int rootIndex = db.AddFmBlock(name);
+		ModelData root = db.GetFmBlock(rootIndex);
 		root.IsLocked = true;
 		root.Title = "Function for system " + db.RootDescription;
 		for (int b = 0; b < blockCount; b++)
 		{
-			ModelData block = db.GetLayer(b);
+			ModelData block = db.GetFmBlock(b);
 			name = db.BuildObjectName(FaultTreeModel.ObjectType.FMBLOCK, b);
-			int functionIndex = db.AddLayer(name);
-			ModelData function = db.GetLayer(functionIndex);
+			int functionIndex = db.AddFmBlock(name);
+			ModelData function = db.GetFmBlock(functionIndex);
 			function.CopyFrom(block);
 			function.Name = name;
 			function.IsLocked = true;
 			function.Title = "Function for block " + block.Title;
 			function.Index = b;
 		}
-		for (int w = 0; w < db.WireCount(); w++)
+		for (int w = 0; w < db.FmModeCount(); w++)
 		{
-			FmMode mode = db.GetWire(w);
+			FmMode mode = db.GetFmMode(w);
 			// Moves every mode from its block to that block's new function layer. The shift of
 			// blockCount + 1 matches the append order above.
 			mode.ItemIndex = mode.ItemIndex + blockCount + 1;

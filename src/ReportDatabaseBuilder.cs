@@ -312,7 +312,7 @@ internal class ReportDatabaseBuilder
         {
             // Without forceShow, the form opens only when the results are still missing (-1). With
             // forceShow, it always opens, provided there is data to analyse.
-            if ((forceShow || model.ActiveIndex == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.ActiveIndex == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value0;
                 model.ReportSection = AnalysisState.ReportSection.Value2;
@@ -322,7 +322,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Cut_Cons)
         {
-            if ((forceShow || model.CachedCount2 == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.CachedCount2 == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value1;
                 model.ReportSection = AnalysisState.ReportSection.Value2;
@@ -332,7 +332,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Cut_Risk)
         {
-            if (forceShow && model.TerminalCount() > 0 && model.IsIndexed)
+            if (forceShow && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value2;
                 model.ReportSection = AnalysisState.ReportSection.Value2;
@@ -342,7 +342,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.RBDCut_Block)
         {
-            if ((forceShow || model.MaxItems == -1) && model.LampCount() > 0 && model.ShowSplash)
+            if ((forceShow || model.MaxItems == -1) && model.RbdPseudoGateCount() > 0 && model.ShowSplash)
             {
                 model.SystemLevel = AnalysisState.SystemLevel.Value0;
                 model.ReportSection2 = AnalysisState.ReportSection.Value2;
@@ -352,7 +352,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value84)
         {
-            if ((forceShow || model.NodeCatalogValue.GateImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.GateImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value0;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -363,7 +363,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value85)
         {
-            if ((forceShow || model.NodeCatalogValue.ConsequenceImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.ConsequenceImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value1;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -374,7 +374,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value86)
         {
-            if ((forceShow || model.NodeCatalogValue.RiskImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.RiskImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value2;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -385,7 +385,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value87)
         {
-            if ((forceShow || model.NodeCatalogValue.GateGroupImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.GateGroupImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value0;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -396,7 +396,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value88)
         {
-            if ((forceShow || model.NodeCatalogValue.ConsequenceGroupImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.ConsequenceGroupImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value1;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -407,7 +407,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value89)
         {
-            if ((forceShow || model.NodeCatalogValue.RiskGroupImportance.Index == -1) && model.TerminalCount() > 0 && model.IsIndexed)
+            if ((forceShow || model.NodeCatalogValue.RiskGroupImportance.Index == -1) && model.PseudoGateCount() > 0 && model.IsIndexed)
             {
                 model.NodeKind = AnalysisState.NodeKind.Value2;
                 model.ReportSection = AnalysisState.ReportSection.Value1;
@@ -418,7 +418,7 @@ internal class ReportDatabaseBuilder
         }
         else if (kind == TableDefinition.TableKind.Value100)
         {
-            if ((forceShow || model.NodeTemplatesValue.BlockImportance.Index == -1) && model.LampCount() > 0 && model.ShowSplash)
+            if ((forceShow || model.NodeTemplatesValue.BlockImportance.Index == -1) && model.RbdPseudoGateCount() > 0 && model.ShowSplash)
             {
                 model.SystemLevel = AnalysisState.SystemLevel.Value0;
                 model.ReportSection2 = AnalysisState.ReportSection.Value1;
@@ -432,7 +432,7 @@ internal class ReportDatabaseBuilder
             // decides which node kind the form shows.
             if (forceShow || model.CachedCount4 == -1 || model.ParentIndex == -1 || model.CachedCount6 == -1)
             {
-                if (model.DisplayCount() > 0 && model.IsIndexed)
+                if (model.PseudoModelCount() > 0 && model.IsIndexed)
                 {
                     if (model.CachedCount4 == -1)
                     {
@@ -1150,7 +1150,7 @@ internal class ReportDatabaseBuilder
             DiagramRenderer.isPrinting = true;
             // Nodes are laid out for the page's root gate before the bounds are read, because the
             // bounds come from that layout.
-            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+            DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
             DiagramRenderer.isPrinting = false;
             BoundsD bounds = DiagramRenderer.GetDiagramBounds(false);
             if (bounds.Right != 0.0 && bounds.Bottom != 0.0)
@@ -1188,7 +1188,7 @@ internal class ReportDatabaseBuilder
                 model.Layout.X = bounds.Left - ((double)ReportDatabaseBuilder.pageWidth / scale - bounds.Right) * 0.5;
                 model.Layout.Y = bounds.Top - ((double)ReportDatabaseBuilder.pageHeight / scale - bounds.Bottom) * 0.5;
                 DiagramRenderer.isPrinting = true;
-                DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value3);
+                DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.FitAndCentre);
                 DiagramRenderer.RenderDiagram(ReportDatabaseBuilder.pageWidth, ReportDatabaseBuilder.pageHeight, graphics);
                 DiagramRenderer.isPrinting = false;
                 model.Scale = savedScale;
@@ -1201,7 +1201,7 @@ internal class ReportDatabaseBuilder
                 ReportDatabaseBuilder.ApplyFaultTreeRepeat(pageIndex);
                 // This lays the tree out again with the restored root and scale, so the screen
                 // view matches the model again.
-                DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
+                DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.KeepView);
                 return;
             }
         }
@@ -2227,9 +2227,9 @@ internal class ReportDatabaseBuilder
         {
             ObjectSlot selection = TreeViewBuilder.GetPrimarySelection();
             model.ValidateItem(selection);
-            for (int j = 0; j < model.LayerCount(); j++)
+            for (int j = 0; j < model.FmBlockCount(); j++)
             {
-                ModelData layer = model.GetLayer(j);
+                ModelData layer = model.GetFmBlock(j);
                 if (layer.Group == 1 && j != selection.Index)
                 {
                     layer.IsReversed = true;
@@ -2244,9 +2244,9 @@ internal class ReportDatabaseBuilder
         {
             ObjectSlot selection = TreeViewBuilder.GetPrimarySelection();
             model.ValidateItem(selection);
-            for (int k = 0; k < model.WireCount(); k++)
+            for (int k = 0; k < model.FmModeCount(); k++)
             {
-                FmMode wire = model.GetWire(k);
+                FmMode wire = model.GetFmMode(k);
                 if (wire.Level == 1 && k != selection.Index)
                 {
                     wire.IsExcluded = true;

@@ -331,9 +331,9 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                 this.selectionList.Columns.Add(Translator.Translate("DAL"), 100);
             }
 
-            for (int i = 0; i < this.project.ModuleCount2(); i++)
+            for (int i = 0; i < this.project.SsaFailureCount(); i++)
             {
-                EventNode2 forestRecord = this.project.GetModule(i);
+                EventNode2 forestRecord = this.project.GetSsaFailure(i);
 
                 // && binds tighter than ||, so gate records are listed even when disabled, while
                 // RBD blocks are listed only when enabled.
@@ -382,7 +382,7 @@ class SSADALVerificationForm : System.Windows.Forms.Form
             // last failure remain.
             if (this.selectedFailureIndex != -1)
             {
-                EventNode2 forestRecord = this.project.GetModule(this.selectedFailureIndex);
+                EventNode2 forestRecord = this.project.GetSsaFailure(this.selectedFailureIndex);
                 bool loaded = true;
 
                 // Load new cut set file if necessary.
@@ -444,9 +444,9 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                     // targets are looked up by name pattern, and -1 means not found.
                     if (this.topEvent.Target == FaultTreeModel.ObjectType.RBDBLOCK &&
                         this.topEvent.Scope == ProjectSourceHelper.ProjectScope.ThisProject &&
-                        this.topEvent.Index > -1 && this.topEvent.Index < this.tempProject.LampCount())
+                        this.topEvent.Index > -1 && this.topEvent.Index < this.tempProject.RbdPseudoGateCount())
                     {
-                        Block block = this.tempProject.GetLamp(this.topEvent.Index);
+                        Block block = this.tempProject.GetRbdPseudoGate(this.topEvent.Index);
                         eventIndex = block.Level;
                     }
                     else if (this.topEvent.Target == FaultTreeModel.ObjectType.RBDBLOCK &&
@@ -457,13 +457,13 @@ class SSADALVerificationForm : System.Windows.Forms.Form
 
                         if (i != -1)
                         {
-                            Block block = this.tempProject.GetLamp(i);
+                            Block block = this.tempProject.GetRbdPseudoGate(i);
                             eventIndex = block.Level;
                         }
                     }
                     else if (this.topEvent.Target == FaultTreeModel.ObjectType.GATE &&
                         this.topEvent.Scope == ProjectSourceHelper.ProjectScope.ThisProject &&
-                        this.topEvent.Index > -1 && this.topEvent.Index < this.tempProject.TerminalCount())
+                        this.topEvent.Index > -1 && this.topEvent.Index < this.tempProject.PseudoGateCount())
                     {
                         gateIndex = this.topEvent.Index;
                     }
@@ -474,8 +474,8 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                         gateIndex = this.tempProject.FindGateIndex(this.topEvent.Pattern);
                     }
 
-                    if ((eventIndex != -1 && eventIndex < this.tempProject.LampCount()) ||
-                        (gateIndex != -1 && gateIndex < this.tempProject.TerminalCount()))
+                    if ((eventIndex != -1 && eventIndex < this.tempProject.RbdPseudoGateCount()) ||
+                        (gateIndex != -1 && gateIndex < this.tempProject.PseudoGateCount()))
                     {
                         // Turns the combo choice into a row cap: 1000, 10000 or 100000, and
                         // 10000000 for any other limit.
@@ -496,12 +496,12 @@ class SSADALVerificationForm : System.Windows.Forms.Form
 
                         if (eventIndex != -1)
                         {
-                            block2 = this.tempProject.GetLamp(eventIndex);
+                            block2 = this.tempProject.GetRbdPseudoGate(eventIndex);
                             type = AnalysisState.SearchMode.Block;
                         }
                         else
                         {
-                            gate = this.tempProject.GetTerminal(gateIndex);
+                            gate = this.tempProject.GetPseudoGate(gateIndex);
                             type = AnalysisState.SearchMode.Gate;
                         }
 
@@ -539,12 +539,12 @@ class SSADALVerificationForm : System.Windows.Forms.Form
                             {
                                 if (forestRecord.ColumnIndices[k] != -1)
                                 {
-                                    IntervalItem be = this.tempProject.GetProbe(forestRecord.ColumnIndices[k]);
+                                    IntervalItem be = this.tempProject.GetSsaEffect(forestRecord.ColumnIndices[k]);
 
                                     // There could be cases where there is no DAL assigned yet (-1), or no target value defined.
                                     if (be.SortOrder != -1)
                                     {
-                                        CacheEntry targets = this.tempProject.GetSheet(be.SortOrder);
+                                        CacheEntry targets = this.tempProject.GetSsaClassification(be.SortOrder);
 
                                         if (dalvalid.IntegrityLevel > targets.IntegrityLevel)
                                             dalRequirementAchieved = false;
@@ -586,9 +586,9 @@ class SSADALVerificationForm : System.Windows.Forms.Form
         {
             // The index is bounds-checked here because this caption can be refreshed after the
             // module list has changed.
-            if (this.selectedFailureIndex != -1 && this.selectedFailureIndex < this.project.ModuleCount2())
+            if (this.selectedFailureIndex != -1 && this.selectedFailureIndex < this.project.SsaFailureCount())
             {
-                EventNode2 forestRecord = this.project.GetModule(this.selectedFailureIndex);
+                EventNode2 forestRecord = this.project.GetSsaFailure(this.selectedFailureIndex);
 
                 this.resultsGroupBox.Text = Translator.Translate("Results for failure") + " " + forestRecord.Label;
 
@@ -627,7 +627,7 @@ class SSADALVerificationForm : System.Windows.Forms.Form
         // A single selected row with a valid module index becomes the current failure. Anything
         // else clears it, so the results empty out.
         if (this.selectionList.SelectedItems.Count == 1 && (int)this.selectionList.SelectedItems[0].Tag > -1 &&
-            (int)this.selectionList.SelectedItems[0].Tag < this.project.ModuleCount2())
+            (int)this.selectionList.SelectedItems[0].Tag < this.project.SsaFailureCount())
         {
             this.selectedFailureIndex = (int) this.selectionList.SelectedItems[0].Tag;
             this.update(2);
@@ -751,9 +751,9 @@ class SSADALVerificationForm : System.Windows.Forms.Form
 
                 text = Translator.Translate("DAL validation results for failure") + " ";
 
-                if (this.selectedFailureIndex > -1 && this.selectedFailureIndex < this.project.ModuleCount2())
+                if (this.selectedFailureIndex > -1 && this.selectedFailureIndex < this.project.SsaFailureCount())
                 {
-                    EventNode2 forestRecord = this.project.GetModule(this.selectedFailureIndex);
+                    EventNode2 forestRecord = this.project.GetSsaFailure(this.selectedFailureIndex);
 
                     text = text + forestRecord.Label;
                 }

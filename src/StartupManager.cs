@@ -63,16 +63,16 @@ internal class StartupManager
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.ViewKind9);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.ViewKind7);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.ViewKind10);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
 				// Navigation comes after the saved views are applied so that the module and view
 				// chosen by the link override them.
 				StartupManager.NavigateToLink(StartupManager.currentProject, link);
@@ -98,16 +98,16 @@ internal class StartupManager
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.ViewKind9);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.ViewKind7);
 				ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.ViewKind10);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
-				ChangeNotifier.smethod_7(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Prediction, StartupManager.currentProject.TableKind);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.FMECA, StartupManager.currentProject.TableKind2);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.RBD, StartupManager.currentProject.TableKind3);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Fault_Tree, StartupManager.currentProject.TableKind4);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Event_Tree, StartupManager.currentProject.TableKind5);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Markov, StartupManager.currentProject.TableKind6);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Weibull, StartupManager.currentProject.TableKind8);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Growth, StartupManager.currentProject.TableKind9);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Reliability_Allocation, StartupManager.currentProject.TableKind7);
+				ChangeNotifier.SetActiveTable(ModuleLicense.ModuleKind.Safety_Assessment, StartupManager.currentProject.TableKind10);
 			}
 		}
 		// Each remembered library first gets a fresh "LibraryN" entry and is then loaded into it.
@@ -174,7 +174,7 @@ internal class StartupManager
 			DialogResult dialogResult2 = MessageHelper.ShowMessage(Translator.Translate("Would you like to save project changes ?"), Translator.Translate("Query"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 			// If the user chose Yes but the save did not complete, exit is cancelled so no changes
 			// are lost.
-			if (dialogResult2 == DialogResult.Yes && !form.method_41())
+			if (dialogResult2 == DialogResult.Yes && !form.SaveProject())
 			{
 				return false;
 			}
@@ -296,9 +296,9 @@ internal class StartupManager
 		// is labelled as a function. An out-of-range index is labelled as a whole structure.
 		if (objectType == FaultTreeModel.ObjectType.FMBLOCK && StartupManager.clipboard.GetCount() > 0)
 		{
-			if (StartupManager.clipboard.GetAt(0).Index > -1 && StartupManager.clipboard.GetAt(0).Index < StartupManager.clipboard.GetAt(0).Target.LayerCount())
+			if (StartupManager.clipboard.GetAt(0).Index > -1 && StartupManager.clipboard.GetAt(0).Index < StartupManager.clipboard.GetAt(0).Target.FmBlockCount())
 			{
-				ModelData block = StartupManager.clipboard.GetAt(0).Target.GetLayer(StartupManager.clipboard.GetAt(0).Index);
+				ModelData block = StartupManager.clipboard.GetAt(0).Target.GetFmBlock(StartupManager.clipboard.GetAt(0).Index);
 				if (block.IsLocked)
 				{
 					return Translator.Translate("Paste FMECA Function");
@@ -410,9 +410,9 @@ internal class StartupManager
 		}
 		else
 		{
-			if (ChangeNotifier.smethod_23())
+			if (ChangeNotifier.HasFocus())
 			{
-				return ChangeNotifier.smethod_11();
+				return ChangeNotifier.GetSelectionList();
 			}
 			if (DiagramRenderer.HasFocus())
 			{
@@ -469,9 +469,9 @@ internal class StartupManager
 		}
 		else
 		{
-			if (ChangeNotifier.smethod_23())
+			if (ChangeNotifier.HasFocus())
 			{
-				return ChangeNotifier.smethod_11();
+				return ChangeNotifier.GetSelectionList();
 			}
 			if (DiagramRenderer.HasFocus())
 			{
@@ -538,12 +538,12 @@ internal class StartupManager
 	/// </summary>
 	public static void RefreshViews(bool refreshGrid, bool refreshDiagram)
 	{
-		if (refreshGrid && !ChangeNotifier.smethod_23())
+		if (refreshGrid && !ChangeNotifier.HasFocus())
 		{
-			int row = ChangeNotifier.smethod_27();
+			int row = ChangeNotifier.GetCurrentRow();
 			if (row != -1 && (ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Grid || ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Diagram_and_Grid || ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Plot_and_Grid))
 			{
-				ChangeNotifier.smethod_24();
+				ChangeNotifier.ClearSelection();
 			}
 		}
 		if (refreshDiagram && !DiagramRenderer.HasFocus() && (ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Diagram || ModuleLicense.GetActiveView() == ModuleLicense.ViewKind.Diagram_and_Grid))
@@ -702,7 +702,7 @@ internal class StartupManager
 				}
 				else if (table.objectType_0 == FaultTreeModel.ObjectType.FTLABEL)
 				{
-					Annotation3 label = project.GetRegister(index);
+					Annotation3 label = project.GetFtLabel(index);
 					gateIndex = label.Index;
 				}
 				else if (table.objectType_0 == FaultTreeModel.ObjectType.FAILUREMODEL)
@@ -791,18 +791,18 @@ internal class StartupManager
 			{
 				if (table.objectType_0 == FaultTreeModel.ObjectType.FMBLOCK)
 				{
-					ModelData block = project.GetLayer(fmecaIndex);
+					ModelData block = project.GetFmBlock(fmecaIndex);
 					block.IsPinned = true;
 				}
 				else if (table.objectType_0 == FaultTreeModel.ObjectType.FMMODE)
 				{
-					FmMode mode = project.GetWire(fmecaIndex);
+					FmMode mode = project.GetFmMode(fmecaIndex);
 					mode.IsVisible = true;
 					// A failure mode whose parent index is not -1 also pins that parent block, so
 					// the mode is shown in context.
 					if (mode.ItemIndex != -1)
 					{
-						ModelData parentBlock = project.GetLayer(mode.ItemIndex);
+						ModelData parentBlock = project.GetFmBlock(mode.ItemIndex);
 						parentBlock.IsPinned = true;
 					}
 				}
@@ -863,12 +863,12 @@ internal class StartupManager
 			{
 				if (table.objectType_0 == FaultTreeModel.ObjectType.SSAFAILURE)
 				{
-					EventNode2 failure = project.GetModule(safetyIndex);
+					EventNode2 failure = project.GetSsaFailure(safetyIndex);
 					failure.IsEnabled = true;
 				}
 				else if (table.objectType_0 == FaultTreeModel.ObjectType.SSAFUNCTION)
 				{
-					ModelNodeData function = project.GetInput(safetyIndex);
+					ModelNodeData function = project.GetSsaFunction(safetyIndex);
 					function.IsExpanded = true;
 				}
 			}

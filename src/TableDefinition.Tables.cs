@@ -54,29 +54,29 @@ internal partial class TableDefinition
 		{ FaultTreeModel.ObjectType.RBDNODE, "GetRbdNode" }, { FaultTreeModel.ObjectType.RBDCONNECTION, "GetRbdConnection" },
 		{ FaultTreeModel.ObjectType.RBDLABEL, "GetRbdLabel" }, { FaultTreeModel.ObjectType.LIBRARYBITMAP, "GetLibraryBitmap" },
 		{ FaultTreeModel.ObjectType.LIBRARYBITMAPTYPE, "GetLibraryBitmapType" }, { FaultTreeModel.ObjectType.GATE, "GetGate" },
-		{ FaultTreeModel.ObjectType.PRIMARYEVENT, "GetMemory" }, { FaultTreeModel.ObjectType.FTLABEL, "GetRegister" },
+		{ FaultTreeModel.ObjectType.PRIMARYEVENT, "GetPrimaryEvent" }, { FaultTreeModel.ObjectType.FTLABEL, "GetFtLabel" },
 		{ FaultTreeModel.ObjectType.FAILUREMODEL, "GetFailureModel" }, { FaultTreeModel.ObjectType.GENERICPARAMETER, "GetGenericParameter" },
 		{ FaultTreeModel.ObjectType.GENERICDATAGROUP, "GetGenericDataGroup" }, { FaultTreeModel.ObjectType.WEIBULLSET, "GetWeibullSet" },
 		{ FaultTreeModel.ObjectType.WEIBULLSETTYPE, "GetWeibullSetType" }, { FaultTreeModel.ObjectType.PRIMARYEVENTGROUP, "GetPrimaryEventGroup" },
 		{ FaultTreeModel.ObjectType.CCFMODELGROUP, "GetCcfModelGroup" }, { FaultTreeModel.ObjectType.CCFMODEL, "GetCcfModel" },
 		{ FaultTreeModel.ObjectType.ETCOLUMNHEADER, "GetEtColumnHeader" }, { FaultTreeModel.ObjectType.ETBRANCH, "GetEtBranch" },
-		{ FaultTreeModel.ObjectType.ETLABEL, "GetClock" }, { FaultTreeModel.ObjectType.CONSEQUENCE, "GetConsequence" },
+		{ FaultTreeModel.ObjectType.ETLABEL, "GetEtLabel" }, { FaultTreeModel.ObjectType.CONSEQUENCE, "GetConsequence" },
 		{ FaultTreeModel.ObjectType.MARKOVMODELGROUP, "GetMarkovModelGroup" }, { FaultTreeModel.ObjectType.MARKOVMODEL, "GetMarkovModel" },
-		{ FaultTreeModel.ObjectType.PSEUDOGATE, "GetTerminal" }, { FaultTreeModel.ObjectType.PSEUDOEVENT, "GetSwitch" },
-		{ FaultTreeModel.ObjectType.PSEUDOMODEL, "GetDisplay" }, { FaultTreeModel.ObjectType.RBDPSEUDOGATE, "GetLamp" },
-		{ FaultTreeModel.ObjectType.RBDPSEUDOEVENT, "GetButton" }, { FaultTreeModel.ObjectType.PDBLOCK, "GetPdBlock" },
+		{ FaultTreeModel.ObjectType.PSEUDOGATE, "GetPseudoGate" }, { FaultTreeModel.ObjectType.PSEUDOEVENT, "GetPseudoEvent" },
+		{ FaultTreeModel.ObjectType.PSEUDOMODEL, "GetPseudoModel" }, { FaultTreeModel.ObjectType.RBDPSEUDOGATE, "GetRbdPseudoGate" },
+		{ FaultTreeModel.ObjectType.RBDPSEUDOEVENT, "GetRbdPseudoEvent" }, { FaultTreeModel.ObjectType.PDBLOCK, "GetPdBlock" },
 		{ FaultTreeModel.ObjectType.PDDERATING, "GetPdDerating" }, { FaultTreeModel.ObjectType.PDTASK, "GetPdTask" },
-		{ FaultTreeModel.ObjectType.PDUSERDEFAULT, "GetPdUserDefault" }, { FaultTreeModel.ObjectType.FMBLOCK, "GetLayer" },
-		{ FaultTreeModel.ObjectType.FMMODE, "GetWire" }, { FaultTreeModel.ObjectType.FMSEVERITY, "GetNode" },
-		{ FaultTreeModel.ObjectType.FMAPPORT, "GetPort" }, { FaultTreeModel.ObjectType.FMPHRASE, "GetConnection" },
+		{ FaultTreeModel.ObjectType.PDUSERDEFAULT, "GetPdUserDefault" }, { FaultTreeModel.ObjectType.FMBLOCK, "GetFmBlock" },
+		{ FaultTreeModel.ObjectType.FMMODE, "GetFmMode" }, { FaultTreeModel.ObjectType.FMSEVERITY, "GetFmSeverity" },
+		{ FaultTreeModel.ObjectType.FMAPPORT, "GetFmApPort" }, { FaultTreeModel.ObjectType.FMPHRASE, "GetFmPhrase" },
 		{ FaultTreeModel.ObjectType.GROWTHSET, "GetGrowthSet" }, { FaultTreeModel.ObjectType.GROWTHSETTYPE, "GetGrowthSetType" },
-		{ FaultTreeModel.ObjectType.ALLOCATIONBLOCK, "GetAllocationBlock" }, { FaultTreeModel.ObjectType.SSACLASSIFICATION, "GetSheet" },
-		{ FaultTreeModel.ObjectType.SSADETECTIONMETHOD, "GetPin" }, { FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE, "GetBus" },
-		{ FaultTreeModel.ObjectType.SSADOCUMENT, "GetCaption" }, { FaultTreeModel.ObjectType.SSADOCUMENTGROUP, "GetMarker" },
-		{ FaultTreeModel.ObjectType.SSAEFFECT, "GetProbe" }, { FaultTreeModel.ObjectType.SSAEFFECTTYPE, "GetSignal" },
-		{ FaultTreeModel.ObjectType.SSAENVIRONMENT, "GetSource" }, { FaultTreeModel.ObjectType.SSAFAILURE, "GetModule" },
-		{ FaultTreeModel.ObjectType.SSAFUNCTION, "GetInput" }, { FaultTreeModel.ObjectType.SSAPHASE, "GetOutput" },
-		{ FaultTreeModel.ObjectType.SSAPHRASE, "GetTimer" }, { FaultTreeModel.ObjectType.SSAPHRASETYPE, "GetCounter" }
+		{ FaultTreeModel.ObjectType.ALLOCATIONBLOCK, "GetAllocationBlock" }, { FaultTreeModel.ObjectType.SSACLASSIFICATION, "GetSsaClassification" },
+		{ FaultTreeModel.ObjectType.SSADETECTIONMETHOD, "GetSsaDetectionMethod" }, { FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE, "GetSsaDetectionMethodType" },
+		{ FaultTreeModel.ObjectType.SSADOCUMENT, "GetSsaDocument" }, { FaultTreeModel.ObjectType.SSADOCUMENTGROUP, "GetSsaDocumentGroup" },
+		{ FaultTreeModel.ObjectType.SSAEFFECT, "GetSsaEffect" }, { FaultTreeModel.ObjectType.SSAEFFECTTYPE, "GetSsaEffectType" },
+		{ FaultTreeModel.ObjectType.SSAENVIRONMENT, "GetSsaEnvironment" }, { FaultTreeModel.ObjectType.SSAFAILURE, "GetSsaFailure" },
+		{ FaultTreeModel.ObjectType.SSAFUNCTION, "GetSsaFunction" }, { FaultTreeModel.ObjectType.SSAPHASE, "GetSsaPhase" },
+		{ FaultTreeModel.ObjectType.SSAPHRASE, "GetSsaPhrase" }, { FaultTreeModel.ObjectType.SSAPHRASETYPE, "GetSsaPhraseType" }
 	};
 
 	/// <summary>The table of the objects that hold the entries of each table of entries (its ObjectIndex refers to it).</summary>
@@ -227,7 +227,7 @@ internal partial class TableDefinition
 			case TableKind.const_59: Objects("RBDNodes", "RBD nodes", FaultTreeModel.ObjectType.RBDNODE); break;
 			case TableKind.const_60: Objects("RBDConnections", "RBD connections", FaultTreeModel.ObjectType.RBDCONNECTION); break;
 			case TableKind.const_61:
-				Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.IsIndexed && i < m.TerminalCount() ? i : -1);
+				Objects("Gates", "Gates", FaultTreeModel.ObjectType.GATE); Link("RESULTSPSEUDOGATEID", TableKind.const_75, (m, i) => m.IsIndexed && i < m.PseudoGateCount() ? i : -1);
 				// The type, tag, modularization and SIL requirement as GateForm lists them.
 				Labels("Logic", k => LogicGate.GetLogicName((LogicGate.LogicType)k));
 				Labels("Mode", k => LogicGate.GetModeName((LogicGate.ModeSetting)k));
@@ -703,13 +703,13 @@ internal partial class TableDefinition
 	{
 		Result<FmMode, string>("ImmediateEffects", "Immediate effects", (m, f) => ModeList(m, Effects(f), StartupSettings.Settings.fmReportImmediateEffectsIdenticationMode));
 		Result<FmMode, string>("NextLevelEffects", "Next level effects",
-			(m, f) => ModeList(m, Effects(f).SelectMany(e => Effects(m.GetWire(e))).Distinct().ToList(), StartupSettings.Settings.fmReportNextLevelEffectsIdenticationMode));
+			(m, f) => ModeList(m, Effects(f).SelectMany(e => Effects(m.GetFmMode(e))).Distinct().ToList(), StartupSettings.Settings.fmReportNextLevelEffectsIdenticationMode));
 		Result<FmMode, string>("EndEffects", "End effects",
-			(m, f) => ModeList(m, Reach(m, f, Effects).Where(e => FmeaFileTransfer.IsEndEffect(m, m.GetWire(e))).ToList(), StartupSettings.Settings.fmReportEndEffectsIdenticationMode));
+			(m, f) => ModeList(m, Reach(m, f, Effects).Where(e => FmeaFileTransfer.IsEndEffect(m, m.GetFmMode(e))).ToList(), StartupSettings.Settings.fmReportEndEffectsIdenticationMode));
 		Result<FmMode, string>("ImmediateContributors", "Immediate contributors", (m, f) => ModeList(m, f.Selections, StartupSettings.Settings.fmReportImmediateContributorsIdenticationMode));
 		Result<FmMode, string>("RootContributors", "Root contributors",
-			(m, f) => ModeList(m, Reach(m, f, c => c.Selections).Where(c => m.GetWire(c).Selections.Count == 0).ToList(), StartupSettings.Settings.fmReportRootContributorsIdenticationMode));
-		Result<FmMode, string>("Severity", "Severity", (m, f) => f.GroupIndex < 0 ? "" : Identify(m.GetNode(f.GroupIndex).Name, m.GetNode(f.GroupIndex).Description, StartupSettings.Settings.fmReportSeverityIdenticationMode));
+			(m, f) => ModeList(m, Reach(m, f, c => c.Selections).Where(c => m.GetFmMode(c).Selections.Count == 0).ToList(), StartupSettings.Settings.fmReportRootContributorsIdenticationMode));
+		Result<FmMode, string>("Severity", "Severity", (m, f) => f.GroupIndex < 0 ? "" : Identify(m.GetFmSeverity(f.GroupIndex).Name, m.GetFmSeverity(f.GroupIndex).Description, StartupSettings.Settings.fmReportSeverityIdenticationMode));
 	}
 
 	private static List<int> Effects(FmMode mode)
@@ -721,7 +721,7 @@ internal partial class TableDefinition
 	private static List<int> Reach(FaultTreeModel model, FmMode mode, Func<FmMode, List<int>> step)
 	{
 		List<int> reached = new List<int>();
-		for (List<int> next = step(mode); next.Count > 0; next = next.SelectMany(i => step(model.GetWire(i))).Where(i => !reached.Contains(i)).Distinct().ToList())
+		for (List<int> next = step(mode); next.Count > 0; next = next.SelectMany(i => step(model.GetFmMode(i))).Where(i => !reached.Contains(i)).Distinct().ToList())
 			reached.AddRange(next.Where(i => !reached.Contains(i)));
 		return reached;
 	}
@@ -730,7 +730,7 @@ internal partial class TableDefinition
 	{
 		if (modes.Count == 0)
 			return StartupSettings.Settings.fmReportPrintNone ? "NONE" : "";
-		return string.Join(StartupSettings.Settings.fmReportIdDelimiter + " ", modes.Select(i => Identify(model.GetWire(i).Name, model.GetWire(i).Label, identification)));
+		return string.Join(StartupSettings.Settings.fmReportIdDelimiter + " ", modes.Select(i => Identify(model.GetFmMode(i).Name, model.GetFmMode(i).Label, identification)));
 	}
 
 	private static string Identify(string id, string description, ReliabilityWorkbench.ApplicationSettings.ReportIdentificationMode identification)
@@ -851,13 +851,13 @@ internal partial class TableDefinition
 		for (int category = 0; category < StartupManager.DefaultRetryCount; category++)
 		{
 			int column = category;
-			Link("Effect" + (category + 1), TableKind.const_117, (m, i) => m.GetModule(i).ColumnIndices[column]);
+			Link("Effect" + (category + 1), TableKind.const_117, (m, i) => m.GetSsaFailure(i).ColumnIndices[column]);
 		}
 		FaultTreeModel.ObjectType failure = FaultTreeModel.ObjectType.SSAFAILURE;
-		Func<FaultTreeModel.ObjectType, bool, Func<FaultTreeModel, EventNode2, string>> items = (type, described) => (m, f) => AnalysisHelpers.GetLinkedItemsText(failure, type, m, m.FindModuleIndex(f.Label), described);
-		Result<EventNode2, string>("Effect", "Effect", (m, f) => Effects(m, m.FindModuleIndex(f.Label)));
-		Result<EventNode2, string>("Classification", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindModuleIndex(f.Label), false));
-		Result<EventNode2, string>("ClassificationDescription", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindModuleIndex(f.Label), true));
+		Func<FaultTreeModel.ObjectType, bool, Func<FaultTreeModel, EventNode2, string>> items = (type, described) => (m, f) => AnalysisHelpers.GetLinkedItemsText(failure, type, m, m.FindSsaFailureIndex(f.Label), described);
+		Result<EventNode2, string>("Effect", "Effect", (m, f) => Effects(m, m.FindSsaFailureIndex(f.Label)));
+		Result<EventNode2, string>("Classification", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindSsaFailureIndex(f.Label), false));
+		Result<EventNode2, string>("ClassificationDescription", "Classification", (m, f) => AnalysisHelpers.GetBestMatchDescription(failure, m, m.FindSsaFailureIndex(f.Label), true));
 		Result("Phases", "Phases", items(FaultTreeModel.ObjectType.SSAPHASE, false));
 		Result("PhaseDescriptions", "Phases", items(FaultTreeModel.ObjectType.SSAPHASE, true));
 		Result("Environments", "Environments", items(FaultTreeModel.ObjectType.SSAENVIRONMENT, false));
@@ -867,7 +867,7 @@ internal partial class TableDefinition
 		Result<EventNode2, string>("Object", "Probability verification object", (m, f) => AnalysisHelpers.GetObjectLabel(m, f.Attributes));
 		Result<EventNode2, string>("Method", "Probability verification method", (m, f) => AnalysisHelpers.GetObjectTypeLabel(f.Attributes));
 		Result<EventNode2, double>("Requirement", "Probability requirement", (m, f) => AnalysisHelpers.GetMinimumRequiredValue(f, m));
-		Result<EventNode2, string>("RequirementStatus", "Requirement status", (m, f) => AnalysisHelpers.GetAchievementStatus(failure, m, m.FindModuleIndex(f.Label)));
+		Result<EventNode2, string>("RequirementStatus", "Requirement status", (m, f) => AnalysisHelpers.GetAchievementStatus(failure, m, m.FindSsaFailureIndex(f.Label)));
 	}
 
 	/// <summary>A functional hazard's effects, one line for each category that has one (its description, else its ID).</summary>
@@ -998,8 +998,8 @@ internal partial class TableDefinition
 	private static List<CutSetRow> GateCutSets(FaultTreeModel model)
 	{
 		List<CutSetRow> rows = new List<CutSetRow>();
-		if (model.ActiveIndex >= 0 && model.ActiveIndex < model.TerminalCount() && model.GetTerminal(model.ActiveIndex).Kind == EventTreeBranch.EventKind.Gate)
-			AddSets(rows, model, model.GetTerminal(model.ActiveIndex), null);
+		if (model.ActiveIndex >= 0 && model.ActiveIndex < model.PseudoGateCount() && model.GetPseudoGate(model.ActiveIndex).Kind == EventTreeBranch.EventKind.Gate)
+			AddSets(rows, model, model.GetPseudoGate(model.ActiveIndex), null);
 		return rows;
 	}
 
@@ -1008,8 +1008,8 @@ internal partial class TableDefinition
 	{
 		List<CutSetRow> rows = new List<CutSetRow>();
 		int terminal = model.CachedCount2 >= 0 && model.CachedCount2 < model.ConsequenceCount() ? model.ResolveGateIndex(model.CachedCount2) : -1;
-		if (terminal >= 0 && terminal < model.TerminalCount() && model.GetTerminal(terminal).Kind == EventTreeBranch.EventKind.Consequence)
-			AddSets(rows, model, model.GetTerminal(terminal), null);
+		if (terminal >= 0 && terminal < model.PseudoGateCount() && model.GetPseudoGate(terminal).Kind == EventTreeBranch.EventKind.Consequence)
+			AddSets(rows, model, model.GetPseudoGate(terminal), null);
 		return rows;
 	}
 
@@ -1017,9 +1017,9 @@ internal partial class TableDefinition
 	private static List<CutSetRow> RiskCutSets(FaultTreeModel model)
 	{
 		List<CutSetRow> rows = new List<CutSetRow>();
-		for (int i = 0; model.CachedCount3 >= 0 && i < model.TerminalCount(); i++)
+		for (int i = 0; model.CachedCount3 >= 0 && i < model.PseudoGateCount(); i++)
 		{
-			EventTreeBranch branch = model.GetTerminal(i);
+			EventTreeBranch branch = model.GetPseudoGate(i);
 			if (branch.Kind == EventTreeBranch.EventKind.Consequence && model.GetConsequence(branch.Target).Index == model.CachedCount3)
 				AddSets(rows, model, branch, model.GetConsequence(branch.Target));
 		}
@@ -1030,10 +1030,10 @@ internal partial class TableDefinition
 	private static List<CutSetRow> BlockCutSets(FaultTreeModel model)
 	{
 		List<CutSetRow> rows = new List<CutSetRow>();
-		int index = model.MaxItems >= 0 && model.MaxItems < model.LampCount() ? model.GetLamp(model.MaxItems).Level : -1;
-		if (index < 0 || index >= model.LampCount())
+		int index = model.MaxItems >= 0 && model.MaxItems < model.RbdPseudoGateCount() ? model.GetRbdPseudoGate(model.MaxItems).Level : -1;
+		if (index < 0 || index >= model.RbdPseudoGateCount())
 			return rows;
-		Block block = model.GetLamp(index);
+		Block block = model.GetRbdPseudoGate(index);
 		ElementGroup sets = model.ShowPreview && model.OptionNu ? block.End : block.Start;
 		for (int i = 0; i < sets.Entries.Count; i++)
 			rows.Add(new CutSetRow { Set = sets.Entries[i], Number = i + 1, TotalQ = block.Layout.Unavailability, TotalW = block.Layout.FailureFrequency, Mode = AnalysisState.SearchMode.Rbd });
@@ -1093,9 +1093,9 @@ internal partial class TableDefinition
 	/// <summary>The failure model whose correlation a pseudo model holds: the one at its position.</summary>
 	private static RuleGroup CorrelatedModel(FaultTreeModel model, Channel correlation)
 	{
-		for (int i = 0; i < model.DisplayCount() && i < model.FailureModelCount(); i++)
+		for (int i = 0; i < model.PseudoModelCount() && i < model.FailureModelCount(); i++)
 		{
-			if (model.GetDisplay(i) == correlation)
+			if (model.GetPseudoModel(i) == correlation)
 				return model.GetFailureModel(i);
 		}
 		return new RuleGroup("");
@@ -1160,9 +1160,9 @@ internal partial class TableDefinition
 	/// </summary>
 	private static int ResultsBlock(FaultTreeModel model, int index)
 	{
-		for (int i = 0; i < model.ButtonCount(); i++)
+		for (int i = 0; i < model.RbdPseudoEventCount(); i++)
 		{
-			BlockGroup group = model.GetButton(i);
+			BlockGroup group = model.GetRbdPseudoEvent(i);
 			if (group.IsSelected && group.Order == index)
 				return group.Index;
 		}

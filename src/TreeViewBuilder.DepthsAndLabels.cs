@@ -371,10 +371,10 @@ internal partial class TreeViewBuilder
         }
         while (changed);
 
-        count = model.LayerCount();
+        count = model.FmBlockCount();
         for (int i = 0; i < count; i++)
         {
-            ModelData item = model.GetLayer(i);
+            ModelData item = model.GetFmBlock(i);
             if (item.Index == -1)
             {
                 item.Width = 0;
@@ -389,10 +389,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                ModelData item = model.GetLayer(i);
+                ModelData item = model.GetFmBlock(i);
                 if (item.Width == -1)
                 {
-                    ModelData parent = model.GetLayer(item.Index);
+                    ModelData parent = model.GetFmBlock(item.Index);
                     if (parent.Width != -1)
                     {
                         item.Width = parent.Width + 1;
@@ -406,26 +406,26 @@ internal partial class TreeViewBuilder
         // Wires take their depth from the layer they sit on, so layer widths must be resolved
         // first. If that layer stayed at -1, its wires get 0. Example: a layer at width 2 gives
         // its wires int_2 = 3.
-        count = model.WireCount();
+        count = model.FmModeCount();
         for (int i = 0; i < count; i++)
         {
-            FmMode wire = model.GetWire(i);
+            FmMode wire = model.GetFmMode(i);
             if (wire.ItemIndex == -1)
             {
                 wire.Rank = 0;
             }
             else
             {
-                ModelData layer = model.GetLayer(wire.ItemIndex);
+                ModelData layer = model.GetFmBlock(wire.ItemIndex);
                 // Wires are not nested in one another, so a single pass is enough.
                 wire.Rank = layer.Width + 1;
             }
         }
 
-        count = model.MarkerCount();
+        count = model.SsaDocumentGroupCount();
         for (int i = 0; i < count; i++)
         {
-            TreeItemRecord item = model.GetMarker(i);
+            TreeItemRecord item = model.GetSsaDocumentGroup(i);
             if (item.Index == -1)
             {
                 item.Position = 0;
@@ -440,10 +440,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                TreeItemRecord item = model.GetMarker(i);
+                TreeItemRecord item = model.GetSsaDocumentGroup(i);
                 if (item.Position == -1)
                 {
-                    TreeItemRecord parent = model.GetMarker(item.Index);
+                    TreeItemRecord parent = model.GetSsaDocumentGroup(item.Index);
                     if (parent.Position != -1)
                     {
                         item.Position = parent.Position + 1;
@@ -454,10 +454,10 @@ internal partial class TreeViewBuilder
         }
         while (changed);
 
-        count = model.BusCount();
+        count = model.SsaDetectionMethodTypeCount();
         for (int i = 0; i < count; i++)
         {
-            ItemRecord item = model.GetBus(i);
+            ItemRecord item = model.GetSsaDetectionMethodType(i);
             if (item.Position == -1)
             {
                 item.ParentIndex = 0;
@@ -472,10 +472,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                ItemRecord item = model.GetBus(i);
+                ItemRecord item = model.GetSsaDetectionMethodType(i);
                 if (item.ParentIndex == -1)
                 {
-                    ItemRecord parent = model.GetBus(item.Position);
+                    ItemRecord parent = model.GetSsaDetectionMethodType(item.Position);
                     if (parent.ParentIndex != -1)
                     {
                         item.ParentIndex = parent.ParentIndex + 1;
@@ -486,10 +486,10 @@ internal partial class TreeViewBuilder
         }
         while (changed);
 
-        count = model.SignalCount();
+        count = model.SsaEffectTypeCount();
         for (int i = 0; i < count; i++)
         {
-            SsaEffectType item = model.GetSignal(i);
+            SsaEffectType item = model.GetSsaEffectType(i);
             if (item.ParentIndex == -1)
             {
                 item.Level = 0;
@@ -504,10 +504,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                SsaEffectType item = model.GetSignal(i);
+                SsaEffectType item = model.GetSsaEffectType(i);
                 if (item.Level == -1)
                 {
-                    SsaEffectType parent = model.GetSignal(item.ParentIndex);
+                    SsaEffectType parent = model.GetSsaEffectType(item.ParentIndex);
                     if (parent.Level != -1)
                     {
                         item.Level = parent.Level + 1;
@@ -518,10 +518,10 @@ internal partial class TreeViewBuilder
         }
         while (changed);
 
-        count = model.CounterCount();
+        count = model.SsaPhraseTypeCount();
         for (int i = 0; i < count; i++)
         {
-            TreeItemData item = model.GetCounter(i);
+            TreeItemData item = model.GetSsaPhraseType(i);
             if (item.Index == -1)
             {
                 item.Position = 0;
@@ -536,10 +536,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                TreeItemData item = model.GetCounter(i);
+                TreeItemData item = model.GetSsaPhraseType(i);
                 if (item.Position == -1)
                 {
-                    TreeItemData parent = model.GetCounter(item.Index);
+                    TreeItemData parent = model.GetSsaPhraseType(item.Index);
                     if (parent.Position != -1)
                     {
                         item.Position = parent.Position + 1;
@@ -552,10 +552,10 @@ internal partial class TreeViewBuilder
 
         // Inputs must be resolved before modules, because module depth is read from input Priority
         // below.
-        count = model.InputCount();
+        count = model.SsaFunctionCount();
         for (int i = 0; i < count; i++)
         {
-            ModelNodeData item = model.GetInput(i);
+            ModelNodeData item = model.GetSsaFunction(i);
             if (item.ParentIndex == -1)
             {
                 item.Priority = 0;
@@ -570,10 +570,10 @@ internal partial class TreeViewBuilder
             changed = false;
             for (int i = 0; i < count; i++)
             {
-                ModelNodeData item = model.GetInput(i);
+                ModelNodeData item = model.GetSsaFunction(i);
                 if (item.Priority == -1)
                 {
-                    ModelNodeData parent = model.GetInput(item.ParentIndex);
+                    ModelNodeData parent = model.GetSsaFunction(item.ParentIndex);
                     if (parent.Priority != -1)
                     {
                         item.Priority = parent.Priority + 1;
@@ -586,17 +586,17 @@ internal partial class TreeViewBuilder
 
         // A module with Index -1 sits at depth 0. Otherwise its depth is one more than its input's
         // Priority, so an input at 1 gives Category 2.
-        count = model.ModuleCount2();
+        count = model.SsaFailureCount();
         for (int i = 0; i < count; i++)
         {
-            EventNode2 module = model.GetModule(i);
+            EventNode2 module = model.GetSsaFailure(i);
             if (module.Index == -1)
             {
                 module.Category = 0;
             }
             else
             {
-                ModelNodeData input = model.GetInput(module.Index);
+                ModelNodeData input = model.GetSsaFunction(module.Index);
                 module.Category = input.Priority + 1;
             }
         }
@@ -1045,9 +1045,9 @@ internal partial class TreeViewBuilder
         if (!model.SearchPhonetic && model.DisplayMirrored && model.SearchExact)
         {
             int num = 0;
-            for (int i = 0; i < model.NodeCount2(); i++)
+            for (int i = 0; i < model.FmSeverityCount(); i++)
             {
-                ReportNode node = model.GetNode(i);
+                ReportNode node = model.GetFmSeverity(i);
                 if (model.GetValue(i) > 0.0)
                 {
                     // The ":" goes only before the first entry and later entries are separated by

@@ -307,14 +307,14 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && !slot.IsEnabled)
 		{
-			FmMode mode = model.GetWire(index);
+			FmMode mode = model.GetFmMode(index);
 			existingNode = mode.Node;
 			text = mode.Name;
 			description = mode.Label;
 			bool blockVisible = false;
 			if (mode.ItemIndex != -1)
 			{
-				ModelData fmBlock = model.GetLayer(mode.ItemIndex);
+				ModelData fmBlock = model.GetFmBlock(mode.ItemIndex);
 				blockVisible = fmBlock.IsVisible;
 				// Row -2 places the mode under its block. Otherwise, or when the mode has no
 				// block, it goes under the FmMode root.
@@ -344,15 +344,15 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && slot.IsEnabled && slot.Column == -1)
 		{
-			FmMode mode = model.GetWire(index);
-			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].Index);
+			FmMode mode = model.GetFmMode(index);
+			FmMode linkedMode = model.GetFmMode(mode.Links[slot.Row].Index);
 			existingNode = mode.Node;
 			text = mode.Name;
 			description = mode.Label;
 			bool blockVisible = false;
 			if (mode.ItemIndex != -1)
 			{
-				ModelData fmBlock = model.GetLayer(mode.ItemIndex);
+				ModelData fmBlock = model.GetFmBlock(mode.ItemIndex);
 				blockVisible = fmBlock.IsVisible;
 			}
 			parentNode = linkedMode.Node;
@@ -372,8 +372,8 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && slot.IsEnabled && slot.Column == -2)
 		{
-			FmMode mode = model.GetWire(index);
-			FmMode linkedMode = model.GetWire(mode.Links[slot.Row].Index);
+			FmMode mode = model.GetFmMode(index);
+			FmMode linkedMode = model.GetFmMode(mode.Links[slot.Row].Index);
 			existingNode = mode.Links[slot.Row].Node;
 			text = linkedMode.Name;
 			description = linkedMode.Label;
@@ -382,7 +382,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 		{
-			ModelData fmBlock = model.GetLayer(index);
+			ModelData fmBlock = model.GetFmBlock(index);
 			existingNode = fmBlock.Node;
 			text = fmBlock.Name;
 			description = fmBlock.Title;
@@ -402,7 +402,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ModelData parentBlock = model.GetLayer(fmBlock.Index);
+				ModelData parentBlock = model.GetFmBlock(fmBlock.Index);
 				parentNode = parentBlock.Node;
 			}
 			itemKind = fmBlock.Kind;
@@ -539,7 +539,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && !slot.IsEnabled)
 		{
-			EventData primaryEvent = model.GetMemory(index);
+			EventData primaryEvent = model.GetPrimaryEvent(index);
 			// A primary event with no children sits directly under the resources root. One that
 			// has children is placed through its links instead. In that case parentNode stays null
 			// and the call returns early.
@@ -555,7 +555,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && slot.IsEnabled && slot.Row != -1)
 		{
-			EventData primaryEvent = model.GetMemory(index);
+			EventData primaryEvent = model.GetPrimaryEvent(index);
 			text = primaryEvent.Name;
 			description = primaryEvent.Description;
 			// A row beyond the child count leaves parentNode null, so the call returns before
@@ -678,7 +678,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 		{
-			TreeItemRecord documentGroup = model.GetMarker(index);
+			TreeItemRecord documentGroup = model.GetSsaDocumentGroup(index);
 			existingNode = documentGroup.Node;
 			text = documentGroup.Label;
 			description = documentGroup.Note;
@@ -688,7 +688,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				TreeItemRecord parentGroup = model.GetMarker(documentGroup.Index);
+				TreeItemRecord parentGroup = model.GetSsaDocumentGroup(documentGroup.Index);
 				parentNode = parentGroup.Node;
 			}
 			itemKind = documentGroup.ItemKind;
@@ -697,7 +697,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 		{
-			FolderItem document = model.GetCaption(index);
+			FolderItem document = model.GetSsaDocument(index);
 			existingNode = document.Node;
 			text = document.Name;
 			description = document.Description;
@@ -707,7 +707,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				TreeItemRecord documentGroup = model.GetMarker(document.Position);
+				TreeItemRecord documentGroup = model.GetSsaDocumentGroup(document.Position);
 				parentNode = documentGroup.Node;
 			}
 			itemKind = document.Kind;
@@ -715,7 +715,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 		{
-			ItemRecord methodType = model.GetBus(index);
+			ItemRecord methodType = model.GetSsaDetectionMethodType(index);
 			existingNode = methodType.Node;
 			text = methodType.Name;
 			description = methodType.Notes;
@@ -725,7 +725,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ItemRecord parentType = model.GetBus(methodType.Position);
+				ItemRecord parentType = model.GetSsaDetectionMethodType(methodType.Position);
 				parentNode = parentType.Node;
 			}
 			itemKind = methodType.Kind;
@@ -734,7 +734,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 		{
-			ProjectTreeItem method = model.GetPin(index);
+			ProjectTreeItem method = model.GetSsaDetectionMethod(index);
 			existingNode = method.TreeNode;
 			text = method.Name;
 			description = method.Description;
@@ -744,7 +744,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ItemRecord methodType = model.GetBus(method.ParentIndex);
+				ItemRecord methodType = model.GetSsaDetectionMethodType(method.ParentIndex);
 				parentNode = methodType.Node;
 			}
 			itemKind = method.Kind;
@@ -752,7 +752,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 		{
-			SsaEffectType effectType = model.GetSignal(index);
+			SsaEffectType effectType = model.GetSsaEffectType(index);
 			existingNode = effectType.Node;
 			text = effectType.Name;
 			description = effectType.Description;
@@ -764,7 +764,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				SsaEffectType parentType = model.GetSignal(effectType.ParentIndex);
+				SsaEffectType parentType = model.GetSsaEffectType(effectType.ParentIndex);
 				parentNode = parentType.Node;
 			}
 			itemKind = effectType.Kind;
@@ -773,7 +773,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECT)
 		{
-			IntervalItem effect = model.GetProbe(index);
+			IntervalItem effect = model.GetSsaEffect(index);
 			existingNode = effect.Node;
 			text = effect.Name;
 			description = effect.Description;
@@ -783,7 +783,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				SsaEffectType effectType = model.GetSignal(effect.ParentId);
+				SsaEffectType effectType = model.GetSsaEffectType(effect.ParentId);
 				parentNode = effectType.Node;
 			}
 			itemKind = effect.State;
@@ -791,7 +791,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 		{
-			TreeItemData phraseType = model.GetCounter(index);
+			TreeItemData phraseType = model.GetSsaPhraseType(index);
 			existingNode = phraseType.Node;
 			text = phraseType.Label;
 			description = phraseType.Note;
@@ -801,7 +801,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				TreeItemData parentType = model.GetCounter(phraseType.Index);
+				TreeItemData parentType = model.GetSsaPhraseType(phraseType.Index);
 				parentNode = parentType.Node;
 			}
 			itemKind = phraseType.ItemKind;
@@ -810,7 +810,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASE)
 		{
-			NodeData phrase = model.GetTimer(index);
+			NodeData phrase = model.GetSsaPhrase(index);
 			existingNode = phrase.Node;
 			text = phrase.Name;
 			description = phrase.Description;
@@ -820,7 +820,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				TreeItemData phraseType = model.GetCounter(phrase.ParentId);
+				TreeItemData phraseType = model.GetSsaPhraseType(phrase.ParentId);
 				parentNode = phraseType.Node;
 			}
 			itemKind = phrase.State;
@@ -828,7 +828,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 		{
-			ModelNodeData function = model.GetInput(index);
+			ModelNodeData function = model.GetSsaFunction(index);
 			existingNode = function.TreeNodeView;
 			text = function.ModelName;
 			description = function.Comment;
@@ -838,7 +838,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ModelNodeData parentFunction = model.GetInput(function.ParentIndex);
+				ModelNodeData parentFunction = model.GetSsaFunction(function.ParentIndex);
 				parentNode = parentFunction.TreeNodeView;
 			}
 			itemKind = function.Kind;
@@ -879,7 +879,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAFAILURE)
 		{
-			EventNode2 failure = model.GetModule(index);
+			EventNode2 failure = model.GetSsaFailure(index);
 			existingNode = failure.TreeNode;
 			text = failure.Label;
 			description = failure.Comment;
@@ -889,7 +889,7 @@ internal partial class TreeViewBuilder
 			}
 			else
 			{
-				ModelNodeData function = model.GetInput(failure.Index);
+				ModelNodeData function = model.GetSsaFunction(failure.Index);
 				parentNode = function.TreeNodeView;
 			}
 			itemKind = failure.Kind;
@@ -944,7 +944,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSACLASSIFICATION)
 		{
-			CacheEntry classification = model.GetSheet(index);
+			CacheEntry classification = model.GetSsaClassification(index);
 			existingNode = classification.Node;
 			text = classification.Name;
 			description = classification.Notes;
@@ -961,7 +961,7 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAENVIRONMENT)
 		{
-			ScalarItem environment = model.GetSource(index);
+			ScalarItem environment = model.GetSsaEnvironment(index);
 			existingNode = environment.Node;
 			text = environment.Name;
 			description = environment.Description;
@@ -977,7 +977,7 @@ internal partial class TreeViewBuilder
 			{
 				return;
 			}
-			ReportItem phase = model.GetOutput(index);
+			ReportItem phase = model.GetSsaPhase(index);
 			existingNode = phase.node;
 			text = phase.name;
 			description = phase.text;
@@ -1189,31 +1189,31 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMBLOCK)
 		{
-			ModelData fmBlock = model.GetLayer(index);
+			ModelData fmBlock = model.GetFmBlock(index);
 			node.Text = TreeViewBuilder.BuildItemLabel(node.Text, model, fmBlock);
 			fmBlock.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && (!slot.IsEnabled || slot.Column != -2))
 		{
-			FmMode mode = model.GetWire(index);
+			FmMode mode = model.GetFmMode(index);
 			node.Text = TreeViewBuilder.BuildRowLabel(node.Text, model, mode);
 			mode.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMMODE && slot.IsEnabled && slot.Column == -2)
 		{
-			FmMode mode = model.GetWire(index);
+			FmMode mode = model.GetFmMode(index);
 			// The row is bounds-checked here, while the gathering branch above indexes
 			// Links[slot.Row] without any check.
 			if (slot.Row > -1 && slot.Row < mode.Links.Count)
 			{
-				FmMode linkedMode = model.GetWire(mode.Links[slot.Row].Index);
+				FmMode linkedMode = model.GetFmMode(mode.Links[slot.Row].Index);
 				node.Text = TreeViewBuilder.BuildRowLabel(node.Text, model, linkedMode);
 				mode.Links[slot.Row].Node = node;
 			}
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.FMSEVERITY)
 		{
-			ReportNode severity = model.GetNode(index);
+			ReportNode severity = model.GetFmSeverity(index);
 			severity.View = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.WEIBULLSETTYPE)
@@ -1243,12 +1243,12 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && !slot.IsEnabled)
 		{
-			EventData primaryEvent = model.GetMemory(index);
+			EventData primaryEvent = model.GetPrimaryEvent(index);
 			primaryEvent.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT && slot.IsEnabled && slot.Row != -1)
 		{
-			EventData primaryEvent = model.GetMemory(index);
+			EventData primaryEvent = model.GetPrimaryEvent(index);
 			if (slot.Row < primaryEvent.ChildCount())
 			{
 				EventLink eventLink = primaryEvent.GetChild(slot.Row);
@@ -1287,67 +1287,67 @@ internal partial class TreeViewBuilder
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSACLASSIFICATION)
 		{
-			CacheEntry classification = model.GetSheet(index);
+			CacheEntry classification = model.GetSsaClassification(index);
 			classification.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHOD)
 		{
-			ProjectTreeItem method = model.GetPin(index);
+			ProjectTreeItem method = model.GetSsaDetectionMethod(index);
 			method.TreeNode = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE)
 		{
-			ItemRecord methodType = model.GetBus(index);
+			ItemRecord methodType = model.GetSsaDetectionMethodType(index);
 			methodType.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENT)
 		{
-			FolderItem document = model.GetCaption(index);
+			FolderItem document = model.GetSsaDocument(index);
 			document.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSADOCUMENTGROUP)
 		{
-			TreeItemRecord documentGroup = model.GetMarker(index);
+			TreeItemRecord documentGroup = model.GetSsaDocumentGroup(index);
 			documentGroup.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECT)
 		{
-			IntervalItem effect = model.GetProbe(index);
+			IntervalItem effect = model.GetSsaEffect(index);
 			effect.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAEFFECTTYPE)
 		{
-			SsaEffectType effectType = model.GetSignal(index);
+			SsaEffectType effectType = model.GetSsaEffectType(index);
 			effectType.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAENVIRONMENT)
 		{
-			ScalarItem environment = model.GetSource(index);
+			ScalarItem environment = model.GetSsaEnvironment(index);
 			environment.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAFAILURE)
 		{
-			EventNode2 failure = model.GetModule(index);
+			EventNode2 failure = model.GetSsaFailure(index);
 			failure.TreeNode = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAFUNCTION)
 		{
-			ModelNodeData function = model.GetInput(index);
+			ModelNodeData function = model.GetSsaFunction(index);
 			function.TreeNodeView = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHASE)
 		{
-			ReportItem phase = model.GetOutput(index);
+			ReportItem phase = model.GetSsaPhase(index);
 			phase.node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASE)
 		{
-			NodeData phrase = model.GetTimer(index);
+			NodeData phrase = model.GetSsaPhrase(index);
 			phrase.Node = node;
 		}
 		else if (slot.Kind == FaultTreeModel.ObjectType.SSAPHRASETYPE)
 		{
-			TreeItemData phraseType = model.GetCounter(index);
+			TreeItemData phraseType = model.GetSsaPhraseType(index);
 			phraseType.Node = node;
 		}
 		// After the first node is created while SuppressSelection is set, its parent is expanded

@@ -289,10 +289,10 @@ namespace ReliabilityWorkbench
 					model.GetPdTask(index).ParentIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.FMMODE:
-					model.GetWire(index).ItemIndex = parentIndex;
+					model.GetFmMode(index).ItemIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.FMBLOCK:
-					model.GetLayer(index).Index = parentIndex;
+					model.GetFmBlock(index).Index = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.ALLOCATIONBLOCK:
 					model.GetAllocationBlock(index).Index = parentIndex;
@@ -307,28 +307,28 @@ namespace ReliabilityWorkbench
 					model.GetCcfModel(index).Index = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.PRIMARYEVENT:
-					model.GetMemory(index).GetChild(model.GetMemory(index).AddChild()).Index = parentIndex;
+					model.GetPrimaryEvent(index).GetChild(model.GetPrimaryEvent(index).AddChild()).Index = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.MARKOVMODEL:
 					model.GetMarkovModel(index).GroupIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSADOCUMENT:
-					model.GetCaption(index).Position = parentIndex;
+					model.GetSsaDocument(index).Position = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHOD:
-					model.GetPin(index).ParentIndex = parentIndex;
+					model.GetSsaDetectionMethod(index).ParentIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAEFFECT:
-					model.GetProbe(index).ParentId = parentIndex;
+					model.GetSsaEffect(index).ParentId = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAPHRASE:
-					model.GetTimer(index).ParentId = parentIndex;
+					model.GetSsaPhrase(index).ParentId = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAFUNCTION:
-					model.GetInput(index).ParentIndex = parentIndex;
+					model.GetSsaFunction(index).ParentIndex = parentIndex;
 					break;
 				case FaultTreeModel.ObjectType.SSAFAILURE:
-					model.GetModule(index).Index = parentIndex;
+					model.GetSsaFailure(index).Index = parentIndex;
 					break;
 			}
 		}

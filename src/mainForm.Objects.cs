@@ -97,7 +97,7 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.PRIMARYEVENTGROUP:
 					return model.AddPrimaryEventGroup(name);
 				case FaultTreeModel.ObjectType.FTLABEL:
-					return model.AddRegister(name);
+					return model.AddFtLabel(name);
 				case FaultTreeModel.ObjectType.RBDBLOCK:
 					return model.AddRbdBlock(name);
 				case FaultTreeModel.ObjectType.RBDCONNECTION:
@@ -123,7 +123,7 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.ETCOLUMNHEADER:
 					return model.AddEtColumnHeader(name);
 				case FaultTreeModel.ObjectType.ETLABEL:
-					return model.AddClock(name);
+					return model.AddEtLabel(name);
 				case FaultTreeModel.ObjectType.CONSEQUENCE:
 					return model.AddConsequence(name);
 				case FaultTreeModel.ObjectType.MARKOVMODELGROUP:
@@ -147,43 +147,43 @@ namespace ReliabilityWorkbench
 				case FaultTreeModel.ObjectType.PDTASK:
 					return model.AddPdTask(name);
 				case FaultTreeModel.ObjectType.FMBLOCK:
-					return model.AddLayer(name);
+					return model.AddFmBlock(name);
 				case FaultTreeModel.ObjectType.FMMODE:
-					return model.AddWire(name);
+					return model.AddFmMode(name);
 				case FaultTreeModel.ObjectType.FMSEVERITY:
-					return model.AddNode(name);
+					return model.AddFmSeverity(name);
 				case FaultTreeModel.ObjectType.FMAPPORT:
-					return model.AddPort(name);
+					return model.AddFmApPort(name);
 				case FaultTreeModel.ObjectType.FMPHRASE:
-					return model.AddConnection(name);
+					return model.AddFmPhrase(name);
 				case FaultTreeModel.ObjectType.SSACLASSIFICATION:
-					return model.AddSheet(name);
+					return model.AddSsaClassification(name);
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHOD:
-					return model.AddPin(name);
+					return model.AddSsaDetectionMethod(name);
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE:
-					return model.AddBus(name);
+					return model.AddSsaDetectionMethodType(name);
 				case FaultTreeModel.ObjectType.SSADOCUMENT:
-					return model.AddCaption(name);
+					return model.AddSsaDocument(name);
 				case FaultTreeModel.ObjectType.SSADOCUMENTGROUP:
-					return model.AddMarker(name);
+					return model.AddSsaDocumentGroup(name);
 				case FaultTreeModel.ObjectType.SSAEFFECT:
-					return model.AddProbe(name);
+					return model.AddSsaEffect(name);
 				case FaultTreeModel.ObjectType.SSAEFFECTTYPE:
-					return model.AddSignal(name);
+					return model.AddSsaEffectType(name);
 				case FaultTreeModel.ObjectType.SSAENVIRONMENT:
-					return model.AddSource(name);
+					return model.AddSsaEnvironment(name);
 				case FaultTreeModel.ObjectType.SSAFAILURE:
-					return model.AddModule(name);
+					return model.AddSsaFailure(name);
 				case FaultTreeModel.ObjectType.SSAFUNCTION:
-					return model.AddInput(name);
+					return model.AddSsaFunction(name);
 				case FaultTreeModel.ObjectType.SSAPHASE:
-					return model.AddOutput(name);
+					return model.AddSsaPhase(name);
 				case FaultTreeModel.ObjectType.SSAPHRASE:
-					return model.AddTimer(name);
+					return model.AddSsaPhrase(name);
 				case FaultTreeModel.ObjectType.SSAPHRASETYPE:
-					return model.AddCounter(name);
+					return model.AddSsaPhraseType(name);
 				case FaultTreeModel.ObjectType.PRIMARYEVENT:
-					return model.AddMemory(name);
+					return model.AddPrimaryEvent(name);
 				case FaultTreeModel.ObjectType.RBDREPEATBLOCK:
 					return model.AddRbdRepeatBlock(name);
 				case FaultTreeModel.ObjectType.RBDNODE:
@@ -294,7 +294,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.PRIMARYEVENT:
 				{
-					EventData original = model.GetMemory(index);
+					EventData original = model.GetPrimaryEvent(index);
 					EventData edited = new EventData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new PrimaryEventForm(model, index, edited), delegate { EventData.MarkChangedIfDifferent(model, original, edited); original.CopyFrom(edited); });
@@ -302,7 +302,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FTLABEL:
 				{
-					Annotation3 original = model.GetRegister(index);
+					Annotation3 original = model.GetFtLabel(index);
 					Annotation3 edited = new Annotation3("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FTLabelForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -406,7 +406,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.ETLABEL:
 				{
-					Annotation original = model.GetClock(index);
+					Annotation original = model.GetEtLabel(index);
 					Annotation edited = new Annotation("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new ETLabelForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -511,7 +511,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMBLOCK:
 				{
-					ModelData original = model.GetLayer(index);
+					ModelData original = model.GetFmBlock(index);
 					ModelData edited = new ModelData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMBlockForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -519,7 +519,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMMODE:
 				{
-					FmMode original = model.GetWire(index);
+					FmMode original = model.GetFmMode(index);
 					FmMode edited = new FmMode("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMModeForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -527,7 +527,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMSEVERITY:
 				{
-					ReportNode original = model.GetNode(index);
+					ReportNode original = model.GetFmSeverity(index);
 					ReportNode edited = new ReportNode("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMSeverityForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -535,7 +535,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMAPPORT:
 				{
-					ItemGroup original = model.GetPort(index);
+					ItemGroup original = model.GetFmApPort(index);
 					ItemGroup edited = new ItemGroup("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMApportForm(model, index, edited, default(FMApportForm.ApportionMode)), delegate { original.CopyFrom(edited); });
@@ -543,7 +543,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.FMPHRASE:
 				{
-					DescriptionEntry original = model.GetConnection(index);
+					DescriptionEntry original = model.GetFmPhrase(index);
 					DescriptionEntry edited = new DescriptionEntry("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new FMPhraseForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -551,7 +551,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSACLASSIFICATION:
 				{
-					CacheEntry original = model.GetSheet(index);
+					CacheEntry original = model.GetSsaClassification(index);
 					CacheEntry edited = new CacheEntry("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAClassificationForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -559,7 +559,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHOD:
 				{
-					ProjectTreeItem original = model.GetPin(index);
+					ProjectTreeItem original = model.GetSsaDetectionMethod(index);
 					ProjectTreeItem edited = new ProjectTreeItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSADetectionMethodForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -567,7 +567,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSADETECTIONMETHODTYPE:
 				{
-					ItemRecord original = model.GetBus(index);
+					ItemRecord original = model.GetSsaDetectionMethodType(index);
 					ItemRecord edited = new ItemRecord("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSADetectionMethodTypeForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -575,7 +575,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSADOCUMENT:
 				{
-					FolderItem original = model.GetCaption(index);
+					FolderItem original = model.GetSsaDocument(index);
 					FolderItem edited = new FolderItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSADocumentForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -583,7 +583,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSADOCUMENTGROUP:
 				{
-					TreeItemRecord original = model.GetMarker(index);
+					TreeItemRecord original = model.GetSsaDocumentGroup(index);
 					TreeItemRecord edited = new TreeItemRecord("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSADocumentGroupForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -591,7 +591,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAEFFECT:
 				{
-					IntervalItem original = model.GetProbe(index);
+					IntervalItem original = model.GetSsaEffect(index);
 					IntervalItem edited = new IntervalItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAEffectForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -599,7 +599,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAEFFECTTYPE:
 				{
-					SsaEffectType original = model.GetSignal(index);
+					SsaEffectType original = model.GetSsaEffectType(index);
 					SsaEffectType edited = new SsaEffectType("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAEffectTypeForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -607,7 +607,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAENVIRONMENT:
 				{
-					ScalarItem original = model.GetSource(index);
+					ScalarItem original = model.GetSsaEnvironment(index);
 					ScalarItem edited = new ScalarItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAEnvironmentForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -615,7 +615,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAFAILURE:
 				{
-					EventNode2 original = model.GetModule(index);
+					EventNode2 original = model.GetSsaFailure(index);
 					EventNode2 edited = new EventNode2("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAFailureForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -623,7 +623,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAFUNCTION:
 				{
-					ModelNodeData original = model.GetInput(index);
+					ModelNodeData original = model.GetSsaFunction(index);
 					ModelNodeData edited = new ModelNodeData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAFunctionForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -631,7 +631,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAPHASE:
 				{
-					ReportItem original = model.GetOutput(index);
+					ReportItem original = model.GetSsaPhase(index);
 					ReportItem edited = new ReportItem("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAPhaseForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -639,7 +639,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAPHRASE:
 				{
-					NodeData original = model.GetTimer(index);
+					NodeData original = model.GetSsaPhrase(index);
 					NodeData edited = new NodeData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAPhraseForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -647,7 +647,7 @@ namespace ReliabilityWorkbench
 				}
 				case FaultTreeModel.ObjectType.SSAPHRASETYPE:
 				{
-					TreeItemData original = model.GetCounter(index);
+					TreeItemData original = model.GetSsaPhraseType(index);
 					TreeItemData edited = new TreeItemData("");
 					edited.CopyFrom(original);
 					changed = this.ShowObjectForm(model, new SSAPhraseTypeForm(model, index, edited), delegate { original.CopyFrom(edited); });
@@ -769,19 +769,19 @@ namespace ReliabilityWorkbench
 		internal void RenameFmBlockHierarchy(ObjectSlot slot, bool children, bool modes)
 		{
 			FaultTreeModel model = slot.Target;
-			ModelData block = model.GetLayer(slot.Index);
+			ModelData block = model.GetFmBlock(slot.Index);
 			block.Name = model.BuildObjectName(FaultTreeModel.ObjectType.FMBLOCK, block.Index);
-			for (int i = 0; modes && i < model.WireCount(); i++)
+			for (int i = 0; modes && i < model.FmModeCount(); i++)
 			{
-				FmMode mode = model.GetWire(i);
+				FmMode mode = model.GetFmMode(i);
 				if (mode.ItemIndex == slot.Index)
 				{
 					mode.Name = model.BuildObjectName(FaultTreeModel.ObjectType.FMMODE, slot.Index);
 				}
 			}
-			for (int i = 0; children && i < model.LayerCount(); i++)
+			for (int i = 0; children && i < model.FmBlockCount(); i++)
 			{
-				if (i != slot.Index && model.GetLayer(i).Index == slot.Index)
+				if (i != slot.Index && model.GetFmBlock(i).Index == slot.Index)
 				{
 					this.RenameFmBlockHierarchy(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, i, -1, -1), true, modes);
 				}
@@ -804,18 +804,18 @@ namespace ReliabilityWorkbench
 		internal void RenameSsaFunctionHierarchy(ObjectSlot slot, bool children, bool failures)
 		{
 			FaultTreeModel model = slot.Target;
-			ModelNodeData function = model.GetInput(slot.Index);
+			ModelNodeData function = model.GetSsaFunction(slot.Index);
 			model.SetLabel(FaultTreeModel.ObjectType.SSAFUNCTION, slot.Index, model.BuildObjectName(FaultTreeModel.ObjectType.SSAFUNCTION, function.ParentIndex));
-			for (int i = 0; failures && i < model.ModuleCount2(); i++)
+			for (int i = 0; failures && i < model.SsaFailureCount(); i++)
 			{
-				if (model.GetModule(i).Index == slot.Index)
+				if (model.GetSsaFailure(i).Index == slot.Index)
 				{
 					this.RenameSsaFailure(new ObjectSlot(FaultTreeModel.ObjectType.SSAFAILURE, model, i, -1, -1));
 				}
 			}
-			for (int i = 0; children && i < model.InputCount(); i++)
+			for (int i = 0; children && i < model.SsaFunctionCount(); i++)
 			{
-				if (i != slot.Index && model.GetInput(i).ParentIndex == slot.Index)
+				if (i != slot.Index && model.GetSsaFunction(i).ParentIndex == slot.Index)
 				{
 					this.RenameSsaFunctionHierarchy(new ObjectSlot(FaultTreeModel.ObjectType.SSAFUNCTION, model, i, -1, -1), true, failures);
 				}
@@ -825,7 +825,7 @@ namespace ReliabilityWorkbench
 		internal void RenameSsaFailure(ObjectSlot slot)
 		{
 			FaultTreeModel model = slot.Target;
-			EventNode2 failure = model.GetModule(slot.Index);
+			EventNode2 failure = model.GetSsaFailure(slot.Index);
 			model.SetLabel(FaultTreeModel.ObjectType.SSAFAILURE, slot.Index, model.BuildObjectName(FaultTreeModel.ObjectType.SSAFAILURE, failure.Index));
 		}
 

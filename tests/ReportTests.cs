@@ -29,8 +29,8 @@ public class ReportTests
 	{
 		DataTable rows = Run("FMECA (Full)/FMEA.rwb-repx", project =>
 		{
-			int block = project.AddLayer("Pump");
-			project.GetWire(project.AddWire("Seal leak")).ItemIndex = block;
+			int block = project.AddFmBlock("Pump");
+			project.GetFmMode(project.AddFmMode("Seal leak")).ItemIndex = block;
 		});
 		Assert.Equal(1, rows.Rows.Count);
 		Assert.Equal("Seal leak", rows.Rows[0]["FMModesID"]);
@@ -43,8 +43,8 @@ public class ReportTests
 	{
 		DataTable rows = Run("FMECA (Full)/GJB FMEA Table.rwb-repx", project =>
 		{
-			FmMode mode = project.GetWire(project.AddWire("FM1"));
-			mode.ItemIndex = project.AddLayer("Pump");
+			FmMode mode = project.GetFmMode(project.AddFmMode("FM1"));
+			mode.ItemIndex = project.AddFmBlock("Pump");
 			mode.Label = "Seal leak";
 			mode.Notes[0] = "Loss of pressure";
 		});
@@ -59,17 +59,17 @@ public class ReportTests
 	{
 		DataTable rows = Run("FMECA (Full)/FMEA.rwb-repx", project =>
 		{
-			int end = project.AddWire("EE1");
-			project.GetWire(end).Label = "Loss of cooling";
-			int system = project.AddWire("SYS1");
-			project.GetWire(system).ItemIndex = project.AddLayer("System");
-			project.GetWire(system).Label = "No flow";
-			project.GetWire(system).AddItem(end, 1.0);
-			FmMode leak = project.GetWire(project.AddWire("FM1"));
-			leak.ItemIndex = project.AddLayer("Pump");
+			int end = project.AddFmMode("EE1");
+			project.GetFmMode(end).Label = "Loss of cooling";
+			int system = project.AddFmMode("SYS1");
+			project.GetFmMode(system).ItemIndex = project.AddFmBlock("System");
+			project.GetFmMode(system).Label = "No flow";
+			project.GetFmMode(system).AddItem(end, 1.0);
+			FmMode leak = project.GetFmMode(project.AddFmMode("FM1"));
+			leak.ItemIndex = project.AddFmBlock("Pump");
 			leak.AddItem(system, 1.0);
-			leak.GroupIndex = project.AddNode("CAT");
-			project.GetNode(leak.GroupIndex).Description = "Catastrophic";
+			leak.GroupIndex = project.AddFmSeverity("CAT");
+			project.GetFmSeverity(leak.GroupIndex).Description = "Catastrophic";
 		});
 		DataRow leakRow = rows.Rows.Cast<DataRow>().Single(r => (string)r["FMModesID"] == "FM1");
 		Assert.Equal(new object[] { "No flow", "EE1: Loss of cooling", "Loss of cooling", "CAT: Catastrophic" },
@@ -84,7 +84,7 @@ public class ReportTests
 		DataTable rows = Run("RBD-FT-ET/Gate Summary Results.rwb-repx", project =>
 		{
 			project.AddGate("TOP");
-			project.GetTerminal(project.AddTerminal("0")).Calculation.Unavailability = 0.25;
+			project.GetPseudoGate(project.AddPseudoGate("0")).Calculation.Unavailability = 0.25;
 			project.IsIndexed = true;
 		});
 		Assert.Equal(1, rows.Rows.Count);
@@ -99,7 +99,7 @@ public class ReportTests
 		DataTable rows = Run("RBD-FT-ET/FT Time Profile.rwb-repx", project =>
 		{
 			project.AddGate("TOP");
-			EventTreeBranch terminal = project.GetTerminal(project.AddTerminal("0"));
+			EventTreeBranch terminal = project.GetPseudoGate(project.AddPseudoGate("0"));
 			terminal.Kind = EventTreeBranch.EventKind.Gate;
 			terminal.Target = 0;
 			for (int i = 0; i < 3; i++)
@@ -229,8 +229,8 @@ public class ReportTests
 	private static void EventTree(FaultTreeModel project, bool transfer)
 	{
 		int initiator = Workbench.AddEvent(project, "I", 0.0);
-		project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
-		project.GetFailureModel(project.GetMemory(initiator).ParentIndex).Settings.WeightFactor = 0.5;
+		project.GetFailureModel(project.GetPrimaryEvent(initiator).ParentIndex).Settings.Kind = ReliabilityModel.ModelType.EtInitiator;
+		project.GetFailureModel(project.GetPrimaryEvent(initiator).ParentIndex).Settings.WeightFactor = 0.5;
 		int e = Workbench.AddEvent(project, "E", 0.1);
 		int root = project.AddEtBranch("ET1");
 		project.GetEtBranch(root).GroupIndex = root;
@@ -279,8 +279,8 @@ public class ReportTests
 		DataTable rows = Run("RBD-FT-ET/Event Data.rwb-repx", project =>
 		{
 			int e = Workbench.AddEvent(project, "E1", 0.0);
-			project.GetMemory(e).Description = "Pump seized";
-			ReliabilityModel rate = project.GetFailureModel(project.GetMemory(e).ParentIndex).Settings;
+			project.GetPrimaryEvent(e).Description = "Pump seized";
+			ReliabilityModel rate = project.GetFailureModel(project.GetPrimaryEvent(e).ParentIndex).Settings;
 			rate.Kind = ReliabilityModel.ModelType.Rate;
 			rate.FailureRate = 0.001;
 			project.Height = 1000.0;
@@ -297,13 +297,13 @@ public class ReportTests
 	{
 		DataTable rows = Run("Safety Assessment/SSA.rwb-repx", project =>
 		{
-			int catastrophic = project.AddSheet("CAT");
-			project.GetSheet(catastrophic).Score = 1e-9;
-			int effect = project.AddProbe("E1");
-			project.GetProbe(effect).Description = "Loss of aircraft";
-			project.GetProbe(effect).SortOrder = catastrophic;
-			EventNode2 failure = project.GetModule(project.AddModule("FC1"));
-			failure.Index = project.AddInput("F1");
+			int catastrophic = project.AddSsaClassification("CAT");
+			project.GetSsaClassification(catastrophic).Score = 1e-9;
+			int effect = project.AddSsaEffect("E1");
+			project.GetSsaEffect(effect).Description = "Loss of aircraft";
+			project.GetSsaEffect(effect).SortOrder = catastrophic;
+			EventNode2 failure = project.GetSsaFailure(project.AddSsaFailure("FC1"));
+			failure.Index = project.AddSsaFunction("F1");
 			failure.Comment = "Loss of thrust";
 			failure.ColumnIndices[0] = effect;
 			failure.Value = 2e-9;
