@@ -184,16 +184,16 @@ internal partial class TableDefinition
 			case TableKind.const_43: Objects("MarkovModelGroups", "Markov model groups", FaultTreeModel.ObjectType.MARKOVMODELGROUP); break;
 			case TableKind.const_44: Objects("MarkovModels", "Markov models", FaultTreeModel.ObjectType.MARKOVMODEL); MarkovModels(); Link("Group", "GroupIndex", TableKind.const_43); break;
 			case TableKind.NodeHit:
-				Entries<MarkovModel, Box>("MarkovStates", "Markov states", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).BoxCount(), (m, i) => ((dynamic)m).method_6(i), m => ((dynamic)m).method_7());
+				Entries<MarkovModel, Box>("MarkovStates", "Markov states", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).BoxCount(), (m, i) => ((dynamic)m).GetState(i), m => ((dynamic)m).AddState());
 				break;
 			case TableKind.LinkHit:
-				Entries<MarkovModel, SimulationSettings>("MarkovTransitions", "Markov transitions", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).SimulationSettingsCount(), (m, i) => ((dynamic)m).method_10(i), m => ((dynamic)m).method_11());
+				Entries<MarkovModel, SimulationSettings>("MarkovTransitions", "Markov transitions", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).SimulationSettingsCount(), (m, i) => ((dynamic)m).GetTransition(i), m => ((dynamic)m).AddTransition());
 				break;
 			case TableKind.const_47:
-				Entries<MarkovModel, Placement2>("MarkovPlacements", "Markov placements", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).PlacementCount(), (m, i) => ((dynamic)m).method_18(i), m => ((dynamic)m).method_19());
+				Entries<MarkovModel, Placement2>("MarkovPlacements", "Markov placements", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).PlacementCount(), (m, i) => ((dynamic)m).GetParameter(i), m => ((dynamic)m).AddParameter());
 				break;
 			case TableKind.const_48:
-				Entries<MarkovModel, ViewSettings>("MarkovPhases", "Markov phases", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).ViewSettingsCount(), (m, i) => ((dynamic)m).method_14(i), m => ((dynamic)m).method_15());
+				Entries<MarkovModel, ViewSettings>("MarkovPhases", "Markov phases", FaultTreeModel.ObjectType.MARKOVMODEL, m => ((dynamic)m).ViewSettingsCount(), (m, i) => ((dynamic)m).GetPhase(i), m => ((dynamic)m).AddPhase());
 				break;
 			case TableKind.const_50: Objects("GenericDataGroups", "Generic data groups", FaultTreeModel.ObjectType.GENERICDATAGROUP); break;
 			case TableKind.const_51: FailureModels(); break;
