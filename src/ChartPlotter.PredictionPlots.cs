@@ -289,22 +289,22 @@ internal partial class ChartPlotter
                     // Calc
                     if (project.AxisKind == AxisKind.Option0)
                     {
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_5, scopeValue);
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_5, scopeValue);
 
                         if (element.Kind == CodeRegistry.ComponentKind.const_29)
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_49, scopeValue);	// Temperature Highly Accelerated Testing
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_49, scopeValue);	// Temperature Highly Accelerated Testing
 
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_537, scopeValue);	// Temperature Non Operating
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_537, scopeValue);	// Temperature Non Operating
 
 
                         if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_2)
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_256, scopeValue);
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_256, scopeValue);
 
                         if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_5)
                         {
-                            RankedEntry param3 = CodeRegistry.smethod_25(element, CodeRegistry.ParameterId.const_721);	// Temperature start 
-                            RankedEntry param4 = CodeRegistry.smethod_25(element, CodeRegistry.ParameterId.const_720);	// Temperature operate				
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_721, scopeValue);			// Temperature start
+                            RankedEntry param3 = CodeRegistry.GetParameter(element, CodeRegistry.ParameterId.const_721);	// Temperature start 
+                            RankedEntry param4 = CodeRegistry.GetParameter(element, CodeRegistry.ParameterId.const_720);	// Temperature operate				
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_721, scopeValue);			// Temperature start
                             if (param3.IsSelected && param4.IsSelected)
                             {
                                 // The operating temperature is moved by the same amount as the
@@ -313,7 +313,7 @@ internal partial class ChartPlotter
                                 // value of 75. This is only done when both values are set; param3
                                 // and param4 are read before the start value is overwritten.
                                 double _value = scopeValue + param4.Score - param3.Score;
-                                CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_720, _value);
+                                CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_720, _value);
                             }
                         }
 
@@ -325,17 +325,17 @@ internal partial class ChartPlotter
                             // replaced by scopeValue.
                             for (int p = 0; p < 5; p++)
                             {
-                                RankedEntry param3 = CodeRegistry.smethod_25(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_386 + p));	// Time start 
-                                RankedEntry param4 = CodeRegistry.smethod_25(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_391 + p));	// Time end 
-                                RankedEntry param5 = CodeRegistry.smethod_25(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_513 + p));	// Temperature phase 
+                                RankedEntry param3 = CodeRegistry.GetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_386 + p));	// Time start 
+                                RankedEntry param4 = CodeRegistry.GetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_391 + p));	// Time end 
+                                RankedEntry param5 = CodeRegistry.GetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_513 + p));	// Temperature phase 
 
                                 if (param5.IsSelected)
                                 {
-                                    CodeRegistry.smethod_29(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_386 + p), scopeValue);      // Time start
+                                    CodeRegistry.SetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_386 + p), scopeValue);      // Time start
                                     double val = scopeValue + param4.Score - param3.Score;
-                                    CodeRegistry.smethod_29(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_391 + p), val);             // Time end 
+                                    CodeRegistry.SetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_391 + p), val);             // Time end 
                                     val = scopeValue + param5.Score - param3.Score;
-                                    CodeRegistry.smethod_29(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_513 + p), val);             // Temp phase
+                                    CodeRegistry.SetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_513 + p), val);             // Temp phase
                                 }
                             }
                         }
@@ -345,9 +345,9 @@ internal partial class ChartPlotter
                         CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_365, (int)CodeRegistry.DurationKind.const_392);		// temperature
                         // The sweep value is a percentage, and these parameters take a fraction.
                         // For example, 50 becomes 0.5.
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_6, 0.01 * scopeValue);	// Stress electrical
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_7, 0.01 * scopeValue);   // Stress thermal
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_8, 0.01 * scopeValue); // Stress mechanical
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_6, 0.01 * scopeValue);	// Stress electrical
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_7, 0.01 * scopeValue);   // Stress thermal
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_8, 0.01 * scopeValue); // Stress mechanical
 
                         // In the stress sweep, smethod_38 runs on each block after its three
                         // stress values are written.
@@ -369,7 +369,7 @@ internal partial class ChartPlotter
 
             // Finished
             builder.Restore();
-            CodeRegistry.smethod_15();
+            CodeRegistry.CalculatePredictions();
         }
         else if ((project.ChoiceSet194 == ChoiceSet194.Option1) && (project.ChoiceSet197 == ChoiceSet197.Option0))
         {
@@ -416,7 +416,7 @@ internal partial class ChartPlotter
                 }
                 // Finished
                 builder.Restore();
-                CodeRegistry.smethod_15();
+                CodeRegistry.CalculatePredictions();
             }
         }
         else if ((project.ChoiceSet194 == ChoiceSet194.Option1) && (project.ChoiceSet197 == ChoiceSet197.Option1))
@@ -467,17 +467,17 @@ internal partial class ChartPlotter
                                 CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.smethod_62(project.DurationKinds3[i]));
                             else
                                 CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_763, (int)project.DurationKinds3[i]);
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_5, project.ReportRowHeights[i]);	// internal temperature
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_256, project.ReportRowHeights[i]);	// ambient temperature
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_5, project.ReportRowHeights[i]);	// internal temperature
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_256, project.ReportRowHeights[i]);	// ambient temperature
                             if (element.Kind == CodeRegistry.ComponentKind.const_29)
-                                CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_49, project.ReportRowHeights[i]);	// Temperature Highly Accelerated Testing
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_537, project.ReportRowHeights[i]);		// Temperature Non Operating
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_720, project.ReportRowHeights[i]);		// Temperature operation
+                                CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_49, project.ReportRowHeights[i]);	// Temperature Highly Accelerated Testing
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_537, project.ReportRowHeights[i]);		// Temperature Non Operating
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_720, project.ReportRowHeights[i]);		// Temperature operation
                             CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_364, (int)project.DurationKinds4[i]); // phase
                             // Phases other than const_758 get const_363 set to zero on every
                             // block. The same phases are marked with "*" in their bar label below.
                             if (project.DurationKinds4[i] != CodeRegistry.DurationKind.const_758)					// phase operating
-                                CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_363, 0);
+                                CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_363, 0);
                         }
                         // Update phase
                         project.DurationKind = project.DurationKinds4[i];
@@ -526,7 +526,7 @@ internal partial class ChartPlotter
                 popups.Add(GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(result, true));
 
                 // Finished
-                CodeRegistry.smethod_15();
+                CodeRegistry.CalculatePredictions();
                 builder.Restore();
             }
         }
@@ -764,7 +764,7 @@ internal partial class ChartPlotter
                                 y = element.Loss;
                             else if (derating.Stress == StressItem.StressType.Current)
                                 y = element.Margin;
-                            RankedEntry param2 = CodeRegistry.smethod_25(element, (CodeRegistry.ParameterId)derating.ParentIndex);
+                            RankedEntry param2 = CodeRegistry.GetParameter(element, (CodeRegistry.ParameterId)derating.ParentIndex);
                             if (param2.IsSelected)
                             {
                                 double x = param2.Score;

@@ -564,11 +564,6 @@ internal partial class CodeRegistry
 		return catalogNames[i];
 	}
 
-	public static string smethod_71(CatalogKind kind)
-	{
-		return GetCatalogName(kind);
-	}
-
 	public static int GetTelcordiaVersionCount()
 	{
 		return Enum.GetValues(typeof(RecordTypeKind)).Length;
@@ -647,11 +642,6 @@ internal partial class CodeRegistry
 		return entry;
 	}
 
-	public static RankedEntry smethod_25(RbdBlock block, ParameterId parameterId)
-	{
-		return GetParameter(block, parameterId);
-	}
-
 	public static RankedEntry FindParameter(RbdBlock block, ParameterId parameterId)
 	{
 		return GetParameter(block, parameterId);
@@ -686,11 +676,6 @@ internal partial class CodeRegistry
 	}
 
 	public static void SetDoubleValue(RbdBlock block, ParameterId parameterId, double value)
-	{
-		SetParameter(block, parameterId, value);
-	}
-
-	public static void smethod_29(RbdBlock block, ParameterId parameterId, double value)
 	{
 		SetParameter(block, parameterId, value);
 	}
@@ -769,11 +754,6 @@ internal partial class CodeRegistry
 		return -1;
 	}
 
-	public static int smethod_57(ComponentKind kind)
-	{
-		return FindSubCategoryParameter(kind);
-	}
-
 	/// <summary>
 	/// Which derating stresses the kind offers: FirstFlag any, then power, voltage and current,
 	/// from the type's parameters holding the matching stress ratio (6, 7 and 8, the stresses the
@@ -788,11 +768,6 @@ internal partial class CodeRegistry
 		flags.FourthFlag = type.Indices.Contains((int)ParameterId.const_8);
 		flags.FirstFlag = flags.SecondFlag || flags.ThirdFlag || flags.FourthFlag;
 		return flags;
-	}
-
-	public static FlagSet smethod_59(ComponentKind kind)
-	{
-		return GetDeratingFlags(kind);
 	}
 
 	/// <summary>The first kind of the catalogue that offers derating, else its first kind: a new derating's category.</summary>
@@ -1175,11 +1150,6 @@ internal partial class CodeRegistry
 		CalculatePredictions(Project, false);
 	}
 
-	public static void smethod_15()
-	{
-		CalculatePredictions();
-	}
-
 	public static void smethod_38(RbdBlock block)
 	{
 		CalculateBlock(Project, block);
@@ -1189,16 +1159,6 @@ internal partial class CodeRegistry
 	public static void smethod_94(FaultTreeModel project, int index, RbdBlock editedBlock)
 	{
 		CalculateBlock(project, editedBlock);
-	}
-
-	public static void smethod_98(FaultTreeModel project)
-	{
-		RegisterProjectCodes(project);
-	}
-
-	public static void smethod_99(FaultTreeModel project)
-	{
-		CalculatePredictions(project);
 	}
 
 	/// <summary>Fits each block's readings to its type: parameters a type no longer lists keep their slot.</summary>

@@ -83,7 +83,7 @@ internal class PDDeratingResultsForm : Form
 							// The block's index in the project is kept here and read back when
 							// Edit is clicked.
 							listViewItem.Tag = i;
-							int num = CodeRegistry.smethod_57(block.Kind);
+							int num = CodeRegistry.FindSubCategoryParameter(block.Kind);
 							int count = category.Indices.Count;
 							// Stays -1 when no index matches, which shows as "All". If several
 							// indices match, the last match wins.
@@ -133,7 +133,7 @@ internal class PDDeratingResultsForm : Form
 				bool flag5 = category.MinIndex == (int)this.project.RegistryCatalogKind && category.MaxIndex == 1;
 				if (flag5)
 				{
-					FlagSet flags = CodeRegistry.smethod_59((CodeRegistry.ComponentKind)k);
+					FlagSet flags = CodeRegistry.GetDeratingFlags((CodeRegistry.ComponentKind)k);
 					item = new TaggedItem(category.Notes, k);
 					bool visible = flags.FirstFlag;
 					if (visible)
@@ -182,7 +182,7 @@ internal class PDDeratingResultsForm : Form
 					this.project.RecordUndoStep(UndoAction.UndoKind.Edit, Translator.Translate("Prediction Block", new object[0]));
 					CodeRegistry.smethod_94(this.project, num, editedBlock);
 					block.CopyFrom(editedBlock, true);
-					CodeRegistry.smethod_15();
+					CodeRegistry.CalculatePredictions();
 					bool refreshAll = pDBlockForm.bool_3;
 					if (refreshAll)
 					{

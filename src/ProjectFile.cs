@@ -70,7 +70,7 @@ internal class ProjectFile
 		project.TableKind10 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Safety_Assessment);
 		project.TableKind8 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Weibull);
 		project.TableKind9 = ChangeNotifier.smethod_8(ModuleLicense.ModuleKind.Reliability_Growth);
-		CodeRegistry.smethod_98(project);
+		CodeRegistry.RegisterProjectCodes(project);
 		project.RepairOrphanedFailureModes();
 		project.LastError = StartupSettings.GetProductVersion();
 		bool flag3 = result;
@@ -210,8 +210,8 @@ internal class ProjectFile
 			validateProjectForm.ShowDialog();
 		}
 		DiagramRenderer.LayoutNodes(DiagramRenderer.RefreshKind.Value0);
-		CodeRegistry.smethod_99(project);
-		CodeRegistry.smethod_15();
+		CodeRegistry.CalculatePredictions(project);
+		CodeRegistry.CalculatePredictions();
 		FmeaFileTransfer.ClearRootCauseFlags(project);
 		FmeaFileTransfer.SortContributorLists(project, -1);
 		FmeaFileTransfer.BuildDescendantList(project, null);

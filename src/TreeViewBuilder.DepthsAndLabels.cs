@@ -739,7 +739,7 @@ internal partial class TreeViewBuilder
             {
                 text += ":";
             }
-            text += CodeRegistry.smethod_71((CodeRegistry.CatalogKind)scenario.MinIndex);
+            text += CodeRegistry.GetCatalogName((CodeRegistry.CatalogKind)scenario.MinIndex);
         }
         if (model.SearchWholeWord)
         {
@@ -787,7 +787,7 @@ internal partial class TreeViewBuilder
         // n from a matching block instead.
         if (model.SearchInNames && block.Kind != CodeRegistry.ComponentKind.const_1)
         {
-            RankedEntry entry = CodeRegistry.smethod_25(block, CodeRegistry.ParameterId.const_0);
+            RankedEntry entry = CodeRegistry.GetParameter(block, CodeRegistry.ParameterId.const_0);
             if (entry.IsSelected)
             {
                 if (text.Length > 0)
@@ -808,7 +808,7 @@ internal partial class TreeViewBuilder
                 RbdBlock other = model.GetPdBlock(i);
                 if (CodeRegistry.list_0[(int)other.Kind].MaxIndex == 0 && other.Kind != CodeRegistry.ComponentKind.const_1 && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 {
-                    RankedEntry otherEntry = CodeRegistry.smethod_25(other, CodeRegistry.ParameterId.const_0);
+                    RankedEntry otherEntry = CodeRegistry.GetParameter(other, CodeRegistry.ParameterId.const_0);
                     if (otherEntry.IsSelected)
                     {
                         num = otherEntry.Rank;
@@ -860,7 +860,7 @@ internal partial class TreeViewBuilder
             // linked block uses Bias.
             if (block.Links.Count == 0)
             {
-                RankedEntry repairEntry = CodeRegistry.smethod_25(block, CodeRegistry.ParameterId.const_1);
+                RankedEntry repairEntry = CodeRegistry.GetParameter(block, CodeRegistry.ParameterId.const_1);
                 if (repairEntry.IsSelected)
                 {
                     num3 = repairEntry.Score;
