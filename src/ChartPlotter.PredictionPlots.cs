@@ -342,21 +342,21 @@ internal partial class ChartPlotter
                     }
                     else
                     {
-                        CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_365, (int)CodeRegistry.DurationKind.const_392);		// temperature
+                        CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_365, (int)CodeRegistry.DurationKind.const_392);		// temperature
                         // The sweep value is a percentage, and these parameters take a fraction.
                         // For example, 50 becomes 0.5.
                         CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_6, 0.01 * scopeValue);	// Stress electrical
                         CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_7, 0.01 * scopeValue);   // Stress thermal
                         CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_8, 0.01 * scopeValue); // Stress mechanical
 
-                        // In the stress sweep, smethod_38 runs on each block after its three
+                        // In the stress sweep, CalculateBlock runs on each block after its three
                         // stress values are written.
-                        CodeRegistry.smethod_38(element);
+                        CodeRegistry.CalculateBlock(element);
                     }
                 }
 
                 // Recalc complete system
-                CodeRegistry.smethod_17(-1);
+                CodeRegistry.CalculatePredictionsUnphased(-1);
 
                 // Get QA values or SYS
                 double mainValue = GetBlockValue(selected);
@@ -391,19 +391,19 @@ internal partial class ChartPlotter
                         RbdBlock element = project.GetPdBlock(i);
 
                         // maintenance environment rate
-                        CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_11, allEnvironments[j]);
+                        CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_11, allEnvironments[j]);
                         // Both maintenance environment parameters get the same environment id. The
                         // temperature environment parameter depends on the catalog kind: const_4
-                        // blocks take the converted value from smethod_62.
-                        CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_45, allEnvironments[j]);
+                        // blocks take the converted value from ToGjb299BEnvironment.
+                        CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_45, allEnvironments[j]);
                         if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.smethod_62((CodeRegistry.DurationKind)allEnvironments[j]));
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.ToGjb299BEnvironment((CodeRegistry.DurationKind)allEnvironments[j]));
                         else
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_763, allEnvironments[j]);
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_763, allEnvironments[j]);
                     }
 
                     // Recalc complete system
-                    CodeRegistry.smethod_17(-1);
+                    CodeRegistry.CalculatePredictionsUnphased(-1);
 
                     // Get QA values or SYS
                     double mainValue = GetBlockValue(selected);
@@ -460,20 +460,20 @@ internal partial class ChartPlotter
                             RbdBlock element = project.GetPdBlock(p);
 
                             // maintenance environment rate
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_11, (int)project.DurationKinds[i]);
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_45, (int)project.DurationKinds2[i]);
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_11, (int)project.DurationKinds[i]);
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_45, (int)project.DurationKinds2[i]);
                             // temperature environment
                             if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
-                                CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.smethod_62(project.DurationKinds3[i]));
+                                CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.ToGjb299BEnvironment(project.DurationKinds3[i]));
                             else
-                                CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_763, (int)project.DurationKinds3[i]);
+                                CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_763, (int)project.DurationKinds3[i]);
                             CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_5, project.ReportRowHeights[i]);	// internal temperature
                             CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_256, project.ReportRowHeights[i]);	// ambient temperature
                             if (element.Kind == CodeRegistry.ComponentKind.const_29)
                                 CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_49, project.ReportRowHeights[i]);	// Temperature Highly Accelerated Testing
                             CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_537, project.ReportRowHeights[i]);		// Temperature Non Operating
                             CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_720, project.ReportRowHeights[i]);		// Temperature operation
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_364, (int)project.DurationKinds4[i]); // phase
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_364, (int)project.DurationKinds4[i]); // phase
                             // Phases other than const_758 get const_363 set to zero on every
                             // block. The same phases are marked with "*" in their bar label below.
                             if (project.DurationKinds4[i] != CodeRegistry.DurationKind.const_758)					// phase operating
@@ -485,7 +485,7 @@ internal partial class ChartPlotter
                             project.ReportZoom = 0;
 
                         // Recalc complete system
-                        CodeRegistry.smethod_17(-1);
+                        CodeRegistry.CalculatePredictionsUnphased(-1);
 
                         // Get QA values or SYS
                         double mainValue = GetBlockValue(selected);
@@ -743,7 +743,7 @@ internal partial class ChartPlotter
             for (int i = 0; i < project.PdBlockCount(); i++)
             {
                 RbdBlock element = project.GetPdBlock(i);
-                List<int> table = CodeRegistry.smethod_55(element);
+                List<int> table = CodeRegistry.GetBlockDeratings(element);
                 for (int j = 0; j < table.Count; j++)
                 {
                     // Only parts whose derating list includes the chosen definition are plotted as

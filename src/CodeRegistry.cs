@@ -600,7 +600,7 @@ internal partial class CodeRegistry
 	}
 
 	/// <summary>The Telcordia issue of the current project.</summary>
-	public static int smethod_41()
+	public static int GetTelcordiaIssue()
 	{
 		FaultTreeModel project = Project;
 		return project == null ? 0 : (int)project.RecordTypeKind;
@@ -656,7 +656,7 @@ internal partial class CodeRegistry
 	/// Reads parameter parameterId of the block for component record (phase) index: the phase
 	/// parameters of a type are laid out one after another, one per record.
 	/// </summary>
-	public static RankedEntry smethod_112(RbdBlock block, int index, int parameterId)
+	public static RankedEntry GetRecordParameter(RbdBlock block, int index, int parameterId)
 	{
 		return GetParameter(block, (ParameterId)(parameterId + index));
 	}
@@ -680,7 +680,7 @@ internal partial class CodeRegistry
 		SetParameter(block, parameterId, value);
 	}
 
-	public static void smethod_28(RbdBlock block, ParameterId parameterId, int value)
+	public static void SetIntegerValue(RbdBlock block, ParameterId parameterId, int value)
 	{
 		int i = IndexOfParameter(block, (int)parameterId);
 		if (i != -1)
@@ -784,13 +784,13 @@ internal partial class CodeRegistry
 	}
 
 	/// <summary>Kinds whose repair time is shown even when it is zero: those with a repair-time parameter.</summary>
-	public static bool smethod_81(ComponentKind kind)
+	public static bool HasRepairTimeParameter(ComponentKind kind)
 	{
 		return list_0[(int)kind].Indices.Contains((int)ParameterId.RepairTime);
 	}
 
 	/// <summary>The derating definitions of the project that apply to the block's kind.</summary>
-	public static List<int> smethod_55(RbdBlock block)
+	public static List<int> GetBlockDeratings(RbdBlock block)
 	{
 		List<int> result = new List<int>();
 		FaultTreeModel project = Project;
@@ -806,12 +806,12 @@ internal partial class CodeRegistry
 	}
 
 	/// <summary>The GJB environment of a phase as the code the GJB/Z 299B list uses.</summary>
-	public static int smethod_62(DurationKind environment)
+	public static int ToGjb299BEnvironment(DurationKind environment)
 	{
 		return (int)environment;
 	}
 
-	public static int smethod_62(int environment)
+	public static int ToGjb299BEnvironment(int environment)
 	{
 		return environment;
 	}
@@ -995,15 +995,15 @@ internal partial class CodeRegistry
 				continue;
 			}
 			phase.CopyFrom(block);
-			smethod_28(phase, ParameterId.const_11, (int)project.DurationKinds[i]);
-			smethod_28(phase, ParameterId.const_45, (int)project.DurationKinds2[i]);
+			SetIntegerValue(phase, ParameterId.const_11, (int)project.DurationKinds[i]);
+			SetIntegerValue(phase, ParameterId.const_45, (int)project.DurationKinds2[i]);
 			if (list_0[(int)block.Kind].MinIndex == (int)CatalogKind.Gjb299B)
 			{
-				smethod_28(phase, ParameterId.const_556, smethod_62(project.DurationKinds3[i]));
+				SetIntegerValue(phase, ParameterId.const_556, ToGjb299BEnvironment(project.DurationKinds3[i]));
 			}
 			else
 			{
-				smethod_28(phase, ParameterId.const_763, (int)project.DurationKinds3[i]);
+				SetIntegerValue(phase, ParameterId.const_763, (int)project.DurationKinds3[i]);
 			}
 			SetParameter(phase, ParameterId.const_5, project.ReportRowHeights[i]);
 			SetParameter(phase, ParameterId.const_256, project.ReportRowHeights[i]);
@@ -1013,7 +1013,7 @@ internal partial class CodeRegistry
 			}
 			SetParameter(phase, ParameterId.const_537, project.ReportRowHeights[i]);
 			SetParameter(phase, ParameterId.const_720, project.ReportRowHeights[i]);
-			smethod_28(phase, ParameterId.const_364, (int)project.DurationKinds4[i]);
+			SetIntegerValue(phase, ParameterId.const_364, (int)project.DurationKinds4[i]);
 			if (project.DurationKinds4[i] != DurationKind.const_758)
 			{
 				SetParameter(phase, ParameterId.const_363, 0.0);
@@ -1145,18 +1145,18 @@ internal partial class CodeRegistry
 	/// Recalculates from block index (-1: the whole project) at the parameters the blocks hold:
 	/// the plots set each phase, environment or stress themselves.
 	/// </summary>
-	public static void smethod_17(int index)
+	public static void CalculatePredictionsUnphased(int index)
 	{
 		CalculatePredictions(Project, false);
 	}
 
-	public static void smethod_38(RbdBlock block)
+	public static void CalculateBlock(RbdBlock block)
 	{
 		CalculateBlock(Project, block);
 	}
 
 	/// <summary>Computes an edited block before it replaces block index.</summary>
-	public static void smethod_94(FaultTreeModel project, int index, RbdBlock editedBlock)
+	public static void CalculateEditedBlock(FaultTreeModel project, int index, RbdBlock editedBlock)
 	{
 		CalculateBlock(project, editedBlock);
 	}

@@ -1187,7 +1187,7 @@ internal class EmissionCalculator
 		{
 			RiskAssessment class2 = model.ComponentRecords[j];
 			double num33 = class2.Factor1 * num12;
-			RankedEntry class3 = CodeRegistry.smethod_112(block, j, 1166);
+			RankedEntry class3 = CodeRegistry.GetRecordParameter(block, j, 1166);
 			if (class3.IsSelected)
 			{
 				// This assignment persists across iterations, so a later record without its own
@@ -1540,7 +1540,7 @@ internal class EmissionCalculator
 			if (num15 == 3147 || num15 == 3149 || num15 == 3148 || num15 == 3152 || num15 == 3151 || num15 == 3150)
 			{
 				num38 = num14;
-				RankedEntry class6 = CodeRegistry.smethod_112(block, i, 363);
+				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 363);
 				if (class6.IsSelected)
 				{
 					num38 = class6.Score;
@@ -1553,7 +1553,7 @@ internal class EmissionCalculator
 			double num41 = class5.Threshold + num8;
 			if (num7 == 2938)
 			{
-				RankedEntry class7 = CodeRegistry.smethod_112(block, i, 54);
+				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 54);
 				if (class7.IsSelected)
 				{
 					// In mode 2938 the per-record 54 score is multiplied by the 1167 weight.
@@ -1562,7 +1562,7 @@ internal class EmissionCalculator
 			}
 			else if (num7 == 2937)
 			{
-				RankedEntry class8 = CodeRegistry.smethod_112(block, i, 1166);
+				RankedEntry class8 = CodeRegistry.GetRecordParameter(block, i, 1166);
 				if (class8.IsSelected)
 				{
 					num41 = class5.Threshold + class8.Score;
@@ -1571,7 +1571,7 @@ internal class EmissionCalculator
 			double num42 = num10;
 			if (num12 == 393)
 			{
-				RankedEntry class9 = CodeRegistry.smethod_112(block, i, 366);
+				RankedEntry class9 = CodeRegistry.GetRecordParameter(block, i, 366);
 				if (class9.IsSelected && num13 != 0.0)
 				{
 					// Divides by the 367 weight only when it is nonzero; otherwise the global 6
@@ -1581,7 +1581,7 @@ internal class EmissionCalculator
 			}
 			else if (num12 == 392)
 			{
-				RankedEntry class10 = CodeRegistry.smethod_112(block, i, 6);
+				RankedEntry class10 = CodeRegistry.GetRecordParameter(block, i, 6);
 				if (class10.IsSelected)
 				{
 					num42 = class10.Score;
@@ -1907,7 +1907,7 @@ internal class EmissionCalculator
 			if (num14 == 3142 || num14 == 3143 || num14 == 3144 || num14 == 3145 || num14 == 3146)
 			{
 				num40 = num11;
-				RankedEntry class6 = CodeRegistry.smethod_112(block, i, 363);
+				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 363);
 				if (class6.IsSelected)
 				{
 					num40 = class6.Score;
@@ -1917,7 +1917,7 @@ internal class EmissionCalculator
 			double num42 = class5.Threshold + num8;
 			if (num7 == 2938)
 			{
-				RankedEntry class7 = CodeRegistry.smethod_112(block, i, 54);
+				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 54);
 				if (class7.IsSelected)
 				{
 					num42 = class5.Threshold + class7.Score * num9;
@@ -1925,7 +1925,7 @@ internal class EmissionCalculator
 			}
 			else if (num7 == 2937)
 			{
-				RankedEntry class8 = CodeRegistry.smethod_112(block, i, 1166);
+				RankedEntry class8 = CodeRegistry.GetRecordParameter(block, i, 1166);
 				if (class8.IsSelected)
 				{
 					num42 = class5.Threshold + class8.Score;
@@ -2329,7 +2329,7 @@ internal class EmissionCalculator
 			double num34 = num7;
 			if (num9 == 393)
 			{
-				RankedEntry class6 = CodeRegistry.smethod_112(block, i, 54);
+				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 54);
 				if (class6.IsSelected && num18 != 0.0)
 				{
 					// Load per unit: the selected score divided by the 370 weight, used only when
@@ -2339,7 +2339,7 @@ internal class EmissionCalculator
 			}
 			else if (num9 == 392)
 			{
-				RankedEntry class7 = CodeRegistry.smethod_112(block, i, 8);
+				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 8);
 				if (class7.IsSelected)
 				{
 					num34 = class7.Score;
@@ -2353,7 +2353,7 @@ internal class EmissionCalculator
 			if (num11 == 3153)
 			{
 				num39 = num10;
-				RankedEntry class8 = CodeRegistry.smethod_112(block, i, 363);
+				RankedEntry class8 = CodeRegistry.GetRecordParameter(block, i, 363);
 				if (class8.IsSelected)
 				{
 					num39 = class8.Score;
@@ -2783,7 +2783,7 @@ internal class EmissionCalculator
 			double num31 = num7;
 			if (num9 == 393)
 			{
-				RankedEntry class6 = CodeRegistry.smethod_112(block, i, 366);
+				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 366);
 				if (class6.IsSelected && num16 != 0.0)
 				{
 					num31 = class6.Score / num16;
@@ -2791,7 +2791,7 @@ internal class EmissionCalculator
 			}
 			else if (num9 == 392)
 			{
-				RankedEntry class7 = CodeRegistry.smethod_112(block, i, 6);
+				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 6);
 				if (class7.IsSelected)
 				{
 					num31 = class7.Score;
@@ -2806,7 +2806,7 @@ internal class EmissionCalculator
 			if (num11 == 3154 || num11 == 3155 || num11 == 3156)
 			{
 				num37 = num10;
-				RankedEntry class8 = CodeRegistry.smethod_112(block, i, 363);
+				RankedEntry class8 = CodeRegistry.GetRecordParameter(block, i, 363);
 				if (class8.IsSelected)
 				{
 					num37 = class8.Score;
@@ -3065,7 +3065,7 @@ internal class EmissionCalculator
 			RiskAssessment class5 = model.ComponentRecords[i];
 			double num28 = class5.Threshold;
 			double num29 = num7;
-			RankedEntry class6 = CodeRegistry.smethod_112(block, i, 1166);
+			RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 1166);
 			if (class6.IsSelected)
 			{
 				num29 = class6.Score;
@@ -3079,7 +3079,7 @@ internal class EmissionCalculator
 				num33 = num9;
 				// The class6 variable is reused for the 363 lookup, so the earlier 1166 result is
 				// overwritten here.
-				class6 = CodeRegistry.smethod_112(block, i, 363);
+				class6 = CodeRegistry.GetRecordParameter(block, i, 363);
 				if (class6.IsSelected)
 				{
 					num33 = class6.Score;
@@ -3322,7 +3322,7 @@ internal class EmissionCalculator
 			double num37 = class5.Threshold + num8;
 			if (num7 == 2937)
 			{
-				RankedEntry class6 = CodeRegistry.smethod_112(block, i, 1166);
+				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 1166);
 				if (class6.IsSelected)
 				{
 					num37 = class5.Threshold + class6.Score;
@@ -3330,7 +3330,7 @@ internal class EmissionCalculator
 			}
 			else if (num7 == 2938)
 			{
-				RankedEntry class7 = CodeRegistry.smethod_112(block, i, 54);
+				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 54);
 				if (class7.IsSelected)
 				{
 					num37 = class5.Threshold + class7.Score * num9;
@@ -3555,7 +3555,7 @@ internal class EmissionCalculator
 			double num36 = class5.Threshold + num8;
 			if (num7 == 2937)
 			{
-				RankedEntry class6 = CodeRegistry.smethod_112(block, i, 1166);
+				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 1166);
 				if (class6.IsSelected)
 				{
 					num36 = class5.Threshold + class6.Score;
@@ -3563,7 +3563,7 @@ internal class EmissionCalculator
 			}
 			else if (num7 == 2938)
 			{
-				RankedEntry class7 = CodeRegistry.smethod_112(block, i, 54);
+				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 54);
 				if (class7.IsSelected)
 				{
 					num36 = class5.Threshold + class7.Score * num9;
@@ -4169,12 +4169,12 @@ internal class EmissionCalculator
 			double num28 = 0.0;
 			double num29 = CalculateSpeciationWeight(model, i);
 			double num30 = num9;
-			RankedEntry class6 = CodeRegistry.smethod_112(block, i, 363);
+			RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 363);
 			if (class6.IsSelected)
 			{
 				num30 = class6.Score;
 			}
-			class6 = CodeRegistry.smethod_112(block, i, 1166);
+			class6 = CodeRegistry.GetRecordParameter(block, i, 1166);
 			if (class6.IsSelected)
 			{
 				num7 = class6.Score;
@@ -4394,7 +4394,7 @@ internal class EmissionCalculator
 		{
 			RiskAssessment class5 = model.ComponentRecords[i];
 			double num26 = class5.Threshold;
-			RankedEntry class6 = CodeRegistry.smethod_112(block, i, 1166);
+			RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 1166);
 			if (class6.IsSelected)
 			{
 				num7 = class6.Score;
@@ -4781,7 +4781,7 @@ internal class EmissionCalculator
 			double num50 = 0.0;
 			double num51 = CalculateSpeciationWeight(model, i);
 			double num52 = num10;
-			RankedEntry class6 = CodeRegistry.smethod_112(block, i, 1237);
+			RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 1237);
 			if (class6.IsSelected)
 			{
 				num52 = class6.Score;
@@ -4795,7 +4795,7 @@ internal class EmissionCalculator
 			double num54 = num7;
 			if (num9 == 393)
 			{
-				class6 = CodeRegistry.smethod_112(block, i, 366);
+				class6 = CodeRegistry.GetRecordParameter(block, i, 366);
 				if (class6.IsSelected && num25 != 0.0)
 				{
 					num54 = class6.Score / num25;
@@ -4803,7 +4803,7 @@ internal class EmissionCalculator
 			}
 			else if (num9 == 392)
 			{
-				class6 = CodeRegistry.smethod_112(block, i, 6);
+				class6 = CodeRegistry.GetRecordParameter(block, i, 6);
 				if (class6.IsSelected)
 				{
 					num54 = class6.Score;
@@ -4812,7 +4812,7 @@ internal class EmissionCalculator
 			double num55 = num8;
 			if (num9 == 393)
 			{
-				class6 = CodeRegistry.smethod_112(block, i, 368);
+				class6 = CodeRegistry.GetRecordParameter(block, i, 368);
 				if (class6.IsSelected && num26 != 0.0)
 				{
 					num55 = class6.Score / num26;
@@ -4820,14 +4820,14 @@ internal class EmissionCalculator
 			}
 			else if (num9 == 392)
 			{
-				class6 = CodeRegistry.smethod_112(block, i, 7);
+				class6 = CodeRegistry.GetRecordParameter(block, i, 7);
 				if (class6.IsSelected)
 				{
 					num55 = class6.Score;
 				}
 			}
 			// The lookup result is unused. The global 1243 weight num14 is used below instead.
-			CodeRegistry.smethod_112(block, i, 1243);
+			CodeRegistry.GetRecordParameter(block, i, 1243);
 			double num57 = 0.0;
 			double num58 = 0.0;
 			double num59 = 0.0;
@@ -5156,7 +5156,7 @@ internal class EmissionCalculator
 			double num28 = num7;
 			if (num9 == 393)
 			{
-				RankedEntry class6 = CodeRegistry.smethod_112(block, i, 368);
+				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 368);
 				if (class6.IsSelected && num16 != 0.0)
 				{
 					num28 = class6.Score / num16;
@@ -5164,7 +5164,7 @@ internal class EmissionCalculator
 			}
 			else if (num9 == 392)
 			{
-				RankedEntry class7 = CodeRegistry.smethod_112(block, i, 7);
+				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 7);
 				if (class7.IsSelected)
 				{
 					num28 = class7.Score;
@@ -5359,7 +5359,7 @@ internal class EmissionCalculator
 			double num22 = num7;
 			if (num9 == 393)
 			{
-				RankedEntry class6 = CodeRegistry.smethod_112(block, i, 368);
+				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 368);
 				if (class6.IsSelected && num14 != 0.0)
 				{
 					num22 = class6.Score / num14;
@@ -5367,7 +5367,7 @@ internal class EmissionCalculator
 			}
 			else if (num9 == 392)
 			{
-				RankedEntry class7 = CodeRegistry.smethod_112(block, i, 7);
+				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 7);
 				if (class7.IsSelected)
 				{
 					num22 = class7.Score;
@@ -5850,7 +5850,7 @@ internal class EmissionCalculator
 		{
 			RiskAssessment class2 = model.ComponentRecords[i];
 			double num22 = class2.Threshold + num2;
-			RankedEntry class3 = CodeRegistry.smethod_112(block, i, 1166);
+			RankedEntry class3 = CodeRegistry.GetRecordParameter(block, i, 1166);
 			if (class3.IsSelected)
 			{
 				num22 = class2.Threshold + class3.Score;

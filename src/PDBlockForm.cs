@@ -216,7 +216,7 @@ class PDBlockForm : Form
     this.partNumber.Text = part.Notes;
     this.description.Text = part.Label;
     this.block.Minimum = part.Minimum;
-    CodeRegistry.smethod_94(this.model, this.blockIndex, this.block);
+    CodeRegistry.CalculateEditedBlock(this.model, this.blockIndex, this.block);
     this.UpdateControls(1);
     this.UpdateControls(2);
     this.UpdateControls(3);
@@ -228,7 +228,7 @@ class PDBlockForm : Form
     this.block.Label = this.description.Text.Trim();
     this.block.Notes = this.partNumber.Text.Trim();
     if (this.quantity.Enabled)
-      CodeRegistry.smethod_28(this.block, CodeRegistry.ParameterId.Quantity, ValueConverter.ParseInt(this.quantity.Text));
+      CodeRegistry.SetIntegerValue(this.block, CodeRegistry.ParameterId.Quantity, ValueConverter.ParseInt(this.quantity.Text));
     ScenarioData component = CodeRegistry.Components[(int) this.block.Kind];
     for (int row = 0; row < this.parametersGrid.Rows.Count; ++row)
     {

@@ -180,7 +180,7 @@ internal class PDDeratingResultsForm : Form
 					// The undo step is recorded before the block is overwritten, so undo can
 					// return to the values from before the edit.
 					this.project.RecordUndoStep(UndoAction.UndoKind.Edit, Translator.Translate("Prediction Block", new object[0]));
-					CodeRegistry.smethod_94(this.project, num, editedBlock);
+					CodeRegistry.CalculateEditedBlock(this.project, num, editedBlock);
 					block.CopyFrom(editedBlock, true);
 					CodeRegistry.CalculatePredictions();
 					bool refreshAll = pDBlockForm.bool_3;

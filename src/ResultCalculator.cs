@@ -184,7 +184,7 @@ class ResultCalculator {
             stressFactor = 0.0;
         // Prediction standard. Standards 2, 3 and 4 share most tables; every other value falls to
         // the else branches.
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         // Condition id 5 gives the temperature in °C (Weight) and id 0 gives the quantity (Level).
         // When an id repeats, the last entry wins.
@@ -330,7 +330,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -424,7 +424,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -516,7 +516,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -809,7 +809,7 @@ class ResultCalculator {
             temperatureFactor = 0.0,
             qualityFactor = 0.0,
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -1199,7 +1199,7 @@ class ResultCalculator {
             qualityFactor = 0.0, 
             stressFactor = 0.0, 
             logComplexity = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -1304,7 +1304,7 @@ class ResultCalculator {
             stressFactor = 0.0, 
             logComplexity = 0.0;
         int alternateComplexity = 0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -1409,7 +1409,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -1679,7 +1679,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -1764,7 +1764,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -1915,7 +1915,7 @@ class ResultCalculator {
             temperatureFactor = 0.0,
             qualityFactor = 0.0,
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -1987,7 +1987,7 @@ class ResultCalculator {
             temperatureFactor = 0.0,
             qualityFactor = 0.0,
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -2106,7 +2106,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -2707,7 +2707,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -3129,7 +3129,7 @@ class ResultCalculator {
             qualityFactor = 0.0, 
             stressFactor = 0.0, 
             logComplexity = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -3242,7 +3242,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -3346,7 +3346,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -3521,7 +3521,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -3607,7 +3607,7 @@ class ResultCalculator {
             temperatureFactor = 0.0,
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -3817,7 +3817,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -3936,7 +3936,7 @@ class ResultCalculator {
             temperatureFactor = 0.0, 
             qualityFactor = 0.0, 
             stressFactor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         i = 0;
         while (i < conditionCount) {
             if (conditionIds[i] == 5) {
@@ -4075,7 +4075,7 @@ class ResultCalculator {
         int complexityIndex;
         int technologyIndex;
         List<int> list = new List<int>();
-        standard = CodeRegistry.smethod_41();
+        standard = CodeRegistry.GetTelcordiaIssue();
         countIndex = -1;
         typeIndex = -1;
         typeValue = -1;
@@ -4202,7 +4202,7 @@ class ResultCalculator {
         double factor;
         // Activation energies in eV for curves 1..10.
         double[] energies = new double[] { 0.05, 0.1, 0.15, 0.22, 0.28, 0.35, 0.4, 0.45, 0.56, 0.7 };
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         curve--;
         // Standards 2–4 clamp temperatures below 30 °C to 30, so the factor never drops below its
         // 30 °C value.
@@ -4245,7 +4245,7 @@ class ResultCalculator {
     /// </summary>
     private static double QualityFactor(int quality) {
         double factor = 0.0;
-        int standard = CodeRegistry.smethod_41();
+        int standard = CodeRegistry.GetTelcordiaIssue();
         if (quality == 187) {
             factor = 6.0;
         }

@@ -870,8 +870,8 @@ internal partial class TreeViewBuilder
             {
                 num3 = block.Bias;
             }
-            // A zero MTTR is still shown for kinds that smethod_81 accepts.
-            if (CodeRegistry.smethod_81(block.Kind) || num3 > 0.0)
+            // A zero MTTR is still shown for kinds that HasRepairTimeParameter accepts.
+            if (CodeRegistry.HasRepairTimeParameter(block.Kind) || num3 > 0.0)
             {
                 if (text.Length > 0)
                 {

@@ -187,7 +187,7 @@ public class PredictionTests
 		{
 			CodeRegistry.ParameterId id = (CodeRegistry.ParameterId)values[i];
 			CodeRegistry.SetParameter(part, id, values[i + 1]);
-			CodeRegistry.smethod_28(part, id, (int)values[i + 1]);
+			CodeRegistry.SetIntegerValue(part, id, (int)values[i + 1]);
 		}
 		return part;
 	}
