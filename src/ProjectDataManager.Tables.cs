@@ -179,7 +179,7 @@ internal class ProjectDataManager
     {
         for (int index = 0; index < ProjectDataManager.tableCount; index++)
         {
-            if (ProjectDataManager.tableDefinitions[index].enum58_0 == kind)
+            if (ProjectDataManager.tableDefinitions[index].Kind == kind)
                 return ProjectDataManager.tableDefinitions[index];
         }
         return null;
@@ -193,7 +193,7 @@ internal class ProjectDataManager
     {
         for (int index = 0; index < ProjectDataManager.tableCount; index++)
         {
-            if (ProjectDataManager.tableDefinitions[index].objectType_0 == objectType)
+            if (ProjectDataManager.tableDefinitions[index].ObjectKind == objectType)
                 return ProjectDataManager.tableDefinitions[index];
         }
         return null;
@@ -209,7 +209,7 @@ internal class ProjectDataManager
         for (int index = 0; index < ProjectDataManager.tableCount; index++)
         {
             TableDefinition table = ProjectDataManager.tableDefinitions[index];
-            if (String.Compare(table.string_0, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+            if (String.Compare(table.Name, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 return table;
             if (table.string_1.Length > 0 &&
                 String.Compare(table.string_1, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
@@ -227,7 +227,7 @@ internal class ProjectDataManager
         for (int index = 0; index < ProjectDataManager.tableCount; index++)
         {
             TableDefinition table = ProjectDataManager.tableDefinitions[index];
-            if (String.Compare(table.string_0, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+            if (String.Compare(table.Name, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 return index;
             if (table.string_1.Length > 0 &&
                 String.Compare(table.string_1, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
@@ -250,12 +250,12 @@ internal class ProjectDataManager
     /// </summary>
     public static string GetTableName(int tableIndex)
     {
-        return ProjectDataManager.tableDefinitions[tableIndex].string_0;
+        return ProjectDataManager.tableDefinitions[tableIndex].Name;
     }
 
     public static string GetTableDescription(int tableIndex)
     {
-        return ProjectDataManager.tableDefinitions[tableIndex].string_2;
+        return ProjectDataManager.tableDefinitions[tableIndex].Description;
     }
 
     public static TableDefinition.TableCategory GetTableCategory(int tableIndex)
@@ -273,22 +273,22 @@ internal class ProjectDataManager
 
     public static FaultTreeModel.ObjectType GetTableObjectKind(int tableIndex)
     {
-        return ProjectDataManager.tableDefinitions[tableIndex].objectType_0;
+        return ProjectDataManager.tableDefinitions[tableIndex].ObjectKind;
     }
 
     public static int GetFieldCount(int tableIndex)
     {
-        return ProjectDataManager.tableDefinitions[tableIndex].int_0;
+        return ProjectDataManager.tableDefinitions[tableIndex].ColumnCount;
     }
 
     public static string GetFieldName(int tableIndex, int fieldIndex)
     {
-        return ProjectDataManager.tableDefinitions[tableIndex].method_65(fieldIndex);
+        return ProjectDataManager.tableDefinitions[tableIndex].GetColumnName(fieldIndex);
     }
 
     public static TableDefinition.ColumnDataType GetFieldKind(int tableIndex, int fieldIndex)
     {
-        return ProjectDataManager.tableDefinitions[tableIndex].method_67(fieldIndex);
+        return ProjectDataManager.tableDefinitions[tableIndex].GetColumnType(fieldIndex);
     }
 
     /// <summary>
@@ -296,7 +296,7 @@ internal class ProjectDataManager
     /// </summary>
     public static bool SetFieldValue(FaultTreeModel model, int objectIndex, int subIndex, int rowIndex, int tableIndex, int fieldIndex, PropertyValue value)
     {
-        return ProjectDataManager.tableDefinitions[tableIndex].method_69(model, objectIndex, subIndex, rowIndex, fieldIndex, value);
+        return ProjectDataManager.tableDefinitions[tableIndex].SetValue(model, objectIndex, subIndex, rowIndex, fieldIndex, value);
     }
 
 
@@ -321,17 +321,17 @@ internal class ProjectDataManager
                 keyColumn = null;
                 TableDefinition table = ProjectDataManager.FindTableByKind((TableDefinition.TableKind)tableIndex);
                 // Tables flagged with bool_4 are never exported.
-                if (!table.bool_4)
+                if (!table.IsHidden)
                 {
                     //add the table
-                    DataTable dataTable = dataSet.Tables.Add(table.string_0);
+                    DataTable dataTable = dataSet.Tables.Add(table.Name);
 
                     int fieldIndex;
 
                     //define the field type of all columns
-                    for (fieldIndex = 0; fieldIndex < table.int_0; fieldIndex++)
+                    for (fieldIndex = 0; fieldIndex < table.ColumnCount; fieldIndex++)
                     {
-                        AnalysisOptions field = table.method_62(fieldIndex);
+                        AnalysisOptions field = table.GetColumn(fieldIndex);
 
                         // A field becomes a column only when neither ShowDetails nor ExportResults
                         // is set. The row-filling loop below uses the same test, so columns and
@@ -376,25 +376,25 @@ internal class ProjectDataManager
                     // Rows are produced for every object, every sub-row of that object and every
                     // row of that sub-row. An object with zero sub-rows, or a sub-row with zero
                     // rows, adds nothing.
-                    for (int objectIndex = 0; objectIndex < model.CountItems(table.objectType_0); objectIndex++)
+                    for (int objectIndex = 0; objectIndex < model.CountItems(table.ObjectKind); objectIndex++)
                     {
-                        for (int subCount = table.method_81(model, objectIndex), subIndex = 0; subIndex < subCount; subIndex++)
+                        for (int subCount = table.GetGroupCount(model, objectIndex), subIndex = 0; subIndex < subCount; subIndex++)
                         {
-                            for (int rowCount = table.method_82(model, objectIndex, subIndex), rowIndex = 0; rowIndex < rowCount; rowIndex++)
+                            for (int rowCount = table.GetRowCount(model, objectIndex, subIndex), rowIndex = 0; rowIndex < rowCount; rowIndex++)
                             {
                                 dataRow = dataTable.NewRow();
                                 // The column position advances only for exported fields, which
                                 // keeps it in step with the column definitions above.
                                 int columnIndex = 0;
-                                for (fieldIndex = 0; fieldIndex < table.int_0; fieldIndex++)
+                                for (fieldIndex = 0; fieldIndex < table.ColumnCount; fieldIndex++)
                                 {
-                                    AnalysisOptions field = table.method_62(fieldIndex);
+                                    AnalysisOptions field = table.GetColumn(fieldIndex);
 
                                     if (!field.ShowDetails && !field.ExportResults)
                                     {
                                         if (field.enum53_0 == TableDefinition.ColumnDataType.const_0)
                                         {
-                                            value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
+                                            value = table.GetValue(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             // Each column type reads the matching member of the
                                             // field value. Strings take Label, integers take
                                             // Number, doubles take Amount and booleans take
@@ -403,18 +403,18 @@ internal class ProjectDataManager
                                         }
                                         else if (field.enum53_0 == TableDefinition.ColumnDataType.const_1)
                                         {
-                                            value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
+                                            value = table.GetValue(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             dataRow[columnIndex] = value.Number;
                                         }
 
                                         else if (field.enum53_0 == TableDefinition.ColumnDataType.const_2)
                                         {
-                                            value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
+                                            value = table.GetValue(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             dataRow[columnIndex] = value.Amount;
                                         }
                                         else if (field.enum53_0 == TableDefinition.ColumnDataType.const_3)
                                         {
-                                            value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
+                                            value = table.GetValue(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                             dataRow[columnIndex] = value.IsActive;
                                         }
                                         columnIndex++;
@@ -444,24 +444,24 @@ internal class ProjectDataManager
         {
             string tableName = dataSet.Tables[tableIndex].TableName;
             TableDefinition table = ProjectDataManager.FindTableByName(tableName);
-            if (table != null && (copyAll || table.enum58_0 == kind))
+            if (table != null && (copyAll || table.Kind == kind))
             {
                 int columnCount = dataSet.Tables[tableIndex].Columns.Count;
                 // This maps each field to a column position, with -1 when no column has the
                 // field's name. Columns are matched ignoring case. If two columns match, the later
                 // one wins. Columns that match no field are ignored.
-                int[] columnMap = new int[table.int_0];
+                int[] columnMap = new int[table.ColumnCount];
                 int fieldIndex, columnIndex;
 
-                for (fieldIndex = 0; fieldIndex < table.int_0; fieldIndex++)
+                for (fieldIndex = 0; fieldIndex < table.ColumnCount; fieldIndex++)
                 {
                     columnMap[fieldIndex] = -1;
                     // The field fetched here is not used.
-                    table.method_62(fieldIndex);
+                    table.GetColumn(fieldIndex);
                     for (columnIndex = 0; columnIndex < columnCount; columnIndex++)
                     {
                         if (ValueConverter.CompareIgnoreCase(dataSet.Tables[tableIndex].Columns[columnIndex].ColumnName,
-                               table.method_65(fieldIndex)) == 0)
+                               table.GetColumnName(fieldIndex)) == 0)
                         {
                             columnMap[fieldIndex] = columnIndex;
                         }
@@ -479,14 +479,14 @@ internal class ProjectDataManager
                     // The rules for a row depend on the position of its fields. Field 0 locates
                     // the object, either by name or by index. Fields 1 and 2 may carry the sub
                     // index and the item index. Only later fields are written.
-                    for (fieldIndex = 0; fieldIndex < table.int_0; fieldIndex++)
+                    for (fieldIndex = 0; fieldIndex < table.ColumnCount; fieldIndex++)
                     {
-                        AnalysisOptions field = table.method_62(fieldIndex);
+                        AnalysisOptions field = table.GetColumn(fieldIndex);
                         try
                         {
                             // Lookup by name applies to every table except const_0, whose field 0
                             // is written like an ordinary field.
-                            if (fieldIndex == 0 && field.EnableRepair && table.enum58_0 != TableDefinition.TableKind.const_0)
+                            if (fieldIndex == 0 && field.EnableRepair && table.Kind != TableDefinition.TableKind.const_0)
                             {
                                 //find the object by its name
                                 if (columnMap[fieldIndex] == -1) break; //not all data is present in dataset
@@ -495,7 +495,7 @@ internal class ProjectDataManager
                                 // while the rest of the row still imports.
                                 value.Label = (string)dataRow[columnMap[fieldIndex]];
                                 if (value.Label.Length == 0) break;
-                                objectIndex = model.ResolveId(table.objectType_0, value.Label);
+                                objectIndex = model.ResolveId(table.ObjectKind, value.Label);
                                 if (objectIndex == -1) break;
                             }
                             else if (fieldIndex == 0 && field.RecalculateOnOpen)
@@ -530,23 +530,23 @@ internal class ProjectDataManager
                                 value.Label = (string)dataRow[columnMap[fieldIndex]];
                                 // The same value object is reused for every field and row. Each
                                 // branch sets only the member it needs before the call.
-                                table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
+                                table.SetValue(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
                             else if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_1)
                             {
                                 value.Number = (int)dataRow[columnMap[fieldIndex]];
-                                table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
+                                table.SetValue(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
 
                             else if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_2)
                             {
                                 value.Amount = (double)dataRow[columnMap[fieldIndex]];
-                                table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
+                                table.SetValue(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
                             else if (columnMap[fieldIndex] != -1 && field.enum53_0 == TableDefinition.ColumnDataType.const_3)
                             {
                                 value.IsActive = (bool)dataRow[columnMap[fieldIndex]];
-                                table.method_69(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
+                                table.SetValue(model, objectIndex, subIndex, itemIndex, fieldIndex, value);
                             }
                         }
                         catch
@@ -1352,12 +1352,12 @@ internal class ProjectDataManager
         // This lookup returns null for a kind that has no registered table.
         TableDefinition table = ProjectDataManager.FindTableByKind(kind);
         bool isValid = true;
-        for (int fieldIndex = 0; fieldIndex < table.int_0; fieldIndex++)
+        for (int fieldIndex = 0; fieldIndex < table.ColumnCount; fieldIndex++)
         {
             // Fields flagged RecalculateOnOpen or ShowSummary are not validated. In this file
             // RecalculateOnOpen marks field 0 when it is an object index; the same flag is handled
             // in ImportFromDataSet.
-            if (!table.method_62(fieldIndex).RecalculateOnOpen && !table.method_62(fieldIndex).ShowSummary)
+            if (!table.GetColumn(fieldIndex).RecalculateOnOpen && !table.GetColumn(fieldIndex).ShowSummary)
             {
                 // An exception while reading or checking a field is swallowed, and the loop moves
                 // on to the next field. The field that threw does not change isValid, so it can
@@ -1366,7 +1366,7 @@ internal class ProjectDataManager
                 {
                     // Only object 0, sub-row 0, row 0 is read. Each Validate method therefore
                     // places its copy as the first, and only, entry of a scratch project.
-                    PropertyValue value = table.method_68(model, 0, 0, 0, fieldIndex);
+                    PropertyValue value = table.GetValue(model, 0, 0, 0, fieldIndex);
                     RecentFile result = table.method_79(
                         model, fieldIndex, value, true, true, false, true);
                     // The first failing field shows its message and stops the loop. The user
@@ -1404,7 +1404,7 @@ internal class ProjectDataManager
             TableDefinition table = ProjectDataManager.FindTableByKind((TableDefinition.TableKind)tableIndex);
             // Tables flagged with bool_4 are never checked. The same tables are also left out of
             // export.
-            if (!table.bool_4)
+            if (!table.IsHidden)
             {
                 //create an alphabetical sorter for the object
                 //but ONLY if the primary key is a string. Indexes cannot be sorted this way.
@@ -1412,39 +1412,39 @@ internal class ProjectDataManager
                 // A sorter is built only when field 0 is a repairable key field. The object's
                 // label is used as the sort string, so duplicate detection works on labels, not on
                 // numeric indexes.
-                if (table.class162_0.Length > 0 && table.class162_0[0].EnableRepair)
+                if (table.Columns.Length > 0 && table.Columns[0].EnableRepair)
                     sorter = new ReliabilityWorkbench.Sorter(
                     ReliabilityWorkbench.Sorter.SortCriteria.STRING,
-                    ReliabilityWorkbench.Sorter.SortMethod.ASCENDING, model.CountItems(table.objectType_0));
+                    ReliabilityWorkbench.Sorter.SortMethod.ASCENDING, model.CountItems(table.ObjectKind));
 
 
-                for (int objectIndex = 0; objectIndex < model.CountItems(table.objectType_0); objectIndex++)
+                for (int objectIndex = 0; objectIndex < model.CountItems(table.ObjectKind); objectIndex++)
                 {
-                    int subCount = table.method_81(model, objectIndex);
+                    int subCount = table.GetGroupCount(model, objectIndex);
 
                     //add objects to the sorter
                     if (sorter != null)
                     {
                         // The slot is the sorter's tag. Duplicates found after sorting are written
                         // back through it, so it must carry the object's original index.
-                        ObjectSlot slot = new ObjectSlot(table.objectType_0, model, objectIndex, 0, 0);
+                        ObjectSlot slot = new ObjectSlot(table.ObjectKind, model, objectIndex, 0, 0);
                         sorter.SetValue(objectIndex, slot,
-                            model.GetLabel(table.objectType_0, objectIndex));
+                            model.GetLabel(table.ObjectKind, objectIndex));
                     }
 
                     for (int subIndex = 0; subIndex < subCount; subIndex++)
                     {
-                        int rowCount = table.method_82(model, objectIndex, subIndex);
+                        int rowCount = table.GetRowCount(model, objectIndex, subIndex);
                         for (int rowIndex = 0; rowIndex < rowCount; rowIndex++)
                         {
-                            for (int fieldIndex = 0; fieldIndex < table.int_0; fieldIndex++)
+                            for (int fieldIndex = 0; fieldIndex < table.ColumnCount; fieldIndex++)
                             {
-                                AnalysisOptions field = table.method_62(fieldIndex);
+                                AnalysisOptions field = table.GetColumn(fieldIndex);
 
                                 //register only saved fields
                                 if (!field.ShowDetails && !field.ExportResults)
                                 {
-                                    PropertyValue value = table.method_68(model, objectIndex, subIndex, rowIndex, fieldIndex);
+                                    PropertyValue value = table.GetValue(model, objectIndex, subIndex, rowIndex, fieldIndex);
                                     // The last argument is false here and true in
                                     // ValidateTableData, so a full-project check asks for a
                                     // different mode of the field check than the single-object
@@ -1452,8 +1452,8 @@ internal class ProjectDataManager
                                     RecentFile result = table.method_79(model, fieldIndex, value, true, true, false, false);
                                     // The object's label and the table name are attached so each
                                     // reported problem can be traced to its object and table.
-                                    result.Title = model.GetLabel(table.objectType_0, objectIndex);
-                                    result.Path = table.string_0;
+                                    result.Title = model.GetLabel(table.ObjectKind, objectIndex);
+                                    result.Path = table.Name;
                                     if (!result.IsActive)
                                     {
                                         results.IsDirty = false;
@@ -1465,7 +1465,7 @@ internal class ProjectDataManager
                                         // values.
                                         if (!result.IsDefault)
                                         {
-                                            table.method_69(model, objectIndex, subIndex, rowIndex, fieldIndex, result.Style);
+                                            table.SetValue(model, objectIndex, subIndex, rowIndex, fieldIndex, result.Style);
                                         }
                                     }
                                 }
@@ -1484,14 +1484,14 @@ internal class ProjectDataManager
                     // renames, so a run of equal keys is fully caught. With three "A" keys at
                     // positions 1, 2 and 3, position 3 and then position 2 are renamed, and
                     // position 1 keeps the original key.
-                    for (int position = model.CountItems(table.objectType_0) - 1; position >= 1; position--)
+                    for (int position = model.CountItems(table.ObjectKind) - 1; position >= 1; position--)
                     {
                         if (String.Compare(sorter.GetString(position), sorter.GetString(position - 1),
                         true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                         {
                             RecentFile conflict = new RecentFile();
                             conflict.Title = sorter.GetString(position);
-                            conflict.Path = table.string_0;
+                            conflict.Path = table.Name;
                             // The replacement key appends "_$#" and the sorted position to the
                             // shared value. For example, a duplicate "Pump" at sorted position 3
                             // becomes "Pump_$#3". Positions are distinct, so two renamed copies
@@ -1509,7 +1509,7 @@ internal class ProjectDataManager
                                 // the object index. The new key is then written to field 0 of
                                 // sub-row 0, row 0, which is where the key field sits.
                                 ObjectSlot slot = sorter.GetTag(position);
-                                table.method_69(model, slot.Index, 0, 0, 0, conflict.Style);
+                                table.SetValue(model, slot.Index, 0, 0, 0, conflict.Style);
                             }
                         }
                     }

@@ -262,7 +262,7 @@ internal class ProjectFile
 			{
 				TableDefinition candidate = ProjectDataManager.FindTableByKind((TableDefinition.TableKind)i);
 				// Tables with bool_4 set are left out of the file entirely.
-				bool skip = candidate.bool_4;
+				bool skip = candidate.IsHidden;
 				if (!skip)
 				{
 					tableIndices.Add(i);
@@ -272,11 +272,11 @@ internal class ProjectFile
 			for (int j = 0; j < tableIndices.Count; j++)
 			{
 				TableDefinition table = ProjectDataManager.FindTableByKind((TableDefinition.TableKind)tableIndices[j]);
-				binaryWriter.Write(table.string_0);
+				binaryWriter.Write(table.Name);
 				List<int> columnIndices = new List<int>();
-				for (int k = 0; k < table.int_0; k++)
+				for (int k = 0; k < table.ColumnCount; k++)
 				{
-					AnalysisOptions column = table.method_62(k);
+					AnalysisOptions column = table.GetColumn(k);
 					// A column is written only when neither ShowDetails nor ExportResults is set.
 					bool flag = !column.ShowDetails && !column.ExportResults;
 					if (flag)
@@ -287,7 +287,7 @@ internal class ProjectFile
 				binaryWriter.Write(columnIndices.Count);
 				for (int l = 0; l < columnIndices.Count; l++)
 				{
-					AnalysisOptions column = table.method_62(columnIndices[l]);
+					AnalysisOptions column = table.GetColumn(columnIndices[l]);
 					binaryWriter.Write(column.Name);
 					binaryWriter.Write((int)column.enum53_0);
 				}
@@ -296,33 +296,33 @@ internal class ProjectFile
 				// object with groups of 2 and 3 items plus an object with one group of 4 gives 9
 				// rows.
 				int rowCount = 0;
-				for (int m = 0; m < project.CountItems(table.objectType_0); m++)
+				for (int m = 0; m < project.CountItems(table.ObjectKind); m++)
 				{
-					int groupCount = table.method_81(project, m);
+					int groupCount = table.GetGroupCount(project, m);
 					for (int n = 0; n < groupCount; n++)
 					{
-						int itemCount = table.method_82(project, m, n);
+						int itemCount = table.GetRowCount(project, m, n);
 						rowCount += itemCount;
 					}
 				}
 				binaryWriter.Write(rowCount);
-				for (int objectIndex = 0; objectIndex < project.CountItems(table.objectType_0); objectIndex++)
+				for (int objectIndex = 0; objectIndex < project.CountItems(table.ObjectKind); objectIndex++)
 				{
-					int groupCount = table.method_81(project, objectIndex);
+					int groupCount = table.GetGroupCount(project, objectIndex);
 					for (int groupIndex = 0; groupIndex < groupCount; groupIndex++)
 					{
-						int itemCount = table.method_82(project, objectIndex, groupIndex);
+						int itemCount = table.GetRowCount(project, objectIndex, groupIndex);
 						for (int itemIndex = 0; itemIndex < itemCount; itemIndex++)
 						{
 							// A column with a type outside 0 to 3 writes nothing, and the loader
 							// reads nothing for such a type either.
 							for (int columnIndex = 0; columnIndex < columnIndices.Count; columnIndex++)
 							{
-								AnalysisOptions column = table.method_62(columnIndices[columnIndex]);
+								AnalysisOptions column = table.GetColumn(columnIndices[columnIndex]);
 								bool flag2 = column.enum53_0 == TableDefinition.ColumnDataType.const_0;
 								if (flag2)
 								{
-									PropertyValue value = table.method_68(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
+									PropertyValue value = table.GetValue(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
 									binaryWriter.Write(value.Label);
 								}
 								else
@@ -330,7 +330,7 @@ internal class ProjectFile
 									bool flag3 = column.enum53_0 == TableDefinition.ColumnDataType.const_1;
 									if (flag3)
 									{
-										PropertyValue value = table.method_68(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
+										PropertyValue value = table.GetValue(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
 										binaryWriter.Write(value.Number);
 									}
 									else
@@ -338,7 +338,7 @@ internal class ProjectFile
 										bool flag4 = column.enum53_0 == TableDefinition.ColumnDataType.const_2;
 										if (flag4)
 										{
-											PropertyValue value = table.method_68(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
+											PropertyValue value = table.GetValue(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
 											binaryWriter.Write(value.Amount);
 										}
 										else
@@ -346,7 +346,7 @@ internal class ProjectFile
 											bool flag5 = column.enum53_0 == TableDefinition.ColumnDataType.const_3;
 											if (flag5)
 											{
-												PropertyValue value = table.method_68(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
+												PropertyValue value = table.GetValue(project, objectIndex, groupIndex, itemIndex, columnIndices[columnIndex]);
 												binaryWriter.Write(value.IsActive);
 											}
 										}
@@ -415,7 +415,7 @@ internal class ProjectFile
 					bool flag = table != null;
 					if (flag)
 					{
-						columnIndices[k] = table.method_64(columnName);
+						columnIndices[k] = table.GetColumnIndex(columnName);
 					}
 					columnTypes[k] = binaryReader.ReadInt32();
 				}
@@ -460,11 +460,11 @@ internal class ProjectFile
 						bool flag6 = columnIndices[m] != -1 && !skipRow;
 						if (flag6)
 						{
-							AnalysisOptions column = table.method_62(columnIndices[m]);
+							AnalysisOptions column = table.GetColumn(columnIndices[m]);
 							// In tables other than const_0, column 0 with EnableRepair holds an ID
 							// string that is resolved to an object index. An empty or unknown ID
 							// stops that row from being applied.
-							bool flag7 = columnIndices[m] == 0 && column.EnableRepair && table.enum58_0 != TableDefinition.TableKind.const_0;
+							bool flag7 = columnIndices[m] == 0 && column.EnableRepair && table.Kind != TableDefinition.TableKind.const_0;
 							if (flag7)
 							{
 								bool flag8 = value.Label.Length == 0;
@@ -473,7 +473,7 @@ internal class ProjectFile
 									skipRow = true;
 									continue;
 								}
-								objectIndex = project.ResolveId(table.objectType_0, value.Label);
+								objectIndex = project.ResolveId(table.ObjectKind, value.Label);
 								bool flag9 = objectIndex == -1;
 								if (flag9)
 								{
@@ -529,28 +529,28 @@ internal class ProjectFile
 							bool flag16 = column.enum53_0 == TableDefinition.ColumnDataType.const_0;
 							if (flag16)
 							{
-								table.method_69(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
+								table.SetValue(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
 							}
 							else
 							{
 								bool flag17 = column.enum53_0 == TableDefinition.ColumnDataType.const_1;
 								if (flag17)
 								{
-									table.method_69(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
+									table.SetValue(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
 								}
 								else
 								{
 									bool flag18 = column.enum53_0 == TableDefinition.ColumnDataType.const_2;
 									if (flag18)
 									{
-										table.method_69(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
+										table.SetValue(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
 									}
 									else
 									{
 										bool flag19 = column.enum53_0 == TableDefinition.ColumnDataType.const_3;
 										if (flag19)
 										{
-											table.method_69(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
+											table.SetValue(project, objectIndex, groupIndex, itemIndex, columnIndices[m], value);
 										}
 									}
 								}

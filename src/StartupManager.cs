@@ -674,38 +674,38 @@ internal class StartupManager
 		}
 		// Failure models belong to the fault tree when the project has no RBD blocks, and to the
 		// RBD otherwise.
-		if (table.objectType_0 == FaultTreeModel.ObjectType.GATE || table.objectType_0 == FaultTreeModel.ObjectType.PRIMARYEVENT || table.objectType_0 == FaultTreeModel.ObjectType.FTLABEL || (table.objectType_0 == FaultTreeModel.ObjectType.FAILUREMODEL && project.RbdBlockCount() == 0))
+		if (table.ObjectKind == FaultTreeModel.ObjectType.GATE || table.ObjectKind == FaultTreeModel.ObjectType.PRIMARYEVENT || table.ObjectKind == FaultTreeModel.ObjectType.FTLABEL || (table.ObjectKind == FaultTreeModel.ObjectType.FAILUREMODEL && project.RbdBlockCount() == 0))
 		{
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Fault_Tree, false);
 			ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Fault_Tree, ModuleLicense.ViewKind.Diagram);
 			int index = -1;
 			if (link.ObjectGuid.Length > 0)
 			{
-				index = project.IndexOfName(table.objectType_0, link.ObjectGuid);
+				index = project.IndexOfName(table.ObjectKind, link.ObjectGuid);
 			}
 			if (index == -1 && link.ObjectId.Length > 0)
 			{
-				index = project.ResolveSecondaryId(table.objectType_0, link.ObjectId);
+				index = project.ResolveSecondaryId(table.ObjectKind, link.ObjectId);
 			}
 			if (index != -1)
 			{
 				int gateIndex = -1;
-				if (table.objectType_0 == FaultTreeModel.ObjectType.GATE)
+				if (table.ObjectKind == FaultTreeModel.ObjectType.GATE)
 				{
 					gateIndex = index;
 				}
-				else if (table.objectType_0 == FaultTreeModel.ObjectType.PRIMARYEVENT)
+				else if (table.ObjectKind == FaultTreeModel.ObjectType.PRIMARYEVENT)
 				{
 					// A primary event is shown through the first gate that lists it. If no gate
 					// does, the root gate is left unchanged.
 					gateIndex = StartupManager.FindEventTreeIndex(project, index);
 				}
-				else if (table.objectType_0 == FaultTreeModel.ObjectType.FTLABEL)
+				else if (table.ObjectKind == FaultTreeModel.ObjectType.FTLABEL)
 				{
 					Annotation3 label = project.GetRegister(index);
 					gateIndex = label.Index;
 				}
-				else if (table.objectType_0 == FaultTreeModel.ObjectType.FAILUREMODEL)
+				else if (table.ObjectKind == FaultTreeModel.ObjectType.FAILUREMODEL)
 				{
 					RuleGroup group = project.GetFailureModel(index);
 					group.IsLocked = true;
@@ -719,32 +719,32 @@ internal class StartupManager
 				return;
 			}
 		}
-		else if (table.objectType_0 == FaultTreeModel.ObjectType.RBDBLOCK || table.objectType_0 == FaultTreeModel.ObjectType.RBDLABEL || (table.objectType_0 == FaultTreeModel.ObjectType.FAILUREMODEL && project.RbdBlockCount() != 0))
+		else if (table.ObjectKind == FaultTreeModel.ObjectType.RBDBLOCK || table.ObjectKind == FaultTreeModel.ObjectType.RBDLABEL || (table.ObjectKind == FaultTreeModel.ObjectType.FAILUREMODEL && project.RbdBlockCount() != 0))
 		{
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.RBD, false);
 			ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.RBD, ModuleLicense.ViewKind.Diagram);
 			int rbdIndex = -1;
 			if (link.ObjectGuid.Length > 0)
 			{
-				rbdIndex = project.IndexOfName(table.objectType_0, link.ObjectGuid);
+				rbdIndex = project.IndexOfName(table.ObjectKind, link.ObjectGuid);
 			}
 			if (rbdIndex == -1 && link.ObjectId.Length > 0)
 			{
-				rbdIndex = project.ResolveSecondaryId(table.objectType_0, link.ObjectId);
+				rbdIndex = project.ResolveSecondaryId(table.ObjectKind, link.ObjectId);
 			}
 			if (rbdIndex != -1)
 			{
 				int blockIndex = -1;
-				if (table.objectType_0 == FaultTreeModel.ObjectType.RBDBLOCK)
+				if (table.ObjectKind == FaultTreeModel.ObjectType.RBDBLOCK)
 				{
 					blockIndex = rbdIndex;
 				}
-				else if (table.objectType_0 == FaultTreeModel.ObjectType.RBDLABEL)
+				else if (table.ObjectKind == FaultTreeModel.ObjectType.RBDLABEL)
 				{
 					TextAnnotation label = project.GetRbdLabel(rbdIndex);
 					blockIndex = label.Index;
 				}
-				else if (table.objectType_0 == FaultTreeModel.ObjectType.FAILUREMODEL)
+				else if (table.ObjectKind == FaultTreeModel.ObjectType.FAILUREMODEL)
 				{
 					RuleGroup group = project.GetFailureModel(rbdIndex);
 					group.IsLocked = true;
@@ -756,45 +756,45 @@ internal class StartupManager
 				return;
 			}
 		}
-		else if (table.objectType_0 == FaultTreeModel.ObjectType.MARKOVMODEL)
+		else if (table.ObjectKind == FaultTreeModel.ObjectType.MARKOVMODEL)
 		{
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Markov, false);
 			ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Markov, ModuleLicense.ViewKind.Diagram);
 			int markovIndex = -1;
 			if (link.ObjectGuid.Length > 0)
 			{
-				markovIndex = project.IndexOfName(table.objectType_0, link.ObjectGuid);
+				markovIndex = project.IndexOfName(table.ObjectKind, link.ObjectGuid);
 			}
 			if (markovIndex == -1 && link.ObjectId.Length > 0)
 			{
-				markovIndex = project.ResolveSecondaryId(table.objectType_0, link.ObjectId);
+				markovIndex = project.ResolveSecondaryId(table.ObjectKind, link.ObjectId);
 			}
 			if (markovIndex != -1)
 			{
 				project.BlockCount = markovIndex;
 			}
 		}
-		else if (table.objectType_0 == FaultTreeModel.ObjectType.FMBLOCK || table.objectType_0 == FaultTreeModel.ObjectType.FMMODE)
+		else if (table.ObjectKind == FaultTreeModel.ObjectType.FMBLOCK || table.ObjectKind == FaultTreeModel.ObjectType.FMMODE)
 		{
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.FMECA, false);
 			ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.FMECA, ModuleLicense.ViewKind.Failure_Modes);
 			int fmecaIndex = -1;
 			if (link.ObjectGuid.Length > 0)
 			{
-				fmecaIndex = project.IndexOfName(table.objectType_0, link.ObjectGuid);
+				fmecaIndex = project.IndexOfName(table.ObjectKind, link.ObjectGuid);
 			}
 			if (fmecaIndex == -1 && link.ObjectId.Length > 0)
 			{
-				fmecaIndex = project.ResolveSecondaryId(table.objectType_0, link.ObjectId);
+				fmecaIndex = project.ResolveSecondaryId(table.ObjectKind, link.ObjectId);
 			}
 			if (fmecaIndex != -1)
 			{
-				if (table.objectType_0 == FaultTreeModel.ObjectType.FMBLOCK)
+				if (table.ObjectKind == FaultTreeModel.ObjectType.FMBLOCK)
 				{
 					ModelData block = project.GetLayer(fmecaIndex);
 					block.IsPinned = true;
 				}
-				else if (table.objectType_0 == FaultTreeModel.ObjectType.FMMODE)
+				else if (table.ObjectKind == FaultTreeModel.ObjectType.FMMODE)
 				{
 					FmMode mode = project.GetWire(fmecaIndex);
 					mode.IsVisible = true;
@@ -808,18 +808,18 @@ internal class StartupManager
 				}
 			}
 		}
-		else if (table.objectType_0 == FaultTreeModel.ObjectType.PDBLOCK)
+		else if (table.ObjectKind == FaultTreeModel.ObjectType.PDBLOCK)
 		{
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
 			ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Prediction, ModuleLicense.ViewKind.Grid);
 			int predictionIndex = -1;
 			if (link.ObjectGuid.Length > 0)
 			{
-				predictionIndex = project.IndexOfName(table.objectType_0, link.ObjectGuid);
+				predictionIndex = project.IndexOfName(table.ObjectKind, link.ObjectGuid);
 			}
 			if (predictionIndex == -1 && link.ObjectId.Length > 0)
 			{
-				predictionIndex = project.ResolveSecondaryId(table.objectType_0, link.ObjectId);
+				predictionIndex = project.ResolveSecondaryId(table.ObjectKind, link.ObjectId);
 			}
 			if (predictionIndex != -1)
 			{
@@ -827,18 +827,18 @@ internal class StartupManager
 				block.IsEnabled = true;
 			}
 		}
-		else if (table.objectType_0 == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
+		else if (table.ObjectKind == FaultTreeModel.ObjectType.ALLOCATIONBLOCK)
 		{
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Reliability_Allocation, false);
 			ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Reliability_Allocation, ModuleLicense.ViewKind.Grid);
 			int allocationIndex = -1;
 			if (link.ObjectGuid.Length > 0)
 			{
-				allocationIndex = project.IndexOfName(table.objectType_0, link.ObjectGuid);
+				allocationIndex = project.IndexOfName(table.ObjectKind, link.ObjectGuid);
 			}
 			if (allocationIndex == -1 && link.ObjectId.Length > 0)
 			{
-				allocationIndex = project.ResolveSecondaryId(table.objectType_0, link.ObjectId);
+				allocationIndex = project.ResolveSecondaryId(table.ObjectKind, link.ObjectId);
 			}
 			if (allocationIndex != -1)
 			{
@@ -846,27 +846,27 @@ internal class StartupManager
 				allocation.IsActive = true;
 			}
 		}
-		else if (table.objectType_0 == FaultTreeModel.ObjectType.SSAFAILURE || table.objectType_0 == FaultTreeModel.ObjectType.SSAFUNCTION)
+		else if (table.ObjectKind == FaultTreeModel.ObjectType.SSAFAILURE || table.ObjectKind == FaultTreeModel.ObjectType.SSAFUNCTION)
 		{
 			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Safety_Assessment, false);
 			ModuleLicense.SetViewFor(ModuleLicense.ModuleKind.Safety_Assessment, ModuleLicense.ViewKind.Grid);
 			int safetyIndex = -1;
 			if (link.ObjectGuid.Length > 0)
 			{
-				safetyIndex = project.IndexOfName(table.objectType_0, link.ObjectGuid);
+				safetyIndex = project.IndexOfName(table.ObjectKind, link.ObjectGuid);
 			}
 			if (safetyIndex == -1 && link.ObjectId.Length > 0)
 			{
-				safetyIndex = project.ResolveSecondaryId(table.objectType_0, link.ObjectId);
+				safetyIndex = project.ResolveSecondaryId(table.ObjectKind, link.ObjectId);
 			}
 			if (safetyIndex != -1)
 			{
-				if (table.objectType_0 == FaultTreeModel.ObjectType.SSAFAILURE)
+				if (table.ObjectKind == FaultTreeModel.ObjectType.SSAFAILURE)
 				{
 					EventNode2 failure = project.GetModule(safetyIndex);
 					failure.IsEnabled = true;
 				}
-				else if (table.objectType_0 == FaultTreeModel.ObjectType.SSAFUNCTION)
+				else if (table.ObjectKind == FaultTreeModel.ObjectType.SSAFUNCTION)
 				{
 					ModelNodeData function = project.GetInput(safetyIndex);
 					function.IsExpanded = true;

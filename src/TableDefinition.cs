@@ -134,22 +134,17 @@ internal partial class TableDefinition
 	public ReliabilityWorkbench.SortProperties SortSettings = new ReliabilityWorkbench.SortProperties();
 	public int SelectedLayoutIndex;
 
-	public string string_0 => Name;
 	public string TableName => Name;
 	public string Id => Name;
-	public string string_2 => Description;
 	public string Caption => Description;
 	public string DefaultText => Description;
 	public string DisplayName => Description;
-	public TableKind enum58_0 => Kind;
 	public TableKind kind => Kind;
 	public TableKind tableKind => Kind;
 	public TableKind toolTypeID => Kind;
 	public TableKind MainObjectType => Kind;
-	public FaultTreeModel.ObjectType objectType_0 => ObjectKind;
 	public FaultTreeModel.ObjectType objectType => ObjectKind;
 	public FaultTreeModel.ObjectType ObjectType => ObjectKind;
-	public bool bool_4 => IsHidden;
 	public bool IsReportOnly => IsHidden;
 	public bool IsReadOnly => IsHidden;
 	public bool IsSystem => IsHidden;
@@ -159,10 +154,8 @@ internal partial class TableDefinition
 	public bool isLinkObject => SupportsLinks;
 	public bool IsSpellCheckable => !IsHidden;
 	public bool HasRowRestriction => enum56_0 == TableCategory.Entries;
-	public AnalysisOptions[] class162_0 => Columns;
 	public AnalysisOptions[] Fields => Columns;
 	public int ColumnCount => Columns.Length;
-	public int int_0 => ColumnCount;
 	public int FieldCount => ColumnCount;
 	public int noColumns => ColumnCount;
 	public int numberOfTableColumns => ColumnCount;
@@ -182,7 +175,6 @@ internal partial class TableDefinition
 	// ---------------------------------------------------------------- columns
 
 	public AnalysisOptions GetColumn(int index) => Columns[index];
-	public AnalysisOptions method_62(int index) => GetColumn(index);
 	public AnalysisOptions GetField(int index) => GetColumn(index);
 	public AnalysisOptions GetColumnOptions(int index) => GetColumn(index);
 	public AnalysisOptions GetColumnSettings(int index) => GetColumn(index);
@@ -190,7 +182,6 @@ internal partial class TableDefinition
 	public AnalysisOptions IncludeColumn(int index) => GetColumn(index);
 
 	public string GetColumnName(int index) => Columns[index].Name;
-	public string method_65(int index) => GetColumnName(index);
 
 	public string GetColumnCaption(int index) => Translator.Translate(Columns[index].Description);
 	public string GetFieldLabel(int index) => GetColumnCaption(index);
@@ -201,7 +192,6 @@ internal partial class TableDefinition
 	public string GetFieldDescription(FaultTreeModel model, int index) => GetColumnCaption(model, index);
 
 	public ColumnDataType GetColumnType(int index) => Columns[index].DataType;
-	public ColumnDataType method_67(int index) => GetColumnType(index);
 
 	/// <summary>The column with this name, ignoring case, or -1.</summary>
 	public int GetColumnIndex(string name)
@@ -213,7 +203,6 @@ internal partial class TableDefinition
 		}
 		return -1;
 	}
-	public int method_64(string name) => GetColumnIndex(name);
 	public int IndexOfColumn(string name) => GetColumnIndex(name);
 
 	public AnalysisOptions FindColumn(string name)
@@ -231,7 +220,6 @@ internal partial class TableDefinition
 			return 1;
 		return childCount(GetObject(model, objectIndex));
 	}
-	public int method_81(FaultTreeModel model, int objectIndex) => GetGroupCount(model, objectIndex);
 	public int GetSubItemCount(FaultTreeModel model, int objectIndex) => GetGroupCount(model, objectIndex);
 	public int GetObjectCount(FaultTreeModel model, int objectIndex) => GetGroupCount(model, objectIndex);
 	public int GetSubTableCount(FaultTreeModel model, int objectIndex) => GetGroupCount(model, objectIndex);
@@ -245,7 +233,6 @@ internal partial class TableDefinition
 		object entry = itemCount == null ? null : GetRow(model, objectIndex, groupIndex, false);
 		return itemCount == null ? 1 : entry == null ? 0 : itemCount(entry);
 	}
-	public int method_82(FaultTreeModel model, int objectIndex, int groupIndex) => GetRowCount(model, objectIndex, groupIndex);
 	public int GetEntryCount(FaultTreeModel model, int objectIndex, int groupIndex) => GetRowCount(model, objectIndex, groupIndex);
 	public int GetSubObjectCount(FaultTreeModel model, int objectIndex, int groupIndex) => GetRowCount(model, objectIndex, groupIndex);
 	public int NoRows(FaultTreeModel model, int objectIndex, int groupIndex) => GetRowCount(model, objectIndex, groupIndex);
@@ -302,7 +289,6 @@ internal partial class TableDefinition
 		}
 		return value;
 	}
-	public PropertyValue method_68(FaultTreeModel model, int objectIndex, int groupIndex, int itemIndex, int column) => GetValue(model, objectIndex, groupIndex, itemIndex, column);
 	public PropertyValue GetCellValue(FaultTreeModel model, int objectIndex, int groupIndex, int itemIndex, int column) => GetValue(model, objectIndex, groupIndex, itemIndex, column);
 
 	/// <summary>
@@ -347,7 +333,6 @@ internal partial class TableDefinition
 			Write(c.Path[c.Path.Length - 1], owner, FromValue(c, value));
 		return true;
 	}
-	public bool method_69(FaultTreeModel model, int objectIndex, int groupIndex, int itemIndex, int column, PropertyValue value) => SetValue(model, objectIndex, groupIndex, itemIndex, column, value);
 
 	/// <summary>
 	/// Checks one value against its column: text within its length class, numbers within the
