@@ -112,7 +112,7 @@ internal static class ChangeNotifier
 		}
 		TableDefinition.TableKind kind = activeTables[(int)moduleKind];
 		TableDefinition table = ProjectDataManager.FindTableByKind(kind);
-		if (table == null || table.IsHidden || !table.method_80(moduleKind))
+		if (table == null || table.IsHidden || !table.BelongsToModule(moduleKind))
 		{
 			return ChangeNotifier.GetModuleTable(moduleKind);
 		}
@@ -550,7 +550,7 @@ internal static class ChangeNotifier
 		for (int i = 0; i < ProjectDataManager.GetTableCount(); i++)
 		{
 			TableDefinition table = ProjectDataManager.FindTableByKind((TableDefinition.TableKind)i);
-			if (table != null && !table.IsHidden && table.method_80(module))
+			if (table != null && !table.IsHidden && table.BelongsToModule(module))
 			{
 				ToolStripMenuItem item = new ToolStripMenuItem(Translator.Translate(table.Description));
 				item.Tag = table.Kind;

@@ -211,8 +211,8 @@ internal class ProjectDataManager
             TableDefinition table = ProjectDataManager.tableDefinitions[index];
             if (String.Compare(table.Name, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 return table;
-            if (table.string_1.Length > 0 &&
-                String.Compare(table.string_1, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+            if (table.AlternateName.Length > 0 &&
+                String.Compare(table.AlternateName, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 return table;
         }
         return null;
@@ -229,8 +229,8 @@ internal class ProjectDataManager
             TableDefinition table = ProjectDataManager.tableDefinitions[index];
             if (String.Compare(table.Name, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 return index;
-            if (table.string_1.Length > 0 &&
-                String.Compare(table.string_1, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+            if (table.AlternateName.Length > 0 &&
+                String.Compare(table.AlternateName, name, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 return index;
         }
         return -1;
@@ -260,7 +260,7 @@ internal class ProjectDataManager
 
     public static TableDefinition.TableCategory GetTableCategory(int tableIndex)
     {
-        return ProjectDataManager.tableDefinitions[tableIndex].enum56_0;
+        return ProjectDataManager.tableDefinitions[tableIndex].Category;
     }
 
     /// <summary>
@@ -268,7 +268,7 @@ internal class ProjectDataManager
     /// </summary>
     public static bool CheckTableRule(int tableIndex, ModuleLicense.ModuleKind module)
     {
-        return ProjectDataManager.tableDefinitions[tableIndex].method_80(module);
+        return ProjectDataManager.tableDefinitions[tableIndex].BelongsToModule(module);
     }
 
     public static FaultTreeModel.ObjectType GetTableObjectKind(int tableIndex)
@@ -1367,7 +1367,7 @@ internal class ProjectDataManager
                     // Only object 0, sub-row 0, row 0 is read. Each Validate method therefore
                     // places its copy as the first, and only, entry of a scratch project.
                     PropertyValue value = table.GetValue(model, 0, 0, 0, fieldIndex);
-                    RecentFile result = table.method_79(
+                    RecentFile result = table.CheckValue(
                         model, fieldIndex, value, true, true, false, true);
                     // The first failing field shows its message and stops the loop. The user
                     // therefore sees at most one message per call.
@@ -1449,7 +1449,7 @@ internal class ProjectDataManager
                                     // ValidateTableData, so a full-project check asks for a
                                     // different mode of the field check than the single-object
                                     // editor check does.
-                                    RecentFile result = table.method_79(model, fieldIndex, value, true, true, false, false);
+                                    RecentFile result = table.CheckValue(model, fieldIndex, value, true, true, false, false);
                                     // The object's label and the table name are attached so each
                                     // reported problem can be traced to its object and table.
                                     result.Title = model.GetLabel(table.ObjectKind, objectIndex);

@@ -344,7 +344,7 @@ internal partial class TableDefinition
 			default:
 				// No object of the model is known to fill this table: it has no rows and is
 				// neither saved nor checked.
-				enum56_0 = TableCategory.Results;
+				Category = TableCategory.Results;
 				ObjectKind = FaultTreeModel.ObjectType.NULLOBJECT;
 				IsHidden = true;
 				break;
@@ -367,7 +367,7 @@ internal partial class TableDefinition
 		Name = name;
 		Description = description;
 		ObjectKind = FaultTreeModel.ObjectType.PROJECT;
-		enum56_0 = TableCategory.Settings;
+		Category = TableCategory.Settings;
 		AddMembers(typeof(FaultTreeModel), new MemberInfo[0]);
 		// Positions the project settings form reads its limits from.
 		Pin(10, "SearchPageSize", 1, 100);
@@ -390,7 +390,7 @@ internal partial class TableDefinition
 		Name = name;
 		Description = description;
 		ObjectKind = FaultTreeModel.ObjectType.PROJECT;
-		enum56_0 = TableCategory.Settings;
+		Category = TableCategory.Settings;
 		IsHidden = true;
 	}
 
@@ -406,9 +406,9 @@ internal partial class TableDefinition
 		Name = name;
 		Description = description;
 		ObjectKind = type;
-		enum56_0 = (type >= FaultTreeModel.ObjectType.PSEUDOGATE && type <= FaultTreeModel.ObjectType.RBDPSEUDOEVENT) ? TableCategory.Results : TableCategory.Objects;
-		SupportsLinks = enum56_0 == TableCategory.Objects;
-		IsSortable = enum56_0 == TableCategory.Objects;
+		Category = (type >= FaultTreeModel.ObjectType.PSEUDOGATE && type <= FaultTreeModel.ObjectType.RBDPSEUDOEVENT) ? TableCategory.Results : TableCategory.Objects;
+		SupportsLinks = Category == TableCategory.Objects;
+		IsSortable = Category == TableCategory.Objects;
 		Column key = Add("ID", ColumnRole.Key, ColumnDataType.String);
 		key.Options.EnableRepair = true;
 		key.Options.LengthLimit = LengthLimit.Long;
@@ -469,7 +469,7 @@ internal partial class TableDefinition
 		Name = name;
 		Description = description;
 		ObjectKind = type;
-		enum56_0 = TableCategory.Entries;
+		Category = TableCategory.Entries;
 		childCount = o => count((TOwner)o);
 		childGet = (o, i) => get((TOwner)o, i);
 		childAdd = o => add((TOwner)o);
@@ -654,7 +654,7 @@ internal partial class TableDefinition
 	/// </summary>
 	private void TimeProfile(string time, string unavailability, string frequency, string unreliability, string intensity)
 	{
-		enum56_0 = TableCategory.Results;
+		Category = TableCategory.Results;
 		IsHidden = true;
 		columns[0].Options.Name = "PseudoGate";
 		Place(2, "Time", time, "Time");
@@ -746,7 +746,7 @@ internal partial class TableDefinition
 	/// <summary>The output points of a Markov model (MarkovModel.GetResult), at the positions the model form reads.</summary>
 	private void MarkovResults()
 	{
-		enum56_0 = TableCategory.Results;
+		Category = TableCategory.Results;
 		IsHidden = true;
 		Place(2, "Time", "Depth", "Time");
 		Place(3, "Unavailability", "Width", "Unavailability");
@@ -813,7 +813,7 @@ internal partial class TableDefinition
 	private void PredictionReport()
 	{
 		Objects("Standard", "Standard", FaultTreeModel.ObjectType.PDBLOCK);
-		enum56_0 = TableCategory.Results;
+		Category = TableCategory.Results;
 		SupportsLinks = IsSortable = false;
 		RepeatOf(TableKind.const_20);
 		columns[0].Options.Name = columns[0].Options.Description = "ObjectIndex";
@@ -1078,7 +1078,7 @@ internal partial class TableDefinition
 	{
 		Objects("Correlation", "Confidence correlation", FaultTreeModel.ObjectType.PSEUDOMODEL);
 		columns.RemoveRange(1, columns.Count - 1);
-		enum56_0 = TableCategory.Results;
+		Category = TableCategory.Results;
 		SupportsLinks = IsSortable = false;
 		RepeatOf(TableKind.const_77);
 		Result<Channel, string>("FailureModelID", "Failure Model ID", (m, c) => CorrelatedModel(m, c).Name);
@@ -1106,7 +1106,7 @@ internal partial class TableDefinition
 	{
 		Entries<FaultTreeModel, TRow>(name, description, FaultTreeModel.ObjectType.PROJECT, m => rows(m).Count, (m, i) => rows(m)[i], m => rows(m).Count);
 		columns.RemoveRange(2, columns.Count - 2);
-		enum56_0 = TableCategory.Results;
+		Category = TableCategory.Results;
 		IsHidden = true;
 	}
 

@@ -120,11 +120,11 @@ internal partial class TableDefinition
 	}
 
 	public string Name;
-	public string string_1 = "";
+	public string AlternateName = "";
 	public string Description;
 	public TableKind Kind;
 	public FaultTreeModel.ObjectType ObjectKind;
-	public TableCategory enum56_0;
+	public TableCategory Category;
 	/// <summary>Set for tables that are not saved, validated or imported (results).</summary>
 	public bool IsHidden;
 	public bool SupportsLinks;
@@ -153,7 +153,7 @@ internal partial class TableDefinition
 	public bool IsLinkTarget => SupportsLinks;
 	public bool isLinkObject => SupportsLinks;
 	public bool IsSpellCheckable => !IsHidden;
-	public bool HasRowRestriction => enum56_0 == TableCategory.Entries;
+	public bool HasRowRestriction => Category == TableCategory.Entries;
 	public AnalysisOptions[] Fields => Columns;
 	public int ColumnCount => Columns.Length;
 	public int FieldCount => ColumnCount;
@@ -340,7 +340,7 @@ internal partial class TableDefinition
 	/// IsActive false with a message in Name and, where one exists, the corrected value in Style
 	/// (IsDefault false).
 	/// </summary>
-	public RecentFile method_79(FaultTreeModel model, int column, PropertyValue value, bool checkText, bool checkNumbers, bool checkEmpty, bool editing)
+	public RecentFile CheckValue(FaultTreeModel model, int column, PropertyValue value, bool checkText, bool checkNumbers, bool checkEmpty, bool editing)
 	{
 		RecentFile result = new RecentFile();
 		result.IsActive = true;
@@ -385,7 +385,7 @@ internal partial class TableDefinition
 	}
 
 	/// <summary>True when the table's object type belongs to the module.</summary>
-	public bool method_80(ModuleLicense.ModuleKind module)
+	public bool BelongsToModule(ModuleLicense.ModuleKind module)
 	{
 		return Array.IndexOf(ModuleObjects(module), ObjectKind) >= 0;
 	}

@@ -321,7 +321,7 @@ public class ReportTests
 		TableDefinition table = ProjectDataManager.FindTableByKind(TableDefinition.TableKind.Project);
 		PropertyValue value = new PropertyValue();
 		value.Amount = double.MinValue;
-		RecentFile result = table.method_79(project, table.GetColumnIndex("SyncScaleX"), value, true, true, false, true);
+		RecentFile result = table.CheckValue(project, table.GetColumnIndex("SyncScaleX"), value, true, true, false, true);
 		Assert.Equal("Reliability target is out of range", result.Name);
 	}
 
