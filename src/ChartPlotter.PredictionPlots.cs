@@ -297,10 +297,10 @@ internal partial class ChartPlotter
                         CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_537, scopeValue);	// Temperature Non Operating
 
 
-                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_2)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_2)
                             CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_256, scopeValue);
 
-                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_5)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_5)
                         {
                             RankedEntry param3 = CodeRegistry.GetParameter(element, CodeRegistry.ParameterId.const_721);	// Temperature start 
                             RankedEntry param4 = CodeRegistry.GetParameter(element, CodeRegistry.ParameterId.const_720);	// Temperature operate				
@@ -317,7 +317,7 @@ internal partial class ChartPlotter
                             }
                         }
 
-                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_3)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_3)
                         {
                             // Each of the five phase slots is shifted only when its phase
                             // temperature is set. The end time and the phase temperature keep
@@ -396,7 +396,7 @@ internal partial class ChartPlotter
                         // temperature environment parameter depends on the catalog kind: const_4
                         // blocks take the converted value from ToGjb299BEnvironment.
                         CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_45, allEnvironments[j]);
-                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
                             CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.ToGjb299BEnvironment((CodeRegistry.DurationKind)allEnvironments[j]));
                         else
                             CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_763, allEnvironments[j]);
@@ -409,7 +409,7 @@ internal partial class ChartPlotter
                     double mainValue = GetBlockValue(selected);
 
                     // Fill
-                    LabelPair _project = CodeRegistry.list_2[allEnvironments[j]];
+                    LabelPair _project = CodeRegistry.Codes[allEnvironments[j]];
                     mainValues.Add(mainValue);
                     xlabels.Add(_project.Title);
                     popups.Add(_project.Description + " " + GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
@@ -444,7 +444,7 @@ internal partial class ChartPlotter
                 CodeRegistry.CatalogKind expression_high_type = project.RegistryCatalogKind;
                 if (selected != null)
                 {
-                    ScenarioData info = CodeRegistry.list_0[(int)selected.Kind];
+                    ScenarioData info = CodeRegistry.Components[(int)selected.Kind];
                     expression_high_type = (CodeRegistry.CatalogKind)info.MinIndex;
                 }
                 double result = 0;
@@ -463,7 +463,7 @@ internal partial class ChartPlotter
                             CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_11, (int)project.DurationKinds[i]);
                             CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_45, (int)project.DurationKinds2[i]);
                             // temperature environment
-                            if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
+                            if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
                                 CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.ToGjb299BEnvironment(project.DurationKinds3[i]));
                             else
                                 CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_763, (int)project.DurationKinds3[i]);
@@ -498,11 +498,11 @@ internal partial class ChartPlotter
                         // the project's when the system level is plotted. Other kinds get the
                         // temperature alone.
                         if (expression_high_type == CodeRegistry.CatalogKind.const_0)
-                            txt = CodeRegistry.list_2[(int)project.DurationKinds[i]].Title;
+                            txt = CodeRegistry.Codes[(int)project.DurationKinds[i]].Title;
                         else if (expression_high_type == CodeRegistry.CatalogKind.const_1)
-                            txt = CodeRegistry.list_2[(int)project.DurationKinds2[i]].Title;
+                            txt = CodeRegistry.Codes[(int)project.DurationKinds2[i]].Title;
                         else if ((expression_high_type == CodeRegistry.CatalogKind.const_4) || (expression_high_type == CodeRegistry.CatalogKind.const_6) || (expression_high_type == CodeRegistry.CatalogKind.const_7))
-                            txt = CodeRegistry.list_2[(int)project.DurationKinds3[i]].Title;
+                            txt = CodeRegistry.Codes[(int)project.DurationKinds3[i]].Title;
 
                         if (txt.Length > 0)
                             txt += " ";

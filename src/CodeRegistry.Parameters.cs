@@ -859,11 +859,11 @@ internal partial class CodeRegistry
 	{
 		for (int i = 0; i < kindNames.Length; i += 2)
 		{
-			list_0[(int)kindNames[i]].Notes = Translator.Translate((string)kindNames[i + 1]) + " (" + kindNames[i] + ")";
+			componentTypes[(int)kindNames[i]].Notes = Translator.Translate((string)kindNames[i + 1]) + " (" + kindNames[i] + ")";
 		}
 		for (int i = 0; i < choiceLabels.Length; i += 2)
 		{
-			list_2[(int)choiceLabels[i]].Title = Translator.Translate((string)choiceLabels[i + 1]);
+			valueLabels[(int)choiceLabels[i]].Title = Translator.Translate((string)choiceLabels[i + 1]);
 		}
 		for (int i = 0; i < ParameterCount; i++)
 		{
@@ -888,15 +888,15 @@ internal partial class CodeRegistry
 			{
 				int code = choiceParameters[i][j];
 				parameter.Selections.Add(code);
-				if (list_2[code].Title.Length == 0)
+				if (valueLabels[code].Title.Length == 0)
 				{
-					list_2[code].Title = code.ToString();
+					valueLabels[code].Title = code.ToString();
 				}
 			}
 		}
 		for (int i = 0; i < kindParameterIds.Length; i++)
 		{
-			ScenarioData type = list_0[kindParameterIds[i][0]];
+			ScenarioData type = componentTypes[kindParameterIds[i][0]];
 			for (int j = 1; j < kindParameterIds[i].Length; j++)
 			{
 				int id = kindParameterIds[i][j];
@@ -913,7 +913,7 @@ internal partial class CodeRegistry
 		{
 			for (int j = 1; j < kindResultIds[i].Length; j++)
 			{
-				list_0[kindResultIds[i][0]].Offsets.Add(kindResultIds[i][j]);
+				componentTypes[kindResultIds[i][0]].Offsets.Add(kindResultIds[i][j]);
 			}
 		}
 	}

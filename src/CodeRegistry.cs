@@ -454,24 +454,23 @@ internal partial class CodeRegistry
 	private const double RateScale = 1.0e-6;
 
 	/// <summary>Component types, indexed by ComponentKind.</summary>
-	public static List<ScenarioData> list_0;
+	private static List<ScenarioData> componentTypes;
 	/// <summary>Parameter definitions, indexed by ParameterId.</summary>
 	public static ScenarioSummary[] Parameters;
 	/// <summary>Labels of the value codes (environments, qualities, choices).</summary>
-	public static LabelPair[] list_2;
-	public static ScenarioSummary[] list_1;
+	private static LabelPair[] valueLabels;
 
-	public static List<ScenarioData> Components { get { return list_0; } }
-	public static List<ScenarioData> ComponentTypes { get { return list_0; } }
-	public static List<ScenarioData> Categories { get { return list_0; } }
-	public static ScenarioData[] Catalog { get { return list_0.ToArray(); } }
-	public static ScenarioData[] KindData { get { return list_0.ToArray(); } }
-	public static ScenarioData[] Templates { get { return list_0.ToArray(); } }
+	public static List<ScenarioData> Components { get { return componentTypes; } }
+	public static List<ScenarioData> ComponentTypes { get { return componentTypes; } }
+	public static List<ScenarioData> Categories { get { return componentTypes; } }
+	public static ScenarioData[] Catalog { get { return componentTypes.ToArray(); } }
+	public static ScenarioData[] KindData { get { return componentTypes.ToArray(); } }
+	public static ScenarioData[] Templates { get { return componentTypes.ToArray(); } }
 	public static ScenarioSummary[] Groups { get { return Parameters; } }
-	public static LabelPair[] Codes { get { return list_2; } }
-	public static LabelPair[] Options { get { return list_2; } }
-	public static LabelPair[] Choices { get { return list_2; } }
-	public static LabelPair[] Items { get { return list_2; } }
+	public static LabelPair[] Codes { get { return valueLabels; } }
+	public static LabelPair[] Options { get { return valueLabels; } }
+	public static LabelPair[] Choices { get { return valueLabels; } }
+	public static LabelPair[] Items { get { return valueLabels; } }
 
 	private static readonly string[] catalogNames = new string[]
 	{
@@ -499,7 +498,7 @@ internal partial class CodeRegistry
 		ReliabilityCalculator.ScaleFactor = RateScale;
 		EmissionCalculator.BaseScalingFactor = RateScale;
 		RateCalculator.InitializeLookupTable();
-		list_0 = new List<ScenarioData>();
+		componentTypes = new List<ScenarioData>();
 		for (int k = 0; k < KindCount; k++)
 		{
 			ScenarioData type = new ScenarioData();
@@ -509,7 +508,7 @@ internal partial class CodeRegistry
 			type.Notes = type.Name;
 			type.Indices.Add((int)ParameterId.Quantity);
 			type.Baselines.Add(new Reading(1, 1.0));
-			list_0.Add(type);
+			componentTypes.Add(type);
 		}
 		Parameters = new ScenarioSummary[ParameterCount];
 		for (int i = 0; i < ParameterCount; i++)
@@ -522,11 +521,10 @@ internal partial class CodeRegistry
 		Parameters[(int)ParameterId.RepairTime].Name = Translator.Translate("MTTR");
 		Parameters[(int)ParameterId.RepairTime].CurrentStage = ScenarioSummary.Stage.Second;
 		Parameters[(int)ParameterId.Unavailability].CurrentStage = ScenarioSummary.Stage.Second;
-		list_1 = Parameters;
-		list_2 = new LabelPair[ValueCodeCount];
+		valueLabels = new LabelPair[ValueCodeCount];
 		for (int i = 0; i < ValueCodeCount; i++)
 		{
-			list_2[i] = new LabelPair();
+			valueLabels[i] = new LabelPair();
 		}
 		LoadParameterLists();
 	}
@@ -610,11 +608,11 @@ internal partial class CodeRegistry
 
 	private static int IndexOfParameter(RbdBlock block, int parameterId)
 	{
-		if (block == null || list_0 == null || (int)block.Kind < 0 || (int)block.Kind >= list_0.Count)
+		if (block == null || componentTypes == null || (int)block.Kind < 0 || (int)block.Kind >= componentTypes.Count)
 		{
 			return -1;
 		}
-		List<int> indices = list_0[(int)block.Kind].Indices;
+		List<int> indices = componentTypes[(int)block.Kind].Indices;
 		for (int i = 0; i < indices.Count && i < block.Entries.Length; i++)
 		{
 			if (indices[i] == parameterId)
@@ -718,8 +716,8 @@ internal partial class CodeRegistry
 		{
 			return "";
 		}
-		int a = list_0[(int)destination].MinIndex;
-		int b = list_0[(int)source].MinIndex;
+		int a = componentTypes[(int)destination].MinIndex;
+		int b = componentTypes[(int)source].MinIndex;
 		if (a == b)
 		{
 			return "";
@@ -729,9 +727,9 @@ internal partial class CodeRegistry
 
 	public static int FindComponentKind(CatalogKind catalog, string text)
 	{
-		for (int i = 0; i < list_0.Count; i++)
+		for (int i = 0; i < componentTypes.Count; i++)
 		{
-			if (list_0[i].MinIndex == (int)catalog && string.Compare(list_0[i].Notes, text, true) == 0)
+			if (componentTypes[i].MinIndex == (int)catalog && string.Compare(componentTypes[i].Notes, text, true) == 0)
 			{
 				return i;
 			}
@@ -742,7 +740,7 @@ internal partial class CodeRegistry
 	/// <summary>The first choice parameter of the kind's type (its sub-category), or -1.</summary>
 	public static int FindSubCategoryParameter(ComponentKind kind)
 	{
-		List<int> indices = list_0[(int)kind].Indices;
+		List<int> indices = componentTypes[(int)kind].Indices;
 		for (int i = 0; i < indices.Count; i++)
 		{
 			ScenarioSummary parameter = Parameters[indices[i]];
@@ -762,7 +760,7 @@ internal partial class CodeRegistry
 	public static FlagSet GetDeratingFlags(ComponentKind kind)
 	{
 		FlagSet flags = new FlagSet();
-		ScenarioData type = list_0[(int)kind];
+		ScenarioData type = componentTypes[(int)kind];
 		flags.SecondFlag = type.Indices.Contains((int)ParameterId.const_6);
 		flags.ThirdFlag = type.Indices.Contains((int)ParameterId.const_7);
 		flags.FourthFlag = type.Indices.Contains((int)ParameterId.const_8);
@@ -773,7 +771,7 @@ internal partial class CodeRegistry
 	/// <summary>The first kind of the catalogue that offers derating, else its first kind: a new derating's category.</summary>
 	public static ComponentKind FindDeratingKind(CatalogKind catalog)
 	{
-		for (int i = catalogStarts[(int)catalog]; i < list_0.Count && list_0[i].MinIndex == (int)catalog; i++)
+		for (int i = catalogStarts[(int)catalog]; i < componentTypes.Count && componentTypes[i].MinIndex == (int)catalog; i++)
 		{
 			if (GetDeratingFlags((ComponentKind)i).FirstFlag)
 			{
@@ -786,7 +784,7 @@ internal partial class CodeRegistry
 	/// <summary>Kinds whose repair time is shown even when it is zero: those with a repair-time parameter.</summary>
 	public static bool HasRepairTimeParameter(ComponentKind kind)
 	{
-		return list_0[(int)kind].Indices.Contains((int)ParameterId.RepairTime);
+		return componentTypes[(int)kind].Indices.Contains((int)ParameterId.RepairTime);
 	}
 
 	/// <summary>The derating definitions of the project that apply to the block's kind.</summary>
@@ -827,7 +825,7 @@ internal partial class CodeRegistry
 		for (int i = 0; i < model.PdBlockCount(); i++)
 		{
 			RbdBlock block = model.GetPdBlock(i);
-			if (!IsNonPdComponent(block.Kind) && list_0[(int)block.Kind].MinIndex == (int)catalog)
+			if (!IsNonPdComponent(block.Kind) && componentTypes[(int)block.Kind].MinIndex == (int)catalog)
 			{
 				return true;
 			}
@@ -847,7 +845,7 @@ internal partial class CodeRegistry
 				RbdBlock b = target.GetPdBlock(j);
 				if (string.Compare(a.Name, b.Name, true) == 0 && a.Kind != b.Kind)
 				{
-					result.Add(new TextTriple(a.Name, list_0[(int)b.Kind].Notes, list_0[(int)a.Kind].Notes));
+					result.Add(new TextTriple(a.Name, componentTypes[(int)b.Kind].Notes, componentTypes[(int)a.Kind].Notes));
 				}
 			}
 		}
@@ -858,7 +856,7 @@ internal partial class CodeRegistry
 
 	private static void GetInputs(RbdBlock block, out int[] codes, out Reading[] readings)
 	{
-		List<int> indices = list_0[(int)block.Kind].Indices;
+		List<int> indices = componentTypes[(int)block.Kind].Indices;
 		int n = Math.Min(indices.Count, block.Entries.Length);
 		codes = new int[n];
 		readings = new Reading[n];
@@ -885,7 +883,7 @@ internal partial class CodeRegistry
 		int[] codes;
 		Reading[] readings;
 		GetInputs(block, out codes, out readings);
-		List<int> offsets = list_0[kind].Offsets;
+		List<int> offsets = componentTypes[kind].Offsets;
 		int resultCount = Math.Min(offsets.Count, ResultCount);
 		int[] resultCodes = offsets.GetRange(0, resultCount).ToArray();
 		double[] results = new double[ResultCount];
@@ -893,7 +891,7 @@ internal partial class CodeRegistry
 		double secondary = 0.0;
 		PartInputs inputs = new PartInputs();
 		int ok = 0;
-		switch ((CatalogKind)list_0[kind].MinIndex)
+		switch ((CatalogKind)componentTypes[kind].MinIndex)
 		{
 		case CatalogKind.Telcordia:
 			ok = ResultCalculator.CalculateByCode(kind, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
@@ -997,7 +995,7 @@ internal partial class CodeRegistry
 			phase.CopyFrom(block);
 			SetIntegerValue(phase, ParameterId.const_11, (int)project.DurationKinds[i]);
 			SetIntegerValue(phase, ParameterId.const_45, (int)project.DurationKinds2[i]);
-			if (list_0[(int)block.Kind].MinIndex == (int)CatalogKind.Gjb299B)
+			if (componentTypes[(int)block.Kind].MinIndex == (int)CatalogKind.Gjb299B)
 			{
 				SetIntegerValue(phase, ParameterId.const_556, ToGjb299BEnvironment(project.DurationKinds3[i]));
 			}
@@ -1089,7 +1087,7 @@ internal partial class CodeRegistry
 	/// </summary>
 	private static void CalculatePredictions(FaultTreeModel project, bool phased)
 	{
-		if (project == null || list_0 == null)
+		if (project == null || componentTypes == null)
 		{
 			return;
 		}

@@ -1248,7 +1248,7 @@ internal class EmissionCalculator
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
 			// The scenario layout gives the order of the source entries. Entries[i] is matched to
 			// Indices[i], so both must have the same length.
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
@@ -1257,7 +1257,7 @@ internal class EmissionCalculator
 					int num5 = class3.Indices[i];
 					// Indexes the registry but discards the value. The lookup still fails if num5
 					// is out of range.
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -1665,14 +1665,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -1996,14 +1996,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -2433,14 +2433,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -2879,14 +2879,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -3153,14 +3153,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -3396,14 +3396,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -4004,14 +4004,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -4246,14 +4246,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -4465,14 +4465,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -4994,14 +4994,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -5251,14 +5251,14 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.list_0[(int)class2.Kind];
+			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
 			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
 				for (int i = 0; i < class3.Indices.Count; i++)
 				{
 					int num5 = class3.Indices[i];
-					_ = CodeRegistry.list_1[num5];
+					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
 						num = class2.Entries[i].Level;
@@ -6101,7 +6101,7 @@ internal class EmissionCalculator
 		if (block.SourceIndex != -1)
 		{
 			RbdBlock sourceBlock = model.GetPdBlock(block.SourceIndex);
-			ScenarioData scenario = CodeRegistry.list_0[(int)sourceBlock.Kind];
+			ScenarioData scenario = CodeRegistry.Components[(int)sourceBlock.Kind];
 			if (sourceBlock.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
@@ -6109,7 +6109,7 @@ internal class EmissionCalculator
 				{
 					// Only looks up registry entries and keeps nothing. The source block's only
 					// effect is the flag, which hides 1197.
-					_ = CodeRegistry.list_1[scenario.Indices[i]];
+					_ = CodeRegistry.Parameters[scenario.Indices[i]];
 				}
 			}
 		}

@@ -405,9 +405,9 @@ internal partial class EmissionFactorCalculator
     private static List<int> GetChildIndices(int partCode, int keyCount, int[] keys, int excludedKey)
     {
         List<int> list = new List<int>();
-        // CodeRegistry.list_0 is indexed directly by the part code, so an unknown code fails at
+        // CodeRegistry.Components is indexed directly by the part code, so an unknown code fails at
         // the indexer rather than returning an empty list.
-        ScenarioData scenario = CodeRegistry.list_0[partCode];
+        ScenarioData scenario = CodeRegistry.Components[partCode];
         for (int i = 0; i < scenario.Indices.Count; i++)
         {
             // Index values 0 and 4 are always skipped, as is the caller's excludedKey. Each
@@ -424,7 +424,7 @@ internal partial class EmissionFactorCalculator
 
     /// <summary>
     /// A whitelist of part types allowed under a hybrid. Anything else keeps InvalidResult and gets
-    /// a message built from the registry notes, which indexes CodeRegistry.list_0 by the part type.
+    /// a message built from the registry notes, which indexes CodeRegistry.Components by the part type.
     /// </summary>
     private static int ValidateHybridChild(int partType, ref string message)
     {
@@ -484,7 +484,7 @@ internal partial class EmissionFactorCalculator
         // Comparing with 1 assumes that SuccessCode equals 1.
         if (status != 1)
         {
-            message = CodeRegistry.list_0[partType].Notes + " not allowed as the child of a hybrid.";
+            message = CodeRegistry.Components[partType].Notes + " not allowed as the child of a hybrid.";
         }
         return status;
     }

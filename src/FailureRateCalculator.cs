@@ -675,7 +675,7 @@ internal partial class FailureRateCalculator
 		{
 			// Indexes the registry directly by part type, so the registry must have an entry at
 			// every part-type value.
-			message = CodeRegistry.list_0[partType].Notes + " not allowed as the child of a hybrid.";
+			message = CodeRegistry.Components[partType].Notes + " not allowed as the child of a hybrid.";
 		}
 		return allowed;
 	}

@@ -70,7 +70,7 @@ internal class PDDeratingResultsForm : Form
 			for (int i = 0; i < this.project.PdBlockCount(); i++)
 			{
 				RbdBlock block = this.project.GetPdBlock(i);
-				ScenarioData category = CodeRegistry.list_0[(int)block.Kind];
+				ScenarioData category = CodeRegistry.Components[(int)block.Kind];
 				// Only categories whose MinIndex equals the project's enum261_0 are listed, the
 				// same test used for the combo entries.
 				if ((int)this.project.RegistryCatalogKind == category.MinIndex)
@@ -103,7 +103,7 @@ internal class PDDeratingResultsForm : Form
 							}
 							else
 							{
-								LabelPair subCategory = CodeRegistry.list_2[subCategoryIndex];
+								LabelPair subCategory = CodeRegistry.Codes[subCategoryIndex];
 								listViewItem.SubItems.Add(subCategory.Description);
 							}
 							listViewItem.SubItems.Add(block.Name);
@@ -127,9 +127,9 @@ internal class PDDeratingResultsForm : Form
 			this.categoryCombo.Items.Clear();
 			TaggedItem item = new TaggedItem(ValueConverter.GetAllLabel(), -1);
 			this.categoryCombo.Items.Add(item);
-			for (int k = 0; k < CodeRegistry.list_0.Count; k++)
+			for (int k = 0; k < CodeRegistry.Components.Count; k++)
 			{
-				ScenarioData category = CodeRegistry.list_0[k];
+				ScenarioData category = CodeRegistry.Components[k];
 				bool flag5 = category.MinIndex == (int)this.project.RegistryCatalogKind && category.MaxIndex == 1;
 				if (flag5)
 				{

@@ -362,7 +362,7 @@ internal partial class ReliabilityCalculator
 	private static List<int> CollectMappedIds(int partType, int count, int[] ids, int excluded)
 	{
 		List<int> list = new List<int>();
-		ScenarioData scenario = CodeRegistry.list_0[partType];
+		ScenarioData scenario = CodeRegistry.Components[partType];
 		for (int i = 0; i < scenario.Indices.Count; i++)
 		{
 			if (scenario.Indices[i] != 0 && scenario.Indices[i] != 4 && scenario.Indices[i] != excluded)
@@ -408,7 +408,7 @@ internal partial class ReliabilityCalculator
 		}
 		if (result != 1)
 		{
-			message = CodeRegistry.list_0[partType].Notes + " not allowed as the child of a hybrid.";
+			message = CodeRegistry.Components[partType].Notes + " not allowed as the child of a hybrid.";
 		}
 		return result;
 	}

@@ -120,7 +120,7 @@ internal partial class ReliabilityCalculator
     private static void smethod_100(int partType, int qualityCode, int typeCode, int technologyCode, int styleCode, int packageCode, double temperature, double powerValue, double stressValue, ref double rate, int successCode, ref string message, ref int result)
     {
         rate = 0d;
-        message = "The stress data for " + CodeRegistry.list_0[partType].Notes + " is not in the program.";
+        message = "The stress data for " + CodeRegistry.Components[partType].Notes + " is not in the program.";
         result = ErrorCode;
     }
 

@@ -732,7 +732,7 @@ internal partial class TreeViewBuilder
     public static string BuildComponentLabel(string label, FaultTreeModel model, RbdBlock block)
     {
         string text = label;
-        ScenarioData scenario = CodeRegistry.list_0[(int)block.Kind];
+        ScenarioData scenario = CodeRegistry.Components[(int)block.Kind];
         if (model.SearchCaseSensitive)
         {
             if (text.Length > 0)
@@ -806,7 +806,7 @@ internal partial class TreeViewBuilder
             for (int i = 0; i < model.PdBlockCount(); i++)
             {
                 RbdBlock other = model.GetPdBlock(i);
-                if (CodeRegistry.list_0[(int)other.Kind].MaxIndex == 0 && other.Kind != CodeRegistry.ComponentKind.const_1 && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+                if (CodeRegistry.Components[(int)other.Kind].MaxIndex == 0 && other.Kind != CodeRegistry.ComponentKind.const_1 && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 {
                     RankedEntry otherEntry = CodeRegistry.GetParameter(other, CodeRegistry.ParameterId.const_0);
                     if (otherEntry.IsSelected)

@@ -32,7 +32,7 @@ public class PredictionTests
 		Assert.Equal(new double[] { 5900e-9, 3, 1, 1 }, telcordia.Values.Take(4));
 		Assert.Equal(1.12, gjb.Minimum * 1e9, 9);
 		Assert.Equal(new double[] { 0.4e-9, 2.8, 1, 1, 1, 1 }, gjb.Values.Take(6));
-		Assert.Equal(8, plus.Values[CodeRegistry.list_0[205].Offsets.IndexOf(218)], 9);
+		Assert.Equal(8, plus.Values[CodeRegistry.Components[205].Offsets.IndexOf(218)], 9);
 	}
 
 	// A MIL-HDBK-217 diode (37) takes a power stress (6). Its derating allows 0.5 up to 100 degC
@@ -173,8 +173,8 @@ public class PredictionTests
 		RbdBlock memory = Part(model, 276, 993, 2458, 366, 8, 367, 10, 368, 1, 369, 10);
 		RbdBlock resistor = Part(model, 275, 989, 2445, 54, 7, 370, 10, 366, 4, 367, 10);
 		CodeRegistry.CalculatePredictions();
-		Assert.Equal(0.36, memory.Values[CodeRegistry.list_0[276].Offsets.IndexOf(278)], 9);
-		Assert.Equal(1.28, resistor.Values[CodeRegistry.list_0[275].Offsets.IndexOf(278)], 9);
+		Assert.Equal(0.36, memory.Values[CodeRegistry.Components[276].Offsets.IndexOf(278)], 9);
+		Assert.Equal(1.28, resistor.Values[CodeRegistry.Components[275].Offsets.IndexOf(278)], 9);
 	}
 
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
