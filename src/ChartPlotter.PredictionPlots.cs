@@ -297,10 +297,10 @@ internal partial class ChartPlotter
                         CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_537, scopeValue);	// Temperature Non Operating
 
 
-                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_2)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Nswc)
                             CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_256, scopeValue);
 
-                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_5)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Plus217)
                         {
                             RankedEntry param3 = CodeRegistry.GetParameter(element, CodeRegistry.ParameterId.const_721);	// Temperature start 
                             RankedEntry param4 = CodeRegistry.GetParameter(element, CodeRegistry.ParameterId.const_720);	// Temperature operate				
@@ -317,7 +317,7 @@ internal partial class ChartPlotter
                             }
                         }
 
-                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_3)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Rdf2000)
                         {
                             // Each of the five phase slots is shifted only when its phase
                             // temperature is set. The end time and the phase temperature keep
@@ -393,10 +393,10 @@ internal partial class ChartPlotter
                         // maintenance environment rate
                         CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_11, allEnvironments[j]);
                         // Both maintenance environment parameters get the same environment id. The
-                        // temperature environment parameter depends on the catalog kind: const_4
+                        // temperature environment parameter depends on the catalog kind: Gjb299B
                         // blocks take the converted value from ToGjb299BEnvironment.
                         CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_45, allEnvironments[j]);
-                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Gjb299B)
                             CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.ToGjb299BEnvironment((CodeRegistry.DurationKind)allEnvironments[j]));
                         else
                             CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_763, allEnvironments[j]);
@@ -463,7 +463,7 @@ internal partial class ChartPlotter
                             CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_11, (int)project.DurationKinds[i]);
                             CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_45, (int)project.DurationKinds2[i]);
                             // temperature environment
-                            if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
+                            if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Gjb299B)
                                 CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.ToGjb299BEnvironment(project.DurationKinds3[i]));
                             else
                                 CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_763, (int)project.DurationKinds3[i]);
@@ -497,11 +497,11 @@ internal partial class ChartPlotter
                         // field fits the catalog kind. That kind is the selected block's kind, or
                         // the project's when the system level is plotted. Other kinds get the
                         // temperature alone.
-                        if (expression_high_type == CodeRegistry.CatalogKind.const_0)
+                        if (expression_high_type == CodeRegistry.CatalogKind.Telcordia)
                             txt = CodeRegistry.Codes[(int)project.DurationKinds[i]].Title;
-                        else if (expression_high_type == CodeRegistry.CatalogKind.const_1)
+                        else if (expression_high_type == CodeRegistry.CatalogKind.Mil217)
                             txt = CodeRegistry.Codes[(int)project.DurationKinds2[i]].Title;
-                        else if ((expression_high_type == CodeRegistry.CatalogKind.const_4) || (expression_high_type == CodeRegistry.CatalogKind.const_6) || (expression_high_type == CodeRegistry.CatalogKind.const_7))
+                        else if ((expression_high_type == CodeRegistry.CatalogKind.Gjb299B) || (expression_high_type == CodeRegistry.CatalogKind.Gjb299C) || (expression_high_type == CodeRegistry.CatalogKind.Gjb299D))
                             txt = CodeRegistry.Codes[(int)project.DurationKinds3[i]].Title;
 
                         if (txt.Length > 0)

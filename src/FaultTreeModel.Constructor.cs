@@ -340,16 +340,16 @@ internal partial class FaultTreeModel
 		// here. Any members past the tenth keep the enum's default value. The assignments are not
 		// in index order, so check the indexes rather than the sequence when adding one.
 		ComponentKinds = new CodeRegistry.ComponentKind[Enum.GetValues(typeof(CodeRegistry.CatalogKind)).Length];
-		ComponentKinds[0] = CodeRegistry.ComponentKind.Value5;
-		ComponentKinds[8] = CodeRegistry.ComponentKind.Value285;
-		ComponentKinds[1] = CodeRegistry.ComponentKind.Value83;
-		ComponentKinds[2] = CodeRegistry.ComponentKind.Value88;
-		ComponentKinds[3] = CodeRegistry.ComponentKind.Value117;
-		ComponentKinds[4] = CodeRegistry.ComponentKind.Value164;
-		ComponentKinds[6] = CodeRegistry.ComponentKind.Value218;
-		ComponentKinds[7] = CodeRegistry.ComponentKind.Value263;
-		ComponentKinds[5] = CodeRegistry.ComponentKind.Value204;
-		ComponentKinds[9] = CodeRegistry.ComponentKind.Value315;
+		ComponentKinds[0] = CodeRegistry.ComponentKind.TelcordiaDefault;
+		ComponentKinds[8] = CodeRegistry.ComponentKind.Sn29500Default;
+		ComponentKinds[1] = CodeRegistry.ComponentKind.Mil217Default;
+		ComponentKinds[2] = CodeRegistry.ComponentKind.NswcDefault;
+		ComponentKinds[3] = CodeRegistry.ComponentKind.Rdf2000Default;
+		ComponentKinds[4] = CodeRegistry.ComponentKind.Gjb299BDefault;
+		ComponentKinds[6] = CodeRegistry.ComponentKind.Gjb299CDefault;
+		ComponentKinds[7] = CodeRegistry.ComponentKind.Gjb299DDefault;
+		ComponentKinds[5] = CodeRegistry.ComponentKind.Plus217Default;
+		ComponentKinds[9] = CodeRegistry.ComponentKind.FidesDefault;
 		Dispersion = 40.0;
 		DurationKind = CodeRegistry.DurationKind.Value758;
 		ReportZoom = 1.0;

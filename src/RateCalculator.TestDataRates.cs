@@ -381,7 +381,7 @@ internal partial class RateCalculator
 				}
 			}
 			if (extraIndex != -1 && !sourceExcluded) {
-				if (block.Kind != CodeRegistry.ComponentKind.const_59) {
+				if (block.Kind != CodeRegistry.ComponentKind.Connection) {
 					list.Add(extraIndex);
 				}
 			}

@@ -785,7 +785,7 @@ internal partial class TreeViewBuilder
         }
         // Ordinary kinds show n only when their parameter entry is selected. const_1 blocks borrow
         // n from a matching block instead.
-        if (model.SearchInNames && block.Kind != CodeRegistry.ComponentKind.const_1)
+        if (model.SearchInNames && block.Kind != CodeRegistry.ComponentKind.Generic)
         {
             RankedEntry entry = CodeRegistry.GetParameter(block, CodeRegistry.ParameterId.const_0);
             if (entry.IsSelected)
@@ -797,7 +797,7 @@ internal partial class TreeViewBuilder
                 text = text + Translator.Translate("n=") + ValueConverter.FormatInteger(entry.Rank);
             }
         }
-        else if (model.SearchInNames && block.Kind == CodeRegistry.ComponentKind.const_1)
+        else if (model.SearchInNames && block.Kind == CodeRegistry.ComponentKind.Generic)
         {
             // Defaults to 1 when no match is found. The search stops at the first block with the
             // same notes (case-insensitive, current culture) whose scenario MaxIndex is 0 and
@@ -806,7 +806,7 @@ internal partial class TreeViewBuilder
             for (int i = 0; i < model.PdBlockCount(); i++)
             {
                 RbdBlock other = model.GetPdBlock(i);
-                if (CodeRegistry.Components[(int)other.Kind].MaxIndex == 0 && other.Kind != CodeRegistry.ComponentKind.const_1 && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+                if (CodeRegistry.Components[(int)other.Kind].MaxIndex == 0 && other.Kind != CodeRegistry.ComponentKind.Generic && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 {
                     RankedEntry otherEntry = CodeRegistry.GetParameter(other, CodeRegistry.ParameterId.const_0);
                     if (otherEntry.IsSelected)
