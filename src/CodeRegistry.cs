@@ -405,7 +405,6 @@ internal partial class CodeRegistry
 
 	public enum ParameterId
 	{
-		const_0 = 0,
 		const_1 = 1,
 		const_5 = 5,
 		const_6 = 6,

@@ -787,7 +787,7 @@ internal partial class TreeViewBuilder
         // n from a matching block instead.
         if (model.SearchInNames && block.Kind != CodeRegistry.ComponentKind.Generic)
         {
-            RankedEntry entry = CodeRegistry.GetParameter(block, CodeRegistry.ParameterId.const_0);
+            RankedEntry entry = CodeRegistry.GetParameter(block, CodeRegistry.ParameterId.Quantity);
             if (entry.IsSelected)
             {
                 if (text.Length > 0)
@@ -808,7 +808,7 @@ internal partial class TreeViewBuilder
                 RbdBlock other = model.GetPdBlock(i);
                 if (CodeRegistry.Components[(int)other.Kind].MaxIndex == 0 && other.Kind != CodeRegistry.ComponentKind.Generic && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 {
-                    RankedEntry otherEntry = CodeRegistry.GetParameter(other, CodeRegistry.ParameterId.const_0);
+                    RankedEntry otherEntry = CodeRegistry.GetParameter(other, CodeRegistry.ParameterId.Quantity);
                     if (otherEntry.IsSelected)
                     {
                         num = otherEntry.Rank;
