@@ -268,8 +268,8 @@ internal class EmissionCalculator
 		// share to a full year.
 		for (int j = 0; j < model.ComponentRecords.Count; j++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[j];
-			num24 += class2.Factor1;
+			RiskAssessment record = model.ComponentRecords[j];
+			num24 += record.Factor1;
 		}
 		// Stays 1 when the hours sum to zero or less, so an empty record list gives a zero total
 		// rather than a division by zero. Example: hours summing to 4380 give 8760/4380 = 2.0, so
@@ -283,7 +283,7 @@ internal class EmissionCalculator
 		// unset -1 falls back to 1.0.
 		double num26 = GetRateMultiplier(block.Kind, num2);
 		double num27 = CalculateTemperatureCorrection(model);
-		double double_4 = model.SyncRateX;
+		double syncRateX = model.SyncRateX;
 		double num28 = GetTechnologyFactor(num7);
 		double num29 = 0.0;
 		// Unknown or missing codes leave this at 0, which removes the second part of the first
@@ -560,14 +560,14 @@ internal class EmissionCalculator
 		double num53 = (0.0007 * Math.Pow(num23, 1.6) / (num18 * Math.Sqrt((double)num3)) + 0.000001 * num20 * num20 / num18) / num52;
 		for (int j = 0; j < model.ComponentRecords.Count; j++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[j];
+			RiskAssessment record = model.ComponentRecords[j];
 			// This record's hours stretched to the yearly basis. Dividing by 8760 below turns it
 			// back into a fraction of the year, so all fractions sum to 1 when the hours are
 			// positive.
-			double num54 = class2.Factor1 * num25;
+			double num54 = record.Factor1 * num25;
 			double num55 = CalculateStandardEvaporativeRate(model, j);
 			double num56 = CalculateStandardVaporLoss(model, j);
-			double num57 = Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double num57 = Math.Pow(record.Factor8 * 2.0, 1.5);
 			double num58 = CalculateStandardExposureFactor(model, j);
 			double num59 = GetAttributeMultiplier(model, j);
 			double num60 = CalculateSpeciationWeight(model, j);
@@ -587,7 +587,7 @@ internal class EmissionCalculator
 		}
 		// num16 (the 1188 weight) multiplies everything. It defaults to 0, so the total is 0
 		// unless 1188 is supplied, apart from the partInputs offset.
-		result = BaseScalingFactor * (double)num * (num46 + num47 + num48) * num16 * double_4 + partInputs.Tolerance;
+		result = BaseScalingFactor * (double)num * (num46 + num47 + num48) * num16 * syncRateX + partInputs.Tolerance;
 		// Only the listed output codes are written. Other slots keep whatever the caller put
 		// there, and this applies to every output loop in the class.
 		for (int j = 0; j < outputCount; j++)
@@ -606,7 +606,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[j] == 302)
 			{
-				outputs[j] = double_4;
+				outputs[j] = syncRateX;
 			}
 			if (outputCodes[j] == 304)
 			{
@@ -679,8 +679,8 @@ internal class EmissionCalculator
 		double num10 = 0.0;
 		for (int j = 0; j < model.ComponentRecords.Count; j++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[j];
-			num10 += class2.Factor1;
+			RiskAssessment record = model.ComponentRecords[j];
+			num10 += record.Factor1;
 		}
 		double num11 = 1.0;
 		if (num10 > 0.0)
@@ -692,7 +692,7 @@ internal class EmissionCalculator
 		double num12 = ComputeControlFactor(num2, num3, num4, num5, false);
 		double num13 = 1.0;
 		double num14 = CalculateTemperatureCorrection(model);
-		double double_4 = model.SyncRateX;
+		double syncRateX = model.SyncRateX;
 		double num15 = 0.0;
 		if (num7 == 2975)
 		{
@@ -746,17 +746,17 @@ internal class EmissionCalculator
 		double num19 = 0.0;
 		for (int j = 0; j < model.ComponentRecords.Count; j++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[j];
-			double value = class2.Factor1 * num11;
+			RiskAssessment record = model.ComponentRecords[j];
+			double value = record.Factor1 * num11;
 			double num20 = 1.0;
 			// Rises exponentially above 110. Example: 115 gives e^1 ≈ 2.72; anything at or below
 			// 110 stays 1.
-			if (class2.Threshold > 110.0)
+			if (record.Threshold > 110.0)
 			{
-				num20 = Math.Exp(0.2 * (class2.Threshold - 110.0));
+				num20 = Math.Exp(0.2 * (record.Threshold - 110.0));
 			}
 			double value2 = 0.6 * num20 * CalculateStandardVaporLoss(model, j);
-			double value3 = 0.2 * num20 * Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double value3 = 0.2 * num20 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			double value4 = 0.18 * num20 * CalculateExposureFactorWithOptions(model, j, true, 0.8);
 			double value5 = 0.02 * num20 * GetAttributeMultiplier(model, j);
 			double value6 = CalculateSpeciationWeight(model, j);
@@ -764,7 +764,7 @@ internal class EmissionCalculator
 			num19 += num17 * (value / 8760.0) * (value2 + value3 + value4 + value5) * value7;
 		}
 		// Adds partInputs.Tolerance after scaling, like code 316.
-		result = BaseScalingFactor * (double)num * num19 * num12 * double_4 + partInputs.Tolerance;
+		result = BaseScalingFactor * (double)num * num19 * num12 * syncRateX + partInputs.Tolerance;
 		for (int j = 0; j < outputCount; j++)
 		{
 			if (outputCodes[j] == 300)
@@ -773,7 +773,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[j] == 302)
 			{
-				outputs[j] = double_4;
+				outputs[j] = syncRateX;
 			}
 			if (outputCodes[j] == 301)
 			{
@@ -854,8 +854,8 @@ internal class EmissionCalculator
 		double num11 = 0.0;
 		for (int j = 0; j < model.ComponentRecords.Count; j++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[j];
-			num11 += class2.Factor1;
+			RiskAssessment record = model.ComponentRecords[j];
+			num11 += record.Factor1;
 		}
 		double num12 = 1.0;
 		if (num11 > 0.0)
@@ -865,7 +865,7 @@ internal class EmissionCalculator
 		double num13 = ComputeControlFactor(num3, num4, -1, num5, false);
 		double num14 = 0.0;
 		double num15 = CalculateTemperatureCorrection(model);
-		double double_4 = model.SyncRateX;
+		double syncRateX = model.SyncRateX;
 		double num16 = 0.0;
 		double num17 = 0.0;
 		double num18 = 0.0;
@@ -1185,8 +1185,8 @@ internal class EmissionCalculator
 		double num32 = 0.0;
 		for (int j = 0; j < model.ComponentRecords.Count; j++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[j];
-			double num33 = class2.Factor1 * num12;
+			RiskAssessment record = model.ComponentRecords[j];
+			double num33 = record.Factor1 * num12;
 			RankedEntry class3 = CodeRegistry.GetRecordParameter(block, j, 1166);
 			if (class3.IsSelected)
 			{
@@ -1195,15 +1195,15 @@ internal class EmissionCalculator
 				num2 = class3.Score;
 			}
 			double num34 = 0.0;
-			if (class2.IsActive)
+			if (record.IsActive)
 			{
 				// Exponential temperature term that equals 1 when the threshold plus offset is 20.
 				// 0.0034129692832764505 is 1/293. Inactive records contribute 0 here.
-				num34 = Math.Exp(5221.8 * (0.0034129692832764505 - 1.0 / (class2.Threshold + num2 + 273.0)));
+				num34 = Math.Exp(5221.8 * (0.0034129692832764505 - 1.0 / (record.Threshold + num2 + 273.0)));
 			}
 			double num35 = CalculateStandardVaporLoss(model, j);
 			double num36 = CalculateStandardEvaporativeRate(model, j);
-			double num37 = Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double num37 = Math.Pow(record.Factor8 * 2.0, 1.5);
 			double num38 = num23 * CalculateExposureFactorWithOptions(model, j, true, 0.9);
 			double num39 = GetAttributeMultiplier(model, j);
 			double num40 = CalculateSpeciationWeight(model, j);
@@ -1211,7 +1211,7 @@ internal class EmissionCalculator
 			num32 += num16 * (num33 / 8760.0) * (num17 * num34 + num19 * num36 + num18 * num35 + num20 * num37 + num21 * num38 + num22 * num39) * num41;
 		}
 		// partInputs is not a parameter here, so no offset is added.
-		result = BaseScalingFactor * (double)num * num32 * num13 * double_4;
+		result = BaseScalingFactor * (double)num * num32 * num13 * syncRateX;
 		for (int j = 0; j < outputCount; j++)
 		{
 			if (outputCodes[j] == 308)
@@ -1220,7 +1220,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[j] == 302)
 			{
-				outputs[j] = double_4;
+				outputs[j] = syncRateX;
 			}
 			if (outputCodes[j] == 301)
 			{
@@ -1245,36 +1245,36 @@ internal class EmissionCalculator
 		// -1 marks a block without a source. Values read here override the exponent tables below.
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
 			// The scenario layout gives the order of the source entries. Entries[i] is matched to
 			// Indices[i], so both must have the same length.
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					// Indexes the registry but discards the value. The lookup still fails if num5
 					// is out of range.
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
 						// The 1188 weight multiplies the final result. It stays 1 when there is no
 						// source block.
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -1533,7 +1533,7 @@ internal class EmissionCalculator
 		}
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num38 = 1.0;
 			// The same six rows also take a per-record 363 weight, falling back to the global 363
 			// value.
@@ -1550,14 +1550,14 @@ internal class EmissionCalculator
 			double num40 = 0.0;
 			// By default, adds the global 1166 offset to the record threshold. The 1165 mode can
 			// replace the offset with a per-record value.
-			double num41 = class5.Threshold + num8;
+			double num41 = record.Threshold + num8;
 			if (num7 == 2938)
 			{
 				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 54);
 				if (class7.IsSelected)
 				{
 					// In mode 2938 the per-record 54 score is multiplied by the 1167 weight.
-					num41 = class5.Threshold + class7.Score * num9;
+					num41 = record.Threshold + class7.Score * num9;
 				}
 			}
 			else if (num7 == 2937)
@@ -1565,7 +1565,7 @@ internal class EmissionCalculator
 				RankedEntry class8 = CodeRegistry.GetRecordParameter(block, i, 1166);
 				if (class8.IsSelected)
 				{
-					num41 = class5.Threshold + class8.Score;
+					num41 = record.Threshold + class8.Score;
 				}
 			}
 			double num42 = num10;
@@ -1587,7 +1587,7 @@ internal class EmissionCalculator
 					num42 = class10.Score;
 				}
 			}
-			double num43 = class5.Factor1 * num25;
+			double num43 = record.Factor1 * num25;
 			double num44 = 0.0;
 			double num45 = CalculateSpeciationWeight(model, i);
 			num39 = 1.0;
@@ -1604,7 +1604,7 @@ internal class EmissionCalculator
 					num39 = 0.056;
 				}
 			}
-			if (class5.IsActive)
+			if (record.IsActive)
 			{
 				// 8122.8 sets how steeply the term grows; it equals 1 at an effective temperature
 				// of 20 degrees.
@@ -1616,15 +1616,15 @@ internal class EmissionCalculator
 			}
 			double num46 = CalculateStandardEvaporativeRate(model, i);
 			double num47 = CalculateStandardVaporLoss(model, i);
-			double num48 = Math.Pow(class5.Factor8 * 2.0, 1.5);
+			double num48 = Math.Pow(record.Factor8 * 2.0, 1.5);
 			double num49 = CalculateStandardExposureFactor(model, i);
 			num44 = Math.Pow(num27 * num45 * num28, 0.511 * Math.Log(num29));
 			num26 += num43 / 8760.0 * (num37 * num40 + num33 * num46 + num30 * num34 * num47 + num31 * num32 * num49 + num35 * num48) * num44;
 		}
 		// useThird is true, so the third code counts and the sum is normalized by 36.
 		double num50 = ComputeControlFactor(num17, num18, num19, num20, true);
-		double double_5 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num26 * num50 * double_5 * num36 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num26 * num50 * syncRateX * num36 * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -1633,7 +1633,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_5;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 304)
 			{
@@ -1664,30 +1664,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -1902,7 +1902,7 @@ internal class EmissionCalculator
 		}
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num40 = 1.0;
 			if (num14 == 3142 || num14 == 3143 || num14 == 3144 || num14 == 3145 || num14 == 3146)
 			{
@@ -1914,13 +1914,13 @@ internal class EmissionCalculator
 				}
 			}
 			double num41 = 0.0;
-			double num42 = class5.Threshold + num8;
+			double num42 = record.Threshold + num8;
 			if (num7 == 2938)
 			{
 				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 54);
 				if (class7.IsSelected)
 				{
-					num42 = class5.Threshold + class7.Score * num9;
+					num42 = record.Threshold + class7.Score * num9;
 				}
 			}
 			else if (num7 == 2937)
@@ -1928,13 +1928,13 @@ internal class EmissionCalculator
 				RankedEntry class8 = CodeRegistry.GetRecordParameter(block, i, 1166);
 				if (class8.IsSelected)
 				{
-					num42 = class5.Threshold + class8.Score;
+					num42 = record.Threshold + class8.Score;
 				}
 			}
-			double num44 = class5.Factor1 * num26;
+			double num44 = record.Factor1 * num26;
 			double num45 = 0.0;
 			double num46 = CalculateSpeciationWeight(model, i);
-			if (class5.IsActive)
+			if (record.IsActive)
 			{
 				num41 = num40 * Math.Exp(8122.799999999999 * (0.0034129692832764505 - 1.0 / (num42 + 273.0)));
 			}
@@ -1944,14 +1944,14 @@ internal class EmissionCalculator
 			}
 			double num47 = CalculateStandardEvaporativeRate(model, i);
 			double num48 = CalculateStandardVaporLoss(model, i);
-			double num49 = Math.Pow(class5.Factor8 * 2.0, 1.5);
+			double num49 = Math.Pow(record.Factor8 * 2.0, 1.5);
 			double num50 = CalculateStandardExposureFactor(model, i);
 			num45 = Math.Pow(num28 * num46 * num29, 0.511 * Math.Log(num30));
 			num27 += num44 / 8760.0 * (num39 * num41 + num34 * num47 + num31 * num35 * num48 + num32 * num33 * num50 + num36 * num49) * num45;
 		}
 		double num51 = ComputeControlFactor(num16, num17, num18, num19, true);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num27 * num51 * double_4 * num37 * num38 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num27 * num51 * syncRateX * num37 * num38 * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -1960,7 +1960,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 304)
 			{
@@ -1995,30 +1995,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -2325,7 +2325,7 @@ internal class EmissionCalculator
 		GetCaptureFactor(num4);
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num34 = num7;
 			if (num9 == 393)
 			{
@@ -2345,8 +2345,8 @@ internal class EmissionCalculator
 					num34 = class7.Score;
 				}
 			}
-			double num35 = class5.Threshold;
-			double num36 = class5.Factor1 * num20;
+			double num35 = record.Threshold;
+			double num36 = record.Factor1 * num20;
 			double num37 = 0.0;
 			double num38 = CalculateSpeciationWeight(model, i);
 			double num39 = 1.0;
@@ -2360,7 +2360,7 @@ internal class EmissionCalculator
 				}
 			}
 			double num41 = 0.0;
-			if (!flag && class5.IsActive)
+			if (!flag && record.IsActive)
 			{
 				// The load raises the effective temperature by num26 × load. Example: row 3014 at
 				// full load 1.0 adds 85 degrees.
@@ -2379,7 +2379,7 @@ internal class EmissionCalculator
 			double num46 = 0.0;
 			if (!flag)
 			{
-				num45 = num29 * Math.Pow(class5.Factor8 * 2.0, 1.5);
+				num45 = num29 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			}
 			if (!flag)
 			{
@@ -2391,8 +2391,8 @@ internal class EmissionCalculator
 			num21 += num36 / 8760.0 * num25 * (num41 + num33 * num32 * num44 + num45 + num46) * num37;
 		}
 		double num47 = ComputeControlFactor(num12, num13, -1, num14, false);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num21 * num47 * double_4 * num31 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num21 * num47 * syncRateX * num31 * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -2409,7 +2409,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 301)
 			{
@@ -2432,30 +2432,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -2779,7 +2779,7 @@ internal class EmissionCalculator
 		GetCaptureFactor(num4);
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num31 = num7;
 			if (num9 == 393)
 			{
@@ -2797,8 +2797,8 @@ internal class EmissionCalculator
 					num31 = class7.Score;
 				}
 			}
-			double num32 = class5.Threshold;
-			double num33 = class5.Factor1 * num18;
+			double num32 = record.Threshold;
+			double num33 = record.Factor1 * num18;
 			double num34 = 0.0;
 			double num35 = CalculateSpeciationWeight(model, i);
 			double num36 = 0.0;
@@ -2815,7 +2815,7 @@ internal class EmissionCalculator
 				num36 = CalculateStandardExposureFactor(model, i);
 			}
 			double num38 = 0.0;
-			if (class5.IsActive)
+			if (record.IsActive)
 			{
 				// Cube law on load: load equal to num24 gives 1, and double gives 8. The
 				// exponential scale is 11604 × num28, which is 1 at 20 degrees.
@@ -2831,14 +2831,14 @@ internal class EmissionCalculator
 			double num42 = 0.0;
 			if (!flag)
 			{
-				num42 = num27 * Math.Pow(class5.Factor8 * 2.0, 1.5);
+				num42 = num27 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			}
 			num34 = Math.Pow(num20 * num35 * num21, 0.511 * Math.Log(num22));
 			num19 += num33 / 8760.0 * num23 * (num38 + num30 * num41 + num42 + num36) * num34;
 		}
 		double num43 = ComputeControlFactor(num12, num13, -1, num14, false);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num19 * num43 * double_4 * num29 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num19 * num43 * syncRateX * num29 * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -2855,7 +2855,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 301)
 			{
@@ -2878,30 +2878,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -3062,15 +3062,15 @@ internal class EmissionCalculator
 		GetCaptureFactor(num4);
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
-			double num28 = class5.Threshold;
+			RiskAssessment record = model.ComponentRecords[i];
+			double num28 = record.Threshold;
 			double num29 = num7;
 			RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 1166);
 			if (class6.IsSelected)
 			{
 				num29 = class6.Score;
 			}
-			double num30 = class5.Factor1 * num16;
+			double num30 = record.Factor1 * num16;
 			double num31 = 0.0;
 			double num32 = CalculateSpeciationWeight(model, i);
 			double num33 = 1.0;
@@ -3086,7 +3086,7 @@ internal class EmissionCalculator
 				}
 			}
 			double num34 = 0.0;
-			if (class5.IsActive)
+			if (record.IsActive)
 			{
 				num34 = num33 * num23 * Math.Exp(11604.0 * num22 * (0.0034129692832764505 - 1.0 / (num28 + num29 + 273.0)));
 			}
@@ -3100,7 +3100,7 @@ internal class EmissionCalculator
 			double num38 = 0.0;
 			if (!flag)
 			{
-				num38 = num25 * Math.Pow(class5.Factor8 * 2.0, 1.5);
+				num38 = num25 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			}
 			num31 = Math.Pow(num18 * num32 * num19, 0.511 * Math.Log(num20));
 			double num39 = 0.0;
@@ -3111,8 +3111,8 @@ internal class EmissionCalculator
 			num17 += num30 / 8760.0 * num21 * (num34 + num27 * num37 + num38 + num39) * num31;
 		}
 		double num40 = ComputeControlFactor(num11, num12, -1, num13, false);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num17 * num40 * double_4 * num26 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num17 * num40 * syncRateX * num26 * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -3129,7 +3129,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 301)
 			{
@@ -3152,30 +3152,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -3317,15 +3317,15 @@ internal class EmissionCalculator
 		}
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num36 = 0.0;
-			double num37 = class5.Threshold + num8;
+			double num37 = record.Threshold + num8;
 			if (num7 == 2937)
 			{
 				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 1166);
 				if (class6.IsSelected)
 				{
-					num37 = class5.Threshold + class6.Score;
+					num37 = record.Threshold + class6.Score;
 				}
 			}
 			else if (num7 == 2938)
@@ -3333,14 +3333,14 @@ internal class EmissionCalculator
 				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 54);
 				if (class7.IsSelected)
 				{
-					num37 = class5.Threshold + class7.Score * num9;
+					num37 = record.Threshold + class7.Score * num9;
 				}
 			}
-			double num38 = class5.Factor1 * num19;
+			double num38 = record.Factor1 * num19;
 			double num39 = 0.0;
 			double num40 = CalculateSpeciationWeight(model, i);
 			double num41 = 1.0;
-			if (class5.IsActive)
+			if (record.IsActive)
 			{
 				num36 = num41 * Math.Exp(11604.0 * num33 * (0.0034129692832764505 - 1.0 / (num37 + 273.0)));
 			}
@@ -3350,7 +3350,7 @@ internal class EmissionCalculator
 			}
 			double num42 = CalculateStandardEvaporativeRate(model, i);
 			double num43 = CalculateStandardVaporLoss(model, i);
-			double num44 = Math.Pow(class5.Factor8 * 2.0, 1.5);
+			double num44 = Math.Pow(record.Factor8 * 2.0, 1.5);
 			double num45 = CalculateStandardExposureFactor(model, i);
 			num39 = Math.Pow(num21 * num40 * num22, 0.511 * Math.Log(num23));
 			// num31 and num32 add to the device vapour and surface factors instead of replacing
@@ -3358,8 +3358,8 @@ internal class EmissionCalculator
 			num20 += num38 / 8760.0 * (num30 * num36 + num27 * num42 + num24 * (num28 + num31) * num43 + num25 * num26 * num45 + (num29 + num32) * num44) * num39;
 		}
 		double num46 = ComputeControlFactor(num13, num14, num15, num16, true);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num20 * num46 * double_4 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num20 * num46 * syncRateX * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -3368,7 +3368,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 304)
 			{
@@ -3395,30 +3395,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -3549,16 +3549,16 @@ internal class EmissionCalculator
 		}
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num34 = 0.0;
 			double num35 = 0.0;
-			double num36 = class5.Threshold + num8;
+			double num36 = record.Threshold + num8;
 			if (num7 == 2937)
 			{
 				RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 1166);
 				if (class6.IsSelected)
 				{
-					num36 = class5.Threshold + class6.Score;
+					num36 = record.Threshold + class6.Score;
 				}
 			}
 			else if (num7 == 2938)
@@ -3566,14 +3566,14 @@ internal class EmissionCalculator
 				RankedEntry class7 = CodeRegistry.GetRecordParameter(block, i, 54);
 				if (class7.IsSelected)
 				{
-					num36 = class5.Threshold + class7.Score * num9;
+					num36 = record.Threshold + class7.Score * num9;
 				}
 			}
-			double num37 = class5.Factor1 * num20;
+			double num37 = record.Factor1 * num20;
 			double num38 = 0.0;
 			double num39 = CalculateSpeciationWeight(model, i);
 			num34 = 1.0;
-			if (class5.IsActive)
+			if (record.IsActive)
 			{
 				num35 = num34 * Math.Exp(11604.0 * num32 * (0.0034129692832764505 - 1.0 / (num36 + 273.0)));
 			}
@@ -3583,14 +3583,14 @@ internal class EmissionCalculator
 			}
 			double num41 = CalculateStandardEvaporativeRate(model, i);
 			double num42 = CalculateStandardVaporLoss(model, i);
-			double num43 = Math.Pow(class5.Factor8 * 2.0, 1.5);
+			double num43 = Math.Pow(record.Factor8 * 2.0, 1.5);
 			double num44 = CalculateStandardExposureFactor(model, i);
 			num38 = Math.Pow(num22 * num39 * num23, 0.511 * Math.Log(num24));
 			num21 += num37 / 8760.0 * (num31 * num35 + num28 * num41 + num25 * num29 * num42 + num26 * num27 * num44 + num30 * num43) * num38;
 		}
 		double num45 = ComputeControlFactor(num13, num14, num15, num16, true);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num21 * num45 * double_4 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num21 * num45 * syncRateX * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -3599,7 +3599,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 304)
 			{
@@ -3786,14 +3786,14 @@ internal class EmissionCalculator
 		}
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num30 = 0.0;
-			double num31 = class2.Factor1 * num16;
+			double num31 = record.Factor1 * num16;
 			double num32 = 0.0;
 			double num33 = CalculateSpeciationWeight(model, i);
-			if (class2.IsActive)
+			if (record.IsActive)
 			{
-				num30 = Math.Exp(11604.0 * num29 * (0.0034129692832764505 - 1.0 / (class2.Threshold + 273.0)));
+				num30 = Math.Exp(11604.0 * num29 * (0.0034129692832764505 - 1.0 / (record.Threshold + 273.0)));
 			}
 			else
 			{
@@ -3804,7 +3804,7 @@ internal class EmissionCalculator
 			{
 				num34 = CalculateStandardVaporLoss(model, i);
 			}
-			double value = Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double value = Math.Pow(record.Factor8 * 2.0, 1.5);
 			double num35 = 0.0;
 			if (num4 == 3131)
 			{
@@ -3939,21 +3939,21 @@ internal class EmissionCalculator
 		}
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num23 = 0.0;
-			double num24 = class2.Factor1 * num10;
+			double num24 = record.Factor1 * num10;
 			double num25 = 0.0;
 			double num26 = CalculateSpeciationWeight(model, i);
-			if (class2.IsActive)
+			if (record.IsActive)
 			{
-				num23 = num19 * Math.Exp(11604.0 * num22 * (0.0034129692832764505 - 1.0 / (class2.Threshold + 273.0)));
+				num23 = num19 * Math.Exp(11604.0 * num22 * (0.0034129692832764505 - 1.0 / (record.Threshold + 273.0)));
 			}
 			else
 			{
 				num23 = 0.0;
 			}
 			double num27 = num20 * CalculateStandardVaporLoss(model, i);
-			double num28 = num21 * Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double num28 = num21 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			num25 = Math.Pow(num12 * num26 * num13, 0.511 * Math.Log(num14));
 			// Linear in the 1228 count, with no square root.
 			num11 += num18 * (double)num9 * (num24 / 8760.0) * (num23 + num27 + num28) * num25;
@@ -4003,30 +4003,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -4163,9 +4163,9 @@ internal class EmissionCalculator
 		GetCaptureFactor(num4);
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
-			double num27 = class5.Threshold;
-			double value = class5.Factor1 * num16;
+			RiskAssessment record = model.ComponentRecords[i];
+			double num27 = record.Threshold;
+			double value = record.Factor1 * num16;
 			double num28 = 0.0;
 			double num29 = CalculateSpeciationWeight(model, i);
 			double num30 = num9;
@@ -4180,7 +4180,7 @@ internal class EmissionCalculator
 				num7 = class6.Score;
 			}
 			double num31 = 0.0;
-			if (!flag && class5.IsActive)
+			if (!flag && record.IsActive)
 			{
 				num31 = num30 * num22 * Math.Exp(1740.6 * (0.0034129692832764505 - 1.0 / (num27 + num7 + 273.0)));
 			}
@@ -4192,7 +4192,7 @@ internal class EmissionCalculator
 			double value3 = 0.0;
 			if (!flag)
 			{
-				num33 = num24 * Math.Pow(class5.Factor8 * 2.0, 1.5);
+				num33 = num24 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			}
 			if (!flag)
 			{
@@ -4204,8 +4204,8 @@ internal class EmissionCalculator
 		// The second and third codes are passed swapped compared with the other callers. With
 		// useThird true all three are summed, so the order does not change the value.
 		double num35 = ComputeControlFactor(num11, num13, num12, num14, true);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num17 * num35 * double_4 * num36 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num17 * num35 * syncRateX * num36 * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -4222,7 +4222,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 301)
 			{
@@ -4245,30 +4245,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -4392,18 +4392,18 @@ internal class EmissionCalculator
 		GetCaptureFactor(num4);
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
-			double num26 = class5.Threshold;
+			RiskAssessment record = model.ComponentRecords[i];
+			double num26 = record.Threshold;
 			RankedEntry class6 = CodeRegistry.GetRecordParameter(block, i, 1166);
 			if (class6.IsSelected)
 			{
 				num7 = class6.Score;
 			}
-			double num27 = class5.Factor1 * num15;
+			double num27 = record.Factor1 * num15;
 			double num28 = 0.0;
 			double num29 = CalculateSpeciationWeight(model, i);
 			double num30 = 0.0;
-			if (!flag && class5.IsActive)
+			if (!flag && record.IsActive)
 			{
 				// Uses a gentle temperature slope: 1160.4 gives 1 at 20 degrees. The 1166 offset
 				// carries over between records once it has been set.
@@ -4416,7 +4416,7 @@ internal class EmissionCalculator
 			double num34 = 0.0;
 			if (!flag)
 			{
-				num33 = 0.05 * Math.Pow(class5.Factor8 * 2.0, 1.5);
+				num33 = 0.05 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			}
 			if (!flag)
 			{
@@ -4427,8 +4427,8 @@ internal class EmissionCalculator
 			num16 += num27 / 8760.0 * num24 * (num30 + num25 * num32 + num33 + num34 + num35) * num28;
 		}
 		double num36 = ComputeControlFactor(num11, num12, -1, num13, false);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num16 * num36 * double_4 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num16 * num36 * syncRateX * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -4441,7 +4441,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 301)
 			{
@@ -4464,30 +4464,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -4775,9 +4775,9 @@ internal class EmissionCalculator
 		GetCaptureFactor(num4);
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
-			double num48 = class5.Threshold;
-			double num49 = class5.Factor1 * num27;
+			RiskAssessment record = model.ComponentRecords[i];
+			double num48 = record.Threshold;
+			double num49 = record.Factor1 * num27;
 			double num50 = 0.0;
 			double num51 = CalculateSpeciationWeight(model, i);
 			double num52 = num10;
@@ -4875,7 +4875,7 @@ internal class EmissionCalculator
 			}
 			double num63 = num45 * GetAttributeMultiplier(model, i);
 			double num64 = 0.0;
-			if (!flag && class5.IsActive)
+			if (!flag && record.IsActive)
 			{
 				// The effective temperature is never below 40. At or below 0 it rises linearly to
 				// 125 at -55; between 0 and 40 it is held at 40.
@@ -4900,7 +4900,7 @@ internal class EmissionCalculator
 				}
 			}
 			double num66 = 0.0;
-			if (class5.IsActive)
+			if (record.IsActive)
 			{
 				if (num15 == 3191)
 				{
@@ -4934,11 +4934,11 @@ internal class EmissionCalculator
 			{
 				if (num15 == 3191)
 				{
-					num70 = 0.05 * (1.0 + num63) * num39 * num40 * num53 * num43 * Math.Pow(class5.Factor8 * 2.0, 1.5);
+					num70 = 0.05 * (1.0 + num63) * num39 * num40 * num53 * num43 * Math.Pow(record.Factor8 * 2.0, 1.5);
 				}
 				else
 				{
-					num70 = 0.06 * num35 * (1.0 + num63) * num39 * num40 * num53 * num43 * Math.Pow(class5.Factor8 * 2.0, 1.5);
+					num70 = 0.06 * num35 * (1.0 + num63) * num39 * num40 * num53 * num43 * Math.Pow(record.Factor8 * 2.0, 1.5);
 				}
 			}
 			if (!flag)
@@ -4956,8 +4956,8 @@ internal class EmissionCalculator
 			num28 += num49 / 8760.0 * num32 * (num64 + num66 + num47 * num69 + num70 + num71) * num50;
 		}
 		double num72 = ComputeControlFactor(num19, num20, -1, num21, false);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num28 * num72 * double_4 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num28 * num72 * syncRateX * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -4970,7 +4970,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 301)
 			{
@@ -4993,30 +4993,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -5152,7 +5152,7 @@ internal class EmissionCalculator
 		GetCaptureFactor(num4);
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num28 = num7;
 			if (num9 == 393)
 			{
@@ -5170,8 +5170,8 @@ internal class EmissionCalculator
 					num28 = class7.Score;
 				}
 			}
-			double num29 = class5.Threshold;
-			double num30 = class5.Factor1 * num17;
+			double num29 = record.Threshold;
+			double num30 = record.Factor1 * num17;
 			double num31 = 0.0;
 			double num32 = CalculateSpeciationWeight(model, i);
 			double num34 = 1.0;
@@ -5189,7 +5189,7 @@ internal class EmissionCalculator
 				}
 			}
 			double num33 = 0.0;
-			if (!flag && class5.IsActive)
+			if (!flag && record.IsActive)
 			{
 				num33 = num23 * num34 * num35;
 			}
@@ -5204,7 +5204,7 @@ internal class EmissionCalculator
 			double num40 = 0.0;
 			if (!flag)
 			{
-				num39 = num25 * Math.Pow(class5.Factor8 * 2.0, 1.5);
+				num39 = num25 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			}
 			if (!flag)
 			{
@@ -5214,8 +5214,8 @@ internal class EmissionCalculator
 			num18 += num30 / 8760.0 * num22 * (num33 + num27 * num38 + num39 + num40) * num31;
 		}
 		double num41 = ComputeControlFactor(num11, num12, -1, num13, false);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num18 * num41 * double_4 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num18 * num41 * syncRateX * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -5228,7 +5228,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 301)
 			{
@@ -5250,30 +5250,30 @@ internal class EmissionCalculator
 		int num4 = -1;
 		if (block.SourceIndex != -1)
 		{
-			RbdBlock class2 = model.GetPdBlock(block.SourceIndex);
-			ScenarioData class3 = CodeRegistry.Components[(int)class2.Kind];
-			if (class2.Kind == CodeRegistry.ComponentKind.const_316)
+			RbdBlock source = model.GetPdBlock(block.SourceIndex);
+			ScenarioData sourceType = CodeRegistry.Components[(int)source.Kind];
+			if (source.Kind == CodeRegistry.ComponentKind.const_316)
 			{
 				flag = true;
-				for (int i = 0; i < class3.Indices.Count; i++)
+				for (int i = 0; i < sourceType.Indices.Count; i++)
 				{
-					int num5 = class3.Indices[i];
+					int num5 = sourceType.Indices[i];
 					_ = CodeRegistry.Parameters[num5];
 					if (num5 == 1181)
 					{
-						num = class2.Entries[i].Level;
+						num = source.Entries[i].Level;
 					}
 					else if (num5 == 1180)
 					{
-						num2 = class2.Entries[i].Level;
+						num2 = source.Entries[i].Level;
 					}
 					else if (num5 == 1188)
 					{
-						num3 = class2.Entries[i].Weight;
+						num3 = source.Entries[i].Weight;
 					}
 					else if (num5 == 1182)
 					{
-						num4 = class2.Entries[i].Level;
+						num4 = source.Entries[i].Level;
 					}
 				}
 			}
@@ -5355,7 +5355,7 @@ internal class EmissionCalculator
 		GetCaptureFactor(num4);
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class5 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num22 = num7;
 			if (num9 == 393)
 			{
@@ -5373,12 +5373,12 @@ internal class EmissionCalculator
 					num22 = class7.Score;
 				}
 			}
-			double num23 = class5.Threshold;
-			double num24 = class5.Factor1 * num15;
+			double num23 = record.Threshold;
+			double num24 = record.Factor1 * num15;
 			double num25 = 0.0;
 			double num26 = CalculateSpeciationWeight(model, i);
 			double num27 = 0.0;
-			if (!flag && class5.IsActive)
+			if (!flag && record.IsActive)
 			{
 				// Example: a load of 0.8 gives a factor of 1; 1.6 gives 2^1.5 ≈ 2.83.
 				num27 = 0.13 * Math.Pow(num22 / 0.8, 1.5) * Math.Exp(1740.6 * (0.0034129692832764505 - 1.0 / (num23 + 273.0)));
@@ -5394,7 +5394,7 @@ internal class EmissionCalculator
 			double num32 = 0.0;
 			if (!flag)
 			{
-				num31 = 0.06 * Math.Pow(class5.Factor8 * 2.0, 1.5);
+				num31 = 0.06 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			}
 			if (!flag)
 			{
@@ -5405,8 +5405,8 @@ internal class EmissionCalculator
 			num16 += num24 / 8760.0 * num20 * (num27 + num21 * num30 + num31 + num32 + num33) * num25;
 		}
 		double num39 = ComputeControlFactor(num10, num11, -1, num12, false);
-		double double_4 = model.SyncRateX;
-		result = BaseScalingFactor * (double)num6 * num16 * num39 * double_4 * num3;
+		double syncRateX = model.SyncRateX;
+		result = BaseScalingFactor * (double)num6 * num16 * num39 * syncRateX * num3;
 		for (int i = 0; i < outputCount; i++)
 		{
 			if (outputCodes[i] == 300)
@@ -5419,7 +5419,7 @@ internal class EmissionCalculator
 			}
 			if (outputCodes[i] == 302)
 			{
-				outputs[i] = double_4;
+				outputs[i] = syncRateX;
 			}
 			if (outputCodes[i] == 301)
 			{
@@ -5603,20 +5603,20 @@ internal class EmissionCalculator
 		}
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num28 = 0.0;
-			double num29 = class2.Factor1 * num17;
+			double num29 = record.Factor1 * num17;
 			double num30 = 0.0;
 			double num31 = CalculateSpeciationWeight(model, i);
-			if (class2.IsActive)
+			if (record.IsActive)
 			{
-				num28 = Math.Exp(9109.140000000001 * (0.0034129692832764505 - 1.0 / (class2.Threshold + 273.0)));
+				num28 = Math.Exp(9109.140000000001 * (0.0034129692832764505 - 1.0 / (record.Threshold + 273.0)));
 			}
 			else
 			{
 				num28 = 0.0;
 			}
-			double value = Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double value = Math.Pow(record.Factor8 * 2.0, 1.5);
 			num30 = Math.Pow(num19 * num31 * num20, 0.511 * Math.Log(num21));
 			num18 += num29 / 8760.0 * (num27 * num28 + num26 * value) * num30;
 		}
@@ -5736,23 +5736,23 @@ internal class EmissionCalculator
 		}
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num21 = 0.0;
-			double value = class2.Factor1 * num9;
+			double value = record.Factor1 * num9;
 			double num22 = 0.0;
 			double num23 = CalculateSpeciationWeight(model, i);
-			if (class2.IsActive)
+			if (record.IsActive)
 			{
 				// The 1254 code raises the effective temperature by 15 or 10 degrees; an unknown
 				// code adds 0.
-				num21 = Math.Exp(5105.76 * (0.0034129692832764505 - 1.0 / (class2.Threshold + num20 + 273.0)));
+				num21 = Math.Exp(5105.76 * (0.0034129692832764505 - 1.0 / (record.Threshold + num20 + 273.0)));
 			}
 			else
 			{
 				num21 = 0.0;
 			}
 			double value2 = CalculateVaporLossWithExponent(model, i, 2.5);
-			double value3 = Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double value3 = Math.Pow(record.Factor8 * 2.0, 1.5);
 			double value4 = CalculateExposureFactorWithOptions(model, i, false, 0.6);
 			num22 = Math.Pow(num11 * num23 * num12, 0.511 * Math.Log(num13));
 			num10 += value / 8760.0 * (num14 * (num16 * num21 + num17 * value2) + num15 * (num18 * value3 + num19 * value4)) * num22;
@@ -5848,18 +5848,18 @@ internal class EmissionCalculator
 		double num21 = 0.11;
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[i];
-			double num22 = class2.Threshold + num2;
+			RiskAssessment record = model.ComponentRecords[i];
+			double num22 = record.Threshold + num2;
 			RankedEntry class3 = CodeRegistry.GetRecordParameter(block, i, 1166);
 			if (class3.IsSelected)
 			{
-				num22 = class2.Threshold + class3.Score;
+				num22 = record.Threshold + class3.Score;
 			}
 			double num23 = 0.0;
-			double num24 = class2.Factor1 * num9;
+			double num24 = record.Factor1 * num9;
 			double num25 = 0.0;
 			double num26 = CalculateSpeciationWeight(model, i);
-			if (class2.IsActive)
+			if (record.IsActive)
 			{
 				num23 = num18 * Math.Exp(1740.6 * (0.0034129692832764505 - 1.0 / (num22 + 273.0)));
 			}
@@ -5868,7 +5868,7 @@ internal class EmissionCalculator
 				num23 = 0.0;
 			}
 			double num27 = num19 * CalculateStandardVaporLoss(model, i);
-			double num28 = num20 * Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double num28 = num20 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			double num29 = num21 * CalculateExposureFactorWithOptions(model, i, true, 0.8);
 			num25 = Math.Pow(num11 * num26 * num12, 0.511 * Math.Log(num13));
 			num10 += num17 * (num24 / 8760.0) * (num23 + num27 + num28 + num29) * num25;
@@ -6017,34 +6017,34 @@ internal class EmissionCalculator
 		}
 		for (int i = 0; i < model.ComponentRecords.Count; i++)
 		{
-			RiskAssessment class2 = model.ComponentRecords[i];
+			RiskAssessment record = model.ComponentRecords[i];
 			double num23 = 2.9;
 			double num24 = 0.0;
-			if (class2.IsActive)
+			if (record.IsActive)
 			{
 				num24 = 0.21;
 			}
 			double num25 = 0.24;
 			double num26 = 0.23;
 			double num27 = 0.24;
-			if (class2.IsActive)
+			if (record.IsActive)
 			{
 				num27 = 0.03;
 			}
 			double num28 = 0.07;
 			double num29 = 0.22;
-			double value = class2.Factor1 * num9;
+			double value = record.Factor1 * num9;
 			double num30 = CalculateSpeciationWeight(model, i);
 			// Applies to inactive records too: this term is not gated on IsActive.
-			double num31 = num19 * Math.Exp(2901.0 * (0.0034129692832764505 - 1.0 / (class2.Threshold + 273.0)));
+			double num31 = num19 * Math.Exp(2901.0 * (0.0034129692832764505 - 1.0 / (record.Threshold + 273.0)));
 			double num32 = num20 * CalculateStandardVaporLoss(model, i);
-			double value2 = num22 * Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double value2 = num22 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			double num33 = num21 * CalculateExposureFactorWithOptions(model, i, true, 0.86);
-			double num34 = num24 * Math.Exp(3133.0800000000004 * (0.0034129692832764505 - 1.0 / (class2.Threshold + 273.0)));
+			double num34 = num24 * Math.Exp(3133.0800000000004 * (0.0034129692832764505 - 1.0 / (record.Threshold + 273.0)));
 			double num35 = num25 * CalculateEvaporativeRateWithExponent(model, i, 1.27) + num26 * CalculateStandardVaporLoss(model, i);
-			double value3 = num28 * Math.Pow(class2.Factor8 * 2.0, 1.5);
+			double value3 = num28 * Math.Pow(record.Factor8 * 2.0, 1.5);
 			double value4 = 0.0;
-			if (class2.IsActive)
+			if (record.IsActive)
 			{
 				value4 = num27 * CalculateExposureFactorWithOptions(model, i, true, 0.8);
 			}
