@@ -289,22 +289,22 @@ internal partial class ChartPlotter
                     // Calc
                     if (project.AxisKind == AxisKind.Option0)
                     {
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_5, scopeValue);
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_5, scopeValue);
 
                         if (element.Kind == CodeRegistry.ComponentKind.const_29)
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_49, scopeValue);	// Temperature Highly Accelerated Testing
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_49, scopeValue);	// Temperature Highly Accelerated Testing
 
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_537, scopeValue);	// Temperature Non Operating
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_537, scopeValue);	// Temperature Non Operating
 
 
-                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_2)
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_256, scopeValue);
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Nswc)
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_256, scopeValue);
 
-                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_5)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Plus217)
                         {
-                            RankedEntry param3 = CodeRegistry.smethod_25(element, CodeRegistry.ParameterId.const_721);	// Temperature start 
-                            RankedEntry param4 = CodeRegistry.smethod_25(element, CodeRegistry.ParameterId.const_720);	// Temperature operate				
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_721, scopeValue);			// Temperature start
+                            RankedEntry param3 = CodeRegistry.GetParameter(element, CodeRegistry.ParameterId.const_721);	// Temperature start 
+                            RankedEntry param4 = CodeRegistry.GetParameter(element, CodeRegistry.ParameterId.const_720);	// Temperature operate				
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_721, scopeValue);			// Temperature start
                             if (param3.IsSelected && param4.IsSelected)
                             {
                                 // The operating temperature is moved by the same amount as the
@@ -313,11 +313,11 @@ internal partial class ChartPlotter
                                 // value of 75. This is only done when both values are set; param3
                                 // and param4 are read before the start value is overwritten.
                                 double _value = scopeValue + param4.Score - param3.Score;
-                                CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_720, _value);
+                                CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_720, _value);
                             }
                         }
 
-                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_3)
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Rdf2000)
                         {
                             // Each of the five phase slots is shifted only when its phase
                             // temperature is set. The end time and the phase temperature keep
@@ -325,38 +325,38 @@ internal partial class ChartPlotter
                             // replaced by scopeValue.
                             for (int p = 0; p < 5; p++)
                             {
-                                RankedEntry param3 = CodeRegistry.smethod_25(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_386 + p));	// Time start 
-                                RankedEntry param4 = CodeRegistry.smethod_25(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_391 + p));	// Time end 
-                                RankedEntry param5 = CodeRegistry.smethod_25(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_513 + p));	// Temperature phase 
+                                RankedEntry param3 = CodeRegistry.GetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_386 + p));	// Time start 
+                                RankedEntry param4 = CodeRegistry.GetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_391 + p));	// Time end 
+                                RankedEntry param5 = CodeRegistry.GetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_513 + p));	// Temperature phase 
 
                                 if (param5.IsSelected)
                                 {
-                                    CodeRegistry.smethod_29(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_386 + p), scopeValue);      // Time start
+                                    CodeRegistry.SetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_386 + p), scopeValue);      // Time start
                                     double val = scopeValue + param4.Score - param3.Score;
-                                    CodeRegistry.smethod_29(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_391 + p), val);             // Time end 
+                                    CodeRegistry.SetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_391 + p), val);             // Time end 
                                     val = scopeValue + param5.Score - param3.Score;
-                                    CodeRegistry.smethod_29(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_513 + p), val);             // Temp phase
+                                    CodeRegistry.SetParameter(element, (CodeRegistry.ParameterId)((int)CodeRegistry.ParameterId.const_513 + p), val);             // Temp phase
                                 }
                             }
                         }
                     }
                     else
                     {
-                        CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_365, (int)CodeRegistry.DurationKind.const_392);		// temperature
+                        CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_365, (int)CodeRegistry.DurationKind.const_392);		// temperature
                         // The sweep value is a percentage, and these parameters take a fraction.
                         // For example, 50 becomes 0.5.
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_6, 0.01 * scopeValue);	// Stress electrical
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_7, 0.01 * scopeValue);   // Stress thermal
-                        CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_8, 0.01 * scopeValue); // Stress mechanical
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_6, 0.01 * scopeValue);	// Stress electrical
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_7, 0.01 * scopeValue);   // Stress thermal
+                        CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_8, 0.01 * scopeValue); // Stress mechanical
 
-                        // In the stress sweep, smethod_38 runs on each block after its three
+                        // In the stress sweep, CalculateBlock runs on each block after its three
                         // stress values are written.
-                        CodeRegistry.smethod_38(element);
+                        CodeRegistry.CalculateBlock(element);
                     }
                 }
 
                 // Recalc complete system
-                CodeRegistry.smethod_17(-1);
+                CodeRegistry.CalculatePredictionsUnphased(-1);
 
                 // Get QA values or SYS
                 double mainValue = GetBlockValue(selected);
@@ -369,7 +369,7 @@ internal partial class ChartPlotter
 
             // Finished
             builder.Restore();
-            CodeRegistry.smethod_15();
+            CodeRegistry.CalculatePredictions();
         }
         else if ((project.ChoiceSet194 == ChoiceSet194.Option1) && (project.ChoiceSet197 == ChoiceSet197.Option0))
         {
@@ -391,32 +391,32 @@ internal partial class ChartPlotter
                         RbdBlock element = project.GetPdBlock(i);
 
                         // maintenance environment rate
-                        CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_11, allEnvironments[j]);
+                        CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_11, allEnvironments[j]);
                         // Both maintenance environment parameters get the same environment id. The
-                        // temperature environment parameter depends on the catalog kind: const_4
-                        // blocks take the converted value from smethod_62.
-                        CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_45, allEnvironments[j]);
-                        if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.smethod_62((CodeRegistry.DurationKind)allEnvironments[j]));
+                        // temperature environment parameter depends on the catalog kind: Gjb299B
+                        // blocks take the converted value from ToGjb299BEnvironment.
+                        CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_45, allEnvironments[j]);
+                        if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Gjb299B)
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.ToGjb299BEnvironment((CodeRegistry.DurationKind)allEnvironments[j]));
                         else
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_763, allEnvironments[j]);
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_763, allEnvironments[j]);
                     }
 
                     // Recalc complete system
-                    CodeRegistry.smethod_17(-1);
+                    CodeRegistry.CalculatePredictionsUnphased(-1);
 
                     // Get QA values or SYS
                     double mainValue = GetBlockValue(selected);
 
                     // Fill
-                    LabelPair environmentLabel = CodeRegistry.list_2[allEnvironments[j]];
+                    LabelPair environmentLabel = CodeRegistry.Codes[allEnvironments[j]];
                     mainValues.Add(mainValue);
                     xlabels.Add(environmentLabel.Title);
                     popups.Add(environmentLabel.Description + " " + GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(mainValue, true));
                 }
                 // Finished
                 builder.Restore();
-                CodeRegistry.smethod_15();
+                CodeRegistry.CalculatePredictions();
             }
         }
         else if ((project.ChoiceSet194 == ChoiceSet194.Option1) && (project.ChoiceSet197 == ChoiceSet197.Option1))
@@ -444,7 +444,7 @@ internal partial class ChartPlotter
                 CodeRegistry.CatalogKind expression_high_type = project.RegistryCatalogKind;
                 if (selected != null)
                 {
-                    ScenarioData info = CodeRegistry.list_0[(int)selected.Kind];
+                    ScenarioData info = CodeRegistry.Components[(int)selected.Kind];
                     expression_high_type = (CodeRegistry.CatalogKind)info.MinIndex;
                 }
                 double result = 0;
@@ -460,24 +460,24 @@ internal partial class ChartPlotter
                             RbdBlock element = project.GetPdBlock(p);
 
                             // maintenance environment rate
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_11, (int)project.DurationKinds[i]);
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_45, (int)project.DurationKinds2[i]);
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_11, (int)project.DurationKinds[i]);
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_45, (int)project.DurationKinds2[i]);
                             // temperature environment
-                            if (CodeRegistry.list_0[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.const_4)
-                                CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.smethod_62(project.DurationKinds3[i]));
+                            if (CodeRegistry.Components[(int)element.Kind].MinIndex == (int)CodeRegistry.CatalogKind.Gjb299B)
+                                CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_556, (int)CodeRegistry.ToGjb299BEnvironment(project.DurationKinds3[i]));
                             else
-                                CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_763, (int)project.DurationKinds3[i]);
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_5, project.ReportRowHeights[i]);	// internal temperature
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_256, project.ReportRowHeights[i]);	// ambient temperature
+                                CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_763, (int)project.DurationKinds3[i]);
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_5, project.ReportRowHeights[i]);	// internal temperature
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_256, project.ReportRowHeights[i]);	// ambient temperature
                             if (element.Kind == CodeRegistry.ComponentKind.const_29)
-                                CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_49, project.ReportRowHeights[i]);	// Temperature Highly Accelerated Testing
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_537, project.ReportRowHeights[i]);		// Temperature Non Operating
-                            CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_720, project.ReportRowHeights[i]);		// Temperature operation
-                            CodeRegistry.smethod_28(element, CodeRegistry.ParameterId.const_364, (int)project.DurationKinds4[i]); // phase
+                                CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_49, project.ReportRowHeights[i]);	// Temperature Highly Accelerated Testing
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_537, project.ReportRowHeights[i]);		// Temperature Non Operating
+                            CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_720, project.ReportRowHeights[i]);		// Temperature operation
+                            CodeRegistry.SetIntegerValue(element, CodeRegistry.ParameterId.const_364, (int)project.DurationKinds4[i]); // phase
                             // Phases other than const_758 get const_363 set to zero on every
                             // block. The same phases are marked with "*" in their bar label below.
                             if (project.DurationKinds4[i] != CodeRegistry.DurationKind.const_758)					// phase operating
-                                CodeRegistry.smethod_29(element, CodeRegistry.ParameterId.const_363, 0);
+                                CodeRegistry.SetParameter(element, CodeRegistry.ParameterId.const_363, 0);
                         }
                         // Update phase
                         project.DurationKind = project.DurationKinds4[i];
@@ -485,7 +485,7 @@ internal partial class ChartPlotter
                             project.ReportZoom = 0;
 
                         // Recalc complete system
-                        CodeRegistry.smethod_17(-1);
+                        CodeRegistry.CalculatePredictionsUnphased(-1);
 
                         // Get QA values or SYS
                         double mainValue = GetBlockValue(selected);
@@ -497,12 +497,12 @@ internal partial class ChartPlotter
                         // field fits the catalog kind. That kind is the selected block's kind, or
                         // the project's when the system level is plotted. Other kinds get the
                         // temperature alone.
-                        if (expression_high_type == CodeRegistry.CatalogKind.const_0)
-                            txt = CodeRegistry.list_2[(int)project.DurationKinds[i]].Title;
-                        else if (expression_high_type == CodeRegistry.CatalogKind.const_1)
-                            txt = CodeRegistry.list_2[(int)project.DurationKinds2[i]].Title;
-                        else if ((expression_high_type == CodeRegistry.CatalogKind.const_4) || (expression_high_type == CodeRegistry.CatalogKind.const_6) || (expression_high_type == CodeRegistry.CatalogKind.const_7))
-                            txt = CodeRegistry.list_2[(int)project.DurationKinds3[i]].Title;
+                        if (expression_high_type == CodeRegistry.CatalogKind.Telcordia)
+                            txt = CodeRegistry.Codes[(int)project.DurationKinds[i]].Title;
+                        else if (expression_high_type == CodeRegistry.CatalogKind.Mil217)
+                            txt = CodeRegistry.Codes[(int)project.DurationKinds2[i]].Title;
+                        else if ((expression_high_type == CodeRegistry.CatalogKind.Gjb299B) || (expression_high_type == CodeRegistry.CatalogKind.Gjb299C) || (expression_high_type == CodeRegistry.CatalogKind.Gjb299D))
+                            txt = CodeRegistry.Codes[(int)project.DurationKinds3[i]].Title;
 
                         if (txt.Length > 0)
                             txt += " ";
@@ -526,7 +526,7 @@ internal partial class ChartPlotter
                 popups.Add(GetMeasureTitle(project.ChoiceSet195, false) + "=" + ValueConverter.FormatNumberWithSettings(result, true));
 
                 // Finished
-                CodeRegistry.smethod_15();
+                CodeRegistry.CalculatePredictions();
                 builder.Restore();
             }
         }
@@ -743,7 +743,7 @@ internal partial class ChartPlotter
             for (int i = 0; i < project.PdBlockCount(); i++)
             {
                 RbdBlock element = project.GetPdBlock(i);
-                List<int> table = CodeRegistry.smethod_55(element);
+                List<int> table = CodeRegistry.GetBlockDeratings(element);
                 for (int j = 0; j < table.Count; j++)
                 {
                     // Only parts whose derating list includes the chosen definition are plotted as
@@ -764,7 +764,7 @@ internal partial class ChartPlotter
                                 y = element.Loss;
                             else if (derating.Stress == StressItem.StressType.Current)
                                 y = element.Margin;
-                            RankedEntry param2 = CodeRegistry.smethod_25(element, (CodeRegistry.ParameterId)derating.ParentIndex);
+                            RankedEntry param2 = CodeRegistry.GetParameter(element, (CodeRegistry.ParameterId)derating.ParentIndex);
                             if (param2.IsSelected)
                             {
                                 double x = param2.Score;

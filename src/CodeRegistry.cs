@@ -27,12 +27,9 @@ internal partial class CodeRegistry
 
 	public enum ComponentKind
 	{
-		const_0 = 0,
-		const_1 = 1,
 		const_2 = 2,
 		const_3 = 3,
 		const_4 = 4,
-		const_5 = 5,
 		const_6 = 6,
 		const_7 = 7,
 		const_8 = 8,
@@ -86,7 +83,6 @@ internal partial class CodeRegistry
 		const_56 = 56,
 		const_57 = 57,
 		const_58 = 58,
-		const_59 = 59,
 		const_60 = 60,
 		const_61 = 61,
 		const_62 = 62,
@@ -110,12 +106,10 @@ internal partial class CodeRegistry
 		const_80 = 80,
 		const_81 = 81,
 		const_82 = 82,
-		const_83 = 83,
 		const_84 = 84,
 		const_85 = 85,
 		const_86 = 86,
 		const_87 = 87,
-		const_88 = 88,
 		const_89 = 89,
 		const_90 = 90,
 		const_91 = 91,
@@ -144,7 +138,6 @@ internal partial class CodeRegistry
 		const_114 = 114,
 		const_115 = 115,
 		const_116 = 116,
-		const_117 = 117,
 		const_118 = 118,
 		const_119 = 119,
 		const_120 = 120,
@@ -191,7 +184,6 @@ internal partial class CodeRegistry
 		const_161 = 161,
 		const_162 = 162,
 		const_163 = 163,
-		const_164 = 164,
 		const_165 = 165,
 		const_166 = 166,
 		const_167 = 167,
@@ -231,7 +223,6 @@ internal partial class CodeRegistry
 		const_201 = 201,
 		const_202 = 202,
 		const_203 = 203,
-		const_204 = 204,
 		const_205 = 205,
 		const_206 = 206,
 		const_207 = 207,
@@ -245,7 +236,6 @@ internal partial class CodeRegistry
 		const_215 = 215,
 		const_216 = 216,
 		const_217 = 217,
-		const_218 = 218,
 		const_219 = 219,
 		const_220 = 220,
 		const_221 = 221,
@@ -290,7 +280,6 @@ internal partial class CodeRegistry
 		const_260 = 260,
 		const_261 = 261,
 		const_262 = 262,
-		const_263 = 263,
 		const_264 = 264,
 		const_265 = 265,
 		const_266 = 266,
@@ -312,7 +301,6 @@ internal partial class CodeRegistry
 		const_282 = 282,
 		const_283 = 283,
 		const_284 = 284,
-		const_285 = 285,
 		const_286 = 286,
 		const_287 = 287,
 		const_288 = 288,
@@ -366,16 +354,16 @@ internal partial class CodeRegistry
 		Undefined = 0,
 		Generic = 1,
 		Connection = 59,
-		Value5 = 5, TelcordiaDefault = 5,
-		Value83 = 83, Mil217Default = 83,
-		Value88 = 88, NswcDefault = 88,
-		Value117 = 117, Rdf2000Default = 117,
-		Value164 = 164, Gjb299BDefault = 164,
-		Value204 = 204, Plus217Default = 204,
-		Value218 = 218, Gjb299CDefault = 218,
-		Value263 = 263, Gjb299DDefault = 263,
-		Value285 = 285, Sn29500Default = 285,
-		Value315 = 315, FidesDefault = 315
+		TelcordiaDefault = 5,
+		Mil217Default = 83,
+		NswcDefault = 88,
+		Rdf2000Default = 117,
+		Gjb299BDefault = 164,
+		Plus217Default = 204,
+		Gjb299CDefault = 218,
+		Gjb299DDefault = 263,
+		Sn29500Default = 285,
+		FidesDefault = 315
 	}
 
 	/// <summary>
@@ -417,7 +405,6 @@ internal partial class CodeRegistry
 
 	public enum ParameterId
 	{
-		const_0 = 0,
 		const_1 = 1,
 		const_5 = 5,
 		const_6 = 6,
@@ -454,24 +441,23 @@ internal partial class CodeRegistry
 	private const double RateScale = 1.0e-6;
 
 	/// <summary>Component types, indexed by ComponentKind.</summary>
-	public static List<ScenarioData> list_0;
+	private static List<ScenarioData> componentTypes;
 	/// <summary>Parameter definitions, indexed by ParameterId.</summary>
 	public static ScenarioSummary[] Parameters;
 	/// <summary>Labels of the value codes (environments, qualities, choices).</summary>
-	public static LabelPair[] list_2;
-	public static ScenarioSummary[] list_1;
+	private static LabelPair[] valueLabels;
 
-	public static List<ScenarioData> Components { get { return list_0; } }
-	public static List<ScenarioData> ComponentTypes { get { return list_0; } }
-	public static List<ScenarioData> Categories { get { return list_0; } }
-	public static ScenarioData[] Catalog { get { return list_0.ToArray(); } }
-	public static ScenarioData[] KindData { get { return list_0.ToArray(); } }
-	public static ScenarioData[] Templates { get { return list_0.ToArray(); } }
+	public static List<ScenarioData> Components { get { return componentTypes; } }
+	public static List<ScenarioData> ComponentTypes { get { return componentTypes; } }
+	public static List<ScenarioData> Categories { get { return componentTypes; } }
+	public static ScenarioData[] Catalog { get { return componentTypes.ToArray(); } }
+	public static ScenarioData[] KindData { get { return componentTypes.ToArray(); } }
+	public static ScenarioData[] Templates { get { return componentTypes.ToArray(); } }
 	public static ScenarioSummary[] Groups { get { return Parameters; } }
-	public static LabelPair[] Codes { get { return list_2; } }
-	public static LabelPair[] Options { get { return list_2; } }
-	public static LabelPair[] Choices { get { return list_2; } }
-	public static LabelPair[] Items { get { return list_2; } }
+	public static LabelPair[] Codes { get { return valueLabels; } }
+	public static LabelPair[] Options { get { return valueLabels; } }
+	public static LabelPair[] Choices { get { return valueLabels; } }
+	public static LabelPair[] Items { get { return valueLabels; } }
 
 	private static readonly string[] catalogNames = new string[]
 	{
@@ -499,7 +485,7 @@ internal partial class CodeRegistry
 		ReliabilityCalculator.ScaleFactor = RateScale;
 		EmissionCalculator.BaseScalingFactor = RateScale;
 		RateCalculator.InitializeLookupTable();
-		list_0 = new List<ScenarioData>();
+		componentTypes = new List<ScenarioData>();
 		for (int k = 0; k < KindCount; k++)
 		{
 			ScenarioData type = new ScenarioData();
@@ -509,7 +495,7 @@ internal partial class CodeRegistry
 			type.Notes = type.Name;
 			type.Indices.Add((int)ParameterId.Quantity);
 			type.Baselines.Add(new Reading(1, 1.0));
-			list_0.Add(type);
+			componentTypes.Add(type);
 		}
 		Parameters = new ScenarioSummary[ParameterCount];
 		for (int i = 0; i < ParameterCount; i++)
@@ -522,11 +508,10 @@ internal partial class CodeRegistry
 		Parameters[(int)ParameterId.RepairTime].Name = Translator.Translate("MTTR");
 		Parameters[(int)ParameterId.RepairTime].CurrentStage = ScenarioSummary.Stage.Second;
 		Parameters[(int)ParameterId.Unavailability].CurrentStage = ScenarioSummary.Stage.Second;
-		list_1 = Parameters;
-		list_2 = new LabelPair[ValueCodeCount];
+		valueLabels = new LabelPair[ValueCodeCount];
 		for (int i = 0; i < ValueCodeCount; i++)
 		{
-			list_2[i] = new LabelPair();
+			valueLabels[i] = new LabelPair();
 		}
 		LoadParameterLists();
 	}
@@ -562,11 +547,6 @@ internal partial class CodeRegistry
 			return "";
 		}
 		return catalogNames[i];
-	}
-
-	public static string smethod_71(CatalogKind kind)
-	{
-		return GetCatalogName(kind);
 	}
 
 	public static int GetTelcordiaVersionCount()
@@ -605,7 +585,7 @@ internal partial class CodeRegistry
 	}
 
 	/// <summary>The Telcordia issue of the current project.</summary>
-	public static int smethod_41()
+	public static int GetTelcordiaIssue()
 	{
 		FaultTreeModel project = Project;
 		return project == null ? 0 : (int)project.RecordTypeKind;
@@ -615,11 +595,11 @@ internal partial class CodeRegistry
 
 	private static int IndexOfParameter(RbdBlock block, int parameterId)
 	{
-		if (block == null || list_0 == null || (int)block.Kind < 0 || (int)block.Kind >= list_0.Count)
+		if (block == null || componentTypes == null || (int)block.Kind < 0 || (int)block.Kind >= componentTypes.Count)
 		{
 			return -1;
 		}
-		List<int> indices = list_0[(int)block.Kind].Indices;
+		List<int> indices = componentTypes[(int)block.Kind].Indices;
 		for (int i = 0; i < indices.Count && i < block.Entries.Length; i++)
 		{
 			if (indices[i] == parameterId)
@@ -647,11 +627,6 @@ internal partial class CodeRegistry
 		return entry;
 	}
 
-	public static RankedEntry smethod_25(RbdBlock block, ParameterId parameterId)
-	{
-		return GetParameter(block, parameterId);
-	}
-
 	public static RankedEntry FindParameter(RbdBlock block, ParameterId parameterId)
 	{
 		return GetParameter(block, parameterId);
@@ -666,7 +641,7 @@ internal partial class CodeRegistry
 	/// Reads parameter parameterId of the block for component record (phase) index: the phase
 	/// parameters of a type are laid out one after another, one per record.
 	/// </summary>
-	public static RankedEntry smethod_112(RbdBlock block, int index, int parameterId)
+	public static RankedEntry GetRecordParameter(RbdBlock block, int index, int parameterId)
 	{
 		return GetParameter(block, (ParameterId)(parameterId + index));
 	}
@@ -690,12 +665,7 @@ internal partial class CodeRegistry
 		SetParameter(block, parameterId, value);
 	}
 
-	public static void smethod_29(RbdBlock block, ParameterId parameterId, double value)
-	{
-		SetParameter(block, parameterId, value);
-	}
-
-	public static void smethod_28(RbdBlock block, ParameterId parameterId, int value)
+	public static void SetIntegerValue(RbdBlock block, ParameterId parameterId, int value)
 	{
 		int i = IndexOfParameter(block, (int)parameterId);
 		if (i != -1)
@@ -733,8 +703,8 @@ internal partial class CodeRegistry
 		{
 			return "";
 		}
-		int a = list_0[(int)destination].MinIndex;
-		int b = list_0[(int)source].MinIndex;
+		int a = componentTypes[(int)destination].MinIndex;
+		int b = componentTypes[(int)source].MinIndex;
 		if (a == b)
 		{
 			return "";
@@ -744,9 +714,9 @@ internal partial class CodeRegistry
 
 	public static int FindComponentKind(CatalogKind catalog, string text)
 	{
-		for (int i = 0; i < list_0.Count; i++)
+		for (int i = 0; i < componentTypes.Count; i++)
 		{
-			if (list_0[i].MinIndex == (int)catalog && string.Compare(list_0[i].Notes, text, true) == 0)
+			if (componentTypes[i].MinIndex == (int)catalog && string.Compare(componentTypes[i].Notes, text, true) == 0)
 			{
 				return i;
 			}
@@ -757,7 +727,7 @@ internal partial class CodeRegistry
 	/// <summary>The first choice parameter of the kind's type (its sub-category), or -1.</summary>
 	public static int FindSubCategoryParameter(ComponentKind kind)
 	{
-		List<int> indices = list_0[(int)kind].Indices;
+		List<int> indices = componentTypes[(int)kind].Indices;
 		for (int i = 0; i < indices.Count; i++)
 		{
 			ScenarioSummary parameter = Parameters[indices[i]];
@@ -769,11 +739,6 @@ internal partial class CodeRegistry
 		return -1;
 	}
 
-	public static int smethod_57(ComponentKind kind)
-	{
-		return FindSubCategoryParameter(kind);
-	}
-
 	/// <summary>
 	/// Which derating stresses the kind offers: FirstFlag any, then power, voltage and current,
 	/// from the type's parameters holding the matching stress ratio (6, 7 and 8, the stresses the
@@ -782,7 +747,7 @@ internal partial class CodeRegistry
 	public static FlagSet GetDeratingFlags(ComponentKind kind)
 	{
 		FlagSet flags = new FlagSet();
-		ScenarioData type = list_0[(int)kind];
+		ScenarioData type = componentTypes[(int)kind];
 		flags.SecondFlag = type.Indices.Contains((int)ParameterId.const_6);
 		flags.ThirdFlag = type.Indices.Contains((int)ParameterId.const_7);
 		flags.FourthFlag = type.Indices.Contains((int)ParameterId.const_8);
@@ -790,15 +755,10 @@ internal partial class CodeRegistry
 		return flags;
 	}
 
-	public static FlagSet smethod_59(ComponentKind kind)
-	{
-		return GetDeratingFlags(kind);
-	}
-
 	/// <summary>The first kind of the catalogue that offers derating, else its first kind: a new derating's category.</summary>
 	public static ComponentKind FindDeratingKind(CatalogKind catalog)
 	{
-		for (int i = catalogStarts[(int)catalog]; i < list_0.Count && list_0[i].MinIndex == (int)catalog; i++)
+		for (int i = catalogStarts[(int)catalog]; i < componentTypes.Count && componentTypes[i].MinIndex == (int)catalog; i++)
 		{
 			if (GetDeratingFlags((ComponentKind)i).FirstFlag)
 			{
@@ -809,13 +769,13 @@ internal partial class CodeRegistry
 	}
 
 	/// <summary>Kinds whose repair time is shown even when it is zero: those with a repair-time parameter.</summary>
-	public static bool smethod_81(ComponentKind kind)
+	public static bool HasRepairTimeParameter(ComponentKind kind)
 	{
-		return list_0[(int)kind].Indices.Contains((int)ParameterId.RepairTime);
+		return componentTypes[(int)kind].Indices.Contains((int)ParameterId.RepairTime);
 	}
 
 	/// <summary>The derating definitions of the project that apply to the block's kind.</summary>
-	public static List<int> smethod_55(RbdBlock block)
+	public static List<int> GetBlockDeratings(RbdBlock block)
 	{
 		List<int> result = new List<int>();
 		FaultTreeModel project = Project;
@@ -831,12 +791,12 @@ internal partial class CodeRegistry
 	}
 
 	/// <summary>The GJB environment of a phase as the code the GJB/Z 299B list uses.</summary>
-	public static int smethod_62(DurationKind environment)
+	public static int ToGjb299BEnvironment(DurationKind environment)
 	{
 		return (int)environment;
 	}
 
-	public static int smethod_62(int environment)
+	public static int ToGjb299BEnvironment(int environment)
 	{
 		return environment;
 	}
@@ -852,7 +812,7 @@ internal partial class CodeRegistry
 		for (int i = 0; i < model.PdBlockCount(); i++)
 		{
 			RbdBlock block = model.GetPdBlock(i);
-			if (!IsNonPdComponent(block.Kind) && list_0[(int)block.Kind].MinIndex == (int)catalog)
+			if (!IsNonPdComponent(block.Kind) && componentTypes[(int)block.Kind].MinIndex == (int)catalog)
 			{
 				return true;
 			}
@@ -872,7 +832,7 @@ internal partial class CodeRegistry
 				RbdBlock b = target.GetPdBlock(j);
 				if (string.Compare(a.Name, b.Name, true) == 0 && a.Kind != b.Kind)
 				{
-					result.Add(new TextTriple(a.Name, list_0[(int)b.Kind].Notes, list_0[(int)a.Kind].Notes));
+					result.Add(new TextTriple(a.Name, componentTypes[(int)b.Kind].Notes, componentTypes[(int)a.Kind].Notes));
 				}
 			}
 		}
@@ -883,7 +843,7 @@ internal partial class CodeRegistry
 
 	private static void GetInputs(RbdBlock block, out int[] codes, out Reading[] readings)
 	{
-		List<int> indices = list_0[(int)block.Kind].Indices;
+		List<int> indices = componentTypes[(int)block.Kind].Indices;
 		int n = Math.Min(indices.Count, block.Entries.Length);
 		codes = new int[n];
 		readings = new Reading[n];
@@ -910,7 +870,7 @@ internal partial class CodeRegistry
 		int[] codes;
 		Reading[] readings;
 		GetInputs(block, out codes, out readings);
-		List<int> offsets = list_0[kind].Offsets;
+		List<int> offsets = componentTypes[kind].Offsets;
 		int resultCount = Math.Min(offsets.Count, ResultCount);
 		int[] resultCodes = offsets.GetRange(0, resultCount).ToArray();
 		double[] results = new double[ResultCount];
@@ -918,7 +878,7 @@ internal partial class CodeRegistry
 		double secondary = 0.0;
 		PartInputs inputs = new PartInputs();
 		int ok = 0;
-		switch ((CatalogKind)list_0[kind].MinIndex)
+		switch ((CatalogKind)componentTypes[kind].MinIndex)
 		{
 		case CatalogKind.Telcordia:
 			ok = ResultCalculator.CalculateByCode(kind, kind, codes.Length, codes, readings, codes.Length, codes, readings, resultCount, resultCodes, ref rate, results, ref secondary);
@@ -1020,15 +980,15 @@ internal partial class CodeRegistry
 				continue;
 			}
 			phase.CopyFrom(block);
-			smethod_28(phase, ParameterId.const_11, (int)project.DurationKinds[i]);
-			smethod_28(phase, ParameterId.const_45, (int)project.DurationKinds2[i]);
-			if (list_0[(int)block.Kind].MinIndex == (int)CatalogKind.Gjb299B)
+			SetIntegerValue(phase, ParameterId.const_11, (int)project.DurationKinds[i]);
+			SetIntegerValue(phase, ParameterId.const_45, (int)project.DurationKinds2[i]);
+			if (componentTypes[(int)block.Kind].MinIndex == (int)CatalogKind.Gjb299B)
 			{
-				smethod_28(phase, ParameterId.const_556, smethod_62(project.DurationKinds3[i]));
+				SetIntegerValue(phase, ParameterId.const_556, ToGjb299BEnvironment(project.DurationKinds3[i]));
 			}
 			else
 			{
-				smethod_28(phase, ParameterId.const_763, (int)project.DurationKinds3[i]);
+				SetIntegerValue(phase, ParameterId.const_763, (int)project.DurationKinds3[i]);
 			}
 			SetParameter(phase, ParameterId.const_5, project.ReportRowHeights[i]);
 			SetParameter(phase, ParameterId.const_256, project.ReportRowHeights[i]);
@@ -1038,7 +998,7 @@ internal partial class CodeRegistry
 			}
 			SetParameter(phase, ParameterId.const_537, project.ReportRowHeights[i]);
 			SetParameter(phase, ParameterId.const_720, project.ReportRowHeights[i]);
-			smethod_28(phase, ParameterId.const_364, (int)project.DurationKinds4[i]);
+			SetIntegerValue(phase, ParameterId.const_364, (int)project.DurationKinds4[i]);
 			if (project.DurationKinds4[i] != DurationKind.const_758)
 			{
 				SetParameter(phase, ParameterId.const_363, 0.0);
@@ -1114,7 +1074,7 @@ internal partial class CodeRegistry
 	/// </summary>
 	private static void CalculatePredictions(FaultTreeModel project, bool phased)
 	{
-		if (project == null || list_0 == null)
+		if (project == null || componentTypes == null)
 		{
 			return;
 		}
@@ -1170,35 +1130,20 @@ internal partial class CodeRegistry
 	/// Recalculates from block index (-1: the whole project) at the parameters the blocks hold:
 	/// the plots set each phase, environment or stress themselves.
 	/// </summary>
-	public static void smethod_17(int index)
+	public static void CalculatePredictionsUnphased(int index)
 	{
 		CalculatePredictions(Project, false);
 	}
 
-	public static void smethod_15()
-	{
-		CalculatePredictions();
-	}
-
-	public static void smethod_38(RbdBlock block)
+	public static void CalculateBlock(RbdBlock block)
 	{
 		CalculateBlock(Project, block);
 	}
 
 	/// <summary>Computes an edited block before it replaces block index.</summary>
-	public static void smethod_94(FaultTreeModel project, int index, RbdBlock editedBlock)
+	public static void CalculateEditedBlock(FaultTreeModel project, int index, RbdBlock editedBlock)
 	{
 		CalculateBlock(project, editedBlock);
-	}
-
-	public static void smethod_98(FaultTreeModel project)
-	{
-		RegisterProjectCodes(project);
-	}
-
-	public static void smethod_99(FaultTreeModel project)
-	{
-		CalculatePredictions(project);
 	}
 
 	/// <summary>Fits each block's readings to its type: parameters a type no longer lists keep their slot.</summary>

@@ -70,7 +70,7 @@ internal class PDDeratingResultsForm : Form
 			for (int i = 0; i < this.project.PdBlockCount(); i++)
 			{
 				RbdBlock block = this.project.GetPdBlock(i);
-				ScenarioData category = CodeRegistry.list_0[(int)block.Kind];
+				ScenarioData category = CodeRegistry.Components[(int)block.Kind];
 				// Only categories whose MinIndex equals the project's RegistryCatalogKind are listed, the
 				// same test used for the combo entries.
 				if ((int)this.project.RegistryCatalogKind == category.MinIndex)
@@ -83,7 +83,7 @@ internal class PDDeratingResultsForm : Form
 							// The block's index in the project is kept here and read back when
 							// Edit is clicked.
 							listViewItem.Tag = i;
-							int num = CodeRegistry.smethod_57(block.Kind);
+							int num = CodeRegistry.FindSubCategoryParameter(block.Kind);
 							int count = category.Indices.Count;
 							// Stays -1 when no index matches, which shows as "All". If several
 							// indices match, the last match wins.
@@ -103,7 +103,7 @@ internal class PDDeratingResultsForm : Form
 							}
 							else
 							{
-								LabelPair subCategory = CodeRegistry.list_2[subCategoryIndex];
+								LabelPair subCategory = CodeRegistry.Codes[subCategoryIndex];
 								listViewItem.SubItems.Add(subCategory.Description);
 							}
 							listViewItem.SubItems.Add(block.Name);
@@ -127,13 +127,13 @@ internal class PDDeratingResultsForm : Form
 			this.categoryCombo.Items.Clear();
 			TaggedItem item = new TaggedItem(ValueConverter.GetAllLabel(), -1);
 			this.categoryCombo.Items.Add(item);
-			for (int k = 0; k < CodeRegistry.list_0.Count; k++)
+			for (int k = 0; k < CodeRegistry.Components.Count; k++)
 			{
-				ScenarioData category = CodeRegistry.list_0[k];
+				ScenarioData category = CodeRegistry.Components[k];
 				bool flag5 = category.MinIndex == (int)this.project.RegistryCatalogKind && category.MaxIndex == 1;
 				if (flag5)
 				{
-					FlagSet flags = CodeRegistry.smethod_59((CodeRegistry.ComponentKind)k);
+					FlagSet flags = CodeRegistry.GetDeratingFlags((CodeRegistry.ComponentKind)k);
 					item = new TaggedItem(category.Notes, k);
 					bool visible = flags.FirstFlag;
 					if (visible)
@@ -180,9 +180,9 @@ internal class PDDeratingResultsForm : Form
 					// The undo step is recorded before the block is overwritten, so undo can
 					// return to the values from before the edit.
 					this.project.RecordUndoStep(UndoAction.UndoKind.Edit, Translator.Translate("Prediction Block", new object[0]));
-					CodeRegistry.smethod_94(this.project, num, editedBlock);
+					CodeRegistry.CalculateEditedBlock(this.project, num, editedBlock);
 					block.CopyFrom(editedBlock, true);
-					CodeRegistry.smethod_15();
+					CodeRegistry.CalculatePredictions();
 					bool refreshAll = pDBlockForm.NameOrKindChanged;
 					if (refreshAll)
 					{

@@ -732,14 +732,14 @@ internal partial class TreeViewBuilder
     public static string BuildComponentLabel(string label, FaultTreeModel model, RbdBlock block)
     {
         string text = label;
-        ScenarioData scenario = CodeRegistry.list_0[(int)block.Kind];
+        ScenarioData scenario = CodeRegistry.Components[(int)block.Kind];
         if (model.SearchCaseSensitive)
         {
             if (text.Length > 0)
             {
                 text += ":";
             }
-            text += CodeRegistry.smethod_71((CodeRegistry.CatalogKind)scenario.MinIndex);
+            text += CodeRegistry.GetCatalogName((CodeRegistry.CatalogKind)scenario.MinIndex);
         }
         if (model.SearchWholeWord)
         {
@@ -785,9 +785,9 @@ internal partial class TreeViewBuilder
         }
         // Ordinary kinds show n only when their parameter entry is selected. const_1 blocks borrow
         // n from a matching block instead.
-        if (model.SearchInNames && block.Kind != CodeRegistry.ComponentKind.const_1)
+        if (model.SearchInNames && block.Kind != CodeRegistry.ComponentKind.Generic)
         {
-            RankedEntry entry = CodeRegistry.smethod_25(block, CodeRegistry.ParameterId.const_0);
+            RankedEntry entry = CodeRegistry.GetParameter(block, CodeRegistry.ParameterId.Quantity);
             if (entry.IsSelected)
             {
                 if (text.Length > 0)
@@ -797,7 +797,7 @@ internal partial class TreeViewBuilder
                 text = text + Translator.Translate("n=") + ValueConverter.FormatInteger(entry.Rank);
             }
         }
-        else if (model.SearchInNames && block.Kind == CodeRegistry.ComponentKind.const_1)
+        else if (model.SearchInNames && block.Kind == CodeRegistry.ComponentKind.Generic)
         {
             // Defaults to 1 when no match is found. The search stops at the first block with the
             // same notes (case-insensitive, current culture) whose scenario MaxIndex is 0 and
@@ -806,9 +806,9 @@ internal partial class TreeViewBuilder
             for (int i = 0; i < model.PdBlockCount(); i++)
             {
                 RbdBlock other = model.GetPdBlock(i);
-                if (CodeRegistry.list_0[(int)other.Kind].MaxIndex == 0 && other.Kind != CodeRegistry.ComponentKind.const_1 && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+                if (CodeRegistry.Components[(int)other.Kind].MaxIndex == 0 && other.Kind != CodeRegistry.ComponentKind.Generic && string.Compare(other.Notes, block.Notes, true, System.Globalization.CultureInfo.CurrentCulture) == 0)
                 {
-                    RankedEntry otherEntry = CodeRegistry.smethod_25(other, CodeRegistry.ParameterId.const_0);
+                    RankedEntry otherEntry = CodeRegistry.GetParameter(other, CodeRegistry.ParameterId.Quantity);
                     if (otherEntry.IsSelected)
                     {
                         num = otherEntry.Rank;
@@ -860,7 +860,7 @@ internal partial class TreeViewBuilder
             // linked block uses Bias.
             if (block.Links.Count == 0)
             {
-                RankedEntry repairEntry = CodeRegistry.smethod_25(block, CodeRegistry.ParameterId.const_1);
+                RankedEntry repairEntry = CodeRegistry.GetParameter(block, CodeRegistry.ParameterId.const_1);
                 if (repairEntry.IsSelected)
                 {
                     num3 = repairEntry.Score;
@@ -870,8 +870,8 @@ internal partial class TreeViewBuilder
             {
                 num3 = block.Bias;
             }
-            // A zero MTTR is still shown for kinds that smethod_81 accepts.
-            if (CodeRegistry.smethod_81(block.Kind) || num3 > 0.0)
+            // A zero MTTR is still shown for kinds that HasRepairTimeParameter accepts.
+            if (CodeRegistry.HasRepairTimeParameter(block.Kind) || num3 > 0.0)
             {
                 if (text.Length > 0)
                 {
