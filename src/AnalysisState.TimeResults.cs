@@ -46,6 +46,7 @@ internal partial class AnalysisState
 					DistributionParameters result = AnalysisState.ComputeSimpleResult(model, block.Start);
 					if (result.Status != AnalysisState.SolveStatus.Success)
 					{
+						model.Height = missionTime;
 						return result.Status;
 					}
 					AnalysisState.SetEventProbability(model, block.Column, result.Mean, result.Variance);
@@ -161,6 +162,7 @@ internal partial class AnalysisState
 									DistributionParameters result = AnalysisState.ComputeResult(model, false, other.TrueBranch);
 									if (result.Status != AnalysisState.SolveStatus.Success)
 									{
+										model.Height = missionTime;
 										return result.Status;
 									}
 									AnalysisState.SetGateProbabilities(model, other.Column, other.Row, result.Mean, result.Variance, other.Weight, other.Multiplicity);
@@ -298,6 +300,7 @@ internal partial class AnalysisState
 									DistributionParameters result = AnalysisState.ComputeResult(model, false, other.TrueBranch);
 									if (result.Status != AnalysisState.SolveStatus.Success)
 									{
+										model.Height = missionTime;
 										return result.Status;
 									}
 									AnalysisState.SetGateProbabilities(model, other.Column, other.Row, result.Mean, result.Variance, other.Weight, other.Multiplicity);
@@ -408,6 +411,7 @@ internal partial class AnalysisState
 								DistributionParameters result = AnalysisState.ComputeResult(model, false, other.TrueBranch);
 								if (result.Status != AnalysisState.SolveStatus.Success)
 								{
+									model.Height = missionTime;
 									return result.Status;
 								}
 								AnalysisState.SetGateProbabilities(model, other.Column, other.Row, result.Mean, result.Variance, other.Weight, other.Multiplicity);
@@ -517,6 +521,7 @@ internal partial class AnalysisState
 									DistributionParameters result = AnalysisState.ComputeSimpleResult(model, other.Start);
 									if (result.Status != AnalysisState.SolveStatus.Success)
 									{
+										model.Height = missionTime;
 										return result.Status;
 									}
 									AnalysisState.SetEventProbability(model, other.Column, result.Mean, result.Variance);
@@ -635,6 +640,7 @@ internal partial class AnalysisState
 								DistributionParameters result = AnalysisState.ComputeSimpleResult(model, other.Start);
 								if (result.Status != AnalysisState.SolveStatus.Success)
 								{
+									model.Height = missionTime;
 									return result.Status;
 								}
 								AnalysisState.SetEventProbability(model, other.Column, result.Mean, result.Variance);
@@ -732,6 +738,7 @@ internal partial class AnalysisState
 								DistributionParameters result = AnalysisState.ComputeSimpleResult(model, other.Start);
 								if (result.Status != AnalysisState.SolveStatus.Success)
 								{
+									model.Height = missionTime;
 									return result.Status;
 								}
 								AnalysisState.SetEventProbability(model, other.Column, result.Mean, result.Variance);
