@@ -106,7 +106,7 @@ internal partial class FailureRateCalculator
 		// the other factors are recorded as 1.0.
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
-			failureRate = LookupApplicationFactor(num16, num15, num19) * FailureRateCalculator.ScaleFactor * (double)num;
+			failureRate = LookupRelayPartsCountRate(num16, num15, num19) * FailureRateCalculator.ScaleFactor * (double)num;
 			num37 = LookupCurrentFactor(num15, num17);
 			SetResult(resultCount, resultCodes, results, 177, failureRate);
 			SetResult(resultCount, resultCodes, results, 180, 1.0);
@@ -597,7 +597,7 @@ internal partial class FailureRateCalculator
 			{
 				int num = LookupInt(parentCount, parentCodes, parentReadings, count, codes, readings, 590);
 				// Parts count rejects applications 1206, 1207 and 1211, which have no row in
-				// LookupApplicationFactor's parts-count mapping.
+				// LookupRelayPartsCountRate's parts-count mapping.
 				if (num != 1211 && num != 1207 && num != 1206)
 				{
 					return FailureRateCalculator.SuccessCode;
@@ -611,7 +611,7 @@ internal partial class FailureRateCalculator
 		return FailureRateCalculator.errorCode;
 	}
 
-	private static double LookupApplicationFactor(int environment, int relayType, int application)
+	private static double LookupRelayPartsCountRate(int environment, int relayType, int application)
 	{
 		double result = 0.0;
 		// The column is taken from the environment code offset by 1097. The row order below does not
@@ -678,7 +678,7 @@ internal partial class FailureRateCalculator
 		failureRate = num4 * num5 * num6;
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
-			num4 = LookupSwitchQualityFactor(num2) * FailureRateCalculator.ScaleFactor * (double)num;
+			num4 = LookupSwitchPartsCountRate(num2) * FailureRateCalculator.ScaleFactor * (double)num;
 			num6 = LookupSwitchLoadFactor(num3);
 			SetResult(resultCount, resultCodes, results, 177, num4);
 			SetResult(resultCount, resultCodes, results, 178, num6);
@@ -724,7 +724,7 @@ internal partial class FailureRateCalculator
 		return FailureRateCalculator.SuccessCode;
 	}
 
-	private static double LookupSwitchQualityFactor(int environment)
+	private static double LookupSwitchPartsCountRate(int environment)
 	{
 		int num = environment - 1097;
 		return ValueVector83[num];
@@ -774,7 +774,7 @@ internal partial class FailureRateCalculator
 			failureRate = num18 * num19 * num20 * num21 * num24 * num22 * num23;
 			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
-				num18 = LookupStressFactor(num3) * FailureRateCalculator.ScaleFactor * (double)num;
+				num18 = LookupGenericPartsCountRate(num3) * FailureRateCalculator.ScaleFactor * (double)num;
 				num20 = LookupLoadFactor(num2);
 				SetResult(resultCount, resultCodes, results, 177, num18);
 				SetResult(resultCount, resultCodes, results, 178, num20);
@@ -973,7 +973,7 @@ internal partial class FailureRateCalculator
 		return FailureRateCalculator.SuccessCode;
 	}
 
-	private static double LookupStressFactor(int environment)
+	private static double LookupGenericPartsCountRate(int environment)
 	{
 		int num = environment - 1097;
 		return ValueMatrix85[0, num];
@@ -1021,7 +1021,7 @@ internal partial class FailureRateCalculator
 		failureRate = num4 * num13 * num14 * num15 * num16;
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
-			num4 = LookupCapacitorStressFactor(num5, num6) * FailureRateCalculator.ScaleFactor * (double)num;
+			num4 = LookupCapacitorPartsCountRate(num5, num6) * FailureRateCalculator.ScaleFactor * (double)num;
 			num14 = LookupSwitchingFactor(num7);
 			SetResult(resultCount, resultCodes, results, 177, num4);
 			SetResult(resultCount, resultCodes, results, 178, num14);
@@ -1135,7 +1135,7 @@ internal partial class FailureRateCalculator
 		return FailureRateCalculator.errorCode;
 	}
 
-	private static double LookupCapacitorStressFactor(int environment, int typeCode)
+	private static double LookupCapacitorPartsCountRate(int environment, int typeCode)
 	{
 		double result = 0.0;
 		int num = environment - 1097;
