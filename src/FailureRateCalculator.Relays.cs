@@ -79,8 +79,8 @@ internal partial class FailureRateCalculator
 		{
 			num7 = 1.12 * FailureRateCalculator.ScaleFactor * (double)num;
 		}
-		double num36 = LookupBaseFailureRate(num15, num16);
-		double num37 = LookupCurrentFactor(num15, num17);
+		double num36 = LookupRelayEnvironmentFactor(num15, num16);
+		double num37 = LookupRelayQualityFactor(num15, num17);
 		double num38 = LookupOperatingFactor(num15, num23);
 		double num39 = ComputeCycleFactor(num15, num30);
 		double num40 = LookupContactFormFactor(num15, num19, num21);
@@ -107,7 +107,7 @@ internal partial class FailureRateCalculator
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			failureRate = LookupRelayPartsCountRate(num16, num15, num19) * FailureRateCalculator.ScaleFactor * (double)num;
-			num37 = LookupCurrentFactor(num15, num17);
+			num37 = LookupRelayQualityFactor(num15, num17);
 			SetResult(resultCount, resultCodes, results, 177, failureRate);
 			SetResult(resultCount, resultCodes, results, 180, 1.0);
 			SetResult(resultCount, resultCodes, results, 178, num37);
@@ -129,14 +129,14 @@ internal partial class FailureRateCalculator
 		return SuccessCode;
 	}
 
-	private static double LookupBaseFailureRate(int relayType, int environment)
+	private static double LookupRelayEnvironmentFactor(int relayType, int environment)
 	{
 		// The rows are indexed by type code from 1198 and the columns by environment code from 1097,
 		// so codes outside those ranges throw IndexOutOfRangeException.
 		return ValueMatrix77[relayType - 1198, environment - 1097];
 	}
 
-	private static double LookupCurrentFactor(int relayType, int quality)
+	private static double LookupRelayQualityFactor(int relayType, int quality)
 	{
 		if (relayType == 1198)
 		{
@@ -668,8 +668,8 @@ internal partial class FailureRateCalculator
 		// The switch base rate is fixed at 0.48 per unit, before the quality and load factors are
 		// applied.
 		double num4 = 0.48 * FailureRateCalculator.ScaleFactor * (double)num;
-		double num5 = LookupSwitchBaseFactor(num2);
-		double num6 = LookupSwitchLoadFactor(num3);
+		double num5 = LookupSwitchEnvironmentFactor(num2);
+		double num6 = LookupSwitchQualityFactor(num3);
 		SetResult(resultCount, resultCodes, results, 177, num4);
 		SetResult(resultCount, resultCodes, results, 178, num6);
 		SetResult(resultCount, resultCodes, results, 180, num5);
@@ -679,7 +679,7 @@ internal partial class FailureRateCalculator
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			num4 = LookupSwitchPartsCountRate(num2) * FailureRateCalculator.ScaleFactor * (double)num;
-			num6 = LookupSwitchLoadFactor(num3);
+			num6 = LookupSwitchQualityFactor(num3);
 			SetResult(resultCount, resultCodes, results, 177, num4);
 			SetResult(resultCount, resultCodes, results, 178, num6);
 			SetResult(resultCount, resultCodes, results, 180, 1.0);
@@ -692,12 +692,12 @@ internal partial class FailureRateCalculator
 		return SuccessCode;
 	}
 
-	private static double LookupSwitchBaseFactor(int environment)
+	private static double LookupSwitchEnvironmentFactor(int environment)
 	{
 		return ValueVector82[environment - 1097];
 	}
 
-	private static double LookupSwitchLoadFactor(int quality)
+	private static double LookupSwitchQualityFactor(int quality)
 	{
 		switch (quality)
 		{
@@ -758,8 +758,8 @@ internal partial class FailureRateCalculator
 			double num16 = 448.0;
 			double num17 = 150.0;
 			double num18 = ComputeArrheniusRate(num8, num13, num14, num17, num16, num15, num12) * (double)num * FailureRateCalculator.ScaleFactor;
-			double num19 = LookupTemperatureFactor(num3);
-			double num20 = LookupLoadFactor(num2);
+			double num19 = LookupGenericEnvironmentFactor(num3);
+			double num20 = LookupGenericQualityFactor(num2);
 			double num21 = LookupPackagingFactor(num4);
 			double num22 = LookupThermalFactor(num7);
 			double num23 = LookupSeriesFactor(num6);
@@ -775,7 +775,7 @@ internal partial class FailureRateCalculator
 			if (StartupManager.GetCurrentProject().ReportShowFooter)
 			{
 				num18 = LookupGenericPartsCountRate(num3) * FailureRateCalculator.ScaleFactor * (double)num;
-				num20 = LookupLoadFactor(num2);
+				num20 = LookupGenericQualityFactor(num2);
 				SetResult(resultCount, resultCodes, results, 177, num18);
 				SetResult(resultCount, resultCodes, results, 178, num20);
 				SetResult(resultCount, resultCodes, results, 180, 1.0);
@@ -801,12 +801,12 @@ internal partial class FailureRateCalculator
 		return SuccessCode;
 	}
 
-	private static double LookupTemperatureFactor(int environment)
+	private static double LookupGenericEnvironmentFactor(int environment)
 	{
 		return ValueVector84[environment - 1097];
 	}
 
-	private static double LookupLoadFactor(int quality)
+	private static double LookupGenericQualityFactor(int quality)
 	{
 		if (!StartupManager.GetCurrentProject().ReportShowFooter)
 		{
@@ -1009,8 +1009,8 @@ internal partial class FailureRateCalculator
 		{
 			num4 = (0.07 + 0.07 * (double)num9) * FailureRateCalculator.ScaleFactor * (double)num;
 		}
-		double num13 = LookupReliabilityFactor(num5);
-		double num14 = LookupSwitchingFactor(num7);
+		double num13 = LookupCapacitorEnvironmentFactor(num5);
+		double num14 = LookupCapacitorQualityFactor(num7);
 		double num15 = ComputeCurveFactor(num8, num10, num11);
 		double num16 = ComputeCurrentRatioFactor(num12);
 		SetResult(resultCount, resultCodes, results, 177, num4);
@@ -1022,7 +1022,7 @@ internal partial class FailureRateCalculator
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
 			num4 = LookupCapacitorPartsCountRate(num5, num6) * FailureRateCalculator.ScaleFactor * (double)num;
-			num14 = LookupSwitchingFactor(num7);
+			num14 = LookupCapacitorQualityFactor(num7);
 			SetResult(resultCount, resultCodes, results, 177, num4);
 			SetResult(resultCount, resultCodes, results, 178, num14);
 			SetResult(resultCount, resultCodes, results, 180, 1.0);
@@ -1037,12 +1037,12 @@ internal partial class FailureRateCalculator
 		return SuccessCode;
 	}
 
-	private static double LookupReliabilityFactor(int environment)
+	private static double LookupCapacitorEnvironmentFactor(int environment)
 	{
 		return ValueVector86[environment - 1097];
 	}
 
-	private static double LookupSwitchingFactor(int quality)
+	private static double LookupCapacitorQualityFactor(int quality)
 	{
 		switch (quality)
 		{
