@@ -599,7 +599,7 @@ partial class DiagramRenderer
         return true;
     }
 
-    public static void UpdateDragEffect3(DragEventArgs dragEventArgs)
+    public static void UpdateDragEffectMarkov(DragEventArgs dragEventArgs)
     {
         // Drag coordinates arrive in screen space and must be converted to canvas client space
         // before hit testing.

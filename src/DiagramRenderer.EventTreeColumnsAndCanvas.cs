@@ -316,7 +316,7 @@ internal partial class DiagramRenderer
 		}
 	}
 
-	public static void UpdateDragEffect2(System.Windows.Forms.DragEventArgs e)
+	public static void UpdateDragEffectEventTree(System.Windows.Forms.DragEventArgs e)
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		System.Drawing.Point point = new System.Drawing.Point(e.X, e.Y);

@@ -242,7 +242,7 @@ internal partial class DiagramRenderer
 
 	/// <summary>
 	/// Recomputes scroll bar ranges from the whole diagram's extent plus a margin. IsRefreshPending
-	/// stays true while the bars are changed, so the ValueChanged handling in ApplyScrollPosition2
+	/// stays true while the bars are changed, so the ValueChanged handling in ApplyScrollPositionFaultTree
 	/// ignores the events these assignments raise and leaves Layout alone.
 	/// </summary>
 	public static void UpdateScrollBars3()
@@ -307,7 +307,7 @@ internal partial class DiagramRenderer
 	/// Copies the scroll bar positions into the view origin. This does nothing while
 	/// UpdateScrollBars3 is rewriting the bars, and nothing when there is no top gate.
 	/// </summary>
-	public static void ApplyScrollPosition2()
+	public static void ApplyScrollPositionFaultTree()
 	{
 		if (DiagramRenderer.IsRefreshPending)
 		{
@@ -328,7 +328,7 @@ internal partial class DiagramRenderer
 	/// Scale changes, and the origin is recomputed from the new view size afterwards. Doubling
 	/// Scale doubles the world units per pixel. The step is refused if it would pass MaxZoom.
 	/// </summary>
-	public static void ZoomIn3()
+	public static void ZoomInFaultTree()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		if (model.RootGateIndex == -1)
@@ -353,7 +353,7 @@ internal partial class DiagramRenderer
 	/// <summary>
 	/// Halves Scale with the same centre-preserving steps, and refuses to go below MinZoom.
 	/// </summary>
-	public static void ZoomOut3()
+	public static void ZoomOutFaultTree()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		if (model.RootGateIndex == -1)
@@ -417,7 +417,7 @@ internal partial class DiagramRenderer
 	/// gives a factor of 0.5 * 0.95 = 0.475, so the new Scale is 1 / 0.475 ≈ 2.1. The result is
 	/// clamped to MinZoom..MaxZoom. No undo step is recorded here.
 	/// </summary>
-	public static void ZoomToFit3()
+	public static void ZoomToFitFaultTree()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		if (model.RootGateIndex == -1)

@@ -633,7 +633,7 @@ internal partial class DiagramRenderer
     /// it keeps the centre. Example: width 100 at origin 0 (centre 50) becomes width 200 at origin
     /// -50 (centre 50).
     /// </summary>
-    public static void ZoomIn2()
+    public static void ZoomInMarkov()
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
         if (project.BlockCount == -1)
@@ -652,7 +652,7 @@ internal partial class DiagramRenderer
         }
     }
 
-    public static void ZoomOut2()
+    public static void ZoomOutMarkov()
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
         if (project.BlockCount == -1)
@@ -710,7 +710,7 @@ internal partial class DiagramRenderer
     /// ratios so the whole extent fits. Example: view width 200 and padded extent 400 give factor
     /// 0.5, so Zoom doubles. An empty diagram (zero size) is left alone.
     /// </summary>
-    public static void ZoomToFit2()
+    public static void ZoomToFitMarkov()
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
         if (project.BlockCount == -1)
@@ -766,7 +766,7 @@ internal partial class DiagramRenderer
     /// four listed keeps both defaults and moves one step right and one step down. The undo step is
     /// recorded before any change.
     /// </summary>
-    public static void NudgeSelection2(NudgeDirection direction)
+    public static void NudgeSelectionMarkov(NudgeDirection direction)
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
         if (project.BlockCount == -1)

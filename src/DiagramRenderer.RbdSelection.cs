@@ -773,7 +773,7 @@ internal partial class DiagramRenderer
 	/// repeat block is judged by its parent block; a model is refused if that block's IsVisible is
 	/// set.
 	/// </summary>
-	public static void UpdateDragEffect4(DragEventArgs e)
+	public static void UpdateDragEffectRbd(DragEventArgs e)
 	{
 		Point point = new Point(e.X, e.Y);
 		point = Canvas.PointToClient(point);
@@ -859,7 +859,7 @@ internal partial class DiagramRenderer
 	}
 
 	/// <summary>
-	/// Applies the drop that UpdateDragEffect4 allowed; it repeats the same checks, so the two must
+	/// Applies the drop that UpdateDragEffectRbd allowed; it repeats the same checks, so the two must
 	/// stay in step.
 	/// </summary>
 	public static void DropOntoObject(DragEventArgs e)

@@ -308,16 +308,16 @@ namespace ReliabilityWorkbench
 			switch (ModuleLicense.GetActiveModule())
 			{
 				case ModuleLicense.ModuleKind.RBD:
-					DiagramRenderer.UpdateDragEffect4(e);
+					DiagramRenderer.UpdateDragEffectRbd(e);
 					break;
 				case ModuleLicense.ModuleKind.Fault_Tree:
 					DiagramRenderer.UpdateDragEffect(e);
 					break;
 				case ModuleLicense.ModuleKind.Event_Tree:
-					DiagramRenderer.UpdateDragEffect2(e);
+					DiagramRenderer.UpdateDragEffectEventTree(e);
 					break;
 				case ModuleLicense.ModuleKind.Markov:
-					DiagramRenderer.UpdateDragEffect3(e);
+					DiagramRenderer.UpdateDragEffectMarkov(e);
 					break;
 			}
 		}
@@ -350,7 +350,7 @@ namespace ReliabilityWorkbench
 					DiagramRenderer.ApplyScrollPosition();
 					break;
 				case ModuleLicense.ModuleKind.Fault_Tree:
-					DiagramRenderer.ApplyScrollPosition2();
+					DiagramRenderer.ApplyScrollPositionFaultTree();
 					break;
 				case ModuleLicense.ModuleKind.Markov:
 					DiagramRenderer.ApplyScrollBarsToView();
@@ -390,10 +390,10 @@ namespace ReliabilityWorkbench
 			{
 				return;
 			}
-			// NudgeSelection moves RBD and fault tree items, NudgeSelection2 Markov states.
+			// NudgeSelection moves RBD and fault tree items, NudgeSelectionMarkov Markov states.
 			if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Markov)
 			{
-				DiagramRenderer.NudgeSelection2(direction);
+				DiagramRenderer.NudgeSelectionMarkov(direction);
 			}
 			else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD || ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
 			{
@@ -431,29 +431,29 @@ namespace ReliabilityWorkbench
 				case ModuleLicense.ModuleKind.Fault_Tree:
 					if (step > 0)
 					{
-						DiagramRenderer.ZoomOut3();
+						DiagramRenderer.ZoomOutFaultTree();
 					}
 					else if (step < 0)
 					{
-						DiagramRenderer.ZoomIn3();
+						DiagramRenderer.ZoomInFaultTree();
 					}
 					else
 					{
-						DiagramRenderer.ZoomToFit3();
+						DiagramRenderer.ZoomToFitFaultTree();
 					}
 					break;
 				case ModuleLicense.ModuleKind.Markov:
 					if (step > 0)
 					{
-						DiagramRenderer.ZoomOut2();
+						DiagramRenderer.ZoomOutMarkov();
 					}
 					else if (step < 0)
 					{
-						DiagramRenderer.ZoomIn2();
+						DiagramRenderer.ZoomInMarkov();
 					}
 					else
 					{
-						DiagramRenderer.ZoomToFit2();
+						DiagramRenderer.ZoomToFitMarkov();
 					}
 					break;
 			}
