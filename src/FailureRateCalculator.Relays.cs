@@ -665,16 +665,16 @@ internal partial class FailureRateCalculator
 		int num = LookupInt(parentCount, parentCodes, parentReadings, count, codes, readings, 0);
 		int num2 = LookupInt(parentCount, parentCodes, parentReadings, count, codes, readings, 556);
 		int num3 = LookupInt(parentCount, parentCodes, parentReadings, count, codes, readings, 673);
-		// The switch base rate is fixed at 0.48 per unit, before the quality and load factors are
-		// applied.
+		// The switch base rate is fixed at 0.48 per unit, before the environment and quality factors
+		// are applied.
 		double num4 = 0.48 * FailureRateCalculator.ScaleFactor * (double)num;
 		double num5 = LookupSwitchEnvironmentFactor(num2);
 		double num6 = LookupSwitchQualityFactor(num3);
 		SetResult(resultCount, resultCodes, results, 177, num4);
 		SetResult(resultCount, resultCodes, results, 178, num6);
 		SetResult(resultCount, resultCodes, results, 180, num5);
-		// This is overwritten in parts-count mode, where the quality-based rate replaces base ×
-		// factor, and 180 is recorded as 1.0.
+		// This is overwritten in parts-count mode, where the environment's parts-count rate
+		// replaces base × factor, and 180 is recorded as 1.0.
 		failureRate = num4 * num5 * num6;
 		if (StartupManager.GetCurrentProject().ReportShowFooter)
 		{
