@@ -121,7 +121,7 @@ partial class DiagramRenderer
     }
 
     // Methods
-    public static ObjectSlot HitTest2(int x, int y)
+    public static ObjectSlot HitTestMarkov(int x, int y)
     {
         ObjectSlot hit = new ObjectSlot();
         FaultTreeModel project = StartupManager.GetCurrentProject();
@@ -605,7 +605,7 @@ partial class DiagramRenderer
         // before hit testing.
         Point point = new Point(dragEventArgs.X, dragEventArgs.Y);
         point = Canvas.PointToClient(point);
-        ObjectSlot hit = HitTest2(point.X, point.Y);
+        ObjectSlot hit = HitTestMarkov(point.X, point.Y);
         if ((hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL) && hit.IsEnabled && (hit.TableKind == TableDefinition.TableKind.NodeHit))
         {
             dragEventArgs.Effect = DragDropEffects.None;
@@ -624,7 +624,7 @@ partial class DiagramRenderer
         MarkovModel model = project.GetMarkovModel(project.BlockCount);
         Point point = new Point(dragEventArgs.X, dragEventArgs.Y);
         point = Canvas.PointToClient(point);
-        ObjectSlot hit = HitTest2(point.X, point.Y);
+        ObjectSlot hit = HitTestMarkov(point.X, point.Y);
         if ((hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL) && hit.IsEnabled && (hit.TableKind == TableDefinition.TableKind.NodeHit))
         {
             model.GetState(hit.Index);

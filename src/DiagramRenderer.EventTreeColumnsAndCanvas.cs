@@ -697,11 +697,11 @@ internal partial class DiagramRenderer
 		Canvas.Cursor = System.Windows.Forms.Cursors.Default;
 		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)
 		{
-			DiagramRenderer.HandleMouseLeave2(e);
+			DiagramRenderer.HandleMouseLeaveRbd(e);
 		}
 		else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
 		{
-			DiagramRenderer.HandleMouseLeave3(e);
+			DiagramRenderer.HandleMouseLeaveFaultTree(e);
 		}
 		else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Event_Tree)
 		{
@@ -719,11 +719,11 @@ internal partial class DiagramRenderer
 		StartupManager.GetCurrentProject();
 		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)
 		{
-			DiagramRenderer.HandleMouseDown3(e);
+			DiagramRenderer.HandleMouseDownRbd(e);
 		}
 		else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
 		{
-			DiagramRenderer.HandleMouseDown4(e);
+			DiagramRenderer.HandleMouseDownFaultTree(e);
 		}
 		else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Event_Tree)
 		{
@@ -741,11 +741,11 @@ internal partial class DiagramRenderer
 		StartupManager.GetCurrentProject();
 		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)
 		{
-			DiagramRenderer.HandleMouseUp3(e);
+			DiagramRenderer.HandleMouseUpRbd(e);
 		}
 		else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
 		{
-			DiagramRenderer.HandleMouseUp4(e);
+			DiagramRenderer.HandleMouseUpFaultTree(e);
 		}
 		else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Event_Tree)
 		{
@@ -763,11 +763,11 @@ internal partial class DiagramRenderer
 		StartupManager.GetCurrentProject();
 		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)
 		{
-			DiagramRenderer.HandleMouseMove2(e);
+			DiagramRenderer.HandleMouseMoveRbd(e);
 		}
 		else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Fault_Tree)
 		{
-			DiagramRenderer.HandleMouseMove3(e);
+			DiagramRenderer.HandleMouseMoveFaultTree(e);
 		}
 		else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Event_Tree)
 		{

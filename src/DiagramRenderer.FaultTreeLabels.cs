@@ -839,7 +839,7 @@ internal partial class DiagramRenderer
 			// before hit-testing.
 			Point point = new Point(dragEventArgs.X, dragEventArgs.Y);
 			point = DiagramRenderer.Canvas.PointToClient(point);
-			ObjectSlot lReliabilityCNode = DiagramRenderer.HitTest4(point.X, point.Y);
+			ObjectSlot lReliabilityCNode = DiagramRenderer.HitTestFaultTree(point.X, point.Y);
 			if (lReliabilityCNode.Kind == FaultTreeModel.ObjectType.GATE && TreeViewBuilder.CurrentTarget.Index != -1)
 			{
 				if (TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.GATE || TreeViewBuilder.CurrentTarget.Kind == FaultTreeModel.ObjectType.PRIMARYEVENT)
@@ -904,7 +904,7 @@ internal partial class DiagramRenderer
 			FaultTreeModel lProject = StartupManager.GetCurrentProject();
 			Point point = new Point(dragEventArgs.X, dragEventArgs.Y);
 			point = DiagramRenderer.Canvas.PointToClient(point);
-			ObjectSlot lReliabilityCNode = DiagramRenderer.HitTest4(point.X, point.Y);
+			ObjectSlot lReliabilityCNode = DiagramRenderer.HitTestFaultTree(point.X, point.Y);
 			if (lReliabilityCNode.Kind == FaultTreeModel.ObjectType.GATE && TreeViewBuilder.CurrentTarget.Index != -1)
 			{
 				LogicGate lEventTreeNode = lProject.GetGate(lReliabilityCNode.Index);

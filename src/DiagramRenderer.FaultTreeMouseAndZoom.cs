@@ -228,7 +228,7 @@ internal partial class DiagramRenderer
 	public static bool UpdateHoverState(MouseEventArgs e)
 	{
 		StartupManager.GetCurrentProject();
-		ObjectSlot hit = DiagramRenderer.HitTest4(e.X, e.Y);
+		ObjectSlot hit = DiagramRenderer.HitTestFaultTree(e.X, e.Y);
 		if (hit.Kind == DiagramRenderer.dragStartHit.Kind && hit.Index == DiagramRenderer.dragStartHit.Index && hit.Row == DiagramRenderer.dragStartHit.Row)
 		{
 			if (hit.Column == DiagramRenderer.dragStartHit.Column)
@@ -544,7 +544,7 @@ internal partial class DiagramRenderer
 	/// multi-select entry, a click on a link icon opens it, and anything else replaces the
 	/// selection.
 	/// </summary>
-	public static void HandleMouseDown4(MouseEventArgs e)
+	public static void HandleMouseDownFaultTree(MouseEventArgs e)
 	{
 		if (AnalysisState.IsAnalysisRunning())
 		{
@@ -553,7 +553,7 @@ internal partial class DiagramRenderer
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
-			ObjectSlot hit = DiagramRenderer.HitTest4(e.X, e.Y);
+			ObjectSlot hit = DiagramRenderer.HitTestFaultTree(e.X, e.Y);
 			DiagramRenderer.DragMode dragMode = DiagramRenderer.HitTestHandles(e);
 			if (dragMode != DiagramRenderer.DragMode.None)
 			{
@@ -638,7 +638,7 @@ internal partial class DiagramRenderer
 				StatusDisplay.SetStatus("");
 				return;
 			}
-			ObjectSlot hit = DiagramRenderer.HitTest4(e.X, e.Y);
+			ObjectSlot hit = DiagramRenderer.HitTestFaultTree(e.X, e.Y);
 			if (hit.Kind == FaultTreeModel.ObjectType.GATE)
 			{
 				LogicGate gate = model.GetGate(hit.Index);
@@ -732,7 +732,7 @@ internal partial class DiagramRenderer
 			if (labelIndex != -1)
 			{
 				Annotation3 label = model.GetFtLabel(labelIndex);
-				// The label belongs to the current top gate, and HitTest4 finds only labels whose
+				// The label belongs to the current top gate, and HitTestFaultTree finds only labels whose
 				// Index matches RootGateIndex. Its position is the snapped world point under the
 				// mouse.
 				label.Index = model.RootGateIndex;
@@ -760,7 +760,7 @@ internal partial class DiagramRenderer
 	/// The drag mode is cleared before the relayout, so the repaint no longer draws the drag
 	/// rectangle. Layout runs only when ApplyDrag reports a change.
 	/// </summary>
-	public static void HandleMouseUp4(MouseEventArgs e)
+	public static void HandleMouseUpFaultTree(MouseEventArgs e)
 	{
 		if (DiagramRenderer.focusDragMode != DiagramRenderer.DragMode.None)
 		{
@@ -774,7 +774,7 @@ internal partial class DiagramRenderer
 		}
 	}
 
-	public static void HandleMouseMove3(MouseEventArgs e)
+	public static void HandleMouseMoveFaultTree(MouseEventArgs e)
 	{
 		if (AnalysisState.IsAnalysisRunning())
 		{
@@ -814,7 +814,7 @@ internal partial class DiagramRenderer
 	/// <summary>
 	/// Leaving the control cancels a drag without applying it.
 	/// </summary>
-	public static void HandleMouseLeave3(EventArgs e)
+	public static void HandleMouseLeaveFaultTree(EventArgs e)
 	{
 		if (DiagramRenderer.focusDragMode != DiagramRenderer.DragMode.None)
 		{
@@ -900,7 +900,7 @@ internal partial class DiagramRenderer
 	/// to first, so the most recently added label wins. Then the top gate is tested, then every
 	/// gate's entries from last to first.
 	/// </summary>
-	public static ObjectSlot HitTest4(int x, int y)
+	public static ObjectSlot HitTestFaultTree(int x, int y)
 	{
 		ObjectSlot result = new ObjectSlot();
 		FaultTreeModel model = StartupManager.GetCurrentProject();

@@ -833,7 +833,7 @@ internal partial class DiagramRenderer
         MarkovModel model = project.GetMarkovModel(project.BlockCount);
         if (cursorMode == CursorMode.Select)
         {
-            ObjectSlot hit = HitTest2(e.X, e.Y);
+            ObjectSlot hit = HitTestMarkov(e.X, e.Y);
             // A drag starts when UpdateCursor reports a handle or body under the pointer. It takes
             // precedence over the hit test, so clicking a selected state's body starts a move
             // rather than reselecting. The grab offset is the pointer's distance from the
@@ -926,7 +926,7 @@ internal partial class DiagramRenderer
             // Adding a transition takes two clicks. BorderColorIndex is -1 while waiting for the
             // origin state and holds that state's row until a target is clicked. Clicks on empty
             // space or on links leave that pending state as it is.
-            ObjectSlot hit = HitTest2(e.X, e.Y);
+            ObjectSlot hit = HitTestMarkov(e.X, e.Y);
             if (hit.Kind == FaultTreeModel.ObjectType.MARKOVMODEL && hit.IsEnabled && hit.TableKind == TableDefinition.TableKind.NodeHit)
             {
                 if (BorderColorIndex == -1)

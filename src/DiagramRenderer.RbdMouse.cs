@@ -8,7 +8,7 @@ partial class DiagramRenderer {
 	/// and Hyperlink add a label, a note and a hyperlink in the RBD module. Clicks are ignored while
 	/// an analysis runs.
 	/// </summary>
-	public static void HandleMouseDown3(MouseEventArgs e)
+	public static void HandleMouseDownRbd(MouseEventArgs e)
 	{
 		if (AnalysisState.IsAnalysisRunning())
 		{
@@ -17,7 +17,7 @@ partial class DiagramRenderer {
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		if (DiagramRenderer.cursorMode == DiagramRenderer.CursorMode.Select)
 		{
-			ObjectSlot hit = DiagramRenderer.HitTest3(e.X, e.Y);
+			ObjectSlot hit = DiagramRenderer.HitTestRbd(e.X, e.Y);
 			// A handle hit makes the block the current diagram. For a repeat block, the diagram
 			// shown is that of the block it repeats.
 			if (hit.Row == 1)
@@ -231,7 +231,7 @@ partial class DiagramRenderer {
 					StatusDisplay.SetStatus("");
 					return;
 				}
-				ObjectSlot target = DiagramRenderer.HitTest3(e.X, e.Y);
+				ObjectSlot target = DiagramRenderer.HitTestRbd(e.X, e.Y);
 				if (target.Kind == FaultTreeModel.ObjectType.RBDBLOCK || target.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK || target.Kind == FaultTreeModel.ObjectType.RBDNODE)
 				{
 					// The first click stores the source item. The second click, on a different
@@ -391,7 +391,7 @@ partial class DiagramRenderer {
 			}
 		}
 	}
-	public static void HandleMouseUp3(MouseEventArgs e)
+	public static void HandleMouseUpRbd(MouseEventArgs e)
 	{
 		// The rubber band is applied before any pending drag. Each mouse-up ends whichever gesture
 		// was active.
@@ -410,7 +410,7 @@ partial class DiagramRenderer {
 			DiagramRenderer.RefreshDiagram();
 		}
 	}
-	public static void HandleMouseMove2(MouseEventArgs e)
+	public static void HandleMouseMoveRbd(MouseEventArgs e)
 	{
 		if (AnalysisState.IsAnalysisRunning())
 		{
@@ -445,7 +445,7 @@ partial class DiagramRenderer {
 	/// <summary>
 	/// Leaving the control cancels a selection or drag in progress without applying it.
 	/// </summary>
-	public static void HandleMouseLeave2(EventArgs e)
+	public static void HandleMouseLeaveRbd(EventArgs e)
 	{
 		if (DiagramRenderer.isSelecting || DiagramRenderer.dragMode != DiagramRenderer.DragMode.None)
 		{
@@ -515,7 +515,7 @@ partial class DiagramRenderer {
 		}
 		return (float)(length / rootBlock.Factor);
 	}
-	public static ObjectSlot HitTest3(int x, int y)
+	public static ObjectSlot HitTestRbd(int x, int y)
 	{
 		ObjectSlot hit = new ObjectSlot();
 		FaultTreeModel model = StartupManager.GetCurrentProject();

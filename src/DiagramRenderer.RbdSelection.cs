@@ -537,7 +537,7 @@ internal partial class DiagramRenderer
 	public static bool UpdateHoverTarget(MouseEventArgs e)
 	{
 		StartupManager.GetCurrentProject();
-		ObjectSlot hit = HitTest3(e.X, e.Y);
+		ObjectSlot hit = HitTestRbd(e.X, e.Y);
 		if (hit.Kind != CurrentTarget.Kind || hit.Index != CurrentTarget.Index)
 		{
 			CurrentTarget.CopyFrom(hit);
@@ -777,7 +777,7 @@ internal partial class DiagramRenderer
 	{
 		Point point = new Point(e.X, e.Y);
 		point = Canvas.PointToClient(point);
-		ObjectSlot slot = HitTest3(point.X, point.Y);
+		ObjectSlot slot = HitTestRbd(point.X, point.Y);
 		if (slot.Kind == FaultTreeModel.ObjectType.RBDBLOCK || slot.Kind == FaultTreeModel.ObjectType.RBDREPEATBLOCK)
 		{
 			if (TreeViewBuilder.CurrentTarget.Index != -1)
@@ -867,7 +867,7 @@ internal partial class DiagramRenderer
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		Point point = new Point(e.X, e.Y);
 		point = Canvas.PointToClient(point);
-		ObjectSlot slot = HitTest3(point.X, point.Y);
+		ObjectSlot slot = HitTestRbd(point.X, point.Y);
 		ComponentRecord block = null;
 		TextAnnotation label = null;
 		if (slot.Kind == FaultTreeModel.ObjectType.RBDBLOCK)
