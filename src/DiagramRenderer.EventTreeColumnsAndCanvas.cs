@@ -557,7 +557,7 @@ internal partial class DiagramRenderer
 		}
 		else if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.Markov)
 		{
-			DiagramRenderer.DrawDiagram3(x, y, graphics);
+			DiagramRenderer.DrawDiagramMarkov(x, y, graphics);
 		}
 	}
 

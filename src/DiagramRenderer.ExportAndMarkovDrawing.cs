@@ -471,7 +471,7 @@ public static void AddPageLinksForText(System.Drawing.Graphics graphics, string 
 	/// Draws the Markov diagram. The background, grid, selection handles, rubber band, drag guide
 	/// and scroll bar updates are for screen output only and are skipped while printing.
 	/// </summary>
-	public static void DrawDiagram3(float width, float height, System.Drawing.Graphics graphics)
+	public static void DrawDiagramMarkov(float width, float height, System.Drawing.Graphics graphics)
 	{
 		FaultTreeModel reliabilityBlockPropertiesData = StartupManager.GetCurrentProject();
 		System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(System.Drawing.Color.White);
@@ -486,7 +486,7 @@ public static void AddPageLinksForText(System.Drawing.Graphics graphics, string 
 		}
 		if (reliabilityBlockPropertiesData.ExportCompressed && !DiagramRenderer.isPrinting)
 		{
-			DrawGrid2(width, height, graphics);
+			DrawGridMarkov(width, height, graphics);
 		}
 		// Connections are drawn before the nodes, so the state ellipses cover the line ends at
 		// their centres.
@@ -502,7 +502,7 @@ public static void AddPageLinksForText(System.Drawing.Graphics graphics, string 
 		}
 		if (!DiagramRenderer.isPrinting)
 		{
-			DiagramRenderer.DrawDragGuide2(graphics);
+			DiagramRenderer.DrawDragGuideMarkov(graphics);
 		}
 		if (!DiagramRenderer.isPrinting)
 		{

@@ -266,10 +266,10 @@ internal partial class DiagramRenderer
 		}
 		DiagramRenderer.RefreshElementSizes();
 		DiagramRenderer.DrawSelectedNeighborhood(graphics, width, height);
-		DiagramRenderer.DrawLabels2(width, height, graphics);
+		DiagramRenderer.DrawLabelsFaultTree(width, height, graphics);
 		if (!DiagramRenderer.isPrinting)
 		{
-			DiagramRenderer.DrawSelection2(graphics);
+			DiagramRenderer.DrawSelectionFaultTree(graphics);
 		}
 		if (!DiagramRenderer.isPrinting)
 		{
@@ -584,7 +584,7 @@ internal partial class DiagramRenderer
 		}
 		if (model.ExportComments && !DiagramRenderer.isPrinting)
 		{
-			DiagramRenderer.DrawGrid3(width, height, graphics);
+			DiagramRenderer.DrawGridFaultTree(width, height, graphics);
 		}
 		LogicGate root = model.GetGate(model.RootGateIndex);
 		bool rootSelected = false;
@@ -776,7 +776,7 @@ internal partial class DiagramRenderer
 	/// Draws the diagram's labels, bitmaps, notes and hyperlinks. Only items whose Index equals the
 	/// root gate index are drawn.
 	/// </summary>
-	public static void DrawLabels2(float width, float height, Graphics graphics)
+	public static void DrawLabelsFaultTree(float width, float height, Graphics graphics)
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		// Font sizes are divided by the model scale so text zooms with the diagram. When printing

@@ -778,7 +778,7 @@ internal partial class DiagramRenderer
     /// Draws grid lines across the visible area. The spacing follows the model's grid style.
     /// Example: a visible world width of 1000 with a step of 50 gives 21 vertical lines.
     /// </summary>
-    public static void DrawGrid3(float width, float height, Graphics graphics)
+    public static void DrawGridFaultTree(float width, float height, Graphics graphics)
     {
         FaultTreeModel model = StartupManager.GetCurrentProject();
         Pen gridPen = CreatePen(Color.LightGray, 1f);

@@ -11,7 +11,7 @@ internal partial class DiagramRenderer
 	/// sets drawHandles, IsInitialized, focusTarget, gridCells and focusRect as state for later
 	/// use, so both flags are cleared first and a return before drawing leaves them false.
 	/// </summary>
-	public static void DrawSelection2(Graphics graphics)
+	public static void DrawSelectionFaultTree(Graphics graphics)
 	{
 		DiagramRenderer.drawHandles = false;
 		DiagramRenderer.IsInitialized = false;

@@ -96,7 +96,7 @@ internal partial class DiagramRenderer
     /// The +1 counts both end lines: a 0..100 span with step 20 gives 6 lines. Lines run 1 px past
     /// the edge so the last pixel row and column are covered.
     /// </summary>
-    public static void DrawGrid2(float width, float height, Graphics graphics)
+    public static void DrawGridMarkov(float width, float height, Graphics graphics)
     {
         StartupManager.GetCurrentProject();
         Pen pen = CreatePen(Color.LightGray, 1f);
@@ -234,7 +234,7 @@ internal partial class DiagramRenderer
     /// so it follows the pointer exactly. A Body drag keeps the selection's size and places its
     /// top-left at the pointer minus the grab offset.
     /// </summary>
-    public static void DrawDragGuide2(Graphics graphics)
+    public static void DrawDragGuideMarkov(Graphics graphics)
     {
         if (dragMode == DragMode.None)
         {

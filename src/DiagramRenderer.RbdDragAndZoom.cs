@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 internal partial class DiagramRenderer
 {
-    public static void DrawSelection3(Graphics graphics)
+    public static void DrawSelectionRbd(Graphics graphics)
     {
         HandlesVisible = false;
         HasPivotHandle = false;
@@ -91,7 +91,7 @@ internal partial class DiagramRenderer
         }
     }
 
-    public static void DrawRubberBand2(Graphics graphics)
+    public static void DrawRubberBandRbd(Graphics graphics)
     {
         // Nothing is drawn unless a rubber-band drag is in progress. The corners are ordered so a
         // drag toward the top-left still gives a positive size.
@@ -145,7 +145,7 @@ internal partial class DiagramRenderer
         // computed here.
         double right = connectorPath.Left + connectorPath.Right;
         double bottom = connectorPath.Top + connectorPath.Bottom;
-        // Handle numbers follow the order of the offsets in DrawSelection3: 0 is top-left, then
+        // Handle numbers follow the order of the offsets in DrawSelectionRbd: 0 is top-left, then
         // clockwise to 7, the left middle. The corners that do not move keep their stored values,
         // and the dragged edge or corner takes dragAnchor.
         switch (dragMode)

@@ -187,7 +187,7 @@ internal partial class DiagramRenderer
 	/// ExportEncrypted is set. The points buffer is reused for both the lines and the arrows, so
 	/// every value must be written before it is read in each branch.
 	/// </summary>
-	public static void DrawConnections2(System.Drawing.Graphics graphics)
+	public static void DrawConnectionsRbd(System.Drawing.Graphics graphics)
 	{
 		FaultTreeModel project = StartupManager.GetCurrentProject();
 		double startX = 0.0;
@@ -926,7 +926,7 @@ internal partial class DiagramRenderer
 	/// top-left of the view. Lines run one pixel past the width and height so the last edge is
 	/// covered.
 	/// </summary>
-	public static void DrawGrid4(float width, float height, System.Drawing.Graphics graphics)
+	public static void DrawGridRbd(float width, float height, System.Drawing.Graphics graphics)
 	{
 		StartupManager.GetCurrentProject();
 		Pen pen = DiagramRenderer.CreatePen(System.Drawing.Color.LightGray, 1f);

@@ -244,9 +244,9 @@ internal partial class DiagramRenderer
 		// The grid is drawn only on screen, before any items, so every item covers it.
 		if (model.ExportSelectedOnly && !DiagramRenderer.isPrinting)
 		{
-			DiagramRenderer.DrawGrid4(width, height, graphics);
+			DiagramRenderer.DrawGridRbd(width, height, graphics);
 		}
-		DiagramRenderer.DrawConnections2(graphics);
+		DiagramRenderer.DrawConnectionsRbd(graphics);
 		// Plain blocks are painted before repeat blocks, so repeat blocks sit on top wherever the
 		// two overlap.
 		DiagramRenderer.PaintBlocks(graphics, false, width, height);
@@ -261,11 +261,11 @@ internal partial class DiagramRenderer
 		// none of them reach a printed report.
 		if (!DiagramRenderer.isPrinting)
 		{
-			DiagramRenderer.DrawSelection3(graphics);
+			DiagramRenderer.DrawSelectionRbd(graphics);
 		}
 		if (!DiagramRenderer.isPrinting)
 		{
-			DiagramRenderer.DrawRubberBand2(graphics);
+			DiagramRenderer.DrawRubberBandRbd(graphics);
 		}
 		if (!DiagramRenderer.isPrinting)
 		{

@@ -1270,7 +1270,7 @@ internal class ReportDatabaseBuilder
                 markovModel.Origin.X = bounds.Left - ((double)ReportDatabaseBuilder.pageWidth / scale - bounds.Right) * 0.5;
                 markovModel.Origin.Y = bounds.Top - ((double)ReportDatabaseBuilder.pageHeight / scale - bounds.Bottom) * 0.5;
                 DiagramRenderer.isPrinting = true;
-                DiagramRenderer.DrawDiagram3(ReportDatabaseBuilder.pageWidth, ReportDatabaseBuilder.pageHeight, graphics);
+                DiagramRenderer.DrawDiagramMarkov(ReportDatabaseBuilder.pageWidth, ReportDatabaseBuilder.pageHeight, graphics);
                 DiagramRenderer.isPrinting = false;
                 SolidBrush solidBrush = new SolidBrush(Color.Black);
                 RectangleF titleRectangle = new RectangleF(0f, 0f, ReportDatabaseBuilder.pageWidth, DiagramRenderer.ModelLengthToScreen(50.0));

@@ -13,7 +13,7 @@ public class DiagramGridTests
 	}
 
 	// The fault tree's grid alignment (Options > Project > View) is read by the fault tree's own snap: Medium snaps
-	// to 25 by 40, the steps DrawGrid3 draws.
+	// to 25 by 40, the steps DrawGridFaultTree draws.
 	[Fact]
 	public void Fault_tree_snap_follows_the_grid_alignment_option()
 	{
