@@ -135,7 +135,7 @@ partial class DiagramRenderer
         for (int i = 0; i < model.StateCount(); i++)
         {
             Box box = model.GetState(i);
-            PointF2D screenPos = ModelToScreen2(box.Position);
+            PointF2D screenPos = ModelToScreenMarkov(box.Position);
             float width = ModelLengthToScreen(box.Width);
             float height = ModelLengthToScreen(box.Height);
             // Boxes are tested first, in index order, and the first hit wins, so a box always
@@ -295,7 +295,7 @@ partial class DiagramRenderer
         return SnapToGridCore(modelPoint);
     }
 
-    public static Point2D SnapToGrid2(Point2D point)
+    public static Point2D SnapToGridMarkov(Point2D point)
     {
         return SnapToGridCore(point);
     }

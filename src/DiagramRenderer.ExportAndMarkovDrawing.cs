@@ -506,7 +506,7 @@ public static void AddPageLinksForText(System.Drawing.Graphics graphics, string 
 		}
 		if (!DiagramRenderer.isPrinting)
 		{
-			DiagramRenderer.UpdateScrollBars2();
+			DiagramRenderer.UpdateScrollBarsMarkov();
 		}
 	}
 
@@ -593,7 +593,7 @@ public static void AddPageLinksForText(System.Drawing.Graphics graphics, string 
 				fillBrush = new SolidBrush(ValueConverter.ColorFromArgb(reliabilityBlockPropertiesData.HistoryLimit));
 			}
 			
-			PointF2D screenPoint = DiagramRenderer.ModelToScreen2(point);
+			PointF2D screenPoint = DiagramRenderer.ModelToScreenMarkov(point);
 			RectangleF rect = new RectangleF(screenPoint.X, screenPoint.Y, graphicsWidth, graphicsHeight);
 			// The gradient runs from white at the top left to the fill colour at the bottom right
 			// of the state's box.
@@ -841,7 +841,7 @@ public static void AddPageLinksForText(System.Drawing.Graphics graphics, string 
 				PointF[] linePoints = new PointF[2];
 				for (int k = 0; k < 2; k++)
 				{
-					PointF2D screenPoint = DiagramRenderer.ModelToScreen2(points[k]);
+					PointF2D screenPoint = DiagramRenderer.ModelToScreenMarkov(points[k]);
 					linePoints[k] = new PointF(screenPoint.X, screenPoint.Y);
 				}
 				if (!transition.IsVisible)
@@ -869,8 +869,8 @@ public static void AddPageLinksForText(System.Drawing.Graphics graphics, string 
 					double control1Y = startY + control1Position * (endY - startY) + control1Offset * (endX - startX);
 					double control2X = startX + control2Position * (endX - startX) - control2Offset * (endY - startY);
 					double control2Y = startY + control2Position * (endY - startY) + control2Offset * (endX - startX);
-					PointF2D control1 = DiagramRenderer.ModelToScreen2(new Point2D(control1X, control1Y));
-					PointF2D control2 = DiagramRenderer.ModelToScreen2(new Point2D(control2X, control2Y));
+					PointF2D control1 = DiagramRenderer.ModelToScreenMarkov(new Point2D(control1X, control1Y));
+					PointF2D control2 = DiagramRenderer.ModelToScreenMarkov(new Point2D(control2X, control2Y));
 					controlPoints[0] = new PointF(control1.X, control1.Y);
 					controlPoints[1] = new PointF(control2.X, control2.Y);
 					graphics.DrawBezier(pen, linePoints[0], controlPoints[0], controlPoints[1], linePoints[1]);
@@ -898,7 +898,7 @@ public static void AddPageLinksForText(System.Drawing.Graphics graphics, string 
 				PointF[] arrowHead = new PointF[3];
 				for (int l = 0; l < 3; l++)
 				{
-					PointF2D screenPoint = DiagramRenderer.ModelToScreen2(points[l]);
+					PointF2D screenPoint = DiagramRenderer.ModelToScreenMarkov(points[l]);
 					arrowHead[l] = new PointF(screenPoint.X, screenPoint.Y);
 				}
 				graphics.FillPolygon(solidBrush, arrowHead);
@@ -934,7 +934,7 @@ public static void AddPageLinksForText(System.Drawing.Graphics graphics, string 
 					{
 						transitionFont = labelFont;
 					}
-					PointF2D labelPosition = DiagramRenderer.ModelToScreen2(labelPoints[1]);
+					PointF2D labelPosition = DiagramRenderer.ModelToScreenMarkov(labelPoints[1]);
 					StringFormat stringFormat = new StringFormat();
 					// 1.571 and 3.142 are π/2 and π rounded. The label alignment is chosen per
 					// quadrant of the angle so that the text grows away from the line.

@@ -347,7 +347,7 @@ internal partial class DiagramRenderer
 				// the move.
 				model.RecordUndoStep(UndoAction.UndoKind.ShiftOperation, "");
 				Point2D target = new Point2D(DiagramRenderer.dragCurrentWorld.X - DiagramRenderer.dragOffset2.X, DiagramRenderer.dragCurrentWorld.Y - DiagramRenderer.dragOffset2.Y);
-				Point2D snapped = DiagramRenderer.SnapToGrid3(target);
+				Point2D snapped = DiagramRenderer.SnapToGridFaultTree(target);
 				if (DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.GATE || DiagramRenderer.selectedObjectType == FaultTreeModel.ObjectType.PRIMARYEVENT)
 				{
 					if (DiagramRenderer.HoverIndex != -1)
@@ -459,8 +459,8 @@ internal partial class DiagramRenderer
 					bottomRight.X = DiagramRenderer.dragBounds.Left + DiagramRenderer.dragBounds.Right;
 					bottomRight.Y = DiagramRenderer.dragBounds.Top + DiagramRenderer.dragBounds.Bottom;
 				}
-				topLeft = DiagramRenderer.SnapToGrid3(topLeft);
-				bottomRight = DiagramRenderer.SnapToGrid3(bottomRight);
+				topLeft = DiagramRenderer.SnapToGridFaultTree(topLeft);
+				bottomRight = DiagramRenderer.SnapToGridFaultTree(bottomRight);
 				// A resize that flips or collapses the box after snapping is dropped. Example:
 				// left 50, right 50 gives zero width.
 				if (topLeft.X >= bottomRight.X)

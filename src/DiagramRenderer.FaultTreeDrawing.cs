@@ -277,7 +277,7 @@ internal partial class DiagramRenderer
 		}
 		if (!DiagramRenderer.isPrinting)
 		{
-			DiagramRenderer.UpdateScrollBars3();
+			DiagramRenderer.UpdateScrollBarsFaultTree();
 		}
 	}
 
@@ -790,11 +790,11 @@ internal partial class DiagramRenderer
 		bool hideText = false;
 		// Above MaxZoom the boxes are still drawn but their text is left out. When printing, the
 		// limit is multiplied by the printer DPI.
-		if (!DiagramRenderer.isPrinting && DiagramRenderer.GetZoom2() > DiagramRenderer.MaxZoom)
+		if (!DiagramRenderer.isPrinting && DiagramRenderer.GetZoomFaultTree() > DiagramRenderer.MaxZoom)
 		{
 			hideText = true;
 		}
-		else if (DiagramRenderer.isPrinting && DiagramRenderer.GetZoom2() > DiagramRenderer.MaxZoom * graphics.DpiX)
+		else if (DiagramRenderer.isPrinting && DiagramRenderer.GetZoomFaultTree() > DiagramRenderer.MaxZoom * graphics.DpiX)
 		{
 			hideText = true;
 		}
@@ -979,11 +979,11 @@ internal partial class DiagramRenderer
 		}
 		Font defaultFont = new Font(model.ThirdLabel, model.ThirdWeight * fontScale, (FontStyle)model.ThirdMin);
 		bool hideText = false;
-		if (!DiagramRenderer.isPrinting && DiagramRenderer.GetZoom2() > DiagramRenderer.MaxZoom)
+		if (!DiagramRenderer.isPrinting && DiagramRenderer.GetZoomFaultTree() > DiagramRenderer.MaxZoom)
 		{
 			hideText = true;
 		}
-		else if (DiagramRenderer.isPrinting && DiagramRenderer.GetZoom2() > DiagramRenderer.MaxZoom * graphics.DpiX)
+		else if (DiagramRenderer.isPrinting && DiagramRenderer.GetZoomFaultTree() > DiagramRenderer.MaxZoom * graphics.DpiX)
 		{
 			hideText = true;
 		}

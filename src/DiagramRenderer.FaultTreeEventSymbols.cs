@@ -98,11 +98,11 @@ internal partial class DiagramRenderer
         bool skipDetails = false;
         // Details are skipped once the zoom passes MaxZoom. When printing, the limit is scaled by
         // the printer's horizontal DPI.
-        if (!(isPrinting || !(GetZoom2() > MaxZoom)))
+        if (!(isPrinting || !(GetZoomFaultTree() > MaxZoom)))
         {
             skipDetails = true;
         }
-        else if ((isPrinting && (GetZoom2() > (MaxZoom * graphics.DpiX))))
+        else if ((isPrinting && (GetZoomFaultTree() > (MaxZoom * graphics.DpiX))))
         {
             skipDetails = true;
         }

@@ -12,13 +12,13 @@ internal partial class DiagramRenderer
         bool skipDetails = false;
         // When printing, the zoom limit is multiplied by the printer's horizontal DPI, so the
         // print path uses a different cut-off from the screen.
-        if (!isPrinting && GetZoom2() > MaxZoom)
+        if (!isPrinting && GetZoomFaultTree() > MaxZoom)
         {
             // With skipDetails set, the box and logic shape are still drawn, but the method
             // returns before any symbol or text.
             skipDetails = true;
         }
-        else if (isPrinting && GetZoom2() > MaxZoom * graphics.DpiX)
+        else if (isPrinting && GetZoomFaultTree() > MaxZoom * graphics.DpiX)
         {
             skipDetails = true;
         }

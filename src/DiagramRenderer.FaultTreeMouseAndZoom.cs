@@ -245,7 +245,7 @@ internal partial class DiagramRenderer
 	/// stays true while the bars are changed, so the ValueChanged handling in ApplyScrollPositionFaultTree
 	/// ignores the events these assignments raise and leaves Layout alone.
 	/// </summary>
-	public static void UpdateScrollBars3()
+	public static void UpdateScrollBarsFaultTree()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		DiagramRenderer.IsRefreshPending = true;
@@ -305,7 +305,7 @@ internal partial class DiagramRenderer
 
 	/// <summary>
 	/// Copies the scroll bar positions into the view origin. This does nothing while
-	/// UpdateScrollBars3 is rewriting the bars, and nothing when there is no top gate.
+	/// UpdateScrollBarsFaultTree is rewriting the bars, and nothing when there is no top gate.
 	/// </summary>
 	public static void ApplyScrollPositionFaultTree()
 	{
@@ -379,7 +379,7 @@ internal partial class DiagramRenderer
 	/// Sets Scale directly, with no check against MinZoom or MaxZoom, and keeps the window centre
 	/// fixed. An undo step is recorded before the change.
 	/// </summary>
-	public static void SetZoom2(double zoom)
+	public static void SetZoomFaultTree(double zoom)
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		if (model.RootGateIndex == -1)
@@ -400,7 +400,7 @@ internal partial class DiagramRenderer
 	/// <summary>
 	/// Returns 1.0 when the project has no top gate.
 	/// </summary>
-	public static double GetZoom2()
+	public static double GetZoomFaultTree()
 	{
 		FaultTreeModel model = StartupManager.GetCurrentProject();
 		if (model.RootGateIndex == -1)
@@ -497,15 +497,15 @@ internal partial class DiagramRenderer
 	/// </summary>
 	public static SlotList GetHitTargets()
 	{
-		return DiagramRenderer.GetHitTargets2(FaultTreeModel.ObjectType.NULLOBJECT);
+		return DiagramRenderer.GetHitTargetsFaultTree(FaultTreeModel.ObjectType.NULLOBJECT);
 	}
 
 	public static SlotList GetHitTargets(FaultTreeModel.ObjectType objectType)
 	{
-		return DiagramRenderer.GetHitTargets2(objectType);
+		return DiagramRenderer.GetHitTargetsFaultTree(objectType);
 	}
 
-	public static SlotList GetHitTargets2(FaultTreeModel.ObjectType objectType)
+	public static SlotList GetHitTargetsFaultTree(FaultTreeModel.ObjectType objectType)
 	{
 		SlotList targets = new SlotList();
 		FaultTreeModel model = StartupManager.GetCurrentProject();
@@ -1105,7 +1105,7 @@ internal partial class DiagramRenderer
 		return DiagramRenderer.SnapPointToGrid(worldPoint);
 	}
 
-	public static Point2D SnapToGrid3(Point2D point)
+	public static Point2D SnapToGridFaultTree(Point2D point)
 	{
 		return DiagramRenderer.SnapPointToGrid(point);
 	}

@@ -112,14 +112,14 @@ internal partial class DiagramRenderer
         {
             gridPoint.X = topLeft.X + (double)i * GridStepX;
             gridPoint.Y = topLeft.Y;
-            screenPoint = ModelToScreen2(gridPoint);
+            screenPoint = ModelToScreenMarkov(gridPoint);
             graphics.DrawLine(pen, screenPoint.X, 0f, screenPoint.X, height + 1f);
         }
         for (int j = 0; j < rowCount; j++)
         {
             gridPoint.X = topLeft.X;
             gridPoint.Y = topLeft.Y + (double)j * GridHeight;
-            screenPoint = ModelToScreen2(gridPoint);
+            screenPoint = ModelToScreenMarkov(gridPoint);
             graphics.DrawLine(pen, 0f, screenPoint.Y, width + 1f, screenPoint.Y);
         }
     }
@@ -141,7 +141,7 @@ internal partial class DiagramRenderer
         Pen pen = CreatePen(Color.Black, 1f);
         pen.DashStyle = DashStyle.Dash;
         Point2D corner = new Point2D(bounds.Left, bounds.Top);
-        PointF2D origin = ModelToScreen2(corner);
+        PointF2D origin = ModelToScreenMarkov(corner);
         origin.X -= 2f;
         origin.Y -= 2f;
         float width = ModelLengthToScreen(bounds.Right) + 4f;
@@ -212,8 +212,8 @@ internal partial class DiagramRenderer
         }
         StartupManager.GetCurrentProject();
         Pen pen = CreatePen(Color.LightGray, 1f);
-        PointF2D start = ModelToScreen2(lastPoint);
-        PointF2D end = ModelToScreen2(selectionEnd);
+        PointF2D start = ModelToScreenMarkov(lastPoint);
+        PointF2D end = ModelToScreenMarkov(selectionEnd);
         if (start.X > end.X)
         {
             float swapX = start.X;
@@ -230,7 +230,7 @@ internal partial class DiagramRenderer
     }
 
     /// <summary>
-    /// The outline preview uses the same per-handle edge rules as CommitDrag2, but before snapping,
+    /// The outline preview uses the same per-handle edge rules as CommitDragMarkov, but before snapping,
     /// so it follows the pointer exactly. A Body drag keeps the selection's size and places its
     /// top-left at the pointer minus the grab offset.
     /// </summary>
@@ -251,79 +251,79 @@ internal partial class DiagramRenderer
         {
             point.X = dragPoint.X - dragGrabOffset.X;
             point.Y = dragPoint.Y - dragGrabOffset.Y;
-            topLeft = ModelToScreen2(point);
+            topLeft = ModelToScreenMarkov(point);
             bottomRight.X = topLeft.X + ModelLengthToScreen(dragBounds3.Right);
             bottomRight.Y = topLeft.Y + ModelLengthToScreen(dragBounds3.Bottom);
         }
         else if (dragMode == DragMode.Handle0)
         {
-            topLeft = ModelToScreen2(dragPoint);
+            topLeft = ModelToScreenMarkov(dragPoint);
             point.X = dragBounds3.Left + dragBounds3.Right;
             point.Y = dragBounds3.Top + dragBounds3.Bottom;
-            bottomRight = ModelToScreen2(point);
+            bottomRight = ModelToScreenMarkov(point);
         }
         else if (dragMode == DragMode.Handle1)
         {
             point.X = dragBounds3.Left;
             point.Y = dragPoint.Y;
-            topLeft = ModelToScreen2(point);
+            topLeft = ModelToScreenMarkov(point);
             point.X = dragBounds3.Left + dragBounds3.Right;
             point.Y = dragBounds3.Top + dragBounds3.Bottom;
-            bottomRight = ModelToScreen2(point);
+            bottomRight = ModelToScreenMarkov(point);
         }
         else if (dragMode == DragMode.Handle2)
         {
             point.X = dragBounds3.Left;
             point.Y = dragPoint.Y;
-            topLeft = ModelToScreen2(point);
+            topLeft = ModelToScreenMarkov(point);
             point.X = dragPoint.X;
             point.Y = dragBounds3.Top + dragBounds3.Bottom;
-            bottomRight = ModelToScreen2(point);
+            bottomRight = ModelToScreenMarkov(point);
         }
         else if (dragMode == DragMode.Handle3)
         {
             point.X = dragBounds3.Left;
             point.Y = dragBounds3.Top;
-            topLeft = ModelToScreen2(point);
+            topLeft = ModelToScreenMarkov(point);
             point.X = dragPoint.X;
             point.Y = dragBounds3.Top + dragBounds3.Bottom;
-            bottomRight = ModelToScreen2(point);
+            bottomRight = ModelToScreenMarkov(point);
         }
         else if (dragMode == DragMode.Handle4)
         {
             point.X = dragBounds3.Left;
             point.Y = dragBounds3.Top;
-            topLeft = ModelToScreen2(point);
+            topLeft = ModelToScreenMarkov(point);
             point.X = dragPoint.X;
             point.Y = dragPoint.Y;
-            bottomRight = ModelToScreen2(point);
+            bottomRight = ModelToScreenMarkov(point);
         }
         else if (dragMode == DragMode.Handle5)
         {
             point.X = dragBounds3.Left;
             point.Y = dragBounds3.Top;
-            topLeft = ModelToScreen2(point);
+            topLeft = ModelToScreenMarkov(point);
             point.X = dragBounds3.Left + dragBounds3.Right;
             point.Y = dragPoint.Y;
-            bottomRight = ModelToScreen2(point);
+            bottomRight = ModelToScreenMarkov(point);
         }
         else if (dragMode == DragMode.Handle6)
         {
             point.X = dragPoint.X;
             point.Y = dragBounds3.Top;
-            topLeft = ModelToScreen2(point);
+            topLeft = ModelToScreenMarkov(point);
             point.X = dragBounds3.Left + dragBounds3.Right;
             point.Y = dragPoint.Y;
-            bottomRight = ModelToScreen2(point);
+            bottomRight = ModelToScreenMarkov(point);
         }
         else if (dragMode == DragMode.Handle7)
         {
             point.X = dragPoint.X;
             point.Y = dragBounds3.Top;
-            topLeft = ModelToScreen2(point);
+            topLeft = ModelToScreenMarkov(point);
             point.X = dragBounds3.Left + dragBounds3.Right;
             point.Y = dragBounds3.Top + dragBounds3.Bottom;
-            bottomRight = ModelToScreen2(point);
+            bottomRight = ModelToScreenMarkov(point);
         }
         graphics.DrawRectangle(pen, topLeft.X, topLeft.Y, bottomRight.X - topLeft.X, bottomRight.Y - topLeft.Y);
     }
@@ -417,7 +417,7 @@ internal partial class DiagramRenderer
     /// runs before any state is changed, so a refused drag leaves the model untouched. No undo step
     /// is recorded here.
     /// </summary>
-    public static void CommitDrag2()
+    public static void CommitDragMarkov()
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
         if (project.BlockCount == -1)
@@ -438,7 +438,7 @@ internal partial class DiagramRenderer
             Point2D rawOffset = new Point2D();
             rawOffset.X = dragPoint.X - dragBounds3.Left - dragGrabOffset.X;
             rawOffset.Y = dragPoint.Y - dragBounds3.Top - dragGrabOffset.Y;
-            Point2D offset = SnapToGrid2(rawOffset);
+            Point2D offset = SnapToGridMarkov(rawOffset);
             // BoundsD holds a width and height in Right and Bottom, so only Left and Top move.
             BoundsD movedBounds = new BoundsD(dragBounds3.Left + offset.X, dragBounds3.Top + offset.Y, dragBounds3.Right, dragBounds3.Bottom);
             if (!CanPlaceRect(movedBounds, true))
@@ -523,8 +523,8 @@ internal partial class DiagramRenderer
                 bottomRight.X = dragBounds3.Left + dragBounds3.Right;
                 bottomRight.Y = dragBounds3.Top + dragBounds3.Bottom;
             }
-            topLeft = SnapToGrid2(topLeft);
-            bottomRight = SnapToGrid2(bottomRight);
+            topLeft = SnapToGridMarkov(topLeft);
+            bottomRight = SnapToGridMarkov(bottomRight);
             // A handle dragged past the opposite edge, or snapped onto it, would give a zero or
             // negative size, so the resize is dropped.
             if (topLeft.X >= bottomRight.X || topLeft.Y >= bottomRight.Y)
@@ -554,7 +554,7 @@ internal partial class DiagramRenderer
     /// margin. IsRefreshPending keeps ApplyScrollBarsToView from writing partial values back while
     /// the bars are being set.
     /// </summary>
-    public static void UpdateScrollBars2()
+    public static void UpdateScrollBarsMarkov()
     {
         FaultTreeModel project = StartupManager.GetCurrentProject();
         if (project.BlockCount == -1)
@@ -608,7 +608,7 @@ internal partial class DiagramRenderer
     }
 
     /// <summary>
-    /// Copies the scroll positions into the view origin, except while UpdateScrollBars2 is filling
+    /// Copies the scroll positions into the view origin, except while UpdateScrollBarsMarkov is filling
     /// the bars in.
     /// </summary>
     public static void ApplyScrollBarsToView()
@@ -998,11 +998,11 @@ internal partial class DiagramRenderer
             RefreshDiagram();
             ParentForm.RefreshSelectionInfo();
         }
-        // CommitDrag2 may reject the move or resize, but the drag mode is reset either way, so the
+        // CommitDragMarkov may reject the move or resize, but the drag mode is reset either way, so the
         // guide never lingers.
         if (dragMode != DragMode.None)
         {
-            CommitDrag2();
+            CommitDragMarkov();
             dragMode = DragMode.None;
             RefreshDiagram();
         }
@@ -1082,7 +1082,7 @@ internal partial class DiagramRenderer
     /// <summary>
     /// Inverse of ScreenToModel. A zero Zoom gives the default point instead of dividing by zero.
     /// </summary>
-    public static PointF2D ModelToScreen2(Point2D modelPoint)
+    public static PointF2D ModelToScreenMarkov(Point2D modelPoint)
     {
         PointF2D result = new PointF2D();
         FaultTreeModel project = StartupManager.GetCurrentProject();

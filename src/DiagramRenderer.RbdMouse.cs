@@ -64,7 +64,7 @@ partial class DiagramRenderer {
 			{
 				DiagramRenderer.dragMode = hitPart;
 				PointF2D screenPoint = new PointF2D((float)e.X, (float)e.Y);
-				DiagramRenderer.dragAnchor.CopyFrom(DiagramRenderer.ToModelPoint2(screenPoint));
+				DiagramRenderer.dragAnchor.CopyFrom(DiagramRenderer.ToModelPointRbd(screenPoint));
 				DiagramRenderer.connectorPath = DiagramRenderer.GetGroupBounds(model, model.RootBlockIndex, true, false);
 				DiagramRenderer.dragOffset.X = DiagramRenderer.dragAnchor.X - DiagramRenderer.connectorPath.Left;
 				DiagramRenderer.dragOffset.Y = DiagramRenderer.dragAnchor.Y - DiagramRenderer.connectorPath.Top;
@@ -171,7 +171,7 @@ partial class DiagramRenderer {
 				{
 					DiagramRenderer.isSelecting = true;
 					PointF2D screenPoint = new PointF2D((float)e.X, (float)e.Y);
-					DiagramRenderer.lastPoint = DiagramRenderer.ToModelPoint2(screenPoint);
+					DiagramRenderer.lastPoint = DiagramRenderer.ToModelPointRbd(screenPoint);
 					DiagramRenderer.selectionEnd.CopyFrom(DiagramRenderer.lastPoint);
 				}
 			}
@@ -419,7 +419,7 @@ partial class DiagramRenderer {
 		if (DiagramRenderer.isSelecting)
 		{
 			PointF2D screenPoint = new PointF2D((float)e.X, (float)e.Y);
-			DiagramRenderer.selectionEnd = DiagramRenderer.ToModelPoint2(screenPoint);
+			DiagramRenderer.selectionEnd = DiagramRenderer.ToModelPointRbd(screenPoint);
 			DiagramRenderer.CurrentTarget.Kind = FaultTreeModel.ObjectType.NULLOBJECT;
 			DiagramRenderer.RefreshDiagram();
 			return;
@@ -428,7 +428,7 @@ partial class DiagramRenderer {
 		{
 			PointF2D screenPoint = new PointF2D((float)e.X, (float)e.Y);
 			// Only the anchor moves while dragging. The model itself changes once, on mouse-up.
-			DiagramRenderer.dragAnchor = DiagramRenderer.ToModelPoint2(screenPoint);
+			DiagramRenderer.dragAnchor = DiagramRenderer.ToModelPointRbd(screenPoint);
 			DiagramRenderer.CurrentTarget.Kind = FaultTreeModel.ObjectType.NULLOBJECT;
 			DiagramRenderer.RefreshDiagram();
 			return;
@@ -454,7 +454,7 @@ partial class DiagramRenderer {
 			DiagramRenderer.RefreshDiagram();
 		}
 	}
-	public static Point2D ToModelPoint2(PointF2D point)
+	public static Point2D ToModelPointRbd(PointF2D point)
 	{
 		Point2D result = new Point2D();
 		FaultTreeModel model = StartupManager.GetCurrentProject();
@@ -496,7 +496,7 @@ partial class DiagramRenderer {
 		{
 			return result;
 		}
-		// This is the inverse of ToModelPoint2: screen = (model - EndRange) / Factor.
+		// This is the inverse of ToModelPointRbd: screen = (model - EndRange) / Factor.
 		result.X = (float)((point.X - rootBlock.EndRange.X) / rootBlock.Factor);
 		result.Y = (float)((point.Y - rootBlock.EndRange.Y) / rootBlock.Factor);
 		return result;
@@ -652,7 +652,7 @@ partial class DiagramRenderer {
 		double endStubX = 0.0;
 		double tolerance = 7.0;
 		PointF2D screenPoint = new PointF2D((float)x, (float)y);
-		Point2D point = DiagramRenderer.ToModelPoint2(screenPoint);
+		Point2D point = DiagramRenderer.ToModelPointRbd(screenPoint);
 		for (int n = 0; n < model.RbdConnectionCount(); n++)
 		{
 			SectionLayout connection = model.GetRbdConnection(n);
@@ -873,7 +873,7 @@ partial class DiagramRenderer {
 	}
 	public static Point2D ToSnappedModelPoint(PointF2D point)
 	{
-		Point2D modelPoint = DiagramRenderer.ToModelPoint2(point);
+		Point2D modelPoint = DiagramRenderer.ToModelPointRbd(point);
 		return DiagramRenderer.RoundToGrid(modelPoint);
 	}
 	public static Point2D SnapPoint(Point2D point)

@@ -884,7 +884,7 @@ internal partial class FaultTreeModel
 				// The label is placed 60 units below the bottom of the selection. For example,
 				// with Top 100 and Bottom 40 it lands at Y 200 before snapping.
 				label.Style.Y = labelBounds.Top + labelBounds.Bottom + 60.0;
-				label.Style = DiagramRenderer.SnapToGrid3(label.Style);
+				label.Style = DiagramRenderer.SnapToGridFaultTree(label.Style);
 				label.ItemType = FaultTreeModel.ItemKind.Empty;
 			}
 			AnalysisState.AssignGroupRanks(this);

@@ -1972,7 +1972,7 @@ internal partial class FaultTreeModel
 					{
 						gateLabel.Style.X = gateBounds.Left;
 						gateLabel.Style.Y = gateBounds.Top + gateBounds.Bottom + 60.0;
-						gateLabel.Style = DiagramRenderer.SnapToGrid3(gateLabel.Style);
+						gateLabel.Style = DiagramRenderer.SnapToGridFaultTree(gateLabel.Style);
 					}
 				}
 			}

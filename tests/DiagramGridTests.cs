@@ -19,7 +19,7 @@ public class DiagramGridTests
 	{
 		FaultTreeModel model = Workbench.NewProject();
 		model.FtGridAlignment = 2;
-		Point2D snapped = DiagramRenderer.SnapToGrid3(new Point2D(37.0, 23.0));
+		Point2D snapped = DiagramRenderer.SnapToGridFaultTree(new Point2D(37.0, 23.0));
 		Assert.Equal(25.0, snapped.X, 9);
 		Assert.Equal(40.0, snapped.Y, 9);
 	}

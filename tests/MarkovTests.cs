@@ -138,7 +138,7 @@ public class MarkovTests
 		foreach (int state in new[] { from, to })
 		{
 			Box box = model.GetState(state);
-			PointF2D corner = DiagramRenderer.ModelToScreen2(box.Position);
+			PointF2D corner = DiagramRenderer.ModelToScreenMarkov(box.Position);
 			System.Windows.Forms.MouseEventArgs click = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, (int)(corner.X + DiagramRenderer.ModelLengthToScreen(box.Width) / 2), (int)(corner.Y + DiagramRenderer.ModelLengthToScreen(box.Height) / 2), 0);
 			DiagramRenderer.HandleMouseDown2(click);
 			DiagramRenderer.HandleMouseUp2(click);
