@@ -691,7 +691,7 @@ internal partial class DiagramRenderer
 		}
 	}
 
-	public static void HandleClick(System.EventArgs e)
+	public static void HandleCanvasMouseLeave(System.EventArgs e)
 	{
 		StartupManager.GetCurrentProject();
 		Canvas.Cursor = System.Windows.Forms.Cursors.Default;
@@ -713,7 +713,7 @@ internal partial class DiagramRenderer
 		}
 	}
 
-	public static void HandleMouseDown2(System.Windows.Forms.MouseEventArgs e)
+	public static void HandleCanvasMouseDown(System.Windows.Forms.MouseEventArgs e)
 	{
 		IsDragInProgress = true;
 		StartupManager.GetCurrentProject();
@@ -735,7 +735,7 @@ internal partial class DiagramRenderer
 		}
 	}
 
-	public static void HandleMouseUp2(System.Windows.Forms.MouseEventArgs e)
+	public static void HandleCanvasMouseUp(System.Windows.Forms.MouseEventArgs e)
 	{
 		IsDragInProgress = false;
 		StartupManager.GetCurrentProject();
@@ -758,7 +758,7 @@ internal partial class DiagramRenderer
 		StartupManager.RefreshViews(true, false);
 	}
 
-	public static void HandleDoubleClick(System.Windows.Forms.MouseEventArgs e)
+	public static void HandleCanvasMouseMove(System.Windows.Forms.MouseEventArgs e)
 	{
 		StartupManager.GetCurrentProject();
 		if (ModuleLicense.GetActiveModule() == ModuleLicense.ModuleKind.RBD)

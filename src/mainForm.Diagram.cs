@@ -81,13 +81,12 @@ namespace ReliabilityWorkbench
 			this.diagramPanel.Controls.Add(this.diagramToolStrip);
 			this.diagramPrintDocument = new PrintDocument();
 			this.diagramPrintDocument.PrintPage += new PrintPageEventHandler(this.diagramPrintDocument_PrintPage);
-			// The canvas events go to the DiagramRenderer dispatchers by what they do: the mouse
-			// move dispatcher is named HandleDoubleClick, the mouse leave dispatcher HandleClick,
-			// the mouse enter (cursor) one UpdateCursor; scrolling and resizing go to the view
+			// The canvas events go to the DiagramRenderer dispatchers, the mouse enter (cursor)
+			// one UpdateCursor; scrolling and resizing go to the view
 			// origin of the active module's diagram (ApplyScrollPosition is the RBD's only).
 			this.diagramPictureBox.MouseDown += (sender, e) => this.diagramPictureBox.Focus();
-			this.diagramPictureBox.MouseMove += (sender, e) => DiagramRenderer.HandleDoubleClick(e);
-			this.diagramPictureBox.MouseLeave += (sender, e) => DiagramRenderer.HandleClick(e);
+			this.diagramPictureBox.MouseMove += (sender, e) => DiagramRenderer.HandleCanvasMouseMove(e);
+			this.diagramPictureBox.MouseLeave += (sender, e) => DiagramRenderer.HandleCanvasMouseLeave(e);
 			this.diagramPictureBox.MouseEnter += (sender, e) => DiagramRenderer.UpdateCursor(e);
 			this.diagramPictureBox.MouseDoubleClick += new MouseEventHandler(this.diagramCanvas_MouseDoubleClick);
 			this.diagramPictureBox.DragOver += new DragEventHandler(this.diagramCanvas_DragOver);

@@ -347,12 +347,12 @@ namespace ReliabilityWorkbench
 
 		private void diagramPictureBox_MouseDown(object sender, MouseEventArgs e)
 		{
-			DiagramRenderer.HandleMouseDown2(e);
+			DiagramRenderer.HandleCanvasMouseDown(e);
 		}
 
 		private void diagramPictureBox_MouseUp(object sender, MouseEventArgs e)
 		{
-			DiagramRenderer.HandleMouseUp2(e);
+			DiagramRenderer.HandleCanvasMouseUp(e);
 		}
 
 		private void plotPictureBox_Paint(object sender, PaintEventArgs e)

@@ -140,8 +140,8 @@ public class MarkovTests
 			Box box = model.GetState(state);
 			PointF2D corner = DiagramRenderer.ModelToScreenMarkov(box.Position);
 			System.Windows.Forms.MouseEventArgs click = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, (int)(corner.X + DiagramRenderer.ModelLengthToScreen(box.Width) / 2), (int)(corner.Y + DiagramRenderer.ModelLengthToScreen(box.Height) / 2), 0);
-			DiagramRenderer.HandleMouseDown2(click);
-			DiagramRenderer.HandleMouseUp2(click);
+			DiagramRenderer.HandleCanvasMouseDown(click);
+			DiagramRenderer.HandleCanvasMouseUp(click);
 		}
 		DiagramRenderer.SetCursorMode(DiagramRenderer.CursorMode.Select);
 		model.GetTransition(model.TransitionCount() - 1).X = rate;
