@@ -468,7 +468,10 @@ internal partial class AnalysisState
                     FaultTreeNode node = model.GetPseudoEvent(switchIndex);
                     // A disabled switch keeps that state and still uses up a position.
                     if (node.ClampMode == AnalysisState.ClampMode.Disabled)
+                    {
+                        position++;
                         continue;
+                    }
                     if (position == 0)
                     {
                         node.ClampMode = AnalysisState.ClampMode.Priority1;

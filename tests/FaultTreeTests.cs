@@ -272,4 +272,34 @@ public class FaultTreeTests
 		Assert.Equal(0.03, rbd, 9);
 		Assert.Equal(rbd, model.GetPseudoGate(0).Calculation.Unavailability, 9);
 	}
+
+	// Priority ranks that the analysis sets on the switches of a Priority AND gate's inputs. A gate with Voting
+	// modularization (EventKind) gets a Failure switch, its pseudo gate's Column.
+
+	// With BuildOnSave, TOP = PRIORITY AND(G1, G2) of two Voting gates ranks their switches in input order. G1's only
+	// input is disabled, so G1's switch is disabled; it still takes the first place and G2 is ranked second.
+	[Fact]
+	public void A_disabled_voting_input_of_a_priority_gate_keeps_its_place_in_the_order()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.BuildOnSave = true;
+		int top = model.AddGate("TOP");
+		int g1 = model.AddGate("G1");
+		int g2 = model.AddGate("G2");
+		model.GetGate(top).IsRepairable = true;
+		model.GetGate(top).Logic = LogicGate.LogicType.Priority;
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.Gate, g1);
+		model.GetGate(top).AddEntry(LogicGate.EntryKind.Gate, g2);
+		int a = Workbench.AddEvent(model, "A", 0.1);
+		model.GetPrimaryEvent(a).Clamp = AnalysisState.ClampMode.Disabled;
+		model.GetGate(g1).AddEntry(LogicGate.EntryKind.PrimaryEvent, a);
+		model.GetGate(g2).AddEntry(LogicGate.EntryKind.PrimaryEvent, Workbench.AddEvent(model, "B", 0.1));
+		model.GetGate(g1).Logic = LogicGate.LogicType.Null;
+		model.GetGate(g2).Logic = LogicGate.LogicType.Null;
+		model.GetGate(g1).EventKind = AnalysisState.EventKind.Voting;
+		model.GetGate(g2).EventKind = AnalysisState.EventKind.Voting;
+		Workbench.Analyse(model, AnalysisState.SearchMode.FaultTree);
+		Assert.Equal(AnalysisState.ClampMode.Disabled, model.GetPseudoEvent(model.GetPseudoGate(g1).Column).ClampMode);
+		Assert.Equal(AnalysisState.ClampMode.Priority2, model.GetPseudoEvent(model.GetPseudoGate(g2).Column).ClampMode);
+	}
 }
