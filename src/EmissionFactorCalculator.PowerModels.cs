@@ -698,13 +698,11 @@ internal partial class EmissionFactorCalculator
         // curve that GetTemperatureFactor interpolates. Other modes pass without any check.
         if (temperatureMode == 0x832)
         {
-            // The message is passed by value, so any text GetRangeError sets does not reach the
-            // caller's ref string.
-            return GetRangeError(TemperatureCurve15.GetLength(0), ref TemperatureCurve15, dieTemperature, "Die Temperature", message);
+            return GetRangeError(TemperatureCurve15.GetLength(0), ref TemperatureCurve15, dieTemperature, "Die Temperature", ref message);
         }
         if (temperatureMode == 0x833)
         {
-            return GetRangeError(TemperatureCurve16.GetLength(0), ref TemperatureCurve16, maxInternalTemperature, "Max Internal Temperature", message);
+            return GetRangeError(TemperatureCurve16.GetLength(0), ref TemperatureCurve16, maxInternalTemperature, "Max Internal Temperature", ref message);
         }
         return SuccessCode;
     }

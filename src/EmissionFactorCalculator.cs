@@ -584,10 +584,9 @@ internal partial class EmissionFactorCalculator
 
     /// <summary>
     /// Returns SuccessCode when value lies inside the inclusive range from the first to the last X.
-    /// Both branches build the same text. message is passed by value, so the caller does not see
-    /// the text that is built here.
+    /// Both branches build the same text, which is set in the caller's message.
     /// </summary>
-    private static int GetRangeError(int pointCount, ref EmissionFactorCalculator.InterpolationTable[] curve, double value, string label, string message)
+    private static int GetRangeError(int pointCount, ref EmissionFactorCalculator.InterpolationTable[] curve, double value, string label, ref string message)
     {
         if (value >= curve[0].X && value <= curve[pointCount - 1].X)
         {

@@ -177,6 +177,18 @@ public class PredictionTests
 		Assert.Equal(1.28, resistor.Values[CodeRegistry.Components[275].Offsets.IndexOf(278)], 9);
 	}
 
+	// GJB/Z 299D's part 311 checks the temperature its mode (0x381) selects against its curve: a die temperature (0x388)
+	// of 150 degC is past the curve's 35 to 125, and the part is refused with that range in the message.
+	[Fact]
+	public void A_die_temperature_outside_its_curve_is_refused_with_its_range()
+	{
+		string message = "";
+		int[] keys = { 0x381, 0x388 };
+		Reading[] readings = { new Reading(0x832, 0.0), new Reading(0, 150.0) };
+		Assert.Equal(0, EmissionFactorCalculator.DispatchPartCount(0, 311, 2, keys, readings, 2, keys, readings, ref message));
+		Assert.Equal("Die Temperature is outside valid range of 35 to 125.", message);
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
