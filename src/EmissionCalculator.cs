@@ -6090,9 +6090,9 @@ internal class EmissionCalculator
 		return 1;
 	}
 	/// <summary>
-	/// Returns the positions in inputCodes of the inputs that matter for the current settings, in
+	/// Returns the positions in inputCodes of the inputs that the current settings leave unused, in
 	/// the order they are added. An index can appear twice, for example 54 under heating mode 2937
-	/// together with load mode 392. An empty list means nothing extra is needed.
+	/// together with load mode 392. An empty list means every input is used.
 	/// </summary>
 	public static List<int> CollectRequiredInputIndices(FaultTreeModel model, RbdBlock block, int inputCount, int[] inputCodes, Reading[] inputs)
 	{
@@ -6310,7 +6310,7 @@ internal class EmissionCalculator
 			}
 		}
 		// The remaining checks depend on the block's own kind, not on the source block.
-		if (block.Kind == CodeRegistry.ComponentKind.const_315 && typeCode != 2911)
+		if (block.Kind == CodeRegistry.ComponentKind.const_315 && typeCode != 2911 && typeCode != 3147)
 		{
 			if (index365 != -1)
 			{

@@ -189,6 +189,20 @@ public class PredictionTests
 		Assert.Equal("Die Temperature is outside valid range of 35 to 125.", message);
 	}
 
+	// FIDES part 315 lists the inputs its type leaves unused: type 2912 has no load term, so its load inputs (365, 366,
+	// 367) are listed; type 3147 takes the load as 2911 does, so none is.
+	[Fact]
+	public void A_fides_type_with_a_load_term_keeps_its_load_inputs()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock part = Part(model, 315);
+		int[] codes = { 1163, 365, 366, 367 };
+		Reading[] inputs = { new Reading(2912, 0.0), new Reading(393, 0.0), new Reading(0, 0.5), new Reading(0, 1.0) };
+		Assert.Equal(new[] { 1, 2, 3 }, EmissionCalculator.CollectRequiredInputIndices(model, part, 4, codes, inputs));
+		inputs[0].Level = 3147;
+		Assert.Empty(EmissionCalculator.CollectRequiredInputIndices(model, part, 4, codes, inputs));
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
