@@ -203,6 +203,18 @@ public class PredictionTests
 		Assert.Empty(EmissionCalculator.CollectRequiredInputIndices(model, part, 4, codes, inputs));
 	}
 
+	// Under the alternate model a GJB/Z 299D display (274, device 2420) takes its rate from the table's row for its
+	// display type: 2430's (9 x 0.000708 per 10^6 h in the first column, as its stress rate 0.045 is 9 x 0.005).
+	[Fact]
+	public void An_alternate_model_display_gets_its_display_types_rate()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.UseAlternateModel = true;
+		RbdBlock display = Part(model, 274, 763, 1746, 986, 2420, 987, 2430);
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(0.00638, display.Values[CodeRegistry.Components[274].Offsets.IndexOf(274)] * 1e6, 9);
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
