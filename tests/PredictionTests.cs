@@ -177,6 +177,44 @@ public class PredictionTests
 		Assert.Equal(1.28, resistor.Values[CodeRegistry.Components[275].Offsets.IndexOf(278)], 9);
 	}
 
+	// GJB/Z 299D's part 311 checks the temperature its mode (0x381) selects against its curve: a die temperature (0x388)
+	// of 150 degC is past the curve's 35 to 125, and the part is refused with that range in the message.
+	[Fact]
+	public void A_die_temperature_outside_its_curve_is_refused_with_its_range()
+	{
+		string message = "";
+		int[] keys = { 0x381, 0x388 };
+		Reading[] readings = { new Reading(0x832, 0.0), new Reading(0, 150.0) };
+		Assert.Equal(0, EmissionFactorCalculator.DispatchPartCount(0, 311, 2, keys, readings, 2, keys, readings, ref message));
+		Assert.Equal("Die Temperature is outside valid range of 35 to 125.", message);
+	}
+
+	// FIDES part 315 lists the inputs its type leaves unused: type 2912 has no load term, so its load inputs (365, 366,
+	// 367) are listed; type 3147 takes the load as 2911 does, so none is.
+	[Fact]
+	public void A_fides_type_with_a_load_term_keeps_its_load_inputs()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RbdBlock part = Part(model, 315);
+		int[] codes = { 1163, 365, 366, 367 };
+		Reading[] inputs = { new Reading(2912, 0.0), new Reading(393, 0.0), new Reading(0, 0.5), new Reading(0, 1.0) };
+		Assert.Equal(new[] { 1, 2, 3 }, EmissionCalculator.CollectRequiredInputIndices(model, part, 4, codes, inputs));
+		inputs[0].Level = 3147;
+		Assert.Empty(EmissionCalculator.CollectRequiredInputIndices(model, part, 4, codes, inputs));
+	}
+
+	// Under the alternate model a GJB/Z 299D display (274, device 2420) takes its rate from the table's row for its
+	// display type: 2430's (9 x 0.000708 per 10^6 h in the first column, as its stress rate 0.045 is 9 x 0.005).
+	[Fact]
+	public void An_alternate_model_display_gets_its_display_types_rate()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.UseAlternateModel = true;
+		RbdBlock display = Part(model, 274, 763, 1746, 986, 2420, 987, 2430);
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(0.00638, display.Values[CodeRegistry.Components[274].Offsets.IndexOf(274)] * 1e6, 9);
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
