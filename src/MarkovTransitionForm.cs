@@ -411,9 +411,8 @@ internal class MarkovTransitionForm : Form
         {
             this.transition.IsVisible = this.bezierCurve.Checked;
 
-            // Part 2 reloads every text box from the transition, so values typed but not yet
-            // confirmed with OK are replaced.
-            this.UpdateControls(2);
+            // Part 2 is not refreshed: it would reload every text box from the transition and
+            // replace values typed but not yet confirmed with OK.
             this.UpdateControls(3);
             this.UpdateControls(4);
             this.UpdateControls(5);

@@ -131,6 +131,24 @@ public class MarkovTests
 		}
 	}
 
+	// A rate typed in the transition form (0.01 -> 0.2) outlives ticking Bezier curve before OK.
+	[Fact]
+	public void A_typed_rate_outlives_ticking_the_bezier_curve()
+	{
+		FaultTreeModel project = Workbench.NewProject();
+		MarkovModel model = TwoStateModel(project, 0.0, 0.01);
+		SimulationSettings edited = new SimulationSettings();
+		edited.CopyFrom(model.GetTransition(0));
+		using (MarkovTransitionForm form = new MarkovTransitionForm(project, 0, edited))
+		{
+			form.Show();
+			form.Controls.Find("baseRate", true)[0].Text = "0.2";
+			((System.Windows.Forms.CheckBox)form.Controls.Find("bezierCurve", true)[0]).Checked = !edited.IsVisible;
+			((System.Windows.Forms.Button)form.Controls.Find("ok", true)[0]).PerformClick();
+		}
+		Assert.Equal(0.2, edited.X);
+	}
+
 	// The transition tool clicked on the two states' centres; the new transition takes the rate.
 	private static void Draw(MarkovModel model, int from, int to, double rate)
 	{
