@@ -3879,7 +3879,7 @@ class FailureModelForm : Form
         this.iecSubsystemType.MaxDropDownItems = 16;
         this.iecSubsystemType.Name = "iecSubsystemType";
         this.iecSubsystemType.Size = new System.Drawing.Size(201, 21);
-        this.iecSubsystemType.Sorted = true;
+        this.iecSubsystemType.Sorted = false;
         this.iecSubsystemType.TabIndex = 61;
         this.iecSubsystemType.SelectedIndexChanged += new System.EventHandler(this.iecSubsystemType_SelectedIndexChanged);
         // 

@@ -33,6 +33,41 @@ public class FaultTreeTests
 		Assert.Equal(expected, model.GetPseudoGate(top).Calculation.Unavailability, 6);
 	}
 
+	// A language file that names the IEC 61508 subsystem types by their meaning (Type A simple, Type B complex): the
+	// failure model form shows a Type B model as complex, and picking "simple" stores Type A.
+	[Fact]
+	public void The_iec_subsystem_type_list_keeps_its_types_under_a_translation()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RuleGroup failureModel = model.GetFailureModel(model.AddFailureModel("FM1"));
+		failureModel.Settings.Kind = ReliabilityModel.ModelType.Iec61508;
+		failureModel.Settings.Approximation = AnalysisState.ApproximationMethod.TypeB;
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rwb-iec-language");
+		System.IO.Directory.CreateDirectory(folder);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "language_rwb.txt"), "Text\ten-GB\nType A\tSimple (Type A)\nType B\tComplex (Type B)\n");
+		ProjectLibraryLocalization.MultipleTranslationsTable table = Translator.Table;
+		string language = Translator.Language;
+		Translator.Table = new ProjectLibraryLocalization.MultipleTranslationsTable();
+		Translator.Table.Load(folder, "language_rwb");
+		Translator.SetLanguage("en-GB");
+		try
+		{
+			using (FailureModelForm form = new FailureModelForm(model, 0, failureModel))
+			{
+				form.Show();
+				ComboBox types = (ComboBox)form.Controls.Find("iecSubsystemType", true)[0];
+				Assert.Equal("Complex (Type B)", types.Text);
+				types.SelectedIndex = types.FindStringExact("Simple (Type A)");
+				Assert.Equal(AnalysisState.ApproximationMethod.TypeA, failureModel.Settings.Approximation);
+			}
+		}
+		finally
+		{
+			Translator.Table = table;
+			Translator.SetLanguage(language);
+		}
+	}
+
 	// A 2-of-3 vote gate (InputCount is the vote number) has cut sets AB, AC, BC: 3 x 0.1 x 0.1 by rare event.
 	[Fact]
 	public void A_two_out_of_three_vote_gate_fails_on_any_pair()
