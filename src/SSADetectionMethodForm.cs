@@ -265,7 +265,7 @@ internal class SSADetectionMethodForm : System.Windows.Forms.Form
 		item.Name = idTextBox.Text.Trim();
 		item.Description = description.Text.Trim();
 
-		// IDs are checked for uniqueness through the pin index lookup.
+		// IDs are checked for uniqueness through the detection method lookup.
 		int existingIndex = model.FindSsaDetectionMethodIndex(item.Name);
 		// Only a different item with the same name is a clash; its own index is allowed.
 		if (((existingIndex != -1) && (this.itemIndex != existingIndex)) && (existingIndex != -1))
