@@ -980,6 +980,13 @@ internal partial class BinaryDiagramReader
 				token.Row = failureModelIndices[token.Row];
 				ownerType = 2;
 			}
+			else if (token.Kind == FaultTreeModel.ObjectType.GENERICPARAMETER)
+			{
+				// Generic parameter records follow the included failure models in their shared
+				// section, so the Row is their record index there.
+				token.Row = includedModelCount + token.Row;
+				ownerType = 2;
+			}
 			BinaryDiagramReader.WriteInt32(writer, 0);
 			// Token labels always get a fixed font and black colour, and an all-zero rectangle.
 			BinaryDiagramReader.WriteFontDescriptor(writer, "Arial", 8.25f, 0, Color.Black.ToArgb());
