@@ -1002,16 +1002,9 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteDouble(writer, 0.0);
 			BinaryDiagramReader.WriteInt32(writer, 0);
 			BinaryDiagramReader.WriteInt32(writer, 0);
-			// This flag and the one after Column are opposites. The first marks a slot label and
-			// the second marks the extra text, with Column -1.
-			if (token.Column != -1)
-			{
-				BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.BoolToInt(true));
-			}
-			else
-			{
-				BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.BoolToInt(false));
-			}
+			// The first flag marks every token as attached to its object, and the reader attaches
+			// only marked records. The one after Column marks the extra text, with Column -1.
+			BinaryDiagramReader.WriteInt32(writer, BinaryDiagramReader.BoolToInt(true));
 			BinaryDiagramReader.WriteInt32(writer, -1);
 			BinaryDiagramReader.WriteInt32(writer, token.Column);
 			if (token.Column == -1)

@@ -33,6 +33,28 @@ public class LegacyProjectFileTests
 		Assert.Equal(0.25, loaded.GetFailureModel(loaded.GetPrimaryEvent(0).ParentIndex).Settings.Unavailability, 9);
 	}
 
+	// Version 11 export and import of the extra text of an object (an event's code, a gate's caption): the
+	// import attaches a text record to its object only when it is marked attached, and then by its number.
+	[Fact]
+	public void A_version_11_export_keeps_an_events_code_and_a_gates_caption()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int e = Workbench.AddEvent(model, "Pump fails", 0.25);
+		model.GetPrimaryEvent(e).Code = "P-101";
+		int g = model.AddGate("TOP");
+		model.GetGate(g).Caption = "Loss of flow";
+		model.GetGate(g).AddEntry(LogicGate.EntryKind.PrimaryEvent, e);
+		string file = Path.Combine(Path.GetTempPath(), "i51-legacy-code.psa");
+		Assert.True(BinaryDiagramReader.SaveProjectWithLegacyWriter(model, file));
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportProjectFile(loaded, file)));
+		File.Delete(file);
+		Assert.Equal("P-101", loaded.GetPrimaryEvent(0).Code);
+		Assert.Equal("Loss of flow", loaded.GetGate(0).Caption);
+		Assert.Equal(0, loaded.FtLabelCount());
+	}
+
 	// File > Export > Project version 10 (SaveProject), then File > Import > Project version 10
 	// (ImportLegacyProject). The reader puts a new root page above the written blocks and takes
 	// connection ends one below their index. The RBD part holds its own copies of the failure
