@@ -274,10 +274,27 @@ internal partial class BinaryDiagramReader
 		ProgressIndicator.SetValue(0);
 		StatusDisplay.SetStatus(Translator.Translate("Writing project data"));
 		// Holds every nonempty label, code, caption, tag and keyword found in the records. Each
-		// one's position in this list is written in place of its text, and the list is written out
-		// later as label records in the same order. The indices therefore only stay valid if
-		// tokens are added in the same order they are written.
+		// one's label number is written in place of its text, and the list is written out later as
+		// label records in the same order, after the text registers and clocks. The numbers
+		// therefore only stay valid if tokens are added in the same order they are written.
 		ArrayList tokens = new ArrayList();
+		// The text registers and clocks take the first label numbers, so a token's number is its
+		// position in the list after them.
+		int firstTokenLabel = 0;
+		for (int j = 0; j < model.FtLabelCount(); j++)
+		{
+			if (model.GetFtLabel(j).Kind == Annotation3.AnnotationKind.Text)
+			{
+				firstTokenLabel++;
+			}
+		}
+		for (int j = 0; j < model.EtLabelCount(); j++)
+		{
+			if (model.GetEtLabel(j).kind == Annotation.AnnotationKind.Text)
+			{
+				firstTokenLabel++;
+			}
+		}
 		// This ArrayList is created and never stored.
 		new ArrayList();
 		for (int j = 0; j < model.PrimaryEventCount(); j++)
@@ -348,13 +365,13 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WritePadding(writer, 12);
 			for (int k = 0; k < 8; k++)
 			{
-				// Each of the 8 label slots holds either a token index or -1 for empty. The
+				// Each of the 8 label slots holds either a token's label number or -1 for empty. The
 				// token's Column records the slot. Column -1 marks the extra code, caption, tag or
 				// keyword text.
 				string label = BinaryDiagramReader.GetObjectLabel(model, FaultTreeModel.ObjectType.PRIMARYEVENT, j, k);
 				if (label.Length > 0)
 				{
-					BinaryDiagramReader.WriteInt32(writer, tokens.Count);
+					BinaryDiagramReader.WriteInt32(writer, firstTokenLabel + tokens.Count);
 					Token token = new Token
 					{
 						Kind = FaultTreeModel.ObjectType.PRIMARYEVENT,
@@ -372,7 +389,7 @@ internal partial class BinaryDiagramReader
 			}
 			if (primaryEvent.Code.Length > 0)
 			{
-				BinaryDiagramReader.WriteInt32(writer, tokens.Count);
+				BinaryDiagramReader.WriteInt32(writer, firstTokenLabel + tokens.Count);
 				Token codeToken = new Token
 				{
 					Kind = FaultTreeModel.ObjectType.PRIMARYEVENT,
@@ -507,7 +524,7 @@ internal partial class BinaryDiagramReader
 				string label = BinaryDiagramReader.GetObjectLabel(model, FaultTreeModel.ObjectType.GATE, j, k);
 				if (label.Length > 0)
 				{
-					BinaryDiagramReader.WriteInt32(writer, tokens.Count);
+					BinaryDiagramReader.WriteInt32(writer, firstTokenLabel + tokens.Count);
 					Token token = new Token
 					{
 						Kind = FaultTreeModel.ObjectType.GATE,
@@ -526,7 +543,7 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteInt32(writer, 0);
 			if (gate.Caption.Length > 0)
 			{
-				BinaryDiagramReader.WriteInt32(writer, tokens.Count);
+				BinaryDiagramReader.WriteInt32(writer, firstTokenLabel + tokens.Count);
 				Token captionToken = new Token
 				{
 					Kind = FaultTreeModel.ObjectType.GATE,
@@ -592,7 +609,7 @@ internal partial class BinaryDiagramReader
 					string label = BinaryDiagramReader.GetObjectLabel(model, FaultTreeModel.ObjectType.FAILUREMODEL, j, k);
 					if (label.Length > 0)
 					{
-						BinaryDiagramReader.WriteInt32(writer, tokens.Count);
+						BinaryDiagramReader.WriteInt32(writer, firstTokenLabel + tokens.Count);
 						Token token = new Token
 						{
 							Kind = FaultTreeModel.ObjectType.FAILUREMODEL,
@@ -612,7 +629,7 @@ internal partial class BinaryDiagramReader
 				BinaryDiagramReader.WriteInt32(writer, 0);
 				if (failureModel.Tag.Length > 0)
 				{
-					BinaryDiagramReader.WriteInt32(writer, tokens.Count);
+					BinaryDiagramReader.WriteInt32(writer, firstTokenLabel + tokens.Count);
 					Token tagToken = new Token
 					{
 						Kind = FaultTreeModel.ObjectType.FAILUREMODEL,
@@ -660,7 +677,7 @@ internal partial class BinaryDiagramReader
 				string label = BinaryDiagramReader.GetObjectLabel(model, FaultTreeModel.ObjectType.GENERICPARAMETER, j, k);
 				if (label.Length > 0)
 				{
-					BinaryDiagramReader.WriteInt32(writer, tokens.Count);
+					BinaryDiagramReader.WriteInt32(writer, firstTokenLabel + tokens.Count);
 					Token token = new Token
 					{
 						Kind = FaultTreeModel.ObjectType.GENERICPARAMETER,
@@ -682,7 +699,7 @@ internal partial class BinaryDiagramReader
 			BinaryDiagramReader.WriteInt32(writer, 1);
 			if (parameter.Keyword.Length > 0)
 			{
-				BinaryDiagramReader.WriteInt32(writer, tokens.Count);
+				BinaryDiagramReader.WriteInt32(writer, firstTokenLabel + tokens.Count);
 				Token keywordToken = new Token
 				{
 					Kind = FaultTreeModel.ObjectType.GENERICPARAMETER,

@@ -55,6 +55,27 @@ public class LegacyProjectFileTests
 		Assert.Equal(0, loaded.FtLabelCount());
 	}
 
+	// The free text labels of the diagram are written before the objects' texts, and the import numbers
+	// the text records from the first of them.
+	[Fact]
+	public void A_version_11_export_with_a_diagram_label_keeps_an_events_texts_in_their_fields()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int e = Workbench.AddEvent(model, "Pump fails", 0.25);
+		model.GetPrimaryEvent(e).Source = "OREDA";
+		model.GetPrimaryEvent(e).Tag = "P-101";
+		model.GetFtLabel(model.AddFtLabel("L1")).Content = "Cooling water";
+		string file = Path.Combine(Path.GetTempPath(), "i51-legacy-label.psa");
+		Assert.True(BinaryDiagramReader.SaveProjectWithLegacyWriter(model, file));
+
+		FaultTreeModel loaded = Workbench.NewProject();
+		WithDialogsClosed(() => Assert.True(BinaryDiagramReader.ImportProjectFile(loaded, file)));
+		File.Delete(file);
+		Assert.Equal("Cooling water", loaded.GetFtLabel(0).Content);
+		Assert.Equal("OREDA", loaded.GetPrimaryEvent(0).Source);
+		Assert.Equal("P-101", loaded.GetPrimaryEvent(0).Tag);
+	}
+
 	// File > Export > Project version 10 (SaveProject), then File > Import > Project version 10
 	// (ImportLegacyProject). The reader puts a new root page above the written blocks and takes
 	// connection ends one below their index. The RBD part holds its own copies of the failure
