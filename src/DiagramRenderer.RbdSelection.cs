@@ -762,7 +762,7 @@ internal partial class DiagramRenderer
 				CurveItem node = model.GetRbdNode(index);
 				if (node.Rank == 1)
 				{
-					model.GetObjectCode(FaultTreeModel.ObjectType.RBDNODE);
+					node.Name = model.GetObjectCode(FaultTreeModel.ObjectType.RBDNODE);
 				}
 			}
 		}

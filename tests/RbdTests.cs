@@ -112,6 +112,17 @@ public class RbdTests
 		}
 	}
 
+	// Assigning names for the node kind gives each node of Rank 1 a new code: here the first, ND1.
+	[Fact]
+	public void Assigning_node_names_renames_the_nodes_of_rank_one()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int node = AddNode(model, model.AddRbdBlock("S"));
+		model.GetRbdNode(node).Rank = 1;
+		DiagramRenderer.AssignBlockNames(FaultTreeModel.ObjectType.RBDNODE, new SlotList(), true, false);
+		Assert.Equal("ND1", model.GetRbdNode(node).Name);
+	}
+
 	// Selects the node in the project tree, cuts or copies it, selects the target node and pastes.
 	private static void Edit(ReliabilityWorkbench.mainForm form, string node, string command, string target)
 	{
