@@ -223,7 +223,8 @@ using System;
                     failureModel.IsUnconditional = false;
                     failureModel.Comment = block.Title;
                     failureModel.Settings.Kind = ModelType;
-                    if (source == this)
+                    // A new root block has an empty Source and gets no same-project link.
+                    if (source == this && block.Source.Length > 0)
                     {
                         failureModel.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
                         failureModel.Bounds.IsEnabled = true;

@@ -440,8 +440,8 @@ internal partial class FaultTreeModel
                         model.Settings.Kind = ReliabilityModel.ModelType.Rate;
                     }
                     // The new model links back to the parts-list block in this project, using the
-                    // index saved in Source.
-                    if (source == this)
+                    // index saved in Source. A new root block has an empty Source and gets no link.
+                    if (source == this && block.Source.Length > 0)
                     {
                         model.Bounds.Scope = ProjectSourceHelper.ProjectScope.ThisProject;
                         model.Bounds.IsEnabled = true;

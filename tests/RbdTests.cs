@@ -123,6 +123,43 @@ public class RbdTests
 		Assert.Equal("ND1", model.GetRbdNode(node).Name);
 	}
 
+	// FMECA block B (enabled) copied and pasted on the RBD top with "Link FMRBD include components" and "... include modes" off: B is
+	// not brought, so the new root block is left without children and gets a failure model of its own, unlinked.
+	[Fact]
+	public void Pasting_fmeca_blocks_that_bring_no_block_still_completes_with_the_root_block()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.IncludeHidden = false;
+		model.SyncLocked = false;
+		model.AddFmBlock("B");
+		StartupManager.clipboard = new SlotList();
+		StartupManager.clipboard.Add(new ObjectSlot(FaultTreeModel.ObjectType.FMBLOCK, model, 0, -1, -1));
+		using (new ReliabilityWorkbench.mainForm())
+		{
+			Assert.True(model.PasteObjects(new ObjectSlot(FaultTreeModel.ObjectType.RBDBLOCK, model, -1, -1, -1)).IsLocked);
+		}
+		Assert.Equal(1, model.RbdBlockCount());
+		Assert.Equal(model.GetRbdBlock(0).Name, model.GetFailureModel(model.GetRbdBlock(0).Index).Name);
+	}
+
+	// The same from the parts list: part P (no prediction kind) pasted on the RBD top with "Link PDRBD include
+	// components" off is not brought, so the new root block gets a failure model linked to no part.
+	[Fact]
+	public void Pasting_parts_that_bring_no_block_still_completes_with_the_root_block()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.IncludeAll = false;
+		model.AddPdBlock("P");
+		StartupManager.clipboard = new SlotList();
+		StartupManager.clipboard.Add(new ObjectSlot(FaultTreeModel.ObjectType.PDBLOCK, model, 0, -1, -1));
+		using (new ReliabilityWorkbench.mainForm())
+		{
+			Assert.True(model.PasteObjects(new ObjectSlot(FaultTreeModel.ObjectType.RBDBLOCK, model, -1, -1, -1)).IsLocked);
+		}
+		Assert.Equal(1, model.RbdBlockCount());
+		Assert.Equal(-1, model.GetFailureModel(model.GetRbdBlock(0).Index).Bounds.Index);
+	}
+
 	// Selects the node in the project tree, cuts or copies it, selects the target node and pastes.
 	private static void Edit(ReliabilityWorkbench.mainForm form, string node, string command, string target)
 	{
