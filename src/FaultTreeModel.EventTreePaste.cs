@@ -35,6 +35,9 @@ internal partial class FaultTreeModel
 		NameGenerator gateNames = new NameGenerator(this, FaultTreeModel.ObjectType.GATE);
 		NameGenerator eventNames = new NameGenerator(this, FaultTreeModel.ObjectType.PRIMARYEVENT);
 		NameGenerator branchNames = new NameGenerator(this, FaultTreeModel.ObjectType.ETBRANCH);
+		// The batch records the state before anything is removed or added, so Revert can undo the
+		// replaced branches and the additions if circular logic is found.
+		UndoBatch undoBatch = new UndoBatch(this);
 		if (source != targetModel)
 		{
 			if (this.AutoCreateTargets)
@@ -125,11 +128,13 @@ internal partial class FaultTreeModel
 		{
 			if (!this.CanLinkTo(StartupManager.clipboard.GetAt(n), targetSlot))
 			{
+				undoBatch.Revert();
 				MessageHelper.ShowMessage(Translator.Translate("You must first select a valid target"));
 				return result;
 			}
 			if (StartupManager.hasPendingStartup && !this.IsNotAncestorOf(StartupManager.clipboard.GetAt(n), targetSlot))
 			{
+				undoBatch.Revert();
 				MessageHelper.ShowMessage(Translator.Translate("You must first select a valid target"));
 				return result;
 			}
@@ -145,9 +150,6 @@ internal partial class FaultTreeModel
 				source.SetIntValue(objectType, itemIndex, -1);
 			}
 		}
-		// The batch records the state before anything is added, so Revert can undo the additions
-		// if circular logic is found.
-		UndoBatch undoBatch = new UndoBatch(this);
 		int[] initialCounts = new int[FaultTreeModel.GetObjectKindCount()];
 		for (int kindIndex = 0; kindIndex < FaultTreeModel.GetObjectKindCount(); kindIndex++)
 		{

@@ -127,6 +127,46 @@ public class EventTreeTests
 		Assert.Equal("Major", consequences.GetValue(model, 0, 0, 0, shown[2]).Label);
 	}
 
+	// Project options "Library replace ET" on and "Library rename gate" off. Here: Transfer gate G, H = AND(G) and tree T.
+	// Copied from another project: tree T, its column gate G = AND(H). G fills the Transfer gate and H is kept, so
+	// G -> H -> G is circular and the paste is abandoned: the old tree T must still be there.
+	[Fact]
+	public void An_event_tree_paste_abandoned_for_circular_logic_keeps_the_tree_it_would_replace()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.AutoCreateTargets = true;
+		model.AllowGates = false;
+		int g = model.AddGate("G");
+		model.GetGate(g).Logic = LogicGate.LogicType.Transfer;
+		int targetH = model.AddGate("H");
+		model.GetGate(targetH).Logic = LogicGate.LogicType.And;
+		model.GetGate(targetH).AddEntry(LogicGate.EntryKind.Gate, g);
+		model.GetEtBranch(AddBranch(model, -1, EventNode.EventKind.Failure, 0, -1)).Name = "T";
+		FaultTreeModel source = new FaultTreeModel("");
+		int h = source.AddGate("H");
+		source.GetGate(h).Logic = LogicGate.LogicType.And;
+		source.GetGate(h).AddEntry(LogicGate.EntryKind.PrimaryEvent, source.AddPrimaryEvent("A"));
+		int sourceG = source.AddGate("G");
+		source.GetGate(sourceG).Logic = LogicGate.LogicType.And;
+		source.GetGate(sourceG).AddEntry(LogicGate.EntryKind.Gate, h);
+		int root = AddBranch(source, -1, EventNode.EventKind.Failure, 0, -1);
+		source.GetEtBranch(root).Name = "T";
+		EventSequence columns = source.GetEtColumnHeader(source.AddEtColumnHeader("Tree"));
+		columns.Index = root;
+		SequenceItem item = columns.GetItem(columns.AddItem());
+		item.Kind = SequenceItem.NodeKind.Gate;
+		item.GateIndex = sourceG;
+		SlotList copied = new SlotList();
+		copied.Add(new ObjectSlot(FaultTreeModel.ObjectType.ETBRANCH, source, root, -1, -1));
+		source.PruneUnreachable(copied, false);
+		StateFlags result = null;
+		System.Collections.Generic.List<string> dialogs = LegacyProjectFileTests.WithDialogsClosed(() => result = model.PasteObjects(new ObjectSlot(FaultTreeModel.ObjectType.ETBRANCH, model, -1, -1, -1)));
+		Assert.Equal(new[] { "Error Message" }, dialogs);
+		Assert.False(result.IsLocked);
+		Assert.Equal(1, model.EtBranchCount());
+		Assert.Equal("T", model.GetEtBranch(0).Name);
+	}
+
 	// A branch of tree root at column position, leading to consequence (or -1).
 	private static int AddBranch(FaultTreeModel model, int parent, EventNode.EventKind kind, int column, int consequence)
 	{
