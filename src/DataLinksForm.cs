@@ -537,9 +537,11 @@ internal class DataLinksForm : Form
 		if ( result == DialogResult.Cancel )
 			return;
 		beginProjectEdit();
+		// The row is taken before the loop: each change rebuilds the rows, and the selection with them.
+		DataGridViewRow	selectedRow = dataLinksGrid.SelectedRows[ 0 ];
 		for ( int i = 0 ; i < dataLinksGrid.Rows.Count ; i++ )
 			if ( result == DialogResult.Yes ||
-				( result == DialogResult.No && dataLinksGrid.SelectedRows[ 0 ] == dataLinksGrid.Rows[ i ] ) )
+				( result == DialogResult.No && selectedRow == dataLinksGrid.Rows[ i ] ) )
 		{
 			ObjectSlot matchLink = ( ObjectSlot ) dataLinksGrid.Rows[ i ].Tag;
 			SearchState matchProjectLink = project.GetValueSet( matchLink.Kind , matchLink.Index );
