@@ -688,16 +688,14 @@ internal class FMBlockForm : Form
 			}
 			this.block.Multiplier = ValueConverter.ParseDouble(this.opTimeFactor.Text);
 		}
-		// Rows are written back by list position, not by their Tag. Row i is saved into Labels[i],
-		// so a field keeps its own slot only when no lower-numbered field was skipped for lacking
-		// a group.
+		// Each row is written back into the slot of its field number, kept in its box's Tag, so a
+		// field skipped for lacking a group shifts no other field.
 		for (int i = 0; i < this.textRows.Count; i++)
 		{
-			// The cap of 60 matches the 60 field definitions scanned when the rows are built, so
-			// Labels is never indexed past that range.
+			// The cap of 60 matches the 60 field definitions scanned when the rows are built.
 			if (i < 60)
 			{
-				this.block.Labels[i] = this.textRows[i].TextBox.Text.Trim();
+				this.block.Labels[(int)this.textRows[i].TextBox.Tag] = this.textRows[i].TextBox.Text.Trim();
 			}
 		}
 		this.block.Formula = this.hyperlink.Text.Trim();

@@ -225,4 +225,24 @@ public class FmecaTests
 		Assert.Equal("E1", failures.GetValue(model, 0, 0, 0, shown[3]).Label);
 		Assert.DoesNotContain("Identifier", shown.Select(failures.GetColumnName));
 	}
+
+	// Text 1 set to no group ("<>") gets no row on the block form's text tabs; Text 2 edited there and OK keeps
+	// Text 1's value and saves the edit into Text 2.
+	[Fact]
+	public void The_block_forms_ok_saves_each_text_field_into_its_own_slot()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.PackagePaths[0] = "<>Text 1";
+		int index = model.AddFmBlock("Pump");
+		ModelData block = model.GetFmBlock(index);
+		block.Labels[0] = "kept";
+		using (FMBlockForm form = new FMBlockForm(model, index, block))
+		{
+			form.Show();
+			form.Controls.Find("TTextBox1", true)[0].Text = "edited";
+			((System.Windows.Forms.Button)form.Controls.Find("ok", true)[0]).PerformClick();
+		}
+		Assert.Equal("kept", block.Labels[0]);
+		Assert.Equal("edited", block.Labels[1]);
+	}
 }
