@@ -1278,12 +1278,12 @@ class FMModeForm : Form
 
         if (model.FmeaStandard != FmeaFileTransfer.FmeaStandard.CommercialAircraft) // ie. not commercial
         {
-            // Row position i is written to TextFields[i]. Rows beyond 60 are ignored.
+            // Each row is written to the field number in its box's Tag. Rows beyond 60 are ignored.
             for (int i = 0; i < parameterRows.Count; i++)
             {
                 if (i < 60)
                 {
-                    mode.Notes[i] = parameterRows[i].TextBox.Text.Trim();
+                    mode.Notes[(int)parameterRows[i].TextBox.Tag] = parameterRows[i].TextBox.Text.Trim();
                 }
             }
         }

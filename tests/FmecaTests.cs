@@ -245,4 +245,24 @@ public class FmecaTests
 		Assert.Equal("kept", block.Labels[0]);
 		Assert.Equal("edited", block.Labels[1]);
 	}
+
+	// The same on the mode form: Text 1 in no group, Text 2 edited and OK.
+	[Fact]
+	public void The_mode_forms_ok_saves_each_text_field_into_its_own_slot()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.TagNames[0] = "<>Text 1";
+		int index = model.AddFmMode("Leak");
+		FmMode mode = model.GetFmMode(index);
+		mode.Label = "Seal leak";
+		mode.Notes[0] = "kept";
+		using (FMModeForm form = new FMModeForm(model, index, mode))
+		{
+			form.Show();
+			form.Controls.Find("TTextBox1", true)[0].Text = "edited";
+			((System.Windows.Forms.Button)form.Controls.Find("ok", true)[0]).PerformClick();
+		}
+		Assert.Equal("kept", mode.Notes[0]);
+		Assert.Equal("edited", mode.Notes[1]);
+	}
 }
