@@ -466,8 +466,8 @@ internal class FMBlockForm : Form
 						// labels 500+i. This keeps all boxes ahead of all buttons in tab order,
 						// since i stays below 60.
 						row.TextBox.TabIndex = 1 + i;
-						// The Tag holds the field number, which is used later to index Labels and
-						// textRows and to record which field is the phrase target.
+						// The Tag holds the field number, which is used later to index Labels, to find
+						// this row in textRows and to record which field is the phrase target.
 						row.TextBox.Tag = i;
 						row.TextBox.MaxLength = ProjectDataManager.MaxStringLength;
 						row.TextBox.Text = this.block.Labels[i];
@@ -930,10 +930,9 @@ internal class FMBlockForm : Form
 	{
 		Button button = (Button)sender;
 		int num = (int)button.Tag;
-		// The Tag is the field number from 0 to 59, but it is used here as a position in textRows.
-		// That position equals the field number only when every lower-numbered field was also
-		// added as a row.
-		TextFieldRow row = this.textRows[num];
+		// The Tag is the field number from 0 to 59. The row is the one this button belongs to, since
+		// textRows holds only the fields that matched a group.
+		TextFieldRow row = this.textRows.Find((TextFieldRow r) => r.Button == button);
 		ObjectSlot selection = this.project.SelectObject(new ObjectSlot(FaultTreeModel.ObjectType.FMPHRASE, this.project, -1, 6, num), ObjectSelectionForm.FilterMode.All, FmeaFileTransfer.GetBlockLevel(this.project, this.block));
 		if (selection.Kind == FaultTreeModel.ObjectType.FMPHRASE && selection.Index != -1)
 		{
@@ -1065,10 +1064,9 @@ internal class FMBlockForm : Form
 		else if (this.phraseTarget == FMBlockForm.PhraseTarget.TextField)
 		{
 			// selectedTextFieldIndex comes from the box's Tag, which is a field number from 0 to
-			// 59, while textRows holds only the fields that matched a group, in the order they
-			// were added. The two agree only when every field from 0 up matched a group; otherwise
-			// this picks a different row or runs past the end of the list.
-			TextFieldRow row = this.textRows[this.selectedTextFieldIndex];
+			// 59, while textRows holds only the fields that matched a group, so the row is the one
+			// whose box holds that field number.
+			TextFieldRow row = this.textRows.Find((TextFieldRow r) => (int)r.TextBox.Tag == this.selectedTextFieldIndex);
 			if (row.TextBox != null)
 			{
 				text = row.TextBox.Text.Trim();

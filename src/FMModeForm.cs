@@ -354,7 +354,7 @@ class FMModeForm : Form
                             row.Button.TabIndex = 250 + i;
                             row.Button.UseVisualStyleBackColor = true;
                             // The button Tag is also the field number. textFieldPhraseButton_Click
-                            // uses it as an index into parameterRows.
+                            // passes it to the phrase picker.
                             row.Button.Tag = i;
                             row.Button.Click += new EventHandler(this.textFieldPhraseButton_Click);
 
@@ -1596,11 +1596,11 @@ class FMModeForm : Form
     private void textFieldPhraseButton_Click(object sender, EventArgs e)
     {
         Button button = (Button)sender;
-        // The Tag is the field number, used here as a row position. The two agree only while every
-        // field from 0 up has a row.
+        // The Tag is the field number. The row is the one this button belongs to, since only
+        // fields with a group have a row.
         int fieldIndex = (int)button.Tag;
 
-        TextFieldRow row = parameterRows[fieldIndex];
+        TextFieldRow row = parameterRows.Find((TextFieldRow r) => r.Button == button);
 
         ObjectSlot slot = new ObjectSlot(FaultTreeModel.ObjectType.FMPHRASE, model, -1, 5, fieldIndex);
         slot = model.SelectObject(slot, ObjectSelectionForm.FilterMode.All, FmeaFileTransfer.GetModeLevel(model, mode));
@@ -2104,9 +2104,9 @@ class FMModeForm : Form
         }
         else if (phraseTarget == PhraseTarget.ParameterText)
         {
-            // phraseFieldIndex is the field number from the text box Tag, used here as a row
-            // position.
-            TextFieldRow row = parameterRows[phraseFieldIndex];
+            // phraseFieldIndex is the field number from the text box Tag, so the row is the one
+            // whose box holds it.
+            TextFieldRow row = parameterRows.Find((TextFieldRow r) => (int)r.TextBox.Tag == phraseFieldIndex);
             if (row.TextBox != null)
             {
                 text = row.TextBox.Text.Trim();

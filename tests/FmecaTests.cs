@@ -265,4 +265,67 @@ public class FmecaTests
 		Assert.Equal("kept", mode.Notes[0]);
 		Assert.Equal("edited", mode.Notes[1]);
 	}
+
+	// Text 1 in no group; the phrase button of Text 2 on the block form, a general phrase picked: it fills Text 2's box.
+	[Fact]
+	public void The_block_forms_phrase_button_fills_its_own_text_field()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.PackagePaths[0] = "<>Text 1";
+		int index = model.AddFmBlock("Pump");
+		using (FMBlockForm form = new FMBlockForm(model, index, model.GetFmBlock(index)))
+		{
+			form.Show();
+			PickingTheFirstPhrase(model, () => Click(form.Controls.Find("TButton1", true)[0]));
+			Assert.Equal("Worn seal", form.Controls.Find("TTextBox1", true)[0].Text);
+		}
+	}
+
+	// The same on the mode form.
+	[Fact]
+	public void The_mode_forms_phrase_button_fills_its_own_text_field()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.TagNames[0] = "<>Text 1";
+		int index = model.AddFmMode("Leak");
+		using (FMModeForm form = new FMModeForm(model, index, model.GetFmMode(index)))
+		{
+			form.Show();
+			PickingTheFirstPhrase(model, () => Click(form.Controls.Find("TButton1", true)[0]));
+			Assert.Equal("Worn seal", form.Controls.Find("TTextBox1", true)[0].Text);
+		}
+	}
+
+	// Brings the button's tabs to the front, as a user does to reach it, and clicks it.
+	private static void Click(System.Windows.Forms.Control button)
+	{
+		for (System.Windows.Forms.Control c = button; c.Parent != null; c = c.Parent)
+		{
+			if (c is System.Windows.Forms.TabPage)
+			{
+				((System.Windows.Forms.TabControl)c.Parent).SelectedTab = (System.Windows.Forms.TabPage)c;
+			}
+		}
+		((System.Windows.Forms.Button)button).PerformClick();
+	}
+
+	// Runs the action with a general phrase "Worn seal" in the project, picked in the phrase selection it opens.
+	private static void PickingTheFirstPhrase(FaultTreeModel model, System.Action action)
+	{
+		DescriptionEntry phrase = model.GetFmPhrase(model.AddFmPhrase("P1"));
+		phrase.Section = DescriptionEntry.EntrySection.General;
+		phrase.Text = "Worn seal";
+		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+		timer.Tick += (sender, e) =>
+		{
+			foreach (ObjectSelectionForm dialog in System.Windows.Forms.Application.OpenForms.OfType<ObjectSelectionForm>().ToList())
+			{
+				dialog.selectionState.Index = 0;
+				((System.Windows.Forms.Button)dialog.Controls.Find("ok", true)[0]).PerformClick();
+			}
+		};
+		timer.Start();
+		action();
+		timer.Dispose();
+	}
 }
