@@ -2557,9 +2557,9 @@ internal class FmeaFileTransfer
 					for (int j = 0; j < model.FmSeverityCount(); j++)
 					{
 						ReportNode severity = model.GetFmSeverity(j);
-						// A criticality of -1 means the mode does not reach this severity. Such
-						// rows are skipped.
-						if (mode.GetSample(j) >= 0.0)
+						// The recalculation leaves 0 where the mode does not reach this severity. Such
+						// rows are skipped, as on the matrix plot.
+						if (mode.GetSample(j) > 0.0)
 						{
 							streamWriter.WriteLine(string.Concat(new string[]
 							{

@@ -328,4 +328,61 @@ public class FmecaTests
 		action();
 		timer.Dispose();
 	}
+
+	// Export > Criticality Matrix: Leak reaches only severity II (its end effect's) and gets one row, none for I.
+	[Fact]
+	public void The_criticality_matrix_export_lists_only_the_severities_a_mode_reaches()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.GetFmSeverity(model.AddFmSeverity("I")).Scale = 1.0;
+		model.GetFmSeverity(model.AddFmSeverity("II")).Scale = 1.0;
+		FmMode effect = model.GetFmMode(model.AddFmMode("Loss of flow"));
+		effect.ItemIndex = -1;
+		effect.GroupIndex = 1;
+		ModelData pump = model.GetFmBlock(model.AddFmBlock("Pump"));
+		pump.IsEnabled = true;
+		pump.Baseline = 100;
+		FmMode leak = model.GetFmMode(model.AddFmMode("Leak"));
+		leak.ItemIndex = 0;
+		leak.Maximum = 100;
+		leak.AddItem(0, 1.0);
+		string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "i51-matrix.csv");
+		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+		timer.Tick += (sender, e) =>
+		{
+			foreach (System.Windows.Forms.Form dialog in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+			{
+				System.Windows.Forms.ComboBox name = All(dialog).OfType<System.Windows.Forms.ComboBox>().FirstOrDefault(c => c.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDown);
+				if (name != null)
+				{
+					name.Text = file;
+					All(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save").PerformClick();
+				}
+				else
+				{
+					dialog.Close();
+				}
+			}
+		};
+		timer.Start();
+		FmeaFileTransfer.ExportCriticalityMatrix();
+		timer.Dispose();
+		string[] rows = System.IO.File.ReadAllLines(file);
+		System.IO.File.Delete(file);
+		Assert.Equal(2, rows.Length);
+		Assert.StartsWith("\"Leak\",\"\",\"\",\"II\",", rows[1]);
+	}
+
+	// The controls of a dialog, at every depth.
+	private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control control)
+	{
+		foreach (System.Windows.Forms.Control child in control.Controls)
+		{
+			yield return child;
+			foreach (System.Windows.Forms.Control inner in All(child))
+			{
+				yield return inner;
+			}
+		}
+	}
 }
