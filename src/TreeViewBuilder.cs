@@ -753,7 +753,11 @@ internal partial class TreeViewBuilder
                         for (int l = 0; l < mode.Links.Count; l++)
                         {
                             FmMode linkedMode = model.GetFmMode(mode.Links[l].Index);
-                            if (linkedMode.ItemIndex != -1)
+                            if (linkedMode.ItemIndex == selection.Index)
+                            {
+                                TreeViewBuilder.SyncTreeNode(new ObjectSlot(FaultTreeModel.ObjectType.FMMODE, model, k, l, -1, true, TableDefinition.TableKind.ModeLinks), clearNodes);
+                            }
+                            else if (linkedMode.ItemIndex != -1)
                             {
                                 ModelData block = model.GetFmBlock(linkedMode.ItemIndex);
                                 if (block.IsLocked && block.Index == selection.Index)

@@ -97,4 +97,40 @@ public class MainWindowTests
 			Assert.Equal("Pump station", model.ItemNode.Text);
 		}
 	}
+
+	// FMECA view centred (DisplayCentered) on Pump: Burnout of its sub-block Motor leads to Pump's Seized, and the
+	// net tree lists that incoming link (third index -1), as it does when not centred.
+	[Fact]
+	public void The_centred_fmeca_net_tree_lists_links_into_the_selected_blocks_own_modes()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int pump = model.AddFmBlock("Pump");
+		model.GetFmBlock(model.AddFmBlock("Motor")).Index = pump;
+		int seized = model.AddFmMode("Seized");
+		model.GetFmMode(seized).ItemIndex = pump;
+		int burnout = model.AddFmMode("Burnout");
+		model.GetFmMode(burnout).ItemIndex = 1;
+		model.GetFmMode(burnout).AddItem(seized, 1.0);
+		model.DisplayCentered = true;
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.FMECA, false);
+			form.RefreshModuleViews();
+			TreeViewBuilder.PrimaryTreeView.SelectedNode = model.GetTreeNode(FaultTreeModel.ObjectType.FMBLOCK, pump);
+			TreeViewBuilder.RebuildNetTree(true, false);
+			System.Collections.Generic.List<ObjectSlot> tags = new System.Collections.Generic.List<ObjectSlot>();
+			Collect(TreeViewBuilder.NetTreeView.Nodes, tags);
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+			Assert.Contains(tags, t => t.Kind == FaultTreeModel.ObjectType.FMMODE && t.Index == burnout && t.Row == 0 && t.Column == -1);
+		}
+	}
+
+	private static void Collect(System.Windows.Forms.TreeNodeCollection nodes, System.Collections.Generic.List<ObjectSlot> tags)
+	{
+		foreach (System.Windows.Forms.TreeNode node in nodes)
+		{
+			tags.Add((ObjectSlot)node.Tag);
+			Collect(node.Nodes, tags);
+		}
+	}
 }
