@@ -225,4 +225,164 @@ public class FmecaTests
 		Assert.Equal("E1", failures.GetValue(model, 0, 0, 0, shown[3]).Label);
 		Assert.DoesNotContain("Identifier", shown.Select(failures.GetColumnName));
 	}
+
+	// Text 1 set to no group ("<>") gets no row on the block form's text tabs; Text 2 edited there and OK keeps
+	// Text 1's value and saves the edit into Text 2.
+	[Fact]
+	public void The_block_forms_ok_saves_each_text_field_into_its_own_slot()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.PackagePaths[0] = "<>Text 1";
+		int index = model.AddFmBlock("Pump");
+		ModelData block = model.GetFmBlock(index);
+		block.Labels[0] = "kept";
+		using (FMBlockForm form = new FMBlockForm(model, index, block))
+		{
+			form.Show();
+			form.Controls.Find("TTextBox1", true)[0].Text = "edited";
+			((System.Windows.Forms.Button)form.Controls.Find("ok", true)[0]).PerformClick();
+		}
+		Assert.Equal("kept", block.Labels[0]);
+		Assert.Equal("edited", block.Labels[1]);
+	}
+
+	// The same on the mode form: Text 1 in no group, Text 2 edited and OK.
+	[Fact]
+	public void The_mode_forms_ok_saves_each_text_field_into_its_own_slot()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.TagNames[0] = "<>Text 1";
+		int index = model.AddFmMode("Leak");
+		FmMode mode = model.GetFmMode(index);
+		mode.Label = "Seal leak";
+		mode.Notes[0] = "kept";
+		using (FMModeForm form = new FMModeForm(model, index, mode))
+		{
+			form.Show();
+			form.Controls.Find("TTextBox1", true)[0].Text = "edited";
+			((System.Windows.Forms.Button)form.Controls.Find("ok", true)[0]).PerformClick();
+		}
+		Assert.Equal("kept", mode.Notes[0]);
+		Assert.Equal("edited", mode.Notes[1]);
+	}
+
+	// Text 1 in no group; the phrase button of Text 2 on the block form, a general phrase picked: it fills Text 2's box.
+	[Fact]
+	public void The_block_forms_phrase_button_fills_its_own_text_field()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.PackagePaths[0] = "<>Text 1";
+		int index = model.AddFmBlock("Pump");
+		using (FMBlockForm form = new FMBlockForm(model, index, model.GetFmBlock(index)))
+		{
+			form.Show();
+			PickingTheFirstPhrase(model, () => Click(form.Controls.Find("TButton1", true)[0]));
+			Assert.Equal("Worn seal", form.Controls.Find("TTextBox1", true)[0].Text);
+		}
+	}
+
+	// The same on the mode form.
+	[Fact]
+	public void The_mode_forms_phrase_button_fills_its_own_text_field()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.TagNames[0] = "<>Text 1";
+		int index = model.AddFmMode("Leak");
+		using (FMModeForm form = new FMModeForm(model, index, model.GetFmMode(index)))
+		{
+			form.Show();
+			PickingTheFirstPhrase(model, () => Click(form.Controls.Find("TButton1", true)[0]));
+			Assert.Equal("Worn seal", form.Controls.Find("TTextBox1", true)[0].Text);
+		}
+	}
+
+	// Brings the button's tabs to the front, as a user does to reach it, and clicks it.
+	private static void Click(System.Windows.Forms.Control button)
+	{
+		for (System.Windows.Forms.Control c = button; c.Parent != null; c = c.Parent)
+		{
+			if (c is System.Windows.Forms.TabPage)
+			{
+				((System.Windows.Forms.TabControl)c.Parent).SelectedTab = (System.Windows.Forms.TabPage)c;
+			}
+		}
+		((System.Windows.Forms.Button)button).PerformClick();
+	}
+
+	// Runs the action with a general phrase "Worn seal" in the project, picked in the phrase selection it opens.
+	private static void PickingTheFirstPhrase(FaultTreeModel model, System.Action action)
+	{
+		DescriptionEntry phrase = model.GetFmPhrase(model.AddFmPhrase("P1"));
+		phrase.Section = DescriptionEntry.EntrySection.General;
+		phrase.Text = "Worn seal";
+		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+		timer.Tick += (sender, e) =>
+		{
+			foreach (ObjectSelectionForm dialog in System.Windows.Forms.Application.OpenForms.OfType<ObjectSelectionForm>().ToList())
+			{
+				dialog.selectionState.Index = 0;
+				((System.Windows.Forms.Button)dialog.Controls.Find("ok", true)[0]).PerformClick();
+			}
+		};
+		timer.Start();
+		action();
+		timer.Dispose();
+	}
+
+	// Export > Criticality Matrix: Leak reaches only severity II (its end effect's) and gets one row, none for I.
+	[Fact]
+	public void The_criticality_matrix_export_lists_only_the_severities_a_mode_reaches()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.GetFmSeverity(model.AddFmSeverity("I")).Scale = 1.0;
+		model.GetFmSeverity(model.AddFmSeverity("II")).Scale = 1.0;
+		FmMode effect = model.GetFmMode(model.AddFmMode("Loss of flow"));
+		effect.ItemIndex = -1;
+		effect.GroupIndex = 1;
+		ModelData pump = model.GetFmBlock(model.AddFmBlock("Pump"));
+		pump.IsEnabled = true;
+		pump.Baseline = 100;
+		FmMode leak = model.GetFmMode(model.AddFmMode("Leak"));
+		leak.ItemIndex = 0;
+		leak.Maximum = 100;
+		leak.AddItem(0, 1.0);
+		string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "i51-matrix.csv");
+		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+		timer.Tick += (sender, e) =>
+		{
+			foreach (System.Windows.Forms.Form dialog in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+			{
+				System.Windows.Forms.ComboBox name = All(dialog).OfType<System.Windows.Forms.ComboBox>().FirstOrDefault(c => c.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDown);
+				if (name != null)
+				{
+					name.Text = file;
+					All(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save").PerformClick();
+				}
+				else
+				{
+					dialog.Close();
+				}
+			}
+		};
+		timer.Start();
+		FmeaFileTransfer.ExportCriticalityMatrix();
+		timer.Dispose();
+		string[] rows = System.IO.File.ReadAllLines(file);
+		System.IO.File.Delete(file);
+		Assert.Equal(2, rows.Length);
+		Assert.StartsWith("\"Leak\",\"\",\"\",\"II\",", rows[1]);
+	}
+
+	// The controls of a dialog, at every depth.
+	private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control control)
+	{
+		foreach (System.Windows.Forms.Control child in control.Controls)
+		{
+			yield return child;
+			foreach (System.Windows.Forms.Control inner in All(child))
+			{
+				yield return inner;
+			}
+		}
+	}
 }
