@@ -2224,9 +2224,8 @@ internal class ReliabilityToolkit
 					for (int r = 1; r < table.rows.Count; r++)
 					{
 						ExcelSchemaRow row = table.rows[r];
-						// The count check allows 3 cells, but columns up to 11 are read. A shorter
-						// row throws here.
-						if (row.values.Count >= 3 && row.values[0].Length > 0)
+						// Columns up to 11 are read, so a row needs 12 cells.
+						if (row.values.Count >= 12 && row.values[0].Length > 0)
 						{
 							string level1 = row.values[0];
 							string description2 = row.values[2];
