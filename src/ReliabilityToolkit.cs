@@ -2353,7 +2353,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 9 && row.values[0].Length > 0)
+					if (row.values.Count >= 20 && row.values[0].Length > 0)
 					{
 						int failureIndex = db.FindSsaFailureIndex(row.values[4]);
 						// From the FHA sheets, a scenario failure is created on first sight if its
