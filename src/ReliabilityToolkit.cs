@@ -2474,9 +2474,9 @@ internal class ReliabilityToolkit
 								EventNode2 failure = db.GetSsaFailure(m);
 								if (failure.Attributes.Target == FaultTreeModel.ObjectType.RBDBLOCK && failure.Attributes.Index == blockIndex)
 								{
-									failure.Texts[7] = row.values[11];
+									failure.Texts[7] = row.values.Count > 11 ? row.values[11] : "";
 									failure.Texts[8] = row.values[6];
-									block.Footer = row.values[11];
+									block.Footer = row.values.Count > 11 ? row.values[11] : "";
 								}
 							}
 						}
@@ -2493,7 +2493,7 @@ internal class ReliabilityToolkit
 								EventNode2 failure = db.GetSsaFailure(m);
 								if (failure.Attributes.Target == FaultTreeModel.ObjectType.GATE && failure.Attributes.Index == gateIndex)
 								{
-									failure.Texts[7] = row.values[11];
+									failure.Texts[7] = row.values.Count > 11 ? row.values[11] : "";
 									failure.Texts[8] = row.values[6];
 								}
 							}
