@@ -1560,7 +1560,7 @@ internal class ReliabilityToolkit
 					primaryEvent.ParentIndex = modelIndex;
 					primaryEvent.Description = row.values[5];
 				}
-				else if (ValueConverter.CompareIgnoreCase(table.TableID, "Gates") == 0 && row.values[0].Length > 0)
+				else if (ValueConverter.CompareIgnoreCase(table.TableID, "Gates") == 0 && row.values.Count >= 9 && row.values[0].Length > 0)
 				{
 					int gateIndex = db.AddGate(row.values[2] + row.values[0] + "-" + row.values[1]);
 					LogicGate gate = db.GetGate(gateIndex);
@@ -1600,6 +1600,11 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
+					// A row too short for the first pass holds no inputs.
+					if (row.values.Count < 9)
+					{
+						continue;
+					}
 					int gateIndex = db.FindGateIndex(row.values[2] + row.values[0] + "-" + row.values[1]);
 					if (gateIndex != -1)
 					{
