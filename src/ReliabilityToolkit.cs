@@ -2515,7 +2515,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 9 && row.values[0].Length > 0)
 					{
 						// A failure mode is keyed by column 2 + "-" + column 4. Only the first row
 						// for a key is imported.
