@@ -2336,7 +2336,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 5 && row.values[0].Length > 0)
 					{
 						int phaseIndex = db.FindSsaPhaseIndex(row.values[2]);
 						if (phaseIndex == -1)
