@@ -2540,7 +2540,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 9 && row.values[0].Length > 0)
 					{
 						int parentLayer = db.FindFmBlockIndex(row.values[7]);
 						if (parentLayer == -1 && row.values[7].Trim().Length > 0)
