@@ -2610,7 +2610,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 6 && row.values[0].Length > 0)
 					{
 						string code = row.values[4];
 						for (int w = 0; w < db.FmModeCount(); w++)
