@@ -2863,7 +2863,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 4 && row.values[0].Length > 0)
 					{
 						int blockIndex = db.FindRbdBlock(row.values[2]);
 						if (blockIndex != -1)
@@ -2874,7 +2874,7 @@ internal class ReliabilityToolkit
 								block.Title = row.values[3];
 								for (int s = 0; s < systems.Count; s++)
 								{
-									if (row.values[9] == systems[s].Title)
+									if (row.values.Count > 9 && row.values[9] == systems[s].Title)
 									{
 										block.Title = systems[s].Description;
 									}
