@@ -1560,7 +1560,7 @@ internal class ReliabilityToolkit
 					primaryEvent.ParentIndex = modelIndex;
 					primaryEvent.Description = row.values[5];
 				}
-				else if (ValueConverter.CompareIgnoreCase(table.TableID, "Gates") == 0 && row.values[0].Length > 0)
+				else if (ValueConverter.CompareIgnoreCase(table.TableID, "Gates") == 0 && row.values.Count >= 9 && row.values[0].Length > 0)
 				{
 					int gateIndex = db.AddGate(row.values[2] + row.values[0] + "-" + row.values[1]);
 					LogicGate gate = db.GetGate(gateIndex);
@@ -1600,6 +1600,11 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
+					// A row too short for the first pass holds no inputs.
+					if (row.values.Count < 9)
+					{
+						continue;
+					}
 					int gateIndex = db.FindGateIndex(row.values[2] + row.values[0] + "-" + row.values[1]);
 					if (gateIndex != -1)
 					{
@@ -2224,9 +2229,8 @@ internal class ReliabilityToolkit
 					for (int r = 1; r < table.rows.Count; r++)
 					{
 						ExcelSchemaRow row = table.rows[r];
-						// The count check allows 3 cells, but columns up to 11 are read. A shorter
-						// row throws here.
-						if (row.values.Count >= 3 && row.values[0].Length > 0)
+						// Columns up to 11 are read, so a row needs 12 cells.
+						if (row.values.Count >= 12 && row.values[0].Length > 0)
 						{
 							string level1 = row.values[0];
 							string description2 = row.values[2];
@@ -2332,7 +2336,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 5 && row.values[0].Length > 0)
 					{
 						int phaseIndex = db.FindSsaPhaseIndex(row.values[2]);
 						if (phaseIndex == -1)
@@ -2354,7 +2358,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 9 && row.values[0].Length > 0)
+					if (row.values.Count >= 20 && row.values[0].Length > 0)
 					{
 						int failureIndex = db.FindSsaFailureIndex(row.values[4]);
 						// From the FHA sheets, a scenario failure is created on first sight if its
@@ -2475,9 +2479,9 @@ internal class ReliabilityToolkit
 								EventNode2 failure = db.GetSsaFailure(m);
 								if (failure.Attributes.Target == FaultTreeModel.ObjectType.RBDBLOCK && failure.Attributes.Index == blockIndex)
 								{
-									failure.Texts[7] = row.values[11];
+									failure.Texts[7] = row.values.Count > 11 ? row.values[11] : "";
 									failure.Texts[8] = row.values[6];
-									block.Footer = row.values[11];
+									block.Footer = row.values.Count > 11 ? row.values[11] : "";
 								}
 							}
 						}
@@ -2494,7 +2498,7 @@ internal class ReliabilityToolkit
 								EventNode2 failure = db.GetSsaFailure(m);
 								if (failure.Attributes.Target == FaultTreeModel.ObjectType.GATE && failure.Attributes.Index == gateIndex)
 								{
-									failure.Texts[7] = row.values[11];
+									failure.Texts[7] = row.values.Count > 11 ? row.values[11] : "";
 									failure.Texts[8] = row.values[6];
 								}
 							}
@@ -2511,7 +2515,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 9 && row.values[0].Length > 0)
 					{
 						// A failure mode is keyed by column 2 + "-" + column 4. Only the first row
 						// for a key is imported.
@@ -2536,7 +2540,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 9 && row.values[0].Length > 0)
 					{
 						int parentLayer = db.FindFmBlockIndex(row.values[7]);
 						if (parentLayer == -1 && row.values[7].Trim().Length > 0)
@@ -2606,7 +2610,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 6 && row.values[0].Length > 0)
 					{
 						string code = row.values[4];
 						for (int w = 0; w < db.FmModeCount(); w++)
@@ -2859,7 +2863,7 @@ internal class ReliabilityToolkit
 				for (int r = 1; r < table.rows.Count; r++)
 				{
 					ExcelSchemaRow row = table.rows[r];
-					if (row.values.Count >= 3 && row.values[0].Length > 0)
+					if (row.values.Count >= 4 && row.values[0].Length > 0)
 					{
 						int blockIndex = db.FindRbdBlock(row.values[2]);
 						if (blockIndex != -1)
@@ -2870,7 +2874,7 @@ internal class ReliabilityToolkit
 								block.Title = row.values[3];
 								for (int s = 0; s < systems.Count; s++)
 								{
-									if (row.values[9] == systems[s].Title)
+									if (row.values.Count > 9 && row.values[9] == systems[s].Title)
 									{
 										block.Title = systems[s].Description;
 									}
