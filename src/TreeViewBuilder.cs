@@ -301,6 +301,13 @@ internal partial class TreeViewBuilder
                 for (int k = 0; k < model.FmModeCount(); k++)
                 {
                     FmMode cause = model.GetFmMode(k);
+                    // A mode already on this node's own path is listed but not followed again, so
+                    // a loop of links ends.
+                    bool onPath = false;
+                    for (TreeNode up = list[j]; up != netNode; up = up.Parent)
+                    {
+                        onPath |= ((ObjectSlot)up.Tag).Index == k;
+                    }
                     ModelData causeLayer = null;
                     if (cause.ItemIndex != -1)
                     {
@@ -335,7 +342,10 @@ internal partial class TreeViewBuilder
                             }
                             childNode.ForeColor = System.Drawing.Color.Red;
                             list[j].Nodes.Add(childNode);
-                            list.Add(childNode);
+                            if (!onPath)
+                            {
+                                list.Add(childNode);
+                            }
                             flag = true;
                         }
                     }
@@ -355,7 +365,7 @@ internal partial class TreeViewBuilder
         }
         num = 0;
         // Downward pass: each mode's own links become "effect" children, one per link, and each
-        // new node is followed in its turn.
+        // new node whose mode is not already on its path is followed in its turn.
         while (true)
         {
             bool flag = false;
@@ -367,6 +377,11 @@ internal partial class TreeViewBuilder
                 for (int l = 0; l < source.Links.Count; l++)
                 {
                     FmMode effect = model.GetFmMode(source.Links[l].Index);
+                    bool onPath = false;
+                    for (TreeNode up = list[j]; up != netNode; up = up.Parent)
+                    {
+                        onPath |= ((ObjectSlot)up.Tag).Index == source.Links[l].Index;
+                    }
                     ModelData effectLayer = null;
                     if (effect.ItemIndex != -1)
                     {
@@ -395,7 +410,10 @@ internal partial class TreeViewBuilder
                     }
                     childNode.ForeColor = System.Drawing.Color.Red;
                     list[j].Nodes.Add(childNode);
-                    list.Add(childNode);
+                    if (!onPath)
+                    {
+                        list.Add(childNode);
+                    }
                     flag = true;
                 }
             }

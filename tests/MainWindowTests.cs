@@ -133,4 +133,28 @@ public class MainWindowTests
 			Collect(node.Nodes, tags);
 		}
 	}
+
+	// Two modes that are each other's effect are listed in the failure net once round the loop, and the rebuild ends.
+	[Fact]
+	public void The_failure_net_of_two_modes_linked_to_each_other_is_built_and_ends()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int pump = model.AddFmBlock("Pump");
+		int seized = model.AddFmMode("Seized");
+		model.GetFmMode(seized).ItemIndex = pump;
+		int burnout = model.AddFmMode("Burnout");
+		model.GetFmMode(burnout).ItemIndex = pump;
+		model.GetFmMode(burnout).AddItem(seized, 1.0);
+		model.GetFmMode(seized).AddItem(burnout, 1.0);
+		using (ReliabilityWorkbench.mainForm form = new ReliabilityWorkbench.mainForm())
+		{
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.FMECA, false);
+			form.RefreshModuleViews();
+			TreeViewBuilder.PrimaryTreeView.SelectedNode = model.GetTreeNode(FaultTreeModel.ObjectType.FMBLOCK, pump);
+			model.DisplayClipped = true;
+			bool ended = System.Threading.Tasks.Task.Run(() => TreeViewBuilder.RebuildNetTree(true, false)).Wait(10000);
+			ModuleLicense.SetActiveModule(ModuleLicense.ModuleKind.Prediction, false);
+			Assert.True(ended);
+		}
+	}
 }
