@@ -4541,9 +4541,9 @@ internal class FmeaFileTransfer
 				}
 				mode.Detection = 10;
 				rank = 0;
-				// The detection table is walked with <=, and the comparison is mirrored from the
-				// occurrence walk above. A larger value lands on a lower rating.
-				while (rank < 10 && !(mode.DetectionValue <= model.SearchBoosts[rank]))
+				// The detection table falls with the index, so the walk stops at the first entry
+				// below the value, mirrored from the occurrence walk. A larger value lands on a lower rating.
+				while (rank < 10 && !(mode.DetectionValue > model.SearchBoosts[rank]))
 				{
 					rank++;
 				}
@@ -4578,7 +4578,7 @@ internal class FmeaFileTransfer
 				}
 				mode.Sequence = 10;
 				rank = 0;
-				while (rank < 10 && !(mode.RevisedDetectionValue <= model.SearchBoosts[rank]))
+				while (rank < 10 && !(mode.RevisedDetectionValue > model.SearchBoosts[rank]))
 				{
 					rank++;
 				}

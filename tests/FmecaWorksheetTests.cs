@@ -26,4 +26,24 @@ public class FmecaWorksheetTests
 		ReliabilityWorkbench.GridLayout layout = table.GetGridLayout(table.GetLayoutIndex(model));
 		return layout.visibleColumns.Select(c => table.GetColumnCaption(model, c.index));
 	}
+
+	// An end effect's ratings come from its causes' (ComputeSeverityIndices): Loss of cooling, led to only by
+	// Seal leak (occurrence 4, detection 3, revised detection 5), takes the same detection ratings back.
+	[Fact]
+	public void An_end_effect_takes_the_detection_ratings_of_its_only_cause()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int block = model.AddFmBlock("Pump");
+		FmMode effect = model.GetFmMode(model.AddFmMode("Loss of cooling"));
+		effect.ItemIndex = -1;
+		FmMode mode = model.GetFmMode(model.AddFmMode("Seal leak"));
+		mode.ItemIndex = block;
+		mode.AddItem(0, 1.0);
+		mode.Quantity = 4;
+		mode.Detection = 3;
+		mode.Step = 4;
+		mode.Sequence = 5;
+		FmeaFileTransfer.RecalculateAll();
+		Assert.Equal(new[] { 4, 3, 5 }, new[] { effect.Quantity, effect.Detection, effect.Sequence });
+	}
 }
