@@ -220,6 +220,7 @@ internal class FmeaFileTransfer
 			return FmeaFileTransfer.EndImportAtEndOfFile(model, streamReader);
 		}
 		string[] values = importExportTemplate.GetTextFileColumnValues(text);
+		int headerLength = values.Length;
 		for (int column = 0; column < values.Length; column++)
 		{
 			if (ValueConverter.CompareIgnoreCase(values[column], "Block ID") == 0)
@@ -326,6 +327,17 @@ internal class FmeaFileTransfer
 				break;
 			}
 			values = importExportTemplate.GetTextFileColumnValues(text);
+			// A row shorter than the header reads its missing trailing cells as empty, as the
+			// other imports do.
+			if (values.Length != 0 && values.Length < headerLength)
+			{
+				int given = values.Length;
+				Array.Resize(ref values, headerLength);
+				for (int m = given; m < headerLength; m++)
+				{
+					values[m] = "";
+				}
+			}
 			if (values.Length != 0)
 			{
 				int causeModeIndex = -1;

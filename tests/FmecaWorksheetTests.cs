@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 public class FmecaWorksheetTests
@@ -45,5 +46,48 @@ public class FmecaWorksheetTests
 		mode.Sequence = 5;
 		FmeaFileTransfer.RecalculateAll();
 		Assert.Equal(new[] { 4, 3, 5 }, new[] { effect.Quantity, effect.Detection, effect.Sequence });
+	}
+
+	// FMECA > Import Free Format FMEA of a file whose last row stops before its Effect cell: that row's
+	// block and mode are still imported, its missing cell read as empty.
+	[Fact]
+	public void A_free_format_fmea_row_shorter_than_its_header_imports_with_its_missing_cells_empty()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		string file = System.IO.Path.GetTempPath() + "i53-free-format.csv";
+		System.IO.File.WriteAllLines(file, new[] { "Block ID,Failure Mode,Effect", "Pump,Leak,Loss of flow", "Valve,Stuck" });
+		Timer timer = new Timer { Interval = 200 };
+		timer.Tick += (sender, e) =>
+		{
+			foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+			{
+				ComboBox name = All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+				if (name != null)
+				{
+					name.Text = file;
+					All(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+				}
+				else
+				{
+					dialog.Close();
+				}
+			}
+		};
+		bool imported;
+		using (new ReliabilityWorkbench.mainForm())
+		{
+			timer.Start();
+			imported = FmeaFileTransfer.ImportFreeFormatFmea();
+			timer.Dispose();
+		}
+		System.IO.File.Delete(file);
+		Assert.True(imported);
+		Assert.Equal(new[] { "Leak", "Loss of flow", "Stuck" }, Enumerable.Range(0, model.FmModeCount()).Select(i => model.GetFmMode(i).Label));
+	}
+
+	// The controls of a dialog, at every depth.
+	private static IEnumerable<Control> All(Control control)
+	{
+		return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 	}
 }
