@@ -673,10 +673,14 @@ internal class ReportDatabaseBuilder
                             else if (field.DataType == TableDefinition.ColumnDataType.Real && field.ApplyDefaults)
                             {
                                 value = table.GetValue(model, item, group, row, f);
-                                // Amount holds ticks for these fields. A value of 0 becomes 1
-                                // January of year 1.
+                                // Amount holds ticks for these fields. A date before the first
+                                // the datetime column holds (1753), such as 0 for no date, is
+                                // written as no value.
                                 DateTime dateTime = new DateTime((long)value.Amount);
-                                cell.DataValue = dateTime;
+                                if (dateTime >= System.Data.SqlTypes.SqlDateTime.MinValue.Value)
+                                {
+                                    cell.DataValue = dateTime;
+                                }
                             }
                             else if (field.DataType == TableDefinition.ColumnDataType.Real && !field.ApplyDefaults)
                             {

@@ -325,6 +325,19 @@ public class ReportTests
 		Assert.Equal("Reliability target is out of range", result.Name);
 	}
 
+	// The Weibull Set Items report of an item whose install date is 0, no date: a date before the report
+	// database's datetime range (1753 on) is written as no value, so the row's insert does not fail.
+	[Fact]
+	public void A_weibull_item_with_no_install_date_is_reported_with_an_empty_date()
+	{
+		DataTable rows = Run("Weibull/Weibull Set Items.rwb-repx", project =>
+		{
+			WeibullAnalysis set = project.GetWeibullSet(project.AddWeibullSet("Bearings"));
+			set.GetItem(set.AddItem()).MinDate = 0;
+		});
+		Assert.Equal(DBNull.Value, rows.Rows[0]["MinDate"]);
+	}
+
 	/// <summary>The report the designer ran last.</summary>
 	private static Calbezo.Reporting.Reports.Design.Report Report()
 	{
