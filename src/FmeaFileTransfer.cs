@@ -220,6 +220,7 @@ internal class FmeaFileTransfer
 			return FmeaFileTransfer.EndImportAtEndOfFile(model, streamReader);
 		}
 		string[] values = importExportTemplate.GetTextFileColumnValues(text);
+		int headerLength = values.Length;
 		for (int column = 0; column < values.Length; column++)
 		{
 			if (ValueConverter.CompareIgnoreCase(values[column], "Block ID") == 0)
@@ -326,6 +327,17 @@ internal class FmeaFileTransfer
 				break;
 			}
 			values = importExportTemplate.GetTextFileColumnValues(text);
+			// A row shorter than the header reads its missing trailing cells as empty, as the
+			// other imports do.
+			if (values.Length != 0 && values.Length < headerLength)
+			{
+				int given = values.Length;
+				Array.Resize(ref values, headerLength);
+				for (int m = given; m < headerLength; m++)
+				{
+					values[m] = "";
+				}
+			}
 			if (values.Length != 0)
 			{
 				int causeModeIndex = -1;
@@ -4541,9 +4553,9 @@ internal class FmeaFileTransfer
 				}
 				mode.Detection = 10;
 				rank = 0;
-				// The detection table is walked with <=, and the comparison is mirrored from the
-				// occurrence walk above. A larger value lands on a lower rating.
-				while (rank < 10 && !(mode.DetectionValue <= model.SearchBoosts[rank]))
+				// The detection table falls with the index, so the walk stops at the first entry
+				// below the value, mirrored from the occurrence walk. A larger value lands on a lower rating.
+				while (rank < 10 && !(mode.DetectionValue > model.SearchBoosts[rank]))
 				{
 					rank++;
 				}
@@ -4578,7 +4590,7 @@ internal class FmeaFileTransfer
 				}
 				mode.Sequence = 10;
 				rank = 0;
-				while (rank < 10 && !(mode.RevisedDetectionValue <= model.SearchBoosts[rank]))
+				while (rank < 10 && !(mode.RevisedDetectionValue > model.SearchBoosts[rank]))
 				{
 					rank++;
 				}
