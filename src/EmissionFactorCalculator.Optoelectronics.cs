@@ -262,7 +262,7 @@ internal partial class EmissionFactorCalculator
                 0.0169,
                 0.0346,
                 0.0372,
-                0.601,
+                0.0601,
                 0.0361,
                 0.0377,
                 0.0257,

@@ -215,6 +215,18 @@ public class PredictionTests
 		Assert.Equal(0.00638, display.Values[CodeRegistry.Components[274].Offsets.IndexOf(274)] * 1e6, 9);
 	}
 
+	// GJB/Z 299D's parts-count logic part (279, parts count option) takes its base rate (274) from its category and
+	// transistor band: MOS (2489) at 70000 transistors in column 5 is 0.0601 per 10^6 h, between its bands' 0.06 and 0.0603.
+	[Fact]
+	public void A_parts_count_logic_part_gets_its_bands_base_rate()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.IsPartsCountAnalysis = true;
+		RbdBlock part = Part(model, 279, 763, 1751, 1002, 2489, 999, 70000);
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(0.0601, part.Values[CodeRegistry.Components[279].Offsets.IndexOf(274)] * 1e6, 9);
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
