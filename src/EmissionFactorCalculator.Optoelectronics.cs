@@ -1397,7 +1397,7 @@ internal partial class EmissionFactorCalculator
             },
 
             {
-                0.0026,
+                0.0003,
                 0.0003,
                 0.0005,
                 0.0009,

@@ -227,6 +227,18 @@ public class PredictionTests
 		Assert.Equal(0.0601, part.Values[CodeRegistry.Components[279].Offsets.IndexOf(274)] * 1e6, 9);
 	}
 
+	// Under the alternate model device 2409's rate in the first column is 0.0003 per 10^6 h, as in column 16, which
+	// repeats the first column in every row.
+	[Fact]
+	public void An_alternate_model_device_gets_its_first_columns_rate()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.UseAlternateModel = true;
+		RbdBlock part = Part(model, 274, 763, 1746, 986, 2409);
+		CodeRegistry.CalculatePredictions();
+		Assert.Equal(0.0003, part.Values[CodeRegistry.Components[274].Offsets.IndexOf(274)] * 1e6, 9);
+	}
+
 	/// <summary>A part of the kind with its default readings, then the given parameters (id, value, ...).</summary>
 	private static RbdBlock Part(FaultTreeModel model, int kind, params double[] values)
 	{
