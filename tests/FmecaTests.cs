@@ -347,6 +347,8 @@ public class FmecaTests
 		leak.Maximum = 100;
 		leak.AddItem(0, 1.0);
 		string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "i51-matrix.csv");
+		// A file left by an earlier run would stop the save dialog at its overwrite question.
+		System.IO.File.Delete(file);
 		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
 		timer.Tick += (sender, e) =>
 		{
