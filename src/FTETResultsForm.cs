@@ -1633,7 +1633,7 @@ class FTETResultsForm : Form
 			{
 				// For a frequency-only gate the cut set column already shows frequency, so the
 				// toggle is hidden.
-				if (this.model.ActiveIndex != -1 && this.model.GetPseudoGate(this.model.ActiveIndex).Clamp == AnalysisState.ClampMode.FrequencyOnly)
+				if (this.model.ActiveIndex != -1 && this.model.ActiveIndex < this.model.PseudoGateCount() && this.model.GetPseudoGate(this.model.ActiveIndex).Clamp == AnalysisState.ClampMode.FrequencyOnly)
 				{
 					this.showFrequency.Visible = false;
 				}

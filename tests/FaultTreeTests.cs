@@ -337,4 +337,24 @@ public class FaultTreeTests
 		Assert.Equal(AnalysisState.ClampMode.Disabled, model.GetPseudoEvent(model.GetPseudoGate(g1).Column).ClampMode);
 		Assert.Equal(AnalysisState.ClampMode.Priority2, model.GetPseudoEvent(model.GetPseudoGate(g2).Column).ClampMode);
 	}
+
+	// Analysis > Results before the tree is analysed, on its page's top gate (kept results) with the cut set view
+	// chosen: there are no terminals yet, so the form opens with an empty list.
+	[Fact]
+	public void The_results_form_opens_on_the_cut_set_view_before_any_analysis()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.RootGateIndex = top;
+		model.NodeKind = AnalysisState.NodeKind.Gate;
+		model.ReportSection = AnalysisState.ReportSection.CutSets;
+		using (new ReliabilityWorkbench.mainForm())
+		using (FTETResultsForm form = new FTETResultsForm(model))
+		{
+			typeof(FTETResultsForm).GetMethod("FTETResultsForm_Load", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { form, System.EventArgs.Empty });
+			Assert.Empty(((ListView)form.Controls.Find("resultsList", true)[0]).Items);
+		}
+	}
+
 }
