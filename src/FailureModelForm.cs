@@ -1873,10 +1873,9 @@ class FailureModelForm : Form
                     distribution1.Enabled = false;
                 }
             }
-            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk ||
-                flag1)
+            else if (failureModel.Settings.Kind == ReliabilityModel.ModelType.TimeAtRisk)
             {
-                if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate))
+                if (RuleGroup.ContainsRuleKind(project, failureModel, ReliabilityParameter.MeasureType.FailureRate) || flag1)
                 {
                     parameter1.ReadOnly = true;
                 }

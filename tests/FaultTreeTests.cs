@@ -357,4 +357,20 @@ public class FaultTreeTests
 		}
 	}
 
+	// A time-at-risk failure model with a data link (to an FMECA mode) and no failure-rate generic parameter: the
+	// link supplies the failure rate, so its field is read-only, as for the other rate models.
+	[Fact]
+	public void A_data_link_locks_the_failure_rate_of_a_time_at_risk_model()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RuleGroup failureModel = model.GetFailureModel(model.AddFailureModel("FM1"));
+		failureModel.Settings.Kind = ReliabilityModel.ModelType.TimeAtRisk;
+		failureModel.Bounds.IsEnabled = true;
+		failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMMODE;
+		using (FailureModelForm form = new FailureModelForm(model, 0, failureModel))
+		{
+			form.Show();
+			Assert.True(((TextBox)form.Controls.Find("parameter1", true)[0]).ReadOnly);
+		}
+	}
 }
