@@ -2106,11 +2106,11 @@ class FTETResultsForm : Form
 				if (this.model.NodeKind == AnalysisState.NodeKind.Gate)
 				{
 					text = text + Translator.Translate("gate") + " ";
-					// In the title, ActiveIndex is treated as a gate index and checked against
-					// GateCount.
-					if (this.model.ActiveIndex > -1 && this.model.ActiveIndex < this.model.GateCount())
+					// ActiveIndex is a terminal index, as in the selection list's Tags; the title
+					// names the gate that terminal stands for.
+					if (this.model.ActiveIndex > -1 && this.model.ActiveIndex < this.model.PseudoGateCount())
 					{
-						text += this.model.GetGate(this.model.ActiveIndex).Name;
+						text += this.model.GetGate(this.model.GetPseudoGate(this.model.ActiveIndex).Target).Name;
 					}
 				}
 				else if (this.model.NodeKind == AnalysisState.NodeKind.Consequence)
