@@ -337,4 +337,40 @@ public class FaultTreeTests
 		Assert.Equal(AnalysisState.ClampMode.Disabled, model.GetPseudoEvent(model.GetPseudoGate(g1).Column).ClampMode);
 		Assert.Equal(AnalysisState.ClampMode.Priority2, model.GetPseudoEvent(model.GetPseudoGate(g2).Column).ClampMode);
 	}
+
+	// Analysis > Results before the tree is analysed, on its page's top gate (kept results) with the cut set view
+	// chosen: there are no terminals yet, so the form opens with an empty list.
+	[Fact]
+	public void The_results_form_opens_on_the_cut_set_view_before_any_analysis()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		int top = model.AddGate("TOP");
+		model.GetGate(top).IsRepairable = true;
+		model.RootGateIndex = top;
+		model.NodeKind = AnalysisState.NodeKind.Gate;
+		model.ReportSection = AnalysisState.ReportSection.CutSets;
+		using (new ReliabilityWorkbench.mainForm())
+		using (FTETResultsForm form = new FTETResultsForm(model))
+		{
+			typeof(FTETResultsForm).GetMethod("FTETResultsForm_Load", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { form, System.EventArgs.Empty });
+			Assert.Empty(((ListView)form.Controls.Find("resultsList", true)[0]).Items);
+		}
+	}
+
+	// A time-at-risk failure model with a data link (to an FMECA mode) and no failure-rate generic parameter: the
+	// link supplies the failure rate, so its field is read-only, as for the other rate models.
+	[Fact]
+	public void A_data_link_locks_the_failure_rate_of_a_time_at_risk_model()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		RuleGroup failureModel = model.GetFailureModel(model.AddFailureModel("FM1"));
+		failureModel.Settings.Kind = ReliabilityModel.ModelType.TimeAtRisk;
+		failureModel.Bounds.IsEnabled = true;
+		failureModel.Bounds.Target = FaultTreeModel.ObjectType.FMMODE;
+		using (FailureModelForm form = new FailureModelForm(model, 0, failureModel))
+		{
+			form.Show();
+			Assert.True(((TextBox)form.Controls.Find("parameter1", true)[0]).ReadOnly);
+		}
+	}
 }
