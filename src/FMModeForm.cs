@@ -802,17 +802,15 @@ class FMModeForm : Form
                     {
                         int selected = -1;
                         // An empty stored value selects nothing. A stored value missing from the
-                        // phrase list is appended, so that a pick-only combo can still show it.
+                        // phrase list is appended and selected, so that a pick-only combo can still show it.
                         if (mode.Notes[i].Length > 0)
                         {
                             selected = row.ComboBox.FindStringExact(mode.Notes[i]);
                         }
                         if (selected < 0 && mode.Notes[i].Length > 0)
                         {
-                            row.ComboBox.Items.Add(mode.Notes[i]);
+                            selected = row.ComboBox.Items.Add(mode.Notes[i]);
                         }
-                        // When the value was appended, selected is still -1, so the combo shows
-                        // nothing selected even though the value is in the list.
                         row.ComboBox.SelectedIndex = selected;
                     }
                     else

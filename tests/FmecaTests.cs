@@ -385,4 +385,23 @@ public class FmecaTests
 			}
 		}
 	}
+
+	// Commercial aircraft: Text 1 is pick-only and holds "Worn seal", which is in no phrase; OK on the mode form keeps it.
+	[Fact]
+	public void The_commercial_mode_forms_ok_keeps_a_pick_only_value_missing_from_the_phrases()
+	{
+		FaultTreeModel model = Workbench.NewProject();
+		model.FmeaStandard = FmeaFileTransfer.FmeaStandard.CommercialAircraft;
+		int index = model.AddFmMode("Leak");
+		FmMode mode = model.GetFmMode(index);
+		mode.Label = "Seal leak";
+		mode.Notes[0] = "Worn seal";
+		using (FMModeForm form = new FMModeForm(model, index, mode))
+		{
+			form.Show();
+			System.Windows.Forms.Application.DoEvents(); // draws it while its images last: Mono still paints the removed first tab
+			((System.Windows.Forms.Button)form.Controls.Find("ok", true)[0]).PerformClick();
+		}
+		Assert.Equal("Worn seal", mode.Notes[0]);
+	}
 }
