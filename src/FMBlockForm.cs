@@ -1601,6 +1601,7 @@ internal class FMBlockForm : Form
 		this.functionFunction.Name = "functionFunction";
 		this.functionFunction.Size = new Size(367, 179);
 		this.functionFunction.TabIndex = 1;
+		this.functionFunction.Enter += new EventHandler(this.description_Enter);
 		this.label16.Location = new Point(3, 33);
 		this.label16.Name = "label16";
 		this.label16.Size = new Size(113, 13);
